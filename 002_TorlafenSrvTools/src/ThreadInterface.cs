@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using Torlafen.CliSrvComm;
+
+namespace Torlafen.SrvTools
+{
+    /// <summary>
+    /// Values are implicit from 0; inserting in the middle renumbers later modules. All and None
+    /// also serve as targets and skip values in the messaging interfaces.
+    /// </summary>
+    public enum ModuleType
+    {
+        None = 0,
+        All,
+        Manager,
+        Diagnostic,
+        DatabaseMgr,
+        DataArchiving,
+        Agregation,
+        MMCCollector,
+        ClientMsgProcessor,
+        DevGosafeTK,
+        DevG626,
+        DevTeltonika,
+        DevGosafePersonal,
+        DevSatDog,
+        DevStepp,
+        DevVT3xx,
+        DevGosafe,
+        DevInventia,
+        DevEyetekOn,
+        DevEyetekOff,
+        DevRPK,
+        Alerts
+    }
+
+    /// <summary>
+    /// Lowest client application version the server accepts.
+    /// </summary>
+    public static class MinAppVersion
+    {
+        public const int MinVersion = 160;
+    }
+    
+    /// <summary>
+    /// Message codes follow declaration order from 0, so new entries go at the end to keep existing
+    /// numbers.
+    /// </summary>
+    public enum Msg
+    {
+        MMCFileParseEnd = 0,
+
+        CardFilesChange,
+        NewMMCFile,
+        ModifyMMCFileInfo,
+
+		ReadModuleState,
+		ModuleState,
+
+        GetSourceStoreDeviceLst,
+        SourceStoreDeviceLst,
+
+        GetSourceStoreData,
+        SourceStoreData,
+        SaveDataToSourceStore,
+
+        GetDevicesInfo,
+        DevicesInfo,
+        DeviceInfo,
+
+        DeviceData,
+        NewFrameRecive,
+
+        SendDataToDevice,
+        SendDataToDeviceResult,
+
+        OffDevices,
+
+        CreateUser,
+        ModifyUser,
+        DeleteUser,
+
+        DeviceChange,
+        ParamsChanged,
+        NewDatabaseList,
+
+        RecalculateAggreg,
+        RecalculateAggregDedicated,
+
+        GetAggregStatus,
+        AggregStatusList,
+        AggregStatus,
+
+        FuelChange,
+        RouteSummary,
+        AreaAggTime,
+        FuelUsage,
+        DistanceChange,
+        WorkTimeChange, 
+
+        GetDevCfgClone,
+        DevCfgClone,
+        RecalcParam,
+
+        UserSMS,
+        UserSMSConfirm,
+        UserSMSReply,
+
+        NewNotice,
+        DelNotice,
+
+		RefreshDB,        
+
+        Log
+    }
+	
+	public interface IReconfiguration
+    {
+		System.Configuration.KeyValueConfigurationCollection GetConfiguration ();
+		void Reconfiguration(ModuleType moduleType);
+    }
+
+    public interface IMsgManager
+    {
+        void SendToModuleType(ModuleType mType, Msg msg, params object[] paramList);
+		void SendToAllModules(ModuleType skipedModuleType, Msg msg, params object[] paramList);
+    }
+
+	public interface IModuleType
+    {
+        ModuleType GetModuleType();
+    }
+
+    public interface IModuleStateManager
+    {
+        void GetStateOfModule(ModuleType mType);
+        void GetStateOfModules(ModuleType skipedModuleType);
+    }
+
+    public interface IDBDevConfig
+    {
+      
+        /// <summary>
+        /// Fills both dictionaries, by database id and by number; several configs may share one
+        /// number key.
+        /// </summary>
+        bool GetDevicesConfig(ModuleType moduleType, 
+		                      Dictionary<ByDBID, DeviceCfg> devicesBDB, 
+							  Dictionary<UInt64, List<DeviceCfg>> devicesBMSN);
+		
+		bool GetDeviceConfig  (ModuleType moduleType, 
+							    DeviceCfg  devCfg,
+								Dictionary<ByDBID, DeviceCfg> devicesBDB, 
+								Dictionary<UInt64, List<DeviceCfg>> devicesBMSN);
+		
+		bool AddDeviceConfig(ModuleType moduleType, Int32 deviceID, string dbName,
+							 Dictionary<ByDBID, DeviceCfg> devicesBDB, 
+							Dictionary<UInt64, List<DeviceCfg>> devicesBMSN);
+    }
+	
+	public interface ILicenceMngr
+    {
+        AuthorizationStatus TestLicenceKey(string key, ref string login, ModuleType fromModule
+            , out string clientName, out string licenseID, out string baseName);
+
+		AuthorizationStatus TestLicenceKeyDiag(string liceseKey, ModuleType fromModule, string baseName
+            , out string clientName, out string licenseID);
+
+        void DeactiveLicenceKey(string key, ModuleType fromModule);
+    }
+	
+	public interface IMsgProcessing: IModuleType
+    {
+		 void ProcessMsg( Msg msg, params object[] paramList );
+    }
+	
+    public interface IDBData
+    {
+        void AddDataToQueue(DBDataPacket dataPacket);
+        int GetDataQueueCount();
+    }}

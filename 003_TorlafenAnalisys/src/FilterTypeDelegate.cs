@@ -1,0 +1,7 @@
+namespace Torlafen.Analisys
+{
+	/// <summary>
+	/// Summary description for FilterTypeDelegate.
+	/// </summary>
+	public delegate void FilterChangedDelegate(object sender, string txt);
+}

@@ -1,0 +1,9 @@
+namespace Torlafen.TorlafenClient
+{
+    internal enum MessagePriority
+    {
+        Uknown = 0,
+        Error = 1,
+        Information = 2
+    }
+}

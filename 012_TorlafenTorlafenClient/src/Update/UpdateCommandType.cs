@@ -1,0 +1,9 @@
+namespace Torlafen.TorlafenClient.Update
+{
+    public enum UpdateCommandType
+    {
+        WaitForEndProcess,
+        CopyFile,
+        Execute
+    }
+}

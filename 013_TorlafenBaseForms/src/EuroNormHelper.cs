@@ -1,0 +1,42 @@
+using Torlafen.DBTools;
+using Torlafen.Kernel;
+
+namespace Torlafen.BaseForms
+{
+
+    //********************************************************************
+    //* EuroNorm dictionary
+    //********************************************************************
+    public class EuroNormHelper : BaseDictHelper
+    {
+        public EuroNormHelper()
+        {
+            DictName = "DictEuroNorm";
+        }
+
+        public override int MaxLength
+        {
+            get { return 30; }
+        }
+
+        /// <summary>
+        /// The list is not cleared here, so the caller must clear it before refilling or rows are
+        /// duplicated.
+        /// </summary>
+        public override void FillList(System.Windows.Forms.ListView list)
+        {
+            // A missing cache adds nothing.
+            DictEuroNormCache cache = AGS.CacheMgr.GetCache(DataTypes.CardFiles.DictEuroNorm)
+                                                                 as DictEuroNormCache;
+            if (cache == null) return;
+            int i = 1;
+            foreach (DictEuroNormObj item in cache.Items)
+            {
+                System.Windows.Forms.ListViewItem listItem = list.Items.Add(new System.Windows.Forms.ListViewItem(i.ToString()));
+                listItem.SubItems.Add(item.Name);
+                listItem.Tag = item.Index;
+                i++;
+            }
+        }
+    }
+}

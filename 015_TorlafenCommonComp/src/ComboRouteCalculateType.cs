@@ -1,0 +1,118 @@
+using System;
+using System.Windows.Forms;
+using Torlafen.Kernel;
+using Torlafen.DataTypes;
+using DevComponents.DotNetBar.Controls;
+using Torlafen.LangTools;
+using Torlafen.MapInterface;
+
+
+namespace Torlafen.CommonComp
+{
+    /// <summary>
+    /// Drop-down of route calculation modes; the list is empty until RefreshCombo is called.
+    /// </summary>
+    public class ComboRouteCalculateTypes : ComboBoxEx
+    {
+        private System.ComponentModel.IContainer components;
+        public ComboRouteCalculateTypes()
+        {
+            InitializeComponent();
+        }
+        /// <summary>
+        /// Appends without clearing, so each call adds another three items and the list ends up
+        /// with duplicates.
+        /// </summary>
+        public void RefreshCombo()
+        {            
+            Items.Add(new RouteCalcType(LC.Localizer["Common.Quickest"], RouteCalculateTypes.SPEED));
+            Items.Add(new RouteCalcType(LC.Localizer["Common.Cheapest"], RouteCalculateTypes.COST));
+            Items.Add(new RouteCalcType(LC.Localizer["Common.Shortest"], RouteCalculateTypes.SHORT ));
+        }
+        /// <summary>
+        /// Falls back to SPEED in the designer and when nothing is selected, so callers never see
+        /// an empty value.
+        /// </summary>
+        public RouteCalculateTypes SelectedType
+        {
+            get
+            {
+                if (DesignMode) 
+                {
+                    return RouteCalculateTypes.SPEED;
+                }
+                RouteCalcType type = SelectedItem as RouteCalcType;
+                if (type != null)
+                {
+                    return type.Type;
+                }
+                return RouteCalculateTypes.SPEED;
+            }
+            // An unmatched value leaves the current selection unchanged; the first matching item
+            // wins if duplicates exist.
+            set
+            {
+                if (DesignMode)
+                {
+                    return ;
+                }
+                if (Items.Count > 0)
+                {
+                    foreach(object o in Items)
+                    {
+                        RouteCalcType type = o as RouteCalcType;
+                        if (type != null)
+                        {
+                            if (type.Type == value)
+                            {
+                                SelectedItem = o;
+                                break;
+                            }
+                        }
+                    }                   
+                }
+            }
+        }
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+            this.SuspendLayout();
+            this.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
+            this.DropDownHeight = 150;
+            this.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.FormattingEnabled = true;
+            this.IntegralHeight = false;
+            this.ItemHeight = 16;
+            this.Size = new System.Drawing.Size(194, 22);
+            this.Sorted = false;
+            this.MaxDropDownItems = 25;
+            this.ResumeLayout(false);
+        }
+    }
+    /// <summary>
+    /// List item pairing a localized label with its mode; ToString supplies the text shown in the
+    /// box.
+    /// </summary>
+    public class RouteCalcType
+    {
+        public RouteCalculateTypes Type;
+        public string Name = "";
+        public RouteCalcType(string name, RouteCalculateTypes type)
+        {
+            this.Name = name;
+            this.Type = type;
+        }
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+}

@@ -1,0 +1,1393 @@
+namespace Torlafen.Devices
+{
+    using System.Collections.Generic;
+    using Torlafen.DataTypes;
+
+    /// <summary>
+    /// Static table of the calibration methods allowed for each tracker model, sensor and kind. It
+    /// is built on first use and then kept for the life of the process.
+    /// </summary>
+    public static class CalibTypes
+    {
+        // ================================================================================
+        #region Calibration Types
+
+        private static Dictionary<CalibKey,List<CalibTypeVal>> mMainDict;
+        /// <summary>
+        /// Every read returns the same dictionary and the same lists. A change a caller makes to
+        /// them is seen by every later caller.
+        /// </summary>
+        public static Dictionary<CalibKey,List<CalibTypeVal>> MainDict
+        {
+            get
+            {
+                // Once built, the table is never rebuilt. Later reads skip the builders entirely.
+                if(mMainDict != null)
+                    return mMainDict;
+
+                // The field is assigned only after the whole table is built. A builder that throws
+                // leaves it null, so the next read tries again from the start.
+                mMainDict  = CreateMainDict();
+                return mMainDict;
+            }
+        }
+
+        /// <summary>
+        /// Each builder adds its own keys to one shared map. Dictionary.Add throws on a key equal
+        /// to one already present, so no two builders may add the same model, sensor and kind. The
+        /// call order changes only the order in which entries are enumerated.
+        /// </summary>
+        private static Dictionary<CalibKey,List<CalibTypeVal>> CreateMainDict()
+        {
+            var map = new Dictionary<CalibKey,List<CalibTypeVal>>();
+
+            // Each key maps to a list of measured values. Each value carries the calibration
+            // methods it allows, in the order they are added.
+            AddOfflineSettings(map);
+
+            AddRPKSettings(map);
+
+            AddOnlineSettings(map);
+
+            AddGosafeSettings(map);
+            AddGosafeTKSettings(map);
+
+            AddiTEKSettings(map);
+
+            AddVT3XXSettings(map);
+                     
+            AddSatDogSettings(map);
+            
+            // Teltonika is the only builder that adds the same model and sensor twice, once as
+            // Extension and once as Internal. Those two keys differ only by kind.
+            AddTeltonikaSettings(map);
+
+            return map;
+        }
+
+        /// <summary>
+        /// Entries for the Offline model. All keys here use Kinds.Extension.
+        /// </summary>
+        private static void AddOfflineSettings(Dictionary<CalibKey,List<CalibTypeVal>> dict)
+        {
+            // A new list is made for every key and a new CalibTypeVal for every value. This keeps
+            // keys and values from sharing a list, even though the local variables are reused.
+            List<CalibTypeVal> flags;
+            CalibTypeVal flag;
+            
+            //=============================================================================
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // RS232 fuel level: FuelEu allows Tare or Last, Fuel allows only Last, and
+                // temperature allows only Single.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Tare);  
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Last);
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // UniversalFuel and FuelLevelRS485 have identical entries, but each gets its own
+                // list instance.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);   
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);   
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FuelLevelRS485, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // The accelerometer has two values: the dynamic one allows three methods, and the
+                // static one allows only Single.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.AccelerometerDinamic;
+                flag.Lst.Add(CalibrationType.Tare);
+                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Half);                         
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.AccelerometerStatic;
+                flag.Lst.Add(CalibrationType.Single);             
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.Accelerometer, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // Under the AccelerometerR key the listed value is FuelEu, not an accelerometer
+                // value.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Tare);
+                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Half);                         
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelFrequencyLiters;
+                flag.Lst.Add(CalibrationType.Last);             
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // For Offline, LLS fuel allows only Millivolt.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelLls;
+                flag.Lst.Add(CalibrationType.Millivolt);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FuelLevelLls, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // This key carries two values, so a lookup yields both.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
+        }
+
+        /// <summary>
+        /// Entries for the RPK model. These mirror Offline, plus a ViDataCfg key and minus the LLS
+        /// key.
+        /// </summary>
+        private static void AddRPKSettings(Dictionary<CalibKey,List<CalibTypeVal>> dict)
+        {
+            List<CalibTypeVal> flags;
+            CalibTypeVal flag;
+
+            //=============================================================================
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // This ViDataCfg key exists only for RPK.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VicsCfg;
+                flag.Lst.Add(CalibrationType.Tare);
+                flag.Lst.Add(CalibrationType.Single);                
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.ViDataCfg, Kinds.Extension), flags);
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Tare);
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Last);             
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);   
+
+            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);  
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.UniversalFuel, Kinds.Extension), flags);
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.FuelLevelRS485, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // For RPK, the plain Accelerometer key is present. The Gosafe, Itek, Teltonika,
+                // VT3XX and SatDog builders do not add it.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.AccelerometerDinamic;
+                flag.Lst.Add(CalibrationType.Tare);
+                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Half);                         
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.AccelerometerStatic;
+                flag.Lst.Add(CalibrationType.Single);             
+            flags.Add(flag);
+            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.Accelerometer, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Tare);
+                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Half);                         
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.AccelerometerR, Kinds.Extension), flags);  
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelFrequencyLiters;
+                flag.Lst.Add(CalibrationType.Last);             
+            flags.Add(flag);
+            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.FrequencyFuel, Kinds.Extension), flags);   
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
+        }
+
+        /// <summary>
+        /// Entries for online trackers, keyed by DeviceType.Gps.
+        /// </summary>
+        private static void AddOnlineSettings(Dictionary<CalibKey, List<CalibTypeVal>> dict)
+        {
+            List<CalibTypeVal> flags;
+            CalibTypeVal flag;
+
+            //=============================================================================
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Tare);
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+                // For this model's RS232 sensor, Fuel allows three methods, more than Offline or
+                // RPK allow for the same sensor.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.Single);             
+                flag.Lst.Add(CalibrationType.Half);
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);               
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FuelLevelRS232, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.AccelerometerDinamic;
+                flag.Lst.Add(CalibrationType.Tare);
+                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Half);                         
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.AccelerometerStatic;
+                flag.Lst.Add(CalibrationType.Single);             
+            flags.Add(flag);
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.Accelerometer, Kinds.Extension), flags);
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Tare);
+                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Half);                         
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelFrequencyLiters;
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);  
+
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // For this model, LLS fuel allows Half as well as Millivolt.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelLls;
+                flag.Lst.Add(CalibrationType.Millivolt);
+                flag.Lst.Add(CalibrationType.Half);
+            flags.Add(flag);  
+
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FuelLevelLls, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // GlonassFuelFreq is listed with the FuelLls value, not a frequency value.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelLls;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.GlonassFuelFreq, Kinds.Extension), flags);                    
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // The Glonass RS232 key appears only in this builder.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.GlonassFuelRs232;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.GlonassFuelRs232, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
+        }
+
+        /// <summary>
+        /// Entries for GoSafe. The FuelLevelPackets key here uses Kinds.Internal, while the rest
+        /// use Kinds.Extension.
+        /// </summary>
+        private static void AddGosafeSettings(Dictionary<CalibKey,List<CalibTypeVal>> dict)
+        {
+            List<CalibTypeVal> flags;
+            CalibTypeVal flag;
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Tare);  
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Last);           
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);                 
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);   
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Tare);
+                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Half);                         
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelFrequencyLiters;
+                flag.Lst.Add(CalibrationType.Last);
+            flags.Add(flag);
+
+            // For GoSafe, this key uses Kinds.Internal, so a lookup with Extension for this sensor
+            // will not find it.
+            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelLevelPackets, Kinds.Internal), flags);  
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelFrequencyLiters;
+                flag.Lst.Add(CalibrationType.Last); 
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelLls;
+                flag.Lst.Add(CalibrationType.Millivolt);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelLevelLls, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
+        }
+
+        /// <summary>
+        /// Entries for GoSafeTk. These match GoSafe except for extra Half options and an extra
+        /// min/max temperature value.
+        /// </summary>
+        private static void AddGosafeTKSettings(Dictionary<CalibKey, List<CalibTypeVal>> dict)
+        {
+            List<CalibTypeVal> flags;
+            CalibTypeVal flag;
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+                
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Tare);  
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Last);           
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);                 
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);   
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Tare);
+                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Half);                         
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelFrequencyLiters;
+                flag.Lst.Add(CalibrationType.Last);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelLevelPackets, Kinds.Internal), flags);  
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // For GoSafeTk, frequency fuel also allows Half, unlike GoSafe.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelFrequencyLiters;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last); 
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // Half is added before Millivolt here, the reverse of the GoSafeTk order
+                // elsewhere. The list keeps this order.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelLls;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Millivolt);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelLevelLls, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+                // A third value for this key that the GoSafe builder does not add.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VipcfgExtIp2MinMaxTemp;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
+        }
+
+        /// <summary>
+        /// Entries for Itek. These mix Internal keys for D-sensors and CAN with Extension keys for
+        /// the other sensors.
+        /// </summary>
+        private static void AddiTEKSettings(Dictionary<CalibKey, List<CalibTypeVal>> dict)
+        {
+            List<CalibTypeVal> flags;
+            CalibTypeVal flag;
+
+            //=============================================================================
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+               
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Tare);
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Last);
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);   
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);                 
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);  
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // DSensorData and DSensorSwitch carry the same two values, each allowing only
+                // Half.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                flag.Lst.Add(CalibrationType.Half);               
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.DSensors;
+                flag.Lst.Add(CalibrationType.Half);               
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.DSensorData, Kinds.Internal), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                flag.Lst.Add(CalibrationType.Half);
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.DSensors;
+                flag.Lst.Add(CalibrationType.Half);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.DSensorSwitch, Kinds.Internal), flags);   
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Tare);
+                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Half);                         
+            flags.Add(flag);
+
+                // For Itek, AccelerometerR adds VicsCfg and temperature values beside FuelEu.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VicsCfg;
+                flag.Lst.Add(CalibrationType.Single); 
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single); 
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.AccelerometerR, Kinds.Extension), flags);   
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VicsCfg;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+            // For Itek, FuelLevelPackets uses Kinds.Extension, while GoSafe and GoSafeTk use
+            // Kinds.Internal.
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelLevelPackets, Kinds.Extension), flags);             
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelFrequencyLiters;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VicsCfg;
+                flag.Lst.Add(CalibrationType.Single);               
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelLls;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Millivolt);               
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelLevelLls, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VicsCfg;
+                flag.Lst.Add(CalibrationType.Single);               
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);               
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelFrequencyLiters;
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+            // A CAN key on Kinds.Internal that reuses the temperature, VicsCfg and frequency
+            // values.
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.Can1CellAccel, Kinds.Internal), flags);  
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VicsCfg;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+                // This key carries five values, the most of any Itek key.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VipcfgExtIp2MinMaxTemp;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Can_2_033_HsatA;
+                flag.Lst.Add(CalibrationType.Half);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // The jammer key appears only for Itek.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.JammerVoltageExt;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.Jammers, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Can_2_087_Pn;
+                flag.Lst.Add(CalibrationType.Half);                
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                flag.Lst.Add(CalibrationType.Half);
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Can_2_033_HsatA;
+                flag.Lst.Add(CalibrationType.Half);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.Can2VisioTrax, Kinds.Extension), flags); 
+        }
+
+        /// <summary>
+        /// Entries for Teltonika. This builder is the only one that adds the TempRfid key.
+        /// </summary>
+        private static void AddTeltonikaSettings(Dictionary<CalibKey,List<CalibTypeVal>> dict)
+        {
+            List<CalibTypeVal> flags;
+            CalibTypeVal flag;
+
+            //=============================================================================
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // The TempRfid key is listed with the TapCoords value.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.TapCoords;
+                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Half);                
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.TempRfid, Kinds.Internal), flags);
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // For Teltonika, FuelEu also allows Half here, and Fuel allows Half and Last.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Tare);
+                flag.Lst.Add(CalibrationType.Half);                 
+                flag.Lst.Add(CalibrationType.Last);
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FuelLevelRS232, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);                                
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);  
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                flag.Lst.Add(CalibrationType.Half);
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.DSensors;
+                flag.Lst.Add(CalibrationType.Half);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.DSensorData, Kinds.Internal), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Tare);
+                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Half);                         
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // Same model and sensor as the previous key, but on Kinds.Internal, with different
+                // values.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VicsCfg;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Half);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.AccelerometerR, Kinds.Internal), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelFrequencyLiters;
+                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Half);                
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelLls;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FuelLevelLls, Kinds.Extension), flags);
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VicsCfg;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VipcfgExtIp2MinMaxTemp;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);
+            flags.Add(flag);
+
+                // This key carries six values, including LLS fuel.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelLls;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Can_2_033_HsatA;
+                flag.Lst.Add(CalibrationType.Half);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
+        }
+
+        /// <summary>
+        /// Entries for VT3XX. These match the Offline set without the plain Accelerometer key.
+        /// </summary>
+        private static void AddVT3XXSettings(Dictionary<CalibKey,List<CalibTypeVal>> dict)
+        {
+            List<CalibTypeVal> flags;
+            CalibTypeVal flag;
+
+            //=============================================================================
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+                
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Tare);
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Last);     
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);             
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.UniversalFuel, Kinds.Extension), flags);
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);                 
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);   
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Tare);                
+                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Half);                         
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelFrequencyLiters;
+                flag.Lst.Add(CalibrationType.Last);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelLls;
+                flag.Lst.Add(CalibrationType.Millivolt);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FuelLevelLls, Kinds.Extension), flags);
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
+        }
+
+        /// <summary>
+        /// Entries for SatDog. Every key here uses Kinds.Internal, so Extension lookups for SatDog
+        /// find nothing.
+        /// </summary>
+        private static void AddSatDogSettings(Dictionary<CalibKey,List<CalibTypeVal>> dict)
+        {
+            List<CalibTypeVal> flags;
+            CalibTypeVal flag;
+
+            //=============================================================================
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                // For SatDog, RS232 fuel has a single Fuel value allowing Half or Last, with no
+                // FuelEu or temperature value.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FuelLevelRS232, Kinds.Internal), flags);
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+                
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.UniversalFuel, Kinds.Internal), flags);
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+                
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.Fuel;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FuelLevelRS485, Kinds.Internal), flags);
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+                
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelEu;
+                flag.Lst.Add(CalibrationType.Tare);
+                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Half);                         
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.AccelerometerR, Kinds.Internal), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+                
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelFrequencyLiters;
+                flag.Lst.Add(CalibrationType.Last);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FrequencyFuel, Kinds.Internal), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+                
+                // For SatDog, LLS fuel allows Last as well as Millivolt.
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelLls;
+                flag.Lst.Add(CalibrationType.Millivolt);
+                flag.Lst.Add(CalibrationType.Last);               
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FuelLevelLls, Kinds.Internal), flags); 
+
+            //-----------------------------------------------------------------------------
+
+            flags = new List<CalibTypeVal>();
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Last);                
+            flags.Add(flag);
+
+                flag = new CalibTypeVal();
+                flag.ParamType = ParamTypes.FuelTemperature;
+                flag.Lst.Add(CalibrationType.Single);
+            flags.Add(flag);
+
+            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Internal), flags);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,50 @@
+using Torlafen.DBTools;
+using Torlafen.Kernel;
+using Torlafen.LangTools;
+using System.Data;
+using System.Data.SqlClient;
+using System.Windows.Forms;
+using FentaTo.Log;
+
+namespace Torlafen.Service
+{
+    /// <summary>
+    /// Reads status flags directly from the database.
+    /// </summary>
+    static class BaseEventStatus
+    {
+        /// <summary>
+        /// Returns the offFlag of one event condition, or null when the read fails.
+        /// </summary>
+        public static bool? GetEventAggregationFlag(int idAgg)
+        {
+            bool? flag = null;
+            SqlStmt qry = null;
+            try
+            {
+                qry = new SqlStmt(AGS.SqlConn);
+                qry.InitQuery();
+                qry.Append("SELECT offFlag FROM EventConditions WHERE idEventCondition = @idEventCondition");
+                qry.AddParameter("@idEventCondition", SqlDbType.Int, idAgg);
+                qry.PrepareQuery();
+                // The cast to bool throws if no row matches, and that exception is not a
+                // SqlException so it is not caught here.
+                flag = (bool)qry.ExecuteScalar();
+                qry.Close();
+            }
+            catch (SqlException ex)
+            {
+                qry.Close();
+                Logs.Log(Logs.LogLevel.Error, ex);
+                TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
+                return flag;
+            }
+            finally
+            {
+                if (qry != null)
+                    qry.Close();
+            }
+            return flag;
+        }
+    }
+}

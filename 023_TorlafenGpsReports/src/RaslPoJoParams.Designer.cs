@@ -1,0 +1,227 @@
+namespace Torlafen.GpsReports
+{
+    partial class RaslPoJoParams
+    {
+        /// <summary> 
+        /// Wymagana zmienna projektanta.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// Wyczyść wszystkie używane zasoby.
+        /// </summary>
+        /// <param name="disposing">prawda, jeżeli zarządzane zasoby powinny zostać zlikwidowane; Fałsz w przeciwnym wypadku.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Kod generowany przez Projektанта składników
+
+        /// <summary> 
+        /// Metoda wymagana dla obsługi projektanta — nie należy modyfikować 
+        /// zawartość tej metody z edytorem kodu.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.BevelLUnit = new Torlafen.Kernel.BevelLine();
+            this.VehiclesTree = new Torlafen.CommonComp.TreeControls.FilteredVehiclesTreeView();
+            this.BevelCouterType = new Torlafen.Kernel.BevelLine();
+            this.CBoxCounterType = new System.Windows.Forms.ComboBox();
+            this.RBSum = new System.Windows.Forms.RadioButton();
+            this.RBInter = new System.Windows.Forms.RadioButton();
+            this.BevelTags = new Torlafen.Kernel.BevelLine();
+            this.CheckAllTags = new System.Windows.Forms.CheckBox();
+            this.TagListView = new Torlafen.CommonComp.TagListView();
+            this.Tooltips = new DevComponents.DotNetBar.SuperTooltip();
+            this.BackPanelDt.SuspendLayout();
+            this.BackPanel.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // BackPanelDt
+            // 
+            this.BackPanelDt.Size = new System.Drawing.Size(316, 130);
+            this.BackPanelDt.Style.Alignment = System.Drawing.StringAlignment.Center;
+            this.BackPanelDt.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground2;
+            this.BackPanelDt.Style.BackColor2.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground2;
+            this.BackPanelDt.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            this.BackPanelDt.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            this.BackPanelDt.Style.GradientAngle = 90;
+            // 
+            // BackPanel
+            // 
+            this.BackPanel.Controls.Add(this.RBSum);
+            this.BackPanel.Controls.Add(this.RBInter);
+            this.BackPanel.Controls.Add(this.BevelTags);
+            this.BackPanel.Controls.Add(this.CheckAllTags);
+            this.BackPanel.Controls.Add(this.TagListView);
+            this.BackPanel.Controls.Add(this.CBoxCounterType);
+            this.BackPanel.Controls.Add(this.BevelCouterType);
+            this.BackPanel.Controls.Add(this.VehiclesTree);
+            this.BackPanel.Controls.Add(this.BevelLUnit);
+            this.BackPanel.Size = new System.Drawing.Size(316, 535);
+            this.BackPanel.Style.Alignment = System.Drawing.StringAlignment.Center;
+            this.BackPanel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground2;
+            this.BackPanel.Style.BackColor2.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground2;
+            this.BackPanel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            this.BackPanel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            this.BackPanel.Style.GradientAngle = 90;
+            // 
+            // DtRangeCanv
+            // 
+            this.DtRangeCanv.PeriodCombo = Torlafen.Reports.EPeriods.Day;
+            this.DtRangeCanv.ShowOnlyOneDay = true;
+            this.DtRangeCanv.Size = new System.Drawing.Size(316, 108);
+            // 
+            // BevelLUnit
+            // 
+            this.BevelLUnit.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.BevelLUnit.Angle = 90;
+            this.BevelLUnit.BackColor = System.Drawing.Color.Transparent;
+            this.BevelLUnit.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.BevelLUnit.ForeColor = System.Drawing.Color.DarkBlue;
+            this.BevelLUnit.Location = new System.Drawing.Point(3, 0);
+            this.BevelLUnit.Name = "BevelLUnit";
+            this.BevelLUnit.Size = new System.Drawing.Size(310, 18);
+            this.BevelLUnit.TabIndex = 48;
+            this.BevelLUnit.Text = "Jedn. org.";
+            // 
+            // VehiclesTree
+            // 
+            this.VehiclesTree.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.VehiclesTree.Location = new System.Drawing.Point(3, 24);
+            this.VehiclesTree.Name = "TreeUnits";
+            this.VehiclesTree.Size = new System.Drawing.Size(310, 210);
+            this.VehiclesTree.TabIndex = 52;
+            // 
+            // BevelCouterType
+            // 
+            this.BevelCouterType.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.BevelCouterType.Angle = 90;
+            this.BevelCouterType.BackColor = System.Drawing.Color.Transparent;
+            this.BevelCouterType.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.BevelCouterType.ForeColor = System.Drawing.Color.DarkBlue;
+            this.BevelCouterType.Location = new System.Drawing.Point(3, 236);
+            this.BevelCouterType.Name = "BevelCouterType";
+            this.BevelCouterType.Size = new System.Drawing.Size(310, 18);
+            this.BevelCouterType.TabIndex = 53;
+            this.BevelCouterType.Text = "Rodzaj licznika";
+            // 
+            // CBoxCounterType
+            // 
+            this.CBoxCounterType.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.CBoxCounterType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.CBoxCounterType.FormattingEnabled = true;
+            this.CBoxCounterType.Location = new System.Drawing.Point(12, 260);
+            this.CBoxCounterType.Name = "CBoxCounterType";
+            this.CBoxCounterType.Size = new System.Drawing.Size(292, 21);
+            this.CBoxCounterType.TabIndex = 54;
+            // 
+            // RBSum
+            // 
+            this.RBSum.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.RBSum.AutoSize = true;
+            this.RBSum.Checked = true;
+            this.RBSum.Location = new System.Drawing.Point(7, 511);
+            this.RBSum.Name = "RBSum";
+            this.RBSum.Size = new System.Drawing.Size(93, 17);
+            this.RBSum.TabIndex = 79;
+            this.RBSum.TabStop = true;
+            this.RBSum.Text = "---Suma tagów";
+            this.RBSum.UseVisualStyleBackColor = true;
+            // 
+            // RBInter
+            // 
+            this.RBInter.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.RBInter.AutoSize = true;
+            this.RBInter.Location = new System.Drawing.Point(107, 511);
+            this.RBInter.Name = "RBInter";
+            this.RBInter.Size = new System.Drawing.Size(105, 17);
+            this.RBInter.TabIndex = 78;
+            this.RBInter.Text = "---Część wspólna";
+            this.RBInter.UseVisualStyleBackColor = true;
+            // 
+            // BevelTags
+            // 
+            this.BevelTags.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.BevelTags.Angle = 90;
+            this.BevelTags.BackColor = System.Drawing.Color.Transparent;
+            this.BevelTags.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.BevelTags.ForeColor = System.Drawing.Color.DarkBlue;
+            this.BevelTags.Location = new System.Drawing.Point(3, 318);
+            this.BevelTags.Name = "BevelTags";
+            this.BevelTags.Size = new System.Drawing.Size(310, 21);
+            this.BevelTags.TabIndex = 75;
+            this.BevelTags.Text = "---Tagi pojazdów";
+            // 
+            // CheckAllTags
+            // 
+            this.CheckAllTags.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.CheckAllTags.AutoSize = true;
+            this.CheckAllTags.Location = new System.Drawing.Point(16, 342);
+            this.CheckAllTags.Name = "CheckAllTags";
+            this.CheckAllTags.Size = new System.Drawing.Size(122, 17);
+            this.CheckAllTags.TabIndex = 77;
+            this.CheckAllTags.Text = "---Wszystkie pojazdy";
+            this.CheckAllTags.UseVisualStyleBackColor = true;
+            this.CheckAllTags.CheckedChanged += new System.EventHandler(this.CheckAllTags_CheckedChanged);
+            // 
+            // TagListView
+            // 
+            this.TagListView.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.TagListView.Location = new System.Drawing.Point(3, 359);
+            this.TagListView.Name = "TagListView";
+            this.TagListView.Size = new System.Drawing.Size(310, 148);
+            this.TagListView.TabIndex = 76;
+            this.TagListView.TopLabelVisible = false;
+            // 
+            // Tooltips
+            // 
+            this.Tooltips.HoverDelayMultiplier = 1;
+            this.Tooltips.IgnoreFormActiveState = true;
+            this.Tooltips.LicenseKey = "00000000-0000-0000-0000-000000000000";
+            this.Tooltips.MinimumTooltipSize = new System.Drawing.Size(180, 24);
+            // 
+            // RaslPoJoParams
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(316, 643);
+            this.Name = "RaslPoJoParams";
+            this.Text = "RaslPoJoParams";
+            this.Load += new System.EventHandler(this.RaslPoJoParams_Load);
+            this.BackPanelDt.ResumeLayout(false);
+            this.BackPanel.ResumeLayout(false);
+            this.BackPanel.PerformLayout();
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private Torlafen.Kernel.BevelLine BevelLUnit;
+        private Torlafen.CommonComp.TreeControls.FilteredVehiclesTreeView VehiclesTree;
+        private Torlafen.Kernel.BevelLine BevelCouterType;
+        private System.Windows.Forms.ComboBox CBoxCounterType;
+        private System.Windows.Forms.RadioButton RBSum;
+        private System.Windows.Forms.RadioButton RBInter;
+        private Torlafen.Kernel.BevelLine BevelTags;
+        private System.Windows.Forms.CheckBox CheckAllTags;
+        private Torlafen.CommonComp.TagListView TagListView;
+        protected DevComponents.DotNetBar.SuperTooltip Tooltips;
+
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using  Torlafen.Kernel;
+
+namespace Torlafen.GpsReports
+{
+    /// <summary>
+    /// Report parameters: date range and selected vehicle IDs, plus tag settings from the base
+    /// class.
+    /// </summary>
+    public class RztpPoParamsObj : TTParamsObj,IReportParameters
+    {
+        private DateTime mDateStart;
+        private DateTime mDateStop;
+
+        private string mRapName;
+        private List<int> mMOList;
+        public RztpPoParamsObj()
+        {
+            mDateStart = System.DateTime.Now;
+            mDateStop = System.DateTime.Now;
+            mMOList = null;
+        }
+
+        public RztpPoParamsObj(RztpPoParamsObj obj)
+            : base(obj)
+        {
+            mDateStart = obj.mDateStart;
+            mDateStop = obj.mDateStop;
+            // The copy gets its own list; this throws if the source list is still null.
+            mMOList = new List<int>(obj.mMOList);
+        }
+
+        public DateTime DateStart
+        {
+            get { return mDateStart;  }
+
+            set { mDateStart = value;  }
+        }
+
+        public DateTime DateStop
+        {
+            get { return mDateStop;  }
+
+            set { mDateStop = value;  }
+        }
+
+        public string RapName
+        {
+            get { return mRapName;  }
+
+            set { mRapName = value;  }
+        }
+
+        public List<int> MOList
+        {
+            get { return mMOList;  }
+
+            set { mMOList = value;  }
+        }
+
+
+        /// <summary>
+        /// Nothing is serialised, so these parameters cannot be restored from a saved string.
+        /// </summary>
+        public string Serialize()
+        {
+           return "";
+        }
+
+        public ReportMainParameter GetMainParameter()
+        {
+            return null;
+        }
+
+        public void Deserialize(string xml)
+        {
+        }
+    }
+}

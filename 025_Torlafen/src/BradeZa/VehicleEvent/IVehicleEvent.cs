@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using Torlafen.MapInterface;
+using Torlafen.Kernel;
+using BradeZa.Vehicle;
+
+namespace BradeZa.VehicleEvent
+{
+    /// <summary>
+    /// Powers of two, so details combine with OR, for example Location | Drivers = 5. Any new
+    /// member must take the next unused bit, 4096.
+    /// </summary>
+    [Flags]
+    public enum EventLoadDetails
+    {
+        Location = 1,
+        Note = 2,
+        Drivers = 4,
+        Odometer = 8,
+        NotAggregated = 16,
+        FuelUsage = 32,
+        OverSpeedLimit = 64,
+        OverAllowed20 = 128,
+        OverAllowed50 = 256,
+        SafeDriving = 512,
+        EcoDriving = 1024,
+        LocationPoints = 2048
+    }
+
+    public interface IVehicleEvent
+    {
+        int IdVehicle { get; }
+        int IdEvent { get; }
+        IVehicle Vehicle { get; }
+        DateTime StartTime { get; }
+        DateTime StopTime { get; }
+
+        /// <summary>
+        /// EventTime is presumably StopTime − StartTime.
+        /// </summary>
+        TimeSpan EventTime { get; }
+        double?  Distance { get; }
+        double?  MaxSpeed { get; }
+        double?  AvgSpeed { get; }
+
+        /// <summary>
+        /// Methods returns estimated distance of event
+        /// </summary>
+        /// <remarks>
+        /// Event can start before date range's start and stop after range's stop.
+        /// Method cuts off parts of event, that are not in date range.
+        /// (use this method to get distance of route in specified hour, delimited by midnight - 23:59-0:00)
+        /// </remarks>
+        /// <param name="fromTime"></param>
+        /// <param name="toTime"></param>
+        /// <returns></returns>
+        double? EstimatedDistance(DateTime fromTime, DateTime toTime);
+
+        /// <summary>
+        /// CommonTime returns the part of the event that falls inside the range, for example a
+        /// 22:00–02:00 event and a range beginning at midnight give 2 hours.
+        /// </summary>
+        TimeSpan CommonTime(DateTime fromTime, DateTime toTime);
+        PositionPoint StartLocation { get; }
+        PositionPoint StopLocation { get; }
+        DateTime? StartLocationTime { get; }
+        DateTime? StopLocationTime { get; }
+        /// <summary>
+        /// The diff times give the gap between the event boundary and the time of the located
+        /// position.
+        /// </summary>
+        TimeSpan StartLocationDiffTime { get; }
+        TimeSpan StopLocationDiffTime { get; }
+
+        string Note { get; }
+        /// <summary>
+        /// Null unless the Odometer flag was requested when the event was loaded.
+        /// </summary>
+        double? EndEventOdometer { get; }
+        double? FuelUsageLitres { get; }
+        double? FuelUsageAverage { get; }
+
+        IVehicleDriver Driver { get; }
+        IDynamicStatistic DynamicStatistic { get; }
+
+        /// <summary>
+        /// Stays empty or null unless LocationPoints was requested when the event was loaded.
+        /// </summary>
+        IEnumerable<VehiclePositionPoint> PositionPoints { get; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace BradeZaWebApi.Application.Shared.RoadCards
+{
+    /// <summary>
+    /// Cost with a fixed type of PSP.
+    /// </summary>
+    public class PspDto : CostDto
+    {
+        public PspDto() : base(CostType.PSP)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using BradeZaWebApi.Application.Shared.Error;
+
+namespace BradeZaWebApi.Presentation.Http.Shared
+{
+    /// <summary>
+    /// Common base for replies; it holds no data.
+    /// </summary>
+    public class AbstractResponse
+    {
+    }
+}

@@ -1,0 +1,21 @@
+namespace Torlafen.Reports
+{
+    public delegate void ColBetweenTanksDelegate(bool calcBTCols);
+
+    /// <summary>
+    /// Values start at 1, so 0 is not a named member.
+    /// </summary>
+    public enum ContentType : int
+    {
+        Chart = 1,
+        Table = 2,
+        Map = 3,
+        TableMap = 4,
+    }
+
+    public enum EOrgUnitCalculationType : int
+    {
+        Separate = 1,
+        Summary = 2,
+    }
+}

@@ -1,0 +1,10 @@
+namespace FentaTo.Encryption
+{
+  public interface IEncryption
+  {
+    string Encrypt(string decrypted);
+    string Decrypt(string encrypted);
+    byte[] Encrypt(byte[] buffer);
+    byte[] Decrypt(byte[] buffer);
+  }
+}

@@ -1,0 +1,188 @@
+namespace Torlafen.UserReports
+{
+    partial class SyletecR3Params
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.ObjectList = new Torlafen.CommonComp.MObjectList();
+            this.CBTreeUnits = new Torlafen.CommonComp.ComboTreeUnits(this.components);
+            this.BevelLCar = new Torlafen.Kernel.BevelLine();
+            this.TBFind = new DevComponents.DotNetBar.Controls.TextBoxX();
+            this.BFind = new DevComponents.DotNetBar.ButtonX();
+            this.BackPanelDt.SuspendLayout();
+            this.BackPanel.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.ObjectList)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // BackPanelDt
+            // 
+            this.BackPanelDt.Size = new System.Drawing.Size(348, 130);
+            this.BackPanelDt.Style.Alignment = System.Drawing.StringAlignment.Center;
+            this.BackPanelDt.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.BackPanelDt.Style.BackColor2.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.BackPanelDt.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            this.BackPanelDt.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            this.BackPanelDt.Style.GradientAngle = 90;
+            // 
+            // BackPanel
+            // 
+            this.BackPanel.Controls.Add(this.TBFind);
+            this.BackPanel.Controls.Add(this.BFind);
+            this.BackPanel.Controls.Add(this.ObjectList);
+            this.BackPanel.Controls.Add(this.CBTreeUnits);
+            this.BackPanel.Controls.Add(this.BevelLCar);
+            this.BackPanel.Size = new System.Drawing.Size(348, 513);
+            this.BackPanel.Style.Alignment = System.Drawing.StringAlignment.Center;
+            this.BackPanel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.BackPanel.Style.BackColor2.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.BackPanel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            this.BackPanel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            this.BackPanel.Style.GradientAngle = 90;
+            // 
+            // DtRangeCanv
+            // 
+            this.DtRangeCanv.Size = new System.Drawing.Size(348, 130);
+            // 
+            // ObjectList
+            // 
+            this.ObjectList.AlternatingRowColor = System.Drawing.Color.FromArgb(((int)(((byte)(244)))), ((int)(((byte)(244)))), ((int)(((byte)(244)))));
+            this.ObjectList.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.ObjectList.EnableWordWrap = true;
+            this.ObjectList.FullRowSelect = true;
+            this.ObjectList.HeaderFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.ObjectList.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
+            this.ObjectList.Location = new System.Drawing.Point(3, 53);
+            this.ObjectList.Name = "ObjectList";
+            this.ObjectList.NoItemsText = "";
+            this.ObjectList.OnlyEPP = false;
+            this.ObjectList.RedCarsList = null;
+            this.ObjectList.RedMode = Torlafen.CommonComp.MObjectList.RedIconEnum.None;
+            this.ObjectList.SelectedVehicle = -1;
+            this.ObjectList.SelectionForeColor = System.Drawing.Color.Black;
+            this.ObjectList.ShowArchived = false;
+            this.ObjectList.ShowCarerMO = true;
+            this.ObjectList.Size = new System.Drawing.Size(342, 448);
+            this.ObjectList.TabIndex = 50;
+            this.ObjectList.Text = "mObjectList1";
+            this.ObjectList.UnfocusedSelectionBackColor = System.Drawing.SystemColors.Highlight;
+            this.ObjectList.UnfocusedSelectionForeColor = System.Drawing.SystemColors.HighlightText;
+            this.ObjectList.DoubleClick += new System.EventHandler(this.OnObjectListDblClick);
+            // 
+            // CBTreeUnits
+            // 
+            this.CBTreeUnits.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.CBTreeUnits.BackColor = System.Drawing.SystemColors.Window;
+            // 
+            // 
+            // 
+            this.CBTreeUnits.BackgroundStyle.Class = "TextBoxBorder";
+            this.CBTreeUnits.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.CBTreeUnits.ButtonDropDown.Visible = true;
+            this.CBTreeUnits.ImageIndex = 0;
+            this.CBTreeUnits.LicenseKey = "<LICENSE-KEY>";
+            this.CBTreeUnits.Location = new System.Drawing.Point(32, 24);
+            this.CBTreeUnits.Name = "CBTreeUnits";
+            this.CBTreeUnits.SelectedUnit = null;
+            this.CBTreeUnits.SelectedUnitId = -1;
+            this.CBTreeUnits.Size = new System.Drawing.Size(313, 23);
+            this.CBTreeUnits.TabIndex = 49;
+            this.CBTreeUnits.SelectionChanged += new DevComponents.AdvTree.AdvTreeNodeEventHandler(this.CBTreeUnits_SelectionChanged);
+            // 
+            // BevelLCar
+            // 
+            this.BevelLCar.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.BevelLCar.Angle = 90;
+            this.BevelLCar.BackColor = System.Drawing.Color.Transparent;
+            this.BevelLCar.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+            this.BevelLCar.ForeColor = System.Drawing.Color.DarkBlue;
+            this.BevelLCar.Location = new System.Drawing.Point(7, 1);
+            this.BevelLCar.Name = "BevelLCar";
+            this.BevelLCar.Size = new System.Drawing.Size(338, 18);
+            this.BevelLCar.TabIndex = 48;
+            this.BevelLCar.Text = "Pojazd";
+            // 
+            // TBFind
+            // 
+            this.TBFind.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            // 
+            // 
+            // 
+            this.TBFind.Border.Class = "TextBoxBorder";
+            this.TBFind.Border.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.TBFind.Location = new System.Drawing.Point(32, 25);
+            this.TBFind.Name = "TBFind";
+            this.TBFind.Size = new System.Drawing.Size(312, 20);
+            this.TBFind.TabIndex = 58;
+            this.TBFind.Visible = false;
+            this.TBFind.WatermarkBehavior = DevComponents.DotNetBar.eWatermarkBehavior.HideNonFocused;
+            this.TBFind.WatermarkText = "Szukaj pojazdu";
+            this.TBFind.TextChanged += new System.EventHandler(this.TBFind_TextChanged);
+            // 
+            // BFind
+            // 
+            this.BFind.AccessibleRole = System.Windows.Forms.AccessibleRole.CheckButton;
+            this.BFind.AutoCheckOnClick = true;
+            this.BFind.ColorTable = DevComponents.DotNetBar.eButtonColor.Office2007WithBackground;
+            this.BFind.FocusCuesEnabled = false;
+            this.BFind.Location = new System.Drawing.Point(5, 24);
+            this.BFind.Name = "BFind";
+            this.BFind.Size = new System.Drawing.Size(22, 22);
+            this.BFind.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.BFind.TabIndex = 57;
+            this.BFind.Tooltip = "---Przełacznik\r\n  Filtrowanie po jednostkach lub wyszukiwanie.";
+            this.BFind.Click += new System.EventHandler(this.BFind_Click);
+            // 
+            // SyletecR3Params
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(348, 643);
+            this.Name = "SyletecR3Params";
+            this.Text = "SyletecR3Params";
+            this.BackPanelDt.ResumeLayout(false);
+            this.BackPanel.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.ObjectList)).EndInit();
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+
+
+        private Torlafen.CommonComp.MObjectList ObjectList;
+        private Torlafen.CommonComp.ComboTreeUnits CBTreeUnits;
+        private Torlafen.Kernel.BevelLine BevelLCar;
+        private DevComponents.DotNetBar.Controls.TextBoxX TBFind;
+        private DevComponents.DotNetBar.ButtonX BFind;
+
+    }
+}

@@ -1,0 +1,8 @@
+namespace WebApiLibrary.Common {
+    public enum HttpMethod {
+        GET,
+        POST,
+        PUT,
+        DELETE
+    }
+}

@@ -1,0 +1,7 @@
+namespace WebApiLibrary.Config {
+    public interface IBradeZaConfig {
+
+        Config Config { get; set; }
+
+    }
+}

@@ -1,0 +1,3 @@
+namespace WebApiLibrary.Log {
+    public delegate void LogFunc(ILogRecord record);
+}

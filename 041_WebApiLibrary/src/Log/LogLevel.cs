@@ -1,0 +1,14 @@
+using System;
+
+namespace WebApiLibrary.Log {
+    [Serializable]
+    public enum LogLevel : byte {
+        Trace,
+        Debug,
+        Information,
+        Event,
+        Warning,
+        Error,
+        FatalError,
+    }
+}
