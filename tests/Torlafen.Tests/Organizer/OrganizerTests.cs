@@ -4,6 +4,7 @@ using System.Data.SqlTypes;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Torlafen.ClientConn;
 using Torlafen.DataTypes;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
@@ -31,6 +32,11 @@ namespace Torlafen.Tests.Organizer
             AGS.SqlConnMgr.ConnectionString = sql.ConnectionString();
             AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
             AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            AGS.Glob.User = new UserInfo(SqlServerFixture.Login, SqlServerFixture.Password);
+            Assert.True(AGS.Glob.User.ReadUserData());
+            AGS.CacheMgr.LoadCaches();
+            // FormConnect's connection object; the windows subscribe to its card-file changes.
+            AGS.CliConn = new ClientConn2();
             LC.Localizer = new TorlafenLocalizer(Path.Combine(RepoFiles.ClientDir, "lng"), "Polish");
             TorlafenMessageBox.NoShow = true;
         }
@@ -38,6 +44,8 @@ namespace Torlafen.Tests.Organizer
         public void Dispose()
         {
             TorlafenMessageBox.NoShow = false;
+            AGS.Glob.User = null;
+            AGS.CliConn = null;
             AGS.CacheMgr = null;
             AGS.CacheConn = null;
             AGS.SqlConnMgr.CloseAll();
@@ -93,10 +101,11 @@ namespace Torlafen.Tests.Organizer
             var second = read.Shifts.Single(kv => kv.Key.Nr == 2 && kv.Key.Day == DayOfWeek.Monday).Value;
             Assert.Equal("Zmiana 2", second.TaskName.Value);
             Assert.Equal(15, second.BreakTime.Value);
-            Assert.Equal("Torlafen", read.GetEntityName(1, EntityTypes.Company));
+            // The whole company is the special entity AllCompany, named without the database.
+            Assert.Equal(LC.Localizer["Organizer.AllCompany"], read.GetEntityName(1, EntityTypes.Company));
 
             Assert.True(new BaseShiftsDel().Save(read, new Entity(1, EntityTypes.Company)));
-            Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM RelEntityScheduleData WHERE idScheduleEntity = @id AND entityType = 1", 1)));
+            Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM RelEntityScheduleData WHERE idScheduleEntity = @id AND entityType = 4", 1)));
         }
 
         /// <summary>A window as MainForm.RunFromFormInfo opens it: the module's own FormInfo.</summary>
@@ -158,13 +167,15 @@ namespace Torlafen.Tests.Organizer
 
             // Monday 7 December 2026, local time, as a report passes its period in UTC.
             var monday = new DateTime(2026, 12, 7);
-            var shifts = new ShiftCalculator().Calculate(monday.ToUniversalTime(), monday.AddDays(1).ToUniversalTime(), 1, null);
+            // The client's vehicle tree has read the units by then; CheckDays takes them from the cache as they are.
+            AGS.CacheMgr.RefreshCache(Torlafen.DataTypes.CardFiles.OrgUnit);
+            var shifts = new ShiftCalculator().Calculate(monday.ToUniversalTime(), monday.AddDays(2).ToUniversalTime(), 1, null);
 
             Assert.NotNull(shifts);
             var first = shifts.Single(s => s.Number == 1 && s.Start.ToLocalTime().Date == monday);
             Assert.Equal(monday.AddHours(6), first.Start.ToLocalTime());
             Assert.Equal(monday.AddHours(14), first.Stop.ToLocalTime());
-            // A night shift ends on the next day.
+            // A night shift ends on the next day; the period's end would clip it.
             var night = shifts.Single(s => s.Number == 3 && s.Start.ToLocalTime().Date == monday);
             Assert.Equal(monday.AddDays(1).AddHours(6), night.Stop.ToLocalTime());
         }
