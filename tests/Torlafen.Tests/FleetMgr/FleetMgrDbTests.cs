@@ -254,5 +254,46 @@ namespace Torlafen.Tests.FleetMgr
             Assert.True(helper.DelValue(id));
             Assert.Equal(0, Scalar("SELECT COUNT(*) FROM FMEquipment WHERE idEquipment = " + id));
         }
+        [Fact]
+        public void HandOverProtocolWithEquipmentIsSavedPrintedAndDeleted()
+        {
+            var equipment = new VehicleEquipmentHelper();
+            Assert.True(equipment.SaveValue("Trójkąt"));
+            int idEquipment = Scalar("SELECT idEquipment FROM FMEquipment WHERE name = N'Trójkąt'");
+
+            // As FVehicleFleet.NewOutDocument makes it and FPropDocs.CheckData fills it.
+            var doc = new BasePropertyDocSave(EDocType.PD_Wydanie, AGS.Glob.User.IdUser, mVehicle, null)
+            {
+                DocNrTxt = "P/1", Place = "Baza", Date = DateTime.Now.ToUniversalTime(), IdWorker = AGS.Glob.User.IdUser,
+                IdEquipment = new[] { idEquipment }, IdEquipmentCnt = 1,
+            };
+            Assert.True(doc.Save());
+            int id = doc.IdPropertyDoc.Value;
+            Assert.Equal(idEquipment, Scalar("SELECT idEquipment FROM FMRelPropDocEquip WHERE idPropertyDoc = " + id));
+
+            // FPropDocs' print button: the preview is filled from the document and the vehicle.
+            if (Scalar("SELECT COUNT(*) FROM MOVehicles WHERE idMeasureObject = " + mVehicle) == 0)
+                Exec("INSERT INTO MOVehicles (idMeasureObject, globalID, registrationNr) VALUES (" + mVehicle + ", N'G-1', N'WX 1234')");
+            var vehicle = new BaseVehicleRead();
+            Assert.True(vehicle.Read(mVehicle));
+            AGS.CurrentDBName = "Torlafen";
+            using (var preview = new FPrintPreview())
+            {
+                preview.SetContent(doc, vehicle);
+                var viewer = Field<Microsoft.Reporting.WinForms.ReportViewer>(preview, "PrnViewer");
+                string mime, encoding, ext;
+                string[] streams;
+                Microsoft.Reporting.WinForms.Warning[] warnings;
+                byte[] pdf = viewer.LocalReport.Render("PDF", null, out mime, out encoding, out ext, out streams, out warnings);
+                string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+                File.WriteAllBytes(path, pdf);
+                try { Assert.StartsWith("%PDF", File.ReadAllText(path)); }
+                finally { File.Delete(path); }
+                Assert.Contains("P/1", System.Text.Encoding.ASCII.GetString(pdf));
+            }
+
+            Assert.True(new BasePropertyDocDel(id).Save());
+            Assert.Equal(0, Scalar("SELECT COUNT(*) FROM FMRelPropDocEquip WHERE idPropertyDoc = " + id));
+        }
     }
 }
