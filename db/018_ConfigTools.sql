@@ -16,7 +16,7 @@ CREATE TABLE [dbo].[UserLog] (
     [login] DATETIME NOT NULL DEFAULT (GETDATE()),
     [logout] DATETIME NULL,
     [bradeZaVersion] NVARCHAR(30) NULL,
-    [appType] INT NULL
+    [appType] TINYINT NULL
 );
 GO
 CREATE PROCEDURE [dbo].[addOwnerLogo] @idOwner INT, @hdrLine1 NVARCHAR(150), @hdrLine2 NVARCHAR(150), @hdrLine3 NVARCHAR(150), @hdrAlign INT, @logo VARBINARY(MAX)

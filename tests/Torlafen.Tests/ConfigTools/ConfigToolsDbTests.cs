@@ -108,7 +108,7 @@ namespace Torlafen.Tests.ConfigTools
             }
         }
 
-        [Fact(Skip = "SpecCacheMngr holds no cache for CardFiles.UserMobile (169): SetContent returns before reading")]
+        [Fact]
         public void CrashAlarmConfirmationsListedForPeriod()
         {
             Scalar("INSERT INTO CrashAlarmConfirms (idMeasureObject, idUser, timeStart) VALUES (1, 1, '2026-03-02 10:00'); " +
@@ -117,6 +117,22 @@ namespace Torlafen.Tests.ConfigTools
             {
                 ((FConfirmCrashLogs)f).SetContent(new DateTime(2026, 3, 1), new DateTime(2026, 3, 31));
                 Assert.Equal(1, Field<BrwsTable>(f, "Table").TableModel.Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void UserLogListsOneWorkersSessionsForPeriodWithTotal()
+        {
+            Scalar("INSERT INTO UserLog (idUser, login, logout, bradeZaVersion, appType) VALUES (1, '2026-03-02 10:00', '2026-03-03 11:30', N'3.1', 1); " +
+                   "INSERT INTO UserLog (idUser, login, logout, appType) VALUES (1, '2026-05-02 10:00', '2026-05-02 11:00', 1); SELECT 1");
+            using (var f = Open("FormUserLog"))
+            {
+                ((FormUserLog)f).SetContent(new DateTime(2026, 3, 1), new DateTime(2026, 3, 31), 1);
+                var rows = Field<BrwsTable>(f, "Table").TableModel.Rows;
+                // One session and the footer; hours do not wrap at a day.
+                Assert.Equal(2, rows.Count);
+                Assert.Equal("25:30:00", rows[0].Cells[5].Text);
+                Assert.Equal("25:30:00", rows[1].Cells[5].Text);
             }
         }
 

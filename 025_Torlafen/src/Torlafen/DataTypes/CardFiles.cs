@@ -258,7 +258,7 @@ namespace Torlafen.DataTypes
         User = Users,
         USER = Users,
         Units = ParamUnits,
-        UserMobile = 169,
+        UserMobile = Workers,
         UserParamTemplates = Parameters,
         Vehicles = MeasureObjects,
         Vehicle = Vehicles,
