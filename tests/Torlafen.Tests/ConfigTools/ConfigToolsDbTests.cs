@@ -111,11 +111,11 @@ namespace Torlafen.Tests.ConfigTools
         [Fact]
         public void CrashAlarmConfirmationsListedForPeriod()
         {
-            Scalar("INSERT INTO CrashAlarmConfirms (idMeasureObject, idUser, timeStart) VALUES (1, 1, '2026-03-02 10:00'); " +
-                   "INSERT INTO CrashAlarmConfirms (idMeasureObject, idUser, timeStart) VALUES (1, 1, '2026-05-02 10:00'); SELECT 1");
+            Scalar("INSERT INTO CrashAlarmConfirms (idMeasureObject, idUser, timeStart) VALUES (1, 1, '2025-03-02 10:00'); " +
+                   "INSERT INTO CrashAlarmConfirms (idMeasureObject, idUser, timeStart) VALUES (1, 1, '2025-05-02 10:00'); SELECT 1");
             using (var f = Open("FConfirmCrashLogs"))
             {
-                ((FConfirmCrashLogs)f).SetContent(new DateTime(2026, 3, 1), new DateTime(2026, 3, 31));
+                ((FConfirmCrashLogs)f).SetContent(new DateTime(2025, 3, 1), new DateTime(2025, 3, 31));
                 Assert.Equal(1, Field<BrwsTable>(f, "Table").TableModel.Rows.Count);
             }
         }
