@@ -88,10 +88,12 @@ GO
 CREATE PROCEDURE [dbo].[addOwner] @name NVARCHAR(150), @ownerType INT, @idOwnerParent INT, @nameL1 NVARCHAR(150), @nameL2 NVARCHAR(150), @nip NVARCHAR(20), @regon NVARCHAR(20), @idCountry INT, @idState INT, @city NVARCHAR(50), @postCode NVARCHAR(10), @post NVARCHAR(50), @streetAddr NVARCHAR(100), @phone NVARCHAR(50), @fax NVARCHAR(50), @email NVARCHAR(150), @url NVARCHAR(150), @registerInfo NVARCHAR(250), @idOwner INT OUTPUT, @idArea INT, @idExternalSys INT, @idMPK INT
 AS
 BEGIN
-    INSERT INTO [dbo].[Owners] ([name], [idOwnerParent], [archived]) VALUES (@name, @idOwnerParent, 0);
+    INSERT INTO [dbo].[Owners] ([name], [idOwnerParent], [archived], [OwnerType]) VALUES (@name, @idOwnerParent, 0, @ownerType);
     SET @idOwner = CAST(SCOPE_IDENTITY() AS INT);
-    INSERT INTO [dbo].[OwnerStamp] ([idOwner], [nameL1], [nameL2], [city], [idCountry], [idArea])
-    VALUES (@idOwner, @nameL1, @nameL2, @city, @idCountry, @idArea);
+    INSERT INTO [dbo].[OwnerStamp] ([idOwner], [nameL1], [nameL2], [city], [idCountry], [idArea], [nip], [regon], [idState], [postCode], [post],
+        [streetAddr], [phone], [fax], [email], [url], [registerInfo], [idExternalSys], [idMPK])
+    VALUES (@idOwner, @nameL1, @nameL2, @city, @idCountry, @idArea, @nip, @regon, @idState, @postCode, @post,
+        @streetAddr, @phone, @fax, @email, @url, @registerInfo, @idExternalSys, @idMPK);
     INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (31, @idOwner, 1);
 END
 GO
@@ -106,8 +108,10 @@ CREATE PROCEDURE [dbo].[modOwnerStamp] @idOwner1 INT, @nameL1 NVARCHAR(150), @na
 AS
 BEGIN
     DELETE FROM [dbo].[OwnerStamp] WHERE [idOwner] = @idOwner1;
-    INSERT INTO [dbo].[OwnerStamp] ([idOwner], [nameL1], [nameL2], [city], [idCountry], [idArea])
-    VALUES (@idOwner1, @nameL1, @nameL2, @city, @idCountry, @idArea);
+    INSERT INTO [dbo].[OwnerStamp] ([idOwner], [nameL1], [nameL2], [city], [idCountry], [idArea], [nip], [regon], [idState], [postCode], [post],
+        [streetAddr], [phone], [fax], [email], [url], [registerInfo], [idExternalSys], [idMPK])
+    VALUES (@idOwner1, @nameL1, @nameL2, @city, @idCountry, @idArea, @nip, @regon, @idState, @postCode, @post,
+        @streetAddr, @phone, @fax, @email, @url, @registerInfo, @idExternalSys, @idMPK);
     INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (31, @idOwner1, 2);
 END
 GO

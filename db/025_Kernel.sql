@@ -57,7 +57,8 @@ CREATE TABLE [dbo].[Owners] (
     [idOwner] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [name] NVARCHAR(150) NOT NULL,
     [idOwnerParent] INT NULL,
-    [archived] TINYINT NULL
+    [archived] TINYINT NULL,
+    [OwnerType] SMALLINT NULL
 );
 GO
 CREATE TABLE [dbo].[OwnerStamp] (

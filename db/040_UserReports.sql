@@ -38,7 +38,7 @@ CREATE TABLE [dbo].[ValuesGPS] (
     [time] DATETIME NOT NULL,
     [longitude] FLOAT NOT NULL,
     [latitude] FLOAT NOT NULL,
-    [speed] INT NULL
+    [speed] REAL NULL
 );
 CREATE TABLE [dbo].[FuelChanges] (
     [idFuelChange] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,

@@ -36,7 +36,20 @@ namespace Torlafen.SrvTools
         // has these types (numbered apart from this server's modules).
         Device_Atrack = 100, Device_ADM, Device_Coban, Device_ParkerJu, Device_Ruptela, Device_MLP,
         Device_Globalsat, Device_Gosafe, TSPHome_Camelot, ParkingSensor_POSC, ParkingSensor_Sescoi,
-        ParkingSensor_Magnetic
+        ParkingSensor_Magnetic,
+        // Other names the client, diagnostic and MMC servers use for this server's modules.
+        CliMsgProc = ClientMsgProcessor, ClientMsgProc = ClientMsgProcessor, ASDiagnostic = Diagnostic,
+        DbProcessor = DatabaseMgr, Sender = DatabaseMgr, AggregMng = Agregation, SourceDataRep = DataArchiving,
+        NoticeProcessor = Alerts, NO_MODULE = None,
+        // The diagnostic server asks its "mobile" submodule for the device lists: here every
+        // device module answers (TcpDevice), so it names them all.
+        DiagSubMobile = All,
+        // Modules of the metering product that ClientMsg and DiagClient name; no module here has
+        // these types (numbered apart from this server's modules).
+        ALS4m2_Protocol = 200, ALS4m4_Protocol, AlarmSndProtocol, LunarProtocol, MercuryProtocol, GlobitProtocol,
+        VzljotProtocol, USPD_DremlUgaProtocol, uspdk3t_mercury, USPDGurtam16k4, USPD_SK3T_VzljotProtocol,
+        USPD_SK3T_MercuryProtocol, DiagSubRelay, DiagSubChem, DiagSubDistPt, DiagSubMedical, DiagSubClima,
+        DiagSubWeight, DiagSubDistVl, DiagSubPwB, DiagSubFA
     }
 
     /// <summary>
@@ -117,6 +130,8 @@ namespace Torlafen.SrvTools
 		RefreshDB,        
 
         Log,
+        // A measured object's parameter list changed (ClientMsgSrv takes the notice and ignores it).
+        NewParamsListUpdated,
         // Other names the modules use for these messages (same numbers).
         SAVE_FRAME = SaveDataToSourceStore, ArchiveData = SaveDataToSourceStore,
         REQ_DEVLIST = GetSourceStoreDeviceLst, REP_DEVLIST = SourceStoreDeviceLst,
@@ -129,7 +144,20 @@ namespace Torlafen.SrvTools
         MSG_Devices_Request = GetDevicesInfo, MSG_Devices_Info = DevicesInfo,
         MSG_SendDataToDevice = SendDataToDevice, MSG_SendDataToDevice_Confirm = SendDataToDeviceResult,
         MSG_DeviceHasBeenChanged = DeviceChange, MSG_Device_Connectivity_Change = DeviceInfo,
-        MSG_DataForTestUse = NewFrameRecive, FRAME_DATA = DeviceData, MSG_WorkReportr = WorkTimeChange
+        MSG_DataForTestUse = NewFrameRecive, FRAME_DATA = DeviceData, MSG_WorkReportr = WorkTimeChange,
+        // ... the client message server (ClientMsgSrv, ClientMsg),
+        EndMMCFileParse = MMCFileParseEnd, CardFileModify = CardFilesChange,
+        AddUser = CreateUser, ModUser = ModifyUser, DelUser = DeleteUser,
+        SrvReplyAddUserMsg = CreateUser, SrvReplyModUserMsg = ModifyUser, SrvReplyDelUserMsg = DeleteUser,
+        NewParamsDataUpdated = ParamsChanged, UpdateDeviceCache = DeviceChange, RecalcParamRequest = RecalcParam,
+        NewUserSMS = UserSMS, UserSMSSConfirm = UserSMSConfirm, NewNotiForOperator = NewNotice, DelNotiForOperator = DelNotice,
+        // ... the diagnostic server (DiagSrv, DiagClient),
+        cGetDBFilter = GetDevicesInfo, SrvDiagnDevInfoListReply = DevicesInfo, SrvDiagnDevInfoReply = DeviceInfo,
+        cGetDevData = GetSourceStoreData, SrvDiagnSourceDataReply = SourceStoreData, SrvDiagnOldSourceDataReply = DeviceData,
+        cSendDevData = SendDataToDevice, SrvDiagnDevDataInfo = SendDataToDeviceResult,
+        cPopulateAggregLst = GetAggregStatus, AggregStatusPacket = AggregStatus, cRecalcAggreg = RecalculateAggregDedicated,
+        // ... and the MMC collector (MMCClient).
+        NewUploadFileNotify = NewMMCFile
     }
 	
 	public interface IReconfiguration

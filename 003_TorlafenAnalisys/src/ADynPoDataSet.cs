@@ -9,8 +9,6 @@ using Torlafen.DBTools;
 using Torlafen.DataTypes;
 using Torlafen.LangTools;
 using Torlafen.Reports;
-using Torlafen.Reports.Parameters;
-using FentaTo.GUI;
 using FentaTo.Log;
 
 namespace Torlafen.Analisys
@@ -106,7 +104,7 @@ namespace Torlafen.Analisys
             stmt.Append( "  ORDER BY ow.Name, mo.name " );
             stmt.AddParameter( "@start", SqlDbType.DateTime, mParam.DateStart );
             stmt.AddParameter( "@stop", SqlDbType.DateTime, mParam.DateStop );
-            stmt.AddParameter( "@idWorkAgg", SqlDbType.Int, (int)PredefinedAggregations.paWorkTime1 );
+            stmt.AddParameter( "@idWorkAgg", SqlDbType.Int, (int)EAggregateValues.WORK );
             stmt.PrepareQueryAndBeginTransaction();
             SqlDataReader reader = stmt.Execute( CommandBehavior.Default ) as SqlDataReader;
 
@@ -162,7 +160,7 @@ namespace Torlafen.Analisys
             stmt.Append( " ORDER BY mo.idMeasureObject, ev.Start " );
             stmt.AddParameter( "@start", SqlDbType.DateTime, mParam.DateStart );
             stmt.AddParameter( "@stop", SqlDbType.DateTime, mParam.DateStop );
-            stmt.AddParameter( "@idWorkAgg", SqlDbType.Int, (int)PredefinedAggregations.paWorkTime1 );
+            stmt.AddParameter( "@idWorkAgg", SqlDbType.Int, (int)EAggregateValues.WORK );
             stmt.PrepareQueryAndBeginTransaction();
             stmt.Execute();
             while ( stmt.Read() )

@@ -8,7 +8,6 @@ using Torlafen.LangTools;
 using Torlafen.Plugins;
 using Torlafen.Reports;
 using DevComponents.DotNetBar;
-using PluginsUtils = Torlafen.Plugins.Utils;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace Torlafen.Analisys
@@ -134,7 +133,7 @@ namespace Torlafen.Analisys
             // The cast assumes the data set was created in OnNewReport as an ADynPoDataSet.
             table.ReportData = (ADynPoDataSet)rep.DataSet;
             table.InitContent();
-            rep.TableView = (IReportView)table;
+            rep.TableView = table;
             table.Show(DocPanel);
         }
 

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
 using Torlafen.Plugins;
+using Torlafen.Reports;
 
 namespace Torlafen.Analisys
 {

@@ -24,8 +24,8 @@ namespace Torlafen.Analisys
         {
             mDateStart = System.DateTime.Now;
             mDateStop = System.DateTime.Now;
-            // Ownership is the default calculation type.
-            mCalculationType = EOrgUnitCalculationType.Ownership;
+            // Separate (per owning unit) is the default calculation type.
+            mCalculationType = EOrgUnitCalculationType.Separate;
             // Starts empty rather than null so ToList and Any calls do not fail.
             VehicleIds = Enumerable.Empty<int>();
         }

@@ -8,6 +8,7 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 
 using FentaTo.Log;
+using LogLevel = FentaTo.Log.Logs.LogLevel;
 
 using Torlafen.DataTypes;
 using Torlafen.LangTools;

@@ -72,7 +72,7 @@ namespace Torlafen.Analisys
 		{
 			this.CBTreeUnits.RefreshTree();
 
-			base.SetDefaultDates(Torlafen.Reports.EReportsNames.AP_PO.ToString(), EReportDefDates.FromEmptyToToday, EPeriods.ThisWeek);
+			base.SetDefaultDates("AP_PO", EReportDefDates.FromEmptyToToday, EPeriods.FullWeek);
 			TBLen.Text = AGS.Config.GetValue("/Reports/AP_PO/RouteLen", 0).ToString();
 			ChBoxAreas.Checked = AGS.Config.GetValue("/Reports/AP_PO/WidthAreas", true);
 			ChBoxAlarms.Checked = AGS.Config.GetValue("/Reports/AP_PO/WidthAlarms", true);

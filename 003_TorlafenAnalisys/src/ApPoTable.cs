@@ -72,7 +72,7 @@ namespace Torlafen.Analisys
 			Header = ApPoHead;
 			Localize();
 		}
-		public ApPoTable(FBaseDockReport parent) : base(parent, ContentType.Raw)
+		public ApPoTable(FBaseDockReport parent) : base(parent, ContentType.TableMap)
 		{
 			InitializeComponent();
 			Header = ApPoHead;
@@ -713,6 +713,34 @@ namespace Torlafen.Analisys
 			SetupList(list);
 			RecalcEventColumnSize();
 			CreateLayers(list);
+		}
+		/// <summary>
+		/// Draws every event of the report on its layer; the filter buttons then only show or hide
+		/// layers. Areas are drawn on demand (areas view or a selected enter/leave event), and
+		/// stops as the parking marks of the routes.
+		/// </summary>
+		private void CreateLayers(List<VehicleEvent> list)
+		{
+			foreach(VehicleEvent ev in list)
+			{
+				switch(ev.Type)
+				{
+					case EventType.Event:
+						AddOtherEventToLayer((OtherEvent)ev);
+						break;
+					case EventType.Route:
+						AddRouteToLayer((RouteEvent)ev);
+						break;
+					case EventType.FuelTank:
+					case EventType.FuelLost:
+						AddFuelToLayer((FuelEvent)ev);
+						break;
+					case EventType.Alarm:
+						AddAlarmToLayer((AlarmEvent)ev);
+						break;
+				}
+			}
+			MapCtrl1.MapRefresh();
 		}
 		private void SetupList(List<VehicleEvent> list)
 		{

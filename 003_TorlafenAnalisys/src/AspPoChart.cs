@@ -215,7 +215,7 @@ namespace Torlafen.Analisys
         /// Same setup as the parameterless constructor, bound to a parent report.
         /// </summary>
         public AspPoChart(FBaseDockReport parent)
-            : base (parent, ContentType.AspPoChart)
+            : base (parent, ContentType.Chart)
         {
             InitializeComponent();
             base.TeeChartView = new Steema.TeeChart.TChart();

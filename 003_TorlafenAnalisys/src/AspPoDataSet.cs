@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using Torlafen.LangTools;
 using Torlafen.Maps;
 using FentaTo.Log;
+using Cache = FentaTo;
 
 namespace Torlafen.Analisys
 {

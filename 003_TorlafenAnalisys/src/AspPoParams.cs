@@ -98,7 +98,7 @@ namespace Torlafen.Analisys
 
         private void FillLViewVehicle(int unit)
         {
-            ObjectList.RefreshList(unit);
+            ObjectList.RefreshList(unit, 0);
         }
 
         #region ILocalizable
@@ -126,7 +126,7 @@ namespace Torlafen.Analisys
             
             // Default period is yesterday. The parameter list stays empty until a vehicle is
             // selected.
-            SetDefaultDates("ASP_PO", EReportDefDates.rdtUpdate, EPeriods.pd_yesterday);
+            SetDefaultDates("ASP_PO", EReportDefDates.rdtUpdate, EPeriods.FullDay);
             ObjParamList.Items.Clear();
 
             BFind.Image = Resources.Zoom16;

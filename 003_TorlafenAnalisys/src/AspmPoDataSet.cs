@@ -738,6 +738,19 @@ namespace Torlafen.Analisys
 			}
 		}
 
+		/// <summary>
+		/// The vehicle's own GPS position parameter (not archived) from the parameters cache, as a
+		/// ParameterObjExt with no result columns (FirstFieldPos -1); null when the vehicle has none.
+		/// </summary>
+		private ParameterObjExt GetLocationParameter()
+		{
+			var cache = AGS.CacheMgr.GetCache(CardFiles.Parameters) as ParametersCache;
+			if (cache == null)
+				return null;
+			ParameterObj location = cache.Items.FirstOrDefault(p => IsVehicleGpsPositionParameter(p) && !p.IsArchived);
+			return location == null ? null : new ParameterObjExt(location);
+		}
+
 		private bool IsVehicleGpsPositionParameter(ParameterObj p)
 		{
 			return p.IdMObject == paramsObject.MOID && p.ParamType == ParamTypes.GPS_POSITION;

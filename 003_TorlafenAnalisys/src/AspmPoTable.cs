@@ -66,7 +66,7 @@ namespace Torlafen.Analisys
         #region CTOR & DTOR
 
         public AspmPoTable(FBaseDockReport parent)
-            : base(parent, ContentType.Brws)
+            : base(parent, ContentType.TableMap)
         {
             InitializeComponent();        
             // The row height is set before the columns and rows are added in SetContent.
@@ -254,6 +254,30 @@ namespace Torlafen.Analisys
             UpdateAnimLabel();
 
             SetReportTitle();
+        }
+
+        /// <summary>
+        /// Puts the map point of every row that has one (rows without a position have no "point")
+        /// on the points layer as one Points object, blue until its row is selected.
+        /// </summary>
+        private void AddMapPoints()
+        {
+            Points points = new Points();
+            points.Visible = true;
+            points.DescVisible = false;
+            points.FrameVisible = false;
+            points.Color = Color.Blue;
+            foreach (DataRow row in mReportData.ResultTable.Rows)
+            {
+                PointInfo pi = row["point"] as PointInfo;
+                if (pi == null)
+                    continue;
+                pi.Color = Color.Blue;
+                points.AddPoint(pi);
+            }
+            if (points.PtsCount > 0)
+                _PointsLayer.Add(points);
+            MapControl.MapRefresh();
         }
 
         private void AddColumsBrws(Torlafen.Kernel.AspPoParamsObj par)

@@ -37,6 +37,7 @@ namespace Torlafen.Analisys
         private ButtonItem BItemBP;
         private ButtonItem BItemLotos;
         private ButtonItem BItemUser;
+        private SuperTooltip Tooltips;
         private System.ComponentModel.IContainer components = null;
 
         #endregion
@@ -226,6 +227,7 @@ namespace Torlafen.Analisys
             this.BItemBP = new DevComponents.DotNetBar.ButtonItem();
             this.BItemLotos = new DevComponents.DotNetBar.ButtonItem();
             this.BItemUser = new DevComponents.DotNetBar.ButtonItem();
+            this.Tooltips = new DevComponents.DotNetBar.SuperTooltip();
             ((System.ComponentModel.ISupportInitialize)(this.ToolBar)).BeginInit();
             this.SuspendLayout();
             // 

@@ -10,6 +10,7 @@ using Torlafen.LangTools;
 using Torlafen.Reports;
 using Torlafen.Utils;
 using FentaTo.Log;
+using Cache = FentaTo;
 
 namespace Torlafen.Analisys
 {

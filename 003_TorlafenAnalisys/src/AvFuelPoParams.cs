@@ -59,7 +59,7 @@ namespace Torlafen.Analisys
         public override bool InitContent()
         {
             CBTreeUnits.RefreshTree();
-            SetDefaultDates("AV_FUEL_PO", EReportDefDates.Day, EPeriods.Day);
+            SetDefaultDates("AV_FUEL_PO", EReportDefDates.Day, EPeriods.FullDay);
             // Tagi grup i skupień do Reports
             mAreaTags = new AreaTags();
 
@@ -79,7 +79,7 @@ namespace Torlafen.Analisys
 
         private void FillLViewVehicle(int unit)
         {
-           ObjectList.RefreshList(unit);
+           ObjectList.RefreshList(unit, 0);
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace Torlafen.Analisys
             Localize();
         }
         public AvFuelPoTable(FBaseDockReport parent)
-            : base(parent,ContentType.Content)
+            : base(parent,ContentType.Table)
         {
             InitializeComponent();
 

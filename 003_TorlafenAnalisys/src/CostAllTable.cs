@@ -32,7 +32,7 @@ namespace Torlafen.Analisys
         }
 
         public CostAllTable(FBaseDockReport parent)
-            : base(parent, ContentType.Report)
+            : base(parent, ContentType.Table)
         {
             InitializeComponent();
             base.Header = CostAllHead;

@@ -15,6 +15,7 @@ namespace Torlafen.Analisys
     {
         private static FormInfo mFormInfo;
         private CostPoTable mCostPoTable = null;
+        private ButtonItem BItemAddCost;
         private System.ComponentModel.IContainer components;
 
         public CostPoForm() :
@@ -95,7 +96,7 @@ namespace Torlafen.Analisys
 
         protected override RepViewHeader FillActiveRepHead(ReportElements repData)
         {
-            DataSet pars = repData.DataSet.Parameters;
+            Torlafen.Kernel.IReportParameters pars = repData.DataSet.Parameters;
             return new RepViewHeader(repData, "");
         }
 
@@ -128,6 +129,7 @@ namespace Torlafen.Analisys
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CostPoForm));
+            BItemAddCost = new ButtonItem();
             ((System.ComponentModel.ISupportInitialize)(ToolBar)).BeginInit();
             SuspendLayout();
             // 
@@ -137,7 +139,15 @@ namespace Torlafen.Analisys
             // 
             // ToolBar
             // 
+            ToolBar.Items.Add(BItemAddCost);
             ToolBar.Size = new System.Drawing.Size(758, 25);
+            // 
+            // BItemAddCost
+            // 
+            BItemAddCost.Image = Torlafen.ResData.Properties.Resources.Add16;
+            BItemAddCost.Name = "BItemAddCost";
+            BItemAddCost.Tooltip = "Dodaj wydatek";
+            BItemAddCost.Visible = false;
             // 
             // DocPanel
             // 

@@ -67,7 +67,7 @@ namespace Torlafen.Analisys
             MOTree.Initialize();
             TagListView.FillExpenseTypes();
             TagListView.CheckAll(true);
-            SetDefaultDates("COST_PO", EReportDefDates.Tomorow, EPeriods.Yesterday);
+            SetDefaultDates("COST_PO", EReportDefDates.Tomorow, EPeriods.FullDay);
             return true;
         }
         private bool CheckData()
@@ -257,7 +257,7 @@ namespace Torlafen.Analisys
             BackPanel.Style.GradientAngle = 90;
 
             // DtRangeCanv
-            DtRangeCanv.PeriodCombo = EPeriods.Month;
+            DtRangeCanv.PeriodCombo = EPeriods.FullMonth;
             DtRangeCanv.ShowTime = false;
             DtRangeCanv.Size = new Size(308, 108);
 

@@ -23,7 +23,7 @@ namespace Torlafen.Analisys
         /// <summary>
         /// Used when hosted in a dock report; the header label name is hidden in this layout.
         /// </summary>
-        public CostPoTable(FBaseDockReport parent) : base(parent, ContentType.GridmapOrtable)
+        public CostPoTable(FBaseDockReport parent) : base(parent, ContentType.TableMap)
         {
             InitializeComponent();
             Header = CostPoHead;

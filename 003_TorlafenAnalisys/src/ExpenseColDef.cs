@@ -44,6 +44,17 @@ namespace Torlafen.Analisys
             return string.Format("/Reports/KmPol/ColName/{0}", col);
         }
         //==================================================
+        public bool ColVisible
+        {
+            get { return ChBVisibleCol.Checked; }
+            set { ChBVisibleCol.Checked = value; }
+        }
+        //==================================================
+        public string ColName
+        {
+            get { return TBName.Text.Trim(); }
+        }
+        //==================================================
         public List<int> TagsCol
         {
             get

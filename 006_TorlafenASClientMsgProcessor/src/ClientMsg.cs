@@ -212,7 +212,7 @@ namespace Torlafen.ASClientMsgProcessor
 
             Torlafen.CliSrvComm.HelloPacketNew packR = packet as Torlafen.CliSrvComm.HelloPacketNew;
             Torlafen.CliSrvComm.HelloReplyNew packS = new HelloReplyNew();
-			packS.Version = ServerVersion;
+			packS.Version = ModuleBase.ServerVersion;
 			
 			//Выделение версии
 	        int ind = packR.AppVersion.LastIndexOf('.');
@@ -471,7 +471,7 @@ namespace Torlafen.ASClientMsgProcessor
             noti.IdMO = pack.MeasureObjectID;
             noti.IdNotificaton = pack.NotificationID;
             noti.Period = pack.Period;
-            noti.Params.AddRange(pack.Params);
+            noti.Params = pack.Params;
             noti.Recipients.AddRange(pack.Recipients);
             noti.State = (NoticeState)(int)pack.State;
             noti.Type = (NoticeType)(int)pack.NotifiType;

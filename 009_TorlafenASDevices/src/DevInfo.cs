@@ -48,7 +48,7 @@ public class DevInfo
 		return DevCfg != null && DevCfg.GetConnectedSensorsCount() > 0 && DevCfg.IsActive;
 	}
 
-	public void SetError(DevErrorCause cause, String errorMsg)
+	public void SetError(DevErrorCause cause, String errorMsg = "")
 	{
 		// Local time, while record times are checked in UTC.
 		LastErrorTime = DateTime.Now;

@@ -54,7 +54,7 @@ namespace Torlafen.ASDevices
 			if(readedRecordCount == 0 || frame == null)
 			{
 				eofMgr.DisposeAndCleanup();
-				MsgManager.SendToModuleType(ModuleType.DDB, Msg.KILL_ALL_CONNECTIONS, mmcDevCfg.DatabaseInfo, eofMgr.GetFileName().Replace("mmi", "mmc").Replace("MMI", "MMC"), mmcDevCfg.IDinDB, (long)totalProcessedRecords, DateTime.UtcNow, omittedRecords, badRecords, eofMgr.IsCorrupted() ? (short)3 : (short)2);
+				MsgManager.SendToModuleType(ModuleType.DatabaseMgr, Msg.MOD_MMC_INFO, mmcDevCfg.DatabaseInfo, eofMgr.GetFileName().Replace("mmi", "mmc").Replace("MMI", "MMC"), mmcDevCfg.IDinDB, (long)totalProcessedRecords, DateTime.UtcNow, omittedRecords, badRecords, eofMgr.IsCorrupted() ? (short)3 : (short)2);
 			}
 			else
 			{
@@ -126,14 +126,14 @@ namespace Torlafen.ASDevices
 				}
 				if(eofMgr.IsDisposed())
 				{
-					MsgManager.SendToModuleType(ModuleType.DDB, Msg.KILL_ALL_CONNECTIONS, mmcDevCfg.DatabaseInfo, eofMgr.GetFileName().Replace("mmi", "mmc").Replace("MMI", "MMC"), mmcDevCfg.IDinDB, (long)totalProcessedRecords, DateTime.UtcNow, omittedRecords, badRecords, eofMgr.IsCorrupted() ? (short)3 : (short)2);
+					MsgManager.SendToModuleType(ModuleType.DatabaseMgr, Msg.MOD_MMC_INFO, mmcDevCfg.DatabaseInfo, eofMgr.GetFileName().Replace("mmi", "mmc").Replace("MMI", "MMC"), mmcDevCfg.IDinDB, (long)totalProcessedRecords, DateTime.UtcNow, omittedRecords, badRecords, eofMgr.IsCorrupted() ? (short)3 : (short)2);
 				}
 				else if(eofMgr.IsTimeToSendProcessingInfo())
 				{
-					MsgManager.SendToModuleType(ModuleType.DDB, Msg.KILL_ALL_CONNECTIONS, mmcDevCfg.DatabaseInfo, eofMgr.GetFileName().Replace("mmi", "mmc").Replace("MMI", "MMC"), mmcDevCfg.IDinDB, (long)totalProcessedRecords, DateTime.UtcNow, omittedRecords, badRecords, (short)1);
+					MsgManager.SendToModuleType(ModuleType.DatabaseMgr, Msg.MOD_MMC_INFO, mmcDevCfg.DatabaseInfo, eofMgr.GetFileName().Replace("mmi", "mmc").Replace("MMI", "MMC"), mmcDevCfg.IDinDB, (long)totalProcessedRecords, DateTime.UtcNow, omittedRecords, badRecords, (short)1);
 				}
-				MsgManager.SendToModuleType(ModuleType.WEOF, Msg.IDD_Periodical, frame);
-				MsgManager.SendToModuleType(ModuleType.MWWEO, Msg.IDD_Periodical, frame);
+				MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.ArchiveData, frame);
+				MsgManager.SendToModuleType(ModuleType.DataArchiving, Msg.ArchiveData, frame);
 				LogMgr.Log(LogMgr.LogLevel.Trace, frame.ToString());
 			}
 		}

@@ -44,11 +44,11 @@ namespace Torlafen.ASDevices
             if (!inf.EyetekMgr.ParseData(frameList, buff, len))
             {
                 Array.Copy(buff, decodeBuff, len);
-                MsgManager.SendToModuleType(ModuleType.Display, Msg.DeviceBadPacket, GetDeviceType(), inf.SerialNumber, decodeBuff);
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DeviceData, GetDeviceType(), inf.SerialNumber, decodeBuff);
 
                 inf.SetError(DevErrorCause.BadData);
                 inf.Disconnect();
-                MsgManager.SendToModuleType(ModuleType.Display, Msg.DeviceInfo, GetDeviceInfo(inf));
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DeviceInfo, GetDeviceInfo(inf));
                 return;
             }
             // A parse that yields no frames is reported as a bad packet, but the connection is
@@ -56,7 +56,7 @@ namespace Torlafen.ASDevices
             if (frameList.Count <= 0)
             {
                 Array.Copy(buff, decodeBuff, len);
-                MsgManager.SendToModuleType(ModuleType.Display, Msg.DeviceBadPacket, GetDeviceType(), inf.SerialNumber, decodeBuff);
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DeviceData, GetDeviceType(), inf.SerialNumber, decodeBuff);
                 return;
             }
 
@@ -64,7 +64,7 @@ namespace Torlafen.ASDevices
             // returned inf.
             inf = (EyetekDevInfo)SerialChecking(inf.EyetekMgr.SerialNumber, inf);
                 Array.Copy(buff, decodeBuff, len);
-                MsgManager.SendToModuleType(ModuleType.Display, Msg.DeviceBadPacket, GetDeviceType(), inf.SerialNumber, decodeBuff);
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DeviceData, GetDeviceType(), inf.SerialNumber, decodeBuff);
 
             #endregion
 
@@ -86,8 +86,8 @@ namespace Torlafen.ASDevices
 
         private void InitializationFrameReceived(List<EyeTekOnlineFrame> frameList, EyetekDevInfo devInfo)
         {
-            MsgManager.SendToModuleType(ModuleType.Converter_Strelets, Msg.DeviceFrame, frameList[0]);
-            MsgManager.SendToModuleType(ModuleType.Display, Msg.DeviceFrame, frameList[0]);
+            MsgManager.SendToModuleType(ModuleType.DataArchiving, Msg.ArchiveData, frameList[0]);
+            MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.ArchiveData, frameList[0]);
 
             // An unprovisioned device is dropped here at initialization, before any confirmation
             // is sent.
@@ -95,7 +95,7 @@ namespace Torlafen.ASDevices
             {
                 devInfo.SetError(DevErrorCause.NotProvisioned);
                 devInfo.Disconnect();
-                MsgManager.SendToModuleType(ModuleType.Display, Msg.DeviceInfo, GetDeviceInfo(devInfo));
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DeviceInfo, GetDeviceInfo(devInfo));
             }
             else
             {
@@ -118,7 +118,7 @@ namespace Torlafen.ASDevices
                     devInfo.LastRecordType = (int)frameList[0].FrameType;
                 }
 
-                MsgManager.SendToModuleType(ModuleType.Display, Msg.DeviceInfo, GetDeviceInfo(devInfo));
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DeviceInfo, GetDeviceInfo(devInfo));
             }
         }
 
@@ -129,12 +129,12 @@ namespace Torlafen.ASDevices
             {
                 devInfo.SetError(DevErrorCause.NotProvisioned);
                 devInfo.Disconnect();
-                MsgManager.SendToModuleType(ModuleType.Display, Msg.DeviceInfo, GetDeviceInfo(devInfo));
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DeviceInfo, GetDeviceInfo(devInfo));
 
                 foreach (EyeTekOnlineFrame frame in frameList)
                 {
-                    MsgManager.SendToModuleType(ModuleType.Converter_Strelets, Msg.DeviceFrame, frame);
-                    MsgManager.SendToModuleType(ModuleType.Display, Msg.DeviceFrame, frame);
+                    MsgManager.SendToModuleType(ModuleType.DataArchiving, Msg.ArchiveData, frame);
+                    MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.ArchiveData, frame);
                 }
             }
             else
@@ -147,8 +147,8 @@ namespace Torlafen.ASDevices
 
                 foreach (EyeTekOnlineFrame frame in frameList)
                 {
-                    MsgManager.SendToModuleType(ModuleType.Converter_Strelets, Msg.DeviceFrame, frame);
-                    MsgManager.SendToModuleType(ModuleType.Display, Msg.DeviceFrame, frame);
+                    MsgManager.SendToModuleType(ModuleType.DataArchiving, Msg.ArchiveData, frame);
+                    MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.ArchiveData, frame);
 
                     if (frame.FrameType == FrameDataType.MeasureFrame)
                     {
@@ -202,7 +202,7 @@ namespace Torlafen.ASDevices
                     devInfo.LastAlarmsTime = signalTime;
                     devInfo.Alarms = photloAlarms;
                 }
-                MsgManager.SendToModuleType(ModuleType.Display, Msg.DeviceInfo, GetDeviceInfo(devInfo));
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DeviceInfo, GetDeviceInfo(devInfo));
             }
         }
 
@@ -229,7 +229,7 @@ namespace Torlafen.ASDevices
                 if (dbDataPacket.StoredDataConfirmation != DBDataPacket.ConfirmationType.Success)
                 {
                     devInfo.SetError(DevErrorCause.BadPacketDBSave);
-                    MsgManager.SendToModuleType(ModuleType.Display, Msg.DeviceInfo, GetDeviceInfo(devInfo));
+                    MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DeviceInfo, GetDeviceInfo(devInfo));
                     devInfo.Disconnect();
                     return;
                 }
@@ -245,7 +245,7 @@ namespace Torlafen.ASDevices
                 {
                     devInfo.SetError(DevErrorCause.BadPacketDBSave, ex.Message);
                     devInfo.Disconnect();
-                    MsgManager.SendToModuleType(ModuleType.Display, Msg.DeviceInfo, GetDeviceInfo(devInfo));
+                    MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DeviceInfo, GetDeviceInfo(devInfo));
                 }
             }
         }

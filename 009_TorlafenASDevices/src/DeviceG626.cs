@@ -39,15 +39,15 @@ namespace Torlafen.ASDevices
             if (id.G626Mgr.ParseData(buff, len, out frames) != G626FrameMgr.RCStatus.FrameOK)
             {
                 Array.Copy(buff, tempBuff, len);
-                MsgManager.SendToModuleType(ModuleType.Web, Msg.BAD_PACKET, GetDeviceType(), id.SerialNumber, tempBuff);
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DeviceData, GetDeviceType(), id.SerialNumber, tempBuff);
                 id.SetError(DevErrorCause.DatabaseId_NoGSMID, "");
                 id.Disconnect();
-                MsgManager.SendToModuleType(ModuleType.Web, Msg.DEV_INFO_CHANGED, GetDeviceInfo(id));
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(id));
             }
             else if (frames.Count <= 0)
             {
                 Array.Copy(buff, tempBuff, len);
-                MsgManager.SendToModuleType(ModuleType.Web, Msg.BAD_PACKET, GetDeviceType(), id.SerialNumber, tempBuff);
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DeviceData, GetDeviceType(), id.SerialNumber, tempBuff);
             }
             else
             {
@@ -56,7 +56,7 @@ namespace Torlafen.ASDevices
                 id = (G626DevInfo)SerialChecking(id.G626Mgr.SerialNumber, id);
                 Array.Copy(buff, tempBuff, len);
                 // The raw packet is also sent on success, under the BAD_PACKET message.
-                MsgManager.SendToModuleType(ModuleType.Web, Msg.BAD_PACKET, GetDeviceType(), id.SerialNumber, tempBuff);
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DeviceData, GetDeviceType(), id.SerialNumber, tempBuff);
 
                 // processing data
                 MeasureFrameReceived(frames, id);
@@ -70,7 +70,7 @@ namespace Torlafen.ASDevices
             {
                 devInfo.SetError(DevErrorCause.GetCfgData, "");
                 devInfo.Disconnect();
-                MsgManager.SendToModuleType(ModuleType.Web, Msg.DEV_INFO_CHANGED, GetDeviceInfo(devInfo));
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(devInfo));
             }
             else
             {
@@ -81,8 +81,8 @@ namespace Torlafen.ASDevices
                 // for every data frame
                 foreach (G626Frame frame in frameList)
                 {
-                    MsgManager.SendToModuleType(ModuleType.Diag, Msg.DATA_RECEIVED, frame);
-                    MsgManager.SendToModuleType(ModuleType.Web, Msg.DATA_RECEIVED, frame);
+                    MsgManager.SendToModuleType(ModuleType.DataArchiving, Msg.ArchiveData, frame);
+                    MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.ArchiveData, frame);
 
                     if (frame.FrType == G626Frame.FrameType.Binary || frame.FrType == G626Frame.FrameType.TrailerBinary)
                     {
@@ -127,7 +127,7 @@ namespace Torlafen.ASDevices
                     devInfo.LastRecordTime = frameList[frameList.Count - 1].Record.RTCDate;
                     devInfo.LastRecordType = (int)frameList[frameList.Count - 1].FrType;
                 }
-                MsgManager.SendToModuleType(ModuleType.Web, Msg.DEV_INFO_CHANGED, GetDeviceInfo(devInfo));
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(devInfo));
             }
         }
     }

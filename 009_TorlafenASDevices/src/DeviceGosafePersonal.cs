@@ -42,7 +42,7 @@ namespace Torlafen.ASDevices
             {
                 gpDevInfo.SetError(DevErrorCause.DatabaseId_NoGSMID, "");
                 gpDevInfo.Disconnect();
-                MsgManager.SendToModuleType(ModuleType.Web, Msg.DEV_INFO_CHANGED, GetDeviceInfo(gpDevInfo));
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(gpDevInfo));
             }
 
             if (frames.Count <= 0)
@@ -59,7 +59,7 @@ namespace Torlafen.ASDevices
             {
                 gpDevInfo.SetError(DevErrorCause.GetCfgData, "");
                 gpDevInfo.Disconnect();
-                MsgManager.SendToModuleType(ModuleType.Web, Msg.DEV_INFO_CHANGED, GetDeviceInfo(gpDevInfo));
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(gpDevInfo));
                 return;
             }
 
@@ -91,8 +91,8 @@ namespace Torlafen.ASDevices
             {
                 if (!noDiagNoArch)
                 {
-                    MsgManager.SendToModuleType(ModuleType.Diag, Msg.DATA_RECEIVED, frame);
-                    MsgManager.SendToModuleType(ModuleType.Web, Msg.DATA_RECEIVED, frame);
+                    MsgManager.SendToModuleType(ModuleType.DataArchiving, Msg.ArchiveData, frame);
+                    MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.ArchiveData, frame);
                 }
 
                 if (LogMgr.Level == LogMgr.LogLevel.Debug)
@@ -142,7 +142,7 @@ namespace Torlafen.ASDevices
                 devInfo.Alarms = alarms;
             }
 
-            MsgManager.SendToModuleType(ModuleType.Web, Msg.DEV_INFO_CHANGED, GetDeviceInfo(devInfo));
+            MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(devInfo));
         }
 
         /// <summary>
@@ -153,8 +153,8 @@ namespace Torlafen.ASDevices
         {
             foreach (GosafePerFrame frame in frameList)
             {
-                MsgManager.SendToModuleType(ModuleType.Diag, Msg.DATA_RECEIVED, frame);
-                MsgManager.SendToModuleType(ModuleType.Web, Msg.DATA_RECEIVED, frame);
+                MsgManager.SendToModuleType(ModuleType.DataArchiving, Msg.ArchiveData, frame);
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.ArchiveData, frame);
                 if (LogMgr.Level == LogMgr.LogLevel.Debug)
                     LogMgr.Log(LogMgr.LogLevel.Debug, frame.ToString());
                 if (frame.Status == FrameStatus.OK)

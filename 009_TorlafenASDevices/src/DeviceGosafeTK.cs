@@ -38,10 +38,10 @@ namespace Torlafen.ASDevices
 			if (gosafeTKDevInfo.GosafeTKMgr.ParseData(buff, len, out gosafeTKFrameList) > 0)
 			{
 				Array.Copy(buff, buffToSend, len);
-				MsgManager.SendToModuleType(ModuleType.ServerScope, Msg.DeviceToSend, GetDeviceType(), gosafeTKDevInfo.SerialNumber, buffToSend);
+				MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DeviceData, GetDeviceType(), gosafeTKDevInfo.SerialNumber, buffToSend);
 				gosafeTKDevInfo.SetError(DevErrorCause.NoData, "");
 				gosafeTKDevInfo.Disconnect();
-				MsgManager.SendToModuleType(ModuleType.ServerScope, Msg.DeviceUpdate, GetDeviceInfo(gosafeTKDevInfo));
+				MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(gosafeTKDevInfo));
 				return;
 			}
 			// No complete frame yet. Only the raw bytes are forwarded, and the method waits for
@@ -49,7 +49,7 @@ namespace Torlafen.ASDevices
 			if (gosafeTKFrameList.Count <= 0)
 			{
 				Array.Copy(buff, buffToSend, len);
-				MsgManager.SendToModuleType(ModuleType.ServerScope, Msg.DeviceToSend, GetDeviceType(), gosafeTKDevInfo.SerialNumber, buffToSend);
+				MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DeviceData, GetDeviceType(), gosafeTKDevInfo.SerialNumber, buffToSend);
 				return;
 			}
 
@@ -60,7 +60,7 @@ namespace Torlafen.ASDevices
 			// Each call forwards the raw bytes to the scope once, in every path, as a copy of
 			// exactly len bytes.
 			Array.Copy(buff, buffToSend, len);
-			MsgManager.SendToModuleType(ModuleType.ServerScope, Msg.DeviceToSend, GetDeviceType(), gosafeTKDevInfo.SerialNumber, buffToSend);
+			MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DeviceData, GetDeviceType(), gosafeTKDevInfo.SerialNumber, buffToSend);
 
 			// Only the first frame's type picks the handler, and the whole list goes to it.
 			switch (gosafeTKFrameList[0].FrType)
@@ -76,8 +76,8 @@ namespace Torlafen.ASDevices
 
 		private void InitializationFrameReceived(List<GosafeTKFrame> frameList, GosafeTKDevInfo devInfo)
 		{
-			MsgManager.SendToModuleType(ModuleType.ServerDevice, Msg.GosafeTKFrame, frameList[0]);
-			MsgManager.SendToModuleType(ModuleType.ServerScope, Msg.GosafeTKFrame, frameList[0]);
+			MsgManager.SendToModuleType(ModuleType.DataArchiving, Msg.ArchiveData, frameList[0]);
+			MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.ArchiveData, frameList[0]);
 
 			// An initialization frame is acknowledged only when the configuration is ready.
 			// Otherwise the device is dropped without a reply.
@@ -85,7 +85,7 @@ namespace Torlafen.ASDevices
 			{
 				devInfo.SetError(DevErrorCause.NoDevice, "");
 				devInfo.Disconnect();
-				MsgManager.SendToModuleType(ModuleType.ServerScope, Msg.DeviceUpdate, GetDeviceInfo(devInfo));
+				MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(devInfo));
 				return;
 			}
 
@@ -98,7 +98,7 @@ namespace Torlafen.ASDevices
 			// Reset after initialization, so the next valid measure sets a fresh last-record time.
 			devInfo.LastRecordTime = DateTime.MinValue;
 			devInfo.LastRecordType = (int)frameList[0].FrType;
-			MsgManager.SendToModuleType(ModuleType.ServerScope, Msg.DeviceUpdate, GetDeviceInfo(devInfo));
+			MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(devInfo));
 		}
 
 		private void MeasureFrameReceived(List<GosafeTKFrame> frameList, TcpDevInfo devInfo)
@@ -111,12 +111,12 @@ namespace Torlafen.ASDevices
 			{
 				devInfo.SetError(DevErrorCause.NoDevice, "");
 				devInfo.Disconnect();
-				MsgManager.SendToModuleType(ModuleType.ServerScope, Msg.DeviceUpdate, GetDeviceInfo(devInfo));
+				MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(devInfo));
 				foreach (GosafeTKFrame fr in frameList)
 				{
 					GosafeTKFrame f = fr;
-					MsgManager.SendToModuleType(ModuleType.ServerDevice, Msg.GosafeTKFrame, f);
-					MsgManager.SendToModuleType(ModuleType.ServerScope, Msg.GosafeTKFrame, f);
+					MsgManager.SendToModuleType(ModuleType.DataArchiving, Msg.ArchiveData, f);
+					MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.ArchiveData, f);
 				}
 				return;
 			}
@@ -129,8 +129,8 @@ namespace Torlafen.ASDevices
 			foreach (GosafeTKFrame fr in frameList)
 			{
 				GosafeTKFrame f = fr;
-				MsgManager.SendToModuleType(ModuleType.ServerDevice, Msg.GosafeTKFrame, f);
-				MsgManager.SendToModuleType(ModuleType.ServerScope, Msg.GosafeTKFrame, f);
+				MsgManager.SendToModuleType(ModuleType.DataArchiving, Msg.ArchiveData, f);
+				MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.ArchiveData, f);
 				// Every valid measure adds a packet, even a bad one. So one valid frame is enough
 				// to defer the acknowledgment to the storage confirmation.
 				if (f.FrType == GosafeTKFrame.FrameType.Measure && f.Status == FrameStatus.Valid)
@@ -183,7 +183,7 @@ namespace Torlafen.ASDevices
 				devInfo.LastAlarmsTime = lastAlarmsTime;
 				devInfo.Alarms = alarms;
 			}
-			MsgManager.SendToModuleType(ModuleType.ServerScope, Msg.DeviceUpdate, GetDeviceInfo(devInfo));
+			MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(devInfo));
 		}
 
 		protected override void StoredConfirmation(UInt64 sn, DBDataPacket dbDataPacket)
@@ -219,7 +219,7 @@ namespace Torlafen.ASDevices
 							{
 								devInfo.SetError(DevErrorCause.StoreData, ex.Message);
 								devInfo.Disconnect();
-								MsgManager.SendToModuleType(ModuleType.ServerScope, Msg.DeviceUpdate, GetDeviceInfo(devInfo));
+								MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(devInfo));
 							}
 						}
 						break;
@@ -227,7 +227,7 @@ namespace Torlafen.ASDevices
 					default:
 						{
 							devInfo.SetError(DevErrorCause.StoreData, "");
-							MsgManager.SendToModuleType(ModuleType.ServerScope, Msg.DeviceUpdate, GetDeviceInfo(devInfo));
+							MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(devInfo));
 							devInfo.Disconnect();
 						}
 						break;

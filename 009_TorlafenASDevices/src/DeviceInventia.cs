@@ -77,8 +77,8 @@ namespace Torlafen.ASDevices
                     }
 
                     // The frame is forwarded even if its check or parse failed.
-                    MsgManager.SendToModuleType(ModuleType.Converter_Strelets, Msg.DeviceFrame, invFr);
-                    MsgManager.SendToModuleType(ModuleType.Display, Msg.DeviceFrame, invFr);
+                    MsgManager.SendToModuleType(ModuleType.DataArchiving, Msg.ArchiveData, invFr);
+                    MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.ArchiveData, invFr);
 
                     LogMgr.Log(LogMgr.LogLevel.Information, invFr.ToString());
                 }

@@ -36,7 +36,7 @@ namespace Torlafen.ASDevices
                 rpkMgr.DisposeAndCleanup();
                 // The report uses the .mmc name. Status 3 means corrupted, 2 means finished, and 1
                 // means still in progress.
-                MsgManager.SendToModuleType(ModuleType.Torlafen_ASTableAPI, Msg.Msg_StatusInfoProcessFile, devCfg.DatabaseInfo, rpkMgr.GetFileName().Replace("mmi", "mmc").Replace("MMI", "MMC"), devCfg.IDinDB, (long)filler, DateTime.UtcNow, totalTime, corruptedTime, (short)(rpkMgr.IsCorrupted() ? 3 : 2));
+                MsgManager.SendToModuleType(ModuleType.DatabaseMgr, Msg.MOD_MMC_INFO, devCfg.DatabaseInfo, rpkMgr.GetFileName().Replace("mmi", "mmc").Replace("MMI", "MMC"), devCfg.IDinDB, (long)filler, DateTime.UtcNow, totalTime, corruptedTime, (short)(rpkMgr.IsCorrupted() ? 3 : 2));
                 return;
             }
             if (frame.CheckFrame())
@@ -90,15 +90,15 @@ namespace Torlafen.ASDevices
             // A disposed manager means the file is done, so the final status is sent. Otherwise,
             // progress is sent only when due.
             if (rpkMgr.IsDisposed()) {
-                MsgManager.SendToModuleType(ModuleType.Torlafen_ASTableAPI, Msg.Msg_StatusInfoProcessFile, devCfg.DatabaseInfo, rpkMgr.GetFileName().Replace("mmi", "mmc").Replace("MMI", "MMC"), devCfg.IDinDB, (long)filler, DateTime.UtcNow, totalTime, corruptedTime, (short)(rpkMgr.IsCorrupted() ? 3 : 2));
+                MsgManager.SendToModuleType(ModuleType.DatabaseMgr, Msg.MOD_MMC_INFO, devCfg.DatabaseInfo, rpkMgr.GetFileName().Replace("mmi", "mmc").Replace("MMI", "MMC"), devCfg.IDinDB, (long)filler, DateTime.UtcNow, totalTime, corruptedTime, (short)(rpkMgr.IsCorrupted() ? 3 : 2));
             }
             else if (rpkMgr.IsTimeToSendProcessingInfo()) {
-                MsgManager.SendToModuleType(ModuleType.Torlafen_ASTableAPI, Msg.Msg_StatusInfoProcessFile, devCfg.DatabaseInfo, rpkMgr.GetFileName().Replace("mmi","mmc").Replace("MMI","MMC"), devCfg.IDinDB, (long)filler, DateTime.UtcNow, totalTime, corruptedTime, (short)1);
+                MsgManager.SendToModuleType(ModuleType.DatabaseMgr, Msg.MOD_MMC_INFO, devCfg.DatabaseInfo, rpkMgr.GetFileName().Replace("mmi","mmc").Replace("MMI","MMC"), devCfg.IDinDB, (long)filler, DateTime.UtcNow, totalTime, corruptedTime, (short)1);
             }
             // The frame is sent to the UI and rules modules even when it failed the check or
             // parse.
-            MsgManager.SendToModuleType(ModuleType.Torlafen_ASUIAPI, Msg.Msg_AddFrameInfo, frame);
-            MsgManager.SendToModuleType(ModuleType.Torlafen_ASRulesAPI, Msg.Msg_AddFrameInfo, frame);
+            MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.ArchiveData, frame);
+            MsgManager.SendToModuleType(ModuleType.DataArchiving, Msg.ArchiveData, frame);
             LogMgr.Log(LogMgr.LogLevel.Debug, frame.ToString());
         }
 

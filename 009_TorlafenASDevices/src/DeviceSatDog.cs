@@ -90,8 +90,8 @@ public class DeviceSatDog : TcpDevice
             if (!inf.ConfirmFramesId.ContainsKey(frame.FrameNr))
                 inf.ConfirmFramesId.Add(frame.FrameNr, frame.FrameNr);
 
-            MsgManager.SendToModuleType(ModuleType.Converter_Strelets, Msg.DeviceFrame, frame);
-            MsgManager.SendToModuleType(ModuleType.Display, Msg.DeviceFrame, frame);
+            MsgManager.SendToModuleType(ModuleType.DataArchiving, Msg.ArchiveData, frame);
+            MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.ArchiveData, frame);
 
             if (LogMgr.Level == LogMgr.LogLevel.Information)
                 LogMgr.Log(LogMgr.LogLevel.Information, frame.ToString());
@@ -164,7 +164,7 @@ public class DeviceSatDog : TcpDevice
             }
         }
 
-        MsgManager.SendToModuleType(ModuleType.Display, Msg.DeviceInfo, GetDeviceInfo(inf));
+        MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DeviceInfo, GetDeviceInfo(inf));
 
         #endregion
     }

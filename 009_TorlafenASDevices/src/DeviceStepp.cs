@@ -49,7 +49,7 @@ namespace Torlafen.ASDevices
             {
                 sDevInfo.SetError(DevErrorCause.BadPacket);
                 sDevInfo.Disconnect();
-                MsgManager.SendToModuleType(ModuleType.CliRun, Msg.DEVICE_CFG_CHANGED, GetDeviceInfo(sDevInfo));
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(sDevInfo));
             }
 
             if (tmpFrameLst.Count > 0)
@@ -87,8 +87,8 @@ namespace Torlafen.ASDevices
 
                 foreach (SteppFrame steppFrame in frameList)
                 {
-                    MsgManager.SendToModuleType(ModuleType.CliScan, Msg.DATA_RECEIVED, new object[] { steppFrame });
-                    MsgManager.SendToModuleType(ModuleType.CliRun, Msg.DATA_RECEIVED, new object[] { steppFrame });
+                    MsgManager.SendToModuleType(ModuleType.DataArchiving, Msg.ArchiveData, new object[] { steppFrame });
+                    MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.ArchiveData, new object[] { steppFrame });
                     if (LogMgr.Level == LogMgr.LogLevel.Trace) LogMgr.Log(LogMgr.LogLevel.Trace, steppFrame.ToString());
 
                     if (steppFrame.Status == FrameStatus.Undefined)
@@ -141,7 +141,7 @@ namespace Torlafen.ASDevices
                     devInfo.Alarms = lastAlarms;
                 }
 
-                MsgManager.SendToModuleType(ModuleType.CliRun, Msg.DEVICE_CFG_CHANGED, GetDeviceInfo(devInfo));
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(devInfo));
             }
         }
     }

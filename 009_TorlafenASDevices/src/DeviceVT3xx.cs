@@ -43,7 +43,7 @@ namespace Torlafen.ASDevices
             {
                 vt3Info.SetError(DevErrorCause.BadPacket);
                 vt3Info.Disconnect();
-                MsgManager.SendToModuleType(ModuleType.CliRun, Msg.DEVICE_CFG_CHANGED, GetDeviceInfo(vt3Info));
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(vt3Info));
             }
 
             // Without complete frames there is no serial number to check, so nothing more is done
@@ -60,7 +60,7 @@ namespace Torlafen.ASDevices
             {
                 vt3Info.SetError(DevErrorCause.NoCfg);
                 vt3Info.Disconnect();
-                MsgManager.SendToModuleType(ModuleType.CliRun, Msg.DEVICE_CFG_CHANGED, GetDeviceInfo(vt3Info));
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(vt3Info));
                 return;
             }
 
@@ -74,7 +74,7 @@ namespace Torlafen.ASDevices
                 // still forwarded and logged below.
                 if (frame.Status == FrameStatus.Undefined)
                 {
-                    switch (frame.FrameCommand)
+                    switch ((VT300Frame.FrameCmd)frame.FrameCommand)
                     {
                         case VT300Frame.FrameCmd.Power:
                             // Power frames are only acknowledged and produce no measurement.
@@ -93,8 +93,8 @@ namespace Torlafen.ASDevices
                     }
                 }
 
-                MsgManager.SendToModuleType(ModuleType.CliScan, Msg.DATA_RECEIVED, new object[] { frame });
-                MsgManager.SendToModuleType(ModuleType.CliRun, Msg.DATA_RECEIVED, new object[] { frame });
+                MsgManager.SendToModuleType(ModuleType.DataArchiving, Msg.ArchiveData, new object[] { frame });
+                MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.ArchiveData, new object[] { frame });
                 if (LogMgr.Level == LogMgr.LogLevel.Trace) LogMgr.Log(LogMgr.LogLevel.Trace, frame.ToString());
             }
             if (pkt.PDPList.Count > 0)
@@ -102,7 +102,7 @@ namespace Torlafen.ASDevices
                 DBData.AddDataToQueue(pkt);
             }
 
-            MsgManager.SendToModuleType(ModuleType.CliRun, Msg.DEVICE_CFG_CHANGED, GetDeviceInfo(vt3Info));
+            MsgManager.SendToModuleType(ModuleType.Diagnostic, Msg.DevInfo, GetDeviceInfo(vt3Info));
         }
 
         // handling of measure frame
@@ -114,12 +114,12 @@ namespace Torlafen.ASDevices
             VT300Location location = null;
             // Measure1 is not routed here by DataReceived, but it is mapped to the same logger
             // data as MeasureAsk.
-            if (frame.FrameCommand == VT300Frame.FrameCmd.Measure1 ||
-                    frame.FrameCommand == VT300Frame.FrameCmd.MeasureAsk)
+            if ((VT300Frame.FrameCmd)frame.FrameCommand == VT300Frame.FrameCmd.Measure1 ||
+                    (VT300Frame.FrameCmd)frame.FrameCommand == VT300Frame.FrameCmd.MeasureAsk)
                 location = ((VT300Logger)frame.Data).Location;
-            if (frame.FrameCommand == VT300Frame.FrameCmd.Measure2)
+            if ((VT300Frame.FrameCmd)frame.FrameCommand == VT300Frame.FrameCmd.Measure2)
                 location = ((VT300Report)frame.Data).Location;
-            if (frame.FrameCommand == VT300Frame.FrameCmd.Alert)
+            if ((VT300Frame.FrameCmd)frame.FrameCommand == VT300Frame.FrameCmd.Alert)
                 location = ((VT300Alert)frame.Data).Location;
 
             if (location == null) return;

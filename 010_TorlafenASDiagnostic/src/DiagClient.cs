@@ -345,7 +345,7 @@ namespace Torlafen.ASDiagnostic
           string.Format("This client {0} was not authorized.", this.RemoteAddr));
 
       ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.AggregMng,
-        Msg.cPopulateAggregLst, ModuleType.ASDiagnostic, this, '#');
+        Msg.cPopulateAggregLst, ModuleType.ASDiagnostic, this, "#");
 
       GetAggregStatusReply reply = new GetAggregStatusReply();
       return reply;

@@ -345,7 +345,7 @@ namespace Torlafen.ASMMCCollector
 			try
 			{
 				if (pack.Compressed)
-					data = Decompress(pack.Data);
+					data = new Torlafen.Compression.CompressionLZMA().Decompress(pack.Data);
 				else
 					data = pack.Data;
 

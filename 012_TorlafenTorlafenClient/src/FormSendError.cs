@@ -179,13 +179,13 @@ namespace Torlafen.TorlafenClient
 		{
 			switch (type)
 			{
-				case CliNotifiType.BradeZa:
+				case CliNotifiType.Application:
 					return "specjalisty ds. aplikacji";
-				case CliNotifiType.Servise:
+				case CliNotifiType.Device:
 					return "specjalisty ds. serwisu";
-				case CliNotifiType.FuelCalibration:
+				case CliNotifiType.Fuel:
 					return "specjalisty ds. pomiaru paliwa";
-				case CliNotifiType.Plusy:
+				case CliNotifiType.Ideas:
 					return "";
 				default:
 					return "";

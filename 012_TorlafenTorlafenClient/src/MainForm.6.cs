@@ -99,6 +99,16 @@ namespace Torlafen.TorlafenClient
                     mInd.Active = false;
                 }
             }
+
+            /// <summary>
+            /// Forgets every window's busy mark at once (the global ClearIconFlag command) and
+            /// stops the indicator.
+            /// </summary>
+            public void ClearIconForAll()
+            {
+                mWorkingForms.Clear();
+                mInd.Active = false;
+            }
         }
         #endregion
 

@@ -8,6 +8,7 @@ using DevComponents.DotNetBar;
 namespace Torlafen.TorlafenClient
 {
     using Log = FentaTo.Log; // Torlafen.Log is the server's log namespace
+    using Cache = FentaTo; // the cache manager is FentaTo.CacheMngr
     partial class MainForm : IContentNotify
     {
         #region Login

@@ -25,6 +25,7 @@ using Torlafen.CardFiles.ETollBalance;
 using Torlafen.Utils.GlobalConfiguration.Connections;
 using Torlafen.TorlafenClient.Update;
 using Action = System.Action;
+using GlobalConfiguration = Torlafen.Utils.GlobalConfiguration;
 
 namespace Torlafen.TorlafenClient
 {

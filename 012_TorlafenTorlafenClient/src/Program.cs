@@ -16,6 +16,7 @@ using Torlafen.LangTools;
 using Torlafen.Utils;
 using FentaTo.Log;
 using Torlafen.Analisys;
+using DegeoCacheComm;
 
 namespace Torlafen.TorlafenClient
 {

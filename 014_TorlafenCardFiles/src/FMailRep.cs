@@ -8,6 +8,7 @@ using Torlafen.DataTypes;
 using Torlafen.Plugins;
 using Torlafen.BaseForms;
 using XPTable.Models;
+using Cache = FentaTo;
 
 
 

@@ -90,7 +90,7 @@ namespace Torlafen.CardFiles
 		
 		private void FillList()
 		{
-			List<Torlafen.Kernel.BaseGeneratedReport> repList = BaseGeneratedReport.ReadWorkerReports(mIdWorker, mIdMailReport);
+			List<BaseGeneratedReport> repList = BaseGeneratedReport.ReadWorkerReports(mIdWorker, mIdMailReport);
 			
 			// Clearing comes before the null check, so a failed read leaves an empty table rather
 			// than stale rows.

@@ -892,6 +892,12 @@ namespace Torlafen.CommonComp
             return id;
         }
 
+        /// <summary>Sorts by the column now; the rows loaded later are sorted by it too.</summary>
+        public void SetDefaultSortColumn(int column, SortOrder order)
+        {
+            Sort(column, order);
+        }
+
         private void Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // The summary row is added only when the load ran to the end, and it goes after all

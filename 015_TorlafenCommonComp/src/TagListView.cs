@@ -185,6 +185,21 @@ namespace Torlafen.CommonComp
             return mList.CheckedItems.Cast<ListViewItem>().Select(l => ((ITagListItem)l.Tag).TagValue).ToList();
         }
 
+        /// <summary>Values of the checked items, as the vehicle's id arrays hold them.</summary>
+        public int[] CheckedItems()
+        {
+            return CheckedItemsLst().ToArray();
+        }
+
+        /// <summary>Checks the items whose values are among the first count values read from the
+        /// database; the others are unchecked.</summary>
+        public void CheckItemsFromDB(int[] values, int count)
+        {
+            if (values == null)
+                values = new int[0];
+            CheckItems(values.Take(Math.Min(count, values.Length)).ToArray());
+        }
+
         /// <summary>Names of the checked items.</summary>
         public string[] CheckedTags()
         {

@@ -24,7 +24,8 @@ namespace Torlafen.CommonComp
             Red = 1,
             RedReverse = 2,
             Green = 3,
-            ThreeColors = 4
+            ThreeColors = 4,
+            BottomRightOnly = 5
         }
 
 		// Zmienne prywatne
@@ -404,6 +405,8 @@ namespace Torlafen.CommonComp
                     return GetImageGreen(p, id);
                 case WorkerList.SpecialIconType.ThreeColors:
                     return GetImageThreeColors(p, id);
+                case WorkerList.SpecialIconType.BottomRightOnly:
+                    return GetImageBottomRight(p, id);
                 default:
                     return GetImage(p);
             }
@@ -490,6 +493,41 @@ namespace Torlafen.CommonComp
                     return ImageListWorkers.Images[0];
             }
             return ImageListWorkers.Images[1]; // gray
+        }
+
+        /// <summary>
+        /// The default image is kept and only its bottom-right corner is marked: blue for the
+        /// second list, red for the third; a worker in both lists gets blue.
+        /// </summary>
+        private System.Drawing.Image GetImageBottomRight(int p, int idWorker)
+        {
+            if (mSecondColorWorkers != null && mSecondColorWorkers.Count > 0 && IsSecondColorWorker(idWorker))
+                return GetCornerImage(p, Color.Blue);
+            if (mThirdColorWorkers != null && mThirdColorWorkers.Count > 0 && IsThirdColorWorker(idWorker))
+                return GetCornerImage(p, Color.Red);
+            return GetImage(p);
+        }
+
+        private Dictionary<string, Image> mCornerImages = new Dictionary<string, Image>();
+
+        private Image GetCornerImage(int p, Color color)
+        {
+            string key = p + ":" + color.ToArgb();
+            Image img;
+            if (!mCornerImages.TryGetValue(key, out img))
+            {
+                Image baseImg = GetImage(p);
+                Bitmap bmp = new Bitmap(baseImg);
+                using (Graphics g = Graphics.FromImage(bmp))
+                using (Brush b = new SolidBrush(color))
+                {
+                    int size = Math.Max(bmp.Width / 2, 1) - 1;
+                    g.FillRectangle(b, bmp.Width - size, bmp.Height - size, size, size);
+                }
+                img = bmp;
+                mCornerImages[key] = img;
+            }
+            return img;
         }
 
 

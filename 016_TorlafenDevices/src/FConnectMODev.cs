@@ -31,6 +31,9 @@ namespace Torlafen.Devices
         /// </summary>
         private string mMOName;
 
+		/// <summary>Columns of the table, in the order of ColModel1.</summary>
+		private enum Cols { Enable, Param, Sensor }
+
 		private System.ComponentModel.IContainer components;
 
         public XPTable.Models.Table TabXP_act;

@@ -27,7 +27,6 @@ using Torlafen.Devices.Calibration;
 using Torlafen.Devices.DevicesForms;
 using Shared.Communication3;
 
-using Torlafen.Utils.DeviceSharedObj.Teltonika;
 using Torlafen.Utils.DeviceSharedObj.Teltonika2021;
 using Torlafen.Utils.DeviceSharedObj.ITekV2;
 

@@ -297,7 +297,7 @@ namespace Torlafen.Devices
 					{
 						// Drives reported with DevType None are skipped and never queued for
 						// reading.
-						if (anInfo.DevType != eDeviceType.None)
+						if (anInfo.DevType != Torlafen.DataTypes.DeviceType.None)
 						{
 							MMCMngrTask aNPTask = AddTask(MMCMngrTaskType.ReadDisk, string.Format("{0} {1} [{2}:\\]",
 								LC.Localizer["Devices.MMCTaskRead"], anInfo.Label, anInfo.Letter));

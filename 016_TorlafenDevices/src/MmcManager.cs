@@ -11,7 +11,7 @@ namespace Torlafen.Devices
     /// </summary>
     enum MMCMngrTaskType { CheckDisks, ReadDisk, PrepareSend, SendFile}
     enum MMCMngrTaskStatus { Waiting, Process, Ok, Error}
-    enum MMCMngrReadTaskActivity { Reading, Deleting}
+    enum MMCMngrReadTaskActivity { Reading, Deleting, Scan = Reading }
 
 
 }

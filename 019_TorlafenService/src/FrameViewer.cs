@@ -120,6 +120,14 @@ namespace Torlafen.Service
 			return sb.ToString();
 		}//AsString
 
+		protected string AsString(uint?[] data)
+		{
+			ushort?[] v = new ushort?[data.Length];
+			for (int i = 0; i < data.Length; ++i)
+				v[i] = (ushort?)data[i];
+			return AsString(v);
+		}//AsString
+
 		/// <summary>
 		/// Values are written in hex with no padding: {255, null} gives "FF-#".
 		/// </summary>

@@ -7,14 +7,12 @@ using Torlafen.SharedObj.SatDog;
 using Torlafen.Kernel;
 using Torlafen.Service.Properties;
 using System.Xml.XPath;
-using Torlafen.SharedObj.Settings;
 using DevComponents.DotNetBar;
 using System.Xml.Schema;
 using Torlafen.SharedObj.VT300;
 using System.Security.Cryptography;
 using DevComponents.DotNetBar.Layout;
 
-using FrameViewer = Torlafen.CommonComp.Forms.ReportDockingForm.FrameViewer;
 
 namespace Torlafen.Service
 {

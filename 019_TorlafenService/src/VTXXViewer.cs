@@ -1,26 +1,18 @@
 using System;
 using System.Windows.Forms;
-using Torlafen.CommonComp.Forms;
 using Torlafen.CommonComp;
 using DevComponents.DotNetBar.Controls;
-using Torlafen.CommonComp.Controls;
 using Torlafen.SharedObj;
 using Torlafen.SharedObj.SatDog;
 using Torlafen.Kernel;
-using Torlafen.CommonComp.Animations;
 using Torlafen.Service.Properties;
 using System.Xml.XPath;
-using Torlafen.SharedObj.Settings;
 using DevComponents.DotNetBar;
 using System.Xml.Schema;
-using Torlafen.Service.Compas;
 using Torlafen.SharedObj.VT300;
 using System.Security.Cryptography;
 using DevComponents.DotNetBar.Layout;
-using Torlafen.CommonComp.LayoutSupport;
-using Torlafen.Assistant.TorlafenMsg;
 
-using FrameViewer = Torlafen.CommonComp.Forms.ReportDockingForm.FrameViewer;
 
 namespace Torlafen.Service
 {
@@ -69,7 +61,7 @@ namespace Torlafen.Service
             // the next line throws.
             VT300Frame v = frame as VT300Frame;
             // Header frames fill only the first three columns.
-            if (v.FrameCommand == VT300Frame.FrameCmd.Header)
+            if ((VT300Frame.FrameCmd)v.FrameCommand == VT300Frame.FrameCmd.Header)
                 AddHeader(v);
             else
                 AddRecord(v);
@@ -84,7 +76,7 @@ namespace Torlafen.Service
             
             item.Tag = frm;
             item.SubItems.Add(frm.RecordTime.ToLocalTime().ToString());
-            VT300Frame.FrameCmd cmd = frm.FrameCommand;
+            VT300Frame.FrameCmd cmd = (VT300Frame.FrameCmd)frm.FrameCommand;
             // The command is switched on its raw numeric code. Each group of codes must carry the
             // Data type cast for it, or the cast throws. Codes not listed leave the row ending at
             // RecordTime.

@@ -31,7 +31,8 @@ namespace Torlafen.MapControl
             /// <summary> Współrzędne geograficzne w stopniach dziesiętnych. </summary>
             DegDec = 2,
             Decimal = DegDec,
-            DD = DegDec
+            DD = DegDec,
+            Degree = DegDec
         }
 
         public enum EMoveMouseMapMode
@@ -67,7 +68,22 @@ namespace Torlafen.MapControl
             AreaEdit_Circle = EditorCircle,
             AreaEdit = EditorArea,
             MeasureDistance = StartMeasure,
-            mmmShowObjMove = AddCircle2
+            mmmShowObjMove = AddCircle2,
+            // Names the map forms (029) use for the same modes.
+            SetCache = CacheArea,
+            Cache = CacheArea,
+            AreaPolygon = AddPolygon,
+            AreaPolyLine = AddPolyLine,
+            AreaCircle = AddCircle,
+            EditorPolyline = EditorPolyLine,
+            EditorElipse = EditorCircle,
+            Measure = StartMeasure,
+            // Names the user reports (040) use for the same modes.
+            Map = MoveMap,
+            mmmmCruiseMap = MoveMap,
+            Zoom = ViewArea,
+            ZoomRect = ViewArea,
+            mmmmAreaEditor = EditorArea
         }
 
         #endregion

@@ -124,6 +124,8 @@ namespace Torlafen.MapControl
         DescBold = 16,
         HideParking = 32,
         Telephone = 64,
+        RouteFrame = 128,
+        Checked = 256,
     }
 
     public interface IDynamicButton
@@ -141,7 +143,13 @@ namespace Torlafen.MapControl
         Rout = 1,
         Points,
         Area,
-        Route = Rout
+        Route = Rout,
+        // Other spellings of the user reports (040); their stops are drawn as points.
+        Routs = Rout,
+        ROUTE = Rout,
+        POINTS = Points,
+        Break = Points,
+        Breaks = Points
     }
 
     public delegate void AreaEditorDelegate(object sender, AreaEditorEventArgs e);

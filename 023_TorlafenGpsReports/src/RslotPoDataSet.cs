@@ -795,7 +795,7 @@ namespace Torlafen.GpsReports
             {
                 // Only parameters of the averaging type are listed. The statement is prepared once
                 // and re-executed per row with a new event id.
-                string paramTypes = String.Format("{0}", (int)dsParametersConfig.ParamTypeEnum.CanAvg);
+                string paramTypes = String.Format("{0}", (int)Torlafen.DataTypes.ParamTypes.CanAvg);
                 MethodTimeReport.StartMeasure("RSLOT.GetParams");
                 stmt = new SqlStmt(AGS.SqlConn);
                 stmt.InitQuery();

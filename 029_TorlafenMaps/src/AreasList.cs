@@ -201,7 +201,7 @@ namespace Torlafen.Maps
         foreach (AreaObj item in cache.Items)
         {
           // Если архивная пропускаем
-          if (item.Archived.HasValue && item.Archived.Value == (int)WorkMode.Archived)
+          if (item.Archived.HasValue && item.Archived.Value == (int)EArchived.Archived)
             continue;
 
           BaseArea area = new BaseArea();

@@ -9,6 +9,7 @@ using Torlafen.BaseForms;
 using Torlafen.Plugins;
 using Torlafen.Utils;
 using Torlafen.MapControl;
+using Torlafen.ExternMap;
 
 namespace Torlafen.Maps
 {

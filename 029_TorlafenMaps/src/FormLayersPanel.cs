@@ -624,9 +624,202 @@ namespace Torlafen.Maps
             }
             return layer;
         }
-        #endregion
-        void GetOneCarRoutes(RslotPoMapData routes)
+
+        /// <summary>
+        /// Draws the trips set by SetParams in the vehicle's layer and shows them. With
+        /// routeEvents each trip is coloured by its description (ReadDataRouteEvents), and
+        /// descForAlarms names the trips as alarms in their frame colour; otherwise every trip
+        /// takes the next colour.
+        /// </summary>
+        public Layer ShowLayers(bool routeEvents, bool descForAlarms)
         {
+            mRouteLst.Clear();
+            if (mDates == null)
+            {
+                MapCtrl1.MapShowMidPoint(new LonLat(20, 52), 6);
+                return null;
+            }
+            foreach (OneRouteParams routeP in mDates)
+            {
+                if (routeEvents)
+                    ReadDataRouteEvents(routeP, descForAlarms);
+                else
+                    ReadData(routeP, Colors.GetNextColor());
+            }
+            Layer layer = GetLayer(mVehName, mVehRefNr);
+            foreach (var route in mRouteLst)
+            {
+                if (!layer.FindMapObject(route))
+                    layer.Add(route);
+            }
+            ShowLayerDrawn(layer);
+            return layer;
+        }
+
+        /// <summary>The stops of a vehicle, one point each, named by their time.</summary>
+        public Layer ShowLayers(RslpoPoMapData mapData)
+        {
+            return ShowLayoverPoints(mapData, Color.Red);
+        }
+
+        /// <summary>The places of the events of a vehicle.</summary>
+        public Layer ShowLayersLokZda(RslpoPoMapData mapData)
+        {
+            return ShowLayoverPoints(mapData, Color.DarkOrange);
+        }
+
+        /// <summary>The GPS fixes of a vehicle.</summary>
+        public Layer ShowLayersPersonal(RslpoPoMapData mapData)
+        {
+            return ShowLayoverPoints(mapData, Color.Blue);
+        }
+
+        /// <summary>The fuel level changes of a vehicle, one point each with its value.</summary>
+        public Layer ShowLayers(RsltPoMapData mapData)
+        {
+            Layer layer = GetLayer(mVehName, mVehRefNr);
+            foreach (OneFuelChangeParams fc in mapData.ChangeData)
+            {
+                Points pts = new Points();
+                pts.Name = fc.PointName ?? string.Format("{0:F1}", fc.Value);
+                pts.Desc = fc.PointDesc ?? string.Format("{0} - {1}",
+                    fc.Start.ToLocalTime().ToString("yy-MM-dd HH:mm:ss"), fc.Stop.ToLocalTime().ToString("yy-MM-dd HH:mm:ss"));
+                pts.CarDesc = mVehName;
+                pts.CarRefNr = mVehRefNr;
+                pts.Color = fc.Value < 0 ? Color.Red : Color.Green;
+                pts.ColorFrame = Color.FromArgb(160, pts.Color);
+                pts.DescVisible = true;
+                PointInfo pi = pts.AddPoint();
+                pi.Longitude = fc.LonLat.Longitude;
+                pi.Latitude = fc.LonLat.Latitude;
+                pi.EvtTime = fc.Start;
+                pi.Desc = pts.Desc;
+                layer.Add(pts);
+            }
+            ShowLayerDrawn(layer);
+            return layer;
+        }
+
+        /// <summary>One place of a vehicle at a moment.</summary>
+        public Layer ShowLayersAspPoint(AspPoMapData mapData)
+        {
+            Layer layer = GetLayer(mVehName, mVehRefNr);
+            Points pts = new Points();
+            pts.Name = mapData.LPoint.DateTimeReal.ToLocalTime().ToString("yy-MM-dd HH:mm:ss");
+            pts.Desc = mVehName;
+            pts.CarDesc = mVehName;
+            pts.CarRefNr = mVehRefNr;
+            pts.DescVisible = true;
+            PointInfo pi = pts.AddPoint();
+            pi.Longitude = mapData.LPoint.Longitude;
+            pi.Latitude = mapData.LPoint.Latitude;
+            pi.EvtTime = mapData.LPoint.DateTimeReal;
+            pi.Desc = pts.Name;
+            layer.Add(pts);
+            ShowLayerDrawn(layer);
+            return layer;
+        }
+
+        /// <summary>The trips of several vehicles, a layer each.</summary>
+        public void ShowLayersCarsRoutes(RslotPoMapDataList mapData)
+        {
+            ShowCars(mapData, false);
+        }
+
+        /// <summary>The event trips of several vehicles, coloured by event, a layer each.</summary>
+        public void ShowLayersCarsEvents(RslotPoMapDataList mapData)
+        {
+            ShowCars(mapData, true);
+        }
+
+        void ShowCars(RslotPoMapDataList mapData, bool routeEvents)
+        {
+            Layer last = null;
+            foreach (RslotPoMapData car in mapData)
+            {
+                SetParams(car.MOID, car.RouteData, car.VehicleName, car.VehicleRefNr, car.FrameImage);
+                GetOneCarRoutes(car, routeEvents);
+                if (mRouteLst.Count == 0)
+                    continue;
+                last = GetLayer(mVehName, mVehRefNr);
+                foreach (var route in mRouteLst)
+                {
+                    if (!last.FindMapObject(route))
+                        last.Add(route);
+                }
+            }
+            ShowLayersInLV();
+            if (last != null)
+                MapCtrl1.MapShowVisibleObjects(new MapObjType[] { MapObjType.Rout, MapObjType.Points });
+            MapCtrl1.MapRefresh();
+        }
+
+        Layer ShowLayoverPoints(RslpoPoMapData mapData, Color color)
+        {
+            Layer layer = GetLayer(mVehName, mVehRefNr);
+            if (mapData.LayoverData != null)
+            {
+                foreach (OneLayoverParams lp in mapData.LayoverData)
+                {
+                    Points pts = new Points();
+                    pts.Name = lp.Start.ToLocalTime().ToString("yy-MM-dd HH:mm:ss");
+                    pts.Desc = lp.Stop > lp.Start ? string.Format("{0}, {1}", lp.Stop - lp.Start, lp.Info) : lp.Info;
+                    pts.CarDesc = mVehName;
+                    pts.CarRefNr = mVehRefNr;
+                    pts.Number = lp.Id;
+                    pts.Color = color;
+                    pts.ColorFrame = Color.FromArgb(160, color);
+                    pts.DescVisible = true;
+                    PointInfo pi = pts.AddPoint();
+                    pi.Longitude = lp.LonLat.Longitude;
+                    pi.Latitude = lp.LonLat.Latitude;
+                    pi.EvtTime = lp.Start;
+                    pi.Desc = pts.Name + " " + pts.Desc;
+                    layer.Add(pts);
+                }
+            }
+            ShowLayerDrawn(layer);
+            return layer;
+        }
+
+        /// <summary>The layer of this name, added to the map when it is not there yet.</summary>
+        Layer GetLayer(string name, string desc)
+        {
+            Layer layer = MapCtrl1.LayersLst.FindLayer(name);
+            if (layer == null)
+            {
+                layer = new Layer();
+                layer.LayerName = name;
+                layer.LayerDesc = desc;
+                layer.LayerVisible = true;
+                MapCtrl1.LayersLst.Add(layer);
+            }
+            return layer;
+        }
+
+        /// <summary>Lists the layers, applies the panel's frame switches and shows the layer.</summary>
+        void ShowLayerDrawn(Layer layer)
+        {
+            MapCtrl1.LayersLst.SetInfoFrames(NameChB.Checked, DescChB.Checked, FrameChB.Checked, ParkingChB.Checked, NrParkingChB.Checked);
+            ShowLayersInLV();
+            if (layer.Count > 0)
+                MapCtrl1.ShowLayerOnMap(layer);
+            else
+                MapCtrl1.MapRefresh();
+        }
+        #endregion
+        void GetOneCarRoutes(RslotPoMapData routes, bool routeEvents)
+        {
+            mRouteLst.Clear();
+            if (routes.RouteData == null)
+                return;
+            foreach (OneRouteParams routeP in routes.RouteData)
+            {
+                if (routeEvents)
+                    ReadDataRouteEvents(routeP, false);
+                else
+                    ReadData(routeP, Colors.GetNextColor());
+            }
         }
 
 

@@ -315,6 +315,26 @@ namespace Torlafen.Maps
       LonLat rl = new LonLat(24, 49.0);
       MapCtrl1.MapShowArea(lu, rl);
     }
+
+    private void BtnShowAllObj_Click(object sender, EventArgs e)
+    {
+      MapCtrl1.MapShowVisibleObjects(new MapObjType[] { MapObjType.Area, MapObjType.Rout, MapObjType.Points });
+    }
+
+    private void BtnShowAreaObj_Click(object sender, EventArgs e)
+    {
+      MapCtrl1.MapShowVisibleObjects(new MapObjType[] { MapObjType.Area });
+    }
+
+    private void BtnShowRoutes_Click(object sender, EventArgs e)
+    {
+      MapCtrl1.MapShowVisibleObjects(new MapObjType[] { MapObjType.Rout });
+    }
+
+    private void BtnShowPoints_Click(object sender, EventArgs e)
+    {
+      MapCtrl1.MapShowVisibleObjects(new MapObjType[] { MapObjType.Points });
+    }
     private void LoadDefaultCachePath()
     {
     }

@@ -441,6 +441,26 @@ namespace Torlafen.Maps
 			MapCtrl1.MapShowArea(ll1, ll2);
 		}
 
+		private void BtnShowAllObj_Click(object sender, System.EventArgs e)
+		{
+			MapCtrl1.MapShowVisibleObjects(new MapObjType[] { MapObjType.Area, MapObjType.Rout, MapObjType.Points });
+		}
+
+		private void BtnShowAreaObj_Click(object sender, System.EventArgs e)
+		{
+			MapCtrl1.MapShowVisibleObjects(new MapObjType[] { MapObjType.Area });
+		}
+
+		private void BtnShowRoutes_Click(object sender, System.EventArgs e)
+		{
+			MapCtrl1.MapShowVisibleObjects(new MapObjType[] { MapObjType.Rout });
+		}
+
+		private void BtnShowPoints_Click(object sender, System.EventArgs e)
+		{
+			MapCtrl1.MapShowVisibleObjects(new MapObjType[] { MapObjType.Points });
+		}
+
 		
 		private void LoadDefaultCachePath()
 		{

@@ -165,14 +165,14 @@ namespace Torlafen.Maps
         #endregion
 
         #region IMapModule
-        private MapCenter.MapCenterDataService MapCenterDataService;
+        private MapCenterDataService MapCenterDataService;
         Kernel.IMapDataServiceWithDefault MapService;
         const int RetryCount = 1;
         const int BreakTimeDefaultSec = 10;
 
         public bool InitModule()
         {
-            MapCenter.MapCenterDataService mapDataService = new MapCenter.MapCenterDataService();
+            MapCenterDataService mapDataService = new MapCenterDataService();
             
             //Направляем логгинг на логгер MapDataService
             mapDataService.TrySetLog(AGS.Config.GetValue("/Main/Maps/LogTrans", false), Application.StartupPath + "\\Log");
@@ -230,7 +230,7 @@ namespace Torlafen.Maps
             return true;
         }
 
-        private static void ConfigureMapConnection(MapCenter.MapCenterDataService mapCenterService, string license)
+        private static void ConfigureMapConnection(MapCenterDataService mapCenterService, string license)
         {
             //Пишем в лог что задано в конфиге для настройки карт
             LogMapConfiguration();
@@ -272,7 +272,7 @@ namespace Torlafen.Maps
             FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Warning, mapOptions);
         }
 
-        private static void ConfigureAlternativeMap(MapCenter.MapCenterDataService mapCenterService)
+        private static void ConfigureAlternativeMap(MapCenterDataService mapCenterService)
         {
             mapCenterService.SetAlternativeMap(
                 AGS.Config.GetValue("/Main/Maps/UseAlternativeMap", false),
@@ -280,7 +280,7 @@ namespace Torlafen.Maps
                 AGS.Config.Maps.AlternativeMapServers);
         }
 
-        private static void ConfigureMapCache(MapCenter.MapCenterDataService mapCenterService)
+        private static void ConfigureMapCache(MapCenterDataService mapCenterService)
         {
             //Максимальный размер директории с тайлами в байтах
             long cacheSize;

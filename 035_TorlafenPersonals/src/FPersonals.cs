@@ -289,7 +289,7 @@ namespace Torlafen.Personals
 
         private void LogoButtons_ClickAdd(object sender, EventArgs e)
         {
-            FAddPersonal formWizard = new FAddPersonal();
+            FWizPerson formWizard = new FWizPerson();
 
             formWizard.InitContent();
             // The list is reloaded only when the wizard closes with OK.

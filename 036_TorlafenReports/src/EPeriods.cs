@@ -14,6 +14,14 @@ namespace Torlafen.Reports {
 		FullWeek = 8,
 		FullMonth = 9,
 		FullBillMonth = 10,
-		FullYear = 11
+		FullYear = 11,
+		// The names 040's panels use: no period (dates chosen by hand), a whole day (yesterday is
+		// the whole day the period steps back to) and the full month.
+		pNone = Custom,
+		PT_Null = Custom,
+		Day = FullDay,
+		pYesterday = FullDay,
+		prMonth = FullMonth,
+		PT_Last_Month = FullMonth
 	}
 }

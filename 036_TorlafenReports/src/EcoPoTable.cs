@@ -128,7 +128,7 @@ public class EcoPoTable : ReportContent, ILocalizable, IFormInitialize
 	/// parameterless constructor.
 	/// </summary>
 	public EcoPoTable(FBaseDockReport parent)
-		: base(parent, ReportContent.ContentType.Table)
+		: base(parent, ContentType.Table)
 	{
 		InitializeComponent();
 		base.Header = EcoPoHead;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 
 using Torlafen.Plugins;
-using Torlafen.Controls;
 using Torlafen.LangTools;
 
 using Torlafen.ResData;
@@ -133,7 +132,7 @@ namespace Torlafen.Reports
 
         protected override RepViewHeader FillActiveRepHead(ReportElements repData)
         {
-            FilterParams selParams = repData.DataSet.Parameters;
+            IReportParameters selParams = repData.DataSet.Parameters;
             return new RepViewHeader(repData, "", true);
         }
 

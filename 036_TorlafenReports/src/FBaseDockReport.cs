@@ -114,6 +114,10 @@ namespace Torlafen.Reports
         protected ButtonItem BItemGenerateAll;
         protected ButtonItem BItemMail;
         protected ButtonItem BItemAutoGen;
+        /// <summary>Adds an area from the report (zone reports show it and handle its click).</summary>
+        protected ButtonItem BItemAddArea;
+        /// <summary>The detail views of a report (shown by the report to debug users).</summary>
+        protected ButtonItem BItemDIW;
 
         /// <summary>Reports made in this window, each with its data set and views.</summary>
         public List<ReportElements> Reports = new List<ReportElements>();
@@ -155,6 +159,10 @@ namespace Torlafen.Reports
             BItemMail = AddButton("BItemMail", null);
             BItemAutoGen = AddButton("BItemAutoGen", null);
             BItemAutoGen.Visible = false;
+            BItemAddArea = AddButton("BItemAddArea", null);
+            BItemAddArea.Visible = false;
+            BItemDIW = AddButton("BItemDIW", null);
+            BItemDIW.Visible = false;
 
             DocPanel = new DockPanel();
             DocPanel.Dock = DockStyle.Fill;
@@ -186,6 +194,24 @@ namespace Torlafen.Reports
             if (click != null)
                 item.Click += click;
             ToolBar.Items.Add(item);
+            return item;
+        }
+
+        /// <summary>
+        /// Puts a report's own button into the toolbar at the index (at the end when the index is past
+        /// it); the report attaches its click handler.
+        /// </summary>
+        protected ButtonItem InsertToolBarBtn(int index, string name, string text, bool beginGroup, bool visible,
+            System.Drawing.Image image, eButtonStyle style)
+        {
+            ButtonItem item = new ButtonItem(name, text);
+            item.BeginGroup = beginGroup;
+            item.Visible = visible;
+            item.Image = image;
+            item.ButtonStyle = style;
+            if (index < 0 || index > ToolBar.Items.Count)
+                index = ToolBar.Items.Count;
+            ToolBar.Items.Insert(index, item);
             return item;
         }
 
@@ -330,6 +356,12 @@ namespace Torlafen.Reports
                     return rep;
             }
             return ActRepData;
+        }
+
+        /// <summary>The report whose table or chart is the given view (a view's own toolbar asks it); null for none.</summary>
+        public ReportElements GetActiveRepData(ReportContent content)
+        {
+            return Reports.FirstOrDefault(r => content != null && (r.TableView == content || r.ChartView == content));
         }
 
         public ReportElements GetRepDataByTabIndex(int index)
@@ -570,6 +602,12 @@ namespace Torlafen.Reports
         protected virtual string GetCsvFileName(ReportContent rv, ReportElements rep)
         {
             return Symbol + "_" + rep.Index + ".csv";
+        }
+
+        /// <summary>File name offered for a spreadsheet export; the dialog adds its default extension.</summary>
+        protected virtual string GetXlsFileName(ReportContent rv, ReportElements rep)
+        {
+            return Symbol + "_" + rep.Index;
         }
 
         /// <summary>Saves the active report's table as a CSV file the user picks.</summary>

@@ -107,7 +107,7 @@ namespace Torlafen.Reports
         {
             //clean for calclulate
             RowsFetched = 0;
-            AGS.CacheMgr.RefreshCache((CardFiles)CardFileType.MeasureObjects);
+            AGS.CacheMgr.RefreshCache(Torlafen.DataTypes.CardFiles.MeasureObjects);
             List<int> foundMOList = mParam.GetMOListFiltrByTags();
             // null means the tag filter failed, so the report fails. An empty list is a valid
             // empty report.
@@ -924,7 +924,7 @@ namespace Torlafen.Reports
 		/// <returns>Идентификатор агрегата  или  "-1" если  не найдено</returns>
 		public int GetAggregId(bool isLpg)
         {
-            AggregationValuesCache aggregCache = AGS.CacheMgr.GetCache((CardFiles)CardFileType.AggregationValues) as AggregationValuesCache;
+            AggregationValuesCache aggregCache = AGS.CacheMgr.GetCache(Torlafen.DataTypes.CardFiles.AggregationValues) as AggregationValuesCache;
             if (aggregCache == null)
             {
                 return -1;
@@ -996,7 +996,7 @@ namespace Torlafen.Reports
 		/// <param name="idmo">идентификатор   объекта</param>
 		private int FindFuelUsedParam(int idmo)
         {
-            ParametersCache paramsCache = AGS.CacheMgr.GetCache((CardFiles)CardFileType.Parameters) as ParametersCache;
+            ParametersCache paramsCache = AGS.CacheMgr.GetCache(Torlafen.DataTypes.CardFiles.Parameters) as ParametersCache;
             if (paramsCache == null)
             {
                 return -1;

@@ -219,7 +219,7 @@ namespace Torlafen.Reports {
     }
 
     protected override RepViewHeader FillActiveRepHead(ReportElements repData) {
-      PluginParams pars = repData.DataSet.Parameters;
+      IReportParameters pars = repData.DataSet.Parameters;
       return new RepViewHeader(repData, "", true);
     }
 

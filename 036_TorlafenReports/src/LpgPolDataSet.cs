@@ -193,7 +193,7 @@ namespace Torlafen.Reports
             catch (SqlException ex)
             {
                 stmt.Close();
-                Logs.Log(Torlafen.Kernel.ERROR.DATABASE_ERROR, ex);
+                Logs.Log(Logs.LogLevel.Error, ex);
             }
         }
 
@@ -400,7 +400,7 @@ namespace Torlafen.Reports
 
                 stmt.AddParameter("@start", SqlDbType.DateTime, mParam.DateStart);
                 stmt.AddParameter("@stop", SqlDbType.DateTime, mParam.DateStop);
-                stmt.AddParameter("@idWorkAgg", SqlDbType.Int, EventConditions.WorkAggregateId);
+                stmt.AddParameter("@idWorkAgg", SqlDbType.Int, (int)EAggregateValues.WORK);
                 stmt.PrepareQuery();
                 stmt.Execute();
                 while (stmt.Read())
@@ -428,7 +428,7 @@ namespace Torlafen.Reports
             catch (SqlException ex)
             {
                 stmt.Close();
-                Logs.Log(Torlafen.Kernel.ERROR.DATABASE_ERROR, ex);
+                Logs.Log(Logs.LogLevel.Error, ex);
                 return false;
             }
             finally

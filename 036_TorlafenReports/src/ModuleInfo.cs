@@ -136,6 +136,10 @@ namespace Torlafen.Reports
             Form form = null;
             CreateForm(formInfo.UniqName, ref form);
             if (form == null)
+                CreateMapForm(formInfo.UniqName, ref form);
+            if (form == null)
+                CreateAutoGenForm(formInfo.UniqName, ref form);
+            if (form == null)
                 return null;
             ((IFormPlugin)form).Info = formInfo;
             formInfo.IsOpen = true;
@@ -146,11 +150,23 @@ namespace Torlafen.Reports
         }
 
         /// <summary>
-        /// Makes the report window of the name (ModuleInfo.Forms.cs, parked as ModuleInfo.Forms.cs.pending
-        /// until the report windows build);
+        /// Makes the report window of the name (ModuleInfo.Forms.cs, which names the windows that do
+        /// not build yet);
         /// leaves form null for a name that is no report of this module.
         /// </summary>
         static partial void CreateForm(string uniqName, ref Form form);
+
+        /// <summary>
+        /// The same for the windows whose data or views use the maps module (ModuleInfo.MapForms.cs);
+        /// while that file is out of the build, these names open nothing.
+        /// </summary>
+        static partial void CreateMapForm(string uniqName, ref Form form);
+
+        /// <summary>
+        /// The same for the windows that offer scheduled mailing (FormAutoGenParams, whose recipient
+        /// picker is the CommonComp workers filter) (ModuleInfo.AutoGenForms.cs).
+        /// </summary>
+        static partial void CreateAutoGenForm(string uniqName, ref Form form);
 
         public bool RemoveForm(FormInfo formInfo)
         {

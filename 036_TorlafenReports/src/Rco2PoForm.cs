@@ -11,18 +11,13 @@ using Torlafen.CommonComp;
 using FentaTo;
 using Torlafen.DataTypes;
 using Torlafen.DBTools;
-using Torlafen.DevComp;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
 using Torlafen.Plugins;
-using Torlafen.Resources;
 using Torlafen.Utils;
-using Torlafen.WebSupport;
 using FentaTo.Log;
-using FentaTo.Plots;
 
 using DevComponents.DotNetBar;
-using Torlafen.GenDataSets;
 
 
 namespace Torlafen.Reports

@@ -222,7 +222,7 @@ namespace Torlafen.Reports
 
         // A missing cache or an unknown vehicle returns null, because IdOwner cannot be filled.
         var measureObjectsCache = AGS.CacheMgr.GetCache((DataTypes.CardFiles)
-          MeasureObjectsCache.CacheIdentifier) as MeasureObjectsCache;
+          DataTypes.CardFiles.MeasureObjects) as MeasureObjectsCache;
         if (measureObjectsCache == null)
         {
           return null;

@@ -8,7 +8,6 @@ using Torlafen.LangTools;
 using Torlafen.Kernel;
 using Torlafen.Plugins;
 
-using TeeChart;
 
 namespace Torlafen.Reports
 {

@@ -11,6 +11,15 @@ namespace Torlafen.Reports
         Table = 2,
         Map = 3,
         TableMap = 4,
+        // The names 040's table views use.
+        TableContent = Table,
+        TABLE = Table,
+        Report = Table,
+        ReportTab = Table,
+        ReportContentView = Table,
+        BrowseTable = Table,
+        BrwsTableDs = Table,
+        History = Table,
     }
 
     public enum EOrgUnitCalculationType : int

@@ -14,7 +14,7 @@ namespace Torlafen.Reports
   /// <summary>
   /// Panel parametrów wejściowych do raportu.
   /// </summary>
-  public class RfOcAcPoParams : ReportParams, ILocalizable, IFormInitialize
+  public class RfOcAcPoParams : ReportParams, ILocalizable, Torlafen.Plugins.IFormInitialize
   {
     #region Prywatne pola składowe
 

@@ -62,7 +62,7 @@ namespace Torlafen.Reports
 		private List<AreaObj> GetList(List<int> list1)
 		{
 			List<AreaObj> res = new List<AreaObj>();
-			AreaCache cache = AGS.CacheMgr.GetCache(DataTypes.CardFiles.Areas, Cache.CacheRefreshType.OnDemand) as AreaCache;
+			AreaCache cache = AGS.CacheMgr.GetCache(DataTypes.CardFiles.Areas, FentaTo.CacheRefreshType.OnDemand) as AreaCache;
 
 			if(cache == null)	return res;
 

@@ -210,7 +210,7 @@ namespace Torlafen.Reports
     {
       BrwsTable = TableView;
       Header = RokSpHead;
-      BaseColumn column;
+      Column column;
 
       column = AddColumn(new TextColumn(LC.Localizer["StdReports.ColAreaName"], 120), "AreaName");
 

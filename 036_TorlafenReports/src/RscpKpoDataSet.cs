@@ -155,7 +155,7 @@ namespace Torlafen.Reports
 
             // Outside agAll, ReadData fills neither EntryTable nor mTmpTable, so start, stop and
             // WorkTime come from the work intervals.
-            if (workDaySummary == null && mParam.AggValue != (int) Aggregations.agAll)
+            if (workDaySummary == null && mParam.AggValue != (int)EAggregateValues.agAll)
             {
               row["StartTime"] = workMoSummary.StartWork;
               row["StopTime"] = workMoSummary.StopWork;
@@ -347,7 +347,7 @@ namespace Torlafen.Reports
         sc = AGS.SqlConn;
         BradeZa.Vehicle.IVehicle v = BradeZa.BradeZa.CreateInstance(sc).GetVehicle(mParam.MOID);
         System.Collections.Generic.IEnumerable<BradeZa.VehicleEvent.IVehicleEvent> events;
-        if (mParam.AggValue == (int)Aggregations.agAll)
+        if (mParam.AggValue == (int)EAggregateValues.agAll)
         {
           events = v.GetRoutes(mParam.DateStart, mParam.DateStop, BradeZa.VehicleEvent.EventLoadDetails.None).OrderBy(x => x.StartTime);
 
@@ -392,8 +392,8 @@ namespace Torlafen.Reports
           dT2 = DateUtilities.GetEndOfDay(dT1);
         int id = mParam.AggValue;
         // The fuel function is given agDay in place of agAll.
-        if (id == (int) Aggregations.agAll)
-          id = (int) Aggregations.agDay;
+        if (id == (int)EAggregateValues.agAll)
+          id = (int)EAggregateValues.agDay;
         sqlStmt.AddParameter("@start", SqlDbType.DateTime, dT1.ToUniversalTime());
         sqlStmt.AddParameter("@stop", SqlDbType.DateTime, dT2.ToUniversalTime());
         sqlStmt.AddParameter("@idMeasureObj", SqlDbType.Int, mParam.MOID);

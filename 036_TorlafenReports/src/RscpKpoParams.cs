@@ -56,7 +56,7 @@ namespace Torlafen.Reports
             if (aggregCache != null)
             {
                 // Pobranie parametru o podanym ID
-                AggregateValueObj obj = aggregCache.TryGetItem((int)Aggregations.EngineHours);
+                AggregateValueObj obj = aggregCache.TryGetItem((int)EAggregateValues.EngineHours);
                 if (obj != null)
                 {
                     // Dodanie parametru
@@ -74,7 +74,7 @@ namespace Torlafen.Reports
             // Jeżeli nie ma preferowanego agregatu, to wybór motogodzin
             if (!CBAggreg.SelectedID.HasValue)
             {
-                CBAggreg.SelectedID = (int)Aggregations.EngineHours;
+                CBAggreg.SelectedID = (int)EAggregateValues.EngineHours;
             }
         }
 

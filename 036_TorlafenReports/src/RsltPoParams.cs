@@ -86,6 +86,34 @@ namespace Torlafen.Reports
             return true;
         }
 
+        /// <summary>
+        /// Reads the fuel type (MOVehicles.idFuel) of every vehicle that has one into
+        /// vehicleEngineTypes, which SelectionChanged looks the selected vehicle up in.
+        /// </summary>
+        private void LoadEngineTypes()
+        {
+            vehicleEngineTypes.Clear();
+            Torlafen.DBTools.SqlStmt sql = null;
+            try
+            {
+                sql = new Torlafen.DBTools.SqlStmt(AGS.SqlConn);
+                sql.Query = "SELECT idMeasureObject, idFuel FROM MOVehicles WHERE idFuel IS NOT NULL";
+                sql.PrepareQuery();
+                System.Data.SqlClient.SqlDataReader rd = sql.Execute();
+                while (rd.Read())
+                    vehicleEngineTypes[rd.GetInt32(0)] = (EFuelType)rd.GetInt16(1);
+            }
+            catch (Exception exc)
+            {
+                FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, exc);
+            }
+            finally
+            {
+                if (sql != null)
+                    sql.Close();
+            }
+        }
+
         bool CheckData()
         {
             // Dates and vehicle are written before validation, so a failed check still leaves them

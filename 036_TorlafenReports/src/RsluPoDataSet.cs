@@ -150,11 +150,11 @@ namespace Torlafen.Reports
                 sqlCmd.AddParameter("@start", SqlDbType.DateTime, mParam.DateStart);
                 sqlCmd.AddParameter("@stop", SqlDbType.DateTime, mParam.DateStop);
                 sqlCmd.AddParameter("@idMeasureObject", SqlDbType.Int, mParam.MOID);
-                sqlCmd.AddParameter("@idTable", SqlDbType.SmallInt, (short)ParamTables.RegParamTable);
+                sqlCmd.AddParameter("@idTable", SqlDbType.SmallInt, (short)DataTypes.CardFiles.Parameters);
                 // This condition must match the one above, because @idAgg is added only when the
                 // query references it.
                 if (mParam.MainTank != mParam.OtherTank)
-                    sqlCmd.AddParameter("@idAgg", SqlDbType.Int, (int)AgrtgateValue.Main);
+                    sqlCmd.AddParameter("@idAgg", SqlDbType.Int, (Int32)1); // the main tank, as in RsltPoDataSet
 
                 sqlCmd.PrepareQuery();
                 EntryTable.Load(sqlCmd.Execute());

@@ -131,7 +131,7 @@ namespace Torlafen.Reports
 
             IReportParameters param = repData.DataSet.Parameters;
 
-            RepViewHeader header = new RepViewHeader(repData);
+            RepViewHeader header = new RepViewHeader(repData, "");
             return header;
         }
 

@@ -355,12 +355,12 @@ namespace Torlafen.Reports
 
             if (item.IdVATType.HasValue)
             {
-                item.VATType = ((EVATType)item.IdVATType.Value).ToLocalName();
+                item.VATType = EnumNames.ToLocalName((EVATType)item.IdVATType.Value);
             }
 
             if (item.IdFuel.HasValue)
             { 
-                item.FuelType = ((EFuelType)item.IdFuel.Value).ToLocalName();
+                item.FuelType = EnumNames.ToLocalName((EFuelType)item.IdFuel.Value);
             }
 
             // Both tank sizes are added, and a missing tank counts as 0. For example, 60 + null
@@ -666,7 +666,7 @@ namespace Torlafen.Reports
                 row["FuelUsageAvg100Km"] = item.FuelUsageAvg100Km.HasValue ? item.FuelUsageAvg100Km : (object)DBNull.Value;
                 row["FuelUsage"] = item.FuelUsage.HasValue ? item.FuelUsage : (object)DBNull.Value;
                 row["FuelNormUsage"] = item.FuelNormUsage.HasValue ? item.FuelNormUsage : (object)DBNull.Value;
-                row["WorkingTime"] = item.WorkingTime.TimeToStr();
+                row["WorkingTime"] = DateUtilities.TimeToStr(item.WorkingTime);
                 row["RoutesTimeStr"] = item.RoutesTime.HasValue ? DateUtilities.TimeToStr(item.RoutesTime.Value) : null;
                 row["WorkingDaysCount"] = item.WorkingDaysCount;
                 row["CarUserTime"] = item.VehicleUsedDaysCount.HasValue ? item.VehicleUsedDaysCount : (object)DBNull.Value;

@@ -49,7 +49,7 @@ namespace Torlafen.Reports
         /// <returns>TRUE jesli inicjalizacja zakonczona powodzeniem</returns>
         public override bool InitContent()
         {
-            TreeUnits.Initialize(FilteredOrganizationUnitsTreeView.InitializeOption.Normal);
+            TreeUnits.Initialize(FilteredOrganizationUnitsTreeView.InitializeOption.CheckBoxesAutoCheckOn);
             // Default range is keyed by the same symbol the form passes to its base constructor.
             SetDefaultDates("RZCP_PO_JO");
 

@@ -6,13 +6,11 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Torlafen.Kernel;
-using ADGV;
 using Torlafen.Plugins;
 
 using Torlafen.LangTools;
 using System.Xml.Xsl;
 
-using Torlafen.Reports.WorkersSchedule;
 using XPTable.Models;
 using Api = Torlafen.Kernel;
 #endregion

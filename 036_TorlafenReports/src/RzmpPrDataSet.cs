@@ -147,7 +147,7 @@ namespace Torlafen.Reports {
 			try {
 				TimeReport.StartMeasure("RzmpPr.ReadData");
 				ShiftCalculator calc = new ShiftCalculator();
-				ShiftList = calc.Calculate(mParam.DateStart, mParam.DateStop, mParam.IdOwner);
+				ShiftList = calc.Calculate(mParam.DateStart, mParam.DateStop, mParam.IdOwner, null);
 				// A null result means no shift schedule exists for the owner. Nothing is read and
 				// the report stops.
 				if (ShiftList == null) {

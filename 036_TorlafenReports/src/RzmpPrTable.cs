@@ -8,7 +8,6 @@ using FentaTo;
 using Torlafen.CommonComp;
 using Torlafen.DataTypes;
 using Torlafen.Kernel;
-using Torlafen.KernelTable;
 using Torlafen.LangTools;
 using Torlafen.Plugins;
 using Torlafen.Reports;
@@ -192,7 +191,7 @@ namespace Torlafen.Reports
 
 			// This symbol must match the one tested in GetParameters, or the menu item falls
 			// through to the base class.
-			AddItemMenu(RepSymbol.RSCP_KPR.ToString(), false);
+			AddItemMenu(ERegisteredForms.RSCP_KPR.ToString(), false);
 
 			this.TableView.ContextMenuStrip = ContextPopMenu;
 
@@ -256,7 +255,7 @@ namespace Torlafen.Reports
 			if (!(index is System.Collections.IList))
 				throw new ArgumentException("Parameter \"index\" is not a IList type.");
 
-			if (symbol == RepSymbol.RSCP_KPR.ToString())
+			if (symbol == ERegisteredForms.RSCP_KPR.ToString())
 			{
 				// The detail report covers one shift of the same worker, taking the shift bounds
 				// from the row index set in InitContent.

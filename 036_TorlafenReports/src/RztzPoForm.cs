@@ -725,7 +725,7 @@ namespace Torlafen.Reports
       base.OnNewReport(sender, e);
     }
 
-    protected override RepViewHeader FillActiveRepHead(Torlafen.Kernel.ReportElements repData)
+    protected override RepViewHeader FillActiveRepHead(ReportElements repData)
     {
       IReportParameters parms = repData.DataSet.Parameters;
 
@@ -745,7 +745,7 @@ namespace Torlafen.Reports
       table.Show(this.DocPanel);
     }
 
-    protected override void CreateNewChart(Torlafen.Kernel.ReportElements rep)
+    protected override void CreateNewChart(ReportElements rep)
     {   
     }
 

@@ -37,7 +37,7 @@ namespace Torlafen.Reports
 
         override public bool InitContent()
         {
-            TreeUnits.Initialize(CommonComp.TreeControls.FilteredOrganizationUnitsTreeView.InitializeOption.WithOwners);
+            TreeUnits.Initialize(CommonComp.TreeControls.FilteredOrganizationUnitsTreeView.InitializeOption.CheckBoxesAutoCheckOn);
 
             SetDefaultDates("RZZP_JO");
 

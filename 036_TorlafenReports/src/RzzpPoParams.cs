@@ -188,7 +188,7 @@ namespace Torlafen.Reports
             
             // Matching is on IdMeasureObject. It costs checked count times allowed count
             // comparisons.
-            return vehicleIds.Where(x => allowedVehicles.Any(y => y.IdMeasureObject == x)).ToList();
+            return vehicleIds.Where(x => allowedVehicles.Any(y => (y.IdMeasureObject == x).IsTrue)).ToList();
 
         }
 

@@ -128,8 +128,8 @@ namespace Torlafen.Reports
 
 				sql.AddParameter("@start", SqlDbType.DateTime, mParam.DateStart);
 				sql.AddParameter("@stop", SqlDbType.DateTime, mParam.DateStop);
-				sql.AddParameter("@idAgg", SqlDbType.Int, (int)FuelAgregationType.FuelTank);
-				sql.AddParameter("@eType", SqlDbType.Int, (int)Torlafen.Kernel.VehicleExpenseType.Fuel);
+				sql.AddParameter("@idAgg", SqlDbType.Int, (int)Torlafen.FuelAgregationDefs.FuelAgregationType.FuelTank);
+				sql.AddParameter("@eType", SqlDbType.Int, (int)BradeZaWebApi.Application.Shared.VehicleExpenses.FMExpenseTypes.Fuel);
 
 				// Reading runs inside a transaction, and the reader is closed before Commit.
 				sql.PrepareQueryAndBeginTransaction();

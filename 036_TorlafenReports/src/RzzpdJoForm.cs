@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Torlafen.Kernel;
 using Torlafen.Plugins;
-using Torlafen.Utils.UserIcons;
 using Torlafen.LangTools;
 
 namespace Torlafen.Reports

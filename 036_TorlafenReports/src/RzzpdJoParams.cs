@@ -36,7 +36,7 @@ namespace Torlafen.Reports
 		{
 			// Only groups are loaded into the tree, so the checked IDs are group IDs, which
 			// ReadData matches against idOwner.
-			TreeUnits.Initialize(FilteredObjectsTreeView.InitializeOption.InitWithGroupsOnly);
+			TreeUnits.Initialize(FilteredOrganizationUnitsTreeView.InitializeOption.CheckBoxesAutoCheckOn);
 			this.SetDefaultDates("RZZPD_JO");
 			return true;
 		}

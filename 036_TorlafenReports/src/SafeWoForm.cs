@@ -171,7 +171,7 @@ namespace Torlafen.Reports
     /// <returns></returns>
     protected override RepViewHeader FillActiveRepHead(ReportElements repData)
     {
-      Parameters p = repData.DataSet.Parameters;
+      Torlafen.Kernel.IReportParameters p = repData.DataSet.Parameters;
       string descr = "";
       // The header is built with an empty description.
       RepViewHeader rvh = new RepViewHeader(repData, descr, true);

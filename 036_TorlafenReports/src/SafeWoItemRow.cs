@@ -196,7 +196,7 @@ namespace Torlafen.Reports
         string nm = "";
         // The cache is read first without refresh. It is fetched again with the default refresh
         // only when it is empty.
-        MeasureObjectsCache mcache = AGS.CacheMgr.GetCache(Torlafen.DataTypes.CardFiles.MeasureObjects, Cache.CacheRefreshType.None) as MeasureObjectsCache;
+        MeasureObjectsCache mcache = AGS.CacheMgr.GetCache(Torlafen.DataTypes.CardFiles.MeasureObjects, FentaTo.CacheRefreshType.None) as MeasureObjectsCache;
         if (mcache == null)
           return "";
         if (mcache.Items.Count == 0)

@@ -33,7 +33,7 @@ namespace Torlafen.RoutePlanning
 		/// </summary>
 		public SqlInt32 DefaultBreakTime = 1800;
 		public SqlInt32 IdRoutePlannersSchedule = -1;
-		public SqlByte ExportState = (byte)ETripLinkState.NotLinked;
+		public SqlByte ExportState = (byte)RoutePlannerExportState.DontExport;
 
 		public SqlSingle PlanDistance = 0f;
 		public SqlInt32 PlanTime = 0;
@@ -86,7 +86,7 @@ namespace Torlafen.RoutePlanning
 				{
 					ret += splitChar;
 				}
-				ret += point.AreaRefName;
+				ret += point.Area.Name;
 			}
 			return ret;
 		}

@@ -21,6 +21,7 @@ using DevComponents.IntelliMap;
 using DevComponents.Tree;
 using DevComponents.DotNetBar.Controls;
 using Torlafen.DBTools;
+using Torlafen.DataTypes;
 using XPTable.Models;
 using DevComponents.DotNetBar.Rendering;
 using System.Media;

@@ -502,7 +502,7 @@ namespace Torlafen.RoutePlanning
 				//start point
 				if (i == 0)
 				{
-					if (ri.Type == ItineraryType.Start)
+					if (ri.Type == ItineraryType.DepartWaypoint)
 						if (ptCnt > idxPoint)
 						{
 							BaseRoutePlanPoint pt = mRoutePoints[idxPoint++];
@@ -519,7 +519,7 @@ namespace Torlafen.RoutePlanning
 				}
 				else
 					//rest points
-					if (ri.Type == ItineraryType.P2P2E)
+					if (ri.Type == ItineraryType.ArriveWaypoint)
 						if (ptCnt > idxPoint)
 						{
 							BaseRoutePlanPoint pt = mRoutePoints[idxPoint++];

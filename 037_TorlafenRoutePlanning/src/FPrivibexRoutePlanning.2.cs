@@ -547,7 +547,7 @@ namespace Torlafen.RoutePlanning
                 SetEditState(true);
             }
 
-            FNewAddressArea dlg = new FNewAddressArea(false);
+            TrackAreas.FNewAddressArea dlg = new TrackAreas.FNewAddressArea(false);
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {

@@ -517,7 +517,7 @@ namespace Torlafen.RoutePlanning
                 // With && binding tighter than ||, this reads as (first item and a Location) or
                 // any Waypoint. Every matching item takes the next entry of mCurrentPoints in
                 // order, so the itinerary must not hold more matching items than there are points.
-                if(i == 0 && itin.Type == ItineraryType.Location || itin.Type == ItineraryType.Waypoint){
+                if(i == 0 && itin.Type == ItineraryType.DepartWaypoint || itin.Type == ItineraryType.ArriveWaypoint){
                     // EntryTime is in days, converted here to whole seconds from the route start.
                     // Example: 0.0625 days gives 5400 s.
                     rTime = (int) (itin.EntryTime * 24 * 60 * 60); // następny punkt

@@ -920,7 +920,7 @@ namespace Torlafen.RoutePlanning
          mh.Landscape = false;
 
          mh.RepSymbol = "Privibex";
-         MeasureObjectsCache moc = AGS.CacheMgr.GetCache(CardFilesMng.MeasureObjects) as MeasureObjectsCache;
+         MeasureObjectsCache moc = AGS.CacheMgr.GetCache(DataTypes.CardFiles.MeasureObjects) as MeasureObjectsCache;
          if (moc != null)
          {
             MeasureObjectObj mob = moc.GetItem(route.IdMO.Value);

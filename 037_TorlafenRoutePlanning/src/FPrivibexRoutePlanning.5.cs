@@ -222,54 +222,54 @@ namespace Torlafen.RoutePlanning
     private void LoadImages()
     {
 
-        BItemAdd.Image = ResData.Resources.Add16;
-        BItemAddFast.Image = ResData.Resources.Add16;
-        BItemAddWiz.Image = ResData.Resources.Add16;
-        BItemMod.Image = ResData.Resources.Edit16;
-        BItemDel.Image = ResData.Resources.Delete16;
-        BItemHelp.Image = ResData.Resources.Info16;
-        BItemGoTo.Image = ResData.Resources.Go16;
-        BItemGoToAreas.Image = ResData.Resources.AreaExist16;
-        BItemGoToCar.Image = ResData.Resources.Car;
-        BItemCfg.Image = ResData.Resources.Config16;
-        BItemImport.Image = ResData.Resources.Import16;// import zamowien z Compare
+        BItemAdd.Image = ResData.Properties.Resources.Add16;
+        BItemAddFast.Image = ResData.Properties.Resources.Add16;
+        BItemAddWiz.Image = ResData.Properties.Resources.Add16;
+        BItemMod.Image = ResData.Properties.Resources.Edit16;
+        BItemDel.Image = ResData.Properties.Resources.Delete16;
+        BItemHelp.Image = ResData.Properties.Resources.Info16;
+        BItemGoTo.Image = ResData.Properties.Resources.Go16;
+        BItemGoToAreas.Image = ResData.Properties.Resources.AreaExist16;
+        BItemGoToCar.Image = ResData.Properties.Resources.Car;
+        BItemCfg.Image = ResData.Properties.Resources.Config16;
+        BItemImport.Image = ResData.Properties.Resources.Import16;// import zamowien z Compare
 
-        BItemOneUp.Image = ResData.Resources.UpChange16;
-        BItemOneDown.Image = ResData.Resources.DownChange16;
-        BItemAnchor.Image = ResData.Resources.Anchor16;
-        BItemOptimalize.Image = ResData.Resources.OptimizeRoad16; // optymalizacje
-        BItemTrace.Image = ResData.Resources.OptimizeRoadByOrder16;
-        BItemMap.Image = ResData.Resources.GoToMap16;
-        BItemPrev.Image = ResData.Resources.Preview16;
-        BItemPrint.Image = ResData.Resources.Printer16;
-        BItemXLS.Image = ResData.Resources.ExcelExport16;
-        BItemPDF.Image = ResData.Resources.Exportpdf16;
-        BItemCancel.Image = ResData.Resources.Delete16;
-        BItemSave.Image = ResData.Resources.SaveTemplate16;
+        BItemOneUp.Image = ResData.Properties.Resources.UpChange16;
+        BItemOneDown.Image = ResData.Properties.Resources.DownChange16;
+        BItemAnchor.Image = ResData.Properties.Resources.Anchor16;
+        BItemOptimalize.Image = ResData.Properties.Resources.OptimizeRoad16; // optymalizacje
+        BItemTrace.Image = ResData.Properties.Resources.OptimizeRoadByOrder16;
+        BItemMap.Image = ResData.Properties.Resources.GoToMap16;
+        BItemPrev.Image = ResData.Properties.Resources.Preview16;
+        BItemPrint.Image = ResData.Properties.Resources.Printer16;
+        BItemXLS.Image = ResData.Properties.Resources.ExcelExport16;
+        BItemPDF.Image = ResData.Properties.Resources.Exportpdf16;
+        BItemCancel.Image = ResData.Properties.Resources.Delete16;
+        BItemSave.Image = ResData.Properties.Resources.SaveTemplate16;
 
-        BtnUp.Image = ResData.Resources.UpOne16;
-        BtnDown.Image = ResData.Resources.DownOne16;
-        BtnRefresh.Image = ResData.Resources.Refresh16;
+        BtnUp.Image = ResData.Properties.Resources.UpOne16;
+        BtnDown.Image = ResData.Properties.Resources.DownOne16;
+        BtnRefresh.Image = ResData.Properties.Resources.Refresh16;
 
         //menu kontekstowe
-        MILocalizeDocOnMap.Image = ResData.Resources.GoToMap16;
-        MIChangeState.Image = ResData.Resources.DevExch16;
-        MIDocDetails.Image = ResData.Resources.Empty16;
-        MISetArea.Image = ResData.Resources.AreaExist16;
-        MIGoToDocArea.Image = ResData.Resources.Go16;
-        MILocalizeAreaOnMap.Image = ResData.Resources.GoToMap16;
-        MIGoToAreaFromTree.Image = ResData.Resources.Go16;
-        MIAnchor.Image = ResData.Resources.Anchor16;
+        MILocalizeDocOnMap.Image = ResData.Properties.Resources.GoToMap16;
+        MIChangeState.Image = ResData.Properties.Resources.DevExch16;
+        MIDocDetails.Image = ResData.Properties.Resources.Empty16;
+        MISetArea.Image = ResData.Properties.Resources.AreaExist16;
+        MIGoToDocArea.Image = ResData.Properties.Resources.Go16;
+        MILocalizeAreaOnMap.Image = ResData.Properties.Resources.GoToMap16;
+        MIGoToAreaFromTree.Image = ResData.Properties.Resources.Go16;
+        MIAnchor.Image = ResData.Properties.Resources.Anchor16;
 
         //menu dodawania
-        BItemAddBase.Image = ResData.Resources.Home16;
-        BItemAddArea.Image = ResData.Resources.AreaExist16;
-        BItemAddExists.Image = ResData.Resources.AreaExist16;
-        BItemAddNew.Image = ResData.Resources.AreaExist16;
+        BItemAddBase.Image = ResData.Properties.Resources.Home16;
+        BItemAddArea.Image = ResData.Properties.Resources.AreaExist16;
+        BItemAddExists.Image = ResData.Properties.Resources.AreaExist16;
+        BItemAddNew.Image = ResData.Properties.Resources.AreaExist16;
 
-        MItemAllowToExport.Image = ResData.Resources.MapRouteYellow16;
-        MItemDisallowToExport.Image = ResData.Resources.MapRoute16;
-        MIStopTime.Image = ResData.Resources.Time16;
+        MItemAllowToExport.Image = ResData.Properties.Resources.MapRouteYellow16;
+        MItemDisallowToExport.Image = ResData.Properties.Resources.MapRoute16;
+        MIStopTime.Image = ResData.Properties.Resources.Time16;
 
 
         // Icons are added in a fixed order, and tree nodes refer to them by their index here, so
@@ -278,12 +278,12 @@ namespace Torlafen.RoutePlanning
         mAreaImgList.ColorDepth = ColorDepth.Depth32Bit;
         mAreaImgList.ImageSize = new Size(16, 16);
         mAreaImgList.TransparentColor = Color.Transparent;
-        mAreaImgList.Images.Add(ResData.Resources.AreaExist16);
-        mAreaImgList.Images.Add(ResData.Resources.AreaNotExist16);
-        mAreaImgList.Images.Add(ResData.Resources.Empty16);
-        mAreaImgList.Images.Add(ResData.Resources.AreaAnchor16);
-        mAreaImgList.Images.Add(ResData.Resources.FuelBlue16);
-        mAreaImgList.Images.Add(ResData.Resources.FuelAnchor16);
+        mAreaImgList.Images.Add(ResData.Properties.Resources.AreaExist16);
+        mAreaImgList.Images.Add(ResData.Properties.Resources.AreaNotExist16);
+        mAreaImgList.Images.Add(ResData.Properties.Resources.Empty16);
+        mAreaImgList.Images.Add(ResData.Properties.Resources.AreaAnchor16);
+        mAreaImgList.Images.Add(ResData.Properties.Resources.FuelBlue16);
+        mAreaImgList.Images.Add(ResData.Properties.Resources.FuelAnchor16);
         TreeRoutePoints.ImageList = mAreaImgList;
     }
 

@@ -310,12 +310,50 @@ namespace Torlafen.RoutePlanning
                 FeelPoints(points, sel.VisitPoints);
 
             SetMapLayers(route, points);
-            if (sel.Type == RrtPoMapData.ShowType.Route)
+            if (sel.Type == RrtPoMapData.ShowType.PlanRoute)
             {
                 RouteInformation info = CalculateRoute(route);
                 SetupRouteLayer(route, info);
             }
             ShowAreas(route.LayersLst);
+        }
+
+        /// <summary>
+        /// Puts the plan's layers on the map, lists them in the layer panel and shows them all.
+        /// </summary>
+        private void ShowAreas(LayersList layers)
+        {
+            if (layers == null) return;
+            foreach (Layer l in layers)
+                if (!MapCtrl1.LayersLst.Contains(l))
+                    MapCtrl1.LayersLst.Add(l);
+            mLayerPanel.ShowLayers();
+            ShowObjects(MapObjType.Rout, MapObjType.Points, MapObjType.Area);
+        }
+
+        private void ShowObjects(params MapObjType[] types)
+        {
+            MapCtrl1.MapShowVisibleObjects(types);
+        }
+
+        private void BtnShowAllObj_Click(object sender, EventArgs e)
+        {
+            ShowObjects(MapObjType.Rout, MapObjType.Points, MapObjType.Area);
+        }
+
+        private void BtnShowAreaObj_Click(object sender, EventArgs e)
+        {
+            ShowObjects(MapObjType.Area);
+        }
+
+        private void BtnShowRoutes_Click(object sender, EventArgs e)
+        {
+            ShowObjects(MapObjType.Rout);
+        }
+
+        private void BtnShowPoints_Click(object sender, EventArgs e)
+        {
+            ShowObjects(MapObjType.Points);
         }
 
         private void FeelPoints(List<BaseRoutePlanPoint> points, Dictionary<int, int> visitedDict)
@@ -444,7 +482,7 @@ namespace Torlafen.RoutePlanning
                 if (TelPoint(p))
                 {
                     MapObject obj = CreateMapObj(p, Color.Blue, Color.FromArgb(100, Color.Blue), nr++, true, true);
-                    obj.RendererFlags |= RendererFlags.Phone;
+                    obj.RendererFlags |= RendererFlags.Telephone;
                     layer.Add(obj);
                 }
             }
@@ -567,7 +605,7 @@ namespace Torlafen.RoutePlanning
 
             // Only Area objects have a fill; other kinds of map object keep the frame colour
             // alone.
-            Area area = obj as Area;
+            AreaObject area = obj as AreaObject;
             if (area != null) area.FillColor = frame;
 
             return obj;
@@ -618,7 +656,7 @@ namespace Torlafen.RoutePlanning
             BtnAreaEditorPolygon.Tag = MapCtrl.EMoveMouseMapMode.AreaEditorPolygon;
             BtnZoomMinus.Tag = MapCtrl.EMoveMouseMapMode.ZoomMinus;
             BtnZoomPlus.Tag = MapCtrl.EMoveMouseMapMode.ZoomPlus;
-            BtnAreaEditorPolyline.Tag = MapCtrl.EMoveMouseMapMode.AreaEditorPolyline;
+            BtnAreaEditorPolyline.Tag = MapCtrl.EMoveMouseMapMode.AreaEditorPolyLine;
             BtnAreaEditorCircle.Tag = MapCtrl.EMoveMouseMapMode.AreaEditorCircle;
             BtnMeasure.Tag = MapCtrl.EMoveMouseMapMode.MeasureDistance;
         }

@@ -72,7 +72,7 @@ namespace Torlafen.RoutePlanning {
          this.CreateNewDocument(rep);                  // widok raportu
          // Resets the date range to the month default for each new report, overriding what the
          // user last picked.
-         ParamPanel.SetDefaultDates("ROPT_PO", Kernel.EReportDefDates.Month, EPeriods.None);  // period raportu
+         ParamPanel.SetDefaultDates("ROPT_PO", Kernel.EReportDefDates.Month, EPeriods.Custom);  // period raportu
          base.ReportStatus.LabelCodeName.Text = rep.DataSet.Symbol;       // na "pasku statusu" w lewym rogu, etykieta z nazwami raportów                     
          base.OnNewReport(sender, e);
       }

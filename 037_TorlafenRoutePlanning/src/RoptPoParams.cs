@@ -51,7 +51,7 @@ namespace Torlafen.RoutePlanning {
           VehiclesTree.Initialize();
       
           TagListView.FillVehicleTags(null);
-         SetDefaultDates("ROPT_PO", Kernel.EReportDefDates.Month, EPeriods.None);
+         SetDefaultDates("ROPT_PO", Kernel.EReportDefDates.Month, EPeriods.Custom);
          mAreaTags = new AreaTags();
          // Starts with all vehicles, which also disables the tag controls through the
          // CheckedChanged handler.

@@ -22,6 +22,8 @@ namespace Torlafen.RoutePlanning {
             mDateStop = obj.mDateStop;
             // The vehicle sequence is shared with the source object, not copied.
             VehicleIds = obj.VehicleIds;
+            Sum = obj.Sum;
+            SelParams = obj.SelParams;
       }
         public string GetVehiclesIDCommaString()
         {
@@ -88,6 +90,9 @@ namespace Torlafen.RoutePlanning {
 
 
       public IEnumerable<int> VehicleIds { get; set; }
+      // Summed report (RBSum) and the selection shown in the report header.
+      public bool Sum { get; set; }
+      public string SelParams { get; set; }
    }
 
 }

@@ -20,12 +20,12 @@ namespace Torlafen.RoutePlanning
 
         private bool FrameUp
         {
-            get { if ((mMapObj.RendererFlags & RenderFlags.FrameUp) > 0) return true; else return false; }
+            get { if ((mMapObj.RendererFlags & RendererFlags.DescUp) > 0) return true; else return false; }
         }
 
         private bool TelFlag
         {
-            get { if ((mMapObj.RendererFlags & RenderFlags.TelFlag) > 0) return true; else return false; }
+            get { if ((mMapObj.RendererFlags & RendererFlags.Telephone) > 0) return true; else return false; }
         }
 
         private MapObject mMapObj;

@@ -91,7 +91,7 @@ namespace Torlafen.RoutePlanning
         /// RptPolTable(FBaseDockReport parent) : base (parent, ContentType.GridONLY)
         /// </summary>
         /// <param name="parent"></param>
-        public RptPolTable(FBaseDockReport parent) : base(parent, ContentType.GridOnly)
+        public RptPolTable(FBaseDockReport parent) : base(parent, ContentType.Table)
         {
             InitializeComponent();
             Header          = RptPolHead;
@@ -618,9 +618,9 @@ namespace Torlafen.RoutePlanning
             {
                 // RealOnly is the default, so any item other than MIMap2 asks for the real route
                 // only.
-                RrtPoMapData.ShowType showType = RrtPoMapData.ShowType.RealOnly;
-                if (item.Name.Equals("MIMap"))  showType = RrtPoMapData.ShowType.RealOnly;
-                if (item.Name.Equals("MIMap2")) showType = RrtPoMapData.ShowType.PlanAndReal;
+                RrtPoMapData.ShowType showType = RrtPoMapData.ShowType.PlanPoints;
+                if (item.Name.Equals("MIMap"))  showType = RrtPoMapData.ShowType.PlanPoints;
+                if (item.Name.Equals("MIMap2")) showType = RrtPoMapData.ShowType.PlanRoute;
                 Object obj = GetParameters(fInfo.UniqName, index_, showType);
                 if (obj == null)
                 {

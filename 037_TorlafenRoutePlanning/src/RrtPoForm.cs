@@ -130,7 +130,7 @@ namespace Torlafen.RoutePlanning
 
             // Default dates are set after the document exists. The period runs from three months
             // back (first day) to the last day of the current period.
-            ParamPanel.SetDefaultDates("RRT_PO", EReportDefDates.minusThreeMonthFirstDayAndLastDay, EPeriods.current);
+            ParamPanel.SetDefaultDates("RRT_PO", EReportDefDates.minusThreeMonthFirstDayAndLastDay, EPeriods.Custom);
             
 			ReportStatus.LabelCodeName.Text = re.DataSet.Symbol;
 			base.OnNewReport(sender,e);

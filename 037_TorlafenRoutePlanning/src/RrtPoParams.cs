@@ -28,7 +28,7 @@ namespace Torlafen.RoutePlanning
 
         public void Localize()
         {
-            LangTools.ILocalizer localizer = LangTools.LC.Localizer;
+            LangTools.TorlafenLocalizer localizer = LangTools.LC.Localizer;
 
             if (localizer != null)
             {
@@ -43,7 +43,7 @@ namespace Torlafen.RoutePlanning
         {
             CBTreeUnits.RefreshTree();
 
-            SetDefaultDates("RRT_PO", EReportDefDates.CUR, EPeriods.PREVMONTH);
+            SetDefaultDates("RRT_PO", EReportDefDates.CUR, EPeriods.FullMonth);
 
             mAreaTags = new AreaTags();
 

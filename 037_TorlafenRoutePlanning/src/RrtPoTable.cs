@@ -197,9 +197,9 @@ namespace Torlafen.RoutePlanning
 			// The map items are registered only when the maps module is loaded, so the map symbol
 			// is never offered without it.
 			if (AGS.IsMapsModuleLoaded)
-				AddItemMenu("FormRoutePlannerMap", false, "Mapa - Planowane punkty oraz rzeczywista trasa", RrtPoMapData.ShowType.Simple);
+				AddItemMenu("FormRoutePlannerMap", false, "Mapa - Planowane punkty oraz rzeczywista trasa", RrtPoMapData.ShowType.PlanPoints);
 			if (AGS.IsMapsModuleLoaded)
-				AddItemMenu("FormRoutePlannerMap", false, @"Mapa - Planowana trasa i punkty oraz rzeczywista trasa ", RrtPoMapData.ShowType.All);
+				AddItemMenu("FormRoutePlannerMap", false, @"Mapa - Planowana trasa i punkty oraz rzeczywista trasa ", RrtPoMapData.ShowType.PlanRoute);
 
 			// The context menu is attached only after every item has been added.
 			TableView.ContextMenuStrip = ContextPopMenu;
@@ -398,7 +398,7 @@ namespace Torlafen.RoutePlanning
 				rpmp.IDRoute = (int)row[4];
 				rpmp.BreakTime = (int)row[5];
 				rpmp.IdRoutePlannerSchedule = (int)row[6];
-				rpmp.Type = RrtPoMapData.ShowType.Simple;
+				rpmp.Type = RrtPoMapData.ShowType.PlanPoints;
 				if (stype != null)
 					rpmp.Type = stype.Value;
 

@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using Torlafen.DBTools;
 using Torlafen.Kernel;
+using Torlafen.LangTools;
 using Torlafen.Reports;
 using FentaTo.Log;
 

@@ -80,7 +80,7 @@ namespace Torlafen.RoutePlanning
             ActRepData = repData;
             CreateNewDocument(repData);
             // By default the dates cover the current week, from its start to its end.
-            ParamPanel.SetDefaultDates("RRT_TR", EReportDefDates.StartEndOfWeek, EPeriods.Week);
+            ParamPanel.SetDefaultDates("RRT_TR", EReportDefDates.StartEndOfWeek, EPeriods.FullWeek);
             ReportStatus.LabelCodeName.Text = repData.DataSet.Symbol;
             base.OnNewReport(sender, e);
         }

@@ -35,7 +35,7 @@ namespace Torlafen.RoutePlanning
             this.Localize();
         }
 
-        public RrtTrTable(FBaseDockReport parent) : base(parent, ContentType.Permanent)
+        public RrtTrTable(FBaseDockReport parent) : base(parent, ContentType.Table)
         {
             this.InitializeComponent();
             base.Header = this.RrtTrHead;

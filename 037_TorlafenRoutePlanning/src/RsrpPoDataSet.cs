@@ -374,8 +374,8 @@ namespace Torlafen.RoutePlanning
 				stmt.AddParameter("@start", SqlDbType.DateTime, mParam.DateStart);
 				stmt.AddParameter("@stop", SqlDbType.DateTime, mParam.DateStop);
 				stmt.AddParameter("@idMeasureObject", SqlDbType.Int, mParam.MOID);
-				stmt.AddParameter("@idAreaAgg", SqlDbType.Int, (int)EventType.AreaExtended);
-				stmt.AddParameter("@idRouteAgg", SqlDbType.Int, (int)EventType.Route);
+				stmt.AddParameter("@idAreaAgg", SqlDbType.Int, (int)EAggregateValues.IN_AREA);
+				stmt.AddParameter("@idRouteAgg", SqlDbType.Int, (int)EAggregateValues.Moving);
 
 				stmt.PrepareQuery();
 				 

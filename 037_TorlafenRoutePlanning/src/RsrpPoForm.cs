@@ -76,7 +76,7 @@ namespace Torlafen.RoutePlanning
 
 			ParamPanel.SetDefaultDates(rep.DataSet.Symbol,
 																 Torlafen.Kernel.EReportDefDates.FirstDayMonth,
-																 Torlafen.Reports.EPeriods.IoTM);
+																 Torlafen.Reports.EPeriods.FullMonth);
 			ReportStatus.LabelCodeName.Text = rep.DataSet.Symbol;
 
 			base.OnNewReport(sender, e);

@@ -109,7 +109,7 @@ namespace Torlafen.RoutePlanning
             CBTreeUnits.RefreshTree();
             // Sets the default date range for this report ("RSRP_PO") to the last month, with a
             // monthly period.
-            SetDefaultDates("RSRP_PO", EReportDefDates.rddLastMonth, EPeriods.epMonthly);
+            SetDefaultDates("RSRP_PO", EReportDefDates.rddLastMonth, EPeriods.FullMonth);
             BFind.Image = Resources.Zoom16;
 			return true;
 		}
@@ -391,7 +391,7 @@ namespace Torlafen.RoutePlanning
             // 
             this.BevelLCar.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.BevelLCar.Angle = 90F;
+            this.BevelLCar.Angle = 90;
             this.BevelLCar.BackColor = System.Drawing.Color.Transparent;
             this.BevelLCar.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.BevelLCar.ForeColor = System.Drawing.Color.DarkBlue;
@@ -416,7 +416,7 @@ namespace Torlafen.RoutePlanning
             // 
             this.BevelFiltr1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.BevelFiltr1.Angle = 90F;
+            this.BevelFiltr1.Angle = 90;
             this.BevelFiltr1.BackColor = System.Drawing.Color.Transparent;
             this.BevelFiltr1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.BevelFiltr1.ForeColor = System.Drawing.Color.DarkBlue;

@@ -52,7 +52,7 @@ namespace Torlafen.RoutePlanning
 		}
 		
 		public RsrpPoTable(FBaseDockReport parent)
-			: base(parent, ContentType.DataTable)
+			: base(parent, ContentType.Table)
 		{
 			//
 			// Required for Windows Form Designer support
@@ -159,7 +159,7 @@ namespace Torlafen.RoutePlanning
 		{	
 			this.BrwsTable = TableView;
 			TableView.ColumnModel.HeaderHeight = 32;
-			(this as IReportContent).Header = RsrpPoHead as IReportHeader;
+			base.Header = RsrpPoHead as IReportHeader;
 
 			Column c = AddColumn(new TextColumn(LC.Localizer["RoutePlan.ColAreaName"], 140), "Name");
 			c = AddColumn(new TextColumn(LC.Localizer["RoutePlan.ColCity"], 80), "City");

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using Torlafen.Kernel;
+using Torlafen.DataTypes;
 using static Torlafen.Kernel.AGS;
 using Torlafen.DBTools;
 using FentaTo.Log;
@@ -54,7 +55,7 @@ namespace Torlafen.Status
                 s.ClearParams();
 
                 s.Query = "addNotifiRecipient";
-                s.AddParameter("@idRecipient", SqlDbType.Int, ParameterDirection.ReturnValue);
+                s.AddParameter("@idRecipient", SqlDbType.Int, System.Data.ParameterDirection.ReturnValue);
                 // Every recipient row is linked to the id returned for the new notification.
                 s.AddParameter("@idNotification", SqlDbType.Int, IdNotification);
                 s.AddParameter("@msgType", SqlDbType.TinyInt);

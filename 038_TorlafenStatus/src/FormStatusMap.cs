@@ -376,27 +376,27 @@ namespace Torlafen.Status
         {
             // The toolbar mode buttons only set the mouse mode of the main map. The action itself
             // happens on later clicks in the map.
-            mContent.Map.MapMoveMode = Torlafen.MapControl.MapCtrl.EMoveMouseMapMode.CursorMove;
+            mContent.Map.MapMoveMode = Torlafen.MapControl.MapCtrl.EMoveMouseMapMode.Default;
         }
 
         private void BtnHand_Click(object sender, EventArgs e)
         {
-            mContent.Map.MapMoveMode = Torlafen.MapControl.MapCtrl.EMoveMouseMapMode.HandDrag;
+            mContent.Map.MapMoveMode = Torlafen.MapControl.MapCtrl.EMoveMouseMapMode.MoveMap;
         }
 
         private void BtnZoomArea_Click(object sender, EventArgs e)
         {
-            mContent.Map.MapMoveMode = Torlafen.MapControl.MapCtrl.EMoveMouseMapMode.SelectScaleArea;
+            mContent.Map.MapMoveMode = Torlafen.MapControl.MapCtrl.EMoveMouseMapMode.ViewArea;
         }
 
         private void BtnZoomMinus_Click(object sender, EventArgs e)
         {
-            mContent.Map.MapMoveMode = Torlafen.MapControl.MapCtrl.EMoveMouseMapMode.ZoomOutMapClick;
+            mContent.Map.MapMoveMode = Torlafen.MapControl.MapCtrl.EMoveMouseMapMode.ZoomMinus;
         }
 
         private void BtnZoomPlus_Click(object sender, EventArgs e)
         {
-            mContent.Map.MapMoveMode = Torlafen.MapControl.MapCtrl.EMoveMouseMapMode.ZoomInMapClick;
+            mContent.Map.MapMoveMode = Torlafen.MapControl.MapCtrl.EMoveMouseMapMode.ZoomPlus;
         }
 
         private void BtnPrew_Click(object sender, EventArgs e)

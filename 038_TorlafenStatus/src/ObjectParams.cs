@@ -7,7 +7,6 @@ using Torlafen.Plugins;
 using Torlafen.Kernel;
 using Torlafen.BaseForms;
 using Torlafen.DataTypes;
-using Torlafen.Properties;
 using Torlafen.LangTools;
 using Torlafen.MapInterface;
 using Torlafen.MapControl;

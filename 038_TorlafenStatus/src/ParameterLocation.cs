@@ -8,7 +8,6 @@ using Torlafen.Kernel;
 using Torlafen.MapControl;
 using Torlafen.MapInterface;
 using Torlafen.LangTools;
-using Shared.Statuses;
 
 namespace Torlafen.Status
 {

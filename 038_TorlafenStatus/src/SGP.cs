@@ -220,7 +220,7 @@ namespace Torlafen.Status
                     sql.BeginTransaction();
                     sql.CommandType = CommandType.StoredProcedure;
                     sql.Query = "addMOGroup";             
-                    sql.AddParameter("@idGroup", SqlDbType.Int, ParameterDirection.ReturnValue);
+                    sql.AddParameter("@idGroup", SqlDbType.Int, System.Data.ParameterDirection.ReturnValue);
                     sql.AddParameter("@name", SqlDbType.VarChar, group.Name);
                     sql.AddParameter("@colorBack", SqlDbType.Int, group.ColorBack.ToArgb());
                     sql.AddParameter("@colorText", SqlDbType.Int, group.ColorText.ToArgb());

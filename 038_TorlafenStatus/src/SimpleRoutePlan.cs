@@ -458,7 +458,7 @@ namespace Torlafen.Status
                 item = itList[i];
 
                 // Wiersz z punktem docelowym. DEstProcedure czy inne
-                if (item.Type == ItineraryType.DestinationProcedure && destCount > destId)
+                if (item.Type == ItineraryType.ArriveWaypoint && destCount > destId)
                 {
                     TargetPoint target = mDestList[destId++];
                     // EntryDistance is divided by 1000, so 12500 becomes 12.5.

@@ -869,10 +869,10 @@ namespace Torlafen.Status
                 // Tabular and Chart forms get parameters built from the first row's vehicle. Other
                 // form types get parameters built from all selected rows.
                 if (inf.FormType == EFormType.Tabular || inf.FormType == EFormType.Chart)
-                    parent.FormMessage(this, new FormMessageArgs(0, EFormMessageType.CommandStart, parentFormId, inf.IdForm,
+                    parent.FormMessage(this, new FormMessageArgs(0, EFormMessageType.CommandStart, (ushort)parentFormId, inf.IdForm,
                        StatusParametersHelper.GetParameters(inf.UniqName, row.Tag)));
                 else
-                    parent.FormMessage(this, new FormMessageArgs(0, EFormMessageType.CommandStart, parentFormId, inf.IdForm,
+                    parent.FormMessage(this, new FormMessageArgs(0, EFormMessageType.CommandStart, (ushort)parentFormId, inf.IdForm,
                         StatusParametersHelper.GetParameters(inf.UniqName, selectedRows)));
             }
         }

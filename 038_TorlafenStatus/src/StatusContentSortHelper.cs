@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Torlafen.Devices;
-using Torlafen.Lib;
 using Torlafen.Maps;
 using DevComponents.DotNetBar;
-using MapInterface;
 
 namespace Torlafen.Status
 {

@@ -139,7 +139,7 @@ namespace Torlafen.Status {
 			MapCtrl1 = new MapCtrl();
 			this.SuspendLayout();
 
-			MapCtrl1.SetMapSource(MInf.ModInfo.GetMapDataSource());
+			MapCtrl1.SetMapSource(Maps.MInf.ModInfo.GetMapDataSource());
 			MapCtrl1.Parent = this;
 			MapCtrl1.Cursor = System.Windows.Forms.Cursors.Default;
 			MapCtrl1.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -178,6 +178,28 @@ namespace Torlafen.Status {
 			MenuItemFVehicleFleet = AddItemMenu(6, LC.Localizer["FleetMgr.FVehicleFleetTitle"], ResData.Properties.Resources.AdminCar16, false);
 
 			return true;
+		}
+		/// <summary>
+		/// Rebuilds the vehicles on the map when the status engine or a window flagged a change,
+		/// under the same lock as the table, and redraws the map.
+		/// </summary>
+		private void RefreshTimer_Tick(object sender, EventArgs e) {
+			if (SGP.StatusEngine == null) return;
+			if (SGP.StatusEngine.MapStatusNeedRefresh || WindowNeedRefresh) {
+				SGP.StatusEngine.MapStatusNeedRefresh = false;
+				WindowNeedRefresh = false;
+				lock (StatusWorker.StatusLocker) {
+					RefreshList();
+				}
+				MapCtrl1.RefreshMapView();
+			}
+		}
+		/// <summary>
+		/// Shows all vehicles on the map.
+		/// </summary>
+		internal void ShowAllObj() {
+			if (mLayerVehicles != null && mLayerVehicles.Count > 0)
+				MapCtrl1.ShowLayerOnMap(mLayerVehicles);
 		}
 		/// <summary>
 		/// Uaktualnia listę obiektów na mapie
@@ -503,7 +525,7 @@ namespace Torlafen.Status {
 			// its points again.
 			ba.DownLoaded = true;
 
-			MapObject mo = ba.GetMapObject();
+			MapObject mo = ba.GetMapObject(FentaTo.CacheRefreshType.NotRefresh);
 			mo.FrameRenderer = new AreaFrameRenderer(mo);
 
 			layer.Add(mo);
@@ -815,7 +837,7 @@ namespace Torlafen.Status {
 										if (mParentForm.FormMessage != null) {
 											// The fleet window is requested by a message to the
 											// parent, carrying the vehicle index and owner.
-											mParentForm.FormMessage(this, new FormMessageArgs(obj.Index, EFormMessageType.LoadNewForm, 6000u, FormMessageArgs.GetId((ushort)3000, (ushort)fi.IdForm), mbc));
+											mParentForm.FormMessage(this, new FormMessageArgs(obj.Index, EFormMessageType.LoadNewForm, (ushort)6000, FormMessageArgs.GetId((ushort)3000, (ushort)fi.IdForm), mbc));
 										}
 									}
 								}

@@ -147,7 +147,7 @@ namespace Torlafen.Status
                 case DataTypes.ModTypes.Append:
                     if (!AreasTreeView.ShowArchived)
                     {
-                        AreaCache aCache = AGS.CacheMgr.GetCache(DataTypes.CardFiles.Area, Cache.CacheRefreshType.Full) as AreaCache;
+                        AreaCache aCache = AGS.CacheMgr.GetCache(DataTypes.CardFiles.Area, FentaTo.CacheRefreshType.Full) as AreaCache;
                         if (aCache != null)
                         {
                             AreaObj cacheObj = aCache.GetItem(areaIndex);
@@ -167,7 +167,7 @@ namespace Torlafen.Status
                 case DataTypes.ModTypes.Modify:
                     if (!AreasTreeView.ShowArchived)
                     {
-                        AreaCache aCache = AGS.CacheMgr.GetCache(DataTypes.CardFiles.Area, Cache.CacheRefreshType.Full) as AreaCache;
+                        AreaCache aCache = AGS.CacheMgr.GetCache(DataTypes.CardFiles.Area, FentaTo.CacheRefreshType.Full) as AreaCache;
                         if (aCache == null)
                         {
                             // Unlike the other branches, a missing cache here returns before the
@@ -184,7 +184,7 @@ namespace Torlafen.Status
                 case DataTypes.ModTypes.Archive:
                     if (AreasTreeView.ShowArchived)
                     {
-                        AreaCache aCache = AGS.CacheMgr.GetCache(DataTypes.CardFiles.Area, Cache.CacheRefreshType.Full) as AreaCache;
+                        AreaCache aCache = AGS.CacheMgr.GetCache(DataTypes.CardFiles.Area, FentaTo.CacheRefreshType.Full) as AreaCache;
                         if (aCache != null)
                         {
                             AreaObj cacheObj = aCache.GetItem(areaIndex);
@@ -205,7 +205,7 @@ namespace Torlafen.Status
                     }
                     else
                     {
-                        AreaCache aCache = AGS.CacheMgr.GetCache(DataTypes.CardFiles.Area, Cache.CacheRefreshType.Full) as AreaCache;
+                        AreaCache aCache = AGS.CacheMgr.GetCache(DataTypes.CardFiles.Area, FentaTo.CacheRefreshType.Full) as AreaCache;
                         if (aCache != null)
                         {
                             AreaObj cacheObj = aCache.GetItem(areaIndex);

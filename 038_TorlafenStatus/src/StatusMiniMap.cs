@@ -501,7 +501,7 @@ namespace Torlafen.Status
             Layer routesDescr = new Layer();
             routesDescr.LayerName = RoutesLayerName;
             routesDescr.LayerVisible = true;
-            routesDescr.FramesVisibility(MapObjType.MotObj, false, false);
+            routesDescr.FramesVisibility(MapObjType.Points, false, false);
             Route route = null;
             // Add journeys
             foreach (IVehicleEvent veJourney in routes)

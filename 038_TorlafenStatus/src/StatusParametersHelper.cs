@@ -4,6 +4,7 @@ using Torlafen.Kernel;
 using Torlafen.DataTypes;
 using FentaTo;
 using Torlafen.Status;
+using Torlafen.Reports;
 
 namespace Torlafen.Status
 {
@@ -155,7 +156,7 @@ namespace Torlafen.Status
 				date.MOID = tag.ID;
 				date.VehicleName = tag.Name;
 				date.OtherTank = false;
-				date.ViewOptions = Torlafen.Reports.FuelViewOptions.NONE;
+				date.ViewOptions = Torlafen.Reports.FuelViewOptions.optShowAll;
 				return date;
 			} else if (symbol == "RSLU_PO") {
 				//RSLU_PO	RsluPoParamsObj
@@ -165,7 +166,7 @@ namespace Torlafen.Status
 				date.MOID = tag.ID;
 				date.VehicleName = tag.Name;
 				date.OtherTank = false;
-				date.ViewOptions = Torlafen.Reports.FuelViewOptions.NONE;
+				date.ViewOptions = Torlafen.Reports.FuelViewOptions.optShowAll;
 				return date;
 			} else if (symbol == "RDZPD_PO") {
 				//RDZPD_PO	RdzpdPoParamsObj
@@ -242,7 +243,11 @@ namespace Torlafen.Status
 				if (moCacheItem != null) {
 					owner = moCacheItem.IdOwner;
 				}
-				oztPar.OrgUnits = new int[]{owner};
+				// This report takes vehicles: the owner's unit is given as the list of its vehicles.
+				oztPar.MOList = new List<int>();
+				foreach (MeasureObjectObj mo in (AGS.CacheMgr.GetCache(CardFiles.CARDFILE_MOBJECTS, CacheRefreshType.LOAD_ON_EVERY_GET) as MeasureObjectsCache).Items)
+					if (mo.IdOwner == owner)
+						oztPar.MOList.Add(mo.Index);
 				oztPar.AllCars = true;
 				return oztPar;
 			} else {

@@ -5,18 +5,12 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 
-using Torlafen.AddDevPerformPacket;
 using Torlafen.ClientConn;
 using Torlafen.DataTypes;
 using Torlafen.Kernel;
 using Torlafen.Maps;
 using Torlafen.MapInterface;
 using static Torlafen.Maps.MInf;
-using Torlafen.Reports.Common;
-using Torlafen.Reports.Core;
-using Torlafen.Reports.Resources;
-using CommonReportTools;
-using CommonReportTools.Entities;
 
 using Shared.Communication3;
 
@@ -702,8 +696,8 @@ namespace Torlafen.Status
             // handled by the Sentgeo reaction.
             if (cardFileData.S_CardFileID == (int)CardFiles.MovableObjects)
             {
-                if (cardFileData.S_ModyfiType == (int)TorlafenWDataMsgPacket.ModifyType.eDataAdded ||
-                    cardFileData.S_ModyfiType == (int)TorlafenWDataMsgPacket.ModifyType.eDataDeleted)
+                if (cardFileData.S_ModyfiType == (int)ModTypes.Add ||
+                    cardFileData.S_ModyfiType == (int)ModTypes.Delete)
                 {
                     RefreshMOAndParams();
                     MapStatusNeedRefresh = true;
@@ -720,7 +714,7 @@ namespace Torlafen.Status
             bool hasStatusChanged = false;
 
             if (cardFileData.S_CardFileID == (int)CardFiles.MovableObjects &&
-                cardFileData.S_ModyfiType == (int)TorlafenWDataMsgPacket.ModifyType.eDataModified)
+                cardFileData.S_ModyfiType == (int)ModTypes.Modified)
             {
                 idVehicle = cardFileData.S_RecordID;
                 // The activation is read from the database. The vehicle is updated only if this

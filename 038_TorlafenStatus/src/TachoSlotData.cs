@@ -209,7 +209,7 @@ namespace Torlafen.Status
                     return "--";
                 // EnsureCreated can still return no cache, or a different type, which gives null
                 // after the "as" cast.
-                WorkersCache cache = AGS.CacheMgr.GetCache(DataTypes.CardFiles.Workers, Cache.CacheRefreshType.EnsureCreated) as WorkersCache;
+                WorkersCache cache = AGS.CacheMgr.GetCache(DataTypes.CardFiles.Workers, FentaTo.CacheRefreshType.EnsureCreated) as WorkersCache;
                 if (cache == null)
                 {
                     return name;

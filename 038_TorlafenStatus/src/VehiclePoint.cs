@@ -165,6 +165,41 @@ namespace Torlafen.Status
 			return sb.ToString();
 		}
 
+		/// <summary>
+		/// Heading of the tooltip: the vehicle's name.
+		/// </summary>
+		public string ToolTipHeading;
+
+		/// <summary>
+		/// Degeocodes a point for the tooltip; null when the maps module is not loaded or the map
+		/// service fails.
+		/// </summary>
+		PointDescription GetPointDesc(double lon, double lat)
+		{
+			if (!AGS.IsMapsModuleLoaded)
+				return null;
+			try
+			{
+				PositionPoint p = new PositionPoint();
+				p.Longitude = lon;
+				p.Latitude = lat;
+				System.Collections.Generic.List<PointDescription> l = Maps.MInf.ModInfo.GetMapDataSource().Degeocode(new System.Collections.Generic.List<PositionPoint> { p }, null);
+				return l != null && l.Count > 0 ? l[0] : null;
+			}
+			catch (System.Exception)
+			{
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// The place of a degeocoded point, with its country.
+		/// </summary>
+		string PointDescText(PointDescription pd)
+		{
+			return MapTools.PlaceDesc(pd, true);
+		}
+
 		Image GenerateImage(Image image, Image ico)
 		{
 			Bitmap bitmap = new Bitmap(image.Width, image.Height);

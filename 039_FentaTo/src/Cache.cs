@@ -111,6 +111,8 @@ namespace FentaTo
                 refresCmd.CommandText = mSqlSelStr;
                 reader = refresCmd.ExecuteReader();
 
+                // A full reload of a loaded cache replaces its records (Add would meet every key again).
+                mItemsColl.Clear();
                 while (reader.Read())
                 {
                     TCacheObject obj = Activator.CreateInstance<TCacheObject>();
@@ -565,6 +567,21 @@ namespace FentaTo
         public void AddCache( ICache cache )
         {
             mCacheColl.Add( cache.Index, cache );
+        }
+
+        /// <summary>
+        /// A record of the cache cacheNdx was added, changed or deleted elsewhere (the server's
+        /// card-file message; modType is the sender's ModTypes): the cache reads the logged changes
+        /// now. Unknown caches are ignored.
+        /// </summary>
+        public void SetRefreshMsg(int cacheNdx, Enum modType, int recordId)
+        {
+            lock (mLocker)
+            {
+                ICache cache;
+                if (mCacheColl.TryGetValue(cacheNdx, out cache))
+                    cache.Refresh(CacheRefreshType.Refresh);
+            }
         }
 
     }

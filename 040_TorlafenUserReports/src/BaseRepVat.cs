@@ -71,7 +71,7 @@ namespace Torlafen.UserReports {
             {
                 conn = AGS.SqlConn;
 
-                BradeZa.BradeZa bradeZa = BradeZa.BradeZa.CreateInstance(conn);
+                BradeZa.IBradeZa bradeZa = BradeZa.BradeZa.CreateInstance(conn);
                 IVehicle vehicle = bradeZa.GetVehicle(parameters.MOID);
 
                 DateTime start = parameters.ReportStartDate;

@@ -64,6 +64,7 @@ namespace Torlafen.UserReports
             }
             mRepType = obj.mRepType;
             mSummaryRep = obj.mSummaryRep;
+            Sum = obj.Sum;
             mDetailsRep = obj.mDetailsRep;
             // Reads through the property, which returns the same field as the other copied
             // members.
@@ -203,6 +204,8 @@ namespace Torlafen.UserReports
             get { return mWorkersList; }
             set { mWorkersList = value; }
         }
+
+        public bool Sum { get; set; }
 
         public bool SummaryRep
         {

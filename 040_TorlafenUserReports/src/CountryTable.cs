@@ -255,9 +255,9 @@ namespace Torlafen.UserReports
             Grid.Rows[rIdx].Cells["ColCountryInTime"].Value = item.CountryInDate.ToLocalTime().TimeOfDay.ToString();
             Grid.Rows[rIdx].Cells["ColCountryOutDate"].Value = item.CountryOutDate.ToLocalTime().Date.ToString("yyyy-MM-dd") ;
             Grid.Rows[rIdx].Cells["ColCountryOutTime"].Value = item.CountryOutDate.ToLocalTime().TimeOfDay.ToString();
-            Grid.Rows[rIdx].Cells["ColStayTime"].Value = AGS.TimeSpanFormat(item.StayTime);
-            Grid.Rows[rIdx].Cells["ColWorkTime"].Value = AGS.TimeSpanFormat(item.WorkTime);
-            Grid.Rows[rIdx].Cells["ColStopTime"].Value = AGS.TimeSpanFormat(item.StopTime);
+            Grid.Rows[rIdx].Cells["ColStayTime"].Value = AGS.TimeSpanFormat(item.StayTime, true, false);
+            Grid.Rows[rIdx].Cells["ColWorkTime"].Value = AGS.TimeSpanFormat(item.WorkTime, true, false);
+            Grid.Rows[rIdx].Cells["ColStopTime"].Value = AGS.TimeSpanFormat(item.StopTime, true, false);
             // Missing route length or tachograph times leave the cell empty, not zero.
             Grid.Rows[rIdx].Cells["ColRoutesLen"].Value = item.RoutesLen.HasValue ? string.Format("{0:F1}", item.RoutesLen.Value) : "";
             Grid.Rows[rIdx].Cells["ColDriveTimeTacho"].Value = item.TachoTimeDrive.HasValue ? AGS.TimeSpanFormat(item.TachoTimeDrive.Value, true) : "";
@@ -286,9 +286,9 @@ namespace Torlafen.UserReports
             // empty.
             Grid.Rows[rIdx].Cells["ColCountryInDate"].Value = item.CountryInDate.ToLocalTime().ToString();
             Grid.Rows[rIdx].Cells["ColCountryOutDate"].Value = item.CountryOutDate.ToLocalTime().ToString();
-            Grid.Rows[rIdx].Cells["ColStayTime"].Value = AGS.TimeSpanFormat(item.StayTime);
-            Grid.Rows[rIdx].Cells["ColWorkTime"].Value = AGS.TimeSpanFormat(item.WorkTime);
-            Grid.Rows[rIdx].Cells["ColStopTime"].Value = AGS.TimeSpanFormat(item.StopTime);
+            Grid.Rows[rIdx].Cells["ColStayTime"].Value = AGS.TimeSpanFormat(item.StayTime, true, false);
+            Grid.Rows[rIdx].Cells["ColWorkTime"].Value = AGS.TimeSpanFormat(item.WorkTime, true, false);
+            Grid.Rows[rIdx].Cells["ColStopTime"].Value = AGS.TimeSpanFormat(item.StopTime, true, false);
             Grid.Rows[rIdx].Cells["ColRoutesLen"].Value = item.RoutesLen.HasValue ? string.Format("{0:F1}", item.RoutesLen.Value) : "";
             Grid.Rows[rIdx].Cells["ColDriveTimeTacho"].Value = item.TachoTimeDrive.HasValue ? AGS.TimeSpanFormat(item.TachoTimeDrive.Value, true) : "";
             Grid.Rows[rIdx].Cells["ColRedyTacho"].Value = item.TachoTimeReady.HasValue ? AGS.TimeSpanFormat(item.TachoTimeReady.Value, true) : "";
@@ -315,9 +315,9 @@ namespace Torlafen.UserReports
             // Sum rows have no period, so the date cells stay empty.
             Grid.Rows[rIdx].Cells["ColCountryInDate"].Value = "";
             Grid.Rows[rIdx].Cells["ColCountryOutDate"].Value = "";
-            Grid.Rows[rIdx].Cells["ColStayTime"].Value = AGS.TimeSpanFormat(item.StayTime);
-            Grid.Rows[rIdx].Cells["ColWorkTime"].Value = AGS.TimeSpanFormat(item.WorkTime);
-            Grid.Rows[rIdx].Cells["ColStopTime"].Value = AGS.TimeSpanFormat(item.StopTime);
+            Grid.Rows[rIdx].Cells["ColStayTime"].Value = AGS.TimeSpanFormat(item.StayTime, true, false);
+            Grid.Rows[rIdx].Cells["ColWorkTime"].Value = AGS.TimeSpanFormat(item.WorkTime, true, false);
+            Grid.Rows[rIdx].Cells["ColStopTime"].Value = AGS.TimeSpanFormat(item.StopTime, true, false);
             Grid.Rows[rIdx].Cells["ColRoutesLen"].Value = item.RoutesLen.HasValue ? string.Format("{0:F1}", item.RoutesLen.Value) : "";
             Grid.Rows[rIdx].Cells["ColDriveTimeTacho"].Value = item.TachoTimeDrive.HasValue ? AGS.TimeSpanFormat(item.TachoTimeDrive.Value, true) : "";
             Grid.Rows[rIdx].Cells["ColRedyTacho"].Value = item.TachoTimeReady.HasValue ? AGS.TimeSpanFormat(item.TachoTimeReady.Value, true) : "";

@@ -104,7 +104,7 @@ namespace Torlafen.UserReports
         {
             CommentList = EcoCupComment.Get();
 
-            Icon = GraphicProp.GetIcon(Torlafen.ResData.Properties.Resources.Comments16);
+            Icon = System.Drawing.Icon.FromHandle(Torlafen.ResData.Properties.Resources.Comments16.GetHicon());
             BtnAddUser.Image = Torlafen.ResData.Properties.Resources.Addx19;
             BtnDelUser.Image = Torlafen.ResData.Properties.Resources.Trashx19;
 

@@ -108,7 +108,7 @@ namespace Torlafen.UserReports
             // The record's own validity comes from the vehicle's card.
             mReportParams.EppStart = null;
             mReportParams.EppStop = null;
-            MeasureObjectsCache cache = AGS.CacheMgr.GetCache(CardFiles.MeasureObjects) as MeasureObjectsCache;
+            MeasureObjectsCache cache = AGS.CacheMgr.GetCache(DataTypes.CardFiles.MeasureObjects) as MeasureObjectsCache;
             MeasureObjectObj mo = cache == null ? null : cache.GetItem(mReportParams.MOID);
             if (mo != null)
             {

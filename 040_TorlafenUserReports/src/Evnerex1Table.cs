@@ -105,7 +105,7 @@ namespace Torlafen.UserReports
         /// </summary>
         public override void Localize()
         {
-            ILocalizer localizer = LC.Localizer;
+            TorlafenLocalizer localizer = LC.Localizer;
             // Nothing is localized beyond the null check, so the captions are set only in
             // InitContent.
             if (localizer == null)

@@ -227,7 +227,7 @@ namespace Torlafen.UserReports
 
         public override void Localize()
         {
-            LanguageStringHolder _lsh = LC.Localizer;
+            TorlafenLocalizer _lsh = LC.Localizer;
         }
 
         public override void ClearContent()

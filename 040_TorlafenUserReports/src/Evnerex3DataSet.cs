@@ -203,7 +203,7 @@ namespace Torlafen.UserReports
                     .Append("   AND ce.start < @stop ")
                     .Append(" ORDER BY ce.idRoutePlannerPoint, ce.start ");
                 stmt.AddParameter("@idSchedule", SqlDbType.Int);
-                stmt.AddParameter("@areaType", SqlDbType.Int, (Int32)ContractorAreaTypes.Customer);
+                stmt.AddParameter("@areaType", SqlDbType.Int, (Int32)RoutePlanning.ContractorAreaTypes.Retail);
                 stmt.AddParameter("@start", SqlDbType.DateTime, mParam.DateStart);
                 stmt.AddParameter("@stop", SqlDbType.DateTime, mParam.DateStop);
                 stmt.PrepareQuery();
@@ -364,8 +364,8 @@ namespace Torlafen.UserReports
                 stmt.AddParameter("@start", SqlDbType.DateTime, mParam.DateStart);
                 stmt.AddParameter("@stop", SqlDbType.DateTime, mParam.DateStop);
                 stmt.AddParameter("@idMeasureObject", SqlDbType.Int, mParam.MOID);
-                stmt.AddParameter("@idAreaAgg", SqlDbType.Int, (Int32)EventAggregates.AreasEvent);
-                stmt.AddParameter("@idRouteAgg", SqlDbType.Int, (Int32)EventAggregates.RouteEvent);
+                stmt.AddParameter("@idAreaAgg", SqlDbType.Int, (Int32)EAggregateValues.IN_AREA);
+                stmt.AddParameter("@idRouteAgg", SqlDbType.Int, (Int32)EAggregateValues.Moving);
                 stmt.PrepareQuery();
                 foreach (RoutePlannerShedule r in mRoutes)
                 {

@@ -514,7 +514,7 @@ namespace Torlafen.UserReports
                     TorlafenMessageBox.Show(LC.Localizer["Common.NoPrivilages"], LC.Localizer["Messages.Error"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                     return;
                 }
-                ParentReportForm.FormMessage(this.ParentReportForm, new FormMessageArgs((int)EFormMessageCode.ShowDockForm, EFormMessageType.Request, (ParentForm as IFormPlugin).Info.IdForm, fi.IdForm, GetParameters(fi.UniqName, index)));
+                ParentReportForm.FormMessage(this.ParentReportForm, new FormMessageArgs((int)FormMessageType.Open, EFormMessageType.Request, (ParentForm as IFormPlugin).Info.IdForm, fi.IdForm, GetParameters(fi.UniqName, index)));
             }
             else
             {
@@ -917,7 +917,7 @@ namespace Torlafen.UserReports
             // Jumping to a worker only applies when the report type includes the Details flag. In
             // other report types, double-clicking a worker row and the details menu item do
             // nothing.
-            if ((mParams.RepType & EJpJsWoReportType.Details) == 0)
+            if ((mParams.RepType & JpJsWoParamsObj.JpJsWoRepType.WorkersDays) == 0)
                 return;
 
             int index = -1;

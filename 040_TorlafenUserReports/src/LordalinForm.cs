@@ -106,7 +106,7 @@ namespace Torlafen.UserReports
 			mLordalinTable.Text = string.Format("{0} {1}", LC.Localizer["StdReports.TableTab"], rep.Index);
 			mLordalinTable.ReportData = rep.DataSet as LordalinDataSet;
 			mLordalinTable.InitContent();
-			rep.TableView = mLordalinTable as Control;
+			rep.TableView = mLordalinTable as ReportContent;
 			mLordalinTable.Show(DocPanel);
 		}
 		#region BItemAutoGen_Click

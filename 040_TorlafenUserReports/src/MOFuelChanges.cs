@@ -46,7 +46,7 @@ namespace Torlafen.UserReports
         public int IdVehicleExpense;
         public DateTime TankTime;
         public double Value;
-        public int IdWorker = -1;
+        public int? IdWorker;
         public string WorkerName = "";
         public string Description = "";
         public string XmlParams = "";

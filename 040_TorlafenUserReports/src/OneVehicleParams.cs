@@ -220,7 +220,7 @@ namespace Torlafen.UserReports
 
         private void CBTreeUnits_SelectionChanged(object sender, DevComponents.AdvTree.AdvTreeNodeEventArgs e)
         {
-            ObjectList.RefreshList(CBTreeUnits.SelectedUnitId);
+            ObjectList.RefreshList(CBTreeUnits.SelectedUnitId, Torlafen.DataTypes.MOTypes.Undefined);
         }
 
         private void ObjectList_DoubleClick(object sender, EventArgs e)

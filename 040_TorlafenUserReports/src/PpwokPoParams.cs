@@ -511,6 +511,7 @@ namespace Torlafen.UserReports
         private string mCenterAddr = "";
 
         public IEnumerable<int> VehicleIds { get; set; }
+        public bool Sum { get; set; }
 
         public PpwokPoParamsObj()
         {
@@ -533,6 +534,7 @@ namespace Torlafen.UserReports
             mCenter = obj.mCenter;
             mRadius = obj.mRadius;
             VehicleIds = obj.VehicleIds;
+            Sum = obj.Sum;
         }
 
         public List<int> GetVehiclesIDsFilteredByTags()

@@ -318,10 +318,10 @@ namespace Torlafen.UserReports
 
             // Corners are added top-left, top-right, bottom-right, bottom-left, tracing the
             // rectangle in order without crossing edges.
-            square.AddPoint().SetLonLat(leftLon, upLat);
-            square.AddPoint().SetLonLat(rightLon, upLat);
-            square.AddPoint().SetLonLat(rightLon, downLat);
-            square.AddPoint().SetLonLat(leftLon, downLat);
+            square.AddPoint(new LonLat(leftLon, upLat));
+            square.AddPoint(new LonLat(rightLon, upLat));
+            square.AddPoint(new LonLat(rightLon, downLat));
+            square.AddPoint(new LonLat(leftLon, downLat));
 
             Layer layer = mMapCtrl1.LayersLst.FindLayer("CircleAndSquare");
             if (layer != null)
@@ -599,7 +599,7 @@ namespace Torlafen.UserReports
                 MSRepViewHeader head = FillHead(s);
 
                 ExportByMSRepView exportByMSRepView = new ExportByMSRepView();
-                string message = exportByMSRepView.Export(ExportType.Pdf, saveFileDialog.FileName, head, mMapCtrl1.MapBitmap);
+                exportByMSRepView.Export(ExportType.Pdf, saveFileDialog.FileName, head, mMapCtrl1.MapBitmap);
 
             }
             // The dialog is disposed whether the user confirmed or cancelled.

@@ -133,7 +133,7 @@ namespace Torlafen.UserReports
 			frm.Text = string.Format("{0} {1}", LC.Localizer["StdReports.TableTab"], rep.Index);
 			frm.ReportData = (RdPoDataSet)rep.DataSet;
 			frm.InitContent();
-			rep.TableView = (RepViewBase)frm;
+			rep.TableView = (ReportContent)frm;
 			frm.Show(DocPanel);
 		}
 

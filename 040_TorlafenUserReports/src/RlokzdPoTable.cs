@@ -117,7 +117,7 @@ namespace Torlafen.UserReports
 
         public override void Localize ()
         {
-        	LangTools.Localizer lng = LC.Localizer;
+        	TorlafenLocalizer lng = LC.Localizer;
         }
 
         public override void ClearContent()
@@ -214,7 +214,7 @@ namespace Torlafen.UserReports
         		data.MOID = mParams.MOID;
         		data.VehicleName = mParams.VehicleName;
         		
-	   			MeasureObjectsCache mocache = Torlafen.Kernel.AGS.CacheMgr.GetCache(ECInds.moMO) as MeasureObjectsCache;
+	   			MeasureObjectsCache mocache = Torlafen.Kernel.AGS.CacheMgr.GetCache(Torlafen.DataTypes.CardFiles.MeasureObjects) as MeasureObjectsCache;
 	   			// If the measure-object cache is unavailable, no map data is returned at all, even
 	   			// when layovers were collected.
 	   			if (mocache == null) return null;

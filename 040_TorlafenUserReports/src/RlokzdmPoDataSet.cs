@@ -107,7 +107,7 @@ namespace Torlafen.UserReports
 
             if (AGS.IsMapsModuleLoaded)
             {
-                var mapsDataSource = new GpsRepsMapDS((IMapDataService)MInf.ModInfo.GetMapDataSource());
+                var mapsDataSource = new GpsRepsMapDS((IMapDataService)Maps.MInf.ModInfo.GetMapDataSource());
 
                 List<PointDescription> pdList = mapsDataSource.Degeocode(startCoords);
 
@@ -212,7 +212,7 @@ namespace Torlafen.UserReports
             catch (SqlException e)
             {
                 stmt.Close();
-                Torlafen.FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, e);
+                FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.DbReadError"] + e.Message, LangTools.LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Hand);
 
                 return false;

@@ -645,6 +645,24 @@ namespace Torlafen.UserReports
 			ShowLayers();
 		}
 
+		/// <summary>
+		/// Draws the selected series' day (its routes and stops) as RdPoTable does for its days, or
+		/// centres the map on the default point when there is nothing to draw.
+		/// </summary>
+		private void ShowLayers()
+		{
+			if (mActSeriesItem != null && mReportData.ResultTable.Rows.Count > 0)
+			{
+				InsertRouts(mActSeriesItem, BItemShowRouts.Checked);
+				InsertBreaks(BItemShowPoints.Checked);
+				MapCtrl1.MapShowVisibleObjects(mVisibleTypes.ToArray());
+			}
+			else
+			{
+				MapCtrl1.MapShowMidPoint(new LonLat(20, 52), 6);
+			}
+		}
+
 		private void ClearLayers()
 		{
 			if (mBreaksLayer != null)

@@ -15,6 +15,7 @@ using Torlafen.DataTypes;
 using System.Linq;
 using DevComponents.DotNetBar.ScrollBar;
 using Torlafen.Maps;
+using Torlafen.MapControl;
 
 
 namespace Torlafen.UserReports

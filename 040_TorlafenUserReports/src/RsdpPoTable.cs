@@ -212,7 +212,7 @@ namespace Torlafen.UserReports
         private void SetReportTitle()
         {
             // Until SetContent runs, mParams is null and the title carries no vehicle name.
-            ReportTitle = String.Format("{0} {1}", LC.Localizer[Resources.ReportTitleSymbol+ ReportSymbol.RSDP_PO], mParams != null ? mParams.VehicleName : "");
+            ReportTitle = String.Format("{0} {1}", LC.Localizer[Resources.ReportTitleSymbol+ ERegisteredForms.RSDP_PO], mParams != null ? mParams.VehicleName : "");
         }
 
     } // class RsdpPoTable

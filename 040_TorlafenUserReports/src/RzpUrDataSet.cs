@@ -370,6 +370,14 @@ namespace Torlafen.UserReports
             return string.Empty;
         }
 
+        /// <summary>
+        /// Filters the rows of the result table (an empty filter keeps every row).
+        /// </summary>
+        internal void SetKeysAndFilter(string filter)
+        {
+            ResultTable.DefaultView.RowFilter = filter;
+        }
+
         public override bool Recalculate()
         {
             // Sorting uses the ordering the row type defines. It runs before grouping, because the

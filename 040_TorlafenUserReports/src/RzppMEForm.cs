@@ -184,7 +184,7 @@ namespace Torlafen.UserReports
             string monthName = start.ToString("MMMM", CultureInfo.CurrentCulture);
             // Title, tab text and month are joined and passed through FileNameWithoutSpecialChars.
             // The date part added after it contains only digits and dots.
-            string name = FileNameWithoutSpecialChars(String.Format("{0}{1} {2}",
+            string name = AGS.DelInvalidFileNameChars(String.Format("{0}{1} {2}",
                     reportElements.TableView.ReportTitle, reportElements.TableView.TabText, monthName));
 
             // Example: a start of 3 March and a stop of 31 March give "<name> od 03.03 - 31.03".

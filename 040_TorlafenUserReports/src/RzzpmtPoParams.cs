@@ -325,6 +325,7 @@ namespace Torlafen.UserReports
 
         #region Properties
         public IEnumerable<int> VehicleIds { get; set; }
+        public bool Sum { get; set; }
 
         public RzzpmtPoParamsObj()
         {
@@ -341,6 +342,7 @@ namespace Torlafen.UserReports
             mDateStop = obj.mDateStop;
             // The sequence is shared with the source object, not copied.
             VehicleIds = obj.VehicleIds;
+            Sum = obj.Sum;
         }
 
         public DateTime DateStart

@@ -34,6 +34,7 @@ namespace Torlafen.UserReports
       mDateStart = obj.mDateStart;
       mDateStop = obj.mDateStop;
       VehicleIds = obj.VehicleIds;
+      Sum = obj.Sum;
     }
     #endregion
 
@@ -87,6 +88,7 @@ namespace Torlafen.UserReports
     }
 
     public IEnumerable<int> VehicleIds { get; set; }
+    public bool Sum { get; set; }
 
     #endregion
   }

@@ -35,7 +35,7 @@ namespace Torlafen.UserReports
 
         private void FillLViewVehicle(int unit)
         {
-            ObjectList.RefreshList(unit);
+            ObjectList.RefreshList(unit, Torlafen.DataTypes.MOTypes.Undefined);
         }
 
         #region ILocalizable Members

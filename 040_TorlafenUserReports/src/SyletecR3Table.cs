@@ -10,6 +10,7 @@ using Torlafen.Reports;
 using Torlafen.LangTools;
 using Torlafen.Plugins;
 using Torlafen.Maps;
+using Torlafen.MapControl;
 
 
 namespace Torlafen.UserReports
@@ -121,7 +122,7 @@ namespace Torlafen.UserReports
         /// </summary>
         public override void Localize()
         {
-            LocalizationManager manager = LC.Localizer;
+            TorlafenLocalizer manager = LC.Localizer;
         }
         #endregion
 

@@ -138,7 +138,7 @@ namespace Torlafen.UserReports
 
         protected override RepViewHeader FillActiveRepHead(ReportElements repData)
         {
-            DataSetParamList pars = repData.DataSet.Parameters;
+            IReportParameters pars = repData.DataSet.Parameters;
             
             return new RepViewHeader(repData, "", true);
         }

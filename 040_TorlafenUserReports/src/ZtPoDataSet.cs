@@ -8,6 +8,7 @@ using FentaTo;
 using Torlafen.Kernel;
 using Torlafen.Kernel.CommonClasses.ReportParameters.ParamsObj;
 using Torlafen.Reports;
+using LogLevel = FentaTo.Log.Logs.LogLevel;
 
 namespace Torlafen.UserReports
 {
@@ -464,7 +465,7 @@ namespace Torlafen.UserReports
 
                 sqlQuery.Parameters.Add("@start", SqlDbType.DateTime).Value = mParam.DateStart;
                 sqlQuery.Parameters.Add("@stop", SqlDbType.DateTime).Value = mParam.DateStop;
-                sqlQuery.Parameters.Add("@idAgg", SqlDbType.Int).Value = (int)GEFuelAgregation.Litres;
+                sqlQuery.Parameters.Add("@idAgg", SqlDbType.Int).Value = 1; // the main tank, as in RsluPoDataSet
 
                 sqlData = sqlQuery.ExecuteReader();
 
@@ -655,7 +656,7 @@ namespace Torlafen.UserReports
 
                 sqlQuery.Parameters.Add("@start", SqlDbType.DateTime).Value = this.mParam.DateStart;
                 sqlQuery.Parameters.Add("@stop", SqlDbType.DateTime).Value = this.mParam.DateStop;
-                sqlQuery.Parameters.Add("@idAreaAgg", SqlDbType.Int).Value = (int)GEAreaAgregation.Descriptions;
+                sqlQuery.Parameters.Add("@idAreaAgg", SqlDbType.Int).Value = (int)DataTypes.EAggregateValues.IN_AREA;
 
                 sqlData = sqlQuery.ExecuteReader();
 

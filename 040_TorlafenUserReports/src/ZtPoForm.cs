@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Torlafen.Kernel;
+using Torlafen.Kernel.CommonClasses.ReportParameters.ParamsObj;
 using Torlafen.LangTools;
 using Torlafen.Reports;
 using Torlafen.Plugins;

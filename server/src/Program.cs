@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Threading;
+using FentaTo.Communication;
 using Torlafen.Log;
 using Torlafen.SrvTools;
 
@@ -42,6 +43,8 @@ namespace TorlafenServer
         public static int Main(string[] args)
         {
             LogMgr.SetDirectory(AppDomain.CurrentDomain.BaseDirectory + "\\Log");
+            // The packets of the client, diagnostic and MMC channels are read by their class id.
+            MsgBase.Initialize(typeof(ModuleBase).Assembly);
             MsgRouter router = new MsgRouter();
             LogMgr.SetMsgMgr(router);
 

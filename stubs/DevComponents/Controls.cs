@@ -32,8 +32,14 @@ namespace DevComponents.DotNetBar
         }
     }
 
+    /// <summary>Stands in for DotNetBar's PopupItemControl, the base of ButtonX that carries the style.</summary>
+    public class PopupItemControl : Button
+    {
+        public eDotNetBarStyle Style { get; set; }
+    }
+
     /// <summary>A push button that may also check and hold sub items.</summary>
-    public class ButtonX : Button
+    public class ButtonX : PopupItemControl
     {
         private bool isChecked;
         public ButtonX() { SubItems = new SubItemsCollection(null); }
@@ -46,7 +52,6 @@ namespace DevComponents.DotNetBar
         }
         public bool AutoCheckOnClick { get; set; }
         public bool AutoExpandOnClick { get; set; }
-        public eDotNetBarStyle Style { get; set; }
         public eButtonColor ColorTable { get; set; }
         public string CustomColorName { get; set; }
         public RoundRectangleShapeDescriptor Shape { get; set; }
@@ -390,7 +395,7 @@ namespace DevComponents.DotNetBar
         internal Action Owner;
         public Control AttachedControl { get { return attached; } set { attached = value; Owner?.Invoke(); } }
         public object TabStripItem { get; set; }
-        public eTabStripStyle TabColor { get; set; }
+        public SuperTabItemColorTable TabColor { get; set; }
         public override string Text { get { return base.Text; } set { base.Text = value; if (attached != null) attached.Text = value; } }
     }
 

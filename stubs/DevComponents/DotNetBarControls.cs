@@ -33,6 +33,7 @@ namespace DevComponents.DotNetBar.Controls
         public ImageList Images { get; set; }
         public string WatermarkText { get; set; }
         public bool WatermarkEnabled { get; set; } = true;
+        public Color WatermarkColor { get; set; } = SystemColors.GrayText;
         public Font WatermarkFont { get; set; }
         public eWatermarkBehavior WatermarkBehavior { get; set; }
     }
@@ -195,6 +196,7 @@ namespace DevComponents.DotNetBar.Controls
     /// <summary>A track bar with a label.</summary>
     public class Slider : TrackBar
     {
+        public Slider() { SetStyle(ControlStyles.SupportsTransparentBackColor, true); }
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public eDotNetBarStyle Style { get; set; }
         public bool LabelVisible { get; set; }

@@ -46,6 +46,12 @@ namespace DevComponents.DotNetBar
             try { foreach (BaseItem i in items) Add(i); } finally { adding = false; }
             changed?.Invoke();
         }
+        public void InsertRange(int index, BaseItem[] items)
+        {
+            adding = true;
+            try { foreach (BaseItem i in items) Insert(index++, i); } finally { adding = false; }
+            changed?.Invoke();
+        }
         internal void Changed() { changed?.Invoke(); }
         protected override void Inserted(int index, BaseItem item) { item.OwnerCollection = this; if (!adding) changed?.Invoke(); }
         protected override void Removed(int index, BaseItem item) { changed?.Invoke(); }

@@ -72,6 +72,15 @@ namespace DevComponents.DotNetBar
         public int TipOffset { get; set; }
         /// <summary>Seconds after Show until the balloon closes itself; 0 keeps it open.</summary>
         public int AutoCloseTimeOut { get; set; }
+        /// <summary>Raised when the user closes the balloon with its close button.</summary>
+        public event EventHandler CloseButtonClick;
+        private bool mAutoClosing;
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (e.CloseReason == CloseReason.UserClosing && !mAutoClosing && CloseButtonClick != null) CloseButtonClick(this, EventArgs.Empty);
+            base.OnFormClosing(e);
+        }
 
         /// <summary>Shows the balloon, taking the focus or not, and starts its auto-close timer.</summary>
         public void Show(bool focusOnShow)
@@ -81,7 +90,7 @@ namespace DevComponents.DotNetBar
             if (AutoCloseTimeOut > 0)
             {
                 var timer = new Timer { Interval = AutoCloseTimeOut * 1000 };
-                timer.Tick += (s, e) => { timer.Dispose(); Close(); };
+                timer.Tick += (s, e) => { timer.Dispose(); mAutoClosing = true; Close(); };
                 timer.Start();
             }
         }

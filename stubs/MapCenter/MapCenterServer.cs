@@ -309,7 +309,7 @@ namespace MapCenterStandIn
                 if ((data & ReturnDataTypes.RouteItinerary) != 0)
                 {
                     RouteItinerary it = new RouteItinerary();
-                    it.Type = i == 0 ? ItineraryType.DepartWaypoint : i == points.Count - 1 ? ItineraryType.ArriveWaypoint : ItineraryType.OtherAction;
+                    it.Type = i == 0 ? ItineraryType.DepartWaypoint : ItineraryType.ArriveWaypoint;
                     it.ItineraryName0 = name;
                     it.ItineraryName1 = "";
                     it.EntryPosition = new PositionPoint(points[i].Longitude, points[i].Latitude);

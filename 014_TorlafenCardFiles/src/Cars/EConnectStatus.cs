@@ -7,6 +7,8 @@ namespace Torlafen.CardFiles.Cars
     {
         NoCars,
         OkOneCar,
-        ToManyCars
+        ToManyCars,
+        // Other spelling the import wizard uses for a row that matched no vehicle.
+        None = NoCars
     }
 }

@@ -65,7 +65,7 @@ namespace Torlafen.CardFiles.Cars
 
             // One row per dictionary entry, so a saved device whose id is not in the cache gets no
             // row and is dropped on save.
-            foreach (DictAditionalDevicesObj obj in cache.Items.Values)
+            foreach (DictAditionalDevicesObj obj in cache.Items)
                 AddRow(obj, adList.Find(x => x.IdAditionalDevices == obj.Index));
         }
 

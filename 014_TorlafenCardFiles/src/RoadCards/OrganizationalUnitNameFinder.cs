@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Torlafen.DataTypes;
 using Torlafen.Kernel;
+using static Torlafen.Kernel.AGS;
 using BradeZaWebApi.Application.Shared.RoadCards;
 
 namespace Torlafen.CardFiles.RoadCards

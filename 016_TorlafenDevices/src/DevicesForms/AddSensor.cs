@@ -233,7 +233,7 @@ namespace Torlafen.Devices.DevicesForms
 			BaseSensorSave baseSave = new BaseSensorSave();
 			baseSave.TypeGlobalID = (int) SensorTypePageContent.SensorType;
 			baseSave.PlaceName = SensorTypePageContent.SensorName;
-			baseSave.Kind = isCompound ? Kinds.CSens : Kinds.Sensor;
+			baseSave.Kind = isCompound ? Kinds.Compound : Kinds.Internal;
 			// Set after the compound test so that continuous pressure always wins over Kinds.CSens
 			// or Kinds.Sensor.
 			if (isConti)

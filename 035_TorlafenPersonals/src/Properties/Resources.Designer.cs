@@ -31,6 +31,13 @@ namespace Torlafen.Personals.Properties {
             }
         }
         
+        internal static System.Drawing.Bitmap Empty16 {
+            get {
+                object obj = ResourceManager.GetObject("Empty16", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+        
         internal static System.Drawing.Bitmap Personal {
             get {
                 object obj = ResourceManager.GetObject("Personal", resourceCulture);

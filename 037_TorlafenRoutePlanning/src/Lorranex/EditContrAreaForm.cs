@@ -131,18 +131,18 @@ namespace Torlafen.RoutePlanning.Lorranex
                     // An empty field shows no icon (-1). Otherwise the icon depends on whether the
                     // matching Wrong flag is set in Information.
                     if (p2l.Zip != string.Empty)
-                        LContrPostCode.ImageIndex = (mGP.Information & Torlafen.MapInterface.InformationMessages.WrongPostcode) > 0 ? 0 : 4;
+                        LContrPostCode.ImageIndex = (mGP.Information & Torlafen.MapInterface.GeocodeLevel.ZipCode) > 0 ? 0 : 4;
                     else LContrPostCode.ImageIndex = -1;
 
                     if (p2l.City != string.Empty)
-                        LContrCity.ImageIndex = (mGP.Information & Torlafen.MapInterface.InformationMessages.WrongCity) > 0 ? 0 : 4;
+                        LContrCity.ImageIndex = (mGP.Information & Torlafen.MapInterface.GeocodeLevel.City) > 0 ? 0 : 4;
                     else LContrCity.ImageIndex = -1;
                     if (p2l.Street != string.Empty)
-                        LContrStreet.ImageIndex = (mGP.Information & Torlafen.MapInterface.InformationMessages.WrongStreet) > 0 ? 0 : 4;
+                        LContrStreet.ImageIndex = (mGP.Information & Torlafen.MapInterface.GeocodeLevel.Street) > 0 ? 0 : 4;
                     else LContrStreet.ImageIndex = -1;
 
                     if (p2l.StreetNumber != string.Empty)
-                        LContrStreetNumber.ImageIndex = (mGP.Information & Torlafen.MapInterface.InformationMessages.WrongHouseNumber) > 0 ? 0 : 4;
+                        LContrStreetNumber.ImageIndex = (mGP.Information & Torlafen.MapInterface.GeocodeLevel.StreetNumber) > 0 ? 0 : 4;
                     else LContrStreetNumber.ImageIndex = -1;
 
                     return new LonLat(mGP.Longitude, mGP.Latitude);
@@ -180,16 +180,16 @@ namespace Torlafen.RoutePlanning.Lorranex
                 if (mGP.Information > 0)
                 {
                     if (p2l.Zip != string.Empty)
-                        LPostCode.ImageIndex = (mGP.Information & Torlafen.MapInterface.InformationMessages.WrongPostcode) > 0 ? 0 : 4;
+                        LPostCode.ImageIndex = (mGP.Information & Torlafen.MapInterface.GeocodeLevel.ZipCode) > 0 ? 0 : 4;
                     else LPostCode.ImageIndex = -1;
                     if (p2l.City != string.Empty)
-                        LCity.ImageIndex = (mGP.Information & Torlafen.MapInterface.InformationMessages.WrongCity) > 0 ? 0 : 4;
+                        LCity.ImageIndex = (mGP.Information & Torlafen.MapInterface.GeocodeLevel.City) > 0 ? 0 : 4;
                     else LCity.ImageIndex = -1;
                     if (p2l.Street != string.Empty)
-                        LStreet.ImageIndex = (mGP.Information & Torlafen.MapInterface.InformationMessages.WrongStreet) > 0 ? 0 : 4;
+                        LStreet.ImageIndex = (mGP.Information & Torlafen.MapInterface.GeocodeLevel.Street) > 0 ? 0 : 4;
                     else LStreet.ImageIndex = -1;
                     if (p2l.StreetNumber != string.Empty)
-                        LStreetNumber.ImageIndex = (mGP.Information & Torlafen.MapInterface.InformationMessages.WrongHouseNumber) > 0 ? 0 : 4;
+                        LStreetNumber.ImageIndex = (mGP.Information & Torlafen.MapInterface.GeocodeLevel.StreetNumber) > 0 ? 0 : 4;
                     else LStreetNumber.ImageIndex = -1;
  
                     // Moves the whole area so its center lands on the geocoded point: the offset
@@ -497,25 +497,25 @@ namespace Torlafen.RoutePlanning.Lorranex
             if (ba == null)
             {
                 TorlafenMessageBox.Show(LC.Localizer["TrackAreas.AreaChoice"], LC.Localizer["Messages.Error"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
-                MapView.MapMoveMode = MapCtrl.EMoveMouseMapMode.ZOOMING;
+                MapView.MapMoveMode = MapCtrl.EMoveMouseMapMode.ZoomArea;
                 return;
             }
             // Unknown area types fall back to zooming, and GetEditorObj returns null for that
             // mode.
-            MapCtrl.EMoveMouseMapMode eMode = MapCtrl.EMoveMouseMapMode.ZOOMING;
+            MapCtrl.EMoveMouseMapMode eMode = MapCtrl.EMoveMouseMapMode.ZoomArea;
             switch (ba.AreaType)
             {
                 case AreaTypes.Circle:
-                    eMode = MapCtrl.EMoveMouseMapMode.AREA_CIRCLE_EDIT;
+                    eMode = MapCtrl.EMoveMouseMapMode.EditorCircle;
                     break;
                 case AreaTypes.Polygon:
-                    eMode = MapCtrl.EMoveMouseMapMode.AREA_POLYGON_EDIT;
+                    eMode = MapCtrl.EMoveMouseMapMode.EditorPolygon;
                     break;
                 case AreaTypes.PolyLine:
-                    eMode = MapCtrl.EMoveMouseMapMode.AREA_POLYLINE_EDIT;
+                    eMode = MapCtrl.EMoveMouseMapMode.EditorPolyLine;
                     break;
                 default:
-                    eMode = MapCtrl.EMoveMouseMapMode.ZOOMING; ;
+                    eMode = MapCtrl.EMoveMouseMapMode.ZoomArea; ;
                     break;
             }
 
@@ -534,19 +534,19 @@ namespace Torlafen.RoutePlanning.Lorranex
             IAreaEditor ae = null;
             switch (mode)
             {
-                case MapCtrl.EMoveMouseMapMode.AREA_CIRCLE:
-                case MapCtrl.EMoveMouseMapMode.AREA_CIRCLE_EDIT:
+                case MapCtrl.EMoveMouseMapMode.AddCircle:
+                case MapCtrl.EMoveMouseMapMode.EditorCircle:
                     ae = new CircleEditor();
                     break;
-                case MapCtrl.EMoveMouseMapMode.AREA_POLYGON:
-                case MapCtrl.EMoveMouseMapMode.AREA_POLYGON_EDIT:
+                case MapCtrl.EMoveMouseMapMode.AddPolygon:
+                case MapCtrl.EMoveMouseMapMode.EditorPolygon:
                     ae = new PolygonEditor();
                     break;
-                case MapCtrl.EMoveMouseMapMode.AREA_POLYLINE:
-                case MapCtrl.EMoveMouseMapMode.AREA_POLYLINE_EDIT:
+                case MapCtrl.EMoveMouseMapMode.AddPolyLine:
+                case MapCtrl.EMoveMouseMapMode.EditorPolyLine:
                     ae = new PolyLineEditor();
                     break;
-                case MapCtrl.EMoveMouseMapMode.AREA_POLYLINE_MEASURE:
+                case MapCtrl.EMoveMouseMapMode.StartMeasure:
                     ae = new PolyLineMeasure();
                     break;
                 default:

@@ -503,7 +503,7 @@ namespace Torlafen.RoutePlanning.Lorranex
 			for (int i = 0; i < list.Count; ++i)
 			{
 				RouteItinerary ri = list[i];
-				if ((i == 0) && (ri.Type == ItineraryType.Entry))
+				if ((i == 0) && (ri.Type == ItineraryType.DepartWaypoint))
 				{
 					ttime = (int) (ri.EntryTime * 24 * 60 * 60);
 					BaseRoutePlanPoint rp = mCurrentPoints[j];
@@ -522,7 +522,7 @@ namespace Torlafen.RoutePlanning.Lorranex
 					prev = ttime;
 					j++;
 				}
-				else if (ri.Type == ItineraryType.Destination)
+				else if (ri.Type == ItineraryType.ArriveWaypoint)
 				{
 					ttime = (int) (ri.EntryTime * 24 * 60 * 60);
 					BaseRoutePlanPoint rp = mCurrentPoints[j];

@@ -912,7 +912,7 @@ namespace Torlafen.RoutePlanning.Lorranex
                 // Only the first itinerary entry, when it is a Waypoint, and every ViaPoint
                 // consume a route point. idx walks pr.Points in order, so these entries must come
                 // in the same order as pr.Points.
-                if (i == 0 && ri.Type == ItineraryType.Waypoint)
+                if (i == 0 && ri.Type == ItineraryType.DepartWaypoint)
                 {
                     // EntryTime is multiplied by the seconds in a day, so it is a fraction of a
                     // day. For example, 0.0125 becomes 1080 s (18 min). The value is cumulative
@@ -936,7 +936,7 @@ namespace Torlafen.RoutePlanning.Lorranex
                     previousItineraryTime = itineraryTime;
                     idx++;
                 }
-                else if (ri.Type == ItineraryType.ViaPoint)
+                else if (ri.Type == ItineraryType.ArriveWaypoint)
                 {
                     itineraryTime = (int)(ri.EntryTime * 24 * 60 * 60);
                     BaseRoutePlanPoint rp = points[idx];

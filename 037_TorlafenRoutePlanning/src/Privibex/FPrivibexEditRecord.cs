@@ -177,8 +177,8 @@ namespace Torlafen.RoutePlanning.Privibex
         // A hand-picked point is given every level down to street, but not Number. Together with
         // manual=true, this leaves the street number state Unknow.
         GeocodePositionPoint gp = new GeocodePositionPoint(e.LL.Longitude, e.LL.Latitude,
-          GeocodeLevel.CountryExist | GeocodeLevel.ProvinceExist | GeocodeLevel.DistrictExist
-          | GeocodeLevel.CityExist | GeocodeLevel.ZipExist | GeocodeLevel.StreetExist);
+          GeocodeLevel.Country | GeocodeLevel.County | GeocodeLevel.District
+          | GeocodeLevel.City | GeocodeLevel.ZipCode | GeocodeLevel.Street);
         SetGreenArea(gp, mAddr.Point, true);
       }
     }
@@ -205,7 +205,7 @@ namespace Torlafen.RoutePlanning.Privibex
     {
       bool res = false;
       // Information above Unknown means the geocoder matched at least one level.
-      if (gp != null && gp.Information > GeocodeLevel.Unknown)
+      if (gp != null && gp.Information > GeocodeLevel.Undefined)
       {
         mGP = gp;
         PointDescription d = Decode(mGP);
@@ -219,7 +219,7 @@ namespace Torlafen.RoutePlanning.Privibex
         // field gives Unknow.
         if (pt.Zip != string.Empty)
         {
-          if ((gp.Information & GeocodeLevel.ZipExist) <= 0)
+          if ((gp.Information & GeocodeLevel.ZipCode) <= 0)
             AddrInp.PostCodeState = EAddressStat.Error;
           else if (d != null && !string.Equals(pt.Zip, d.Zip, StringComparison.OrdinalIgnoreCase))
             AddrInp.PostCodeState = EAddressStat.Warning;
@@ -231,7 +231,7 @@ namespace Torlafen.RoutePlanning.Privibex
 
         if (pt.City != string.Empty)
         {
-          if ((gp.Information & GeocodeLevel.CityExist) <= 0)
+          if ((gp.Information & GeocodeLevel.City) <= 0)
             AddrInp.CityState = EAddressStat.Error;
           else if (d != null && d.City != null && !string.Equals(pt.City, d.City.Name, StringComparison.OrdinalIgnoreCase))
             AddrInp.CityState = EAddressStat.Warning;
@@ -243,7 +243,7 @@ namespace Torlafen.RoutePlanning.Privibex
 
         if (pt.Street != string.Empty)
         {
-          if ((gp.Information & GeocodeLevel.StreetExist) <= 0)
+          if ((gp.Information & GeocodeLevel.Street) <= 0)
             AddrInp.StreetState = EAddressStat.Error;
           else if (d != null && d.Street != null && !string.Equals(pt.Street, d.Street.Name, StringComparison.OrdinalIgnoreCase))
             AddrInp.StreetState = EAddressStat.Warning;
@@ -255,7 +255,7 @@ namespace Torlafen.RoutePlanning.Privibex
 
         // The street number is judged only for a geocoded point, never for a manual one.
         if (pt.StreetNumber != string.Empty && !manual)
-          AddrInp.StreetNumberState = ((gp.Information & GeocodeLevel.Number) > 0) ? EAddressStat.Ok : EAddressStat.Warning;
+          AddrInp.StreetNumberState = ((gp.Information & GeocodeLevel.StreetNumber) > 0) ? EAddressStat.Ok : EAddressStat.Warning;
         else
           AddrInp.StreetNumberState = EAddressStat.Unknow;
         res = true;
@@ -720,6 +720,17 @@ namespace Torlafen.RoutePlanning.Privibex
       LAddrAnnotation.Text = LC.Localizer["RoutePlan.LabAddrAnnotation"];
       LReceptDateAnnotation.Text= LC.Localizer["RoutePlan.LabCreatDateAnnotation"];
       BtnLocalize.Text = LC.Localizer["RoutePlan.LabLocalize"];
+    }
+
+    /// <summary>
+    /// Shows the record's area on the map, or only redraws the map when it has none.
+    /// </summary>
+    private void RefreshMap()
+    {
+      if (mAreaLayer.Count > 0)
+        MapView.ShowLayerOnMap(mAreaLayer);
+      else
+        MapView.MapRefresh();
     }
   }
 }

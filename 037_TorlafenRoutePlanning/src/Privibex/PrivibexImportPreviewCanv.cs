@@ -582,11 +582,11 @@ namespace Torlafen.RoutePlanning.Privibex
                             // imported one, and the city level is reached. The street and building
                             // levels must also be reached whenever a street or number was given.
                             if (!ad.CreateAreaObj(_res[_ind])) _correct= false;
-                            else if ((_lbres & GeocodeLevel.ZIP) == GeocodeLevel.NONE) _correct= false; // Brak kodu pocztowego
+                            else if ((_lbres & GeocodeLevel.ZipCode) == GeocodeLevel.Undefined) _correct= false; // Brak kodu pocztowego
                             else if (!string.Equals(ad.PostCode, _degeocoded[_ind].Zip, StringComparison.OrdinalIgnoreCase)) _correct= false; // Kody pocztowe różne
-                            else if ((_lbres & GeocodeLevel.CITY) == GeocodeLevel.NONE) _correct= false; // Jednak nie ma miasta
-                            else if (!string.IsNullOrEmpty(ad.Street) && (_lbres & GeocodeLevel.STREET) == GeocodeLevel.NONE) _correct= false; // numeracja bez ulicy
-                            else if (!string.IsNullOrEmpty(ad.StreetNumber) && (_lbres & GeocodeLevel.NAME) == GeocodeLevel.NONE) _correct= false; // nie ma budynku
+                            else if ((_lbres & GeocodeLevel.City) == GeocodeLevel.Undefined) _correct= false; // Jednak nie ma miasta
+                            else if (!string.IsNullOrEmpty(ad.Street) && (_lbres & GeocodeLevel.Street) == GeocodeLevel.Undefined) _correct= false; // numeracja bez ulicy
+                            else if (!string.IsNullOrEmpty(ad.StreetNumber) && (_lbres & GeocodeLevel.StreetNumber) == GeocodeLevel.Undefined) _correct= false; // nie ma budynku
                             else _correct= true;
 
                             if (!_correct)

@@ -318,7 +318,7 @@ namespace Torlafen.RoutePlanning.Privibex
             {
                // Only records in the Done state are written; others are skipped and are not
                // counted.
-               if (rec.State == BaseImportRecord.RecState.Done)
+               if (rec.State == ImportRecordStatus.Ok)
                {
                   // The number is kept so the error log and the caller can see the last record
                   // that was attempted.

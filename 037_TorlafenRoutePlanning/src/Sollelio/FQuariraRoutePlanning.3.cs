@@ -514,7 +514,7 @@ namespace Torlafen.RoutePlanning.Sollelio
 			for (int i = 0; i < list.Count; i++)
 			{
 				RouteItinerary ri = list[i];
-				if (i == 0 && ri.Type == ItineraryType.Start)
+				if (i == 0 && ri.Type == ItineraryType.DepartWaypoint)
 				{
 					// EntryTime is a fraction of a day; times 86400 gives seconds, e.g. 0.0625
 					// becomes 5400 s (1 h 30 min). It is cumulative from the route start, so the
@@ -537,7 +537,7 @@ namespace Torlafen.RoutePlanning.Sollelio
 					continue;
 				}
 				// Entry types other than Via after the first are skipped and consume no point.
-				if (ri.Type == ItineraryType.Via)
+				if (ri.Type == ItineraryType.ArriveWaypoint)
 				{
 					iEntryTime = (int)(ri.EntryTime * 24 * 60 * 60);
 					BaseRoutePlanPoint p = mCurrentPoints[pLocNr];

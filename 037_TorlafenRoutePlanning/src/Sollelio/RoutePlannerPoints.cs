@@ -230,7 +230,7 @@ namespace Torlafen.RoutePlanning.Sollelio
             catch (System.Data.SqlClient.SqlException ex)
             {
                 db.Close();
-                Torlafen.FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, ex);
+                FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIconA.Error);
                 // On a SQL error the caller gets null instead of a list, after the error has been
                 // logged and shown.
@@ -372,7 +372,7 @@ namespace Torlafen.RoutePlanning.Sollelio
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                Torlafen.FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, ex);
+                FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, ex);
                 // A SQL failure while saving is shown as an information message, not the SQL error
                 // text, and the method then returns false.
                 TorlafenMessageBox.Show(Torlafen.LangTools.LC.Localizer["Messages.RouteStarted"], Torlafen.LangTools.LC.Localizer["Messages.Info"], System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIconA.Asterisk);
@@ -385,7 +385,7 @@ namespace Torlafen.RoutePlanning.Sollelio
                 }
                 catch (Exception ex1)
                 {
-                    Torlafen.FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, ex1);
+                    FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, ex1);
                     TorlafenMessageBox.Show(ex1.Message, Torlafen.LangTools.LC.Localizer["Messages.SqlError"], System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIconA.Error);
                 }
 

@@ -310,19 +310,19 @@ namespace Torlafen.RoutePlanning.Sollenia
                     // 0 shows the OK icon and 4 shows the unmatched icon. -1 shows no icon because
                     // that field was empty and there was nothing to match.
                     if (ptl.Zip != String.Empty)
-                        LPostCode.ImageIndex = ((mGP.Information & GeocodeLevel.ZipPrecision) > 0) ? 0 : 4;
+                        LPostCode.ImageIndex = ((mGP.Information & GeocodeLevel.ZipCode) > 0) ? 0 : 4;
                     else
                         LPostCode.ImageIndex = -1;
                     if (ptl.City != String.Empty)
-                        LCity.ImageIndex = ((mGP.Information & GeocodeLevel.CityPrecision) > 0) ? 0 : 4;
+                        LCity.ImageIndex = ((mGP.Information & GeocodeLevel.City) > 0) ? 0 : 4;
                     else
                         LCity.ImageIndex = -1;
                     if (ptl.Street != String.Empty)
-                        LStreet.ImageIndex = ((mGP.Information & GeocodeLevel.StreetPrecision) > 0) ? 0 : 4;
+                        LStreet.ImageIndex = ((mGP.Information & GeocodeLevel.Street) > 0) ? 0 : 4;
                     else
                         LStreet.ImageIndex = -1;
                     if (ptl.StreetNumber != String.Empty)
-                        LStreetNumber.ImageIndex = ((mGP.Information & GeocodeLevel.StreetNumberPrecision) > 0) ? 0 : 4;
+                        LStreetNumber.ImageIndex = ((mGP.Information & GeocodeLevel.StreetNumber) > 0) ? 0 : 4;
                     else
                         LStreetNumber.ImageIndex = -1;
                     // Degeocode must run before AddArea because AddArea receives the LCrossAddress
@@ -349,7 +349,7 @@ namespace Torlafen.RoutePlanning.Sollenia
             // to AddArea.
             Degeocode(e.LL.Longitude, e.LL.Latitude);
             // A picked point is recorded with AllPrecision, so it is treated as an exact location.
-            mGP = new GeocodePositionPoint(e.LL.Longitude, e.LL.Latitude, GeocodeLevel.AllPrecision);
+            mGP = new GeocodePositionPoint(e.LL.Longitude, e.LL.Latitude, GeocodeLevel.ZipCode | GeocodeLevel.City | GeocodeLevel.Street | GeocodeLevel.StreetNumber);
             AddArea(e.LL.Longitude, e.LL.Latitude, LCrossAddress.Text);
             // Forces ReadFromContent to rebuild the area of an existing contractor even when the
             // address text is unchanged.
@@ -373,6 +373,16 @@ namespace Torlafen.RoutePlanning.Sollenia
                 // description.
                 LCrossAddress.Text = "";
             }
+        }
+
+        /// <summary>
+        /// Replaces the area on the map with a new one at the given point and shows it.
+        /// </summary>
+        private void AddArea(double lon, double lat, string desc)
+        {
+            mAreaLayer.Clear();
+            mAreaLayer.Add(CreateArea(lon, lat, desc));
+            MapView.ShowLayerOnMap(mAreaLayer);
         }
 
         private MapObject CreateArea(double lon, double lat, string desc)

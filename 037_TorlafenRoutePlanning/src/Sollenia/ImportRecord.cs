@@ -171,12 +171,12 @@ namespace Torlafen.RoutePlanning.Sollenia
 					for (int i = 0; i < RouteInfo.Itinerary.Count; i++)
 					{
 						MapInterface.RouteItinerary part = RouteInfo.Itinerary[i];
-						if (i == 0 && part.Type == MapInterface.ItineraryType.First)
+						if (i == 0 && part.Type == MapInterface.ItineraryType.DepartWaypoint)
 						{
 							if (n == ind) return (float)part.EntryDistance;
 							ind++;
 						}
-						else if (part.Type == MapInterface.ItineraryType.Last)
+						else if (part.Type == MapInterface.ItineraryType.ArriveWaypoint)
 						{
 							if (n == ind) return (float)part.EntryDistance;
 							ind++;
@@ -198,7 +198,7 @@ namespace Torlafen.RoutePlanning.Sollenia
 					for (int i = 0; i < RouteInfo.Itinerary.Count; i++)
 					{
 						MapInterface.RouteItinerary part = RouteInfo.Itinerary[i];
-						if (i == 0 && part.Type == MapInterface.ItineraryType.First)
+						if (i == 0 && part.Type == MapInterface.ItineraryType.DepartWaypoint)
 						{
 							// EntryTime is a fraction of a day, so it is multiplied by 86400 to
 							// give seconds. Each segment time is the difference from the previous
@@ -209,7 +209,7 @@ namespace Torlafen.RoutePlanning.Sollenia
 							lastTime = thisTime;
 							ind++;
 						}
-						else if (part.Type == MapInterface.ItineraryType.Last)
+						else if (part.Type == MapInterface.ItineraryType.ArriveWaypoint)
 						{
 							thisTime = (int)(part.EntryTime * 24 * 60 * 60);
 							if (n == ind) return thisTime - lastTime;

@@ -40,7 +40,7 @@ namespace Torlafen.RoutePlanning.Sollenia
         #region ILocalizable
         public void Localize()
         {
-            Localizer Lang = LC.Localizer;
+            TorlafenLocalizer Lang = LC.Localizer;
         }
         #endregion
 

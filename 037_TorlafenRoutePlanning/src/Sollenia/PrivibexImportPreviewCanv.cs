@@ -517,7 +517,7 @@ namespace Torlafen.RoutePlanning.Sollenia
 			{
 				// The result must carry both Locality and AdministrationDistrict. A hit with only
 				// one of them becomes AddressFail and is counted in failCnt.
-				MapInterface.GeocodeLevel levels = MapInterface.GeocodeLevel.Locality | MapInterface.GeocodeLevel.AdministrationDistrict;
+				MapInterface.GeocodeLevel levels = MapInterface.GeocodeLevel.ZipCode | MapInterface.GeocodeLevel.City;
 				List<MapInterface.GeocodePositionPoint> results = svr.Geocode(localize, false);
 				if (results != null)
 				{
@@ -644,13 +644,13 @@ namespace Torlafen.RoutePlanning.Sollenia
 						// Each missing geocode level colours one address cell red: Locality the
 						// PostCode cell, AdministrationDistrict City, Street Street, Building
 						// StreetNumber.
-						if ((rec.GeoLevel & MapInterface.GeocodeLevel.Locality) == 0)
+						if ((rec.GeoLevel & MapInterface.GeocodeLevel.ZipCode) == 0)
 							item.SubItems[6].ForeColor = Color.Red;
-						if ((rec.GeoLevel & MapInterface.GeocodeLevel.AdministrationDistrict) == 0)
+						if ((rec.GeoLevel & MapInterface.GeocodeLevel.City) == 0)
 							item.SubItems[7].ForeColor = Color.Red;
 						if ((rec.GeoLevel & MapInterface.GeocodeLevel.Street) == 0)
 							item.SubItems[8].ForeColor = Color.Red;
-						if ((rec.GeoLevel & MapInterface.GeocodeLevel.Building) == 0)
+						if ((rec.GeoLevel & MapInterface.GeocodeLevel.StreetNumber) == 0)
 							item.SubItems[9].ForeColor = Color.Red;
 					}
 				}

@@ -11,6 +11,8 @@ using System.Threading;
 using Torlafen.ASDatabaseMgr;
 using Torlafen.ASDataArchiving;
 using Torlafen.ASDevices;
+using Torlafen.ASDiagnostic;
+using Torlafen.CliSrvComm;
 using Torlafen.DataTypes;
 using Torlafen.SrvTools;
 using Torlafen.Tests.SqlServer;
@@ -91,6 +93,58 @@ namespace Torlafen.Tests.Server
             }
         }
 
+        [Fact]
+        public void DiagnosticClient_GetsTheDeviceLists()
+        {
+            string repo = Path.Combine(Path.GetTempPath(), "srvrepo-" + Guid.NewGuid().ToString("N"));
+            int port = FreePort(), diagPort = FreePort();
+            WriteConfig(repo, port, "<config id=\"3000\" value=\"" + diagPort + "\" />");
+
+            MsgRouter router = new MsgRouter();
+            List<ModuleBase> modules = Program.CreateModules(router, new LicenceMngr());
+            DatabaseMgr db = modules.OfType<DatabaseMgr>().Single();
+            DeviceGosafe gosafe = modules.OfType<DeviceGosafe>().Single();
+            DiagSrv diag = modules.OfType<DiagSrv>().Single();
+            List<ModuleBase> started = new List<ModuleBase>();
+            try
+            {
+                foreach (ModuleBase m in new ModuleBase[] { db, gosafe, diag })
+                {
+                    router.Register(m);
+                    m.Reconfigure();
+                }
+                StartBehindLicence(db);
+                started.Add(db);
+                gosafe.Start();
+                started.Add(gosafe);
+                diag.Start();
+                started.Add(diag);
+
+                // A device connected to the Gosafe port that has not yet said who it is.
+                using (TcpClient dev = new TcpClient("127.0.0.1", port))
+                using (ServerClientsTests.PacketLink d = new ServerClientsTests.PacketLink(diagPort))
+                {
+                    object locker = typeof(ModuleBase).GetField("LockerWork", Priv).GetValue(gosafe);
+                    System.Collections.IList unknown = (System.Collections.IList)typeof(TcpDevice).GetField("UnknownTcpDevInfoList", Priv).GetValue(gosafe);
+                    Assert.True(WaitFor(() => { lock (locker) return unknown.Count == 1; }));
+
+                    d.KeyExchange();
+                    ServerClientsTests.AuthorizeBehindLicence(diag, 1, NetPacketMngrBase.Status.cWork);
+                    d.Send(new DeviceInfoLstReq());
+                    d.Receive<DeviceInfoLstRep>();
+
+                    DeviceInfoLstPacket list = d.Receive<DeviceInfoLstPacket>();
+                    int devPort = ((IPEndPoint)dev.Client.LocalEndPoint).Port;
+                    Assert.Contains(list.DevList, i => i.RemotePort == devPort && i.DevType == DeviceType.Gosafe && i.SerialNumber == 0);
+                }
+            }
+            finally
+            {
+                Program.StopAll(started);
+                try { Directory.Delete(repo, true); } catch (IOException) { }
+            }
+        }
+
         /// <summary>
         /// What DatabaseMgr.Start does once the licence file has verified (no device list: every
         /// device allowed): the SQL connections, the last values, the reprocess and data threads,
@@ -128,7 +182,7 @@ namespace Torlafen.Tests.Server
             }
         }
 
-        void WriteConfig(string repo, int port)
+        void WriteConfig(string repo, int port, string more = "")
         {
             string pass = Convert.ToBase64String(Encoding.ASCII.GetBytes(SqlServerFixture.Password));
             string xml = "<GaltavanColector>"
@@ -137,6 +191,7 @@ namespace Torlafen.Tests.Server
                 + "<config id=\"4002\" value=\"" + pass + "\" />"
                 + "<config id=\"5000\" value=\"" + repo + "\" />"
                 + "<config id=\"11000\" value=\"" + port + "\" />"
+                + more
                 + "</GaltavanColector>";
             // Where ModuleBase.Reconfigure reads it.
             File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GaltavanColectorCfg.xml"), xml);

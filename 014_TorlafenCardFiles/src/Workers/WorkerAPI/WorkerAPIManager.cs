@@ -50,12 +50,28 @@ namespace Torlafen.CardFiles.Workers.WorkerAPI
 
         private static string ClientId()
         {
-            return AGS.SqlConn != null ? AGS.SqlConn.Database : null;
+            return FromSqlConn(c => c.Database);
         }
 
         private static string ServerName()
         {
-            return AGS.SqlConn != null ? AGS.SqlConn.DataSource : null;
+            return FromSqlConn(c => c.DataSource);
+        }
+
+        /// <summary>A value of the program's SQL connection, which is given back to the pool at once.</summary>
+        private static string FromSqlConn(Func<System.Data.SqlClient.SqlConnection, string> value)
+        {
+            System.Data.SqlClient.SqlConnection conn = AGS.SqlConn;
+            if (conn == null)
+                return null;
+            try
+            {
+                return value(conn);
+            }
+            finally
+            {
+                AGS.SqlConnMgr.Unlock(conn);
+            }
         }
 
         private static void Run<TResult, TResponse>(object request, string function, int? delayMs, Action<TResponse, Exception> callback)

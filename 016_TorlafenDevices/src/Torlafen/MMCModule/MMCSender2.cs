@@ -7,6 +7,9 @@ using FentaTo;
 
 namespace Torlafen.MMCModule
 {
+    using Communication = FentaTo.Communication;
+    using Log = FentaTo.Log;
+
     /// <summary>
     /// Uploads every *.mmc file in a folder to the server on a worker thread after logging in.
     /// Events are raised on that worker thread, not on the UI thread.
@@ -467,7 +470,7 @@ namespace Torlafen.MMCModule
                     return false;
                 }
 
-                dataMsg.S_DataLen = dataLen;
+                dataMsg.S_DataLen = (int)dataLen;
 
                 Communication.MsgBase respMsg = Transaction(
                     dataMsg, typeof(Shared.Communication3.MSG_DataMMCReply));

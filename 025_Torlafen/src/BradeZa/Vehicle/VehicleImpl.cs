@@ -83,17 +83,17 @@ namespace BradeZa.Vehicle
        
         public IEnumerable<IVehicleEvent> GetRoutes(DateTime fromTime, DateTime toTime, EventLoadDetails toLoad = EventLoadDetails.None)
         {
-            return GetEvents(fromTime, toTime, (int)AggregateValues.MovingVehicle, toLoad);
+            return GetEvents(fromTime, toTime, (int)EAggregateValues.MovingVehicle, toLoad);
         }
 
         public IEnumerable<IVehicleEvent> GetWork(DateTime fromTime, DateTime toTime, EventLoadDetails toLoad = EventLoadDetails.None)
         {
-            return GetEvents(fromTime, toTime, (int)AggregateValues.WorkVehicle, toLoad);
+            return GetEvents(fromTime, toTime, (int)EAggregateValues.WorkVehicle, toLoad);
         }
 
         public IEnumerable<IVehicleEvent> GetEffectiveWork(DateTime fromTime, DateTime toTime, EventLoadDetails toLoad = EventLoadDetails.None)
         {
-            return GetEvents(fromTime, toTime, (int)AggregateValues.PerfectVehicle, toLoad);
+            return GetEvents(fromTime, toTime, (int)EAggregateValues.PerfectVehicle, toLoad);
         }
 
         public double? GetOdometer(DateTime timeStamp)

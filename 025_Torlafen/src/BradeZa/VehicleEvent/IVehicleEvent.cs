@@ -27,6 +27,7 @@ namespace BradeZa.VehicleEvent
         EcoDriving = 1024,
         LocationPoints = 2048,
         // Spellings other versions of the code use for the same values.
+        Basic = None,
         Driver = Drivers,
         EventNote = Note,
         EndEventOdometer = Odometer,
@@ -54,7 +55,12 @@ namespace BradeZa.VehicleEvent
         LoadStartPoint = Location,
         OnlyBasicInfo = None,
         RoutesBasic = None,
+        // IVehicleEvent.EstimatedDistance prorates the loaded Distance: nothing more to load.
+        EstDistance = None,
         Speed = None,
+        // Spellings of the status part (038): the route points, and no extra load.
+        WithPositionPoints = LocationPoints,
+        NoFetchTestDrivePeriods = None,
         AllExceptCoordinates = Note | Drivers | Odometer | NotAggregated | FuelUsage | Statistic
     }
 

@@ -168,38 +168,9 @@ namespace Shared.Communication3
         public override string ToString() { return base.ToString() + " SN=" + S_SerialNo + " Id=" + S_DataId; }
     }
 
-    /// <summary>Asks the server to recalculate aggregation S_AggregID of S_AggregType from S_RecalcDate.</summary>
-    public class MSG_RecalcAggregReq : MsgBase
-    {
-        public int S_AggregType;
-        public string S_BaseName;
-        public int S_AggregID;
-        public DateTime S_RecalcDate;
-        public int S_IdDBUser;
-        public static uint ClassID = 0x00031020;
-    }
-
-    public class MSG_RecalcAggregRep : MsgBase
-    {
-        public bool S_Accepted;
-        public static uint ClassID = 0x00031021;
-    }
-
-    /// <summary>Data (S_DataBin, id S_DataId) to send to a device; MSG_SendDeviceDataInfo reports the delivery.</summary>
-    public class MSG_SendDeviceDataReq : MsgBase
-    {
-        public int S_DevType;
-        public ulong S_SerialNo;
-        public int S_DataId;
-        public byte[] S_DataBin;
-        public static uint ClassID = 0x00031022;
-    }
-
-    public class MSG_SendDeviceDataRep : MsgBase
-    {
-        public bool S_Status;
-        public static uint ClassID = 0x00031023;
-    }
+    // The recalculation and send-to-device requests and their replies are the diagnostic
+    // server's own packets (Torlafen.CliSrvComm RecalcAggregPacket/RecalcAggregReply,
+    // SendDeviceDataRequest/SendDeviceDataReply), which DiagConn2 sends and awaits.
 
     // ---- live status notices (ClientConn2) ----
 

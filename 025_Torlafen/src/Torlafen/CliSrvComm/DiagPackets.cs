@@ -310,6 +310,13 @@ namespace Torlafen.CliSrvComm
         public bool Status { get { return S_Status; } set { S_Status = value; } }
     }
 
+    /// <summary>Asks for the device lists (every device module answers with a DeviceInfoLstPacket).</summary>
+    public class DeviceInfoLstReq : NetPacket
+    {
+        public static uint ClassID = 0x00040122;
+        public override PacketType Type { get { return PacketType.cGetDeviceInfoLst; } }
+    }
+
     public class DeviceInfoLstRep : NetPacket
     {
         public static uint ClassID = 0x00040119;

@@ -39,22 +39,10 @@ namespace Torlafen.CliSrvComm
         public ConnCloseException(string msg) : base(msg) { }
     }
 
-    /// <summary>A reply could not be sent.</summary>
-    public class SendReplyException : Exception
-    {
-        public SendReplyException() : base("Can't send reply packet.") { }
-    }
-
     /// <summary>A packet of a kind the channel does not serve.</summary>
     public class UknowPacketException : Exception
     {
         public UknowPacketException(string msg) : base(msg) { }
-    }
-
-    /// <summary>A packet that is not allowed in the connection's state (e.g. before Hello).</summary>
-    public class UnexceptedPacketException : Exception
-    {
-        public UnexceptedPacketException(string msg) : base(msg) { }
     }
 
     // ---------------- session ----------------
@@ -268,13 +256,14 @@ namespace Torlafen.CliSrvComm
     public partial class RecalcParamRequest : NetPacket
     {
         public int S_DevType;
-        public ulong S_DevSerialNo;
+        public string S_DevSerialNo;
         public int S_IdParam;
         public DateTime S_Beginning;
         public DateTime S_End;
         public static uint ClassID = 0x0004001C;
         public override PacketType Type { get { return PacketType.RecalcParamRequest; } }
-        public ulong DevSerialNo { get { return S_DevSerialNo; } set { S_DevSerialNo = value; } }
+        /// <summary>The serial as the device names it (DatabaseMgr reads it with GetSNFromString).</summary>
+        public string DevSerialNo { get { return S_DevSerialNo; } set { S_DevSerialNo = value; } }
         public int IdParam { get { return S_IdParam; } set { S_IdParam = value; } }
         public DateTime Beginning { get { return S_Beginning; } set { S_Beginning = value; } }
         public DateTime End { get { return S_End; } set { S_End = value; } }
@@ -354,6 +343,21 @@ namespace Torlafen.CliSrvComm
         public byte State { get { return S_State; } set { S_State = value; } }
         public byte NotifiType { get { return S_NotifiType; } set { S_NotifiType = value; } }
         public string Params { get { return S_Params; } set { S_Params = value; } }
+
+        /// <summary>The notice's recipients, as the client's MSG_NewNotice2Req carries them.</summary>
+        public MsgList<Shared.Communication3.MSG_NoticeRecipient2> S_Recipients = new MsgList<Shared.Communication3.MSG_NoticeRecipient2>();
+
+        public System.Collections.Generic.List<Torlafen.DataTypes.NoticeRecipient> Recipients
+        {
+            get
+            {
+                var list = new System.Collections.Generic.List<Torlafen.DataTypes.NoticeRecipient>();
+                if (S_Recipients != null)
+                    foreach (Shared.Communication3.MSG_NoticeRecipient2 r in S_Recipients)
+                        list.Add(new Torlafen.DataTypes.NoticeRecipient { IdRecipient = r.S_IdRecipient, MsgType = r.S_MsgType, CellPhone = r.S_CellPhone, Mail = r.S_Mail, IDPerson = r.S_IDPerson });
+                return list;
+            }
+        }
     }
 
     public class NewNoticeReply : NetPacket

@@ -293,6 +293,18 @@ public class ClientConn2 : GaltavanCliMgr
     }
 
     /// <summary>
+    /// Turns the server's parameter feed for the live status view on or off; the request is sent
+    /// now and again on every new connection while it is on.
+    /// </summary>
+    public void EnabledMOStatusView(bool enable)
+    {
+        mEnabledMOStatusView = enable;
+        MSG_EnableParamsViewPacket pack = new MSG_EnableParamsViewPacket();
+        pack.S_Enable = enable;
+        SendMsg(pack);
+    }
+
+    /// <summary>
     /// Funkcja wywoływane po przyjęciu połączenia i inicjalizuje połączenie
     /// </summary>
     protected override void NewConnectionAccepted()

@@ -2,7 +2,7 @@ namespace Torlafen.DataTypes
 {
     /// <summary>
     /// One recipient of a vehicle notice (NotificationRecipients): how it is told (MsgType, as
-    /// ERecipientMsgType flags: 1 e-mail, 2 SMS) and where.
+    /// NoticeType bits: 1 e-mail, 2 SMS, 8 push) and where.
     /// </summary>
     public class NoticeRecipient
     {
@@ -11,5 +11,7 @@ namespace Torlafen.DataTypes
         public string CellPhone = "";
         public string Mail = "";
         public int IDPerson = 0;
+        /// <summary>The person's push tokens (PushNotificationCfg), sent with push notices.</summary>
+        public System.Collections.Generic.List<string> PUSHTokens = new System.Collections.Generic.List<string>();
     }
 }

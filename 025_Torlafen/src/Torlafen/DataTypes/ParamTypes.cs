@@ -473,5 +473,6 @@ namespace Torlafen.DataTypes
         ptRFID = 427,
         ptRFIDEvents = 428,
         ptUndefined = 429,
+        CanAvg = 430,
     }
 }

@@ -71,6 +71,35 @@ namespace Torlafen.ExternMap
             return true;
         }
 
+        /// <summary>
+        /// The rectangle that holds every object of the map (x longitude, y latitude; upper-left
+        /// is north-west); an empty rectangle at (0,0) when the map has no objects.
+        /// </summary>
+        public RectangleD MapRegion
+        {
+            get
+            {
+                RectangleD region = new RectangleD();
+                bool first = true;
+                foreach (MapDigObject obj in mObjects)
+                {
+                    RectangleD b = obj.Bounds;
+                    if (first)
+                    {
+                        region.LeftUperCorner = new PointD(b.LeftUperCorner.X, b.LeftUperCorner.Y);
+                        region.RightDownCorner = new PointD(b.RightDownCorner.X, b.RightDownCorner.Y);
+                        first = false;
+                        continue;
+                    }
+                    region.LeftUperCorner.X = Math.Min(region.LeftUperCorner.X, b.LeftUperCorner.X);
+                    region.LeftUperCorner.Y = Math.Max(region.LeftUperCorner.Y, b.LeftUperCorner.Y);
+                    region.RightDownCorner.X = Math.Max(region.RightDownCorner.X, b.RightDownCorner.X);
+                    region.RightDownCorner.Y = Math.Min(region.RightDownCorner.Y, b.RightDownCorner.Y);
+                }
+                return region;
+            }
+        }
+
         /// <summary>The objects shown at this zoom that lie in the rectangle.</summary>
         public List<MapDigObject> Get(int zoom, RectangleD rect)
         {

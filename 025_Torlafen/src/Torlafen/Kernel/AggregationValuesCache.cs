@@ -14,7 +14,7 @@ namespace Torlafen.Kernel
         public string Name;
         public bool IsUserDefined;
         /// <summary>Id of the built-in "last value" row the fuel aggregations offer.</summary>
-        public const int SYSTEMID_LAST_VALUE = (int)Torlafen.DataTypes.AggregateValues.LastValue;
+        public const int SYSTEMID_LAST_VALUE = (int)Torlafen.DataTypes.EAggregateValues.LastValue;
         public override string ToString()
         {
             return Name;

@@ -67,7 +67,7 @@ namespace Torlafen.Kernel
 
                 q.AddParameter("@start", System.Data.SqlDbType.DateTime, from);
                 q.AddParameter("@stop", System.Data.SqlDbType.DateTime, to);
-                q.AddParameter("@idAreaAgg", System.Data.SqlDbType.Int, (int)AggregateValues.aggInArea);
+                q.AddParameter("@idAreaAgg", System.Data.SqlDbType.Int, (int)EAggregateValues.aggInArea);
                 q.PrepareQuery();
 
                 q.Execute();

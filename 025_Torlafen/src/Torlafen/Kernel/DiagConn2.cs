@@ -376,13 +376,13 @@ namespace Torlafen.Kernel
         /// </summary>
         public bool RecalculateAggreg(string baseName, int aggId, AggregationModules module, DateTime from, int idDBUser)
         {
-            MSG_RecalcAggregReq msgReq = new MSG_RecalcAggregReq();
+            Torlafen.CliSrvComm.RecalcAggregPacket msgReq = new Torlafen.CliSrvComm.RecalcAggregPacket();
             msgReq.S_AggregType = (int)module;
             msgReq.S_BaseName = baseName;
             msgReq.S_AggregID = aggId;
             msgReq.S_RecalcDate = from;
             msgReq.S_IdDBUser = idDBUser;
-            MSG_RecalcAggregRep msgRep = (MSG_RecalcAggregRep) Transaction(msgReq, typeof (MSG_RecalcAggregRep));
+            Torlafen.CliSrvComm.RecalcAggregReply msgRep = (Torlafen.CliSrvComm.RecalcAggregReply) Transaction(msgReq, typeof (Torlafen.CliSrvComm.RecalcAggregReply));
             return msgRep != null && msgRep.S_Accepted;
         }
 
@@ -392,12 +392,12 @@ namespace Torlafen.Kernel
         /// </summary>
         public bool SendDeviceDataRequest(ulong sn, DeviceType type, int dataId, byte[] data)
         {
-            MSG_SendDeviceDataReq msgReq = new MSG_SendDeviceDataReq();
+            Torlafen.CliSrvComm.SendDeviceDataRequest msgReq = new Torlafen.CliSrvComm.SendDeviceDataRequest();
             msgReq.S_DevType = (int)type;
             msgReq.S_SerialNo = sn;
             msgReq.S_DataId = dataId;
             msgReq.S_DataBin = data;
-            MSG_SendDeviceDataRep msgRep = (MSG_SendDeviceDataRep) Transaction(msgReq, typeof (MSG_SendDeviceDataRep));
+            Torlafen.CliSrvComm.SendDeviceDataReply msgRep = (Torlafen.CliSrvComm.SendDeviceDataReply) Transaction(msgReq, typeof (Torlafen.CliSrvComm.SendDeviceDataReply));
             return msgRep != null && msgRep.S_Status;
         }
 

@@ -54,6 +54,22 @@ namespace Torlafen.Kernel
         }
 
         /// <summary>
+        /// Place description without country, county and zip.
+        /// </summary>
+        public static string PlaceDesc(PointDescription pd)
+        {
+            return PlaceDesc(pd, false, false, false);
+        }
+
+        /// <summary>
+        /// Place description with or without the country, without county and zip.
+        /// </summary>
+        public static string PlaceDesc(PointDescription pd, bool country)
+        {
+            return PlaceDesc(pd, country, false, false);
+        }
+
+        /// <summary>
         /// Creates Place Description from PD object
         /// </summary>
         /// <param name="pd"></param>

@@ -25,6 +25,7 @@ namespace Torlafen.Kernel
         {
             mAllAppointments = obj.mAllAppointments;
             mAppointmentsList = new List<int>(obj.mAppointmentsList);
+            ProfNames = obj.ProfNames;
         }
 
         public bool AllAppointments
@@ -38,6 +39,23 @@ namespace Torlafen.Kernel
             get { return mAppointmentsList; }
             set { mAppointmentsList = value ?? new List<int>(); }
         }
+
+        /// <summary>The name the report panels use for AllAppointments.</summary>
+        public bool AllWorkers
+        {
+            get { return AllAppointments; }
+            set { AllAppointments = value; }
+        }
+
+        /// <summary>The name the report panels use for AppointmentsList (the checked professions).</summary>
+        public List<int> ProfList
+        {
+            get { return AppointmentsList; }
+            set { AppointmentsList = value; }
+        }
+
+        /// <summary>The names of the checked professions, as the report header shows them.</summary>
+        public string ProfNames { get; set; }
 
         /// <summary>
         /// The workers of woList (woListStr is the same list as text) that the report takes: all

@@ -19,6 +19,8 @@ namespace Torlafen.POI
     /// <summary>A category of points with its icon; main categories hold subcategories.</summary>
     public class POICategory
     {
+        /// <summary>The category's number (attribute id); panels keep its shown state under it.</summary>
+        public int ID;
         public string Name = "";
         /// <summary>Least zoom at which the category is drawn.</summary>
         public int MinZoom;
@@ -29,7 +31,7 @@ namespace Torlafen.POI
 
     /// <summary>
     /// The points of interest of the poi folder (AGS.PoiPointsFilePath), an XML file:
-    /// &lt;POI&gt;&lt;Category name="" minZoom="" icon="file.png"&gt;
+    /// &lt;POI&gt;&lt;Category id="" name="" minZoom="" icon="file.png"&gt;
     ///   &lt;Category name="" icon=""&gt;&lt;Point name="" lat="" lon=""&gt;description&lt;/Point&gt;...
     /// Icons are image files beside the POI file; a category without one gets a blank icon.
     /// </summary>
@@ -66,6 +68,7 @@ namespace Torlafen.POI
         {
             POICategory cat = new POICategory();
             cat.Name = e.GetAttribute("name");
+            cat.ID = e.HasAttribute("id") ? int.Parse(e.GetAttribute("id"), CultureInfo.InvariantCulture) : 0;
             cat.MinZoom = e.HasAttribute("minZoom") ? int.Parse(e.GetAttribute("minZoom"), CultureInfo.InvariantCulture) : 0;
             string icon = e.GetAttribute("icon");
             cat.Icon = !String.IsNullOrEmpty(icon) && File.Exists(Path.Combine(dir, icon))

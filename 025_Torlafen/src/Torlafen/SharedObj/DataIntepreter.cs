@@ -18,6 +18,11 @@ namespace Torlafen.SharedObj
             return (uint)(buff[offset] << 24 | buff[offset + 1] << 16 | buff[offset + 2] << 8 | buff[offset + 3]);
         }
 
+        public static uint AsUInt32Rev(byte[] buff, uint offset)
+        {
+            return AsUInt32Rev(buff, (int)offset);
+        }
+
         public static void ToBuff(byte[] buff, int offset, long value)
         {
             Array.Copy(BitConverter.GetBytes(value), 0, buff, offset, 8);

@@ -8,6 +8,14 @@ namespace Torlafen.SharedObj.EyeTekOnline
     /// </summary>
     public class EyeTekOnlineRecord
     {
+        /// <summary>Bits of the digital inputs (Inputs), as the device list shows them.</summary>
+        [Flags]
+        public enum InputState : byte
+        {
+            None = 0,
+            In1 = 1, In2 = 2, In3 = 4, In4 = 8, In5 = 16, In6 = 32, In7 = 64, In8 = 128,
+        }
+
         public DateTime? RTCDate;
         public double Latitude;
         public double Longitude;

@@ -8,6 +8,22 @@ namespace Torlafen.SharedObj.GosafePersonal
     /// <summary>One position of a GosafePersonal tracker.</summary>
     public class GosafePerRecord
     {
+        /// <summary>Bits of the status word (Alarms), the same as GosafeRecord.FlagType.</summary>
+        [Flags]
+        public enum FlagType : uint
+        {
+            None = 0,
+            FlagFrontProt = 0x00000020,
+            FlagPTO = 0x00000040,
+            FlagGyroscope = 0x00000080,
+            FlagBrake = 0x00000800,
+            FlagRelease = 0x00008000,
+            FlagImmobilizer = 0x00010000,
+            FlagDoorBell = 0x00040000,
+            FlagIGN = 0x00200000,
+            FlagPrivilegedUser = 0x80000000,
+        }
+
         public DateTime RTCDate;
         public bool GPSValid;
         /// <summary>Degrees, south/west negative.</summary>

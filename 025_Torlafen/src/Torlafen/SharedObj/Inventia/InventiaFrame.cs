@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 using Torlafen.DataTypes;
 
 namespace Torlafen.SharedObj.Inventia
@@ -11,9 +12,25 @@ namespace Torlafen.SharedObj.Inventia
     /// </summary>
     public class InventiaFrame : FrameBase, IFrame
     {
+        /// <summary>Kinds of Inventia datagrams, as the device list shows the last one.</summary>
+        public enum FrameType : ushort
+        {
+            Undefined = 0,
+            Data = 1,
+        }
+
         public List<InventiaRecord> Records = new List<InventiaRecord>();
 
         public DeviceType DevType { get { return DeviceType.Inventia; } }
+
+        /// <summary>Address the datagram came from.</summary>
+        public IPEndPoint Sender;
+
+        public void SetData(byte[] data, IPEndPoint sender)
+        {
+            SetData(data);
+            Sender = sender;
+        }
 
         public override DateTime RecordTime { get { return CreationTime; } }
 

@@ -9,6 +9,8 @@ namespace Torlafen.SharedObj.SatDog
     public class SatDogRecord
     {
         public DateTime RTCDate;
+        /// <summary>Time of the GPS fix the record carries.</summary>
+        public DateTime GPSDate;
         public double Latitude;
         public double Longitude;
         public double SpeedGPS;
@@ -18,11 +20,13 @@ namespace Torlafen.SharedObj.SatDog
         public double? DistanceVeh;
         public int SatelitesCount;
         /// <summary>Digital inputs, one bit an input.</summary>
-        public int In;
+        public byte? In;
+        /// <summary>Digital outputs, one bit an output.</summary>
+        public byte? Out;
         public int? Fuel;
         public uint? Rotation;
         public long? RFID;
         public double Voltage;
-        public double[] Temperatures;
+        public float?[] Temperatures;
     }
 }

@@ -11,6 +11,16 @@ namespace Torlafen.SharedObj.Teltonica
     /// </summary>
     public class TelFrame : FrameBase, IFrame
     {
+        /// <summary>Kinds of Teltonika frames: the IMEI that opens the connection, data, the server's acknowledgement.</summary>
+        public enum FrameType : byte
+        {
+            unknown = 0,
+            Imei = 1,
+            Data = 2,
+            Ack = 3,
+        }
+
+        public FrameType FrType = FrameType.unknown;
         public List<TelRecord> Records = new List<TelRecord>();
 
         public DeviceType DevType { get { return DeviceType.TelWin; } }

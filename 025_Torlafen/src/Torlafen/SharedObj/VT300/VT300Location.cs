@@ -3,8 +3,8 @@ using System;
 namespace Torlafen.SharedObj.VT300
 {
     /// <summary>
-    /// One record of the VT300 tracker: the values the server's sensor configuration reads
-    /// (SensorCfg.ProcessSensor). The device's frame format that fills it is not written here.
+    /// One location of the VT300 tracker: the values the server's sensor configuration reads
+    /// (SensorCfg.ProcessSensor) and the frame viewer shows.
     /// </summary>
     public class VT300Location
     {
@@ -14,8 +14,14 @@ namespace Torlafen.SharedObj.VT300
         public double Speed;
         public double Direction;
         /// <summary>Digital inputs, one bit an input.</summary>
-        public int? Input;
+        public byte? Input;
+        /// <summary>Digital outputs, one bit an output.</summary>
+        public byte? Output;
         public uint? Analog1;
         public uint? Analog2;
+        /// <summary>Status word of the tracker.</summary>
+        public int? Status;
+        /// <summary>True when the GPS fix of the location is valid.</summary>
+        public bool StatusValid;
     }
 }

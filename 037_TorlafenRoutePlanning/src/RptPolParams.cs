@@ -46,7 +46,7 @@ namespace Torlafen.RoutePlanning {
       public override bool InitContent() {
          VehiclesTree.Initialize();
          TagListView.FillVehicleTags(null);
-         SetDefaultDates("RPT_POL", Kernel.EReportDefDates.Month, EPeriods.None);
+         SetDefaultDates("RPT_POL", Kernel.EReportDefDates.Month, EPeriods.Custom);
          WeekDays.Days = new bool[] { true, true, true, true, true, true, true };
          // Starts with all vehicles, which also disables the tag list through the CheckedChanged
          // handler.

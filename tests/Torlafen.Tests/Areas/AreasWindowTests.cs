@@ -2,13 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Torlafen.DataTypes;
 using Torlafen.Kernel;
+using Torlafen.LangTools;
 using Torlafen.MapControl;
 using Torlafen.Plugins;
+using Torlafen.Tests.Kernel;
 using Torlafen.Tests.SqlServer;
 using Torlafen.TrackAreas;
 using Xunit;
@@ -17,16 +20,21 @@ namespace Torlafen.Tests.Areas
 {
     /// <summary>
     /// The areas window (FormClientAreasMap) from the module's FormFactory, as MainForm.RunFromFormInfo
-    /// opens it. Parked (.pending) until FormClientAreasMap is in the build: it needs part 029's
-    /// FormLayersPanel (its ShowLayers* methods) and DigitLayersPanel (MapDigLayer), issue [maps].
+    /// opens it.
+    /// Parked (.pending): the map control (021) sets a transparent BackColor on its zoom slider,
+    /// which the DevComponents stand-in's Slider (a TrackBar) refuses under Mono; it passes once
+    /// the stand-in's Slider allows it (SetStyle(ControlStyles.SupportsTransparentBackColor, true)).
     /// </summary>
     public class AreasWindowTests : IClassFixture<SqlServerFixture>, IDisposable
     {
         readonly SqlServerFixture mSql;
+        readonly Configuration mConfig = AGS.Config;
 
         public AreasWindowTests(SqlServerFixture sql)
         {
             mSql = sql;
+            LC.Localizer = new TorlafenLocalizer(Path.Combine(RepoFiles.ClientDir, "lng"), "Polish");
+            AGS.Config = new Configuration();
             AGS.SqlConnMgr.ConnectionString = sql.ConnectionString();
             AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
             AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
@@ -37,6 +45,7 @@ namespace Torlafen.Tests.Areas
             AGS.CacheMgr = null;
             AGS.CacheConn = null;
             AGS.SqlConnMgr.CloseAll();
+            AGS.Config = mConfig;
         }
 
         static BaseArea NewArea(AreaTypes type, string name, params LonLat[] points)
@@ -53,7 +62,7 @@ namespace Torlafen.Tests.Areas
             BaseArea archived = NewArea(AreaTypes.Circle, "Old", new LonLat(19.0, 50.0), new LonLat(19.01, 50.0));
             int idArchived = archived.Save();
             Assert.True(archived.ArchiveRestoreArea(true, false));
-            AGS.CacheMgr.GetCache(CardFiles.Areas, CacheRefreshType.Refresh);
+            AGS.CacheMgr.GetCache(Torlafen.DataTypes.CardFiles.Areas, FentaTo.CacheRefreshType.Refresh);
 
             FormInfo fi = MInf.ModInfo.Forms.Find(f => f.UniqName == "FormClientAreasMap");
             bool isNew;

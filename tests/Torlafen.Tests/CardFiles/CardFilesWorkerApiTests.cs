@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using Torlafen.CardFiles.Workers.WorkerAPI;
+using Torlafen.Tests.SqlServer;
 using WebApiLibrary.Authentication;
 using WebApiLibrary.Common;
 using WebApiLibrary.Config;
@@ -15,7 +16,7 @@ namespace Torlafen.Tests.CardFiles
     /// A worker's mobile-app access as the worker card grants, shows and takes it back, through the
     /// signed-in user's web API session against the stand-in on a free local port.
     /// </summary>
-    [Collection("WebApi")]
+    [Collection("SqlServer")]
     public class CardFilesWorkerApiTests : IDisposable
     {
         private const string Data = @"{ ""Users"": [ { ""Login"": ""dispatcher"", ""Password"": ""s3cret"", ""Db"": ""FLEET"",
@@ -24,8 +25,10 @@ namespace Torlafen.Tests.CardFiles
         private readonly string DataFile = Path.GetTempFileName();
         private readonly WebApiServer.WebApiServer Server;
 
-        public CardFilesWorkerApiTests()
+        public CardFilesWorkerApiTests(SqlServerFixture sql)
         {
+            // The client and server named in each request are those of the signed-in database.
+            Torlafen.Kernel.AGS.SqlConnMgr.ConnectionString = sql.ConnectionString();
             File.WriteAllText(DataFile, Data);
             var free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
@@ -44,6 +47,7 @@ namespace Torlafen.Tests.CardFiles
             BradeZaApi.Instance.CloseUserSession();
             Server.Dispose();
             File.Delete(DataFile);
+            Torlafen.Kernel.AGS.SqlConnMgr.CloseAll();
         }
 
         /// <summary>Runs one asynchronous call and waits for its callback.</summary>

@@ -1,0 +1,30 @@
+namespace Torlafen.Utils.DeviceSharedObj.Teltonika2021
+{
+    /// <summary>
+    /// A frame of the Teltonika 2021 trackers (FMB003, FMC650, FMM130): the kinds of frames and of
+    /// messages in them, as the device list names the last record's kind. The frames themselves
+    /// (and the frame viewer's model FmbFramesViewModel that reads them) are not written here.
+    /// </summary>
+    public class TeltonikaFrame
+    {
+        public enum EFrameType : byte
+        {
+            UNUSED_PRIHIBITED = 0,
+            IMEI = 1,
+            FRAMEDATA = 2,
+            FRAMEDATA_PDP = 3,
+            FRAMEDATAWITHENCODED = 4,
+            FRAMEACK = 5,
+            FRAMECOMMAND = 6,
+        }
+
+        public enum EMessageType : byte
+        {
+            UNKNOWN = 0,
+            GPRSCOMMAND = 1,
+            GPRSCOMMANDANSWER = 2,
+            UDPCOMMAND = 3,
+            UDPCOMMANDANSWER = 4,
+        }
+    }
+}

@@ -1,0 +1,149 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Torlafen.Kernel;
+using Torlafen.LangTools;
+using Torlafen.Plugins;
+using Torlafen.Reports;
+using Torlafen.Tests.Kernel;
+using Torlafen.Tests.SqlServer;
+using Xunit;
+
+namespace Torlafen.Tests.Reports
+{
+    /// <summary>
+    /// Report windows opened as the main form opens them (MInf.ModInfo's FormFactory, then
+    /// InitContent) and generated as the window's worker does (ReadData, Recalculate), against the
+    /// SQL stand-in loaded with db/, with the program's state after login.
+    /// </summary>
+    [Collection("SqlServer")]
+    public class ReportWindowsTests : IDisposable
+    {
+        readonly SqlServerFixture mSql;
+        readonly ReportsConfig mReports;
+        readonly Configuration mConfig;
+
+        public ReportWindowsTests(SqlServerFixture sql)
+        {
+            mSql = sql;
+            AGS.SqlConnMgr.ConnectionString = sql.ConnectionString();
+            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            AGS.Glob.User = new UserInfo(SqlServerFixture.Login, SqlServerFixture.Password);
+            Assert.True(AGS.Glob.User.ReadUserData());
+            LC.Localizer = new TorlafenLocalizer(Path.Combine(RepoFiles.ClientDir, "lng"), "Polish");
+            // What loading a configuration without report settings leaves (Configuration.LoadConfig),
+            // and what MainForm makes after login: the tables' column settings, the server link.
+            mReports = AGS.Reports;
+            mConfig = AGS.Config;
+            AGS.Config = new Configuration();
+            AGS.Reports = new ReportsConfig();
+            AGS.TableColSettings = new TableColumnSettings();
+            AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
+            TorlafenMessageBox.NoShow = true;
+        }
+
+        public void Dispose()
+        {
+            TorlafenMessageBox.NoShow = false;
+            AGS.Reports = mReports;
+            AGS.Config = mConfig;
+            AGS.TableColSettings = null;
+            AGS.CliConn = null;
+            AGS.Glob.User = null;
+            AGS.CacheMgr = null;
+            AGS.CacheConn = null;
+            AGS.SqlConnMgr.CloseAll();
+        }
+
+        int Scalar(string sql)
+        {
+            using (var c = new SqlConnection(mSql.ConnectionString()))
+            {
+                c.Open();
+                return Convert.ToInt32(new SqlCommand(sql, c).ExecuteScalar());
+            }
+        }
+
+        /// <summary>The report window of the name, new from the module and initialised.</summary>
+        static FBaseDockReport Open(string name)
+        {
+            FormInfo info = MInf.ModInfo.Forms.Single(f => f.UniqName == name);
+            bool isNew;
+            var form = (FBaseDockReport)MInf.ModInfo.FormFactory(info, out isNew);
+            Assert.True(isNew);
+            Assert.Same(info, ((IFormPlugin)form).Info);
+            Assert.True(form.InitContent());
+            return form;
+        }
+
+        static void Close(FBaseDockReport form)
+        {
+            MInf.ModInfo.RemoveForm(((IFormPlugin)form).Info);
+            form.Dispose();
+        }
+
+        [Fact]
+        public void EventsReportFromTheModuleClipsTheEventsToThePeriod()
+        {
+            int mo = Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('KR 4321', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int stop = Scalar("INSERT INTO AggregationValues (name) VALUES ('Tankowanie'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            foreach (string[] ev in new[] { new[] { "07:30", "08:20" }, new[] { "08:40", "09:30" }, new[] { "11:00", "11:10" } })
+                Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter) VALUES (" + stop + ", 1); " +
+                    "INSERT INTO Events (idMeasureObject, idEventCondition, start, stop) VALUES (" + mo +
+                    ", CAST(SCOPE_IDENTITY() AS INT), '2033-04-01 " + ev[0] + "', '2033-04-01 " + ev[1] + "'); SELECT 1");
+
+            FBaseDockReport form = Open("RSZDA_PO");
+            try
+            {
+                Assert.IsType<RszdaPoDataSet>(form.ActRepData.DataSet);
+                form.ActRepData.DataSet.Parameters = new RszdaPoParamsObj
+                {
+                    DateStart = new DateTime(2033, 4, 1, 8, 0, 0),
+                    DateStop = new DateTime(2033, 4, 1, 9, 0, 0),
+                    MOID = mo
+                };
+                Assert.True(form.ReadData());
+
+                // The two events that overlap the hour, each cut to it: 20 and 20 minutes.
+                DataRow[] rows = form.ActRepData.DataSet.EntryTable.Rows.Cast<DataRow>().ToArray();
+                Assert.Equal(2, rows.Length);
+                Assert.All(rows, r => Assert.Equal("Tankowanie", r["EventName"]));
+                Assert.Equal(new[] { 1200, 1200 }, rows.Select(r => Convert.ToInt32(r["EventTime"])).ToArray());
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void EveryBuiltReportWindowOpensFromTheModuleAndAnUnknownNameGivesNone()
+        {
+            string[] built = { "RSCP_KPO", "RSCP_KPR", "RSLT_PO", "RSLU_PO", "RZCP_PO", "RZCP_PR", "RECP_PO", "RDP_PR", "RZMP_PR", "RZMP_PO", "RCPP_PO", "FUELALL_POL", "RTR_PR", "LPG_POL", "LPG_FL", "SAFE_WO", "ECO_WO", "RCO2_PO" };
+            foreach (string name in built)
+            {
+                FBaseDockReport form = Open(name);
+                try
+                {
+                    // InitContent made the window's first report, with its own data set.
+                    Assert.NotNull(form.ActRepData.DataSet);
+                    Assert.Same(form.ActRepData, form.Reports.Single());
+                }
+                finally
+                {
+                    Close(form);
+                }
+            }
+
+            bool isNew;
+            var other = new FormInfo(MInf.ModInfo.IdObject, 1, "NO_SUCH_REPORT", EFormType.MdiForm, EGrantObjType.OwnerUnit,
+                "", "", "", EDialogType.None, null, 0);
+            Assert.Null(MInf.ModInfo.FormFactory(other, out isNew));
+            Assert.False(isNew);
+        }
+    }
+}
