@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using FentaTo;
 using FentaTo.Log;
 using FentaTo.SqlRelatedExtension;
 using Torlafen.DataTypes;

@@ -17,6 +17,7 @@ using Torlafen.MapInterface;
 using Torlafen.DataTypes;
 using Torlafen.LangTools;
 using Torlafen.Organizer;
+using Torlafen.UserReports;
 using static Torlafen.Maps.MInf;
 
 using BradeZa.Vehicle;
