@@ -179,5 +179,34 @@ namespace Torlafen.Tests.Organizer
             var night = shifts.Single(s => s.Number == 3 && s.Start.ToLocalTime().Date == monday);
             Assert.Equal(monday.AddDays(1).AddHours(6), night.Stop.ToLocalTime());
         }
+        [Fact]
+        public void WizardRefusesOverlappingShiftsOfADay()
+        {
+            using (var wizard = new FWizShift())
+            {
+                var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                var monday = (EditDayShitfCanv)typeof(FWizShift).GetField("CanvMo", flags).GetValue(wizard);
+                Func<string, DateTimePicker> picker = n => (DateTimePicker)typeof(EditDayShitfCanv).GetField(n, flags).GetValue(monday);
+                monday.ActiveSh1 = true;
+                monday.ActiveSh2 = true;
+                var day = new DateTime(2000, 1, 3);
+                picker("PickerStart1").Value = day.AddHours(6);
+                picker("PickerStop1").Value = day.AddHours(14);
+                picker("PickerStart2").Value = day.AddHours(12);
+                picker("PickerStop2").Value = day.AddHours(20);
+                var checkData = typeof(FWizShift).GetMethod("CheckData", flags);
+
+                object[] args = { new BaseShiftsSave() };
+                Assert.False((bool)checkData.Invoke(wizard, args));
+
+                // A second shift starting where the first ends is taken, for the whole company.
+                picker("PickerStart2").Value = day.AddHours(14);
+                args = new object[] { new BaseShiftsSave() };
+                Assert.True((bool)checkData.Invoke(wizard, args));
+                var save = (BaseShiftsSave)args[0];
+                Assert.Equal((short)EntityTypes.Company, save.EntityType);
+                Assert.Equal(2, save.Shifts.Count);
+            }
+        }
     }
 }
