@@ -254,7 +254,7 @@ namespace Torlafen.CardFiles
                        LC.Localizer["Messages.Question"], System.Windows.Forms.MessageBoxButtons.YesNo, MessageBoxIconA.Question)
                        == System.Windows.Forms.DialogResult.Yes)
                     {
-                        if (bVehicleDel.Delete())
+                        if (bVehicleDel.Delete(false))
                         {
                             // The server is told about the delete with ActIndex, not with the id
                             // argument, so the two are expected to refer to the same vehicle when

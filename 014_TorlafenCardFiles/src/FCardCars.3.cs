@@ -84,7 +84,7 @@ namespace Torlafen.CardFiles
 			C_SellDate.Tag = ColumnID.SellDate;
 			C_SentGeoActive.Tag = ColumnID.SentGeoActive;
 			C_SideNo.Tag = ColumnID.SideNumber;
-			FentaTo.Tag = ColumnID.UdtNumber;
+			C_UDTNumber.Tag = ColumnID.UdtNumber;
 			C_UniqName.Tag = ColumnID.UniqueName;
 			// Besides the Tag, this column is renamed to the shared UniqueName column name, so
 			// anything that finds columns by Name, such as GetVisibleColumns, reports it under

@@ -377,7 +377,7 @@ namespace Torlafen.CardFiles
                     TBoxFilter.Text = "";
                     // A positive message index takes priority over the id carried in the
                     // parameters. For example, Index 0 with Idx 57 selects vehicle 57.
-                    VehiclesList.SelectedVehicle = args.Index > 0 ? args.Index : param.Idx;
+                    VehiclesList.SelectedVehicle = (int)args.Index > 0 ? (int)args.Index : param.Idx;
                     VehiclesList.FocusedCell = new XPTable.Models.CellPos(VehiclesList.SelectedRow, 1);
                     SetContent(VehiclesList.SelectedVehicle);
                     SelectRowCarinGrid(VehiclesList.SelectedVehicle);
@@ -422,7 +422,7 @@ namespace Torlafen.CardFiles
                 FormMessage(
                     this,
                     new Plugins.FormMessageArgs(VehiclesList.SelectedVehicle, Plugins.EFormMessageType.MsgToNewWindow, Info.IdForm,
-                                                Plugins.FormMessageArgs.GetId(3500, (ushort) Plugins.EPlugins.FormMO),
+                                                Plugins.FormMessageArgs.GetId(3500, (ushort) Devices.ERegisteredForms.FCardMObjects),
                                                 param));
         }
 
@@ -436,14 +436,14 @@ namespace Torlafen.CardFiles
             }
           
             Kernel.MsgSelectDev param = new Kernel.MsgSelectDev();
-            var dev = Devices.BaseMObject.GetDevice(VehiclesList.SelectedVehicle);
+            var dev = BaseMObject.GetDevice(VehiclesList.SelectedVehicle);
             // A vehicle with no device sends -1 as the index.
             var idxDev = dev.IsNull ? -1 : dev.Value;
             if (FormMessage != null)
                 FormMessage(
                     this,
                     new Plugins.FormMessageArgs(idxDev, Plugins.EFormMessageType.MsgToNewWindow, Info.IdForm,
-                                                Plugins.FormMessageArgs.GetId(3500, (ushort) Plugins.EPlugins.FormListDev),
+                                                Plugins.FormMessageArgs.GetId(3500, (ushort) Devices.ERegisteredForms.FListDevices),
                                                 param));
         }
         private void TBoxFilter_TextChanged(object sender, EventArgs e)

@@ -136,9 +136,9 @@ namespace Torlafen.CardFiles
       Grid.Rows[row].Cells["OwnTransportNumber"].Value = v.OwnTransportNumber;
       // The caches are fetched once per row with deferred refresh, which loads them only if they
       // are not loaded yet.
-      DictAditionalDevicesCache additionalDeviceCache = (DictAditionalDevicesCache)AGS.CacheMgr.GetCache(DataTypes.EDataType.DictAditionalDev, Cache.CacheRefreshType.Deferred_IfNotLoaded);
+      DictAditionalDevicesCache additionalDeviceCache = (DictAditionalDevicesCache)AGS.CacheMgr.GetCache(DataTypes.CardFiles.DictAditionalDevices, FentaTo.CacheRefreshType.Deferred_IfNotLoaded);
       Grid.Rows[row].Cells["AdditionalDevices"].Value = additionalDeviceCache.GetNames(v.AditionalDevices.Select(x => x.IdAditionalDevices).ToList());
-      VehicleEquipmentCache vehicleEquipmentCache = (VehicleEquipmentCache)AGS.CacheMgr.GetCache(DataTypes.EDataType.BVehicleEquipments, Cache.CacheRefreshType.Deferred_IfNotLoaded);
+      VehicleEquipmentCache vehicleEquipmentCache = (VehicleEquipmentCache)AGS.CacheMgr.GetCache(DataTypes.CardFiles.VehicleEquipment, FentaTo.CacheRefreshType.Deferred_IfNotLoaded);
       Grid.Rows[row].Cells["Equipment"].Value = vehicleEquipmentCache.GetNames(v.CarEquipment);
       // Same flattening as for the status description; a null Info becomes an empty string and is
       // later marked as empty.

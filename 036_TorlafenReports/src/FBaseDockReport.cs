@@ -118,6 +118,13 @@ namespace Torlafen.Reports
         protected ButtonItem BItemAddArea;
         /// <summary>The detail views of a report (shown by the report to debug users).</summary>
         protected ButtonItem BItemDIW;
+        /// <summary>Report-specific buttons (040): the 4Trans export and the EcoCup comments editor, hidden until a report shows them.</summary>
+        protected ButtonItem BItem4Trans;
+        protected ButtonItem BItemEcoCup;
+        /// <summary>Separator a report shows before its own buttons.</summary>
+        protected LabelItem LabelItemSeparator2;
+        /// <summary>Tooltips of the toolbar buttons.</summary>
+        protected SuperTooltip Tooltips = new SuperTooltip();
 
         /// <summary>Reports made in this window, each with its data set and views.</summary>
         public List<ReportElements> Reports = new List<ReportElements>();
@@ -163,6 +170,13 @@ namespace Torlafen.Reports
             BItemAddArea.Visible = false;
             BItemDIW = AddButton("BItemDIW", null);
             BItemDIW.Visible = false;
+            BItem4Trans = AddButton("BItem4Trans", null);
+            BItem4Trans.Visible = false;
+            BItemEcoCup = AddButton("BItemEcoCup", null);
+            BItemEcoCup.Visible = false;
+            LabelItemSeparator2 = new LabelItem("LabelItemSeparator2", "");
+            LabelItemSeparator2.Visible = false;
+            ToolBar.Items.Add(LabelItemSeparator2);
 
             DocPanel = new DockPanel();
             DocPanel.Dock = DockStyle.Fill;
@@ -531,6 +545,17 @@ namespace Torlafen.Reports
                 b.Value.Enabled = enable;
         }
 
+        /// <summary>Enables or disables the print and export buttons.</summary>
+        protected void EnablePEBtns(bool enable)
+        {
+            BItemPreview.Enabled = enable;
+            BItemPrint.Enabled = enable;
+            BItemDoc.Enabled = enable;
+            BItemExcel.Enabled = enable;
+            BItemCsv.Enabled = enable;
+            BItemXML1.Enabled = enable;
+        }
+
         /// <summary>Enables the given buttons and disables the others.</summary>
         public void EnableButtons(EToolbarItems items)
         {
@@ -602,6 +627,12 @@ namespace Torlafen.Reports
         protected virtual string GetCsvFileName(ReportContent rv, ReportElements rep)
         {
             return Symbol + "_" + rep.Index + ".csv";
+        }
+
+        /// <summary>File name offered for a document export; the dialog adds its default extension.</summary>
+        protected virtual string GetDocFileName(ReportContent rv, ReportElements rep)
+        {
+            return Symbol + "_" + rep.Index;
         }
 
         /// <summary>File name offered for a spreadsheet export; the dialog adds its default extension.</summary>

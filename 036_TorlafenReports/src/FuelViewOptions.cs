@@ -5,6 +5,8 @@ namespace Torlafen.Reports {
 	public enum FuelViewOptions {
 		optShowAll,
 		optOnlyAccepted,
-		optOnlyDiscard
+		optOnlyDiscard,
+		// 040's name for no extra view options.
+		None = optShowAll
 	}
 }

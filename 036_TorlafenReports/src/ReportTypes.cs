@@ -20,6 +20,13 @@ namespace Torlafen.Reports
         BrowseTable = Table,
         BrwsTableDs = Table,
         History = Table,
+        RDTP_PO = Table,
+        Layout = Table,
+        MapTable = TableMap,
+        // 040's chart views (a chart, a chart with its table, a chart trimmed at both ends).
+        Standard = Chart,
+        ChartAndTable = Chart,
+        TrimBoth = Chart,
     }
 
     public enum EOrgUnitCalculationType : int

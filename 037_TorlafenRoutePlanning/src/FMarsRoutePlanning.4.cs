@@ -596,9 +596,9 @@ namespace Torlafen.RoutePlanning
 			LayersList ll = new LayersList();
 			Layer layer = new Layer();
 
-			if (((IFormPlugin)this).ContentNotify != null)
+			if (ContentNotify != null)
 			{
-				((IFormPlugin)this).ContentNotify(this, new ContentNotifyArgs(0, EContentNotifyType.Begin));
+				ContentNotify(this, new ContentNotifyArgs(0, EContentNotifyType.Begin));
 			}
 
 			BasePlanRoute bpr = PlanRouteList.SelectedBasePlanRoute;
@@ -631,18 +631,18 @@ namespace Torlafen.RoutePlanning
 			}
 			ll.Add(layer);
 
-			if (((IFormPlugin)this).ContentNotify != null)
+			if (ContentNotify != null)
 			{
-				((IFormPlugin)this).ContentNotify(this, new ContentNotifyArgs(0, EContentNotifyType.End));
+				ContentNotify(this, new ContentNotifyArgs(0, EContentNotifyType.End));
 			}
 
-			if (((IFormPlugin)this).FormMessage != null)
+			if (FormMessage != null)
 			{
 				// The layer is sent only if the user may open the route map form. Otherwise an
 				// error is shown.
 				if (Kernel.AGS.Glob.User.AccessToForm("FormRoutePlannerMap"))
 				{
-					((IFormPlugin)this).FormMessage(this, new FormMessageArgs(1, EFormMessageType.Send,
+					FormMessage(this, new FormMessageArgs(1, EFormMessageType.Send,
 					                                                          Info.IdForm,
 					                                                          FormMessageArgs.GetId((UInt16)FormId.ReportRoutePlanner,
 					                                                                                (UInt16)FormId.FormRoutePlannerMap),
@@ -667,9 +667,9 @@ namespace Torlafen.RoutePlanning
 			LayersList ll = new LayersList();
 			Layer layer = new Layer();
 
-			if (((IFormPlugin)this).ContentNotify != null)
+			if (ContentNotify != null)
 			{
-				((IFormPlugin)this).ContentNotify(this, new ContentNotifyArgs(0, EContentNotifyType.Begin));
+				ContentNotify(this, new ContentNotifyArgs(0, EContentNotifyType.Begin));
 			}
 
 			BasePlanRoute bpr = PlanRouteList.SelectedBasePlanRoute;
@@ -705,16 +705,16 @@ namespace Torlafen.RoutePlanning
 
 			ll.Add(layer);
 
-			if (((IFormPlugin)this).ContentNotify != null)
+			if (ContentNotify != null)
 			{
-				((IFormPlugin)this).ContentNotify(this, new ContentNotifyArgs(0, EContentNotifyType.End));
+				ContentNotify(this, new ContentNotifyArgs(0, EContentNotifyType.End));
 			}
 
-			if (((IFormPlugin)this).FormMessage != null)
+			if (FormMessage != null)
 			{
 				if (Kernel.AGS.Glob.User.AccessToForm("FormRoutePlannerMap"))
 				{
-					((IFormPlugin)this).FormMessage(this, new FormMessageArgs(1, EFormMessageType.Send,
+					FormMessage(this, new FormMessageArgs(1, EFormMessageType.Send,
 					                                                          Info.IdForm,
 					                                                          FormMessageArgs.GetId((UInt16)FormId.ReportRoutePlanner,
 					                                                                                (UInt16)FormId.FormRoutePlannerMap),
@@ -752,11 +752,11 @@ namespace Torlafen.RoutePlanning
 				return;
 			}
 
-			if (((IFormPlugin)this).FormMessage != null)
+			if (FormMessage != null)
 			{
 				if (Kernel.AGS.Glob.User.HasAccessToForm(fi))
 				{
-					((IFormPlugin)this).FormMessage(this, new FormMessageArgs(-1, EFormMessageType.Send,
+					FormMessage(this, new FormMessageArgs(-1, EFormMessageType.Send,
 					                                                          Info.IdForm,
 					                                                          FormMessageArgs.GetId((UInt16)FormId.RoutePlanner,
 					                                                                                (UInt16)fi.IdForm),

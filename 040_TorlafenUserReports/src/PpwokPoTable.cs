@@ -606,5 +606,16 @@ namespace Torlafen.UserReports
             saveFileDialog.Dispose();
             saveFileDialog = null;
         }
+
+        private void BItemShowAll_Click(object sender, EventArgs e)
+        {
+            // The only objects this map holds are the search circle and square.
+            mMapCtrl1.MapShowVisibleObjects(new MapObjType[] { MapObjType.Area });
+        }
+
+        private void TableView_SelectionChanged(object sender, XPTable.Events.SelectionEventArgs e)
+        {
+            // The rows are not drawn on this map, so a new selection changes nothing there.
+        }
     }
 }

@@ -184,6 +184,7 @@ namespace DevComponents.DotNetBar
         public eButtonColor ColorTable { get; set; }
         public int ImageIndex { get; set; } = -1;
         public int ImagePaddingHorizontal { get; set; }
+        public Size ImageFixedSize { get; set; }
         public int ImagePaddingVertical { get; set; }
         public Image DisabledImage { get; set; }
         public Image HoverImage { get; set; }

@@ -543,6 +543,24 @@ namespace Torlafen.RoutePlanning.Sollenia
       row.Tag = r;
       RoutesTable.TableModel.Rows.Add(row);
     }
+    private void OnSelectedRouteChanged(object sender, XPTable.Events.SelectionEventArgs e)
+    {
+      // The single-route buttons, points and map follow the selection only when exactly one
+      // route is selected.
+      bool one = RoutesTable.SelectedItems.Length == 1;
+      EnableButtons(one);
+      PointTable.TableModel.Rows.Clear();
+      if (!one)
+        return;
+      BasePlanRoute r = (BasePlanRoute)RoutesTable.SelectedItems[0].Tag;
+      if (r == null)
+        return;
+      ShowPoints(r);
+      MakeLayers(r);
+      this.RouteMap.LayersLst.Clear();
+      this.RouteMap.LayersLst.AddRange(r.LayersLst);
+      OnBtnChangeMapViewClick(null, null);
+    }
     private void ShowPoints(BasePlanRoute r)
     {
       if (r.Points.Count == 0)
