@@ -8,7 +8,7 @@ using Torlafen.Kernel;
 using Torlafen.LangTools;
 using Torlafen.Plugins;
 
-namespace Torlafen.TorlafenClient
+namespace Torlafen.ConfigTools
 {
     /// <summary>
     /// The options window: the client's own settings pages (main, connection, language) and the
@@ -68,6 +68,14 @@ namespace Torlafen.TorlafenClient
 
             if (ListPages.Items.Count > 0)
                 ListPages.SelectedIndex = 0;
+        }
+
+        /// <summary>Shows the page of the given canvas type (e.g. "RoutePlannerCfgCanv").</summary>
+        public void SelectTab(string canvasName)
+        {
+            int i = mPages.FindIndex(p => p.GetType().Name == canvasName);
+            if (i >= 0)
+                ListPages.SelectedIndex = i;
         }
 
         private void ListPages_SelectedIndexChanged(object sender, EventArgs e)
