@@ -19,8 +19,8 @@ namespace Torlafen.Tests.Messages
     /// </summary>
     public class G626DeviceTests
     {
-        const ulong Serial = 626000123;
-        static readonly DateTime RecTime = new DateTime((DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond - 300) * TimeSpan.TicksPerSecond, DateTimeKind.Utc);
+        internal const ulong Serial = 626000123;
+        internal static readonly DateTime RecTime = new DateTime((DateTime.UtcNow.Ticks / TimeSpan.TicksPerSecond - 300) * TimeSpan.TicksPerSecond, DateTimeKind.Utc);
 
         class Router : IMsgManager
         {
@@ -50,12 +50,12 @@ namespace Torlafen.Tests.Messages
             public int GetDataQueueCount() { return Queue.Count; }
         }
 
-        static byte[] Login()
+        internal static byte[] Login()
         {
             return BinFrame.Make(G626Frame.Marker, (byte)G626Frame.FrameType.Login, BinFrame.BE((uint)(Serial >> 32), 4).Concat(BinFrame.BE((uint)Serial, 4)).ToArray());
         }
 
-        static byte[] Record()
+        internal static byte[] Record()
         {
             List<byte> b = new List<byte>();
             b.AddRange(BinFrame.BE((uint)(RecTime - new DateTime(2000, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds, 4));

@@ -94,6 +94,80 @@ namespace Torlafen.Tests.Server
         }
 
         [Fact]
+        public void G626Record_OfAConfiguredDevice_IsStoredInSqlAndArchived()
+        {
+            string repo = Path.Combine(Path.GetTempPath(), "srvrepo-" + Guid.NewGuid().ToString("N"));
+            int port = FreePort();
+            WriteConfig(repo, FreePort(), "<config id=\"18000\" value=\"" + port + "\" />");
+            int idParam;
+            using (SqlConnection c = new SqlConnection(mSql.ConnectionString()))
+            {
+                // The device as the Devices module configures it: a speed sensor with its parameter.
+                c.Open();
+                SqlCommand cmd = c.CreateCommand();
+                cmd.CommandText = "insert into SensorTypes (name, globalID) values ('G626 speed', @st); "
+                    + "insert into Sensors (name, idSensorType) values ('speed', SCOPE_IDENTITY()); "
+                    + "declare @s int = SCOPE_IDENTITY(); "
+                    + "insert into Device (serialNr, globalTypeId) values (@sn, @dt); "
+                    + "insert into SensorDeviceR (idSensor, idDevice, connInfo) values (@s, SCOPE_IDENTITY(), '<c/>'); "
+                    + "insert into SensorsConfig (idSensor) values (@s); "
+                    + "insert into Parameters (name, idParamType, idMeasureObject, idSensor) values ('speed', @pt, 1, @s); "
+                    + "select SCOPE_IDENTITY()";
+                cmd.Parameters.AddWithValue("@st", (int)SensorTypes.Speed);
+                cmd.Parameters.AddWithValue("@sn", Messages.G626DeviceTests.Serial.ToString());
+                cmd.Parameters.AddWithValue("@dt", (int)DeviceType.G626);
+                cmd.Parameters.AddWithValue("@pt", (int)ParamTypes.Speed);
+                idParam = Convert.ToInt32(cmd.ExecuteScalar());
+            }
+
+            MsgRouter router = new MsgRouter();
+            List<ModuleBase> modules = Program.CreateModules(router, new LicenceMngr());
+            DatabaseMgr db = modules.OfType<DatabaseMgr>().Single();
+            DataArchiving arch = modules.OfType<DataArchiving>().Single();
+            DeviceG626 g626 = modules.OfType<DeviceG626>().Single();
+            List<ModuleBase> started = new List<ModuleBase>();
+            try
+            {
+                foreach (ModuleBase m in new ModuleBase[] { db, arch, g626 })
+                {
+                    router.Register(m);
+                    m.Reconfigure();
+                }
+                StartBehindLicence(db);
+                started.Add(db);
+                arch.Start();
+                started.Add(arch);
+                g626.Start();
+                started.Add(g626);
+
+                using (TcpClient dev = new TcpClient("127.0.0.1", port))
+                {
+                    byte[] data = Messages.G626DeviceTests.Login().Concat(Messages.G626DeviceTests.Record()).ToArray();
+                    dev.GetStream().Write(data, 0, data.Length);
+
+                    Func<object> stored = () =>
+                    {
+                        using (SqlConnection c = new SqlConnection(mSql.ConnectionString()))
+                        {
+                            c.Open();
+                            SqlCommand cmd = new SqlCommand("select value from ValuesSpeed where idParameter = @p", c);
+                            cmd.Parameters.AddWithValue("@p", idParam);
+                            return cmd.ExecuteScalar();
+                        }
+                    };
+                    Assert.True(WaitFor(() => stored() != null));
+                    Assert.Equal(65.3, Convert.ToDouble(stored()), 3);
+                    Assert.True(WaitFor(() => Directory.Exists(Path.Combine(repo, "G626", Messages.G626DeviceTests.Serial.ToString()))));
+                }
+            }
+            finally
+            {
+                Program.StopAll(started);
+                try { Directory.Delete(repo, true); } catch (IOException) { }
+            }
+        }
+
+        [Fact]
         public void DiagnosticClient_GetsTheDeviceLists()
         {
             string repo = Path.Combine(Path.GetTempPath(), "srvrepo-" + Guid.NewGuid().ToString("N"));
