@@ -20,7 +20,7 @@ CREATE TABLE [dbo].[ValuesDigital] ([idParameter] INT NOT NULL, [time] DATETIME 
 CREATE TABLE [dbo].[ValuesVisibleSatelites] ([idParameter] INT NOT NULL, [time] DATETIME NOT NULL, [value] BIGINT NULL, PRIMARY KEY ([idParameter], [time]));
 CREATE TABLE [dbo].[ValuesGSMLevel] ([idParameter] INT NOT NULL, [time] DATETIME NOT NULL, [value] BIGINT NULL, PRIMARY KEY ([idParameter], [time]));
 CREATE TABLE [dbo].[ValuesBinary] ([idParameter] INT NOT NULL, [startTime] DATETIME NOT NULL, [stopTime] DATETIME NOT NULL, [value] BIT NULL, PRIMARY KEY ([idParameter], [startTime]));
-CREATE TABLE [dbo].[ValuesRFID] ([idParameter] INT NOT NULL, [startTime] DATETIME NOT NULL, [stopTime] DATETIME NOT NULL, [value] BIGINT NULL, PRIMARY KEY ([idParameter], [startTime]));
+CREATE TABLE [dbo].[ValuesRFID] ([idParameter] INT NOT NULL, [startTime] DATETIME NOT NULL, [stopTime] DATETIME NOT NULL, [value] BIGINT NULL, [idUser] INT NULL, [idObject] INT NULL, [idTable] INT NULL, PRIMARY KEY ([idParameter], [startTime]));
 CREATE TABLE [dbo].[ValuesLocation] ([idParameter] INT NOT NULL, [time] DATETIME NOT NULL, [latitude] FLOAT NULL, [longitude] FLOAT NULL, PRIMARY KEY ([idParameter], [time]));
 CREATE TABLE [dbo].[LValuesFuel] ([idParameter] INT NOT NULL PRIMARY KEY, [time] DATETIME NOT NULL, [value] REAL NULL);
 CREATE TABLE [dbo].[LValuesVoltage] ([idParameter] INT NOT NULL PRIMARY KEY, [time] DATETIME NOT NULL, [value] REAL NULL);

@@ -160,3 +160,34 @@ BEGIN
     INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (155, @idTrailer, 3);
 END
 GO
+-- Vehicle reservations (FReservationCars, BaseVehicleReservation): one row a reservation of a
+-- vehicle for a worker over a time range; idUser is the user who made it.
+CREATE TABLE [dbo].[VehicleReservations] (
+    [idReservation] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [idMeasureObject] INT NOT NULL,
+    [idWorker] INT NOT NULL,
+    [idUser] INT NOT NULL,
+    [startTime] DATETIME NOT NULL,
+    [endTime] DATETIME NOT NULL,
+    [description] NVARCHAR(500) NULL
+);
+GO
+-- Solrinia fuel-card transactions (SolriniaFleetCanv, Torlafen.Utils.CommonClasses.Fleet):
+-- details is the transaction as Solrinia sent it (XML); idMeasureObject and idExpense are the
+-- vehicle and the FMVehicleExpenses row it was matched to, NULL while unmatched.
+CREATE TABLE [dbo].[FuelBuyTransactions] (
+    [idTransaction] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [idMeasureObject] INT NULL,
+    [idExpense] INT NULL,
+    [transactionDate] DATETIME NOT NULL,
+    [details] NVARCHAR(MAX) NULL
+);
+GO
+-- The Solrinia accounts the transactions are fetched with (BaseSolriniaDB); state 1 working,
+-- 2 refused, other waiting.
+CREATE TABLE [dbo].[SolriniaAccounts] (
+    [idAccount] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [userName] NVARCHAR(100) NOT NULL,
+    [state] INT NOT NULL
+);
+GO

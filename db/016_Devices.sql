@@ -154,3 +154,89 @@ BEGIN
     INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (150, @idSen, 3);
 END
 GO
+-- Parameters of a vehicle (BaseParamSave, BaseParameter). Cache journal: Parameters 34.
+-- A new parameter; returns its id.
+CREATE PROCEDURE [dbo].[addParameter] @idMeasureObject INT, @idParamType INT, @name NCHAR(50), @idJM INT,
+    @idSensor INT, @idParamSubtype INT
+AS
+BEGIN
+    DECLARE @idParameter INT;
+    INSERT INTO [dbo].[Parameters] ([name], [idParamType], [idMeasureObject], [idJm], [idSensor], [idParamSubtype])
+    VALUES (RTRIM(@name), @idParamType, @idMeasureObject, @idJM, @idSensor, @idParamSubtype);
+    SET @idParameter = CAST(SCOPE_IDENTITY() AS INT);
+    INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (34, @idParameter, 1);
+    RETURN @idParameter;
+END
+GO
+CREATE PROCEDURE [dbo].[modParameter] @idPar INT, @idJm INT, @parName NCHAR(50), @idParamSubtype INT
+AS
+BEGIN
+    UPDATE [dbo].[Parameters] SET [idJm] = @idJm, [name] = RTRIM(@parName), [idParamSubtype] = @idParamSubtype
+     WHERE [idParameter] = @idPar;
+    INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (34, @idPar, 2);
+END
+GO
+CREATE PROCEDURE [dbo].[modParameterArch] @idPar INT, @archiv TINYINT
+AS
+BEGIN
+    UPDATE [dbo].[Parameters] SET [Archived] = @archiv WHERE [idParameter] = @idPar;
+    INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (34, @idPar, 2);
+END
+GO
+-- The parameter takes its values from the sensor.
+CREATE PROCEDURE [dbo].[modParameterConnect] @idSen INT, @idParam INT
+AS
+BEGIN
+    UPDATE [dbo].[Parameters] SET [idSensor] = @idSen WHERE [idParameter] = @idParam;
+    INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (34, @idParam, 2);
+END
+GO
+-- The parameter with its aggregations.
+CREATE PROCEDURE [dbo].[delParameter] @idParam INT
+AS
+BEGIN
+    DELETE FROM [dbo].[EventConditions] WHERE [idParameter] = @idParam;
+    DELETE FROM [dbo].[FuelAgregation] WHERE [idParameter] = @idParam;
+    DELETE FROM [dbo].[Parameters] WHERE [idParameter] = @idParam;
+    INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (34, @idParam, 3);
+END
+GO
+-- Aggregations of a parameter (Aggregation*, AggregationFuel). The current one of a parameter is
+-- the row without a stop; a change closes it at @start and opens the next one there.
+CREATE PROCEDURE [dbo].[addEventCondition] @idParam INT, @idAggregateValue INT, @idSign TINYINT, @start DATETIME,
+    @value DECIMAL(18, 4)
+AS
+BEGIN
+    INSERT INTO [dbo].[EventConditions] ([idAggregateValue], [idParameter], [offFlag], [idSign], [start], [stop], [value])
+    VALUES (@idAggregateValue, @idParam, 0, @idSign, @start, NULL, @value);
+END
+GO
+CREATE PROCEDURE [dbo].[addNextEventCondition] @idEventCondition INT, @idParameter INT, @idAggregateValue INT,
+    @idSign TINYINT, @start DATETIME, @value DECIMAL(18, 4)
+AS
+BEGIN
+    UPDATE [dbo].[EventConditions] SET [stop] = @start WHERE [idEventCondition] = @idEventCondition;
+    INSERT INTO [dbo].[EventConditions] ([idAggregateValue], [idParameter], [offFlag], [idSign], [start], [stop], [value])
+    VALUES (@idAggregateValue, @idParameter, 0, @idSign, @start, NULL, @value);
+END
+GO
+-- A fuel aggregation of the parameter; returns its id.
+CREATE PROCEDURE [dbo].[addFuelAgregation] @idParameter INT, @idAgregationType TINYINT, @params XML, @start DATETIME,
+    @idAggregationValue INT
+AS
+BEGIN
+    INSERT INTO [dbo].[FuelAgregation] ([idParameter], [idAgregationType], [params], [start], [stop], [offFlag], [idAggregationValue])
+    VALUES (@idParameter, @idAgregationType, @params, @start, NULL, 0, @idAggregationValue);
+    RETURN CAST(SCOPE_IDENTITY() AS INT);
+END
+GO
+-- The next settings of a fuel aggregation: same kind and value as the one it closes.
+CREATE PROCEDURE [dbo].[addNextFuelAgregation] @idFuelAgregation INT, @idParameter INT, @params XML, @start DATETIME
+AS
+BEGIN
+    INSERT INTO [dbo].[FuelAgregation] ([idParameter], [idAgregationType], [params], [start], [stop], [offFlag], [idAggregationValue])
+    SELECT @idParameter, [idAgregationType], @params, @start, NULL, 0, [idAggregationValue]
+      FROM [dbo].[FuelAgregation] WHERE [idFuelAgregation] = @idFuelAgregation;
+    UPDATE [dbo].[FuelAgregation] SET [stop] = @start WHERE [idFuelAgregation] = @idFuelAgregation;
+END
+GO

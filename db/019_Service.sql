@@ -8,7 +8,7 @@ CREATE TABLE [dbo].[FuelLevels] (
     [idFuelAgregation] INT NOT NULL,
     [start] DATETIME NOT NULL,
     [stop] DATETIME NOT NULL,
-    [average] FLOAT NOT NULL,
+    [average] REAL NOT NULL,
     [delta] FLOAT NOT NULL DEFAULT (0),
     [pointCnt] INT NOT NULL DEFAULT (0),
     [analized] BIT NOT NULL DEFAULT (0)
@@ -159,5 +159,64 @@ CREATE PROCEDURE [dbo].[removeEvents] @idEventCondition INT, @delFrom DATETIME
 AS
 BEGIN
     DELETE FROM [dbo].[Events] WHERE [idEventCondition] = @idEventCondition AND [start] >= @delFrom;
+END
+GO
+-- The fuel knowledge base (BaseFuelKnowledgeBase): a database of its own that the service module
+-- reaches with the all-bases licence's login. AlgParams keeps one fuel aggregation's settings of a
+-- vehicle of a client database (clientID: the database's name), its trade mark and model (this
+-- base's own rows) and the vehicle types it is tagged with (VehicleTags).
+CREATE DATABASE [FuelKnowledgeBase];
+GO
+USE [FuelKnowledgeBase];
+CREATE USER [torlafen] FOR LOGIN [torlafen];
+ALTER ROLE [db_owner] ADD MEMBER [torlafen];
+GO
+USE [FuelKnowledgeBase];
+CREATE TABLE [dbo].[TradeMark] ([idMark] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [name] NCHAR(50) NOT NULL);
+CREATE TABLE [dbo].[VehicleModels] ([idModel] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [idMark] INT NOT NULL, [name] NCHAR(50) NOT NULL);
+CREATE TABLE [dbo].[VehicleTypes] ([idVehicleType] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [name] NCHAR(50) NOT NULL);
+CREATE TABLE [dbo].[AlgParams] (
+    [idAlgParam] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [clientID] NCHAR(50) NOT NULL,
+    [vehicleName] NCHAR(50) NOT NULL,
+    [idMeasureObject] INT NOT NULL,
+    [idMark] INT NULL,
+    [idModel] INT NULL,
+    [prodYear] INT NULL,
+    [deviceType] INT NOT NULL,
+    [sensorType] INT NOT NULL,
+    [interval] INT NOT NULL,
+    [capacity] INT NOT NULL,
+    [compound] BIT NOT NULL DEFAULT (0),
+    [params] NVARCHAR(MAX) NOT NULL,
+    [description] NVARCHAR(512) NULL,
+    [saveTime] DATETIME NULL
+);
+CREATE TABLE [dbo].[VehicleTags] ([idAlgParam] INT NOT NULL, [idVehicleType] INT NOT NULL, PRIMARY KEY ([idAlgParam], [idVehicleType]));
+GO
+USE [FuelKnowledgeBase];
+GO
+CREATE PROCEDURE [dbo].[addTradeMark] @name NCHAR(50)
+AS
+BEGIN
+    INSERT INTO [dbo].[TradeMark] ([name]) VALUES (@name);
+    RETURN CAST(SCOPE_IDENTITY() AS INT);
+END
+GO
+USE [FuelKnowledgeBase];
+GO
+CREATE PROCEDURE [dbo].[addVehicleModel] @idMark INT, @name NCHAR(50)
+AS
+BEGIN
+    INSERT INTO [dbo].[VehicleModels] ([idMark], [name]) VALUES (@idMark, @name);
+    RETURN CAST(SCOPE_IDENTITY() AS INT);
+END
+GO
+USE [FuelKnowledgeBase];
+GO
+CREATE PROCEDURE [dbo].[addVehicleTag] @idAlgParam INT, @idVehicleType INT
+AS
+BEGIN
+    INSERT INTO [dbo].[VehicleTags] ([idAlgParam], [idVehicleType]) VALUES (@idAlgParam, @idVehicleType);
 END
 GO

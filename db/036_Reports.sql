@@ -38,24 +38,36 @@ CREATE TABLE [dbo].[DynamicStats] (
     [overSpeedTime] INT NULL,
     [overSpeedLen] FLOAT NULL,
     [overSpeedCnt] INT NULL,
-    [overSpeedAvg] FLOAT NULL,
+    [overSpeedAvg] REAL NULL,
     [overEngineTime] INT NULL,
     [overEngineCnt] INT NULL,
-    [overEngineAvg] FLOAT NULL,
+    [overEngineAvg] REAL NULL,
     [overEngineMax] INT NULL,
     [speedLimitTime] INT NULL,
     [speedLimitCnt] INT NULL,
-    [speedLimitAvg] FLOAT NULL,
+    [speedLimitAvg] REAL NULL,
     [speedLimitMax] INT NULL,
     [fiftySLCnt] INT NULL,
     [twentySLCnt] INT NULL,
     [accelCnt] INT NULL,
-    [accelSum] FLOAT NULL,
+    [accelSum] INT NULL,
     [decelCnt] INT NULL,
-    [decelSum] FLOAT NULL,
+    [decelSum] INT NULL,
     [decelerationCnt] INT NULL,
     [accelTurnCnt] INT NULL,
-    [accIntensitySum] FLOAT NULL
+    [accIntensitySum] INT NULL,
+    -- Speed excess over 20 and 50 km/h above the limit in and out of built-up areas (SPEED_PP, SPEED_D)
+    -- and the length over 120 and 160 km/h (ECO_WO, ECO_PO).
+    [noBuildArea20Cnt] INT NULL,
+    [buildArea20Cnt] INT NULL,
+    [noBuildArea20Len] FLOAT NULL,
+    [buildArea20Len] FLOAT NULL,
+    [noBuildArea50Cnt] INT NULL,
+    [buildArea50Cnt] INT NULL,
+    [noBuildArea50Len] FLOAT NULL,
+    [buildArea50Len] FLOAT NULL,
+    [overSpeedLen120] REAL NULL,
+    [overSpeedLen160] REAL NULL
 );
 -- Who graded which fuel change how (AcceptFuelChange); the grade itself is FuelChanges.accepted.
 CREATE TABLE [dbo].[FuelChangeGrades] (

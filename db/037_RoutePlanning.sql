@@ -56,7 +56,7 @@ CREATE TABLE [dbo].[RoutePlanners] (
     [name] NVARCHAR(50) NULL,
     [optimalLen] REAL NULL,
     [optimalTime] INT NULL,
-    [exportState] TINYINT NULL
+    [exportState] TINYINT NOT NULL DEFAULT (1)
 );
 GO
 CREATE TABLE [dbo].[RoutePlannersSchedule] (

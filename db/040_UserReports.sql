@@ -9,8 +9,8 @@ CREATE TABLE [dbo].[Events] (
     [idEventCondition] INT NOT NULL,
     [start] DATETIME NOT NULL,
     [stop] DATETIME NOT NULL,
-    [distance] FLOAT NULL,
-    [maxSpeed] INT NULL
+    [distance] REAL NULL,
+    [maxSpeed] REAL NULL
 );
 CREATE TABLE [dbo].[EventsLocation] (
     [idEvent] INT NOT NULL PRIMARY KEY,
@@ -33,6 +33,13 @@ CREATE TABLE [dbo].[EventsChanges] (
     [idAttribute] INT NULL,
     [intValue] INT NULL
 );
+-- Attributes users give events (JPJS: attribute 1, 0 a private trip, 1 a business one).
+CREATE TABLE [dbo].[EventAttributes] (
+    [idEvent] INT NOT NULL,
+    [idAttribute] INT NOT NULL,
+    [intValue] INT NULL,
+    PRIMARY KEY ([idEvent], [idAttribute])
+);
 CREATE TABLE [dbo].[ValuesGPS] (
     [idMeasureObject] INT NOT NULL,
     [time] DATETIME NOT NULL,
@@ -47,16 +54,22 @@ CREATE TABLE [dbo].[FuelChanges] (
     [idFuelLevelStart] INT NULL,
     [idFuelLevelStop] INT NULL,
     [accepted] TINYINT NOT NULL DEFAULT (1),
+    [algoritmVer] TINYINT NULL,
     [latitude] FLOAT NULL,
     [longitude] FLOAT NULL,
     [description] NVARCHAR(256) NULL
 );
 CREATE TABLE [dbo].[FuelChangeDesc] (
+    [idFuelChangeDesc] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [idFuelChange] INT NOT NULL,
     [start] DATETIME NOT NULL,
     [stop] DATETIME NOT NULL,
     [changeVal] FLOAT NOT NULL,
-    [best] BIT NOT NULL DEFAULT (1)
+    [valRate] REAL NULL,
+    [sdValRate] REAL NULL,
+    [accepted] TINYINT NULL,
+    [best] BIT NOT NULL DEFAULT (1),
+    [move] BIT NULL
 );
 -- Expenses booked for a vehicle; info holds the extra values (ExtraExpenseParams: Counter,
 -- FuelType, Full, InvoiceNumber, ExpenseInfo). idEType 1 is fuel.

@@ -79,7 +79,7 @@ namespace Torlafen.CardFiles {
         #region ILocalizable methods
 
         public void Localize() {
-            LocalisationHelper t = LC.Localizer;
+            TorlafenLocalizer t = LC.Localizer;
         }
         #endregion;
         #region IInitialize methods

@@ -98,6 +98,22 @@ namespace Torlafen.CardFiles
             set { mTabNr = value; }
         }
 
+        #region IFormPlugin Members
+
+        public FormInfo Info { get; set; }
+
+        public Icon FormIcon
+        {
+            get { return this.Icon; }
+        }
+
+        public Dictionary<EFormImage, Image> FormImages
+        {
+            get { return null; }
+        }
+
+        #endregion
+
         public void Localize()
         {
             if (LC.Localizer == null)
@@ -657,7 +673,7 @@ namespace Torlafen.CardFiles
             ApiPermissionsVisible = apiPermissionsVisible;
             BradeZaWebPermissionService = bradeZaWebPermissionService;
             LoginCanv.Init();
-            TreeViewUnits.Initialize(FilteredOrganizationUnitsTreeView.InitializeOption.AllNotArchive);
+            TreeViewUnits.Initialize(FilteredOrganizationUnitsTreeView.InitializeOption.CheckBoxesAutoCheckOff);
             LoginCanv.CBTreeUnits.RefreshTree();
             LoginCanv.ComboBoxRLevel.SelectedIndexChanged += OnSelectedItemChanged;
 

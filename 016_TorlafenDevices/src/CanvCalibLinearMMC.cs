@@ -9,7 +9,7 @@ using System.Xml;
 
 using Dundas.Charting.WinControl;
 
-using Torlafen.AgsService;
+using Label = System.Windows.Forms.Label;
 using Torlafen.DataTypes;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
@@ -148,7 +148,7 @@ namespace Torlafen.Devices
 
         // If the search reports an error, no measures are shown, but the stored points are still
         // listed below.
-        if (tmp.Error == FuelErrorType.NoError)
+        if (tmp.Error == CalibrationError.Ok)
           {
           mInfo.Measures.Clear();
           mInfo.Measures.AddRange(tmp.Measures);
@@ -844,7 +844,7 @@ namespace Torlafen.Devices
       if (!AutoLevelsChBox.Checked)
         mInfo.Levels.Clear();
 
-      if (mInfo.Error == FuelErrorType.NoError)
+      if (mInfo.Error == CalibrationError.Ok)
         {     
         FillGridFromMmc(mInfo.Levels);
 

@@ -95,7 +95,7 @@ namespace Torlafen.Devices
             DtStart.Value = dt;
             // If level search fails, the measurement line stays empty, but the stored calibration
             // points are still loaded.
-            if (info.Error == FuelCalibrationError.None)
+            if (info.Error == CalibrationError.Ok)
             {
                 mInfo.Measures.Clear();
                 mInfo.Measures.AddRange(info.Measures);
@@ -709,7 +709,7 @@ namespace Torlafen.Devices
             // line is left, and the grid ends up empty.
             if(AutoLevelsChBox.Checked == false)
                 mInfo.Levels.Clear();
-            if (mInfo.Error == FuelCalibrationError.None)
+            if (mInfo.Error == CalibrationError.Ok)
             {
                 FillGridFromMmc(mInfo.Levels);                                
                 ShowDataOnChart();

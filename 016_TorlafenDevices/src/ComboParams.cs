@@ -53,7 +53,7 @@ namespace Torlafen.Devices
             
             // When the read fails the list still gets the placeholder entry below, so the user can
             // always pick "brak".
-            if (baseMO.Read(idMO) == Torlafen.ReturnType.retOk)
+            if (baseMO.Read(idMO) == ReturnType.retOk)
             {
                 foreach (BaseParameter item in baseMO.ParamList)
                 {
@@ -73,7 +73,7 @@ namespace Torlafen.Devices
             Items.Clear();
             BaseMORead baseMO = new BaseMORead();
 
-            if (baseMO.Read(idMO) == Torlafen.ReturnType.retOk)
+            if (baseMO.Read(idMO) == ReturnType.retOk)
             {
                 foreach (BaseParameter item in baseMO.ParamList)
                 {
@@ -95,7 +95,7 @@ namespace Torlafen.Devices
         {
             Items.Clear();
             BaseMORead baseMO = new BaseMORead();
-            if (baseMO.Read(idMO) == Torlafen.ReturnType.retOk)
+            if (baseMO.Read(idMO) == ReturnType.retOk)
             {
                 foreach (BaseParameter item in baseMO.ParamList)
                 {

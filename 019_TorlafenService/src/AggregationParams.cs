@@ -23,7 +23,9 @@ namespace Torlafen.Service
 		Unknown,
 		Probe,
 		Swimmer,
-		CAN
+		CAN,
+		// The knowledge base search: no sensor filter (FGetFromFKB lists Unknown as "All").
+		All = Unknown
 	};
 
 }

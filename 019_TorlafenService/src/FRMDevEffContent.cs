@@ -642,9 +642,9 @@ namespace Torlafen.Service
                 //Check whether to skip efficient
                 if (data.Params.SkipEfficient && item.Efficient)continue;
 
-                // The first five characters of BaseName are dropped. A name shorter than five
-                // characters throws ArgumentOutOfRangeException.
-                ListViewItem lvi = MainTable.Items.Add(item.BaseName.Substring(5));//companyName
+                // The "Torlafen_" prefix of BaseName is dropped (the company's name). A shorter name
+                // throws ArgumentOutOfRangeException.
+                ListViewItem lvi = MainTable.Items.Add(item.BaseName.Substring("Torlafen_".Length));//companyName
                 lvi.SubItems.Add(item.SerialNR); //DeviceName
                 lvi.SubItems.Add(item.MOName); //vehicleName
 

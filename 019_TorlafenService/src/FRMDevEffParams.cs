@@ -60,7 +60,7 @@ namespace Torlafen.Service
             string curBase = AGS.LicenseKey.BaseName;
             if (curBase != "Torlafen_AllBases")
             {
-                CBoxCompany.Items.Add(curBase.Remove(0,5));
+                CBoxCompany.Items.Add(curBase.Remove(0,"Torlafen_".Length));
                 CBoxCompany.SelectedIndex = 0;
             }
             else
@@ -71,7 +71,7 @@ namespace Torlafen.Service
                 CBoxCompany.SelectedIndex = 0;
                 foreach (string s in AGS.SqlConnMgr.GetDatabaseList())
                 {
-                    CBoxCompany.Items.Add(s.Substring(5));
+                    CBoxCompany.Items.Add(s.Substring("Torlafen_".Length));
                 }
             }
         }
@@ -155,7 +155,7 @@ namespace Torlafen.Service
             if (ChbSelectActCompany.Checked)
             {
                 // Changing the selection raises SelectedIndexChanged, which reloads the vehicles.
-                CBoxCompany.SelectedItem = AGS.CurrentDBName.Substring(5);
+                CBoxCompany.SelectedItem = AGS.CurrentDBName.Substring("Torlafen_".Length);
                 CBoxCompany.Enabled = false;
             }
             else

@@ -257,7 +257,7 @@ namespace Torlafen.Service
 			}
 			Config.PutValue("/Main/Diagnostic/" + ViewModel.Name + "/SelectedFramesTypes", frmVal);
 
-			Config.Save();
+			Config.SaveConfig();
 		}
 		#endregion
 

@@ -342,10 +342,9 @@ namespace Torlafen.Service
 
 				DataRow dr = mPrintTable.NewRow();
 
-				// Drops the first five characters of BaseName. BaseName must be at least five
-				// characters long, or Substring throws and the whole print, preview or export
-				// fails.
-				dr["Company"] = ei.BaseName.Substring(5);
+				// Drops the "Torlafen_" prefix of BaseName. BaseName must be at least that long, or
+				// Substring throws and the whole print, preview or export fails.
+				dr["Company"] = ei.BaseName.Substring("Torlafen_".Length);
 				dr["Device"] = ei.SerialNR;
 				dr["Vehicle"] = ei.MOName;
 

@@ -129,6 +129,21 @@ namespace Torlafen.Service
 		}//AsString
 
 		/// <summary>
+		/// Values with one decimal joined by dashes, a missing one as "#": {21.5, null} gives "21.5-#".
+		/// </summary>
+		protected string AsString(double?[] data)
+		{
+			StringBuilder sb = new StringBuilder();
+			for (int i = 0; i < data.Length; ++i)
+			{
+				if (i > 0)
+					sb.Append("-");
+				sb.Append(data[i].HasValue ? data[i].Value.ToString("F1") : "#");
+			}
+			return sb.ToString();
+		}//AsString
+
+		/// <summary>
 		/// Values are written in hex with no padding: {255, null} gives "FF-#".
 		/// </summary>
 		protected string AsString(long?[] data)

@@ -1,7 +1,6 @@
 using System;
 using Torlafen.SharedObj;
 using System.Windows.Forms;
-using Torlafen.SharedObj.ITek;
 using Torlafen.SharedObj.Teltonica;
 
 namespace Torlafen.Service

@@ -21,7 +21,16 @@ namespace Torlafen.Reports {
 		PT_Null = Custom,
 		Day = FullDay,
 		pYesterday = FullDay,
+		// 019's device efficiency panel: the whole current day.
+		pToday = FullDay,
 		prMonth = FullMonth,
-		PT_Last_Month = FullMonth
+		PT_Last_Month = FullMonth,
+		// 040's EVNEREX2: the range exactly as its default dates give it (stepped by its own length).
+		Right = Custom,
+		// 040's SYLETEC_R1 panel: yesterday, last week and last month, the whole periods the range
+		// steps back to.
+		YesterdayShifted = FullDay,
+		LastWeekShifted = FullWeek,
+		LastMonthShifted = FullMonth
 	}
 }

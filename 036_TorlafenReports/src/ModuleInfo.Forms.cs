@@ -9,17 +9,7 @@ namespace Torlafen.Reports
             switch (uniqName)
             {
                 // Windows that do not build yet (see the kept-out list), to add here when they do:
-                //   RZZP_PO: RzzpPoParams/RzzpPoTable need BaseVehicleEx.IsVehicleAnElectricOne (016) and BrwsTableDs.SetDefaultSortColumn (015).
-                //   RZZIP_PO: RzzipPoParams and RzzipPoTable are not written yet.
-                //   ROK_OO: RokOoParams and RokOoTable are not written yet; RokOoDataSet names Event.Kind ids that stand nowhere.
-                //   ROK_SO: RokSoParams is not written yet; EMessages.FormWithParam stands nowhere.
-                //   ROK_SP: RokSpParams is not written yet; EAggregateValues.Stay (the stop aggregation) is unknown.
-                //   RZTZ_PO: RztzPoForm uses RztuPolItemRow of the RZTU_POL family, not written yet.
-                //   ECO_PO: EcoPoDataSet and EcoPoItemRow are not written yet.
-                //   SPEED_PP: SpeedPPDataSet, SpeedPPParams and SpeedTmp are not written yet.
-                //   ROK_POO: RokPooDataSet/Table/Params need AreaVisit, RokPooItem(Row), TypeComparer and CheckTreeMode members.
-                //   RMPK_PO: RmpkPoParams, RmpkPoParamsObj, RmpkPoItemRow and RoadCardDetails are not written yet.
-                //   Eco_Heavy: EcoHeavyRow and EcoHeavyParamsObj are not written yet.
+                //   RZZP_PO: RzzpPoParams needs BaseVehicleEx.IsVehicleAnElectricOne (016).
                 case "RSCP_KPR": form = new RscpKprForm(); break;
                 case "RZCP_PO": form = new RzcpPoForm(); break;
                 case "RZCP_PO_JO": form = new RzcpPoJoForm(); break;
@@ -39,6 +29,16 @@ namespace Torlafen.Reports
                 case "SAFE_WO": form = new SafeWoForm(); break;
                 case "ECO_WO": form = new EcoWoForm(); break;
                 case "RCO2_PO": form = new Rco2PoForm(); break;
+                case "ROK_OO": form = new RokOoForm(); break;
+                case "ROK_SO": form = new RokSoForm(); break;
+                case "ROK_SP": form = new RokSpForm(); break;
+                case "RZTZ_PO": form = new RztzPoForm(); break;
+                case "SPEED_PP": form = new SpeedPPForm(); break;
+                case "RMPK_PO": form = new RmpkPoForm(); break;
+                case "RZZIP_PO": form = new RzzipPoForm(); break;
+                case "ECO_PO": form = new EcoPoForm(); break;
+                case "ROK_POO": form = new RokPooForm(); break;
+                case "Eco_Heavy": form = new Eco_Heavy.EcoHeavyForm(); break;
             }
         }
     }

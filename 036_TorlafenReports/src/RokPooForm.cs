@@ -12,12 +12,9 @@ using Torlafen.DataTypes;
 using FentaTo;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
-using Torlafen.DB_Schema;
-using Torlafen.ServerTable.Lib;
 
 using Torlafen.Reports;
 
-using BradeZa.Area;
 using BradeZa.Vehicle;
 using BradeZa.VehicleEvent;
 using FentaTo.Log;
@@ -25,7 +22,6 @@ using FentaTo.Log;
 using BradeZa;
 
 using Torlafen.ResData.Properties;
-using Torlafen.Kernel.Report.Lib;
 
 namespace Torlafen.Reports
 {

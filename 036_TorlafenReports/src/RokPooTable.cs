@@ -6,6 +6,7 @@ using Torlafen.CommonComp;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
 using Torlafen.Plugins;
+using Torlafen.Utils;
 
 namespace Torlafen.Reports
 {

@@ -75,7 +75,7 @@ namespace Torlafen.RoutePlanning
             {
                 this.FormMessage.Invoke(this,
                     new FormMessageArgs(idMO, EFormMessageType.DoFormParams, Info.IdForm,
-                        FormMessageArgs.GetId((ushort)FormA.CardCars, (ushort)formCarsCard.IdForm),
+                        FormMessageArgs.GetId((ushort)Ids.FPlanerGroup, (ushort)formCarsCard.IdForm),
                         FilterCar));
             }
         }
@@ -721,8 +721,8 @@ namespace Torlafen.RoutePlanning
                         return;
                     }
                     this.FormMessage.Invoke(this,
-                        new FormMessageArgs((int)WindowsForms.Map, EFormMessageType.DoFormParams, Info.IdForm,
-                            FormMessageArgs.GetId((ushort)FormA.Map, (ushort)WindowsFormsMap.SelectLayer),
+                        new FormMessageArgs(2, EFormMessageType.DoFormParams, Info.IdForm,
+                            FormMessageArgs.GetId((ushort)ERegisteredModules.modRoutePlanning, (ushort)ERegisteredForms.FormRoutePlannerMap),
                             plan.LayersLst));
                 }
             }

@@ -347,7 +347,7 @@ namespace Torlafen.RoutePlanning
          if (this.FormMessage != null)
          {
             FormMessageArgs fma = new FormMessageArgs(-1, EFormMessageType.SelectRecordOnForm,
-                               Info.IdForm, FormMessageArgs.GetId(CardFilesMng.EntrySource, (ushort)fi.IdForm), ba);
+                               Info.IdForm, FormMessageArgs.GetId((ushort)Ids.ClientAreasMap, (ushort)fi.IdForm), ba);
 
             this.FormMessage(this, fma);
 

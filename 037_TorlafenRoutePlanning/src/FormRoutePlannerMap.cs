@@ -170,6 +170,23 @@ namespace Torlafen.RoutePlanning
             return true;
         }
 
+        /// <summary>
+        /// What the other windows send here: a route of the RRT_PO report (RrtPoMapData, its plan
+        /// drawn) or the layers of a planner's route or points (LayersList, shown as they are).
+        /// </summary>
+        public override void FormMessageProc(Form sender, FormMessageArgs args)
+        {
+            // The sender is told when an area is shown or hidden on the layer panel.
+            if (sender != null) mSenderName = sender.Name;
+            RrtPoMapData sel = args.Params as RrtPoMapData;
+            if (sel != null)
+            {
+                LoadPlan(sel);
+                return;
+            }
+            ShowAreas(args.Params as LayersList);
+        }
+
         private void mLayerPanel_OnVisibleArea(object data)
         {
             FormInfo fi = AGS.GetFormByName(mSenderName);

@@ -289,7 +289,8 @@ namespace Torlafen.Status
                     sql.BeginTransaction();
                     sql.InitQuery();
                     sql.AppendFormat("exec modMOGroup {0}, @name, {1}, {2}, {3}, {4}", group.IdGroup, group.ColorBack.ToArgb(), group.ColorText.ToArgb(), group.IconIndex, group.CheckedInForms);
-                    sql.AddParameter("@name", SqlDbType.VarChar, group.Name);
+                    // A prepared text command needs the size of a variable-length parameter.
+                    sql.AddParameter("@name", SqlDbType.VarChar, SqlStmt.LongNameLen, group.Name);
                     sql.PrepareQuery();
                     sql.ExecuteNonQuery();
                     sql.Reset();

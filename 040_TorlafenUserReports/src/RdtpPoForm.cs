@@ -8,6 +8,7 @@ using Torlafen.LangTools;
 using Torlafen.Utils;
 
 using Torlafen.Kernel;
+using Torlafen.Kernel.CommonClasses.ReportParameters.ParamsObj;
 using Torlafen.Reports;
 
 using Torlafen.Plugins;
@@ -39,7 +40,7 @@ namespace Torlafen.UserReports {
     }
 
     void BItemAutoGen_Click(object sender, EventArgs e) {
-      var prms = ParamPanel.Parameters as ReportParameters.ParamsObj.RdtpPoParamsObj;
+      var prms = ParamPanel.Parameters as RdtpPoParamsObj;
       // Only RdtpPo parameters can be scheduled; with any other parameter panel the click does
       // nothing.
       if (prms == null) 
@@ -142,7 +143,7 @@ namespace Torlafen.UserReports {
     #endregion
 
     protected override RepViewHeader FillActiveRepHead(ReportElements repData) {
-      ReportParameters.ParamsObj.ParamsObj prms = repData.DataSet.Parameters;
+      IReportParameters prms = repData.DataSet.Parameters;
       var tbl = repData.TableView as RdtpPoTable;
       RepViewHeader hdr = null;
       if (tbl != null) {

@@ -52,6 +52,8 @@ namespace DevComponents.DotNetBar
         }
         public bool AutoCheckOnClick { get; set; }
         public bool AutoExpandOnClick { get; set; }
+        /// <summary>Pixels between the image and the text.</summary>
+        public int ImageTextSpacing { get; set; }
         public eButtonColor ColorTable { get; set; }
         public string CustomColorName { get; set; }
         public RoundRectangleShapeDescriptor Shape { get; set; }
@@ -87,7 +89,8 @@ namespace DevComponents.DotNetBar
             FillGradient(e.Graphics, bottom, s.BottomBackground);
             ControlPaint.DrawBorder(e.Graphics, r, s.OuterBorder.Start, ButtonBorderStyle.Solid);
             if (Image != null) e.Graphics.DrawImage(Image, 3, (r.Height - Image.Height) / 2);
-            TextRenderer.DrawText(e.Graphics, Text, Font, r, s.Text, TextFormatFlags.VerticalCenter |
+            int textLeft = Image == null ? 0 : 3 + Image.Width + ImageTextSpacing;
+            TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(textLeft, 0, Math.Max(0, r.Width - textLeft), r.Height), s.Text, TextFormatFlags.VerticalCenter |
                 (TextAlignment == eButtonTextAlignment.Left ? TextFormatFlags.Left : TextAlignment == eButtonTextAlignment.Right ? TextFormatFlags.Right : TextFormatFlags.HorizontalCenter));
         }
         private static void FillGradient(Graphics g, Rectangle r, LinearGradientColorTable c)

@@ -297,6 +297,9 @@ namespace Dundas.Charting.WinControl
         }
     }
 
+    /// <summary>Arguments of a cursor moving event (the calibration canvases' handlers take them).</summary>
+    public class CursorEventArgs : EventArgs { }
+
     public class ChartArea : INamedElement
     {
         internal Chart Chart;

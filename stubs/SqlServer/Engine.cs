@@ -268,6 +268,9 @@ namespace SqlServerStandIn
         readonly Catalog mCatalog;
         SqliteConnection mConn;
         public string Database;
+        /// <summary>The database of the procedure whose body runs when it is not Database (a
+        /// three-part name [db].[dbo].proc): its dbo. names are that database's.</summary>
+        public string ProcDb;
         bool mInTran;
         readonly Dictionary<int, Prepared> mPrepared = new Dictionary<int, Prepared>();
         int mNextHandle = 1;
@@ -422,7 +425,7 @@ namespace SqlServerStandIn
                 {
                     var args = ps.Select(p => new KeyValuePair<string, object>(p.Name, p.Value)).ToList();
                     Vars outs;
-                    status = RunProc(Translator.ProcName(name), args, w, out outs);
+                    status = RunProc(name, args, w, out outs);
                     w.ReturnStatus(status);
                     for (int i = 0; i < ps.Count; i++)
                         if ((ps[i].Status & 1) != 0)
@@ -528,11 +531,11 @@ namespace SqlServerStandIn
 
         // ---------------------------------------------------------------- procedures
 
-        Proc FindProc(string name)
+        Proc FindProc(string name, string db = null)
         {
             using (var cmd = mConn.CreateCommand())
             {
-                cmd.CommandText = "SELECT name, params, body FROM main.__procs WHERE name = @n";
+                cmd.CommandText = "SELECT name, params, body FROM " + (db == null ? "main" : "[" + db + "]") + ".__procs WHERE name = @n";
                 cmd.Parameters.AddWithValue("@n", name);
                 using (var rd = cmd.ExecuteReader())
                 {
@@ -563,7 +566,9 @@ namespace SqlServerStandIn
         /// <summary>Runs a stored procedure: arguments by name or by position, then the body in order.</summary>
         int RunProc(string name, List<KeyValuePair<string, object>> args, TokenWriter w, out Vars outs)
         {
-            Proc p = FindProc(name);
+            string db = ProcDatabase(name);
+            name = Translator.ProcName(name);
+            Proc p = FindProc(name, db);
             var vars = new Vars();
             for (int i = 0; i < args.Count; i++)
             {
@@ -585,9 +590,22 @@ namespace SqlServerStandIn
                     vars[pp.Name] = pp.Default == null ? null : Eval(pp.Default, vars);
                 }
             int status;
-            RunScript(p.Body, vars, w, 0xFF, out status);
+            string oldDb = ProcDb;
+            if (db != null) ProcDb = db;
+            try { RunScript(p.Body, vars, w, 0xFF, out status); }
+            finally { ProcDb = oldDb; }
             outs = vars;
             return status;
+        }
+
+        /// <summary>The database a three-part procedure name names, when it is another than the
+        /// current one (null otherwise).</summary>
+        string ProcDatabase(string name)
+        {
+            var parts = name.Split('.');
+            if (parts.Length < 3) return null;
+            string db = mCatalog.Canonical(parts[parts.Length - 3].Trim().Trim('[', ']', '"'));
+            return db == null || string.Equals(db, Database, StringComparison.OrdinalIgnoreCase) ? null : db;
         }
     }
 }

@@ -212,7 +212,8 @@ namespace SqlServerStandIn
             var nameToks = new List<Tok>();
             while (k < words.Count && (words[k].Kind == TokKind.Word || words[k].Kind == TokKind.Ident || words[k].Text == "."))
                 nameToks.Add(words[k++]);
-            string name = Translator.ProcName(string.Concat(nameToks.Select(t => t.Text)));
+            string fullName = string.Concat(nameToks.Select(t => t.Text));
+            string name = Translator.ProcName(fullName);
             var args = new List<KeyValuePair<string, object>>();
             var outMap = new List<KeyValuePair<int, string>>();
             if (k < words.Count)
@@ -227,9 +228,9 @@ namespace SqlServerStandIn
                     args.Add(new KeyValuePair<string, object>(pname, v));
                     if (isOut && p.Count == 1 && p[0].Kind == TokKind.Var) outMap.Add(new KeyValuePair<int, string>(args.Count - 1, p[0].Text));
                 }
-            Proc proc = FindProc(name);
+            Proc proc = FindProc(name, ProcDatabase(fullName));
             Vars outs;
-            int st = RunProc(name, args, w, out outs);
+            int st = RunProc(fullName, args, w, out outs);
             foreach (var o in outMap)
                 vars[o.Value] = outs[args[o.Key].Key ?? proc.Params[o.Key].Name];
             if (retVar != null) vars[retVar] = (long)st;

@@ -399,7 +399,7 @@ namespace SqlServerStandIn
                 if (string.Equals(db, engine.Database, StringComparison.OrdinalIgnoreCase)) return Q(obj) + rest;
                 return Q(db) + "." + Q(obj) + rest;
             }
-            if (parts[0].Equals("dbo", StringComparison.OrdinalIgnoreCase)) return Q(parts[1]);
+            if (parts[0].Equals("dbo", StringComparison.OrdinalIgnoreCase)) return (engine.ProcDb != null ? Q(engine.ProcDb) + "." : "") + Q(parts[1]);
             if (parts[0].Equals("sys", StringComparison.OrdinalIgnoreCase)) return (isMaster ? "" : "[master].") + Q("sys_" + parts[1]);
             return Q(parts[0]) + "." + Q(parts[1]);
         }

@@ -171,7 +171,7 @@ namespace Torlafen.CardFiles.Solrinia
             }
             catch (Exception e)
             {
-                FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Низкая, e);
+                FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.Error"] + e.Message, LC.Localizer["Messages.Error"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return null;
             }
@@ -277,7 +277,7 @@ namespace Torlafen.CardFiles.Solrinia
             }
             catch (Exception e)
             {
-                FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Низкая, e);
+                FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.Error"] + e.Message, LC.Localizer["Messages.Error"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return null;
             }
@@ -466,7 +466,7 @@ namespace Torlafen.CardFiles.Solrinia
             }
             catch (Exception e)
             {
-                FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Низкая, e);
+                FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.Error"] + e.Message, LC.Localizer["Messages.Error"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return false;
             }
@@ -502,7 +502,7 @@ namespace Torlafen.CardFiles.Solrinia
             }
             catch (Exception e)
             {
-                FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Низкая, e);
+                FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.Error"] + e.Message, LC.Localizer["Messages.Error"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return null;
             }

@@ -301,6 +301,8 @@ namespace Torlafen.TrackAreas
             
            
             MapCtrl1 = mContent.MapCtrl1;
+            // The tree draws the checked areas on this map (RefreshAreasView).
+            AreasTree.MapControl = MapCtrl1;
             MapCtrl1.OnMapMouseMove += new LonLatDelegate(ShowLonLat);
             MapCtrl1.OnMapEditorAcceptPts += new AreaEditorDelegate(ShowDetAreaForm);
             MapCtrl1.OnMapEndEditMode += new EndEditModeDelegate(EndEditorMode);

@@ -105,7 +105,9 @@ namespace Torlafen.TrackAreas
 			}
 			else if (formInfo.UniqName == "FWizArea")
 			{
-				FWizArea form = new FWizArea(new MapCtrl());
+				MapCtrl map = new MapCtrl();
+				map.SetMapSource(Torlafen.Maps.MInf.ModInfo.GetMapDataSource());
+				FWizArea form = new FWizArea(map);
 				form.Info = formInfo;
 				result = form;
 			}

@@ -557,7 +557,7 @@ namespace Torlafen.RoutePlanning.Lorranex
                         TorlafenMessageBox.Show(LC.Localizer["Common.NoPrivilages"], LC.Localizer["Messages.Error"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
                         return;
                     }
-					FormMessage(this, new FormMessageArgs(2, EFormMessageType.ExecForm, Info.IdForm, FormMessageArgs.GetId((ushort)FormGroup.MapWindow, (ushort)MapMessages.InsertLayers), Plan.LayersLst));
+					FormMessage(this, new FormMessageArgs(2, EFormMessageType.ExecForm, Info.IdForm, FormMessageArgs.GetId((ushort)ERegisteredModules.modRoutePlanning, (ushort)ERegisteredForms.FormRoutePlannerMap), Plan.LayersLst));
                 }
 			}
         }

@@ -531,7 +531,7 @@ namespace Torlafen.RoutePlanning.Lorranex
 				return;
 			}
 			if (FormMessage != null)
-				FormMessage(this, new FormMessageArgs(idVehicle, EFormMessageType.ID, Info.IdForm, FormMessageArgs.GetId((ushort)FormItemInfo.Cards, (ushort)info.IdForm), args));
+				FormMessage(this, new FormMessageArgs(idVehicle, EFormMessageType.ID, Info.IdForm, FormMessageArgs.GetId((ushort)Ids.FPlanerGroup, (ushort)info.IdForm), args));
 		}
 
 		#region Zdarzenia wywołane na liście dokumentów

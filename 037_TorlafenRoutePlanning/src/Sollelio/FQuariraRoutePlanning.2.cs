@@ -129,8 +129,8 @@ namespace Torlafen.RoutePlanning.Sollelio
 					point.DocsList.Remove(dDoc);
 					// A document in the RealOtvazka state keeps that state when it leaves the
 					// route; any other document goes back to NeOtvazhen.
-					if (dDoc.IdSendState.Value != (int)EDataSendState.RealOtvazka)
-						dDoc.IdSendState = (SqlInt32)(int)EDataSendState.NeOtvazhen;
+					if (dDoc.IdSendState.Value != (int)DataTypes.DeliveryDocSendStates.RealOtvazka)
+						dDoc.IdSendState = (SqlInt32)(int)DataTypes.DeliveryDocSendStates.NeOtvazhen;
 					mRemoved.Add(dDoc);
 					// The document reappears in the table only when its state matches the state
 					// filter chosen in the combo box, otherwise it just leaves the route.
@@ -156,8 +156,8 @@ namespace Torlafen.RoutePlanning.Sollelio
 					foreach (BaseDelivDoc dDoc in point.DocsList)
 					{
 						mRemoved.Add(dDoc);
-						if (dDoc.IdSendState.Value != (int)EDataSendState.RealOtvazka)
-							dDoc.IdSendState = (SqlInt32)(int)EDataSendState.NeOtvazhen;
+						if (dDoc.IdSendState.Value != (int)DataTypes.DeliveryDocSendStates.RealOtvazka)
+							dDoc.IdSendState = (SqlInt32)(int)DataTypes.DeliveryDocSendStates.NeOtvazhen;
 						if (dDoc.IdSendState.Value == (int)ddSendState.State)
 							AddDocument(dDoc);
 						mCurrentDocs.Remove(dDoc.IdDeliveryDocument.Value);
@@ -506,7 +506,7 @@ namespace Torlafen.RoutePlanning.Sollelio
 					}
 					else
 					FormMessage(this, new FormMessageArgs(2, EFormMessageType.ShowForm, Info.IdForm,
-						FormMessageArgs.GetId((ushort)TorlafenPluginGroups.Maps, (ushort)TorlafenPluginNames.FRouteMap), blRoute.LayersLst));
+						FormMessageArgs.GetId((ushort)ERegisteredModules.modRoutePlanning, (ushort)RoutePlanning.ERegisteredForms.FormRoutePlannerMap), blRoute.LayersLst));
 				}
 			}
 		}

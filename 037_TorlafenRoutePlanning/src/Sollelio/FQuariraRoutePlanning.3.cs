@@ -100,7 +100,7 @@ namespace Torlafen.RoutePlanning.Sollelio
 				}
 				else
 					FormMessage(this, new FormMessageArgs(0,
-						EFormMessageType.SynchrOldObjectReuse, Info.IdForm, FormMessageArgs.GetId(WellKnownFormMessageGroups.FormRoutePlanner, (ushort)FormMessageSender.ClientAreaCardFile), ls));
+						EFormMessageType.SynchrOldObjectReuse, Info.IdForm, FormMessageArgs.GetId((ushort)ERegisteredModules.modRoutePlanning, (ushort)ERegisteredForms.FormRoutePlannerMap), ls));
 			}
 		}
 
@@ -153,7 +153,7 @@ namespace Torlafen.RoutePlanning.Sollelio
 				}
 				else
 					FormMessage(this, new FormMessageArgs(0,
-						EFormMessageType.SynchrOldObjectReuse, Info.IdForm, FormMessageArgs.GetId(WellKnownFormMessageGroups.FormRoutePlanner, (ushort)FormMessageSender.ClientAreaCardFile), ls));
+						EFormMessageType.SynchrOldObjectReuse, Info.IdForm, FormMessageArgs.GetId((ushort)ERegisteredModules.modRoutePlanning, (ushort)ERegisteredForms.FormRoutePlannerMap), ls));
 			}
 		}
 

@@ -488,7 +488,7 @@ namespace Torlafen.RoutePlanning.Sollelio
 				{
 					FormMessage(this, new FormMessageArgs(0, EFormMessageType.BubbleMessage, this.Info.IdForm, id, 0));
 				}
-				AGS.RiseRefreshEvent(ERefreshReason.DocStateChanged);
+				AGS.RiseRefreshEvent(ERefreshReason.DocStateChanged, null);
 
 			}
 		}

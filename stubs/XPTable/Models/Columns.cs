@@ -41,7 +41,8 @@ namespace XPTable.Models
 	{
 		readonly ColumnModel owner;
 		internal ColumnCollection(ColumnModel owner) { this.owner = owner; }
-		public Column this[int index] { get { return (Column)List[index]; } }
+		/// <summary>The column at index, or null when there is none (callers test for null).</summary>
+		public Column this[int index] { get { return index < 0 || index >= List.Count ? null : (Column)List[index]; } }
 		public int Add(Column column) { return List.Add(column); }
 		public void AddRange(Column[] columns) { foreach (Column c in columns) Add(c); }
 		public void Insert(int index, Column column) { List.Insert(index, column); }

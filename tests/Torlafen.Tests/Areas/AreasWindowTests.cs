@@ -21,9 +21,6 @@ namespace Torlafen.Tests.Areas
     /// <summary>
     /// The areas window (FormClientAreasMap) from the module's FormFactory, as MainForm.RunFromFormInfo
     /// opens it.
-    /// Parked (.pending): the map control (021) sets a transparent BackColor on its zoom slider,
-    /// which the DevComponents stand-in's Slider (a TrackBar) refuses under Mono; it passes once
-    /// the stand-in's Slider allows it (SetStyle(ControlStyles.SupportsTransparentBackColor, true)).
     /// </summary>
     public class AreasWindowTests : IClassFixture<SqlServerFixture>, IDisposable
     {

@@ -18,7 +18,8 @@ namespace Torlafen.Tests.CardFiles
     /// The card files' workers against the SQL stand-in loaded with db/: workers made, archived and
     /// restored by the procedures the worker card calls, then exported with the columns chosen.
     /// </summary>
-    public class CardFilesDbTests : IClassFixture<SqlServerFixture>, IDisposable
+    [Collection("SqlServer")]
+    public class CardFilesDbTests : IDisposable
     {
         readonly SqlServerFixture mSql;
         readonly string mFile = Path.GetTempFileName();
@@ -93,6 +94,8 @@ namespace Torlafen.Tests.CardFiles
                 // Each change is logged for the workers cache (42): add, archive, restore, delete.
                 Assert.Equal(3, Convert.ToInt32(new SqlCommand("SELECT COUNT(*) FROM Logs WHERE idTable = 42 AND idRec = " + zielinski, c).ExecuteScalar()));
                 Assert.Equal(3, Convert.ToInt32(new SqlCommand("SELECT MAX(operation) FROM Logs WHERE idTable = 42 AND idRec = " + nowak, c).ExecuteScalar()));
+                // The workers cache reads every worker's acronym, which these two were made without.
+                Exec(c, "delWorker", zielinski);
             }
         }
 
@@ -104,17 +107,17 @@ namespace Torlafen.Tests.CardFiles
             {
                 Assert.True(f.InitContent());
                 var table = (Table)typeof(FUsers).GetField("UsersList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
-                Row admin = table.TableModel.Rows.Cast<Row>().Single();
+                // Other tests of the shared database may have added users: the admin is found by his login.
+                Row admin = table.TableModel.Rows.Cast<Row>().Single(r => r.Cells[1].Text == "torlafen");
                 Assert.Equal(new[] { "Admin Torlafen", "torlafen", "Analyze" }, admin.Cells.Cast<Cell>().Take(3).Select(c => c.Text).ToArray());
                 Assert.Equal("Torlafen", admin.Cells[4].Text);
-                Assert.Equal(1, f.ObjectCount);
+                Assert.Equal(table.TableModel.Rows.Count, f.ObjectCount);
             }
 
             Assert.True(new EksportUsers().SaveToFile(new int[0], mFile, ';', new List<int>()));
             string[] lines = File.ReadAllLines(mFile, Encoding.Unicode);
             Assert.Equal("Imię i nazwisko;Login;Poziom uprawnień;Uprawnienia podstawowe;Jednostki organizacyjne", lines[0]);
-            Assert.StartsWith("Admin Torlafen;torlafen;Analyze;", lines[1]);
-            Assert.EndsWith(";Torlafen;", lines[1]);
+            Assert.Contains(lines.Skip(1), l => l.StartsWith("Admin Torlafen;torlafen;Analyze;") && l.EndsWith(";Torlafen;"));
         }
     }
 }

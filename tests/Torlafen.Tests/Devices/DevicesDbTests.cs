@@ -8,6 +8,7 @@ using Torlafen.DBTools;
 using Torlafen.Devices;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
+using Torlafen.Plugins;
 using Torlafen.Tests.Kernel;
 using Torlafen.Tests.SqlServer;
 using Xunit;
@@ -172,8 +173,12 @@ namespace Torlafen.Tests.Devices
         {
             Scalar("INSERT INTO MMCProcessInfo (fileName, fileSize, senderLogin, processingProgress, status) VALUES ('ok.mmc', 4224, 'serwis', 50, 2); SELECT 1");
             Scalar("INSERT INTO MMCProcessInfo (fileName, fileSize, senderLogin, processingProgress, status) VALUES ('fail.mmc', 4224, 'serwis', 10, 3); SELECT 1");
-            using (var f = new FMMCStatus())
+            // Opened as the client opens a module's window (MainForm.RunFromFormInfo).
+            FormInfo info = MInf.ModInfo.Forms.Find(i => i.UniqName == "FMMCStatus");
+            bool isNew;
+            using (var f = (FMMCStatus)MInf.ModInfo.FormFactory(info, out isNew))
             {
+                Assert.True(isNew);
                 Func<string, object> field = n => typeof(FMMCStatus).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
                 f.Show();
                 Application.DoEvents();
@@ -189,6 +194,59 @@ namespace Torlafen.Tests.Devices
                 Assert.Equal("fail.mmc", list.Items[0].Text);
                 f.Close();
             }
+            Assert.False(MInf.ModInfo.FormIsCreated(info));
+        }
+
+        [Fact]
+        public void CompoundSensorIsAddedWithItsLinksAndDeleted()
+        {
+            int id = AddDevice("351000000000078");
+            var dev = new BaseDevicesRead();
+            dev.Read(id);
+            var sensor = new BaseSensorSave
+            {
+                PlaceName = "Tanks",
+                TypeGlobalID = (int)SensorTypes.Fuel,
+                ConnInfo = "<connInfo/>",
+                Params = "<sensor><params/></sensor>",
+                Calibration = "<calibration/>"
+            };
+            sensor.CompoundSensors.Add(dev.SensorsList[0]);
+            int idSensor = sensor.Save(id);
+            Assert.NotEqual(SqlStmt.NullInt, idSensor);
+            Assert.Equal(dev.SensorsList[0].IdSensor.Value, Scalar("SELECT idPrimarySensors FROM CompoundSensors WHERE idSensor = " + idSensor));
+            Assert.Equal(id, Scalar("SELECT idDevice FROM SensorDeviceR WHERE idSensor = " + idSensor));
+
+            Assert.True(BaseSensor.DelSensor(idSensor));
+            Assert.Equal(0, Scalar("SELECT COUNT(*) FROM Sensors WHERE idSensor = " + idSensor));
+            Assert.Equal(0, Scalar("SELECT COUNT(*) FROM CompoundSensors WHERE idSensor = " + idSensor));
+            var after = new BaseDevicesRead();
+            after.Read(id);
+            Assert.Single(after.SensorsList);
+        }
+
+        [Fact]
+        public void ParameterIsConnectedToTheSensorEditedArchivedAndDeleted()
+        {
+            int id = AddDevice("351000000000086");
+            var dev = new BaseDevicesRead();
+            dev.Read(id);
+            BaseSensor sensor = dev.SensorsList[0];
+            Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Fuel', 1, 1); SELECT 1");
+            int idParam = Scalar("SELECT MAX(idParameter) FROM Parameters");
+
+            Assert.True(BaseParameter.ModSensorConnectParam(sensor.IdSensor, idParam));
+            Assert.True(BaseParameter.ModParam(idParam, 2, System.Data.SqlTypes.SqlInt32.Null, "Tank level"));
+            Assert.True(sensor.LoadLinkedParameters());
+            Assert.Equal("Tank level", Assert.Single(sensor.ParamList).ParamName);
+
+            Assert.True(BaseParameter.ModParamArch(idParam, 1));
+            var again = new BaseSensor { IdSensor = sensor.IdSensor };
+            Assert.True(again.LoadLinkedParameters());
+            Assert.Empty(again.ParamList);
+
+            Assert.True(BaseParameter.DelParam(idParam));
+            Assert.Equal(0, Scalar("SELECT COUNT(*) FROM Parameters WHERE idParameter = " + idParam));
         }
 
         [Fact]

@@ -24,12 +24,9 @@ namespace Torlafen.Tests.Maps
     /// The reports map (FormReportsMap from the maps module's FormFactory) drawing what a report
     /// sends it (FormMessageProc with a ContextMessage), with the GPS rows in the SQL stand-in and
     /// the map service connected behind the licence check to the MapCenter stand-in.
-    /// Parked (.pending): the map control (021) sets a transparent BackColor on its zoom slider,
-    /// which the DevComponents stand-in's Slider (a TrackBar) refuses under Mono; it passes once
-    /// the stand-in's Slider allows it (SetStyle(ControlStyles.SupportsTransparentBackColor, true)).
     /// </summary>
     [Collection("MapCenter")]
-    public class ReportsMapTests : IClassFixture<SqlServerFixture>, IDisposable
+    public partial class ReportsMapTests : IClassFixture<SqlServerFixture>, IDisposable
     {
         readonly SqlServerFixture mSql;
         readonly Configuration mConfig = AGS.Config;
@@ -54,6 +51,16 @@ namespace Torlafen.Tests.Maps
             AGS.Config.Maps.GetType().GetMethod("LoadLocalValues").Invoke(AGS.Config.Maps, null);
             mServer = new MapCenterServer(port);
             mServer.Start();
+            ConnectMaps();
+        }
+
+        /// <summary>
+        /// The maps module connected as FormConnect leaves it, behind the licence check. Kept out of
+        /// the constructor: Mono runs MInf's static initializer (which reads the localizer) when it
+        /// compiles the method that names MInf, so that method must start after the localizer is set.
+        /// </summary>
+        static void ConnectMaps()
+        {
             MInf.ModInfo.InitModule();
             // FormConnect's ConfigureMapService is refused with the placeholder key (see
             // MapsModuleTests); the map then runs from behind that check.

@@ -120,10 +120,57 @@ namespace Torlafen.Tests.Reports
             }
         }
 
+        /// <summary>ECO_PO: a vehicle's routes of a day summed with their eco statistics, rated as ECO_WO rates workers.</summary>
+        [Fact]
+        public void EcoDrivingOfVehiclesSumsTheRoutesOfEachDay()
+        {
+            int mo = Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('KR 3601', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            Scalar("INSERT INTO MOVehicles (idMeasureObject, globalID, registrationNr) VALUES (" + mo + ", N'G-3601', N'KR 3601'); SELECT 1");
+            int param = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('GPS', 1, " + mo + "); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int cond = Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter, start) VALUES (1, " + param + ", '2033-01-01'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            // Two routes of 40 and 20 km in one hour each; 6 km of them over 120 km/h.
+            foreach (string[] r in new[] { new[] { "08:00", "09:00", "40", "4" }, new[] { "12:00", "13:00", "20", "2" } })
+            {
+                int ev = Scalar("INSERT INTO Events (idMeasureObject, idEventCondition, start, stop, distance, maxSpeed) VALUES (" + mo + ", " + cond +
+                    ", '2033-06-01 " + r[0] + "', '2033-06-01 " + r[1] + "', " + r[2] + ", 130); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+                Scalar("INSERT INTO DynamicStats (idEvent, accelSum, accelCnt, decelSum, decelCnt, accIntensitySum, overSpeedLen120) VALUES (" + ev +
+                    ", 300, 50, 450, 50, 120000, " + r[3] + "); SELECT 1");
+            }
+
+            FBaseDockReport form = Open("ECO_PO");
+            try
+            {
+                form.ActRepData.DataSet.Parameters = new EcoPoParamsObj
+                {
+                    DateStart = new DateTime(2033, 6, 1, 0, 0, 0, DateTimeKind.Utc),
+                    DateStop = new DateTime(2033, 6, 2, 0, 0, 0, DateTimeKind.Utc),
+                    MOList = new System.Collections.Generic.List<int> { mo },
+                    SummaryRep = false,
+                    DailyRep = true
+                };
+                Assert.True(form.ReadData());
+                Assert.True(form.Recalculate());
+
+                DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().ToArray();
+                DataRow day = rows.Single(r => (int)r["RowType"] == (int)ERowType.Data);
+                Assert.Equal(60.0, (double)day["RoutesLen"], 6);
+                Assert.Equal(2, day["RoutesCount"]);
+                Assert.Equal(30.0, (double)day["AvgSpeed"], 6);
+                // 6 km of 60 over 120 km/h: 10 km per 100 km.
+                Assert.Equal(10.0, (double)day["SpeedExceedingLen100"], 6);
+                Assert.Equal("KR 3601", rows.Single(r => (int)r["RowType"] == (int)ERowType.Car)["RowName"]);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         [Fact]
         public void EveryBuiltReportWindowOpensFromTheModuleAndAnUnknownNameGivesNone()
         {
-            string[] built = { "RSCP_KPO", "RSCP_KPR", "RSLT_PO", "RSLU_PO", "RZCP_PO", "RZCP_PR", "RECP_PO", "RDP_PR", "RZMP_PR", "RZMP_PO", "RCPP_PO", "FUELALL_POL", "RTR_PR", "LPG_POL", "LPG_FL", "SAFE_WO", "ECO_WO", "RCO2_PO" };
+            string[] built = { "RSCP_KPO", "RSCP_KPR", "RSLT_PO", "RSLU_PO", "RZCP_PO", "RZCP_PR", "RECP_PO", "RDP_PR", "RZMP_PR", "RZMP_PO", "RCPP_PO", "FUELALL_POL", "RTR_PR", "LPG_POL", "LPG_FL", "SAFE_WO", "ECO_WO", "RCO2_PO",
+                "ROK_OO", "ROK_SO", "ROK_SP", "RZTZ_PO", "SPEED_PP", "RMPK_PO", "RZZIP_PO", "Eco_Heavy", "ECO_PO", "ROK_POO" };
             foreach (string name in built)
             {
                 FBaseDockReport form = Open(name);

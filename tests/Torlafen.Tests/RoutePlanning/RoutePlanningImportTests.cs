@@ -1,14 +1,19 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Torlafen.LangTools;
+using Torlafen.Tests.Kernel;
 using Xunit;
 
 namespace Torlafen.Tests.RoutePlanning
 {
     /// <summary>
-    /// Privibex: the order import wizard's source page (PrivibexImportSourceCanv) reading CSV files
-    /// as its Add button hands them over (LoadFiles with the chosen names).
+    /// The import wizards' source pages reading CSV/TXT files as their Add button hands them over
+    /// (LoadFiles with the chosen names): Privibex orders (PrivibexImportSourceCanv) and Sollenia
+    /// routes (ImportSourceCanv).
     /// </summary>
     public class RoutePlanningImportTests : IDisposable
     {
@@ -17,6 +22,7 @@ namespace Torlafen.Tests.RoutePlanning
         public RoutePlanningImportTests()
         {
             Directory.CreateDirectory(mDir);
+            LC.Localizer = new TorlafenLocalizer(Path.Combine(RepoFiles.ClientDir, "lng"), "Polish");
         }
 
         public void Dispose()
@@ -63,6 +69,40 @@ namespace Torlafen.Tests.RoutePlanning
                 Assert.Equal(2, list.Items[1].ImageIndex);
                 Assert.Equal("1", list.Items[1].SubItems[2].Text);
                 Assert.Equal(2, list.Items[2].ImageIndex);
+            }
+        }
+
+        [Fact]
+        public void SolleniaRouteFilesAreMergedUpToTheFirstBadOne()
+        {
+            string first = Csv("r1.csv", Row(";", 14, "H"), Row(";", 14, "a"), Row(";", 14, "b"));
+            string second = Csv("r2.txt", Row("\t", 14, "H"), Row("\t", 14, "c"));
+            // A row of other width: the file is an error; one of 5 columns is not compatible.
+            string bad = Csv("r3.csv", Row(";", 14, "H"), Row(";", 13, "d"));
+            string narrow = Csv("r4.csv", Row(";", 5, "H"), Row(";", 5, "e"));
+
+            Type t = typeof(Torlafen.RoutePlanning.RPlanDataSource).Assembly.GetType("Torlafen.RoutePlanning.Sollenia.ImportSourceCanv", true);
+            using (var canv = (UserControl)Activator.CreateInstance(t, true))
+            {
+                t.GetMethod("Init").Invoke(canv, null);
+                t.GetMethod("LoadFiles", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(canv, new object[] { new[] { first, second, bad, narrow } });
+                var list = (ListView)t.GetField("LvFiles", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canv);
+                // Image index = state: 0 ok, 1 not compatible, 2 error.
+                Assert.Equal(new[] { 0, 0, 2, 1 }, list.Items.Cast<ListViewItem>().Select(i => i.ImageIndex).ToArray());
+
+                // One header, then the records of the files before the bad one (the question
+                // whether to go on is answered OK).
+                var values = new List<List<string>>();
+                Torlafen.Kernel.TorlafenMessageBox.NoShow = true;
+                try
+                {
+                    Assert.True((bool)t.GetMethod("ReadData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(canv, new object[] { values }));
+                }
+                finally
+                {
+                    Torlafen.Kernel.TorlafenMessageBox.NoShow = false;
+                }
+                Assert.Equal(new[] { "H0", "a0", "b0", "c0" }, values.Select(v => v[0]).ToArray());
             }
         }
     }

@@ -8,6 +8,8 @@ using System.Windows.Forms;
 using Torlafen.FuelAgregationDefs;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
+using Torlafen.Plugins;
+using Torlafen.Service;
 using Torlafen.Service.Tacho;
 using Torlafen.Tests.Kernel;
 using Torlafen.Tests.SqlServer;
@@ -127,6 +129,212 @@ namespace Torlafen.Tests.Service
             Assert.Equal(450f, cfg.MainParameters.Capacity);
             Assert.Equal(MatrixType.mttSymetricPrecise, cfg.GradeSummary.Type);
             Assert.Equal(AcceptFuelChange.acfc1, cfg.GradeSummary.AcceptMatrix[4, 1]);
+        }
+
+        [Fact]
+        public void AggregationSwitchedOffIsStoredOffAndOnAgain()
+        {
+            int idPar = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Tank', 1, 22); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            object agg = SaveAggregation(22, idPar, new DateTime(2026, 2, 1), "AddNew", 0, 300f);
+            int id = ((SqlInt32)Get(agg, "IdFuelAggregation")).Value;
+            foreach (bool off in new[] { true, false })
+            {
+                // What FEditFuel saves when the aggregation's switch is flipped (AggChangeType.Update).
+                Set(agg, "Off", new SqlBoolean(off));
+                object writer = New("Torlafen.Service.BaseFuelParamsWriter");
+                Set(writer, "IdMeasureObject", new SqlInt32(22));
+                Set(writer, "IdFuelParameter", new SqlInt32(idPar));
+                Set(writer, "IdCurrentAggregation", new SqlInt32(id));
+                Set(writer, "Aggregation", agg);
+                Set(writer, "ChangeType", "Update");
+                Assert.True((bool)writer.GetType().GetMethod("Save").Invoke(writer, null));
+                Assert.Equal(off ? 1 : 0, Scalar("SELECT offFlag FROM FuelAgregation WHERE idFuelAgregation = " + id));
+            }
+        }
+
+        [Fact]
+        public void EventConditionIsAddedAndReadBackUnderItsAggregationValue()
+        {
+            int idPar = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Door', 1, 23); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            object cond = New("Torlafen.Service.EventConditionParams");
+            Set(cond, "IdParameter", new SqlInt32(idPar));
+            Set(cond, "StartTime", new SqlDateTime(new DateTime(2026, 3, 1)));
+            Set(cond, "Sign", "GE");
+            Set(cond, "Value", 12.5m);
+            Set(cond, "Off", SqlBoolean.False);
+            // What FWizEvent saves: a new condition of the "Vehicle work" value (2).
+            object writer = New("Torlafen.Service.BaseEventParamsWriter");
+            Set(writer, "IdMeasureObject", new SqlInt32(23));
+            Set(writer, "IdAggregateValue", 2);
+            Set(writer, "Params", cond);
+            Set(writer, "ChangeType", "AddNew");
+            Assert.True((bool)writer.GetType().GetMethod("Save").Invoke(writer, null));
+
+            object reader = New("Torlafen.Service.BaseEventParamsReader");
+            Assert.True((bool)reader.GetType().GetMethod("Read").Invoke(reader, new object[] { 23 }));
+            // The value with the condition comes first, then the other values without any.
+            var groups = (IList)Get(reader, "EventAggregations");
+            Assert.Equal(5, groups.Count);
+            Assert.Equal(2, (int)Get(groups[0], "IdAggregationValue"));
+            Assert.Empty((IList)Get(groups[1], "Aggregations"));
+            var conds = (IList)Get(groups[0], "Aggregations");
+            Assert.Single(conds);
+            Assert.Equal(((SqlInt32)Get(cond, "IdEventCondition")).Value, ((SqlInt32)Get(conds[0], "IdEventCondition")).Value);
+            Assert.Equal(12.5m, (decimal)Get(conds[0], "Value"));
+            Assert.Null(Get(conds[0], "StopTime"));
+        }
+
+        [Fact]
+        public void ModulesMakeEachWindowTheyRegisterOnce()
+        {
+            // As MainForm.RunFromFormInfo opens them: each registered window from its module's
+            // FormFactory, the same window again while it is open.
+            var made = new System.Collections.Generic.List<string>();
+            foreach (IModulePlugin module in new IModulePlugin[] { Torlafen.Service.MInf.ModInfo, Torlafen.Service.MInf.AdminModInfo })
+            {
+                var remove = module.GetType().GetMethod("RemoveForm");
+                foreach (FormInfo info in module.Forms)
+                {
+                    remove.Invoke(module, new object[] { info });
+                    bool isNew;
+                    var form = module.FormFactory(info, out isNew);
+                    try
+                    {
+                        Assert.True(isNew, info.UniqName);
+                        made.Add(form.GetType().Name);
+                        Assert.Same(form, module.FormFactory(info, out isNew));
+                        Assert.False(isNew);
+                    }
+                    finally
+                    {
+                        // What closing the window does (FormClosed).
+                        remove.Invoke(module, new object[] { info });
+                        form.Dispose();
+                    }
+                }
+            }
+            Assert.Equal(new[] { "FuelAggregParams", "FFuelAggStatus", "FFuelAlgAnalize", "EventAggregParams", "FEventAggStatus",
+                "FrmDevicesInfo", "FRMDeviceFrames", "FRMDevicesEfficient", "FRMTachoDriverActivity" }, made.ToArray());
+        }
+
+        [Fact]
+        public void AlgorithmAnalysisStartsOnlyWithAVehicleChosen()
+        {
+            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            bool isNew;
+            var form = (FFuelAlgAnalize)MInf.ModInfo.FormFactory(new FormInfo(6500, 6503, "FuelAlgAnalize", EFormType.SingleForm,
+                EGrantObjType.System, "", "", "", EDialogType.NonModal, null, WebApiLibrary.Permissions.ClientPermission.FuelDbaseCorrect), out isNew);
+            try
+            {
+                Assert.True(form.InitContent());
+                // The parameters panel warns that no vehicle is chosen; nothing is read.
+                Assert.False(form.Generate());
+                Assert.Empty(Field<ListView>(form, "LvChanges").Items);
+            }
+            finally
+            {
+                MInf.ModInfo.RemoveForm(form.Info);
+                form.Dispose();
+                AGS.CacheMgr = null;
+                AGS.CacheConn = null;
+            }
+        }
+
+        [Fact]
+        public void FuelAggregationStatusShowsWhatTheServerReports()
+        {
+            int idPar = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Tank', 1, 24); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int idAgg = Scalar("INSERT INTO FuelAgregation (idParameter, idAgregationType, start, offFlag) VALUES (" + idPar + ", 1, '2026-01-01', 0); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            bool isNew;
+            var form = (FFuelAggStatus)MInf.ModInfo.FormFactory(new FormInfo(6500, 6502, "FuelAggregStatus", EFormType.SingleForm,
+                EGrantObjType.System, "", "", "", EDialogType.NonModal, null, WebApiLibrary.Permissions.ClientPermission.FuelDbaseCorrect), out isNew);
+            try
+            {
+                Assert.True(form.InitContent());
+                var rows = Field<global::XPTable.Models.TableModel>(Field<FuelStatusContent>(form, "mContent"), "TableRows").Rows;
+                global::XPTable.Models.Row row = null;
+                foreach (global::XPTable.Models.Row r in rows)
+                    if (((SqlInt32)Get(r.Tag, "IdFuelAggregation")).Value == idAgg)
+                        row = r;
+                Assert.NotNull(row);
+                Assert.Null(row.Cells[5].Data);
+
+                // What the server sends through the diagnostics connection (AggregStatusMessageEvent).
+                var status = new Shared.Communication3.MSG_AggregObjSatus();
+                status.S_AggregType = (int)Torlafen.DataTypes.AggregationModules.Fuel;
+                status.S_BaseName = AGS.CurrentDBName;
+                status.S_AggregID = idAgg;
+                status.S_StartTime = new DateTime(2026, 1, 1);
+                status.S_LastRecordTime = new DateTime(2026, 3, 4, 5, 6, 0);
+                status.S_AggCount = 12;
+                typeof(FFuelAggStatus).GetMethod("OnAggregStatusChange", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(form, new object[] { Torlafen.DataTypes.DevDataType.AggregStatus, status });
+                Assert.Equal(new DateTime(2026, 3, 4, 5, 6, 0), row.Cells[5].Data);
+                Assert.Equal("12", row.Cells[6].Text);
+            }
+            finally
+            {
+                MInf.ModInfo.RemoveForm(form.Info);
+                form.Dispose();
+                AGS.CacheMgr = null;
+                AGS.CacheConn = null;
+            }
+        }
+
+        [Fact]
+        public void FuelKnowledgeBaseStaysClosedWithoutTheAllBasesLicence()
+        {
+            // The knowledge base is open only to the licence named "Torlafen_AllBases"; no licence
+            // is loaded here (every licence check refuses), so FAddToFKB and FGetFromFKB get nothing.
+            object kb = New("Torlafen.Service.BaseFuelKnowledgeBase");
+            Assert.Null(kb.GetType().GetMethod("LoadVehicleTypes").Invoke(kb, null));
+        }
+
+        [Fact]
+        public void DeviceListShowsTheDevicesOfTheLicensedBase()
+        {
+            // Behind the client's start: a licence of one base (Torlafen_Main) and the diagnostics
+            // connection object (not connected: the server here speaks the older protocol).
+            AGS.LicenseKey = new Torlafen.Utils.LicenseKey();
+            AGS.LicenseKey.InitDocument();
+            AGS.LicenseKey.PutValue("/Data/BaseName", "Torlafen_Main");
+            AGS.DiagConn = new DiagConn2();
+            bool isNew;
+            FormInfo info = MInf.AdminModInfo.Forms.Find(i => i.UniqName == "FormDevicesInfo");
+            MInf.AdminModInfo.RemoveForm(info);
+            var form = (FrmDevicesInfo)MInf.AdminModInfo.FormFactory(info, out isNew);
+            try
+            {
+                Assert.True(form.InitContent());
+                var content = Field<Torlafen.Service.Devices.FRMDevicesInfoContent>(form, "mContent");
+                // The device list as the server sends it (DevInfoMessageEvent): one device of this
+                // base, one of another.
+                var list = new FentaTo.Communication.MsgList<Shared.Communication3.MSG_DeviceInfo>();
+                foreach (var db in new[] { "Torlafen_Main", "Torlafen_Other" })
+                {
+                    var di = new Shared.Communication3.MSG_DeviceInfo();
+                    di.S_DBName = db;
+                    di.S_SerialNumber = db == "Torlafen_Main" ? 351000000000071UL : 351000000000072UL;
+                    di.DevType = Torlafen.DataTypes.DeviceType.Teltonika;
+                    list.Add(di);
+                }
+                content.OnDevInfoMessage(Torlafen.DataTypes.DevDataType.DeviceInfoList, list);
+                content.GetType().GetMethod("RefreshTimer_Tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(content, new object[] { null, EventArgs.Empty });
+                var rows = Field<global::XPTable.Models.TableModel>(content, "TableModel1").Rows;
+                Assert.Equal(1, rows.Count);
+                Assert.Equal("MAIN", rows[0].Cells[2].Text);
+                Assert.Equal("351000000000071", rows[0].Cells[3].Text);
+            }
+            finally
+            {
+                MInf.AdminModInfo.RemoveForm(info);
+                form.Dispose();
+                AGS.DiagConn = null;
+                AGS.LicenseKey = null;
+            }
         }
 
         /// <summary>An aggregation (off) with levels at 10:00 and 12:00 and the change between them.</summary>

@@ -31,10 +31,14 @@ namespace Torlafen.Tests.Status
     {
         readonly SqlServerFixture mSql;
         readonly Configuration mConfig = AGS.Config;
+        readonly string mDataDir = Path.Combine(Path.GetTempPath(), "status_" + Guid.NewGuid().ToString("N"));
 
         public StatusTests(SqlServerFixture sql)
         {
             mSql = sql;
+            // Where the client keeps its files (the status windows' layouts), as Program sets it.
+            Directory.CreateDirectory(mDataDir);
+            AGS.ApplicationDataPath = mDataDir;
             AGS.SqlConnMgr.ConnectionString = sql.ConnectionString();
             AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
             AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
@@ -61,6 +65,8 @@ namespace Torlafen.Tests.Status
             AGS.CacheMgr = null;
             AGS.CacheConn = null;
             AGS.SqlConnMgr.CloseAll();
+            AGS.ApplicationDataPath = null;
+            try { Directory.Delete(mDataDir, true); } catch { }
         }
 
         object Query(string sql)

@@ -344,7 +344,7 @@ namespace Torlafen.CardFiles.RoadCards.RoadCardExport
 
         private static string SerializeFuelMeasurementMethod(RoadCardVehicleDto vehicle)
         {
-            switch (vehicle.FuelMeasurementMethod)
+            switch ((EFuelLevelMeasureType)vehicle.FuelMeasurementMethod)
             {
                 case EFuelLevelMeasureType.Can:
                     return "CAN";
@@ -360,7 +360,7 @@ namespace Torlafen.CardFiles.RoadCards.RoadCardExport
         private static string SerializeFuelUsageMeasurementMethod(RoadCardVehicleDto vehicle)
         {
             // The None case and any unlisted value both produce an empty cell.
-            switch (vehicle.FuelUsageMeasurementMethod)
+            switch ((EFuelUsageMeasureType)vehicle.FuelUsageMeasurementMethod)
             {
                 case EFuelUsageMeasureType.None:
                     return "";

@@ -248,7 +248,7 @@ namespace Torlafen.DataTypes
         TaskType = TaskTypes,
         tasktype = TaskTypes,
         TrackAreaTag = AreaTags,
-        TrackAreas = 162,
+        TrackAreas = Areas,
         TradeMarks = 163,
         TradeMark = TradeMarks,
         TradeMarkObj = 164,

@@ -8,12 +8,17 @@ namespace Torlafen.DataTypes
     {
         New = 1,
         Realization = New,
+        // The Quarira planner lists new orders by the days ahead (future periods, dates up to the
+        // period's end).
+        Preparing = New,
         Waiting = 2,
         AwaitingSend = Waiting,
-        Preparing = Waiting,
         Prepared = Waiting,
         Scheduled = 3,
         Delivered = 4,
+        // Spellings of 037's Quarira planner: not sent yet (awaiting send) and really sent (delivered).
+        NeOtvazhen = Waiting,
+        RealOtvazka = Delivered,
         Skasowane = 5,
         dssTransformed = 6,
     }

@@ -22,6 +22,8 @@ namespace Torlafen.DataTypes
         MovingVehicle = Moving,
         WorkVehicle = EngineHours,
         PerfectVehicle = EffectiveWork,
-        aggInArea = IN_AREA
+        aggInArea = IN_AREA,
+        // ROK_SP counts the stretches of a stay in an area between these events as stops, so they are the moving.
+        Stay = Moving
     }
 }

@@ -67,6 +67,24 @@ namespace Torlafen.FuelAgregationDefs
             Update();
         }
 
+        public void PutAdvacedParams(AdvancedParams advanced)
+        {
+            AdvancedParameters = advanced;
+            Update();
+        }
+
+        public void PutGradeParams(GradeParams grade)
+        {
+            GreadeParameters = grade;
+            Update();
+        }
+
+        public void PutGradeSummary(GradeSummaryParams summary)
+        {
+            GradeSummary = summary;
+            Update();
+        }
+
         /// <summary>The document text, as it was last loaded or updated.</summary>
         public string XmlConfguration
         {
@@ -129,6 +147,16 @@ namespace Torlafen.FuelAgregationDefs
         public MoveFilter MoveFilter = new MoveFilter();
         public WorkFilter WorkFilter = new WorkFilter();
         public PowerFilter PowerFilter = new PowerFilter();
+
+        public MainParams() { }
+
+        /// <summary>Settings for a tank of the given capacity measured every measureInterval.</summary>
+        public MainParams(float capacity, int measureInterval, bool autoParams)
+        {
+            Capacity = capacity;
+            MeasureInterval = measureInterval;
+            AutoParams = autoParams;
+        }
     }
 
     /// <summary>

@@ -23,6 +23,13 @@ namespace Torlafen.FuelAgregationDefs
 
         private MatrixType mType = MatrixType.mttSymetric;
 
+        /// <summary>A matrix filled as type says, with the given move priority.</summary>
+        public GradeSummaryParams(MatrixType type, MovePriorityType movePriority) : this()
+        {
+            MovePriority = movePriority;
+            SetMatrixType(type);
+        }
+
         /// <summary>How AcceptMatrix was filled; setting it fills the matrix (see MatrixType).</summary>
         public MatrixType Type
         {

@@ -14,5 +14,13 @@ namespace Torlafen.FuelAgregationDefs
         mttSymetricPrecise = 2,
         mttMoveDiscardPrior = 3,
         mttMoveDiscardPriorPrecise = 4,
+        // Names the presets of the parameter forms use (FEditAggreg, FWizParams): 0 marks a matrix
+        // the user set; the float preset (no move parameter) takes the symmetric matrix, the probe
+        // preset (with a move parameter) the precise one.
+        DecisionMatrix0 = mttUserDefined,
+        DecisionMatrix1 = mttSymetric,
+        MatrixNoStops = mttSymetric,
+        DecisionMatrix2 = mttSymetricPrecise,
+        MatrixStandard = mttSymetricPrecise,
     }
 }

@@ -17,5 +17,11 @@ namespace Torlafen.FuelAgregationDefs
         NoMovePrevails = mptByStable,
         // the examination without the move test decides, so no move parameter is needed
         Sale = mptByStable,
+        // Names the presets of the parameter forms use (FEditAggreg, FWizParams): the probe with a
+        // move parameter lets the move examination prevail; the float, which has none, the other.
+        Solid = mptByMove,
+        Standard = mptByMove,
+        Liquid = mptByStable,
+        Restricted = mptByStable,
     }
 }

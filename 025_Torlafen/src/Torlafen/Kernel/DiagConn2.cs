@@ -401,6 +401,15 @@ namespace Torlafen.Kernel
             return msgRep != null && msgRep.S_Status;
         }
 
+        /// <summary>
+        /// Asks the server for the stored frames of one device in the filter's range; the frames
+        /// come later as DevFramesMessageEvent with the same filter. False when it can't be sent.
+        /// </summary>
+        public bool GetDeviceData(MSG_DevDataFilter filter)
+        {
+            return SendMsg(filter);
+        }
+
         #endregion // Requests & Responses Processing
     }
 }

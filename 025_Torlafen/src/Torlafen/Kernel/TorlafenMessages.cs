@@ -59,7 +59,7 @@ namespace Torlafen.Kernel
     /// </summary>
     public static class EnumNames
     {
-        public static string ToLocalName(EFuelType type)
+        public static string ToLocalName(this EFuelType type)
         {
             switch (type)
             {
@@ -97,7 +97,7 @@ namespace Torlafen.Kernel
             }
         }
 
-        public static string ToLocalName(EDistanceMeasureType type)
+        public static string ToLocalName(this EDistanceMeasureType type)
         {
             switch (type)
             {
@@ -132,7 +132,7 @@ namespace Torlafen.Kernel
             }
         }
 
-        public static string ToLocalName(EFuelUsageMeasureType type)
+        public static string ToLocalName(this EFuelUsageMeasureType type)
         {
             switch (type)
             {
@@ -163,7 +163,7 @@ namespace Torlafen.Kernel
             }
         }
 
-        public static string ToLocalName(ERoadCardType type)
+        public static string ToLocalName(this ERoadCardType type)
         {
             switch (type)
             {
@@ -186,7 +186,7 @@ namespace Torlafen.Kernel
             }
         }
 
-        public static string ToLocalName(EVATType type)
+        public static string ToLocalName(this EVATType type)
         {
             switch (type)
             {

@@ -24,6 +24,10 @@ namespace Torlafen.SharedObj.Teltonica
         public int? AccelerationY;
         public int? AccelerationZ;
         public bool?[] In = new bool?[4];
+        public bool?[] Out = new bool?[4];
+        public int? GSMOperatorCode;
+        /// <summary>The record's priority as the device sends it (0 = low).</summary>
+        public byte Priority;
         public uint?[] Analog = new uint?[4];
         public double?[] Temperature = new double?[4];
         /// <summary>CAN values by their index.</summary>

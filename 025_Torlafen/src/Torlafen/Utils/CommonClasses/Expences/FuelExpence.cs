@@ -4,7 +4,7 @@ using MeasureUnits = BradeZaWebApi.Application.Shared.VehicleExpenses.MeasureUni
 
 namespace Torlafen.Utils.CommonClasses.Expences
 {
-    public class FuelExpence : IFuelExpence
+    public class FuelExpence : IFuelExpence, IVehicleExpense
     {
         private FuelExpenceParams mExtraParams = new FuelExpenceParams();
 

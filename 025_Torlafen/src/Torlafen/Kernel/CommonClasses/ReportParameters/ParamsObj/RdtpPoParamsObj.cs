@@ -24,12 +24,17 @@ namespace Torlafen.Kernel.CommonClasses.ReportParameters.ParamsObj
             DateStop = obj.DateStop;
             RapName = obj.RapName;
             MOList = obj.MOList == null ? null : new List<int>(obj.MOList);
+            ShowAreas = obj.ShowAreas;
+            ShowAreasDesc = obj.ShowAreasDesc;
         }
 
         public DateTime DateStart { get; set; }
         public DateTime DateStop { get; set; }
         public string RapName { get; set; }
         public List<int> MOList { get; set; }
+        // Area display of the RSLOT_PO settings, put in by the window when the report is scheduled.
+        public bool ShowAreas { get; set; }
+        public bool ShowAreasDesc { get; set; }
 
         public string GetIdsMOStr(List<int> lst)
         {
@@ -53,6 +58,8 @@ namespace Torlafen.Kernel.CommonClasses.ReportParameters.ParamsObj
             doc.PutValuePL("/DateStart", DateStart);
             doc.PutValuePL("/DateStop", DateStop);
             doc.PutValue("/MOIDs", GetIdsMOStr(MOList ?? new List<int>()));
+            doc.PutValue("/ShowAreas", ShowAreas);
+            doc.PutValue("/ShowAreasDesc", ShowAreasDesc);
             SerializeTTParamsObj(doc);
             return doc.DocumentRootXML;
         }
@@ -64,6 +71,8 @@ namespace Torlafen.Kernel.CommonClasses.ReportParameters.ParamsObj
             DateStart = doc.GetDateTime("/DateStart");
             DateStop = doc.GetDateTime("/DateStop");
             MOList = AGS.ParseIntegerCommaString(doc.GetString("/MOIDs")).ToList();
+            ShowAreas = doc.GetBool("/ShowAreas");
+            ShowAreasDesc = doc.GetBool("/ShowAreasDesc");
             DeserializeTTParamsObj(doc);
         }
 

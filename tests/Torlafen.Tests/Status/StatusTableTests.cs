@@ -22,28 +22,21 @@ using Xunit;
 namespace Torlafen.Tests.Status
 {
     /// <summary>
-    /// The live status module (part 038) against the SQL stand-in loaded with db/ (db/038_Status.sql),
-    /// with the program's state after login (the connection object FormConnect makes, not connected
-    /// to a server here): the status engine SGP, the status table window from the module's
-    /// FormFactory, the status groups and the SMS window.
-    /// </summary>
-    /// <summary>
-    /// Parked tests of the status module. Status groups: adding and the refused duplicate name
-    /// pass; the rename (SGP.ModGroup, "exec modMOGroup ...") did not reach the stand-in's
-    /// MOGroups when this was parked (cause not found yet). The live status table (parked: FormStatusTab, which hosts it, stays out of the build until
-    /// 040's PpwokPoParams compiles, and the table did not yet show the vehicle's row under the
-    /// stand-ins when this was parked). Un-park it into StatusTests once FormStatusTab is in and
-    /// open the table through Torlafen.Status.MInf.ModInfo.FormFactory instead of TabHost.
+    /// The live status table (StatusContent) and the status groups (FormGroups, FormAddObj).
     /// </summary>
     public partial class StatusTests
     {
         /// <summary>
-        /// Stands for FormStatusTab, the window the module's FormFactory gives for form 6001, as
-        /// the status table's parent (FormStatusTab is kept out of the build until 040's
-        /// PpwokPoParams compiles).
+        /// Stands for FormStatusTab as the table's parent (opened in the main window's dock panel),
+        /// the table docked in its own dock panel as FormStatusTab docks it. FormStatusTab itself does not open under Mono here: its
+        /// ObjectParams panel is resized by Mono's font autoscale before its columns exist, and the
+        /// XPTable stand-in's Columns[i] throws where XPTable gives null (ObjectParams.RecalcColumnSize
+        /// checks for null).
         /// </summary>
         class TabHost : Torlafen.BaseForms.CFBaseForm, IFormPlugin
         {
+            public readonly WeifenLuo.WinFormsUI.Docking.DockPanel DockArea = new WeifenLuo.WinFormsUI.Docking.DockPanel { Dock = DockStyle.Fill, DocumentStyle = WeifenLuo.WinFormsUI.Docking.DocumentStyle.DockingWindow };
+            public TabHost() { Size = new System.Drawing.Size(900, 600); Controls.Add(DockArea); }
             public FormInfo Info { get; set; } = new FormInfo(6000, 6001, "FormStatusTab", EFormType.MDIChild, EGrantObjType.Form, "", "", "", EDialogType.Regular, null);
             public System.Drawing.Icon FormIcon { get { return null; } }
             public Dictionary<EFormImage, System.Drawing.Image> FormImages { get { return null; } }
@@ -68,22 +61,28 @@ namespace Torlafen.Tests.Status
             AGS.TableColSettings = new TableColumnSettings();
             AGS.TableColSettings.Initialize();
 
-            // The table as FormStatusTab hosts it (FormStatusTab itself waits for 040's PpwokPoParams).
-            using (var parent = new TabHost())
+            // The main window's dock panel, where the client opens its windows: the table refreshes
+            // only while its window is the active document there.
+            var main = new Form { Size = new System.Drawing.Size(1000, 700) };
+            var mainDock = new WeifenLuo.WinFormsUI.Docking.DockPanel { Dock = DockStyle.Fill };
+            main.Controls.Add(mainDock);
+            main.Show();
+            var tab = new TabHost();
+            try
             {
-                var content = new StatusContent(parent);
-                parent.Show();
-                content.InitContent();
-                content.Show();
-                parent.Activate();
+                var content = new StatusContent(tab);
+                Assert.True(content.InitContent());
+                tab.Show(mainDock);
+                content.Show(tab.DockArea);
+                Assert.True(tab.IsActive);
                 var rows = Field<global::XPTable.Models.Table>(content, "BrwsTable").TableModel.Rows;
                 Func<string> speedCell = () =>
                 {
                     Click(content, "RefreshTimer_Tick");
-                    var row = rows.Cast<global::XPTable.Models.Row>().FirstOrDefault(r => r.Cells.Cast<global::XPTable.Models.Cell>().Any(c => c.Text == "KR 1001"));
+                    var row = rows.Cast<global::XPTable.Models.Row>().FirstOrDefault(r => r.Tag is MOInfo && ((MOInfo)r.Tag).ID == ids[0]);
                     return row == null ? null : row.Cells[(int)StatusTableColumnIndices.Speed].Text;
                 };
-                WaitFor(() => speedCell() == "55");
+                WaitFor(() => speedCell() == "55.0");
 
                 // A parameter message from the application server updates the row.
                 var pack = new MSG_MOParamsDataChangeMsgPacket();
@@ -91,8 +90,13 @@ namespace Torlafen.Tests.Status
                 pack.S_MOParamData = new MsgList<MSG_ParamData> { new MSG_ParamData { S_ParamID = ids[1], S_DParam1 = 77 } };
                 Call(typeof(ClientConn2), AGS.CliConn, "ProcessMessage", pack, null);
                 StatusContent.WindowNeedRefresh = true;
-                WaitFor(() => speedCell() == "77");
-                content.Close();
+                WaitFor(() => speedCell() == "77.0");
+            }
+            finally
+            {
+                tab.Close();
+                tab.Dispose();
+                main.Dispose();
             }
         }
 
@@ -123,6 +127,7 @@ namespace Torlafen.Tests.Status
             using (var add = new FormAddObj())
             {
                 add.Show();
+                add.InitContent();
                 Call(typeof(FormAddObj), add, "SetContent", EStatusForms.TableStatus);
                 Call(typeof(FormAddObj), add, "FillVehicleList", 1);
                 var objects = Field<ListView>(add, "ListViewObjects");

@@ -58,6 +58,8 @@ namespace Torlafen.Tests.Client
             MainForm.ClearModules();
             AGS.IsMapsModuleLoaded = false;
             TorlafenMessageBox.NoShow = false;
+            // MainForm made itself the owner of the program's message boxes.
+            TorlafenMessageBox.MsgOwner = null;
             AGS.Glob.User = null;
             AGS.CacheMgr = null;
             AGS.CacheConn = null;

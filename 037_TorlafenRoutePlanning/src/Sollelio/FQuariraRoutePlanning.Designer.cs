@@ -1,26 +1,31 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
-using System.Data.SqlTypes;
-using System.Drawing;
 using System.Windows.Forms;
-using Torlafen.Utils;
-using Torlafen.Plugins;
-using Torlafen.ConfigTools;
-using Torlafen.DataTypes;
-using Torlafen.ResData.Properties;
-using Torlafen.Kernel;
-using Torlafen.Maps;
-using Torlafen.MapControl;
+using System.Drawing;
+using XPTable;
 using XPTable.Models;
 using XPTable.Editors;
 using XPTable.Events;
-using DataRow = System.Data.DataRow;
+using DevComponents.AdvTree;
+using DevComponents.DotNetBar;
+using System.Linq;
+using Torlafen.BaseForms;
+using Torlafen.CommonComp;
+using Torlafen.DataTypes;
+using Torlafen.Kernel;
+using Torlafen.LangTools;
+using Torlafen.MapControl;
+using Torlafen.MapInterface;
+using Torlafen.Maps;
+using Torlafen.Plugins;
+using Torlafen.ResData.Properties;
+using Torlafen.TrackAreas;
+using Torlafen.Utils;
 
-namespace Torlafen.RoutePlanning
+namespace Torlafen.RoutePlanning.Sollelio
 {
-	partial class FPrivibexRoutePlanning
+	partial class FQuariraRoutePlanning
 	{
 		/// <summary>
 		/// The control layout of FMarsRoutePlanning, the form this one varies, for the controls both
@@ -29,7 +34,7 @@ namespace Torlafen.RoutePlanning
 		private void InitializeComponent()
 		{
 			components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FPrivibexRoutePlanning));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FQuariraRoutePlanning));
 			this.ToolBar = new DevComponents.DotNetBar.Bar();
 			this.panelEx3 = new DevComponents.DotNetBar.PanelEx();
 			this.PlanRouteList = new Torlafen.RoutePlanning.PlanRouteList();
@@ -71,10 +76,15 @@ namespace Torlafen.RoutePlanning
 			this.BtnUp = new System.Windows.Forms.Button();
 			this.BtnRefresh = new System.Windows.Forms.Button();
 			this.TableDocuments = new XPTable.Models.Table();
+			this.DocColumns = new XPTable.Models.ColumnModel();
+			this.DocsTabModel = new XPTable.Models.TableModel();
 			this.TreeRoutePoints = new DevComponents.AdvTree.AdvTree();
 			this.ColHName = new DevComponents.AdvTree.ColumnHeader();
 			this.ColHDocsCnt = new DevComponents.AdvTree.ColumnHeader();
+			this.ColHValue = new DevComponents.AdvTree.ColumnHeader();
+			this.ColHFuelType = new DevComponents.AdvTree.ColumnHeader();
 			this.ColHDate = new DevComponents.AdvTree.ColumnHeader();
+			this.ColHFuelCount = new DevComponents.AdvTree.ColumnHeader();
 			this.ColHTime = new DevComponents.AdvTree.ColumnHeader();
 			this.ColHDistance = new DevComponents.AdvTree.ColumnHeader();
 			this.ColHTime2 = new DevComponents.AdvTree.ColumnHeader();
@@ -113,17 +123,11 @@ namespace Torlafen.RoutePlanning
 			this.BItemAddArea = new DevComponents.DotNetBar.ButtonItem();
 			this.BItemAddExists = new DevComponents.DotNetBar.ButtonItem();
 			this.BItemAddNew = new DevComponents.DotNetBar.ButtonItem();
+			this.MIFuelTankPoint = new System.Windows.Forms.ToolStripMenuItem();
 			this.MIStopTime = new System.Windows.Forms.ToolStripMenuItem();
 			this.ColBreakTime = new DevComponents.AdvTree.ColumnHeader();
 			this.MIToRealization = new System.Windows.Forms.ToolStripMenuItem();
 			this.MIAddComment = new System.Windows.Forms.ToolStripMenuItem();
-			this.ColNumber = new DevComponents.AdvTree.ColumnHeader();
-			this.DocColumns = new ColumnModel();
-			this.DocsTabModel = new TableModel();
-			this.BItemImport = new DevComponents.DotNetBar.ButtonItem();
-			this.ContextMenuStripExport = new ContextMenuStrip();
-			this.MItemAllowToExport = new System.Windows.Forms.ToolStripMenuItem();
-			this.MItemDisallowToExport = new System.Windows.Forms.ToolStripMenuItem();
 			((System.ComponentModel.ISupportInitialize)(this.ToolBar)).BeginInit();
 			this.panelEx2.SuspendLayout();
 			this.panelEx4.SuspendLayout();
@@ -406,6 +410,7 @@ namespace Torlafen.RoutePlanning
 			this.TreeRoutePoints.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.TreeRoutePoints.Columns.Add(this.ColHName);
 			this.TreeRoutePoints.Columns.Add(this.ColHDocsCnt);
+			this.TreeRoutePoints.Columns.Add(this.ColHValue);
 			this.TreeRoutePoints.Columns.Add(this.ColHDate);
 			this.TreeRoutePoints.Columns.Add(this.ColHTime);
 			this.TreeRoutePoints.Columns.Add(this.ColHDistance);
@@ -445,6 +450,10 @@ namespace Torlafen.RoutePlanning
 			this.ColHDocsCnt.Name = "ColHDocsCnt";
 			this.ColHDocsCnt.Text = "Dokumentów";
 			this.ColHDocsCnt.Width.Absolute = 30;
+			this.ColHValue.Editable = false;
+			this.ColHValue.Name = "ColHValue";
+			this.ColHValue.Text = "Kwota";
+			this.ColHValue.Width.Absolute = 50;
 			this.ColHDate.Editable = false;
 			this.ColHDate.Name = "ColHDate";
 			this.ColHDate.Text = "Data wyst.";
@@ -681,14 +690,6 @@ namespace Torlafen.RoutePlanning
 			this.PlanRouteList.Text = "PlanRouteList";
 			this.PlanRouteList.UnfocusedSelectionBackColor = System.Drawing.SystemColors.Highlight;
 			this.PlanRouteList.UnfocusedSelectionForeColor = System.Drawing.SystemColors.HighlightText;
-			this.MItemAllowToExport.Name = "MItemAllowToExport";
-			this.MItemAllowToExport.Size = new System.Drawing.Size(201, 22);
-			this.MItemAllowToExport.Text = "-Zezwól na eksport";
-			this.MItemAllowToExport.Click += new System.EventHandler(this.OnMITemAllowToExportClick);
-			this.MItemDisallowToExport.Name = "MItemDisallowToExport";
-			this.MItemDisallowToExport.Size = new System.Drawing.Size(201, 22);
-			this.MItemDisallowToExport.Text = "-Nie zezwalaj na eksport";
-			this.MItemDisallowToExport.Click += new System.EventHandler(this.OnMITemDissallowToExportClick);
 			this.expandableSplitter2.BackColor2 = System.Drawing.Color.FromArgb(((int)(((byte)(101)))), ((int)(((byte)(147)))), ((int)(((byte)(207)))));
 			this.expandableSplitter2.BackColor2SchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
 			this.expandableSplitter2.BackColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
@@ -725,8 +726,8 @@ namespace Torlafen.RoutePlanning
 			this.Controls.Add(this.ToolBar);
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.KeyPreview = true;
-			this.Name = "FPrivibexRoutePlanning";
-			this.Text = "FPrivibexRoutePlanning";
+			this.Name = "FQuariraRoutePlanning";
+			this.Text = "FQuariraRoutePlanning";
 			((System.ComponentModel.ISupportInitialize)(this.ToolBar)).EndInit();
 			this.panelEx2.ResumeLayout(false);
 			this.panelEx4.ResumeLayout(false);
@@ -747,7 +748,6 @@ namespace Torlafen.RoutePlanning
 			this.TableDocuments.ColumnPropertyChanged += new XPTable.Events.ColumnEventHandler(this.OnDocTableColumnPropChanged);
 			this.TableDocuments.SelectionChanged += new XPTable.Events.SelectionEventHandler(this.OnDocumentsSelectionChanged);
 			this.TreeRoutePoints.SelectionChanged += new System.EventHandler(this.OnPointSelectionChanged);
-			this.ContextMenuStripExport.Opening += new System.ComponentModel.CancelEventHandler(this.ContextMenuStripExport_Opening);
 			this.BItemPDF.Click += new System.EventHandler(this.OnBtnExportPDFClick);
 			this.BItemXLS.Click += new System.EventHandler(this.OnBtnExportXLSClick);
 			this.BItemOptimalize.Click += new System.EventHandler(this.OnBtnOptimalizeCLick);
@@ -770,6 +770,8 @@ namespace Torlafen.RoutePlanning
 			this.BtnDown.Click += new System.EventHandler(this.OnBtnDownClick);
 			this.BtnUp.Click += new System.EventHandler(this.OnBtnUpClick);
 			this.BtnRefresh.Click += new System.EventHandler(this.OnBtnRefreshClick);
+			this.ColHFuelType.Name = "ColHFuelType";
+			this.ColHFuelCount.Name = "ColHFuelCount";
 			this.LSep1.Name = "LSep1";
 			this.BItemSave.Click += new System.EventHandler(this.OnBItemSaveClick);
 			this.BItemCancel.Click += new System.EventHandler(this.OnBItemCancelClick);
@@ -802,16 +804,44 @@ namespace Torlafen.RoutePlanning
 			this.BItemAddNew.Name = "BItemAddNew";
 			this.ToolBar.Items.Add(this.BItemAddNew);
 			this.BItemAddNew.Click += new System.EventHandler(this.OnBItemAddNewClick);
+			this.MIFuelTankPoint.Name = "MIFuelTankPoint";
+			this.MIFuelTankPoint.Click += new System.EventHandler(this.OnMIFuelTankPointClick);
 			this.MIStopTime.Name = "MIStopTime";
 			this.MIStopTime.Click += new System.EventHandler(this.OnMIStopTimeClick);
 			this.ColBreakTime.Name = "ColBreakTime";
 			this.MIToRealization.Name = "MIToRealization";
 			this.MIToRealization.Click += new System.EventHandler(this.OnMIToRealizationClick);
 			this.MIAddComment.Name = "MIAddComment";
-			this.ColNumber.Name = "ColNumber";
-			this.BItemImport.Name = "BItemImport";
-			this.ToolBar.Items.Add(this.BItemImport);
-			this.ContextMenuStripExport.Name = "ContextMenuStripExport";
+			// 
+			// Controls of this planner only, placed where its code uses them: the day of the
+			// listed routes above the route list, the document table's models and the menus of
+			// the document table (documents), the points tree (points) and the route list.
+			// 
+			this.DtDate.Dock = System.Windows.Forms.DockStyle.Top;
+			this.DtDate.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+			this.panelEx3.Controls.Add(this.DtDate);
+			this.TableDocuments.ColumnModel = this.DocColumns;
+			this.TableDocuments.TableModel = this.DocsTabModel;
+			this.TreeRoutePoints.Columns.Add(this.ColBreakTime);
+			this.MIAddComment.Click += new System.EventHandler(this.MIAddCommentClick);
+			this.DocsMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.MIDocDetails,
+			this.MIChangeState,
+			this.MISetArea,
+			this.MILocalizeDocOnMap,
+			this.MIGoToDocArea});
+			this.TableDocuments.ContextMenuStrip = this.DocsMenu;
+			this.TreePointsMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.MILocalizeAreaOnMap,
+			this.MIGoToAreaFromTree,
+			this.MIAnchor,
+			this.MIStopTime,
+			this.MIFuelTankPoint,
+			this.MIToRealization,
+			this.MIAddComment});
+			this.TreeRoutePoints.ContextMenuStrip = this.TreePointsMenu;
+			this.TreeRoutePoints.Columns.Add(this.ColHFuelType);
+			this.TreeRoutePoints.Columns.Add(this.ColHFuelCount);
 		}
 	}
 }

@@ -1,31 +1,28 @@
 using System;
-using System.Collections.Generic;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using System.Drawing;
-using XPTable;
-using XPTable.Models;
-using XPTable.Editors;
-using XPTable.Events;
-using DevComponents.AdvTree;
-using DevComponents.DotNetBar;
-using System.Linq;
-using Torlafen.BaseForms;
-using Torlafen.CommonComp;
+using System.Collections.Generic;
 using Torlafen.DataTypes;
 using Torlafen.Kernel;
-using Torlafen.LangTools;
+using Torlafen.CommonComp;
 using Torlafen.MapControl;
-using Torlafen.MapInterface;
+using Torlafen.ConfigTools;
+using Torlafen.BaseForms;
+using Torlafen.LangTools;
 using Torlafen.Maps;
+using static Torlafen.Maps.MInf;
 using Torlafen.Plugins;
+using DevComponents.AdvTree;
+using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Controls;
 using Torlafen.ResData.Properties;
-using Torlafen.TrackAreas;
-using Torlafen.Utils;
 
-namespace Torlafen.RoutePlanning.Sollelio
+namespace Torlafen.RoutePlanning.Lorranex
 {
-	partial class FQuariraRoutePlanning
+	partial class FLorranexRoutePlanning
 	{
 		/// <summary>
 		/// The control layout of FMarsRoutePlanning, the form this one varies, for the controls both
@@ -34,11 +31,11 @@ namespace Torlafen.RoutePlanning.Sollelio
 		private void InitializeComponent()
 		{
 			components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FQuariraRoutePlanning));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FLorranexRoutePlanning));
 			this.ToolBar = new DevComponents.DotNetBar.Bar();
 			this.panelEx3 = new DevComponents.DotNetBar.PanelEx();
 			this.PlanRouteList = new Torlafen.RoutePlanning.PlanRouteList();
-			this.DtDate = new System.Windows.Forms.DateTimePicker();
+			this.DtDate = new DateTimePicker();
 			this.expandableSplitter2 = new DevComponents.DotNetBar.ExpandableSplitter();
 			this.panelEx1 = new DevComponents.DotNetBar.PanelEx();
 			this.panelEx2 = new DevComponents.DotNetBar.PanelEx();
@@ -70,8 +67,7 @@ namespace Torlafen.RoutePlanning.Sollelio
 			this.BItemCfg = new DevComponents.DotNetBar.ButtonItem();
 			this.BLineNew = new Torlafen.Kernel.BevelLine();
 			this.panelEx5 = new DevComponents.DotNetBar.PanelEx();
-			this.ComboDocSendState = new DevComponents.DotNetBar.Controls.ComboBoxEx();
-			this.ComboPeriod = new Torlafen.CommonComp.ComboPeriod();
+			this.ComboPlace = new ComboBoxEx();
 			this.BtnDown = new System.Windows.Forms.Button();
 			this.BtnUp = new System.Windows.Forms.Button();
 			this.BtnRefresh = new System.Windows.Forms.Button();
@@ -80,11 +76,8 @@ namespace Torlafen.RoutePlanning.Sollelio
 			this.DocsTabModel = new XPTable.Models.TableModel();
 			this.TreeRoutePoints = new DevComponents.AdvTree.AdvTree();
 			this.ColHName = new DevComponents.AdvTree.ColumnHeader();
-			this.ColHDocsCnt = new DevComponents.AdvTree.ColumnHeader();
-			this.ColHValue = new DevComponents.AdvTree.ColumnHeader();
-			this.ColHFuelType = new DevComponents.AdvTree.ColumnHeader();
-			this.ColHDate = new DevComponents.AdvTree.ColumnHeader();
-			this.ColHFuelCount = new DevComponents.AdvTree.ColumnHeader();
+			this.ColHOp20 = new DevComponents.AdvTree.ColumnHeader();
+			this.ColHOp24 = new DevComponents.AdvTree.ColumnHeader();
 			this.ColHTime = new DevComponents.AdvTree.ColumnHeader();
 			this.ColHDistance = new DevComponents.AdvTree.ColumnHeader();
 			this.ColHTime2 = new DevComponents.AdvTree.ColumnHeader();
@@ -96,38 +89,53 @@ namespace Torlafen.RoutePlanning.Sollelio
 			this.elementStyle3 = new DevComponents.DotNetBar.ElementStyle();
 			this.elementStyle4 = new DevComponents.DotNetBar.ElementStyle();
 			this.BLinePoints = new Torlafen.Kernel.BevelLine();
-			this.LSep1 = new DevComponents.DotNetBar.LabelItem();
+			this.LSep1 = new LabelItem();
 			this.BItemOneUp = new DevComponents.DotNetBar.ButtonItem();
 			this.BItemOneDown = new DevComponents.DotNetBar.ButtonItem();
 			this.BItemAnchor = new DevComponents.DotNetBar.ButtonItem();
 			this.BItemSave = new DevComponents.DotNetBar.ButtonItem();
 			this.BItemCancel = new DevComponents.DotNetBar.ButtonItem();
-			this.BItemOptimalize = new DevComponents.DotNetBar.ButtonItem();
-			this.BItemTrace = new DevComponents.DotNetBar.ButtonItem();
+			this.BItemOptimalize = new ButtonItem();
+			this.BItemTrace = new ButtonItem();
 			this.BItemMap = new DevComponents.DotNetBar.ButtonItem();
 			this.BItemPrev = new DevComponents.DotNetBar.ButtonItem();
 			this.BItemPrint = new DevComponents.DotNetBar.ButtonItem();
-			this.BItemPDF = new DevComponents.DotNetBar.ButtonItem();
-			this.BItemXLS = new DevComponents.DotNetBar.ButtonItem();
-			this.DocsMenu = new System.Windows.Forms.ContextMenuStrip();
+			this.BItemPDF = new ButtonItem();
+			this.BItemXLS = new ButtonItem();
+			this.DocsMenu = new ContextMenuStrip();
 			this.MIDocDetails = new System.Windows.Forms.ToolStripMenuItem();
 			this.MIChangeState = new System.Windows.Forms.ToolStripMenuItem();
 			this.MISetArea = new System.Windows.Forms.ToolStripMenuItem();
 			this.MILocalizeDocOnMap = new System.Windows.Forms.ToolStripMenuItem();
-			this.MIGoToDocArea = new System.Windows.Forms.ToolStripMenuItem();
-			this.TreePointsMenu = new System.Windows.Forms.ContextMenuStrip();
-			this.MILocalizeAreaOnMap = new System.Windows.Forms.ToolStripMenuItem();
+			this.MIGoToDocArea = new ToolStripMenuItem();
+			this.TreePointsMenu = new ContextMenuStrip();
+			this.MILocalizeAreaOnMap = new ToolStripMenuItem();
 			this.MIGoToAreaFromTree = new System.Windows.Forms.ToolStripMenuItem();
 			this.MIAnchor = new System.Windows.Forms.ToolStripMenuItem();
-			this.BItemAddBase = new DevComponents.DotNetBar.ButtonItem();
+			this.BItemAddBase = new ButtonItem();
 			this.BItemAddArea = new DevComponents.DotNetBar.ButtonItem();
-			this.BItemAddExists = new DevComponents.DotNetBar.ButtonItem();
-			this.BItemAddNew = new DevComponents.DotNetBar.ButtonItem();
-			this.MIFuelTankPoint = new System.Windows.Forms.ToolStripMenuItem();
-			this.MIStopTime = new System.Windows.Forms.ToolStripMenuItem();
+			this.BItemAddExists = new ButtonItem();
+			this.BItemAddNew = new ButtonItem();
+			this.MIStopTime = new ToolStripMenuItem();
 			this.ColBreakTime = new DevComponents.AdvTree.ColumnHeader();
-			this.MIToRealization = new System.Windows.Forms.ToolStripMenuItem();
-			this.MIAddComment = new System.Windows.Forms.ToolStripMenuItem();
+			this.ComboDay = new ComboBoxEx();
+			this.ComboTeam = new ComboBoxEx();
+			this.splitter1 = new Splitter();
+			this.panel3 = new Panel();
+			this.panel2 = new Panel();
+			this.panel1 = new Panel();
+			this.panel4 = new Panel();
+			this.ObjectList = new MObjectList();
+			this.TBFind = new DevComponents.DotNetBar.Controls.TextBoxX();
+			this.BFind = new DevComponents.DotNetBar.ButtonX();
+			this.CBTreeUnits = new ComboTreeUnits();
+			this.BevelLCar = new BevelLine();
+			this.BLinePlan = new BevelLine();
+			this.CHBErrLocalize = new CheckBox();
+			this.BItemAutoPlan = new ButtonItem();
+			this.labelSeparator = new DevComponents.DotNetBar.LabelItem();
+			this.BtnExportPlan = new ButtonX();
+			this.SaveFileExportPlan = new SaveFileDialog();
 			((System.ComponentModel.ISupportInitialize)(this.ToolBar)).BeginInit();
 			this.panelEx2.SuspendLayout();
 			this.panelEx4.SuspendLayout();
@@ -327,8 +335,6 @@ namespace Torlafen.RoutePlanning.Sollelio
 			this.BLineNew.Text = "Dokumenty (faktury vat i inne)";
 			this.panelEx5.CanvasColor = System.Drawing.SystemColors.Control;
 			this.panelEx5.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.Office2003;
-			this.panelEx5.Controls.Add(this.ComboDocSendState);
-			this.panelEx5.Controls.Add(this.ComboPeriod);
 			this.panelEx5.Controls.Add(this.BtnDown);
 			this.panelEx5.Controls.Add(this.BtnUp);
 			this.panelEx5.Controls.Add(this.BtnRefresh);
@@ -344,28 +350,6 @@ namespace Torlafen.RoutePlanning.Sollelio
 			this.panelEx5.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
 			this.panelEx5.Style.GradientAngle = 90;
 			this.panelEx5.TabIndex = 158;
-			this.ComboDocSendState.DisplayMember = "Text";
-			this.ComboDocSendState.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-			this.ComboDocSendState.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.ComboDocSendState.FormattingEnabled = true;
-			this.ComboDocSendState.ItemHeight = 16;
-			this.ComboDocSendState.Location = new System.Drawing.Point(6, 9);
-			this.ComboDocSendState.Name = "ComboDocSendState";
-			this.ComboDocSendState.Size = new System.Drawing.Size(133, 22);
-			this.ComboDocSendState.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2003;
-			this.ComboDocSendState.TabIndex = 195;
-			this.ComboPeriod.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-			this.ComboPeriod.DropDownHeight = 150;
-			this.ComboPeriod.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.ComboPeriod.FormattingEnabled = true;
-			this.ComboPeriod.IntegralHeight = false;
-			this.ComboPeriod.ItemHeight = 16;
-			this.ComboPeriod.Location = new System.Drawing.Point(144, 9);
-			this.ComboPeriod.MaxDropDownItems = 25;
-			this.ComboPeriod.Name = "ComboPeriod";
-			this.ComboPeriod.SelectedPeriod = Torlafen.CommonComp.EPeriod.ALL;
-			this.ComboPeriod.Size = new System.Drawing.Size(141, 22);
-			this.ComboPeriod.TabIndex = 194;
 			this.BtnDown.Location = new System.Drawing.Point(448, 8);
 			this.BtnDown.Name = "BtnDown";
 			this.BtnDown.Size = new System.Drawing.Size(26, 24);
@@ -409,9 +393,6 @@ namespace Torlafen.RoutePlanning.Sollelio
 			this.TreeRoutePoints.BackgroundStyle.Class = "TreeBorderKey";
 			this.TreeRoutePoints.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.TreeRoutePoints.Columns.Add(this.ColHName);
-			this.TreeRoutePoints.Columns.Add(this.ColHDocsCnt);
-			this.TreeRoutePoints.Columns.Add(this.ColHValue);
-			this.TreeRoutePoints.Columns.Add(this.ColHDate);
 			this.TreeRoutePoints.Columns.Add(this.ColHTime);
 			this.TreeRoutePoints.Columns.Add(this.ColHDistance);
 			this.TreeRoutePoints.Columns.Add(this.ColHTime2);
@@ -446,18 +427,6 @@ namespace Torlafen.RoutePlanning.Sollelio
 			this.ColHName.Name = "ColHName";
 			this.ColHName.Text = "Nazwa";
 			this.ColHName.Width.Absolute = 160;
-			this.ColHDocsCnt.Editable = false;
-			this.ColHDocsCnt.Name = "ColHDocsCnt";
-			this.ColHDocsCnt.Text = "Dokumentów";
-			this.ColHDocsCnt.Width.Absolute = 30;
-			this.ColHValue.Editable = false;
-			this.ColHValue.Name = "ColHValue";
-			this.ColHValue.Text = "Kwota";
-			this.ColHValue.Width.Absolute = 50;
-			this.ColHDate.Editable = false;
-			this.ColHDate.Name = "ColHDate";
-			this.ColHDate.Text = "Data wyst.";
-			this.ColHDate.Width.Absolute = 60;
 			this.ColHTime.Editable = false;
 			this.ColHTime.Name = "ColHTime";
 			this.ColHTime.Text = "Godz. przybycia";
@@ -726,8 +695,8 @@ namespace Torlafen.RoutePlanning.Sollelio
 			this.Controls.Add(this.ToolBar);
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.KeyPreview = true;
-			this.Name = "FQuariraRoutePlanning";
-			this.Text = "FQuariraRoutePlanning";
+			this.Name = "FLorranexRoutePlanning";
+			this.Text = "FLorranexRoutePlanning";
 			((System.ComponentModel.ISupportInitialize)(this.ToolBar)).EndInit();
 			this.panelEx2.ResumeLayout(false);
 			this.panelEx4.ResumeLayout(false);
@@ -743,11 +712,11 @@ namespace Torlafen.RoutePlanning.Sollelio
 			this.DtDate.ValueChanged += new System.EventHandler(this.OnDateChanged);
 			this.PlanRouteList.SelectionChanged += new XPTable.Events.SelectionEventHandler(this.OnSelectedRouteChanged);
 			this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.OnFormKeyUp);
-			this.ComboDocSendState.SelectedIndexChanged += new System.EventHandler(this.OnOrderFilterChange);
-			this.ComboPeriod.SelectedIndexChanged += new System.EventHandler(this.OnTimePeriodChange);
 			this.TableDocuments.ColumnPropertyChanged += new XPTable.Events.ColumnEventHandler(this.OnDocTableColumnPropChanged);
 			this.TableDocuments.SelectionChanged += new XPTable.Events.SelectionEventHandler(this.OnDocumentsSelectionChanged);
 			this.TreeRoutePoints.SelectionChanged += new System.EventHandler(this.OnPointSelectionChanged);
+			this.TableDocuments.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TableDocuments_KeyDown);
+			this.ObjectList.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ObjectList_KeyDown);
 			this.BItemPDF.Click += new System.EventHandler(this.OnBtnExportPDFClick);
 			this.BItemXLS.Click += new System.EventHandler(this.OnBtnExportXLSClick);
 			this.BItemOptimalize.Click += new System.EventHandler(this.OnBtnOptimalizeCLick);
@@ -767,11 +736,13 @@ namespace Torlafen.RoutePlanning.Sollelio
 			this.BItemPrint.Click += new System.EventHandler(this.OnBtnPrintClick);
 			this.BItemTrace.Click += new System.EventHandler(this.OnBtnTraceClick);
 			this.DtDate.Name = "DtDate";
+			this.ComboPlace.Name = "ComboPlace";
+			this.ComboPlace.SelectedIndexChanged += new System.EventHandler(this.ComboPlace_SelectedIndexChanged);
 			this.BtnDown.Click += new System.EventHandler(this.OnBtnDownClick);
 			this.BtnUp.Click += new System.EventHandler(this.OnBtnUpClick);
 			this.BtnRefresh.Click += new System.EventHandler(this.OnBtnRefreshClick);
-			this.ColHFuelType.Name = "ColHFuelType";
-			this.ColHFuelCount.Name = "ColHFuelCount";
+			this.ColHOp20.Name = "ColHOp20";
+			this.ColHOp24.Name = "ColHOp24";
 			this.LSep1.Name = "LSep1";
 			this.BItemSave.Click += new System.EventHandler(this.OnBItemSaveClick);
 			this.BItemCancel.Click += new System.EventHandler(this.OnBItemCancelClick);
@@ -804,14 +775,106 @@ namespace Torlafen.RoutePlanning.Sollelio
 			this.BItemAddNew.Name = "BItemAddNew";
 			this.ToolBar.Items.Add(this.BItemAddNew);
 			this.BItemAddNew.Click += new System.EventHandler(this.OnBItemAddNewClick);
-			this.MIFuelTankPoint.Name = "MIFuelTankPoint";
-			this.MIFuelTankPoint.Click += new System.EventHandler(this.OnMIFuelTankPointClick);
 			this.MIStopTime.Name = "MIStopTime";
 			this.MIStopTime.Click += new System.EventHandler(this.OnMIStopTimeClick);
 			this.ColBreakTime.Name = "ColBreakTime";
-			this.MIToRealization.Name = "MIToRealization";
-			this.MIToRealization.Click += new System.EventHandler(this.OnMIToRealizationClick);
-			this.MIAddComment.Name = "MIAddComment";
+			this.ComboDay.Name = "ComboDay";
+			this.ComboTeam.Name = "ComboTeam";
+			this.splitter1.Name = "splitter1";
+			this.panel3.Name = "panel3";
+			this.panel2.Name = "panel2";
+			this.panel1.Name = "panel1";
+			this.panel4.Name = "panel4";
+			this.ObjectList.Name = "ObjectList";
+			this.ObjectList.SelectionChanged += new XPTable.Events.SelectionEventHandler(this.ObjectList_SelectionChanged);
+			this.TBFind.Name = "TBFind";
+			this.TBFind.TextChanged += new System.EventHandler(this.TBFind_TextChanged);
+			this.BFind.Name = "BFind";
+			this.BFind.Click += new System.EventHandler(this.BFind_Click);
+			this.CBTreeUnits.Name = "CBTreeUnits";
+			this.CBTreeUnits.SelectionChanged += new DevComponents.AdvTree.AdvTreeNodeEventHandler(this.CBTreeUnits_SelectionChanged);
+			this.BevelLCar.Name = "BevelLCar";
+			this.BLinePlan.Name = "BLinePlan";
+			this.CHBErrLocalize.Name = "CHBErrLocalize";
+			this.CHBErrLocalize.CheckedChanged += new System.EventHandler(this.CHBErrLocalize_CheckedChanged);
+			this.BItemAutoPlan.Name = "BItemAutoPlan";
+			this.ToolBar.Items.Add(this.BItemAutoPlan);
+			this.BItemAutoPlan.Click += new System.EventHandler(this.BItemAutoPlan_Click);
+			this.labelSeparator.Name = "labelSeparator";
+			this.BtnExportPlan.Name = "BtnExportPlan";
+			this.BtnExportPlan.Click += new System.EventHandler(this.BtnExportPlan_Click);
+			// 
+			// Controls of this planner only, placed where its code uses them: the vehicles with
+			// their unit and search box on the left, the place, team and day of the plan with the
+			// export button above the documents, the plan's title above the route list, the
+			// document table's models and the menus of the documents and the points tree.
+			// 
+			this.BFind.Dock = System.Windows.Forms.DockStyle.Right;
+			this.BFind.Size = new System.Drawing.Size(24, 22);
+			this.BFind.Text = "...";
+			this.TBFind.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.panel2.Controls.Add(this.TBFind);
+			this.panel2.Controls.Add(this.BFind);
+			this.panel2.Dock = System.Windows.Forms.DockStyle.Top;
+			this.panel2.Size = new System.Drawing.Size(200, 22);
+			this.CBTreeUnits.Dock = System.Windows.Forms.DockStyle.Top;
+			this.BevelLCar.Dock = System.Windows.Forms.DockStyle.Top;
+			this.BevelLCar.Size = new System.Drawing.Size(200, 18);
+			this.BevelLCar.Text = "Pojazdy";
+			this.ObjectList.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.ObjectList.FullRowSelect = true;
+			this.ObjectList.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.None;
+			this.panel4.Controls.Add(this.ObjectList);
+			this.panel4.Controls.Add(this.panel2);
+			this.panel4.Controls.Add(this.CBTreeUnits);
+			this.panel4.Controls.Add(this.BevelLCar);
+			this.panel4.Dock = System.Windows.Forms.DockStyle.Left;
+			this.panel4.Size = new System.Drawing.Size(200, 468);
+			this.splitter1.Dock = System.Windows.Forms.DockStyle.Left;
+			this.Controls.Add(this.splitter1);
+			this.Controls.Add(this.panel4);
+			this.ComboPlace.Location = new System.Drawing.Point(3, 3);
+			this.ComboPlace.Size = new System.Drawing.Size(120, 21);
+			this.ComboTeam.Location = new System.Drawing.Point(129, 3);
+			this.ComboTeam.Size = new System.Drawing.Size(120, 21);
+			this.ComboDay.Location = new System.Drawing.Point(255, 3);
+			this.ComboDay.Size = new System.Drawing.Size(90, 21);
+			this.CHBErrLocalize.Location = new System.Drawing.Point(351, 3);
+			this.CHBErrLocalize.Size = new System.Drawing.Size(150, 21);
+			this.BtnExportPlan.Location = new System.Drawing.Point(507, 3);
+			this.BtnExportPlan.Size = new System.Drawing.Size(90, 21);
+			this.BtnExportPlan.Text = "Eksport";
+			this.panel1.Controls.Add(this.ComboPlace);
+			this.panel1.Controls.Add(this.ComboTeam);
+			this.panel1.Controls.Add(this.ComboDay);
+			this.panel1.Controls.Add(this.CHBErrLocalize);
+			this.panel1.Controls.Add(this.BtnExportPlan);
+			this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
+			this.panel1.Size = new System.Drawing.Size(600, 27);
+			this.panelEx4.Controls.Add(this.panel1);
+			this.BLinePlan.Dock = System.Windows.Forms.DockStyle.Top;
+			this.BLinePlan.Size = new System.Drawing.Size(216, 18);
+			this.BLinePlan.Text = "Planowane trasy";
+			this.panelEx3.Controls.Add(this.BLinePlan);
+			this.ToolBar.Items.Add(this.labelSeparator);
+			this.TableDocuments.ColumnModel = this.DocColumns;
+			this.TableDocuments.TableModel = this.DocsTabModel;
+			this.TreeRoutePoints.Columns.Add(this.ColHOp20);
+			this.TreeRoutePoints.Columns.Add(this.ColHOp24);
+			this.TreeRoutePoints.Columns.Add(this.ColBreakTime);
+			this.DocsMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.MIDocDetails,
+			this.MIChangeState,
+			this.MISetArea,
+			this.MILocalizeDocOnMap,
+			this.MIGoToDocArea});
+			this.TableDocuments.ContextMenuStrip = this.DocsMenu;
+			this.TreePointsMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.MILocalizeAreaOnMap,
+			this.MIGoToAreaFromTree,
+			this.MIAnchor,
+			this.MIStopTime});
+			this.TreeRoutePoints.ContextMenuStrip = this.TreePointsMenu;
 		}
 	}
 }

@@ -1,28 +1,26 @@
 using System;
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System.Data;
-using System.Windows.Forms;
 using System.Collections.Generic;
-using Torlafen.DataTypes;
-using Torlafen.Kernel;
-using Torlafen.CommonComp;
-using Torlafen.MapControl;
-using Torlafen.ConfigTools;
-using Torlafen.BaseForms;
-using Torlafen.LangTools;
-using Torlafen.Maps;
-using static Torlafen.Maps.MInf;
+using System.ComponentModel;
+using System.Data;
+using System.Data.SqlTypes;
+using System.Drawing;
+using System.Windows.Forms;
+using Torlafen.Utils;
 using Torlafen.Plugins;
-using DevComponents.AdvTree;
-using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Controls;
+using Torlafen.ConfigTools;
+using Torlafen.DataTypes;
 using Torlafen.ResData.Properties;
+using Torlafen.Kernel;
+using Torlafen.Maps;
+using Torlafen.MapControl;
+using XPTable.Models;
+using XPTable.Editors;
+using XPTable.Events;
+using DataRow = System.Data.DataRow;
 
-namespace Torlafen.RoutePlanning.Lorranex
+namespace Torlafen.RoutePlanning
 {
-	partial class FLorranexRoutePlanning
+	partial class FPrivibexRoutePlanning
 	{
 		/// <summary>
 		/// The control layout of FMarsRoutePlanning, the form this one varies, for the controls both
@@ -31,11 +29,11 @@ namespace Torlafen.RoutePlanning.Lorranex
 		private void InitializeComponent()
 		{
 			components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FLorranexRoutePlanning));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FPrivibexRoutePlanning));
 			this.ToolBar = new DevComponents.DotNetBar.Bar();
 			this.panelEx3 = new DevComponents.DotNetBar.PanelEx();
 			this.PlanRouteList = new Torlafen.RoutePlanning.PlanRouteList();
-			this.DtDate = new DateTimePicker();
+			this.DtDate = new System.Windows.Forms.DateTimePicker();
 			this.expandableSplitter2 = new DevComponents.DotNetBar.ExpandableSplitter();
 			this.panelEx1 = new DevComponents.DotNetBar.PanelEx();
 			this.panelEx2 = new DevComponents.DotNetBar.PanelEx();
@@ -67,17 +65,16 @@ namespace Torlafen.RoutePlanning.Lorranex
 			this.BItemCfg = new DevComponents.DotNetBar.ButtonItem();
 			this.BLineNew = new Torlafen.Kernel.BevelLine();
 			this.panelEx5 = new DevComponents.DotNetBar.PanelEx();
-			this.ComboPlace = new ComboBoxEx();
+			this.ComboDocSendState = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+			this.ComboPeriod = new Torlafen.CommonComp.ComboPeriod();
 			this.BtnDown = new System.Windows.Forms.Button();
 			this.BtnUp = new System.Windows.Forms.Button();
 			this.BtnRefresh = new System.Windows.Forms.Button();
 			this.TableDocuments = new XPTable.Models.Table();
-			this.DocColumns = new XPTable.Models.ColumnModel();
-			this.DocsTabModel = new XPTable.Models.TableModel();
 			this.TreeRoutePoints = new DevComponents.AdvTree.AdvTree();
 			this.ColHName = new DevComponents.AdvTree.ColumnHeader();
-			this.ColHOp20 = new DevComponents.AdvTree.ColumnHeader();
-			this.ColHOp24 = new DevComponents.AdvTree.ColumnHeader();
+			this.ColHDocsCnt = new DevComponents.AdvTree.ColumnHeader();
+			this.ColHDate = new DevComponents.AdvTree.ColumnHeader();
 			this.ColHTime = new DevComponents.AdvTree.ColumnHeader();
 			this.ColHDistance = new DevComponents.AdvTree.ColumnHeader();
 			this.ColHTime2 = new DevComponents.AdvTree.ColumnHeader();
@@ -89,53 +86,44 @@ namespace Torlafen.RoutePlanning.Lorranex
 			this.elementStyle3 = new DevComponents.DotNetBar.ElementStyle();
 			this.elementStyle4 = new DevComponents.DotNetBar.ElementStyle();
 			this.BLinePoints = new Torlafen.Kernel.BevelLine();
-			this.LSep1 = new LabelItem();
+			this.LSep1 = new DevComponents.DotNetBar.LabelItem();
 			this.BItemOneUp = new DevComponents.DotNetBar.ButtonItem();
 			this.BItemOneDown = new DevComponents.DotNetBar.ButtonItem();
 			this.BItemAnchor = new DevComponents.DotNetBar.ButtonItem();
 			this.BItemSave = new DevComponents.DotNetBar.ButtonItem();
 			this.BItemCancel = new DevComponents.DotNetBar.ButtonItem();
-			this.BItemOptimalize = new ButtonItem();
-			this.BItemTrace = new ButtonItem();
+			this.BItemOptimalize = new DevComponents.DotNetBar.ButtonItem();
+			this.BItemTrace = new DevComponents.DotNetBar.ButtonItem();
 			this.BItemMap = new DevComponents.DotNetBar.ButtonItem();
 			this.BItemPrev = new DevComponents.DotNetBar.ButtonItem();
 			this.BItemPrint = new DevComponents.DotNetBar.ButtonItem();
-			this.BItemPDF = new ButtonItem();
-			this.BItemXLS = new ButtonItem();
-			this.DocsMenu = new ContextMenuStrip();
+			this.BItemPDF = new DevComponents.DotNetBar.ButtonItem();
+			this.BItemXLS = new DevComponents.DotNetBar.ButtonItem();
+			this.DocsMenu = new System.Windows.Forms.ContextMenuStrip();
 			this.MIDocDetails = new System.Windows.Forms.ToolStripMenuItem();
 			this.MIChangeState = new System.Windows.Forms.ToolStripMenuItem();
 			this.MISetArea = new System.Windows.Forms.ToolStripMenuItem();
 			this.MILocalizeDocOnMap = new System.Windows.Forms.ToolStripMenuItem();
-			this.MIGoToDocArea = new ToolStripMenuItem();
-			this.TreePointsMenu = new ContextMenuStrip();
-			this.MILocalizeAreaOnMap = new ToolStripMenuItem();
+			this.MIGoToDocArea = new System.Windows.Forms.ToolStripMenuItem();
+			this.TreePointsMenu = new System.Windows.Forms.ContextMenuStrip();
+			this.MILocalizeAreaOnMap = new System.Windows.Forms.ToolStripMenuItem();
 			this.MIGoToAreaFromTree = new System.Windows.Forms.ToolStripMenuItem();
 			this.MIAnchor = new System.Windows.Forms.ToolStripMenuItem();
-			this.BItemAddBase = new ButtonItem();
+			this.BItemAddBase = new DevComponents.DotNetBar.ButtonItem();
 			this.BItemAddArea = new DevComponents.DotNetBar.ButtonItem();
-			this.BItemAddExists = new ButtonItem();
-			this.BItemAddNew = new ButtonItem();
-			this.MIStopTime = new ToolStripMenuItem();
+			this.BItemAddExists = new DevComponents.DotNetBar.ButtonItem();
+			this.BItemAddNew = new DevComponents.DotNetBar.ButtonItem();
+			this.MIStopTime = new System.Windows.Forms.ToolStripMenuItem();
 			this.ColBreakTime = new DevComponents.AdvTree.ColumnHeader();
-			this.ComboDay = new ComboBoxEx();
-			this.ComboTeam = new ComboBoxEx();
-			this.splitter1 = new Splitter();
-			this.panel3 = new Panel();
-			this.panel2 = new Panel();
-			this.panel1 = new Panel();
-			this.panel4 = new Panel();
-			this.ObjectList = new MObjectList();
-			this.TBFind = new DevComponents.DotNetBar.Controls.TextBoxX();
-			this.BFind = new DevComponents.DotNetBar.ButtonX();
-			this.CBTreeUnits = new ComboTreeUnits();
-			this.BevelLCar = new BevelLine();
-			this.BLinePlan = new BevelLine();
-			this.CHBErrLocalize = new CheckBox();
-			this.BItemAutoPlan = new ButtonItem();
-			this.labelSeparator = new DevComponents.DotNetBar.LabelItem();
-			this.BtnExportPlan = new ButtonX();
-			this.SaveFileExportPlan = new SaveFileDialog();
+			this.MIToRealization = new System.Windows.Forms.ToolStripMenuItem();
+			this.MIAddComment = new System.Windows.Forms.ToolStripMenuItem();
+			this.ColNumber = new DevComponents.AdvTree.ColumnHeader();
+			this.DocColumns = new ColumnModel();
+			this.DocsTabModel = new TableModel();
+			this.BItemImport = new DevComponents.DotNetBar.ButtonItem();
+			this.ContextMenuStripExport = new ContextMenuStrip();
+			this.MItemAllowToExport = new System.Windows.Forms.ToolStripMenuItem();
+			this.MItemDisallowToExport = new System.Windows.Forms.ToolStripMenuItem();
 			((System.ComponentModel.ISupportInitialize)(this.ToolBar)).BeginInit();
 			this.panelEx2.SuspendLayout();
 			this.panelEx4.SuspendLayout();
@@ -335,6 +323,8 @@ namespace Torlafen.RoutePlanning.Lorranex
 			this.BLineNew.Text = "Dokumenty (faktury vat i inne)";
 			this.panelEx5.CanvasColor = System.Drawing.SystemColors.Control;
 			this.panelEx5.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.Office2003;
+			this.panelEx5.Controls.Add(this.ComboDocSendState);
+			this.panelEx5.Controls.Add(this.ComboPeriod);
 			this.panelEx5.Controls.Add(this.BtnDown);
 			this.panelEx5.Controls.Add(this.BtnUp);
 			this.panelEx5.Controls.Add(this.BtnRefresh);
@@ -350,6 +340,28 @@ namespace Torlafen.RoutePlanning.Lorranex
 			this.panelEx5.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
 			this.panelEx5.Style.GradientAngle = 90;
 			this.panelEx5.TabIndex = 158;
+			this.ComboDocSendState.DisplayMember = "Text";
+			this.ComboDocSendState.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
+			this.ComboDocSendState.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.ComboDocSendState.FormattingEnabled = true;
+			this.ComboDocSendState.ItemHeight = 16;
+			this.ComboDocSendState.Location = new System.Drawing.Point(6, 9);
+			this.ComboDocSendState.Name = "ComboDocSendState";
+			this.ComboDocSendState.Size = new System.Drawing.Size(133, 22);
+			this.ComboDocSendState.Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2003;
+			this.ComboDocSendState.TabIndex = 195;
+			this.ComboPeriod.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
+			this.ComboPeriod.DropDownHeight = 150;
+			this.ComboPeriod.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.ComboPeriod.FormattingEnabled = true;
+			this.ComboPeriod.IntegralHeight = false;
+			this.ComboPeriod.ItemHeight = 16;
+			this.ComboPeriod.Location = new System.Drawing.Point(144, 9);
+			this.ComboPeriod.MaxDropDownItems = 25;
+			this.ComboPeriod.Name = "ComboPeriod";
+			this.ComboPeriod.SelectedPeriod = Torlafen.CommonComp.EPeriod.ALL;
+			this.ComboPeriod.Size = new System.Drawing.Size(141, 22);
+			this.ComboPeriod.TabIndex = 194;
 			this.BtnDown.Location = new System.Drawing.Point(448, 8);
 			this.BtnDown.Name = "BtnDown";
 			this.BtnDown.Size = new System.Drawing.Size(26, 24);
@@ -393,6 +405,8 @@ namespace Torlafen.RoutePlanning.Lorranex
 			this.TreeRoutePoints.BackgroundStyle.Class = "TreeBorderKey";
 			this.TreeRoutePoints.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.TreeRoutePoints.Columns.Add(this.ColHName);
+			this.TreeRoutePoints.Columns.Add(this.ColHDocsCnt);
+			this.TreeRoutePoints.Columns.Add(this.ColHDate);
 			this.TreeRoutePoints.Columns.Add(this.ColHTime);
 			this.TreeRoutePoints.Columns.Add(this.ColHDistance);
 			this.TreeRoutePoints.Columns.Add(this.ColHTime2);
@@ -427,6 +441,14 @@ namespace Torlafen.RoutePlanning.Lorranex
 			this.ColHName.Name = "ColHName";
 			this.ColHName.Text = "Nazwa";
 			this.ColHName.Width.Absolute = 160;
+			this.ColHDocsCnt.Editable = false;
+			this.ColHDocsCnt.Name = "ColHDocsCnt";
+			this.ColHDocsCnt.Text = "Dokumentów";
+			this.ColHDocsCnt.Width.Absolute = 30;
+			this.ColHDate.Editable = false;
+			this.ColHDate.Name = "ColHDate";
+			this.ColHDate.Text = "Data wyst.";
+			this.ColHDate.Width.Absolute = 60;
 			this.ColHTime.Editable = false;
 			this.ColHTime.Name = "ColHTime";
 			this.ColHTime.Text = "Godz. przybycia";
@@ -659,6 +681,14 @@ namespace Torlafen.RoutePlanning.Lorranex
 			this.PlanRouteList.Text = "PlanRouteList";
 			this.PlanRouteList.UnfocusedSelectionBackColor = System.Drawing.SystemColors.Highlight;
 			this.PlanRouteList.UnfocusedSelectionForeColor = System.Drawing.SystemColors.HighlightText;
+			this.MItemAllowToExport.Name = "MItemAllowToExport";
+			this.MItemAllowToExport.Size = new System.Drawing.Size(201, 22);
+			this.MItemAllowToExport.Text = "-Zezwól na eksport";
+			this.MItemAllowToExport.Click += new System.EventHandler(this.OnMITemAllowToExportClick);
+			this.MItemDisallowToExport.Name = "MItemDisallowToExport";
+			this.MItemDisallowToExport.Size = new System.Drawing.Size(201, 22);
+			this.MItemDisallowToExport.Text = "-Nie zezwalaj na eksport";
+			this.MItemDisallowToExport.Click += new System.EventHandler(this.OnMITemDissallowToExportClick);
 			this.expandableSplitter2.BackColor2 = System.Drawing.Color.FromArgb(((int)(((byte)(101)))), ((int)(((byte)(147)))), ((int)(((byte)(207)))));
 			this.expandableSplitter2.BackColor2SchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
 			this.expandableSplitter2.BackColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
@@ -695,8 +725,8 @@ namespace Torlafen.RoutePlanning.Lorranex
 			this.Controls.Add(this.ToolBar);
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.KeyPreview = true;
-			this.Name = "FLorranexRoutePlanning";
-			this.Text = "FLorranexRoutePlanning";
+			this.Name = "FPrivibexRoutePlanning";
+			this.Text = "FPrivibexRoutePlanning";
 			((System.ComponentModel.ISupportInitialize)(this.ToolBar)).EndInit();
 			this.panelEx2.ResumeLayout(false);
 			this.panelEx4.ResumeLayout(false);
@@ -712,11 +742,12 @@ namespace Torlafen.RoutePlanning.Lorranex
 			this.DtDate.ValueChanged += new System.EventHandler(this.OnDateChanged);
 			this.PlanRouteList.SelectionChanged += new XPTable.Events.SelectionEventHandler(this.OnSelectedRouteChanged);
 			this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.OnFormKeyUp);
+			this.ComboDocSendState.SelectedIndexChanged += new System.EventHandler(this.OnOrderFilterChange);
+			this.ComboPeriod.SelectedIndexChanged += new System.EventHandler(this.OnTimePeriodChange);
 			this.TableDocuments.ColumnPropertyChanged += new XPTable.Events.ColumnEventHandler(this.OnDocTableColumnPropChanged);
 			this.TableDocuments.SelectionChanged += new XPTable.Events.SelectionEventHandler(this.OnDocumentsSelectionChanged);
 			this.TreeRoutePoints.SelectionChanged += new System.EventHandler(this.OnPointSelectionChanged);
-			this.TableDocuments.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TableDocuments_KeyDown);
-			this.ObjectList.KeyDown += new System.Windows.Forms.KeyEventHandler(this.ObjectList_KeyDown);
+			this.ContextMenuStripExport.Opening += new System.ComponentModel.CancelEventHandler(this.ContextMenuStripExport_Opening);
 			this.BItemPDF.Click += new System.EventHandler(this.OnBtnExportPDFClick);
 			this.BItemXLS.Click += new System.EventHandler(this.OnBtnExportXLSClick);
 			this.BItemOptimalize.Click += new System.EventHandler(this.OnBtnOptimalizeCLick);
@@ -736,13 +767,9 @@ namespace Torlafen.RoutePlanning.Lorranex
 			this.BItemPrint.Click += new System.EventHandler(this.OnBtnPrintClick);
 			this.BItemTrace.Click += new System.EventHandler(this.OnBtnTraceClick);
 			this.DtDate.Name = "DtDate";
-			this.ComboPlace.Name = "ComboPlace";
-			this.ComboPlace.SelectedIndexChanged += new System.EventHandler(this.ComboPlace_SelectedIndexChanged);
 			this.BtnDown.Click += new System.EventHandler(this.OnBtnDownClick);
 			this.BtnUp.Click += new System.EventHandler(this.OnBtnUpClick);
 			this.BtnRefresh.Click += new System.EventHandler(this.OnBtnRefreshClick);
-			this.ColHOp20.Name = "ColHOp20";
-			this.ColHOp24.Name = "ColHOp24";
 			this.LSep1.Name = "LSep1";
 			this.BItemSave.Click += new System.EventHandler(this.OnBItemSaveClick);
 			this.BItemCancel.Click += new System.EventHandler(this.OnBItemCancelClick);
@@ -778,32 +805,45 @@ namespace Torlafen.RoutePlanning.Lorranex
 			this.MIStopTime.Name = "MIStopTime";
 			this.MIStopTime.Click += new System.EventHandler(this.OnMIStopTimeClick);
 			this.ColBreakTime.Name = "ColBreakTime";
-			this.ComboDay.Name = "ComboDay";
-			this.ComboTeam.Name = "ComboTeam";
-			this.splitter1.Name = "splitter1";
-			this.panel3.Name = "panel3";
-			this.panel2.Name = "panel2";
-			this.panel1.Name = "panel1";
-			this.panel4.Name = "panel4";
-			this.ObjectList.Name = "ObjectList";
-			this.ObjectList.SelectionChanged += new System.EventHandler(this.ObjectList_SelectionChanged);
-			this.TBFind.Name = "TBFind";
-			this.TBFind.TextChanged += new System.EventHandler(this.TBFind_TextChanged);
-			this.BFind.Name = "BFind";
-			this.BFind.Click += new System.EventHandler(this.BFind_Click);
-			this.CBTreeUnits.Name = "CBTreeUnits";
-			this.CBTreeUnits.SelectionChanged += new System.EventHandler(this.CBTreeUnits_SelectionChanged);
-			this.BevelLCar.Name = "BevelLCar";
-			this.BLinePlan.Name = "BLinePlan";
-			this.CHBErrLocalize.Name = "CHBErrLocalize";
-			this.CHBErrLocalize.CheckedChanged += new System.EventHandler(this.CHBErrLocalize_CheckedChanged);
-			this.BItemAutoPlan.Name = "BItemAutoPlan";
-			this.ToolBar.Items.Add(this.BItemAutoPlan);
-			this.BItemAutoPlan.Click += new System.EventHandler(this.BItemAutoPlan_Click);
-			this.labelSeparator.Name = "labelSeparator";
-			this.BtnExportPlan.Name = "BtnExportPlan";
-			this.BtnExportPlan.Click += new System.EventHandler(this.BtnExportPlan_Click);
-			this.SaveFileExportPlan.Name = "SaveFileExportPlan";
+			this.MIToRealization.Name = "MIToRealization";
+			this.MIToRealization.Click += new System.EventHandler(this.OnMIToRealizationClick);
+			this.MIAddComment.Name = "MIAddComment";
+			this.ColNumber.Name = "ColNumber";
+			this.BItemImport.Name = "BItemImport";
+			this.ToolBar.Items.Add(this.BItemImport);
+			this.ContextMenuStripExport.Name = "ContextMenuStripExport";
+			// 
+			// Controls of this planner only, placed where its code uses them: the day of the
+			// listed routes above the route list, the document table's models and the menus of
+			// the document table (documents), the points tree (points) and the route list.
+			// 
+			this.DtDate.Dock = System.Windows.Forms.DockStyle.Top;
+			this.DtDate.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+			this.panelEx3.Controls.Add(this.DtDate);
+			this.TableDocuments.ColumnModel = this.DocColumns;
+			this.TableDocuments.TableModel = this.DocsTabModel;
+			this.TreeRoutePoints.Columns.Add(this.ColBreakTime);
+			this.MIAddComment.Click += new System.EventHandler(this.MIAddCommentClick);
+			this.DocsMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.MIDocDetails,
+			this.MIChangeState,
+			this.MISetArea,
+			this.MILocalizeDocOnMap,
+			this.MIGoToDocArea});
+			this.TableDocuments.ContextMenuStrip = this.DocsMenu;
+			this.TreePointsMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.MILocalizeAreaOnMap,
+			this.MIGoToAreaFromTree,
+			this.MIAnchor,
+			this.MIStopTime,
+			this.MIToRealization,
+			this.MIAddComment});
+			this.TreeRoutePoints.ContextMenuStrip = this.TreePointsMenu;
+			this.TreeRoutePoints.Columns.Add(this.ColNumber);
+			this.ContextMenuStripExport.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.MItemAllowToExport,
+			this.MItemDisallowToExport});
+			this.PlanRouteList.ContextMenuStrip = this.ContextMenuStripExport;
 		}
 	}
 }

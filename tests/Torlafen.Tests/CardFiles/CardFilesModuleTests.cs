@@ -1,0 +1,303 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Torlafen.CardFiles;
+using Torlafen.CardFiles.Solrinia;
+using Torlafen.ClientConn;
+using Torlafen.Kernel;
+using Torlafen.LangTools;
+using Torlafen.Plugins;
+using Torlafen.Tests.Kernel;
+using Torlafen.Tests.SqlServer;
+using Torlafen.Utils.CommonClasses.Fleet;
+using Xunit;
+
+namespace Torlafen.Tests.CardFiles
+{
+    /// <summary>
+    /// The card files module's windows as MainForm opens them (MInf.ModInfo's FormFactory)
+    /// against the SQL stand-in loaded with db/, with the program's state after login.
+    /// </summary>
+    [Collection("SqlServer")]
+    public class CardFilesModuleTests : IDisposable
+    {
+        readonly SqlServerFixture mSql;
+
+        public CardFilesModuleTests(SqlServerFixture sql)
+        {
+            mSql = sql;
+            AGS.SqlConnMgr.ConnectionString = sql.ConnectionString();
+            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
+            AGS.CliConn = new ClientConn2();
+            AGS.Glob.User = new UserInfo(SqlServerFixture.Login, SqlServerFixture.Password);
+            Assert.True(AGS.Glob.User.ReadUserData());
+            LC.Localizer = new TorlafenLocalizer(Path.Combine(RepoFiles.ClientDir, "lng"), "Polish");
+            TorlafenMessageBox.NoShow = true;
+        }
+
+        public void Dispose()
+        {
+            TorlafenMessageBox.NoShow = false;
+            AGS.Glob.User = null;
+            AGS.CliConn = null;
+            AGS.CacheMgr = null;
+            AGS.CacheConn = null;
+            AGS.SqlConnMgr.CloseAll();
+        }
+
+        int Scalar(string sql)
+        {
+            using (var c = new SqlConnection(mSql.ConnectionString()))
+            {
+                c.Open();
+                return Convert.ToInt32(new SqlCommand(sql, c).ExecuteScalar());
+            }
+        }
+
+        /// <summary>The vehicles are made before the caches are, as the program finds them at login.</summary>
+        int AddVehicle(string name, string fuelCard)
+        {
+            return Scalar("INSERT INTO MeasureObjects (name, type, idOwner, registrationNr, fuelCard) VALUES ('" + name + "', 1, 1, '" + name + "', '" + fuelCard + "'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+        }
+
+        static T Open<T>(string uniqName) where T : class
+        {
+            bool isNew;
+            FormInfo info = MInf.ModInfo.Forms.Single(f => f.UniqName == uniqName);
+            return MInf.ModInfo.FormFactory(info, out isNew) as T;
+        }
+
+        static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        static void Click(object o, string handler)
+        {
+            o.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, new object[] { o, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void ACountryIsAddedToTheDictionaryOnlyWithCodeNameAndEnglishName()
+        {
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            // As MainForm opens the countries dictionary.
+            using (var f = new FormDictCountry())
+            {
+                f.InitializeHelper(new Torlafen.BaseForms.CountryHelper { CharacterCasing = CharacterCasing.Normal });
+                var list = (ListView)Field(f, "ListViewDict");
+                int before = list.Items.Count;
+                ((TextBox)Field(f, "TextBoxCode")).Text = "ZZ";
+                ((TextBox)Field(f, "TextBoxName")).Text = "Zielonia";
+                Click(f, "ButtonAdd_Click");
+                // Without the English name the country is refused before anything is saved.
+                Assert.Equal(0, Scalar("SELECT COUNT(*) FROM Countries WHERE code = 'ZZ'"));
+                Assert.Equal("", f.LastValue);
+                ((TextBox)Field(f, "TextBoxEng")).Text = "Greenland-ish";
+                Click(f, "ButtonAdd_Click");
+                try
+                {
+                    Assert.Equal(1, Scalar("SELECT COUNT(*) FROM Countries WHERE code = 'ZZ'"));
+                    Assert.Equal("Zielonia", f.LastValue);
+                    Assert.Equal(before + 1, list.Items.Count);
+                    Assert.Contains(list.Items.Cast<ListViewItem>(), i => i.SubItems[2].Text == "Zielonia" && i.SubItems[1].Text == "ZZ");
+                }
+                finally
+                {
+                    Scalar("DELETE FROM Countries WHERE code = 'ZZ'; SELECT 1");
+                }
+            }
+        }
+
+        [Fact]
+        public void TheWorkerWizardRefusesAWorkerWithoutALastNameAndSavesOneWithIt()
+        {
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            // As the workers card's add button opens the wizard.
+            using (var f = new FWizPerson())
+            {
+                f.InitContent();
+                f.ActOrgUnit = 1;
+                var name = (Torlafen.CardFiles.Canvas.PersonNameCanv)Field(f, "NameCanv");
+                var unit = (Torlafen.CardFiles.Canvas.PersonOrgUnitCanv)Field(f, "OrgUnitCanv");
+                Assert.True(unit.ComboBoxAppoint.Items.Count > 0);
+                unit.ComboBoxAppoint.SelectedIndex = 0;
+                name.TextBoxName.Text = "Adam";
+                name.TextBoxAcronym.Text = "AW";
+                int before = Scalar("SELECT COUNT(*) FROM Persons");
+                var finish = typeof(FWizPerson).GetMethod("WizardPerson_FinishButtonClick", BindingFlags.Instance | BindingFlags.NonPublic);
+                finish.Invoke(f, new object[] { f, new System.ComponentModel.CancelEventArgs() });
+                Assert.Equal(before, Scalar("SELECT COUNT(*) FROM Persons"));
+                Assert.Equal(-1, f.NewPerson);
+
+                name.TextBoxSurname.Text = "Wozny";
+                finish.Invoke(f, new object[] { f, new System.ComponentModel.CancelEventArgs() });
+                Assert.Equal(DialogResult.OK, f.DialogResult);
+                try
+                {
+                    Assert.Equal(1, Scalar("SELECT COUNT(*) FROM Persons p JOIN WorkersNew w ON w.idUser = p.idUser WHERE p.idUser = " + f.NewPerson +
+                        " AND RTRIM(p.lastName) = 'Wozny' AND w.idOwner = 1"));
+                }
+                finally
+                {
+                    // As the workers card deletes a worker.
+                    Scalar("EXEC delWorker " + f.NewPerson + "; SELECT 1");
+                }
+            }
+        }
+
+        [Fact]
+        public void TrailersOfTheChosenUnitAreListedAndShown()
+        {
+            // As FEditTrailer saves a new trailer.
+            var trailer = new Torlafen.CardFiles.Base.BaseTrailer { IdOwner = 1, Name = "NACZEPA T1", Rfid = 4711 };
+            int id = trailer.AddTrailer();
+            Assert.True(id > 0);
+            trailer.IdTrailer = id;
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            try
+            {
+                var f = Open<FTrailers>("FTrailers");
+                try
+                {
+                    Assert.True(f.InitContent());
+                    // The unit chosen in the tree fills the list.
+                    ((Torlafen.CommonComp.ComboTreeUnits)Field(f, "CBTreeUnits")).SelectedUnitId = 1;
+                    typeof(FTrailers).GetMethod("AdvTreeJO_AfterNodeSelect", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, null });
+                    var list = (Torlafen.CommonComp.TrailersList)Field(f, "TrailersList");
+                    Assert.Equal(list.RowCount, f.ObjectCount);
+                    list.SelectedTrailer = id;
+                    f.SetContent(id);
+                    Assert.Equal("NACZEPA T1", ((TextBox)Field(f, "TBoxName")).Text.Trim());
+                    Assert.Equal("4711", ((TextBox)Field(f, "TBoxNrRFID")).Text);
+                }
+                finally
+                {
+                    f.Close();
+                    f.Dispose();
+                }
+            }
+            finally
+            {
+                Assert.True(trailer.DelTrailer());
+            }
+        }
+
+        [Fact]
+        public void TheUserEditWindowShowsAnExistingUsersLoginLocked()
+        {
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            using (var f = new FEditUser())
+            {
+                // Without the web API's permission service its page stays empty.
+                f.InitContent(null, false);
+                f.SetContent(1);
+                var login = (Torlafen.CardFiles.Canvas.PersonLoginCanv)Field(f, "LoginCanv");
+                Assert.Equal("torlafen", login.TextBoxLogin.Text);
+                Assert.False(login.TextBoxLogin.Enabled);
+                // The login of an existing user is not changed here.
+                Assert.False(login.TextBoxUserName.Enabled);
+            }
+        }
+
+        [Fact]
+        public void ReservationsAreListedForTheirOwnVehicle()
+        {
+            int mo = AddVehicle("KR REZ1", "");
+            int other = AddVehicle("KR REZ2", "");
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            // As FReservationCars saves what FEditReservation returns.
+            var r = new BaseVehicleReservation { IdMeasureObject = mo, IdWorker = 1, IdUser = AGS.Glob.User.IdUser,
+                StartTime = new DateTime(2033, 5, 2, 8, 0, 0), EndTime = new DateTime(2033, 5, 2, 16, 0, 0), Description = "Delegacja" };
+            Assert.True(r.Add());
+            try
+            {
+                var f = Open<FReservationCars>("FReservationCars");
+                try
+                {
+                    Assert.True(f.InitContent());
+                    var list = (ListView)Field(f, "ListReservations");
+                    var vehicles = (ListBox)Field(f, "ListVehicles");
+                    f.SelectedVehicle = vehicles.Items.Cast<MeasureObjectObj>().Single(v => v.Index == mo);
+                    f.RefreshContent();
+                    ListViewItem row = Assert.Single(list.Items.Cast<ListViewItem>());
+                    Assert.Equal("2033-05-02 08:00", row.Text);
+                    Assert.Equal("Delegacja", row.SubItems[3].Text);
+                    Assert.Contains("Torlafen", row.SubItems[2].Text);
+                    f.SelectedVehicle = vehicles.Items.Cast<MeasureObjectObj>().Single(v => v.Index == other);
+                    f.RefreshContent();
+                    Assert.Empty(list.Items);
+                }
+                finally
+                {
+                    f.Close();
+                    f.Dispose();
+                }
+            }
+            finally
+            {
+                Assert.True(r.Del());
+            }
+        }
+
+        /// <summary>A transaction as Solrinia's import stores it.</summary>
+        int AddTransaction(DateTime date, string details)
+        {
+            using (var c = new SqlConnection(mSql.ConnectionString()))
+            {
+                c.Open();
+                var cmd = new SqlCommand("INSERT INTO FuelBuyTransactions (transactionDate, details) VALUES (@date, @details); SELECT CAST(SCOPE_IDENTITY() AS INT)", c);
+                cmd.Parameters.AddWithValue("@date", date);
+                cmd.Parameters.AddWithValue("@details", details);
+                return Convert.ToInt32(cmd.ExecuteScalar());
+            }
+        }
+
+        [Fact]
+        public void SolriniaTransactionsBecomeFuelExpensesOfTheVehicleTheirCardNames()
+        {
+            int mo = AddVehicle("KR SOL1", "7001");
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            string xml = "<Transakcja><NumerKarty>{0}</NumerKarty><NumerRej></NumerRej><DataTransakcji>2033-05-02T10:00:00</DataTransakcji>" +
+                "<PobranaIlosc>40,5</PobranaIlosc><Wartosc>250.10</Wartosc></Transakcja>";
+            int known = AddTransaction(new DateTime(2033, 5, 2, 10, 0, 0), string.Format(xml, "7001"));
+            int unknown = AddTransaction(new DateTime(2033, 5, 2, 11, 0, 0), string.Format(xml, "9999"));
+            try
+            {
+                var f = Open<FSolrinia>("FSolrinia");
+                try
+                {
+                    Assert.True(f.InitContent());
+                    var canv = (SolriniaFleetCanv)Field(f, "FleetCanv");
+                    // The reprocessing the reload button runs once its dialog is confirmed.
+                    var load = typeof(SolriniaFleetCanv).GetMethod("LoadTransactions", BindingFlags.Instance | BindingFlags.NonPublic);
+                    var trans = (List<FuelBuyTransaction>)load.Invoke(canv, new object[] { null, new DateTime(2033, 5, 2), new DateTime(2033, 5, 2, 23, 59, 59) });
+                    Assert.Equal(2, trans.Count);
+                    object pairs = typeof(SolriniaFleetCanv).GetMethod("ProcessTransactionData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(canv, new object[] { trans });
+                    Assert.True(Helper.DelExpensesFromFuelBuyTransactions(null, new DateTime(2033, 5, 2), new DateTime(2033, 5, 2, 23, 59, 59)));
+                    Assert.True((bool)typeof(SolriniaFleetCanv).GetMethod("UpdateTransactions", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(canv, new[] { pairs }));
+
+                    Assert.Equal(mo, Scalar("SELECT idMeasureObject FROM FuelBuyTransactions WHERE idTransaction = " + known));
+                    Assert.Equal(0, Scalar("SELECT COUNT(*) FROM FuelBuyTransactions WHERE idMeasureObject IS NOT NULL AND idTransaction = " + unknown));
+                    Assert.Equal(1, Scalar("SELECT COUNT(*) FROM FMVehicleExpenses e JOIN FuelBuyTransactions t ON t.idExpense = e.idExpense " +
+                        "WHERE t.idTransaction = " + known + " AND e.idVehicle = " + mo + " AND e.idEType = 1 AND e.value > 40.4 AND e.value < 40.6"));
+                }
+                finally
+                {
+                    f.Close();
+                    f.Dispose();
+                }
+            }
+            finally
+            {
+                Scalar("DELETE FROM FMVehicleExpenses WHERE idExpense IN (SELECT idExpense FROM FuelBuyTransactions WHERE idTransaction IN (" + known + ", " + unknown + ")); " +
+                    "DELETE FROM FuelBuyTransactions WHERE idTransaction IN (" + known + ", " + unknown + "); SELECT 1");
+            }
+        }
+    }
+}
