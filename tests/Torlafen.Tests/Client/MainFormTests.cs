@@ -22,7 +22,7 @@ namespace Torlafen.Tests.Client
     /// the configuration, then MainForm; LoginUser's state after FormConnect (SQL connection,
     /// caches, the user read by UserInfo.ReadUserData) as in BaseFormsDbTests.
     /// </summary>
-    public class MainFormTests : IClassFixture<SqlServerFixture>, IDisposable
+    public partial class MainFormTests : IClassFixture<SqlServerFixture>, IDisposable
     {
         private const string Licence =
             "<License><Data><ClientID>Client</ClientID><LicenceID>L1</LicenceID>"
@@ -151,28 +151,8 @@ namespace Torlafen.Tests.Client
                 Assert.Equal(mainMap.Title, form.Text);
                 var dock = Field<WeifenLuo.WinFormsUI.Docking.DockPanel>(main, "MainDockPanel");
                 Assert.Contains((WeifenLuo.WinFormsUI.Docking.IDockContent)form, dock.Contents);
-            }
-        }
-
-        [Fact]
-        public void LoginWithAWrongPasswordAnswersWithTheLoginErrorMessage()
-        {
-            SetLicence(Torlafen.Maps.MInf.ModInfo.ModuleGroup);
-            // Before login no connection is open (CloseConnectionsAndClear after a log-off).
-            AGS.SqlConnMgr.CloseAll();
-            // As LoginUser hands FormLogin's answers to FormConnect.
-            var connect = new FormConnect();
-            connect.DatabaseServerAddress = mSql.DataSource;
-            connect.DataBaseName = SqlServerFixture.Database;
-            connect.Login = SqlServerFixture.Login;
-            connect.Password = AGS.EncryptString("not-the-password");
-            connect.ServerIP = "127.0.0.1";
-            connect.License = AGS.LicenseKey.DocumentText;
-            using (connect)
-            {
-                Assert.Equal(DialogResult.Abort, connect.ShowDialog());
-                Assert.Equal(LC.Localizer["Messages.LoginError"], connect.ErrorMesssage);
-                Assert.False(connect.IsPasswordExpired);
+                // Closed, the window leaves its module's list of open forms for the next one.
+                form.Close();
             }
         }
     }
