@@ -41,6 +41,12 @@ namespace Torlafen.Tests.Libs
                 FormInfo info = MInf.ModInfo.Forms.Single(f => f.UniqName == "FormNoPermission");
                 bool isNew;
                 var content = (DockContent)MInf.ModInfo.FormFactory(info, out isNew);
+                if (!isNew)
+                {
+                    // One left open by an earlier test of the run: closed, the module makes a new one.
+                    content.Close();
+                    content = (DockContent)MInf.ModInfo.FormFactory(info, out isNew);
+                }
                 Assert.True(isNew);
                 Assert.Equal(EDialogType.Docked, info.DialogType);
                 content.Show(panel);

@@ -76,8 +76,9 @@ namespace Torlafen.Tests.Resources
                 thread.Start();
                 if (!thread.Join(TimeSpan.FromSeconds(5)))
                 {
+                    // A constructor stuck in the toolkit holds it for the windows after it too: stop here.
                     other.Add(t.FullName + ": constructor did not return within 5 s");
-                    continue;
+                    break;
                 }
                 built++;
                 if (error == null)
