@@ -222,11 +222,12 @@ namespace Torlafen.MapCenter
             mSessionID = 0;
 
             if (mUseCache)
-            {
-                if (mCache.WasChange)
-                    mCache.SaveCache();
-                mCache = null;
-            }
+                lock (Locker)
+                {
+                    if (mCache.WasChange)
+                        mCache.SaveCache();
+                    mCache = null;
+                }
 
             base.Dispose();
         }

@@ -10,9 +10,7 @@ using Xunit;
 namespace Torlafen.Tests.Maps
 {
     /// <summary>
-    /// An address found on the reports map (FormFindAddress, answered as it shows). Parked: it passes,
-    /// but with it the test host under Mono sometimes no longer exits after the run (something the
-    /// modal dialog leaves running; not found in time).
+    /// An address found on the reports map (FormFindAddress, answered as it shows).
     /// </summary>
     public partial class ReportsMapTests
     {

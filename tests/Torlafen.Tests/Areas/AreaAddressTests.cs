@@ -13,8 +13,7 @@ namespace Torlafen.Tests.Areas
 {
     /// <summary>
     /// An area made from an address (FNewAddressArea), its address and name dialogs answered as they
-    /// show. Parked: it passes, but afterwards the test host under Mono no longer exits (something the
-    /// modal dialogs leave running; not found in time).
+    /// show.
     /// </summary>
     public partial class AreaWizardTests
     {

@@ -12,11 +12,6 @@ namespace Torlafen.Tests.Areas
 {
     /// <summary>
     /// A polygon drawn on the areas map (FormClientAreasMap), refused without a name, then saved.
-    /// Parked: the dialog's refusal and the save pass, but FormClientAreasMap.SaveArea then clones the
-    /// saved area (BaseArea.CloneObject), which reads it from the areas cache with
-    /// CacheRefreshType.AllowOutDated; FentaTo (039) takes that spelling as NotRefresh, so the new
-    /// area is not in the cache and GetItem throws "Index n don't exist in cache". Un-park once that
-    /// spelling refreshes a cache missing the item (or the area cache is refreshed on save).
     /// </summary>
     public partial class AreaWizardTests
     {
