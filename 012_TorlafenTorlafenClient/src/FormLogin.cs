@@ -102,7 +102,7 @@ namespace Torlafen.TorlafenClient
             }
             set
             {
-                // Any other name is shown without its first five characters in the still-disabled
+                // Any other name is shown without its "Torlafen_" prefix in the still-disabled
                 // combo. Only "Torlafen_AllBases" lets the user choose.
                 if (value != "Torlafen_AllBases")
                 {
@@ -183,9 +183,9 @@ namespace Torlafen.TorlafenClient
                 {
                     // name starts from "Torlafen_" and should be skipped
                     string dbName = _reader.GetString(0);
-                    // Drops the five-character "Torlafen_" prefix, e.g. "Torlafen_North" shows as "North".
+                    // Drops the nine-character "Torlafen_" prefix, e.g. "Torlafen_North" shows as "North".
                     // ClientWithPrefix adds it back.
-                    dbName = dbName.Substring(5);
+                    dbName = dbName.Substring(9);
                     CBoxClient.Items.Add(dbName);
                     if (dbName.ToLower() == lastDb.ToLower())
                     {

@@ -44,6 +44,8 @@ namespace Torlafen.TorlafenClient
 		public FormSendError()
 		{
 			InitializeComponent();
+			// The notification types the user picks from (CheckData refuses a report without one).
+			ComboCliNotifiType1.RefreshCombo();
 			Localize();
 			CLocaliz.TxT(this);
 		}
@@ -402,10 +404,10 @@ namespace Torlafen.TorlafenClient
 				errorType = obj.Name;
 			}
 
-            // The first five characters of the base name are dropped for the subject and the body.
-            String dbName = Torlafen.Kernel.AGS.LicenseKey.BaseName.Substring(5);
+            // The first nine characters ("Torlafen_") of the base name are dropped for the subject and the body.
+            String dbName = Torlafen.Kernel.AGS.LicenseKey.BaseName.Substring(9);
             if (dbName == "AllBases" && AGS.CurrentDBName != "") {
-                dbName = AGS.CurrentDBName.Substring(5);
+                dbName = AGS.CurrentDBName.Substring(9);
             }
 
 			// The number is kept in mNumber for Number and for the confirmation mail, so it is
@@ -491,11 +493,11 @@ namespace Torlafen.TorlafenClient
             sw.WriteLine(string.Format("ContactMobile={0}", TBoxMobile.Text)); 
             sw.WriteLine(string.Format("ContactPhone={0}", TBoxPhone.Text));
 
-            // This file uses the full base name, while the mail text drops its first five
+            // This file uses the full base name, while the mail text drops its first nine
             // characters.
             String dbName = Torlafen.Kernel.AGS.LicenseKey.BaseName;
             if (dbName == "AllBases" && AGS.CurrentDBName != "") {
-                dbName = AGS.CurrentDBName.Substring(5);
+                dbName = AGS.CurrentDBName.Substring(9);
             }
 
             sw.WriteLine(string.Format("DBName={0}", dbName));  

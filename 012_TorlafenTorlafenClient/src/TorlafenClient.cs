@@ -273,10 +273,10 @@ namespace Torlafen.TorlafenClient
                 var cmd = conn.CreateCommand();
                 cmd.CommandText = "use master; select name from sys.databases " + 
                     "where name like 'Old_' + @dbSuffix + '_%' order by name desc";
-                cmd.Parameters.Add("@dbSuffix", System.Data.SqlDbType.NVarChar, 128).Value = mDB.Substring(5);
+                cmd.Parameters.Add("@dbSuffix", System.Data.SqlDbType.NVarChar, 128).Value = mDB.Substring(9);
                 rdr = cmd.ExecuteReader();
 
-                int len = mDB.Substring(5).Length;
+                int len = mDB.Substring(9).Length;
                 while (rdr.Read())
                 {
                     dbn = new GaltavanBase();
