@@ -142,7 +142,7 @@ namespace Torlafen.Tacho
 
         private static string MoName(MeasureObjectsCache cache, int idMO)
         {
-            var mo = cache == null ? null : cache.GetItem(idMO);
+            var mo = cache == null ? null : cache.TryGetItem(idMO);
             return mo == null ? idMO.ToString() : mo.Name;
         }
 
