@@ -116,6 +116,23 @@ BEGIN
     DELETE FROM [dbo].[FuelAgregation] WHERE [idFuelAgregation] = @idFuelAgregation;
 END
 GO
+-- The fuel algorithm analysis (BaseFuelChange): a user's value for a change, written into the
+-- assessment that counts (best).
+CREATE PROCEDURE [dbo].[modFuelChangeValue] @idFuelChange INT, @idDBUser INT, @changeVal REAL
+AS
+BEGIN
+    UPDATE [dbo].[FuelChangeDesc] SET [changeVal] = @changeVal WHERE [idFuelChange] = @idFuelChange AND [best] = 1;
+END
+GO
+-- The other of the change's two assessments (A without move, B with move) becomes the one that
+-- counts.
+CREATE PROCEDURE [dbo].[switchFuelChangeDesc] @idFuelChange INT, @idFuelChangeDescA INT, @idFuelChangeDescB INT, @idDBUser INT
+AS
+BEGIN
+    UPDATE [dbo].[FuelChangeDesc] SET [best] = CASE WHEN [best] = 1 THEN 0 ELSE 1 END
+    WHERE [idFuelChange] = @idFuelChange AND [idFuelChangeDesc] IN (@idFuelChangeDescA, @idFuelChangeDescB);
+END
+GO
 -- A new event condition of a parameter; returns its id.
 CREATE PROCEDURE [dbo].[addEventConditionEx] @idParameter INT, @idAggregateValue INT, @idSign TINYINT,
     @start DATETIME, @stop DATETIME, @value DECIMAL(18, 4), @offFlag BIT

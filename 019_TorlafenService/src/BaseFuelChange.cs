@@ -143,7 +143,8 @@ namespace Torlafen.Service
                 // in-memory ALR and SD below mirror these values so the object matches the stored
                 // row without a reload.
                 query.AddParameter("@valRate", SqlDbType.Real, 1f);
-                query.AddParameter("@sdValRate", SqlDbType.Real, 0f);
+                // A constant 0 would pick the ParameterDirection overload: the value goes as object.
+                query.AddParameter("@sdValRate", SqlDbType.Real, (object)0f);
                 query.AddParameter("@accepted", SqlDbType.TinyInt, (byte)AcceptFuelChange.Checked);
                 // This variant is written as best, so it is the one counted for accounting until
                 // ChangeBestValue swaps it with the other variant.
@@ -173,7 +174,7 @@ namespace Torlafen.Service
                 query.AddParameter("@stop", SqlDbType.DateTime, change.LevelStop.Start);
                 query.AddParameter("@changeVal", SqlDbType.Real, changeVal);
                 query.AddParameter("@valRate", SqlDbType.Real, 1f);
-                query.AddParameter("@sdValRate", SqlDbType.Real, 0f);
+                query.AddParameter("@sdValRate", SqlDbType.Real, (object)0f);
                 query.AddParameter("@accepted", SqlDbType.TinyInt, (byte)AcceptFuelChange.Checked);
                 // The second variant carries the same value with best and move off. A manual
                 // change therefore always has exactly one best variant out of two, and

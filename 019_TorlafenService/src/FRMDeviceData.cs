@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 
 using FentaTo.Log;
+using Torlafen.SharedObj.ITek;
 using Torlafen.CommonComp;
 using DevComponents.DotNetBar;
 using System.Runtime.InteropServices;
@@ -68,8 +69,9 @@ namespace Torlafen.Service
                 case DeviceType.ModTyp_EyeTek_2_4:
                     mViewer = new EyeOnViewer(LvRecords);
                     break;
-                // iTek devices are shown in the device frames window (the device list sends them
-                // there); their frame protocol, which ITekViewer reads, is not written here.
+                case DeviceType.ModTyp_iTek:
+                    mViewer = new ITekViewer(LvRecords);
+                    break;
                 case DeviceType.ModTyp_GOSAFE_TK:
                     mViewer = new GosafeTKViewer(LvRecords);
                     break;
@@ -608,25 +610,32 @@ namespace Torlafen.Service
                 }
                 return;
             }
-            // Outside the header, the menu only opens when the selected row is an iTek frame with
-            // tire data (none here: see TiresAvailable).
+            // Outside the header, the menu only opens when the selected row is an ITekFrame with
+            // tire data.
             e.Cancel = !TiresAvailable();
             return;
         }
 
-        /// <summary>
-        /// Tire data comes only with iTek frames (ITekFrame.Record.Tires), whose protocol is not
-        /// written here, so no row of this window has any.
-        /// </summary>
         private bool TiresAvailable()
         {
+            if (LvRecords.SelectedIndices.Count > 0)
+            {
+                ITekFrame frm = LvRecords.SelectedItems[0].Tag as ITekFrame;
+                if (frm != null)
+                    if (frm.Record.Tires != null) return true;
+            }
             return false;
         }
 
         private void toolStripMenuConti_Click(object sender, EventArgs e)
         {
-            // The tire-pressure window (FRMContiPressure) took the tire keys of the selected iTek
-            // frame; see TiresAvailable.
+            if (TiresAvailable())
+            {
+                // The tire-pressure window receives the tire keys of the selected iTek frame.
+                FRMContiPressure frmCp = new FRMContiPressure(new List<byte>(
+                    ((ITekFrame)LvRecords.SelectedItems[0].Tag).Record.Tires.Keys));
+                frmCp.ShowDialog(this);
+            }
         }
 
         private void BtnSaveTxt_Click(object sender, EventArgs e)

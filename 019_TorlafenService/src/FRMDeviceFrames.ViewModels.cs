@@ -5,7 +5,7 @@ namespace Torlafen.Service
 {
 	/// <summary>
 	/// The frame view models by device type, as the device list sends the types to this window
-	/// (iTek, iTek V2 and Teltonika). Builds once their frame protocols are written.
+	/// (iTek, iTek V2 and Teltonika).
 	/// </summary>
 	public partial class FRMDeviceFrames
 	{

@@ -285,6 +285,49 @@ namespace Torlafen.Tests.Service
         }
 
         [Fact]
+        public void EventAggregationStatusShowsWhatTheServerReports()
+        {
+            int idPar = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Door', 1, 25); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int idCond = Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (2, " + idPar + ", 1, '2026-01-01', 5, 0); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            bool isNew;
+            var form = (FEventAggStatus)MInf.ModInfo.FormFactory(MInf.ModInfo.Forms.Find(i => i.UniqName == "EventAggregStatus"), out isNew);
+            try
+            {
+                Assert.True(form.InitContent());
+                var rows = Field<global::XPTable.Models.TableModel>(Field<EventStatusContent>(form, "mContent"), "TableRows").Rows;
+                global::XPTable.Models.Row row = null;
+                foreach (global::XPTable.Models.Row r in rows)
+                    if (((SqlInt32)Get(r.Tag, "IdEventCondition")).Value == idCond)
+                        row = r;
+                Assert.NotNull(row);
+                Assert.Equal(9, row.Cells.Count);
+                Assert.Null(row.Cells[8].Data);
+
+                // What the server sends through the diagnostics connection (AggregStatusMessageEvent).
+                var status = new Shared.Communication3.MSG_AggregObjSatus();
+                status.S_AggregType = (int)Torlafen.DataTypes.AggregationModules.Event;
+                status.S_BaseName = AGS.CurrentDBName;
+                status.S_AggregID = idCond;
+                status.S_StartTime = new DateTime(2026, 1, 1);
+                status.S_LastRecordTime = new DateTime(2026, 3, 4, 5, 6, 0);
+                typeof(FEventAggStatus).GetMethod("OnAggregStatusChange", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(form, new object[] { Torlafen.DataTypes.DevDataType.AggregStatus, status });
+                Assert.Equal(new DateTime(2026, 3, 4, 5, 6, 0), row.Cells[8].Data);
+                // A running condition with a last record shows its progress too.
+                Assert.Equal(10, row.Cells.Count);
+            }
+            finally
+            {
+                MInf.ModInfo.RemoveForm(form.Info);
+                form.Dispose();
+                AGS.CacheMgr = null;
+                AGS.CacheConn = null;
+            }
+        }
+
+        [Fact]
         public void FuelKnowledgeBaseStaysClosedWithoutTheAllBasesLicence()
         {
             // The knowledge base is open only to the licence named "Torlafen_AllBases"; no licence

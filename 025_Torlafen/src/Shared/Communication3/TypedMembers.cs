@@ -64,6 +64,22 @@ namespace Shared.Communication3
     public partial class MSG_DevDataFilter
     {
         public DeviceType DevType { get { return (DeviceType)S_DevType; } set { S_DevType = (int)value; } }
+
+        /// <summary>
+        /// The same request: the windows match the server's answer (which carries a copy of the
+        /// filter) to the request they sent by its fields.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            MSG_DevDataFilter f = obj as MSG_DevDataFilter;
+            return f != null && f.S_DevType == S_DevType && f.S_FilterType == S_FilterType && f.S_SerialNo == S_SerialNo
+                && f.S_BeginTime == S_BeginTime && f.S_RangeFrom == S_RangeFrom && f.S_RangeTo == S_RangeTo;
+        }
+
+        public override int GetHashCode()
+        {
+            return S_DevType ^ S_FilterType ^ (S_SerialNo == null ? 0 : S_SerialNo.GetHashCode()) ^ S_RangeFrom.GetHashCode();
+        }
     }
 
     public partial class MSG_DeviceDataPacket

@@ -2,10 +2,10 @@ namespace Torlafen.Utils.DeviceSharedObj.Teltonika2021
 {
     /// <summary>
     /// A frame of the Teltonika 2021 trackers (FMB003, FMC650, FMM130): the kinds of frames and of
-    /// messages in them, as the device list names the last record's kind. The frames themselves
-    /// (and the frame viewer's model FmbFramesViewModel that reads them) are not written here.
+    /// messages in them, as the device list names the last record's kind. The frame itself is in
+    /// TeltonikaFrame.Frame.cs.
     /// </summary>
-    public class TeltonikaFrame
+    public partial class TeltonikaFrame
     {
         public enum EFrameType : byte
         {
