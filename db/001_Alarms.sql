@@ -103,11 +103,12 @@ END
 GO
 -- MObjectTaskEvents needs the columns startTime, stopTime (DATETIME NULL), info (NVARCHAR(MAX) NULL)
 -- and msgType (TINYINT NULL) that the module reads and writes; 025_Kernel.sql must declare them.
+-- state: 1 new, 2 started, 3 closed (ETaskEventState); a new task has no start time until started.
 CREATE PROCEDURE [dbo].[addTaskEvent] @idMeasureObject INT, @idTaskType INT, @expireTime DATETIME, @info NVARCHAR(MAX), @state TINYINT, @idUser INT, @msgType TINYINT
 AS
 BEGIN
-    INSERT INTO [dbo].[MObjectTaskEvents] ([idTaskType], [idUser], [idMeasureObject], [startTime], [expireTime], [info], [state], [msgType])
-    VALUES (@idTaskType, @idUser, @idMeasureObject, GETDATE(), @expireTime, @info, @state, @msgType);
+    INSERT INTO [dbo].[MObjectTaskEvents] ([idTaskType], [idUser], [idMeasureObject], [expireTime], [info], [state], [msgType])
+    VALUES (@idTaskType, @idUser, @idMeasureObject, @expireTime, @info, @state, @msgType);
     RETURN CAST(SCOPE_IDENTITY() AS INT);
 END
 GO
@@ -120,7 +121,10 @@ GO
 CREATE PROCEDURE [dbo].[setTaskEventState] @idTaskEvent INT, @state TINYINT, @stateTime DATETIME, @info NVARCHAR(MAX)
 AS
 BEGIN
-    UPDATE [dbo].[MObjectTaskEvents] SET [state] = @state, [stopTime] = @stateTime, [info] = ISNULL(@info, [info]) WHERE [idTaskEvent] = @idTaskEvent;
+    UPDATE [dbo].[MObjectTaskEvents] SET [state] = @state, [info] = ISNULL(@info, [info]) WHERE [idTaskEvent] = @idTaskEvent;
+    -- The date is the start of the work for a started task (2) and the end for a closed one (3).
+    UPDATE [dbo].[MObjectTaskEvents] SET [startTime] = @stateTime WHERE [idTaskEvent] = @idTaskEvent AND @state = 2;
+    UPDATE [dbo].[MObjectTaskEvents] SET [stopTime] = @stateTime WHERE [idTaskEvent] = @idTaskEvent AND @state = 3;
 END
 GO
 CREATE PROCEDURE [dbo].[delTaskEvent] @idTaskEvent INT

@@ -240,3 +240,244 @@ BEGIN
     UPDATE [dbo].[FuelAgregation] SET [stop] = @start WHERE [idFuelAgregation] = @idFuelAgregation;
 END
 GO
+-- Vehicles (BaseVehicleEx, BaseVehiclesEdit, BaseVehiclesDel; 025's VehicleImpl.MoveToArchive).
+-- MeasureObjects and MOVehicles stand in 025_Kernel.sql. Cache journal: MeasureObjects 9,
+-- vehicles 17. Drivers of a vehicle (its operators), equipment and add-on devices.
+CREATE TABLE [dbo].[VehicleOperators] ([idVehicle] INT NOT NULL, [idUser] INT NOT NULL);
+GO
+-- Fleet events of a vehicle: one keeps it from being deleted (BaseVehiclesDel.HasFleetRelations).
+CREATE TABLE [dbo].[FMVehicleEvents] ([idVehicleEvent] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [idVehicle] INT NOT NULL);
+GO
+CREATE TABLE [dbo].[RelFMEquipmentToVehicles] ([idMeasureObject] INT NOT NULL, [idEquipment] INT NOT NULL);
+GO
+CREATE TABLE [dbo].[RelDictAditionalDevicesToVehicles] ([idMeasureObject] INT NOT NULL, [idDictAditionalDevices] INT NOT NULL,
+    [value] FLOAT NULL, [IdAggregateValue] INT NULL);
+GO
+-- The device of each vehicle (the one with the lowest serial when its sensors sit on several).
+CREATE VIEW [dbo].[VehicleDevice] AS
+SELECT p.[idMeasureObject], MIN(d.[serialNr]) AS [serialNR]
+  FROM [dbo].[Parameters] p
+  JOIN [dbo].[SensorDeviceR] sdr ON sdr.[idSensor] = p.[idSensor]
+  JOIN [dbo].[Device] d ON d.[idDevice] = sdr.[idDevice]
+ GROUP BY p.[idMeasureObject];
+GO
+CREATE PROCEDURE [dbo].[addMeasureObject] @name NCHAR(50), @idMOType INT, @idOwner INT, @idMeasureObject INT OUTPUT
+AS
+BEGIN
+    INSERT INTO [dbo].[MeasureObjects] ([name], [type], [idOwner], [archived]) VALUES (RTRIM(@name), @idMOType, @idOwner, 0);
+    SET @idMeasureObject = CAST(SCOPE_IDENTITY() AS INT);
+    INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (9, @idMeasureObject, 1);
+END
+GO
+CREATE PROCEDURE [dbo].[modMeasureObject] @name NCHAR(50), @idMOType INT, @idOwner INT, @idMeasureObject INT
+AS
+BEGIN
+    UPDATE [dbo].[MeasureObjects] SET [name] = RTRIM(@name), [type] = @idMOType, [idOwner] = @idOwner WHERE [idMeasureObject] = @idMeasureObject;
+    INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (9, @idMeasureObject, 2);
+END
+GO
+CREATE PROCEDURE [dbo].[addVehicleNew] @idMeasureObject INT, @globalID NCHAR(50), @idMark INT, @idModel INT, @prodYear SMALLINT, @registrationCard NCHAR(50),
+    @registrationNr NCHAR(50), @info NVARCHAR(MAX), @idFuel SMALLINT, @fuelTank TINYINT, @fuelCalc TINYINT, @refuelCalcID TINYINT,
+    @combustion FLOAT, @vin NCHAR(50), @engineNr NCHAR(50), @fuelCard NCHAR(50), @warrantyCard NCHAR(50), @maxSpeed SMALLINT,
+    @idleEngSpeed INT, @maxEngSpeed INT, @idUser INT, @eppStart DATETIME, @eppStop DATETIME, @engCapacity INT,
+    @insuranceNr NCHAR(50), @VehicleStatus BIT, @VehicleStatusDesc NCHAR(50), @SideNo NCHAR(50), @IdCarOwner INT, @IdVehicleGroup INT,
+    @IdVehicleType INT, @IdVehicleSubType INT, @IdVehicleSubSubType INT, @IdCarBody INT, @FirsRegistryDate DATETIME, @EnginePower INT,
+    @DMC INT, @Capacity INT, @IdDriveType INT, @Fuel1Capacity INT, @Fuel1Name NCHAR(50), @Fuel2Capacity INT,
+    @Fuel2Name NCHAR(50), @BuyDate DATETIME, @SellDate DATETIME, @CRUNumber NCHAR(50), @WarrantyDate DATETIME, @WarrantyDistance INT,
+    @SeatsNo INT, @SATNumber NCHAR(50), @ControlingNumber NCHAR(50), @IdMPK INT, @OwnTransport BIT, @PrivilegedCar BIT,
+    @KeyCar BIT, @IdEuroNorm INT, @PrivateUse BIT, @IdRentFrom INT, @IdRentTo INT, @VehicleGPS BIT,
+    @GPSInstallationDate DATETIME, @IdFuelMeasureType INT, @IdFuelUsageMeasureType INT, @IdDistanceMeasureType INT, @UDTNumber NCHAR(50), @IdRoadCardType INT,
+    @BusinessCardNumber NCHAR(50), @IdFKAccount INT, @IdEnvironmentalProtection INT, @IdVATType INT, @VATFromDate DATETIME, @VATToDate DATETIME,
+    @VATFromOdometer INT, @VATToOdometer INT, @IdArea INT, @OwnTransportNumber NCHAR(50), @ViaTOLL BIT, @FuelPrecision FLOAT,
+    @HaveTacho BIT, @SentGeoActive BIT, @LeasingDateStart DATETIME, @LeasingPeriod INT, @LeasingDistanceLimit INT, @LeasingPaymentPer1km INT,
+    @LeasingBackPaymentPer1km INT, @BusinessNumber NCHAR(50), @DevicePin NCHAR(50), @RegisterSentGeo BIT, @RegisterEToll BIT, @SendToEToll BIT,
+    @idCountry INT, @EngineRebuilt BIT
+AS
+BEGIN
+    INSERT INTO [dbo].[MOVehicles] ([idMeasureObject], [globalID], [idMark], [idModel], [prodYear], [registrationCard],
+        [registrationNr], [info], [idFuel], [fuelTank], [fuelCalc], [refuelCalcID],
+        [combustion], [vin], [engineNr], [fuelCard], [warrantyCard], [maxSpeed],
+        [idleEngSpeed], [maxEngSpeed], [idUser], [eppStart], [eppStop], [engCapacity],
+        [insuranceNr], [VehicleStatus], [VehicleStatusDesc], [SideNo], [IdCarOwner], [IdVehicleGroup],
+        [IdVehicleType], [IdVehicleSubType], [IdVehicleSubSubType], [IdCarBody], [FirsRegistryDate], [EnginePower],
+        [DMC], [Capacity], [IdDriveType], [Fuel1Capacity], [Fuel1Name], [Fuel2Capacity],
+        [Fuel2Name], [BuyDate], [SellDate], [CRUNumber], [WarrantyDate], [WarrantyDistance],
+        [SeatsNo], [SATNumber], [ControlingNumber], [IdMPK], [OwnTransport], [PrivilegedCar],
+        [KeyCar], [IdEuroNorm], [PrivateUse], [IdRentFrom], [IdRentTo], [VehicleGPS],
+        [GPSInstallationDate], [IdFuelMeasureType], [IdFuelUsageMeasureType], [IdDistanceMeasureType], [UDTNumber], [IdRoadCardType],
+        [BusinessCardNumber], [IdFKAccount], [IdEnvironmentalProtection], [IdVATType], [VATFromDate], [VATToDate],
+        [VATFromOdometer], [VATToOdometer], [IdArea], [OwnTransportNumber], [ViaTOLL], [FuelPrecision],
+        [HaveTacho], [SentGeoActive], [LeasingDateStart], [LeasingPeriod], [LeasingDistanceLimit], [LeasingPaymentPer1km],
+        [LeasingBackPaymentPer1km], [BusinessNumber], [DevicePin], [RegisterSentGeo], [RegisterEToll], [SendToEToll],
+        [idCountry], [EngineRebuilt])
+    VALUES (@idMeasureObject, RTRIM(@globalID), @idMark, @idModel, @prodYear, RTRIM(@registrationCard),
+        RTRIM(@registrationNr), @info, @idFuel, @fuelTank, @fuelCalc, @refuelCalcID,
+        @combustion, RTRIM(@vin), RTRIM(@engineNr), RTRIM(@fuelCard), RTRIM(@warrantyCard), @maxSpeed,
+        @idleEngSpeed, @maxEngSpeed, @idUser, @eppStart, @eppStop, @engCapacity,
+        RTRIM(@insuranceNr), @VehicleStatus, RTRIM(@VehicleStatusDesc), RTRIM(@SideNo), @IdCarOwner, @IdVehicleGroup,
+        @IdVehicleType, @IdVehicleSubType, @IdVehicleSubSubType, @IdCarBody, @FirsRegistryDate, @EnginePower,
+        @DMC, @Capacity, @IdDriveType, @Fuel1Capacity, RTRIM(@Fuel1Name), @Fuel2Capacity,
+        RTRIM(@Fuel2Name), @BuyDate, @SellDate, RTRIM(@CRUNumber), @WarrantyDate, @WarrantyDistance,
+        @SeatsNo, RTRIM(@SATNumber), RTRIM(@ControlingNumber), @IdMPK, @OwnTransport, @PrivilegedCar,
+        @KeyCar, @IdEuroNorm, @PrivateUse, @IdRentFrom, @IdRentTo, @VehicleGPS,
+        @GPSInstallationDate, @IdFuelMeasureType, @IdFuelUsageMeasureType, @IdDistanceMeasureType, RTRIM(@UDTNumber), @IdRoadCardType,
+        RTRIM(@BusinessCardNumber), @IdFKAccount, @IdEnvironmentalProtection, @IdVATType, @VATFromDate, @VATToDate,
+        @VATFromOdometer, @VATToOdometer, @IdArea, RTRIM(@OwnTransportNumber), @ViaTOLL, @FuelPrecision,
+        @HaveTacho, @SentGeoActive, @LeasingDateStart, @LeasingPeriod, @LeasingDistanceLimit, @LeasingPaymentPer1km,
+        @LeasingBackPaymentPer1km, RTRIM(@BusinessNumber), RTRIM(@DevicePin), @RegisterSentGeo, @RegisterEToll, @SendToEToll,
+        @idCountry, @EngineRebuilt);
+    INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (17, @idMeasureObject, 1);
+END
+GO
+CREATE PROCEDURE [dbo].[modVehicleNew] @idMeasureObject INT, @globalID NCHAR(50), @idMark INT, @idModel INT, @prodYear SMALLINT, @registrationCard NCHAR(50),
+    @registrationNr NCHAR(50), @info NVARCHAR(MAX), @idFuel SMALLINT, @fuelTank TINYINT, @fuelCalc TINYINT, @refuelCalcID TINYINT,
+    @combustion FLOAT, @vin NCHAR(50), @engineNr NCHAR(50), @fuelCard NCHAR(50), @warrantyCard NCHAR(50), @maxSpeed SMALLINT,
+    @idleEngSpeed INT, @maxEngSpeed INT, @idUser INT, @eppStart DATETIME, @eppStop DATETIME, @engCapacity INT,
+    @insuranceNr NCHAR(50), @VehicleStatus BIT, @VehicleStatusDesc NCHAR(50), @SideNo NCHAR(50), @IdCarOwner INT, @IdVehicleGroup INT,
+    @IdVehicleType INT, @IdVehicleSubType INT, @IdVehicleSubSubType INT, @IdCarBody INT, @FirsRegistryDate DATETIME, @EnginePower INT,
+    @DMC INT, @Capacity INT, @IdDriveType INT, @Fuel1Capacity INT, @Fuel1Name NCHAR(50), @Fuel2Capacity INT,
+    @Fuel2Name NCHAR(50), @BuyDate DATETIME, @SellDate DATETIME, @CRUNumber NCHAR(50), @WarrantyDate DATETIME, @WarrantyDistance INT,
+    @SeatsNo INT, @SATNumber NCHAR(50), @ControlingNumber NCHAR(50), @IdMPK INT, @OwnTransport BIT, @PrivilegedCar BIT,
+    @KeyCar BIT, @IdEuroNorm INT, @PrivateUse BIT, @IdRentFrom INT, @IdRentTo INT, @VehicleGPS BIT,
+    @GPSInstallationDate DATETIME, @IdFuelMeasureType INT, @IdFuelUsageMeasureType INT, @IdDistanceMeasureType INT, @UDTNumber NCHAR(50), @IdRoadCardType INT,
+    @BusinessCardNumber NCHAR(50), @IdFKAccount INT, @IdEnvironmentalProtection INT, @IdVATType INT, @VATFromDate DATETIME, @VATToDate DATETIME,
+    @VATFromOdometer INT, @VATToOdometer INT, @IdArea INT, @OwnTransportNumber NCHAR(50), @ViaTOLL BIT, @FuelPrecision FLOAT,
+    @HaveTacho BIT, @SentGeoActive BIT, @LeasingDateStart DATETIME, @LeasingPeriod INT, @LeasingDistanceLimit INT, @LeasingPaymentPer1km INT,
+    @LeasingBackPaymentPer1km INT, @BusinessNumber NCHAR(50), @DevicePin NCHAR(50), @RegisterSentGeo BIT, @RegisterEToll BIT, @SendToEToll BIT,
+    @idCountry INT, @EngineRebuilt BIT
+AS
+BEGIN
+    UPDATE [dbo].[MOVehicles]
+       SET [globalID] = RTRIM(@globalID), [idMark] = @idMark, [idModel] = @idModel, [prodYear] = @prodYear, [registrationCard] = RTRIM(@registrationCard), [registrationNr] = RTRIM(@registrationNr),
+           [info] = @info, [idFuel] = @idFuel, [fuelTank] = @fuelTank, [fuelCalc] = @fuelCalc, [refuelCalcID] = @refuelCalcID, [combustion] = @combustion,
+           [vin] = RTRIM(@vin), [engineNr] = RTRIM(@engineNr), [fuelCard] = RTRIM(@fuelCard), [warrantyCard] = RTRIM(@warrantyCard), [maxSpeed] = @maxSpeed, [idleEngSpeed] = @idleEngSpeed,
+           [maxEngSpeed] = @maxEngSpeed, [idUser] = @idUser, [eppStart] = @eppStart, [eppStop] = @eppStop, [engCapacity] = @engCapacity, [insuranceNr] = RTRIM(@insuranceNr),
+           [VehicleStatus] = @VehicleStatus, [VehicleStatusDesc] = RTRIM(@VehicleStatusDesc), [SideNo] = RTRIM(@SideNo), [IdCarOwner] = @IdCarOwner, [IdVehicleGroup] = @IdVehicleGroup, [IdVehicleType] = @IdVehicleType,
+           [IdVehicleSubType] = @IdVehicleSubType, [IdVehicleSubSubType] = @IdVehicleSubSubType, [IdCarBody] = @IdCarBody, [FirsRegistryDate] = @FirsRegistryDate, [EnginePower] = @EnginePower, [DMC] = @DMC,
+           [Capacity] = @Capacity, [IdDriveType] = @IdDriveType, [Fuel1Capacity] = @Fuel1Capacity, [Fuel1Name] = RTRIM(@Fuel1Name), [Fuel2Capacity] = @Fuel2Capacity, [Fuel2Name] = RTRIM(@Fuel2Name),
+           [BuyDate] = @BuyDate, [SellDate] = @SellDate, [CRUNumber] = RTRIM(@CRUNumber), [WarrantyDate] = @WarrantyDate, [WarrantyDistance] = @WarrantyDistance, [SeatsNo] = @SeatsNo,
+           [SATNumber] = RTRIM(@SATNumber), [ControlingNumber] = RTRIM(@ControlingNumber), [IdMPK] = @IdMPK, [OwnTransport] = @OwnTransport, [PrivilegedCar] = @PrivilegedCar, [KeyCar] = @KeyCar,
+           [IdEuroNorm] = @IdEuroNorm, [PrivateUse] = @PrivateUse, [IdRentFrom] = @IdRentFrom, [IdRentTo] = @IdRentTo, [VehicleGPS] = @VehicleGPS, [GPSInstallationDate] = @GPSInstallationDate,
+           [IdFuelMeasureType] = @IdFuelMeasureType, [IdFuelUsageMeasureType] = @IdFuelUsageMeasureType, [IdDistanceMeasureType] = @IdDistanceMeasureType, [UDTNumber] = RTRIM(@UDTNumber), [IdRoadCardType] = @IdRoadCardType, [BusinessCardNumber] = RTRIM(@BusinessCardNumber),
+           [IdFKAccount] = @IdFKAccount, [IdEnvironmentalProtection] = @IdEnvironmentalProtection, [IdVATType] = @IdVATType, [VATFromDate] = @VATFromDate, [VATToDate] = @VATToDate, [VATFromOdometer] = @VATFromOdometer,
+           [VATToOdometer] = @VATToOdometer, [IdArea] = @IdArea, [OwnTransportNumber] = RTRIM(@OwnTransportNumber), [ViaTOLL] = @ViaTOLL, [FuelPrecision] = @FuelPrecision, [HaveTacho] = @HaveTacho,
+           [SentGeoActive] = @SentGeoActive, [LeasingDateStart] = @LeasingDateStart, [LeasingPeriod] = @LeasingPeriod, [LeasingDistanceLimit] = @LeasingDistanceLimit, [LeasingPaymentPer1km] = @LeasingPaymentPer1km, [LeasingBackPaymentPer1km] = @LeasingBackPaymentPer1km,
+           [BusinessNumber] = RTRIM(@BusinessNumber), [DevicePin] = RTRIM(@DevicePin), [RegisterSentGeo] = @RegisterSentGeo, [RegisterEToll] = @RegisterEToll, [SendToEToll] = @SendToEToll, [idCountry] = @idCountry,
+           [EngineRebuilt] = @EngineRebuilt
+     WHERE [idMeasureObject] = @idMeasureObject;
+    INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (17, @idMeasureObject, 2);
+END
+GO
+-- The older card's write of the base vehicle columns (its arguments by position).
+CREATE PROCEDURE [dbo].[modVehicle] @globalID NCHAR(50), @idMark INT, @idModel INT, @prodYear SMALLINT, @registrationCard NCHAR(50), @registrationNr NCHAR(50),
+    @info NVARCHAR(MAX), @idFuel SMALLINT, @fuelTank TINYINT, @fuelCalc TINYINT, @refuelCalcID TINYINT, @combustion FLOAT,
+    @vin NCHAR(50), @engineNr NCHAR(50), @fuelCard NCHAR(50), @warrantyCard NCHAR(50), @maxSpeed SMALLINT, @idleEngSpeed INT,
+    @maxEngSpeed INT, @idMOVehicle INT, @idUserCarAdmin INT, @eppStart DATETIME, @eppStop DATETIME, @engCapacity INT,
+    @insuranceNr NCHAR(50)
+AS
+BEGIN
+    UPDATE [dbo].[MOVehicles]
+       SET [globalID] = RTRIM(@globalID), [idMark] = @idMark, [idModel] = @idModel, [prodYear] = @prodYear, [registrationCard] = RTRIM(@registrationCard), [registrationNr] = RTRIM(@registrationNr),
+           [info] = @info, [idFuel] = @idFuel, [fuelTank] = @fuelTank, [fuelCalc] = @fuelCalc, [refuelCalcID] = @refuelCalcID, [combustion] = @combustion,
+           [vin] = RTRIM(@vin), [engineNr] = RTRIM(@engineNr), [fuelCard] = RTRIM(@fuelCard), [warrantyCard] = RTRIM(@warrantyCard), [maxSpeed] = @maxSpeed, [idleEngSpeed] = @idleEngSpeed,
+           [maxEngSpeed] = @maxEngSpeed, [idUser] = @idUserCarAdmin, [eppStart] = @eppStart, [eppStop] = @eppStop, [engCapacity] = @engCapacity, [insuranceNr] = RTRIM(@insuranceNr)
+     WHERE [idMeasureObject] = @idMOVehicle;
+    INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (17, @idMOVehicle, 2);
+END
+GO
+CREATE PROCEDURE [dbo].[addVehOperator] @idVehicle INT, @idUser INT
+AS
+    INSERT INTO [dbo].[VehicleOperators] ([idVehicle], [idUser]) VALUES (@idVehicle, @idUser);
+GO
+CREATE PROCEDURE [dbo].[delVehOperators] @idVehicle INT
+AS
+    DELETE FROM [dbo].[VehicleOperators] WHERE [idVehicle] = @idVehicle;
+GO
+CREATE PROCEDURE [dbo].[addVehicleTag] @idMeasureObject INT, @idVehicleType INT
+AS
+    INSERT INTO [dbo].[VehicleTags] ([idMeasureObject], [idVehicleType]) VALUES (@idMeasureObject, @idVehicleType);
+GO
+CREATE PROCEDURE [dbo].[delVehicleTags] @idVehicle INT
+AS
+    DELETE FROM [dbo].[VehicleTags] WHERE [idMeasureObject] = @idVehicle;
+GO
+CREATE PROCEDURE [dbo].[addRelFMEquipmentToVehicles] @idMeasureObject INT, @idEquipment INT
+AS
+    INSERT INTO [dbo].[RelFMEquipmentToVehicles] ([idMeasureObject], [idEquipment]) VALUES (@idMeasureObject, @idEquipment);
+GO
+CREATE PROCEDURE [dbo].[delRelFMEquipmentToVehicles] @idMeasureObject INT
+AS
+    DELETE FROM [dbo].[RelFMEquipmentToVehicles] WHERE [idMeasureObject] = @idMeasureObject;
+GO
+CREATE PROCEDURE [dbo].[addRelDictAditionalDevicesToVehicles] @idMeasureObject INT, @idDictAditionalDevices INT, @value FLOAT, @idAggregateValue INT
+AS
+    INSERT INTO [dbo].[RelDictAditionalDevicesToVehicles] ([idMeasureObject], [idDictAditionalDevices], [value], [IdAggregateValue])
+    VALUES (@idMeasureObject, @idDictAditionalDevices, @value, @idAggregateValue);
+GO
+CREATE PROCEDURE [dbo].[delRelDictAditionalDevicesToVehicles] @idMeasureObject INT
+AS
+    DELETE FROM [dbo].[RelDictAditionalDevicesToVehicles] WHERE [idMeasureObject] = @idMeasureObject;
+GO
+-- Delete: the vehicle with its relations; with @delParams its parameters and their aggregations too.
+CREATE PROCEDURE [dbo].[delVehicle] @idMeasureObject INT, @delParams BIT
+AS
+BEGIN
+    IF @delParams = 1
+    BEGIN
+        DELETE FROM [dbo].[EventConditions] WHERE [idParameter] IN (SELECT [idParameter] FROM [dbo].[Parameters] WHERE [idMeasureObject] = @idMeasureObject);
+        DELETE FROM [dbo].[FuelAgregation] WHERE [idParameter] IN (SELECT [idParameter] FROM [dbo].[Parameters] WHERE [idMeasureObject] = @idMeasureObject);
+        DELETE FROM [dbo].[Parameters] WHERE [idMeasureObject] = @idMeasureObject;
+    END
+    DELETE FROM [dbo].[VehicleOperators] WHERE [idVehicle] = @idMeasureObject;
+    DELETE FROM [dbo].[VehicleTags] WHERE [idMeasureObject] = @idMeasureObject;
+    DELETE FROM [dbo].[RelFMEquipmentToVehicles] WHERE [idMeasureObject] = @idMeasureObject;
+    DELETE FROM [dbo].[RelDictAditionalDevicesToVehicles] WHERE [idMeasureObject] = @idMeasureObject;
+    DELETE FROM [dbo].[MOVehicles] WHERE [idMeasureObject] = @idMeasureObject;
+    DELETE FROM [dbo].[MeasureObjects] WHERE [idMeasureObject] = @idMeasureObject;
+    INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (9, @idMeasureObject, 3);
+    INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (17, @idMeasureObject, 3);
+END
+GO
+-- Archive (a vehicle with data is kept) and restore.
+CREATE PROCEDURE [dbo].[archiveVehicle] @idVehicle INT
+AS
+BEGIN
+    UPDATE [dbo].[MeasureObjects] SET [archived] = 1 WHERE [idMeasureObject] = @idVehicle;
+    INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (9, @idVehicle, 2);
+END
+GO
+CREATE PROCEDURE [dbo].[restoreVehicle] @idMeasureObject INT
+AS
+BEGIN
+    UPDATE [dbo].[MeasureObjects] SET [archived] = 0 WHERE [idMeasureObject] = @idMeasureObject;
+    INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (9, @idMeasureObject, 2);
+END
+GO
+-- Changes of a vehicle's card, one row a changed field (AuditTrail.AddAuditTrail sends the fields
+-- as a table-valued parameter; BaseVehicleEx.ReadAuditTrail and FindCarsByChanges read them).
+CREATE TYPE [dbo].[AuditTrailParams] AS TABLE ([Description] NVARCHAR(250) NULL, [ValueOld] NVARCHAR(MAX) NULL, [ValueNew] NVARCHAR(MAX) NULL);
+GO
+CREATE TABLE [dbo].[AuditTrail] (
+    [Id] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [IdUser] INT NULL,
+    [IdMeasureObject] INT NULL,
+    [Date] DATETIME NOT NULL,
+    [Description] NVARCHAR(250) NULL,
+    [ValueOld] NVARCHAR(MAX) NULL,
+    [ValueNew] NVARCHAR(MAX) NULL,
+    [MachineName] NVARCHAR(100) NULL,
+    [WorkerName] NVARCHAR(100) NULL,
+    [UserName] NVARCHAR(100) NULL,
+    [Platform] NVARCHAR(100) NULL,
+    [ApplicationAndVersion] NVARCHAR(100) NULL
+);
+GO
+CREATE PROCEDURE [dbo].[addAuditTrail] @IdUser INT, @IdMeasureObject INT, @Date DATETIME, @MachineName NCHAR(100), @WorkerName NCHAR(100),
+    @UserName NCHAR(100), @Platform NCHAR(100), @ApplicationAndVersion NCHAR(100), @DTparams [dbo].[AuditTrailParams] READONLY
+AS
+    INSERT INTO [dbo].[AuditTrail] ([IdUser], [IdMeasureObject], [Date], [Description], [ValueOld], [ValueNew], [MachineName], [WorkerName],
+        [UserName], [Platform], [ApplicationAndVersion])
+    SELECT @IdUser, @IdMeasureObject, @Date, [Description], [ValueOld], [ValueNew], RTRIM(@MachineName), RTRIM(@WorkerName),
+        RTRIM(@UserName), RTRIM(@Platform), RTRIM(@ApplicationAndVersion)
+      FROM @DTparams;
+GO

@@ -326,7 +326,24 @@ CREATE TABLE [dbo].[MOVehicles] (
     [eppStart] DATETIME NULL,
     [eppStop] DATETIME NULL,
     [engCapacity] INT NULL,
-    [insuranceNr] NVARCHAR(50) NULL
+    [insuranceNr] NVARCHAR(50) NULL,
+    -- the vehicle card's columns (016 BaseVehicleEx: addVehicleNew, modVehicleNew and its list)
+    [VehicleStatus] BIT NULL, [VehicleStatusDesc] NVARCHAR(50) NULL, [SideNo] NVARCHAR(50) NULL, [IdCarOwner] INT NULL,
+    [IdVehicleGroup] INT NULL, [IdVehicleType] INT NULL, [IdVehicleSubType] INT NULL, [IdVehicleSubSubType] INT NULL,
+    [IdCarBody] INT NULL, [FirsRegistryDate] DATETIME NULL, [EnginePower] INT NULL, [DMC] INT NULL,
+    [Capacity] INT NULL, [IdDriveType] INT NULL, [Fuel1Capacity] INT NULL, [Fuel1Name] NVARCHAR(50) NULL,
+    [Fuel2Capacity] INT NULL, [Fuel2Name] NVARCHAR(50) NULL, [BuyDate] DATETIME NULL, [SellDate] DATETIME NULL,
+    [CRUNumber] NVARCHAR(50) NULL, [WarrantyDate] DATETIME NULL, [WarrantyDistance] INT NULL, [SeatsNo] INT NULL,
+    [SATNumber] NVARCHAR(50) NULL, [ControlingNumber] NVARCHAR(50) NULL, [IdMPK] INT NULL, [OwnTransport] BIT NULL,
+    [OwnTransportNumber] NVARCHAR(50) NULL, [PrivilegedCar] BIT NULL, [KeyCar] BIT NULL, [IdEuroNorm] INT NULL,
+    [PrivateUse] BIT NULL, [IdRentFrom] INT NULL, [IdRentTo] INT NULL, [VehicleGPS] BIT NULL,
+    [GPSInstallationDate] DATETIME NULL, [IdFuelMeasureType] INT NULL, [IdFuelUsageMeasureType] INT NULL, [UDTNumber] NVARCHAR(50) NULL,
+    [IdRoadCardType] INT NULL, [BusinessCardNumber] NVARCHAR(50) NULL, [IdFKAccount] INT NULL, [IdEnvironmentalProtection] INT NULL,
+    [IdVATType] INT NULL, [VATFromOdometer] INT NULL, [VATToOdometer] INT NULL, [IdArea] INT NULL,
+    [ViaTOLL] BIT NULL, [FuelPrecision] FLOAT NULL, [HaveTacho] BIT NULL, [LeasingDateStart] DATETIME NULL,
+    [LeasingPeriod] INT NULL, [LeasingDistanceLimit] INT NULL, [LeasingPaymentPer1km] INT NULL, [LeasingBackPaymentPer1km] INT NULL,
+    [BusinessNumber] NVARCHAR(50) NULL, [DevicePin] NVARCHAR(50) NULL, [EngineRebuilt] BIT NULL, [VATFromDate] DATETIME NULL,
+    [VATToDate] DATETIME NULL
 );
 CREATE TABLE [dbo].[Parameters] (
     [idParameter] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -441,4 +458,7 @@ INSERT INTO [dbo].[Persons] ([name], [lastName], [acronym], [idCountry]) VALUES 
 INSERT INTO [dbo].[WorkersNew] ([idUser], [archived], [idAppointment], [globalId], [idOwner]) VALUES (1, 0, 1, NULL, 1);
 INSERT INTO [dbo].[Users] ([idUser], [userName], [login], [rightLevel], [grants]) VALUES (1, N'Admin Torlafen', N'torlafen', 4, NULL);
 INSERT INTO [dbo].[RelUserOwner] ([idDbUser], [idOwner]) VALUES (1, 1);
+GO
+-- The table type of the id lists the code sends as table-valued parameters (TypeName dbo.IdsType).
+CREATE TYPE [dbo].[IdsType] AS TABLE ([ObjectID] INT NOT NULL);
 GO

@@ -56,6 +56,8 @@ CREATE TABLE [dbo].[DynamicStats] (
     [decelerationCnt] INT NULL,
     [accelTurnCnt] INT NULL,
     [accIntensitySum] INT NULL,
+    -- Mean and largest speed change of accelerations and brakings (ADYN_PO; written by 004's DynamicAgregObj).
+    [deltaVAccAvg] REAL NULL, [deltaVAccMax] REAL NULL, [deltaVBreakAvg] REAL NULL, [deltaVBreakMax] REAL NULL,
     -- Speed excess over 20 and 50 km/h above the limit in and out of built-up areas (SPEED_PP, SPEED_D)
     -- and the length over 120 and 160 km/h (ECO_WO, ECO_PO).
     [noBuildArea20Cnt] INT NULL,
@@ -110,4 +112,48 @@ BEGIN
     DELETE FROM [dbo].[MailReports] WHERE [idMailReport] = @idMailReport
        AND NOT EXISTS (SELECT 1 FROM [dbo].[RelWorkersMailReport] r WHERE r.[idMailReport] = @idMailReport);
 END
+GO
+-- The fuel balance of vehicles over a period, one row per fuel aggregation of a fuel parameter whose
+-- aggregation value is @idAgg (fuelUsage2; fuelUsage takes the route aggregation, 1): the level at
+-- the start and at the end (the averaged level in force then, FuelLevels; at the start, when none was
+-- yet, the first level of the period), the accepted refuellings
+-- (fuelTank, positive) and drops (fuelLoss, negative) that began in the period, and the fuel used,
+-- negative as the callers read it: end - start - refuellings - drops. Vehicles of @idOwner or the
+-- one vehicle @idMeasureObject (a NULL argument does not filter). @mode is not used here.
+CREATE FUNCTION [dbo].[fuelUsage2] (@idOwner INT, @idMeasureObject INT, @start DATETIME, @stop DATETIME, @mode INT, @idAgg INT)
+RETURNS TABLE
+AS
+RETURN
+    WITH f AS (
+        SELECT mo.[idMeasureObject], fg.[idParameter], mo.[idOwner],
+            ISNULL((SELECT TOP 1 fl.[average] FROM [dbo].[FuelLevels] fl WHERE fl.[idFuelAgregation] = fg.[idFuelAgregation] AND fl.[start] <= @start ORDER BY fl.[start] DESC),
+                   (SELECT TOP 1 fl.[average] FROM [dbo].[FuelLevels] fl WHERE fl.[idFuelAgregation] = fg.[idFuelAgregation] AND fl.[start] > @start AND fl.[start] < @stop ORDER BY fl.[start])) AS [levelStart],
+            (SELECT TOP 1 fl.[average] FROM [dbo].[FuelLevels] fl WHERE fl.[idFuelAgregation] = fg.[idFuelAgregation] AND fl.[start] <= @stop ORDER BY fl.[start] DESC) AS [levelStop],
+            (SELECT SUM(d.[changeVal]) FROM [dbo].[FuelChangeDesc] d JOIN [dbo].[FuelChanges] c ON c.[idFuelChange] = d.[idFuelChange]
+              WHERE c.[idFuelAgregation] = fg.[idFuelAgregation] AND c.[accepted] > 0 AND d.[best] = 1 AND d.[changeVal] > 0 AND d.[start] >= @start AND d.[start] < @stop) AS [tank],
+            (SELECT COUNT(*) FROM [dbo].[FuelChangeDesc] d JOIN [dbo].[FuelChanges] c ON c.[idFuelChange] = d.[idFuelChange]
+              WHERE c.[idFuelAgregation] = fg.[idFuelAgregation] AND c.[accepted] > 0 AND d.[best] = 1 AND d.[changeVal] > 0 AND d.[start] >= @start AND d.[start] < @stop) AS [tankCnt],
+            (SELECT SUM(d.[changeVal]) FROM [dbo].[FuelChangeDesc] d JOIN [dbo].[FuelChanges] c ON c.[idFuelChange] = d.[idFuelChange]
+              WHERE c.[idFuelAgregation] = fg.[idFuelAgregation] AND c.[accepted] > 0 AND d.[best] = 1 AND d.[changeVal] < 0 AND d.[start] >= @start AND d.[start] < @stop) AS [loss],
+            (SELECT COUNT(*) FROM [dbo].[FuelChangeDesc] d JOIN [dbo].[FuelChanges] c ON c.[idFuelChange] = d.[idFuelChange]
+              WHERE c.[idFuelAgregation] = fg.[idFuelAgregation] AND c.[accepted] > 0 AND d.[best] = 1 AND d.[changeVal] < 0 AND d.[start] >= @start AND d.[start] < @stop) AS [lossCnt]
+          FROM [dbo].[FuelAgregation] fg
+          JOIN [dbo].[Parameters] p ON p.[idParameter] = fg.[idParameter]
+          JOIN [dbo].[MeasureObjects] mo ON mo.[idMeasureObject] = p.[idMeasureObject]
+         WHERE fg.[idAggregationValue] = @idAgg
+           AND (@idMeasureObject IS NULL OR mo.[idMeasureObject] = @idMeasureObject)
+           AND (@idOwner IS NULL OR mo.[idOwner] = @idOwner)
+    )
+    SELECT [idMeasureObject], [idParameter], [idOwner],
+           CAST([levelStart] AS REAL) AS [fuelStart], CAST([levelStop] AS REAL) AS [fuelStop],
+           CAST([levelStop] - [levelStart] - ISNULL([tank], 0) - ISNULL([loss], 0) AS REAL) AS [fuelUsage],
+           CAST(ISNULL([tank], 0) AS REAL) AS [fuelTank], [tankCnt] AS [fuelTankCnt],
+           CAST(ISNULL([loss], 0) AS REAL) AS [fuelLoss], [lossCnt] AS [fuelLossCnt]
+      FROM f;
+GO
+CREATE FUNCTION [dbo].[fuelUsage] (@idOwner INT, @idMeasureObject INT, @start DATETIME, @stop DATETIME, @mode INT)
+RETURNS TABLE
+AS
+RETURN
+    SELECT * FROM [dbo].[fuelUsage2](@idOwner, @idMeasureObject, @start, @stop, @mode, 1);
 GO

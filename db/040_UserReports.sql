@@ -106,6 +106,11 @@ CREATE TABLE [dbo].[EcoCupComments] (
     [comment] NVARCHAR(512) NULL
 );
 GO
+-- The events with the aggregate of their condition (RSDP_PO, EVNEREX1).
+CREATE VIEW [dbo].[ViewEvents] AS
+SELECT e.[idEvent], e.[idMeasureObject], e.[idEventCondition], ec.[idAggregateValue], e.[start], e.[stop], e.[distance], e.[maxSpeed]
+  FROM [dbo].[Events] e JOIN [dbo].[EventConditions] ec ON ec.[idEventCondition] = e.[idEventCondition];
+GO
 -- Gives an event another aggregate by hand and returns the change as stored.
 CREATE PROCEDURE [dbo].[modEventsChanges] @idEvent INT, @idDbUser INT, @idAggregateValue INT, @machineName NVARCHAR(64)
 AS

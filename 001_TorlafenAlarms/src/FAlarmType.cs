@@ -82,6 +82,8 @@ namespace Torlafen.Alarms
 
         private void OnOkClick(Object sender, EventArgs e)
         {
+            // The OK button's own DialogResult would close the dialog even when it is refused below.
+            DialogResult = DialogResult.None;
             if(CBoxGroups.SelectedIndex == -1) //użytkownik nie wybrał grupy alarmów
             {
                 TorlafenMessageBox.Show(LC.Localizer["AlarmMod.MsgNoGroupSelected"],

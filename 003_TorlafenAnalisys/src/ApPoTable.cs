@@ -1119,7 +1119,8 @@ namespace Torlafen.Analisys
 
         private void PanelMap_SizeChanged(object sender, EventArgs e)
         {
-            if (AGS.IsMapsModuleLoaded && !mExpandableSplitterRefresh) MapCtrl1.RefreshMapView();
+            // Mono's auto-scaling resizes the panel in the constructor, before InitContent made the map.
+            if (AGS.IsMapsModuleLoaded && MapCtrl1 != null && !mExpandableSplitterRefresh) MapCtrl1.RefreshMapView();
         }
 
         private void OnSplitterExpandedChanged(object sender, DevComponents.DotNetBar.ExpandedChangeEventArgs e)

@@ -429,8 +429,9 @@ namespace Torlafen.Analisys
             if (AGS.IsMapsModuleLoaded)
             {
                 // Skips refreshing while the splitter is expanding or collapsing.
-                // OnSplitterExpandedChanged refreshes once when the move is done.
-                if (!mExpandableSplitterRefresh)
+                // OnSplitterExpandedChanged refreshes once when the move is done; Mono's auto-scaling
+                // resizes the panel in the constructor, before InitContent made the map.
+                if (!mExpandableSplitterRefresh && MapControl != null)
                     MapControl.RefreshMapView();
             }
         }

@@ -567,17 +567,17 @@ namespace Torlafen.Analisys
             //Wyczyszczenie tabeli
             Grid.Rows.Clear();
 
-            // Rows are shown in list order and typed by RowType; RowSum and RowData are filled,
+            // Rows are shown in list order and typed by RowType; SumRow and Normal (day) rows are filled,
             // while any other type (such as RowDay) adds no row at all.
             foreach (KmPolItemRow RepLog in list)
             {
                 switch (RepLog.RowType)
                 {
-                    case ERowType.RowSum:
+                    case ERowType.SumRow:
                         FillSumRow(RepLog);
                         break;
 
-                    case ERowType.RowData:
+                    case ERowType.Normal:
                         FillDataRow(RepLog);
                         break;
                 }
@@ -751,7 +751,7 @@ namespace Torlafen.Analisys
                 {
                     // Sum rows and day rows are drawn with no left or right cell borders, so each
                     // reads as one band across the grid.
-                    if (item.RowType == ERowType.RowSum)
+                    if (item.RowType == ERowType.SumRow)
                     {
                         e.AdvancedBorderStyle.Right = DataGridViewAdvancedCellBorderStyle.None;
                         e.AdvancedBorderStyle.Left = DataGridViewAdvancedCellBorderStyle.None;

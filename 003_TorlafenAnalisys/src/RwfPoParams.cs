@@ -1,15 +1,11 @@
 using System;
-using System.ComponentModel;
+using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using Torlafen.Reports;
-using Torlafen.Kernel;
 using Torlafen.CommonComp;
-using Torlafen.CommonComp.TreeControls;
-using Torlafen.Plugins;
+using Torlafen.Kernel;
 using Torlafen.LangTools;
-using Torlafen.DataTypes;
 
 namespace Torlafen.Analisys
 {
@@ -17,19 +13,15 @@ namespace Torlafen.Analisys
     /// Parameters of the RWF_PO report: a period, the vehicles (narrowed by vehicle tags) and the
     /// daily norm (km) the vehicles' work is compared with.
     /// </summary>
-    public class RwfPoParams : ReportParams, ILocalizable, IFormInitialize
+    public class RwfPoParams : VehiclesParams<RwfPoParamsObj>, ILocalizable
     {
-        private IContainer components;
-        private BevelLine BevelLUnit;
-        private FilteredVehiclesTreeView VehiclesTree;
         private BevelLine BevelTags;
         private CheckBox CheckAllTags;
         private TagListView TagListView;
         private BevelLine BLineAlarm;
         private NumericUpDown NumDailyNorm;
-        private RwfPoParamsObj mReportParams = new RwfPoParamsObj();
 
-        public RwfPoParams()
+        public RwfPoParams() : base("RWF_PO", EReportDefDates.CurrentDayLongAgo, EPeriods.OneDay)
         {
             InitializeComponent();
             this.Localize();
@@ -37,11 +29,11 @@ namespace Torlafen.Analisys
 
         #region ILocalizable Members
 
-        public void Localize()
+        public new void Localize()
         {
+            base.Localize();
             if (LC.Localizer != null)
             {
-                this.BevelLUnit.Text = LC.Localizer["StdReports.RepBevelVehicles"];
                 this.BevelTags.Text = LC.Localizer["StdReports.RepBevelTags"];
                 this.CheckAllTags.Text = LC.Localizer["StdReports.RepCheckAllTags"];
                 this.BLineAlarm.Text = LC.Localizer["StdReports.Rwf_PO_DailyNorm"];
@@ -52,35 +44,25 @@ namespace Torlafen.Analisys
 
         public override bool InitContent()
         {
-            VehiclesTree.Initialize();
+            base.InitContent();
             TagListView.FillVehicleTags(null);
-            SetDefaultDates("RWF_PO", EReportDefDates.CurrentDayLongAgo, EPeriods.OneDay);
             // Fires CheckAllTags_CheckedChanged, which disables the tag list.
             CheckAllTags.Checked = true;
             return true;
         }
 
         /// <summary>
-        /// Copies the control state into mReportParams; returns false after warning the user when
-        /// no vehicle is checked or tags are filtered with none checked.
+        /// Copies the tags and the norm into p; returns false after warning the user when tags are
+        /// filtered with none checked.
         /// </summary>
-        private bool CheckData()
+        protected override bool SetChoices(RwfPoParamsObj p, DateTime start, DateTime stop, List<int> moList)
         {
-            if (mReportParams == null) mReportParams = new RwfPoParamsObj();
-            mReportParams.DateStart = base.DtRange.StartUTC;
-            mReportParams.DateStop = base.DtRange.StopUTC;
-            mReportParams.MOList = VehiclesTree.GetCheckedObjectsIDs().ToList();
-            if (mReportParams.MOList == null || !mReportParams.MOList.Any())
-            {
-                TorlafenMessageBox.Show(LC.Localizer["StdReports.NotSelectedMO"],
-                             LC.Localizer["Messages.Warning"],
-                             MessageBoxButtons.OK,
-                             MessageBoxIconA.Warning);
-                return false;
-            }
-            mReportParams.AllCars = CheckAllTags.Checked;
-            mReportParams.TagsList = TagListView.CheckedItemsLst();
-            if (!mReportParams.AllCars && mReportParams.TagsList.Count == 0)
+            p.DateStart = start;
+            p.DateStop = stop;
+            p.MOList = moList;
+            p.AllCars = CheckAllTags.Checked;
+            p.TagsList = TagListView.CheckedItemsLst();
+            if (!p.AllCars && p.TagsList.Count == 0)
             {
                 TorlafenMessageBox.Show(LC.Localizer["StdReports.NotSelectedCarTag"],
                              LC.Localizer["Messages.Warning"],
@@ -88,48 +70,26 @@ namespace Torlafen.Analisys
                              MessageBoxIconA.Warning);
                 return false;
             }
-            mReportParams.DailyNorm = (int)NumDailyNorm.Value;
+            p.DailyNorm = (int)NumDailyNorm.Value;
             return true;
+        }
+
+        protected override List<int> GetMOList(RwfPoParamsObj p)
+        {
+            return p.MOList;
         }
 
         public override void SetContent(IReportParameters par)
         {
-            if (par == null)
-                return;
             base.SetContent(par);
 
             RwfPoParamsObj pp = par as RwfPoParamsObj;
             if (pp == null)
                 return;
-            if (pp.MOList != null) VehiclesTree.CheckObjects(pp.MOList);
             CheckAllTags.Checked = pp.AllCars;
             TagListView.UnCheckAll();
             if (pp.TagsList != null) TagListView.CheckItems(pp.TagsList.ToArray());
             NumDailyNorm.Value = Math.Min(NumDailyNorm.Maximum, Math.Max(0, pp.DailyNorm));
-        }
-
-        /// <summary>
-        /// Reading this property validates the input and can show message boxes; it returns null
-        /// when the input is invalid and always null in design mode.
-        /// </summary>
-        [Browsable(false)]
-        public override IReportParameters Parameters
-        {
-            get
-            {
-                if (!DesignMode)
-                {
-                    if (CheckData())
-                        return mReportParams;
-                    return null;
-                }
-                return null;
-            }
-            set
-            {
-                mReportParams = value as RwfPoParamsObj;
-                this.SetContent(value);
-            }
         }
 
         private void CheckAllTags_CheckedChanged(object sender, EventArgs e)
@@ -137,20 +97,8 @@ namespace Torlafen.Analisys
             TagListView.Enabled = !CheckAllTags.Checked;
         }
 
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
         private void InitializeComponent()
         {
-            this.components = new Container();
-            this.BevelLUnit = new BevelLine();
-            this.VehiclesTree = new FilteredVehiclesTreeView();
             this.BevelTags = new BevelLine();
             this.CheckAllTags = new CheckBox();
             this.TagListView = new TagListView();
@@ -167,8 +115,6 @@ namespace Torlafen.Analisys
             this.BackPanel.Controls.Add(this.TagListView);
             this.BackPanel.Controls.Add(this.CheckAllTags);
             this.BackPanel.Controls.Add(this.BevelTags);
-            this.BackPanel.Controls.Add(this.VehiclesTree);
-            this.BackPanel.Controls.Add(this.BevelLUnit);
             this.BackPanel.Size = new Size(348, 513);
             // 
             // DtRangeCanv
@@ -176,24 +122,11 @@ namespace Torlafen.Analisys
             this.DtRangeCanv.PeriodCombo = EPeriods.OneDay;
             this.DtRangeCanv.Size = new Size(348, 130);
             // 
-            // BevelLUnit
+            // BevelLUnit, VehiclesTree: the shared panel's, shorter here to leave room for the tags
             // 
-            this.BevelLUnit.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            this.BevelLUnit.Angle = 90;
-            this.BevelLUnit.BackColor = Color.Transparent;
-            this.BevelLUnit.ForeColor = Color.DarkBlue;
-            this.BevelLUnit.Location = new Point(3, 0);
-            this.BevelLUnit.Name = "BevelLUnit";
             this.BevelLUnit.Size = new Size(339, 18);
-            this.BevelLUnit.TabIndex = 48;
-            // 
-            // VehiclesTree
-            // 
             this.VehiclesTree.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            this.VehiclesTree.Location = new Point(3, 21);
-            this.VehiclesTree.Name = "VehiclesTree";
             this.VehiclesTree.Size = new Size(342, 200);
-            this.VehiclesTree.TabIndex = 49;
             // 
             // BevelTags
             // 
@@ -247,8 +180,6 @@ namespace Torlafen.Analisys
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(348, 643);
-            this.Name = "RwfPoParams";
-            this.Text = "RwfPoParams";
             this.BackPanelDt.ResumeLayout(false);
             this.BackPanel.ResumeLayout(false);
             this.ResumeLayout(false);

@@ -254,6 +254,15 @@ namespace Torlafen.Devices
      ";
 
 		/// <summary>
+		/// True for a vehicle whose fuel (MOVehicles.idFuel) is electric energy, the value the fuel
+		/// reports (RSLT_PO, RZZP_PO) tell electric vehicles by; a vehicle without a fuel is not one.
+		/// </summary>
+		public static bool IsVehicleAnElectricOne(BaseVehicleEx vehicle)
+		{
+			return !vehicle.IdFuel.IsNull && vehicle.IdFuel.Value == (short)EFuelType.ELECTRIC_ENERGY;
+		}
+
+		/// <summary>
 		/// Reads every vehicle the current user may see, then fills in equipment and add-on devices
 		/// for those vehicles. On a SqlException it logs, shows a message and returns null instead
 		/// of a partial list.

@@ -12,16 +12,9 @@ namespace Torlafen.GpsReports
     /// and the filters of the stops; a change of the text filter is passed on at once
     /// (OnFilterChanged), so the form filters the rows already calculated.
     /// </summary>
-    public class RslotPoParams : Torlafen.Reports.ReportParams, ILocalizable, IFormInitialize
+    public class RslotPoParams : RspGpsPoParams
     {
         RslotPoParamsObj mReportParams = new RslotPoParamsObj();
-
-        private System.ComponentModel.IContainer components = null;
-        private Torlafen.CommonComp.MObjectList ObjectList;
-        private Torlafen.CommonComp.ComboTreeUnits CBTreeUnits;
-        private Torlafen.Kernel.BevelLine BevelLCar;
-        private DevComponents.DotNetBar.Controls.TextBoxX TBFind;
-        private DevComponents.DotNetBar.ButtonX BFind;
 
         private readonly RslotPoForm.RSLOT_POType mType;
         private DevComponents.DotNetBar.Controls.ComboBoxEx ComboWorker;
@@ -37,77 +30,16 @@ namespace Torlafen.GpsReports
         public event FilterChangedDelegate OnFilterChanged;
 
         public RslotPoParams(RslotPoForm.RSLOT_POType type)
+            : base(type == RslotPoForm.RSLOT_POType.Vehicle ? "RSLOT_PO" : "RSLOT_WO")
         {
             mType = type;
-            InitializeComponent();
+            Name = Text = "RslotPoParams";
             AddFilterControls();
-            Localize();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-                components.Dispose();
-            base.Dispose(disposing);
-        }
-
-        private void CBTreeUnits_SelectionChanged(object sender, DevComponents.AdvTree.AdvTreeNodeEventArgs e)
-        {
-            ObjectList.RefreshList(CBTreeUnits.SelectedUnitId, DataTypes.MOTypes.Vehicle);
-        }
-
-        void OnObjectListDblClick(object sender, EventArgs e)
-        {
-            if (ObjectList.SelectedVehicle > 0)
-                GenerateReport();
-        }
-
-        private void BFind_Click(object sender, EventArgs e)
-        {
-            // Search mode lists every vehicle and filters it by the typed text; leaving it goes
-            // back to the selected vehicle's unit.
-            if (BFind.Checked)
-            {
-                TBFind.Text = "";
-                CBTreeUnits.Visible = false;
-                TBFind.Visible = true;
-                TBFind.Focus();
-                ObjectList.RefreshList(-1, DataTypes.MOTypes.Vehicle);
-            }
-            else
-            {
-                TBFind.Visible = false;
-                CBTreeUnits.Visible = true;
-                int oldMO = -1;
-                if (ObjectList.SelectedMOData != null)
-                {
-                    oldMO = ObjectList.SelectedVehicle;
-                    CBTreeUnits.SelectedUnitId = ObjectList.SelectedMOOwnerID;
-                }
-                ObjectList.RefreshList(CBTreeUnits.SelectedUnitId, DataTypes.MOTypes.Vehicle);
-                if (oldMO > -1)
-                    ObjectList.SelectedVehicle = oldMO;
-            }
-        }
-
-        private void TBFind_TextChanged(object sender, EventArgs e)
-        {
-            ObjectList.Filter(TBFind.Text.ToLower());
-        }
-
-        public void Localize()
-        {
-            if (LC.Localizer != null)
-            {
-                BevelLCar.Text = LC.Localizer["StdReports.RepBevelLCar"];
-                BFind.Tooltip = LC.Localizer["StdReports.FindCarsSwitch"];
-            }
         }
 
         public override bool InitContent()
         {
-            CBTreeUnits.RefreshTree();
-            SetDefaultDates(mType == RslotPoForm.RSLOT_POType.Vehicle ? "RSLOT_PO" : "RSLOT_WO", EReportDefDates.StartYesterday_EndYesterday, Reports.EPeriods.Custom);
+            base.InitContent();
             ComboOtherParams.RefreshCombo();
             if (mType == RslotPoForm.RSLOT_POType.Worker)
             {
@@ -121,7 +53,6 @@ namespace Torlafen.GpsReports
                         if (!w.IsArchived)
                             ComboWorker.Items.Add(w);
             }
-            BFind.Image = ResData.Properties.Resources.Zoom16;
             return true;
         }
 
@@ -147,14 +78,7 @@ namespace Torlafen.GpsReports
                         ComboWorker.SelectedItem = o;
                 return;
             }
-            MeasureObjectsCache moCache = AGS.CacheMgr.GetCache(DataTypes.CardFiles.MeasureObjects) as MeasureObjectsCache;
-            if (moCache == null)
-                return;
-            MeasureObjectObj mo = moCache.GetItem(newPar.MOID);
-            if (mo == null)
-                return;
-            CBTreeUnits.SelectedUnitId = mo.IdOwner;
-            ObjectList.SelectedVehicle = newPar.MOID;
+            SelectVehicle(newPar.MOID);
         }
 
         bool CheckData()
@@ -243,55 +167,6 @@ namespace Torlafen.GpsReports
             };
             BackPanel.Controls.AddRange(new Control[] { ComboWorker, NumLen, CheckShowAreas, CheckShowAreasDesc,
                 ComboOtherParams, ComboStandFilter, NumFilterTime, ComboAreaFilter, TBTextFilter });
-        }
-
-        private void InitializeComponent()
-        {
-            this.components = new System.ComponentModel.Container();
-            this.ObjectList = new Torlafen.CommonComp.MObjectList();
-            this.CBTreeUnits = new Torlafen.CommonComp.ComboTreeUnits(this.components);
-            this.BevelLCar = new Torlafen.Kernel.BevelLine();
-            this.TBFind = new DevComponents.DotNetBar.Controls.TextBoxX();
-            this.BFind = new DevComponents.DotNetBar.ButtonX();
-            this.BackPanel.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.ObjectList)).BeginInit();
-            this.SuspendLayout();
-            this.BackPanel.Controls.Add(this.TBFind);
-            this.BackPanel.Controls.Add(this.BFind);
-            this.BackPanel.Controls.Add(this.ObjectList);
-            this.BackPanel.Controls.Add(this.CBTreeUnits);
-            this.BackPanel.Controls.Add(this.BevelLCar);
-            this.BackPanel.Size = new System.Drawing.Size(348, 535);
-            this.ObjectList.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom
-                | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
-            this.ObjectList.Location = new System.Drawing.Point(3, 53);
-            this.ObjectList.Name = "ObjectList";
-            this.ObjectList.Size = new System.Drawing.Size(342, 470);
-            this.ObjectList.DoubleClick += new System.EventHandler(this.OnObjectListDblClick);
-            this.CBTreeUnits.Location = new System.Drawing.Point(32, 24);
-            this.CBTreeUnits.Name = "CBTreeUnits";
-            this.CBTreeUnits.Size = new System.Drawing.Size(313, 23);
-            this.CBTreeUnits.SelectionChanged += new DevComponents.AdvTree.AdvTreeNodeEventHandler(this.CBTreeUnits_SelectionChanged);
-            this.BevelLCar.Location = new System.Drawing.Point(7, 1);
-            this.BevelLCar.Name = "BevelLCar";
-            this.BevelLCar.Size = new System.Drawing.Size(338, 18);
-            this.BevelLCar.Text = "Pojazd";
-            this.TBFind.Location = new System.Drawing.Point(31, 25);
-            this.TBFind.Name = "TBFind";
-            this.TBFind.Size = new System.Drawing.Size(313, 20);
-            this.TBFind.Visible = false;
-            this.TBFind.TextChanged += new System.EventHandler(this.TBFind_TextChanged);
-            this.BFind.Location = new System.Drawing.Point(4, 24);
-            this.BFind.Name = "BFind";
-            this.BFind.Size = new System.Drawing.Size(22, 22);
-            this.BFind.AutoCheckOnClick = true;
-            this.BFind.Click += new System.EventHandler(this.BFind_Click);
-            this.ClientSize = new System.Drawing.Size(348, 643);
-            this.Name = "RslotPoParams";
-            this.Text = "RslotPoParams";
-            this.BackPanel.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.ObjectList)).EndInit();
-            this.ResumeLayout(false);
         }
     }
 }

@@ -15,16 +15,23 @@ namespace Torlafen.GpsReports
         RspGpsPoParamsObj mReportParams = new RspGpsPoParamsObj();
 
         private System.ComponentModel.IContainer components = null;
-        private Torlafen.CommonComp.MObjectList ObjectList;
-        private Torlafen.CommonComp.ComboTreeUnits CBTreeUnits;
+        protected Torlafen.CommonComp.MObjectList ObjectList;
+        protected Torlafen.CommonComp.ComboTreeUnits CBTreeUnits;
         private Torlafen.Kernel.BevelLine BevelLCar;
         private DevComponents.DotNetBar.Controls.TextBoxX TBFind;
-        private DevComponents.DotNetBar.ButtonX BFind;
+        protected DevComponents.DotNetBar.ButtonX BFind;
+        private readonly string mSymbol = "RSPGPS_PO";
 
         public RspGpsPoParams()
         {
             InitializeComponent();
             Localize();
+        }
+
+        /// <summary>The same vehicle choice for another report (RslotPoParams), its default dates by its symbol.</summary>
+        protected RspGpsPoParams(string symbol) : this()
+        {
+            mSymbol = symbol;
         }
 
         protected override void Dispose(bool disposing)
@@ -90,7 +97,7 @@ namespace Torlafen.GpsReports
         public override bool InitContent()
         {
             CBTreeUnits.RefreshTree();
-            SetDefaultDates("RSPGPS_PO", EReportDefDates.StartYesterday_EndYesterday, Reports.EPeriods.Custom);
+            SetDefaultDates(mSymbol, EReportDefDates.StartYesterday_EndYesterday, Reports.EPeriods.Custom);
             BFind.Image = ResData.Properties.Resources.Zoom16;
             return true;
         }
@@ -99,17 +106,23 @@ namespace Torlafen.GpsReports
         {
             if (par == null)
                 return;
-            RspGpsPoParamsObj newPar = (RspGpsPoParamsObj)par;
             base.SetContent(par);
+            RspGpsPoParamsObj newPar = par as RspGpsPoParamsObj;
+            if (newPar != null)
+                SelectVehicle(newPar.MOID);
+        }
 
+        /// <summary>Shows the vehicle's unit and selects the vehicle in its list.</summary>
+        protected void SelectVehicle(int moid)
+        {
             MeasureObjectsCache moCache = AGS.CacheMgr.GetCache(DataTypes.CardFiles.MeasureObjects) as MeasureObjectsCache;
             if (moCache == null)
                 return;
-            MeasureObjectObj mo = moCache.GetItem(newPar.MOID);
+            MeasureObjectObj mo = moCache.GetItem(moid);
             if (mo == null)
                 return;
             CBTreeUnits.SelectedUnitId = mo.IdOwner;
-            ObjectList.SelectedVehicle = newPar.MOID;
+            ObjectList.SelectedVehicle = moid;
         }
 
         bool CheckData()

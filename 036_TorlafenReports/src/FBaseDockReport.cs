@@ -406,7 +406,11 @@ namespace Torlafen.Reports
         {
             if (ActRepData == null || ActRepData.DataSet == null || mWorker.IsBusy)
                 return;
-            ActRepData.DataSet.Parameters = Parameters;
+            // The panel has already told the user what is missing (no vehicle, a wrong period).
+            IReportParameters prm = Parameters;
+            if (prm == null)
+                return;
+            ActRepData.DataSet.Parameters = prm;
             ActRepData.OnGenerate = true;
             ActRepData.IsCanceled = false;
             ActRepData.DataSet.BWorker = mWorker;

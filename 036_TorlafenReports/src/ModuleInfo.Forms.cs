@@ -8,8 +8,6 @@ namespace Torlafen.Reports
         {
             switch (uniqName)
             {
-                // Windows that do not build yet (see the kept-out list), to add here when they do:
-                //   RZZP_PO: RzzpPoParams needs BaseVehicleEx.IsVehicleAnElectricOne (016).
                 case "RSCP_KPR": form = new RscpKprForm(); break;
                 case "RZCP_PO": form = new RzcpPoForm(); break;
                 case "RZCP_PO_JO": form = new RzcpPoJoForm(); break;
@@ -36,6 +34,10 @@ namespace Torlafen.Reports
                 case "SPEED_PP": form = new SpeedPPForm(); break;
                 case "RMPK_PO": form = new RmpkPoForm(); break;
                 case "RZZIP_PO": form = new RzzipPoForm(); break;
+                case "RZZP_PO": form = new RzzpPoForm(); break;
+                // RZZP_JO has no entry in ERegisteredForms yet: its window opens once a FormInfo names it.
+                case "RZZP_JO": form = new RzzpJoForm(); break;
+                case "SHIFTDET": form = new ShiftDetForm(); break;
                 case "ECO_PO": form = new EcoPoForm(); break;
                 case "ROK_POO": form = new RokPooForm(); break;
                 case "Eco_Heavy": form = new Eco_Heavy.EcoHeavyForm(); break;

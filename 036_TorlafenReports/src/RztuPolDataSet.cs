@@ -21,6 +21,7 @@ using Torlafen.UserReports;
 using static Torlafen.Maps.MInf;
 
 using BradeZa.Vehicle;
+using BradeZaWebApi.Application.Shared.VehicleExpenses;
 
 namespace Torlafen.Reports
 {
@@ -681,7 +682,7 @@ namespace Torlafen.Reports
         ss.Append(" ORDER BY ve.date ");
         ss.AddParameter("@start", SqlDbType.DateTime, mParam.DateStart);
         ss.AddParameter("@stop", SqlDbType.DateTime, mParam.DateStop);
-        ss.AddParameter("@eType", SqlDbType.Int, FMExpenses.Fuel);
+        ss.AddParameter("@eType", SqlDbType.Int, (int)FMExpenseTypes.Fuel);
 
         ss.PrepareQuery();
 
@@ -950,7 +951,7 @@ namespace Torlafen.Reports
         ss.Append("   AND ve.idEType = @eType ");
         ss.Append(" ORDER BY ve.date DESC ");
         ss.AddParameter("@start", SqlDbType.DateTime, mParam.DateStart);
-        ss.AddParameter("@eType", SqlDbType.Int, FMExpenses.Fuel);
+        ss.AddParameter("@eType", SqlDbType.Int, (int)FMExpenseTypes.Fuel);
         ss.AddParameter("@idMo", SqlDbType.Int);
 
         ss.PrepareQuery();
@@ -1230,7 +1231,7 @@ namespace Torlafen.Reports
         ss.AddParameter("@start", SqlDbType.DateTime, mParam.DateStart);
         ss.AddParameter("@stop", SqlDbType.DateTime, mParam.DateStop);
         ss.AddParameter("@idMeasureObject", SqlDbType.Int, car.Summary.IdMeasureObject);
-        ss.AddParameter("@idAreaAgg", SqlDbType.Int, (int)TrackAgregatesTypes.Areas);
+        ss.AddParameter("@idAreaAgg", SqlDbType.Int, (int)EAggregateValues.IN_AREA);
 
         ss.PrepareQuery();
 

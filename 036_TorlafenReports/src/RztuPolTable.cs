@@ -138,7 +138,7 @@ namespace Torlafen.Reports
                 RztuPolItemRow row = Grid.SelectedRows[0].Tag as RztuPolItemRow;
                 // Only data rows carry a refuel spot, so sum, car, info and empty rows are
                 // rejected with a warning.
-                if (row == null || row.RowType != ERowType.Data)
+                if (row == null || (row.RowType != ERowType.Data && row.RowType != ERowType.Item))
                 {
                     TorlafenMessageBox.Show(LC.Localizer["StdReports.NotSelectedRow"], LC.Localizer["Messages.Warning"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
                     return;
@@ -278,15 +278,19 @@ namespace Torlafen.Reports
                 switch (r.RowType)
                 {
                     case ERowType.Data:
+                    case ERowType.Item:
                         FillDataRow(r);
                         break;
                     case ERowType.Car:
+                    case ERowType.FirstDataRow:
                         FillCarRow(r);
                         break;
                     case ERowType.Empty:
+                    case ERowType.MeasObjHeader:
                         FillEmptyRow(r);
                         break;
                     case ERowType.Sum:
+                    case ERowType.Total:
                         FillSumRow(r);
                         break;
                     case ERowType.Info:

@@ -366,7 +366,8 @@ namespace Torlafen.Reports
     
     private int HasFuel()
     {
-      string mosList = ((Torlafen.Kernel.TTParamsObj)mParam).GetMOsFromCarTags();
+      // The report's own vehicles, as ReadData reads them (the tags' vehicles alone give an empty list, and "IN ()", with all vehicles).
+      string mosList = Torlafen.Kernel.AGS.IntListToStr(mParam.GetVehiclesIdsFilteredByTags().ToList());
 
       SqlConnection sqlConn = AGS.SqlConn;    
       SqlStmt sqlstmt = null;    

@@ -9,11 +9,9 @@ using Torlafen.CommonComp;
 using Torlafen.Kernel;
 using static Torlafen.Kernel.AGS;
 using Torlafen.LangTools;
-using Torlafen.LangTools.Info;
 using Torlafen.Plugins;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;
-using Torlafen.Geostat.Map;
 
 namespace Torlafen.Reports
 {

@@ -883,6 +883,7 @@ namespace Torlafen.Status
 				case ParamTypes.Humidity :
 					param=new ParameterHumidity(id) ;
 					break ;
+				case ParamTypes.TotalOdometer :
 				case ParamTypes.Distance :
 					param=new ParameterDistance(id) ;
 					break ;
@@ -904,6 +905,7 @@ namespace Torlafen.Status
 				case ParamTypes.FuelUsage:
 					param = new ParameterFuelUsage(id);
 					break;
+				case ParamTypes.WorkTimer:
 				case ParamTypes.Worktime:
 					param = new ParameterWorkTime(id);
 					break;

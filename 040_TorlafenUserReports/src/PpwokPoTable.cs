@@ -238,8 +238,9 @@ namespace Torlafen.UserReports
             {
                 // While the splitter is expanding or collapsing, panel resizes skip the map
                 // refresh. ExpandedChanged then refreshes once and clears the flag, so the map is
-                // not redrawn on every step of the animation.
-                if (!mExpandableSplitterRefresh)
+                // not redrawn on every step of the animation. The panel is laid out before
+                // InitContent makes the map (as in RdtpPoTable).
+                if (!mExpandableSplitterRefresh && mMapCtrl1 != null)
                 {
                     mMapCtrl1.RefreshMapView();
                 }

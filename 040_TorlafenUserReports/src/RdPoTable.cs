@@ -973,11 +973,12 @@ namespace Torlafen.UserReports
 
 		/// <summary>
 		/// Refreshing is skipped while the splitter is expanding or collapsing. ExpandedChanged
-		/// then does a single refresh at the end.
+		/// then does a single refresh at the end. The panel is laid out before InitContent makes
+		/// the map (as RdtpPoTable's panel, it then has none to refresh).
 		/// </summary>
 		private void PanelMap_SizeChanged(object sender, EventArgs e)
 		{
-			if (AGS.IsMapsModuleLoaded && !mExpandableSplitterRefresh) { MapCtrl1.RefreshMapView(); }
+			if (AGS.IsMapsModuleLoaded && MapCtrl1 != null && !mExpandableSplitterRefresh) { MapCtrl1.RefreshMapView(); }
 		}
 
 		private void expandableSplitter1_ExpandedChanged(object sender, ExpandedChangeEventArgs e)

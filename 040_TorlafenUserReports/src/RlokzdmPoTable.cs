@@ -845,8 +845,9 @@ namespace Torlafen.UserReports
 		private void PanelMap_SizeChanged(object sender, EventArgs e)
 		{
 			// A resize caused by the splitter expanding or collapsing is skipped here.
-			// ExpandedChanged refreshes the map once after the change is done.
-			if (AGS.IsMapsModuleLoaded && !mExpandableSplitterRefresh)
+			// ExpandedChanged refreshes the map once after the change is done. The panel is laid
+			// out before InitContent makes the map (as in RdtpPoTable).
+			if (AGS.IsMapsModuleLoaded && MapCtrl1 != null && !mExpandableSplitterRefresh)
 				MapCtrl1.RefreshMapView();
 		}
 

@@ -18,15 +18,15 @@ namespace Torlafen.UserReports
     /// <summary>
     /// Parameter panel of the reports run for the vehicles checked in the unit tree, filtered by
     /// vehicle tags (as in SyletecR1Params). The reports' own options go into Options, below the
-    /// tags.
+    /// tags. WorkersAppointmentsParams is this panel with the workers' tree and appointments.
     /// </summary>
     public class VehiclesTagsParams : ReportParams, ILocalizable, IFormInitialize
     {
-        private BevelLine BevelLUnit;
-        private BevelLine BevelTags;
-        private CheckBox CheckAllTags;
-        private TagListView TagListView;
-        private FilteredVehiclesTreeView VehiclesTree;
+        protected BevelLine BevelLUnit;
+        protected BevelLine BevelTags;
+        protected CheckBox CheckAllTags;
+        protected TagListView TagListView;
+        protected FilteredObjectsTreeView VehiclesTree;
         /// <summary>Holds the options of the report, under the tag list.</summary>
         protected FlowLayoutPanel Options;
         private readonly string mSymbol;
@@ -37,8 +37,14 @@ namespace Torlafen.UserReports
         }
 
         public VehiclesTagsParams(string symbol)
+            : this(symbol, new FilteredVehiclesTreeView())
+        {
+        }
+
+        protected VehiclesTagsParams(string symbol, FilteredObjectsTreeView tree)
         {
             mSymbol = symbol;
+            VehiclesTree = tree;
             InitializeComponent();
             Localize();
         }
@@ -49,7 +55,6 @@ namespace Torlafen.UserReports
             this.BevelTags = new Torlafen.Kernel.BevelLine();
             this.CheckAllTags = new System.Windows.Forms.CheckBox();
             this.TagListView = new Torlafen.CommonComp.TagListView();
-            this.VehiclesTree = new Torlafen.CommonComp.TreeControls.FilteredVehiclesTreeView();
             this.Options = new System.Windows.Forms.FlowLayoutPanel();
             this.BackPanel.SuspendLayout();
             this.SuspendLayout();
@@ -146,11 +151,17 @@ namespace Torlafen.UserReports
 
         public override bool InitContent()
         {
-            VehiclesTree.Initialize();
-            TagListView.FillVehicleTags(null);
+            InitTree();
             SetDefaultDates(mSymbol);
             CheckAllTags.Checked = true;
             return true;
+        }
+
+        /// <summary>Fills the tree and the tag list.</summary>
+        protected virtual void InitTree()
+        {
+            ((FilteredVehiclesTreeView)VehiclesTree).Initialize();
+            TagListView.FillVehicleTags(null);
         }
 
         /// <summary>Adds a check box of the report's options.</summary>
@@ -185,14 +196,14 @@ namespace Torlafen.UserReports
         }
 
         /// <summary>
-        /// The checked vehicles; null after a warning when none is checked.
+        /// The checked vehicles; null after a warning (warningKey) when none is checked.
         /// </summary>
-        protected List<int> GetCheckedVehicles()
+        protected List<int> GetCheckedVehicles(string warningKey = "StdReports.NotSelectedMO")
         {
             IEnumerable<int> ids = VehiclesTree.GetCheckedObjectsIDs();
             if (ids == null || !ids.Any())
             {
-                TorlafenMessageBox.Show(LangTools.Localizer["StdReports.NotSelectedMO"], LangTools.Localizer["Messages.Warning"], MessageBoxButtons.OK,
+                TorlafenMessageBox.Show(LangTools.Localizer[warningKey], LangTools.Localizer["Messages.Warning"], MessageBoxButtons.OK,
                                     MessageBoxIconA.Warning);
                 return null;
             }

@@ -1,7 +1,9 @@
 // Stands in for Microsoft SQL Server: runs the T-SQL the project sends on SQLite (Microsoft.Data.Sqlite).
 // One SQLite file per database (master keeps sys.databases and the logins); other databases are
 // attached under their names, so three-part names work. CREATE PROCEDURE bodies are stored and run
-// statement by statement with their parameters bound.
+// statement by statement with their parameters bound; so are scalar functions (CREATE FUNCTION ...
+// RETURNS type AS BEGIN ... END), while inline table-valued ones are put in place of their call.
+// Table-valued parameters become temporary tables with the columns of their CREATE TYPE ... AS TABLE.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -110,7 +112,7 @@ namespace SqlServerStandIn
         }
         public static bool LooksLikeDate(string s)
         {
-            return s.Length >= 19 && s.Length <= 27 && s[4] == '-' && s[7] == '-' && s[10] == ' ' && s[13] == ':'
+            return s.Length >= 16 && s.Length <= 27 && s[4] == '-' && s[7] == '-' && s[10] == ' ' && s[13] == ':'
                 && System.DateTime.TryParseExact(s, DateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out _);
         }
         /// <summary>A value SQLite can bind: long, double, string, byte[] or null.</summary>
@@ -146,9 +148,13 @@ namespace SqlServerStandIn
                 Exec(c, "CREATE TABLE IF NOT EXISTS sys_databases (name NVARCHAR(128) COLLATE NOCASE PRIMARY KEY, database_id INT)");
                 Exec(c, "CREATE TABLE IF NOT EXISTS sys_logins (name NVARCHAR(128) COLLATE NOCASE PRIMARY KEY, password NVARCHAR(128))");
                 Exec(c, "CREATE TABLE IF NOT EXISTS __procs (name TEXT COLLATE NOCASE PRIMARY KEY, params TEXT, body TEXT)");
+                Exec(c, TypedTable);
                 Exec(c, "INSERT OR IGNORE INTO sys_databases (name, database_id) VALUES ('master', 1)");
             }
         }
+
+        /// <summary>The empty table whose columns give computed results their type (Engine.TypedColumn).</summary>
+        public const string TypedTable = "CREATE TABLE IF NOT EXISTS __typed (v INT, [REAL] REAL, [FLOAT] FLOAT, [MONEY] MONEY, [BIGINT] BIGINT, [SMALLINT] SMALLINT, [TINYINT] TINYINT)";
 
         public bool IsNew { get { return Databases().Count <= 1 && !Logins().Any(); } }
 
@@ -233,7 +239,10 @@ namespace SqlServerStandIn
             lock (mLock)
             {
                 using (var c = OpenFile(name))
+                {
                     Exec(c, "CREATE TABLE IF NOT EXISTS __procs (name TEXT COLLATE NOCASE PRIMARY KEY, params TEXT, body TEXT)");
+                    Exec(c, TypedTable);
+                }
                 using (var c = OpenFile("master"))
                 using (var cmd = c.CreateCommand())
                 {
@@ -308,6 +317,30 @@ namespace SqlServerStandIn
                 }
             }
             Functions.Register(mConn);
+            mConn.CreateFunction("TSQL_FN", (object[] a) => CallFunction(a));
+            ExecRaw("CREATE TEMP TABLE __bit (v BIT)", null);
+            ExecRaw("INSERT INTO temp.__bit VALUES (0), (1)", null);
+            ExecRaw(Catalog.TypedTable.Replace("EXISTS __typed", "EXISTS main.__typed"), null);
+            mTvfs = null;
+        }
+
+        static readonly SqlKind[] TypedKinds = { SqlKind.Real, SqlKind.Float, SqlKind.Decimal, SqlKind.Money, SqlKind.BigInt, SqlKind.SmallInt, SqlKind.TinyInt };
+
+        /// <summary>The column of the empty table __typed (in each database, so views may use it) declared
+        /// as that number type, added when first asked for; null for other types.</summary>
+        public string TypedColumn(string decl)
+        {
+            var ty = SqlType.FromDecl(decl);
+            if (ty == null || !TypedKinds.Contains(ty.Kind)) return null;
+            string col = decl.Replace(" ", "").ToUpperInvariant();
+            var v = new Vars { ["@n"] = col };
+            if (Query("SELECT 1 FROM pragma_table_info('__typed', 'main') WHERE name = @n", v).Rows.Count > 0) return col;
+            // a DECIMAL(p,s) not asked for yet; not waiting for another connection's writing
+            raw.sqlite3_busy_timeout(mConn.Handle, 0);
+            try { ExecRaw("ALTER TABLE main.__typed ADD COLUMN [" + col + "] " + col, null); }
+            catch (SqlError) { return null; }
+            finally { raw.sqlite3_busy_timeout(mConn.Handle, 20000); }
+            return col;
         }
 
         // ---------------------------------------------------------------- requests
@@ -372,6 +405,7 @@ namespace SqlServerStandIn
                     w.Error(e.Number, 1, e.Class, e.Message, name ?? "");
                     w.Done(0xFE, 0x0002, 0xE0, 0);
                 }
+                finally { DropTvpTables(); }
                 if (r.More) r.U8();
             }
         }
@@ -581,6 +615,9 @@ namespace SqlServerStandIn
                 if (!p.Params.Any(x => x.Name.Equals(n, StringComparison.OrdinalIgnoreCase)))
                     throw new SqlError(8145, n + " is not a parameter for procedure " + name + ".");
                 vars[n] = Values.Bindable(args[i].Value);
+                // a table-valued argument sent without its type's name has the parameter's type
+                if (args[i].Value is Tvp tv && string.IsNullOrEmpty(tv.TypeName))
+                    tv.TypeName = p.Params.First(x => x.Name.Equals(n, StringComparison.OrdinalIgnoreCase)).Type;
             }
             foreach (var pp in p.Params)
                 if (!vars.ContainsKey(pp.Name))

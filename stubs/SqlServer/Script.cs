@@ -12,6 +12,7 @@ namespace SqlServerStandIn
     partial class Engine
     {
         const string RowCountVar = "@__rowcount";
+        const string ReturnVar = "@__return";
 
         /// <summary>Runs a batch or a procedure body; results go to w with DONE tokens of kind done.</summary>
         void RunScript(string text, Vars vars, TokenWriter w, byte done, out int status)
@@ -136,8 +137,13 @@ namespace SqlServerStandIn
                 Tran("ROLLBACK", w);
                 return true;
             case "RETURN":
-                status = words.Count > 1 ? (int)Values.ToLong(Eval(Translator.Join(words.Skip(1)), vars) ?? 0L) : 0;
-                return false;
+                {
+                    object rv = words.Count > 1 ? Eval(Translator.Join(words.Skip(1)), vars) : null;
+                    // a scalar function's body hands back its value, a procedure a status
+                    if (vars.ContainsKey(ReturnVar)) vars[ReturnVar] = rv;
+                    else status = (int)Values.ToLong(rv ?? 0L);
+                    return false;
+                }
             case "EXEC": case "EXECUTE":
                 Exec(words, vars, w, done);
                 return true;
@@ -252,6 +258,17 @@ namespace SqlServerStandIn
                 mCatalog.CreateLogin(words[2].Text, pw == null ? "" : pw.Text);
                 return true;
             }
+            if (words[0].Is("CREATE") && what == "TYPE")
+            {
+                // CREATE TYPE name AS TABLE (columns): the columns of a table-valued parameter
+                int open = words.FindIndex(x => x.Text == "(");
+                var type = new Proc { Name = "type:" + Translator.ProcName(string.Concat(words.Skip(2).TakeWhile(x => !x.Is("AS")).Select(x => x.Text))), Body = "" };
+                foreach (var part in Translator.SplitTop(words.Skip(open + 1).Take(words.Count - open - 2).ToList(), ","))
+                    if (!part[0].Is("PRIMARY") && !part[0].Is("UNIQUE") && !part[0].Is("INDEX"))
+                        type.Params.Add(new ProcParam { Name = part[0].Text, Type = part[1].Text });
+                StoreProc(type);
+                return true;
+            }
             if (what == "USER" || what == "ROLE" || what == "SCHEMA" || what == "AUTHORIZATION" || what == "DATABASE" || what == "LOGIN")
                 return true;
             if (words[0].Is("CREATE") && what == "FUNCTION")
@@ -283,7 +300,8 @@ namespace SqlServerStandIn
         }
 
         /// <summary>CREATE FUNCTION name (@p type, ...) RETURNS TABLE AS RETURN (select): an inline
-        /// table-valued function, put in place of its call with the arguments bound.</summary>
+        /// table-valued function, put in place of its call with the arguments bound; RETURNS type AS
+        /// BEGIN ... RETURN e END: a scalar function, run by TSQL_FN.</summary>
         void CreateFunction(List<Tok> t)
         {
             int open = t.FindIndex(x => x.Text == "(");
@@ -292,6 +310,22 @@ namespace SqlServerStandIn
             var proc = new Proc { Name = "fn:" + name };
             foreach (var part in Translator.SplitTop(t.Skip(open + 1).Take(close - open - 1).ToList(), ","))
                 proc.Params.Add(new ProcParam { Name = part[0].Text, Type = Translator.Join(part.Skip(1)) });
+            if (!t[close + 2].Is("TABLE"))
+            {
+                int asIdx = close + 2, depth = 0;
+                for (; asIdx < t.Count; asIdx++)
+                {
+                    if (t[asIdx].Text == "(") depth++;
+                    else if (t[asIdx].Text == ")") depth--;
+                    else if (depth == 0 && t[asIdx].Is("AS")) break;
+                }
+                proc.Name = "sfn:" + name;
+                proc.Params.Add(new ProcParam { Name = "RETURNS", Type = Translator.Join(t.Skip(close + 2).Take(asIdx - close - 2)) });
+                proc.Body = Translator.Join(t.Skip(asIdx + 1));
+                StoreProc(proc);
+                mTvfs = null;
+                return;
+            }
             var body = t.Skip(t.FindIndex(x => x.Is("RETURN")) + 1).ToList();
             while (body.Count > 0 && body[body.Count - 1].Text == ";") body.RemoveAt(body.Count - 1);
             if (body[0].Text == "(" && body[body.Count - 1].Text == ")") body = body.Skip(1).Take(body.Count - 2).ToList();
@@ -303,21 +337,67 @@ namespace SqlServerStandIn
         Dictionary<string, Proc> mTvfs;
 
         /// <summary>The inline table-valued function of that name, or null.</summary>
-        public Proc Tvf(string name)
+        public Proc Tvf(string name) { return Function("fn:" + name); }
+
+        /// <summary>The scalar function of that name, or null.</summary>
+        public Proc ScalarFn(string name) { return Function("sfn:" + name); }
+
+        Proc Function(string key)
         {
             if (mTvfs == null)
             {
                 mTvfs = new Dictionary<string, Proc>(StringComparer.OrdinalIgnoreCase);
                 using (var cmd = mConn.CreateCommand())
                 {
-                    cmd.CommandText = "SELECT name FROM main.__procs WHERE name LIKE 'fn:%'";
+                    cmd.CommandText = "SELECT name FROM main.__procs WHERE name LIKE 'fn:%' OR name LIKE 'sfn:%'";
                     var names = new List<string>();
                     using (var rd = cmd.ExecuteReader()) while (rd.Read()) names.Add(rd.GetString(0));
-                    foreach (var n in names) mTvfs[n.Substring(3)] = FindProc(n);
+                    foreach (var n in names) mTvfs[n] = FindProc(n);
                 }
             }
             Proc p;
-            return mTvfs.TryGetValue(name, out p) ? p : null;
+            return mTvfs.TryGetValue(key, out p) ? p : null;
+        }
+
+        readonly List<string> mTvpTables = new List<string>();
+
+        /// <summary>The temporary table that holds a table-valued parameter's rows, under the
+        /// column names of its table type; dropped when the request ends.</summary>
+        public string TvpTable(Tvp tvp)
+        {
+            if (tvp.Table != null) return tvp.Table;
+            Proc type;
+            try { type = FindProc("type:" + Translator.ProcName(tvp.TypeName)); }
+            catch (SqlError) { throw new SqlError(2715, "Cannot find data type " + tvp.TypeName + "."); }
+            string name = "__tvp" + mTvpTables.Count + "_" + Environment.TickCount;
+            ExecRaw("CREATE TEMP TABLE [" + name + "] (" + string.Join(", ", type.Params.Select(c => "[" + c.Name + "] " + c.Type)) + ")", null);
+            mTvpTables.Add(name);
+            foreach (var row in tvp.Rows)
+            {
+                var v = new Vars();
+                for (int i = 0; i < row.Length; i++) v["@c" + i] = row[i];
+                Query("INSERT INTO temp.[" + name + "] VALUES (" + string.Join(", ", row.Select((x, i) => "@c" + i)) + ")", v);
+            }
+            return tvp.Table = "temp.[" + name + "]";
+        }
+
+        void DropTvpTables()
+        {
+            foreach (string n in mTvpTables) ExecRaw("DROP TABLE IF EXISTS temp.[" + n + "]", null);
+            mTvpTables.Clear();
+        }
+
+        /// <summary>TSQL_FN('name', args...): runs the scalar function's body with its parameters bound.</summary>
+        object CallFunction(object[] a)
+        {
+            Proc p = ScalarFn((string)a[0]);
+            var vars = new Vars();
+            for (int i = 0; i < p.Params.Count - 1; i++) vars[p.Params[i].Name] = i + 1 < a.Length ? Values.Bindable(a[i + 1] is DBNull ? null : a[i + 1]) : null;
+            vars[ReturnVar] = null;
+            int status;
+            RunScript(p.Body, vars, new TokenWriter(), 0xFF, out status);
+            // the value in the declared RETURNS type (the last entry)
+            return Functions.Convert(new[] { p.Params[p.Params.Count - 1].Type, vars[ReturnVar] });
         }
 
         void CreateProc(List<Tok> toks)
@@ -434,13 +514,112 @@ namespace SqlServerStandIn
                     res.Rows.Add(row);
                 }
                 if (n == 0) res.Changes = raw.sqlite3_changes(db);
-                for (int c = 0; c < n; c++) res.Columns[c].Type = decl[c] ?? Infer(res.Rows, c, exprs[c]);
+                SqlType[] derived = decl.Contains(null) ? Derived(sql, n) : null;
+                for (int c = 0; c < n; c++) res.Columns[c].Type = decl[c] ?? derived?[c] ?? Infer(res.Rows, c, exprs[c]);
                 return res;
             }
             finally
             {
                 if (stmt != null) raw.sqlite3_finalize(stmt);
             }
+        }
+
+        /// <summary>The types SQL Server gives the computed result columns of a SELECT where SQLite gives
+        /// none (null where unknown): ABS, ISNULL, MIN, MAX and a sign keep their argument's type, ROUND
+        /// too but makes a real a float; SUM and AVG of a decimal are decimal, of a real or float float; arithmetic
+        /// with a real, float, money or decimal operand has the highest of its operands' types; a column
+        /// or subquery has the declared type SQLite finds for it in the same FROM.</summary>
+        SqlType[] Derived(string sql, int n)
+        {
+            var t = Translator.Tokenize(sql).Where(x => x.Kind != TokKind.Space).ToList();
+            int depth = 0, sel = -1, from = t.Count;
+            for (int i = 0; i < t.Count; i++)
+            {
+                if (t[i].Kind == TokKind.Sym && t[i].Text == "(") depth++;
+                else if (t[i].Kind == TokKind.Sym && t[i].Text == ")") depth--;
+                else if (depth == 0 && sel < 0 && t[i].Is("SELECT")) sel = i;
+                else if (depth == 0 && sel >= 0 && t[i].Is("FROM")) { from = i; break; }
+            }
+            if (sel < 0) return null;
+            int first = t.Count > sel + 1 && (t[sel + 1].Is("DISTINCT") || t[sel + 1].Is("ALL")) ? sel + 2 : sel + 1;
+            var items = Translator.SplitTop(t.Skip(first).Take(from - first).ToList(), ",");
+            if (items.Count != n) return null;
+            string head = string.Join(" ", t.Take(sel).Select(x => x.Sql())), tail = string.Join(" ", t.Skip(from).Select(x => x.Sql()));
+            var res = new SqlType[n];
+            for (int c = 0; c < n; c++)
+            {
+                var e = items[c];
+                // an alias: AS name, or a name after a bracket or a name
+                if (e.Count > 2 && e[e.Count - 2].Is("AS")) e = e.Take(e.Count - 2).ToList();
+                else if (e.Count > 1 && e[e.Count - 1].IsName && !e[e.Count - 1].Is("END") && (e[e.Count - 2].Text == ")" || e[e.Count - 2].IsName)) e = e.Take(e.Count - 1).ToList();
+                res[c] = TypeOf(e, head, tail);
+            }
+            return res;
+        }
+
+        static int Rank(SqlType t)
+        {
+            return t == null ? -1 : Array.IndexOf(new[] { SqlKind.TinyInt, SqlKind.SmallInt, SqlKind.Int, SqlKind.BigInt, SqlKind.Decimal, SqlKind.Money, SqlKind.Real, SqlKind.Float }, t.Kind);
+        }
+
+        SqlType TypeOf(List<Tok> e, string head, string tail)
+        {
+            while (e.Count > 2 && e[0].Text == "(" && !e[1].Is("SELECT") && Translator.FindClose(e, 0) == e.Count - 1) e = e.Skip(1).Take(e.Count - 2).ToList();
+            if (e.Count == 0) return null;
+            // arithmetic: the operands between + - * / % outside brackets (a sign is no operator)
+            var ops = new List<List<Tok>> { new List<Tok>() };
+            int depth = 0;
+            for (int i = 0; i < e.Count; i++)
+            {
+                if (e[i].Text == "(") depth++;
+                else if (e[i].Text == ")") depth--;
+                if (depth == 0 && e[i].Kind == TokKind.Sym && "+-*/%".Contains(e[i].Text) && ops[ops.Count - 1].Count > 0) { ops.Add(new List<Tok>()); continue; }
+                ops[ops.Count - 1].Add(e[i]);
+            }
+            if (ops.Count > 1)
+            {
+                SqlType best = null;
+                foreach (var op in ops)
+                {
+                    if (op.Count == 1 && op[0].Kind == TokKind.Number) continue; // a literal takes the other operands' type
+                    var ot = TypeOf(op, head, tail);
+                    if (Rank(ot) < 0) return null;
+                    if (best == null || Rank(ot) > Rank(best) || ot.Kind == SqlKind.Decimal && best.Kind == SqlKind.Decimal && ot.Scale > best.Scale) best = ot;
+                }
+                if (best == null || Rank(best) < Rank(new SqlType { Kind = SqlKind.Decimal })) return null; // integers as before
+                return best.Kind == SqlKind.Decimal ? new SqlType { Kind = SqlKind.Decimal, Precision = 38, Scale = best.Scale } : best;
+            }
+            if (e[0].Kind == TokKind.Sym && (e[0].Text == "-" || e[0].Text == "+")) return TypeOf(e.Skip(1).ToList(), head, tail);
+            if (e.Count > 2 && e[0].Kind == TokKind.Word && e[1].Text == "(" && Translator.FindClose(e, 1) == e.Count - 1)
+            {
+                var args = Translator.SplitTop(e.Skip(2).Take(e.Count - 3).ToList(), ",");
+                if (args.Count == 0) return null;
+                var a0 = args[0].Count > 1 && args[0][0].Is("DISTINCT") ? args[0].Skip(1).ToList() : args[0];
+                switch (e[0].Text.ToUpperInvariant())
+                {
+                case "ABS": case "IFNULL": case "MIN": case "MAX":
+                    return TypeOf(a0, head, tail);
+                case "ROUND": // a real is rounded to a float, a tinyint or smallint to an int
+                    {
+                        var at = TypeOf(a0, head, tail);
+                        if (at == null) return null;
+                        return at.Kind == SqlKind.Real ? new SqlType { Kind = SqlKind.Float } : at.Kind == SqlKind.TinyInt || at.Kind == SqlKind.SmallInt ? new SqlType { Kind = SqlKind.Int } : at;
+                    }
+                case "SUM": case "TSQL_AVG":
+                    {
+                        var at = TypeOf(a0, head, tail);
+                        if (at == null) return null;
+                        if (at.Kind == SqlKind.Decimal) return new SqlType { Kind = SqlKind.Decimal, Precision = 38, Scale = e[0].Text.Equals("SUM", StringComparison.OrdinalIgnoreCase) ? at.Scale : Math.Max((byte)6, at.Scale) };
+                        if (at.Kind == SqlKind.Real || at.Kind == SqlKind.Float) return new SqlType { Kind = SqlKind.Float };
+                        return at.Kind == SqlKind.Money ? at : null;
+                    }
+                default: return null;
+                }
+            }
+            // a column or subquery: the declared type SQLite gives it
+            int rc = raw.sqlite3_prepare_v2(mConn.Handle, head + " SELECT " + string.Join(" ", e.Select(x => x.Sql())) + " " + tail, out sqlite3_stmt stmt, out string rest);
+            try { return rc == raw.SQLITE_OK && stmt != null ? SqlType.FromDecl(raw.sqlite3_column_decltype(stmt, 0).utf8_to_string()) : null; }
+            finally { if (stmt != null) raw.sqlite3_finalize(stmt); }
         }
 
         /// <summary>The type of a computed column, from its values.</summary>

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Text;
 
@@ -393,10 +394,64 @@ namespace SqlServerStandIn
                     byte[] b = Plp();
                     return b == null ? null : Encoding.Unicode.GetString(b).TrimStart('\uFEFF');
                 }
+            case 0xF3: // a table-valued parameter: its type's name, column types, then the rows
+                {
+                    var tvp = new Tvp();
+                    BVarChar(); BVarChar(); tvp.TypeName = BVarChar();
+                    int count = U16();
+                    var infos = new List<byte[]>();
+                    for (int c = 0; count != 0xFFFF && c < count; c++)
+                    {
+                        I32(); U16();
+                        int start = Pos;
+                        SkipTypeInfo();
+                        infos.Add(Buf.Skip(start).Take(Pos - start).ToArray());
+                        BVarChar();
+                    }
+                    for (byte tok = U8(); tok != 0; tok = U8()) Pos += U16() * (tok == 0x10 ? 3 : 2);
+                    while (U8() == 0x01)
+                    {
+                        var row = new object[infos.Count];
+                        for (int c = 0; c < infos.Count; c++)
+                        {
+                            // the column's TYPE_INFO put before its value, read as a parameter is
+                            var one = new TdsReader(infos[c].Concat(Buf.Skip(Pos)).ToArray());
+                            SqlType ct;
+                            row[c] = Values.Bindable(one.TypedValue(out ct));
+                            Pos += one.Pos - infos[c].Length;
+                        }
+                        tvp.Rows.Add(row);
+                    }
+                    type.Kind = SqlKind.Int;
+                    return tvp;
+                }
             default:
                 throw new SqlError(8016, "The incoming tabular data stream (TDS) remote procedure call (RPC) protocol stream is incorrect. Type 0x" + t.ToString("X2") + " is not supported.");
             }
         }
+
+        /// <summary>Steps over a TYPE_INFO (the column types of a table-valued parameter).</summary>
+        void SkipTypeInfo()
+        {
+            byte t = U8();
+            switch (t)
+            {
+            case 0x26: case 0x68: case 0x6D: case 0x6E: case 0x6F: case 0x24: case 0x29: case 0x2A: case 0x2B: Pos += 1; break;
+            case 0x6A: case 0x6C: Pos += 3; break;
+            case 0xA7: case 0xAF: case 0xE7: case 0xEF: Pos += 7; break;
+            case 0xA5: case 0xAD: Pos += 2; break;
+            case 0xF1: Pos += 1; break;
+            }
+        }
+    }
+
+    /// <summary>The rows of a table-valued parameter; Table names the temporary table that holds
+    /// them once a statement reads it.</summary>
+    class Tvp
+    {
+        public string TypeName;
+        public List<object[]> Rows = new List<object[]>();
+        public string Table;
     }
 
     /// <summary>Builds the token stream of a reply.</summary>

@@ -1,6 +1,7 @@
 // Stands in for Microsoft SQL Server: turns the T-SQL this project sends into SQLite's dialect
 // (dbo. and three-part names, TOP, ISNULL/LEN/SUBSTRING, CONVERT/CAST, DATEADD/DATEDIFF, LIKE
-// patterns with [ ], string +, @@IDENTITY/SCOPE_IDENTITY, table hints, CREATE TABLE types).
+// patterns with [ ], string +, @@IDENTITY/SCOPE_IDENTITY, table hints, CREATE TABLE types,
+// OUTER/CROSS APPLY of one row, STUFF((... FOR XML PATH('')), ...), name = expr column aliases).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -182,7 +183,8 @@ namespace SqlServerStandIn
                     // T-SQL ends the statement before a CTE with ';', and WITH also starts table hints.
                     else if (w == "WITH") split = false;
                     else if (w == "UPDATE" || w == "DELETE") split = !(prev != null && (prev.Is("ON") || prev.Is("FOR")));
-                    else if (w == "BEGIN" || w == "IF" || w == "ELSE" || w == "RETURN" || w == "DECLARE" || w == "PRINT") split = true;
+                    else if (w == "ELSE") split = caseDepth == 0;
+                    else if (w == "BEGIN" || w == "IF" || w == "RETURN" || w == "DECLARE" || w == "PRINT") split = true;
                     else if (w == "COMMIT" || w == "ROLLBACK" || w == "EXEC" || w == "EXECUTE" || w == "INSERT" || w == "USE" || w == "TRUNCATE" || w == "GRANT")
                         split = !(first == "INSERT" && !valuesSeen && (w == "EXEC" || w == "EXECUTE"));
                     else split = first != "CREATE" || w == "CREATE";
@@ -231,9 +233,11 @@ namespace SqlServerStandIn
         /// <summary>The SQLite text of one statement (tokens without spaces).</summary>
         public static string Translate(List<Tok> input, Engine engine, Vars vars)
         {
-            var t = CastToConvert(input.Where(x => x.Kind != TokKind.Space).ToList());
+            var t = CastToConvert(ForXmlPath(AliasEquals(Apply(input.Where(x => x.Kind != TokKind.Space).ToList()))));
+            if (engine != null && vars != null) t = TypedConvert(t, engine);
             var sb = new StringBuilder();
             var limits = new Stack<KeyValuePair<int, string>>();
+            var typed = new Stack<KeyValuePair<int, string>>();
             int depth = 0;
             for (int i = 0; i < t.Count; i++)
             {
@@ -259,6 +263,7 @@ namespace SqlServerStandIn
                     while (limits.Count > 0 && limits.Peek().Key == depth) Append(sb, " LIMIT " + limits.Pop().Value);
                     depth--;
                     Append(sb, ")");
+                    while (typed.Count > 0 && typed.Peek().Key == depth + 1) Append(sb, typed.Pop().Value);
                     continue;
                 }
                 if (k.Kind == TokKind.Var)
@@ -270,6 +275,7 @@ namespace SqlServerStandIn
                     else if (v == "@@TRANCOUNT") Append(sb, "0");
                     else if (v == "@@SPID") Append(sb, "51");
                     else if (v == "@@VERSION") Append(sb, "'Microsoft SQL Server (SqlServer stand-in on SQLite)'");
+                    else if (vars != null && engine != null && vars.TryGetValue(k.Text, out var tv) && tv is Tvp tvp) Append(sb, engine.TvpTable(tvp));
                     else Append(sb, "@" + k.Text.Substring(1).ToLowerInvariant());
                     continue;
                 }
@@ -337,6 +343,22 @@ namespace SqlServerStandIn
                     if (k.Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) && next != null && next.Text == "." && i + 3 < t.Count && t[i + 3].Text == "(") nameAt = i + 2;
                     if (nameAt + 1 < t.Count && t[nameAt + 1].Text == "(" && t[nameAt].IsName)
                     {
+                        Proc sfn = engine.ScalarFn(t[nameAt].Text);
+                        if (sfn != null)
+                        {
+                            // the result in the function's RETURNS type, as TypedConvert does
+                            string col = vars != null ? engine.TypedColumn(sfn.Params[sfn.Params.Count - 1].Type) : null;
+                            if (col != null)
+                            {
+                                Append(sb, "(SELECT");
+                                typed.Push(new KeyValuePair<int, string>(depth + 1, " UNION ALL SELECT [" + col + "] FROM __typed)"));
+                            }
+                            Append(sb, "TSQL_FN"); Append(sb, "("); depth++;
+                            Append(sb, "'" + t[nameAt].Text.Replace("'", "''") + "'");
+                            if (t[nameAt + 2].Text != ")") Append(sb, ",");
+                            i = nameAt + 1;
+                            continue;
+                        }
                         Proc fn = engine.Tvf(t[nameAt].Text);
                         if (fn != null)
                         {
@@ -404,7 +426,7 @@ namespace SqlServerStandIn
             return Q(parts[0]) + "." + Q(parts[1]);
         }
 
-        static int FindClose(List<Tok> t, int open)
+        public static int FindClose(List<Tok> t, int open)
         {
             int d = 0;
             for (int i = open; i < t.Count; i++)
@@ -413,6 +435,175 @@ namespace SqlServerStandIn
                 else if (t[i].Text == ")" && t[i].Kind == TokKind.Sym && --d == 0) return i;
             }
             return t.Count - 1;
+        }
+
+        /// <summary>OUTER/CROSS APPLY (SELECT [TOP 1] e [AS] a, ... [FROM ...]) [AS] v: SQLite has no
+        /// lateral join, so each v.a becomes the correlated subquery (SELECT e FROM ...), and a CROSS
+        /// APPLY keeps only the rows for which its subquery has a row. The project's APPLYs give one
+        /// row at most (TOP 1 or a SELECT without FROM). The deepest APPLY goes first, so an inner
+        /// alias is replaced before an outer one of the same name.</summary>
+        static List<Tok> Apply(List<Tok> t)
+        {
+            while (true)
+            {
+                int at = -1, best = -1, depth = 0;
+                for (int i = 0; i < t.Count; i++)
+                {
+                    if (t[i].Kind == TokKind.Sym && t[i].Text == "(") depth++;
+                    else if (t[i].Kind == TokKind.Sym && t[i].Text == ")") depth--;
+                    else if (t[i].Is("APPLY") && i > 0 && (t[i - 1].Is("OUTER") || t[i - 1].Is("CROSS")) && depth > best) { best = depth; at = i; }
+                }
+                if (at < 0 || at + 1 >= t.Count || t[at + 1].Text != "(") return t;
+                int close = FindClose(t, at + 1);
+                int aliasAt = close + 1 < t.Count && t[close + 1].Is("AS") ? close + 2 : close + 1;
+                string alias = t[aliasAt].Text;
+                var sub = t.Skip(at + 2).Take(close - at - 2).ToList();
+                int k = 1;
+                if (k < sub.Count && sub[k].Is("TOP")) k = sub[k + 1].Text == "(" ? FindClose(sub, k + 1) + 1 : k + 2;
+                int from = sub.Count, d = 0;
+                for (int i = k; i < sub.Count; i++)
+                {
+                    if (sub[i].Text == "(") d++;
+                    else if (sub[i].Text == ")") d--;
+                    else if (d == 0 && sub[i].Is("FROM")) { from = i; break; }
+                }
+                var rest = sub.Skip(from).ToList();
+                var cols = new Dictionary<string, List<Tok>>(StringComparer.OrdinalIgnoreCase);
+                foreach (var item in SplitTop(sub.Skip(k).Take(from - k).ToList(), ","))
+                {
+                    int n = item.Count;
+                    if (n > 2 && item[1].Text == "=" && item[0].IsName) cols[item[0].Text] = item.Skip(2).ToList();
+                    else if (n > 2 && item[n - 2].Is("AS")) cols[item[n - 1].Text] = item.Take(n - 2).ToList();
+                    else if (n > 1 && item[n - 1].IsName && item[n - 2].Text != ".") cols[item[n - 1].Text] = item.Take(n - 1).ToList();
+                    else cols[item[n - 1].Text] = item;
+                }
+                // the references are those of the brackets that hold the APPLY
+                int gStart = 0, gEnd = t.Count;
+                d = 0;
+                for (int i = at - 1; i >= 0; i--)
+                {
+                    if (t[i].Text == ")") d++;
+                    else if (t[i].Text == "(" && d-- == 0) { gStart = i + 1; gEnd = FindClose(t, i); break; }
+                }
+                var res = new List<Tok>();
+                d = 0;
+                for (int i = 0; i < t.Count; i++)
+                {
+                    if (t[i].Kind == TokKind.Sym && t[i].Text == "(") d++;
+                    else if (t[i].Kind == TokKind.Sym && t[i].Text == ")") d--;
+                    if (i == at - 1)
+                    {
+                        if (t[at - 1].Is("CROSS") && rest.Count > 0)
+                        {
+                            res.AddRange(Tokenize("JOIN (SELECT 1) AS").Where(x => x.Kind != TokKind.Space));
+                            res.Add(new Tok(TokKind.Ident, alias));
+                            res.AddRange(Tokenize("ON EXISTS ( SELECT 1").Where(x => x.Kind != TokKind.Space));
+                            res.AddRange(rest);
+                            res.Add(new Tok(TokKind.Sym, ")"));
+                        }
+                        i = aliasAt;
+                        continue;
+                    }
+                    List<Tok> expr;
+                    if (i >= gStart && i < gEnd && i + 2 < t.Count && t[i].IsName && string.Equals(t[i].Text, alias, StringComparison.OrdinalIgnoreCase)
+                        && t[i + 1].Text == "." && cols.TryGetValue(t[i + 2].Text, out expr))
+                    {
+                        res.Add(new Tok(TokKind.Sym, "("));
+                        res.Add(new Tok(TokKind.Word, "SELECT"));
+                        res.AddRange(expr);
+                        res.AddRange(rest);
+                        res.Add(new Tok(TokKind.Sym, ")"));
+                        // a column of the select list keeps its name
+                        Tok before = i > 0 ? t[i - 1] : null, after = i + 3 < t.Count ? t[i + 3] : null;
+                        if (d == best && before != null && (before.Text == "," || before.Is("SELECT") || before.Is("DISTINCT"))
+                            && (after == null || after.Text == "," || after.Is("FROM")))
+                        {
+                            res.Add(new Tok(TokKind.Word, "AS"));
+                            res.Add(new Tok(TokKind.Ident, t[i + 2].Text));
+                        }
+                        i += 2;
+                        continue;
+                    }
+                    res.Add(t[i]);
+                }
+                t = res;
+            }
+        }
+
+        /// <summary>SELECT name = expr, T-SQL's form of a column alias, becomes expr AS [name].</summary>
+        static List<Tok> AliasEquals(List<Tok> t)
+        {
+            if (!t.Any(x => x.Text == "=")) return t;
+            var res = new List<Tok>(t.Count);
+            for (int i = 0; i < t.Count; i++)
+            {
+                res.Add(t[i]);
+                if (!t[i].Is("SELECT")) continue;
+                int k = i + 1;
+                if (k < t.Count && (t[k].Is("DISTINCT") || t[k].Is("ALL"))) res.Add(t[k++]);
+                if (k < t.Count && t[k].Is("TOP"))
+                {
+                    int e = k + 1 < t.Count && t[k + 1].Text == "(" ? FindClose(t, k + 1) : k + 1;
+                    while (k <= e && k < t.Count) res.Add(t[k++]);
+                    if (k < t.Count && t[k].Is("PERCENT")) res.Add(t[k++]);
+                }
+                int d = 0, start = k, j = k;
+                for (; j < t.Count; j++)
+                {
+                    if (t[j].Text == "(") d++;
+                    else if (t[j].Text == ")") { if (d == 0) break; d--; }
+                    else if (d == 0 && (t[j].Is("FROM") || t[j].Is("INTO") || t[j].Is("WHERE") || t[j].Is("UNION") || t[j].Is("ORDER") || t[j].Is("GROUP") || t[j].Text == ";")) break;
+                    else if (d == 0 && t[j].Text == ",")
+                    {
+                        res.AddRange(AliasItem(t.Skip(start).Take(j - start).ToList()));
+                        res.Add(t[j]);
+                        start = j + 1;
+                    }
+                }
+                res.AddRange(AliasItem(t.Skip(start).Take(j - start).ToList()));
+                i = j - 1;
+            }
+            return res;
+        }
+
+        static List<Tok> AliasItem(List<Tok> item)
+        {
+            if (item.Count > 2 && item[0].IsName && item[1].Text == "=" && item[1].Kind == TokKind.Sym)
+                return AliasEquals(item.Skip(2).ToList()).Concat(new[] { new Tok(TokKind.Word, "AS"), new Tok(TokKind.Ident, item[0].Text) }).ToList();
+            return AliasEquals(item);
+        }
+
+        /// <summary>(SELECT e FROM ... FOR XML PATH('')): the values of e joined into one text, as
+        /// the STUFF((...), 1, n, '') lists of names are made.</summary>
+        static List<Tok> ForXmlPath(List<Tok> t)
+        {
+            for (int i = 0; i + 3 < t.Count; i++)
+            {
+                if (!(t[i].Is("FOR") && t[i + 1].Is("XML") && t[i + 2].Is("PATH"))) continue;
+                int end = FindClose(t, i + 3);
+                int open = i, d = 0;
+                for (; open >= 0; open--)
+                {
+                    if (t[open].Text == ")") d++;
+                    else if (t[open].Text == "(" && d-- == 0) break;
+                }
+                if (open < 0 || !t[open + 1].Is("SELECT")) continue;
+                int from = open + 2;
+                d = 0;
+                for (; from < i; from++)
+                {
+                    if (t[from].Text == "(") d++;
+                    else if (t[from].Text == ")") d--;
+                    else if (d == 0 && t[from].Is("FROM")) break;
+                }
+                var repl = Tokenize("SELECT group_concat(XML_TEXT(__x), '') FROM (SELECT").Where(x => x.Kind != TokKind.Space).ToList();
+                repl.AddRange(t.Skip(open + 2).Take(from - open - 2));
+                repl.AddRange(Tokenize("AS __x").Where(x => x.Kind != TokKind.Space));
+                repl.AddRange(t.Skip(from).Take(i - from));
+                repl.Add(new Tok(TokKind.Sym, ")"));
+                t = t.Take(open + 1).Concat(repl).Concat(t.Skip(end + 1)).ToList();
+            }
+            return t;
         }
 
         /// <summary>CAST(e AS type) becomes CONVERT(type, e), which the CONVERT function runs.</summary>
@@ -437,7 +628,39 @@ namespace SqlServerStandIn
                 repl.Add(new Tok(TokKind.Sym, ","));
                 repl.AddRange(expr);
                 repl.Add(new Tok(TokKind.Sym, ")"));
+                // a bit is read from the BIT column of temp.__bit, so its result column is typed bit
+                if (type.Count == 1 && type[0].Is("BIT"))
+                    repl = Tokenize("(SELECT v FROM temp.__bit WHERE v =").Where(x => x.Kind != TokKind.Space).Concat(repl).Concat(new[] { new Tok(TokKind.Sym, ")") }).ToList();
                 t = t.Take(i).Concat(repl).Concat(t.Skip(close + 1)).ToList();
+            }
+            return t;
+        }
+
+        /// <summary>CONVERT(type, e) to a number type becomes (SELECT CONVERT(type, e) UNION ALL SELECT
+        /// [type] FROM __typed): __typed has no rows, so the value is e's, and SQLite gives it the declared
+        /// type of the compound's last column, so the result column has the type SQL Server gives it
+        /// (a REAL four bytes, a DECIMAL a decimal) also through subqueries, CTEs and functions.</summary>
+        static List<Tok> TypedConvert(List<Tok> t, Engine engine)
+        {
+            for (int i = 0; i < t.Count; i++)
+            {
+                if (!t[i].Is("CONVERT") || i + 1 >= t.Count || t[i + 1].Text != "(") continue;
+                int close = FindClose(t, i + 1), comma = i + 2, d = 0;
+                for (; comma < close; comma++)
+                {
+                    if (t[comma].Text == "(") d++;
+                    else if (t[comma].Text == ")") d--;
+                    else if (d == 0 && t[comma].Text == ",") break;
+                }
+                string col = engine.TypedColumn(string.Concat(t.Skip(i + 2).Take(comma - i - 2).Select(x => x.Text)));
+                if (col == null) continue;
+                var repl = new List<Tok> { new Tok(TokKind.Sym, "("), new Tok(TokKind.Word, "SELECT") };
+                repl.AddRange(t.Skip(i).Take(close - i + 1));
+                repl.AddRange(Tokenize("UNION ALL SELECT").Where(x => x.Kind != TokKind.Space));
+                repl.Add(new Tok(TokKind.Ident, col));
+                repl.AddRange(Tokenize("FROM __typed)").Where(x => x.Kind != TokKind.Space));
+                t = t.Take(i).Concat(repl).Concat(t.Skip(close + 1)).ToList();
+                i += 2;
             }
             return t;
         }
@@ -545,6 +768,10 @@ namespace SqlServerStandIn
             c.CreateFunction("CEILING", (double d) => Math.Ceiling(d));
             c.CreateFunction("POWER", (double a, double b) => Math.Pow(a, b));
             c.CreateFunction("CONVERT", (object[] a) => Convert(a));
+            c.CreateFunction("STUFF", (string s, long start, long n, string with) => s == null || start < 1 || start > s.Length ? null
+                : s.Substring(0, (int)start - 1) + with + s.Substring((int)Math.Min(s.Length, start - 1 + n)));
+            // FOR XML PATH('') writes text with XML's escapes.
+            c.CreateFunction("XML_TEXT", (string s) => s == null ? null : System.Security.SecurityElement.Escape(s).Replace("&apos;", "'").Replace("&quot;", "\""));
             // AVG of integers is an integer in T-SQL (truncated); SQLite's avg() always gives a float.
             c.CreateAggregate("TSQL_AVG", (Sum: 0.0, Ints: 0L, Count: 0L, AllInt: true),
                 (Func<(double Sum, long Ints, long Count, bool AllInt), object, (double Sum, long Ints, long Count, bool AllInt)>)((a, v) =>
@@ -601,7 +828,7 @@ namespace SqlServerStandIn
         }
 
         /// <summary>CONVERT(type, value [, style]) and CAST.</summary>
-        static object Convert(object[] a)
+        public static object Convert(object[] a)
         {
             string type = ((string)a[0]).ToUpperInvariant();
             object v = a[1] is DBNull ? null : a[1];

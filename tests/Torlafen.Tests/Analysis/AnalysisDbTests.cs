@@ -1,17 +1,25 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
+using MapCenterStandIn;
 using Torlafen.Analisys;
 using Torlafen.ClientConn;
+using Torlafen.CommonComp;
+using Torlafen.DataTypes;
 using Torlafen.Kernel;
 using Torlafen.Plugins;
 using Torlafen.LangTools;
 using Torlafen.Reports;
 using Torlafen.Tests.Kernel;
+using Torlafen.Tests.MapCenter;
+using Torlafen.Tests.Maps;
 using Torlafen.Tests.SqlServer;
 using Xunit;
 
@@ -97,6 +105,339 @@ namespace Torlafen.Tests.Analysis
         static T Field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        /// <summary>The report window of the name as MainForm.RunFromFormInfo gets it from the module, initialised.</summary>
+        static FBaseDockReport FromModule(string name)
+        {
+            FormInfo info = Torlafen.Analisys.MInf.ModInfo.Forms.Single(f => f.UniqName == name);
+            bool isNew;
+            var form = (FBaseDockReport)Torlafen.Analisys.MInf.ModInfo.FormFactory(info, out isNew);
+            Assert.True(isNew);
+            Assert.True(form.InitContent());
+            return form;
+        }
+
+        static void Close(FBaseDockReport form)
+        {
+            Torlafen.Analisys.MInf.ModInfo.RemoveForm(((IFormPlugin)form).Info);
+            form.Dispose();
+        }
+
+        /// <summary>The window's report for the parameters, made as its worker makes it, shown in its views.</summary>
+        static void Generate(FBaseDockReport form, IReportParameters prm)
+        {
+            form.ActRepData.DataSet.Parameters = prm;
+            form.ActRepData.DataSet.BWorker = (System.ComponentModel.BackgroundWorker)typeof(FBaseDockReport)
+                .GetField("mWorker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            Assert.True(form.ReadData());
+            Assert.True(form.Recalculate());
+            Assert.True((bool)typeof(FBaseDockReport).GetMethod("SetDataToView", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(form, new object[] { form.ActRepData }));
+        }
+
+        int Parameter(int mo, ParamTypes type)
+        {
+            return Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('P', " + (int)type + ", " + mo + "); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+        }
+
+        static ParameterObjExt ParamExt(int id, int mo, ParamTypes type)
+        {
+            return new ParameterObjExt { Index = id, IdMObject = mo, ParamType = type, Name = "P" + id };
+        }
+
+        /// <summary>The map module connected to a MapCenter stand-in on a free local port, as MainForm leaves it after login.</summary>
+        sealed class MapSession : IDisposable
+        {
+            readonly MapCenterServer mServer;
+            readonly string mCacheDir = Path.Combine(Path.GetTempPath(), "maps_" + Guid.NewGuid().ToString("N"));
+
+            public MapSession()
+            {
+                int port;
+                while (true)
+                {
+                    port = new Random().Next(20000, 32768);
+                    var l = new TcpListener(IPAddress.Loopback, port);
+                    try { l.Start(); }
+                    catch (SocketException) { continue; }
+                    l.Stop();
+                    break;
+                }
+                AGS.Config.PutValue("/Main/Maps/MapCenterAddress", "127.0.0.1");
+                AGS.Config.PutValue("/Main/Maps/MapCenterPort", port);
+                AGS.Config.PutValue("/Main/Maps/AlternativeMapQueryFormat", "{0}/{1}/{2}.png");
+                AGS.Config.PutValue("/Main/Maps/AlternativeMapServers/Server", "http://127.0.0.1:" + port);
+                AGS.Config.PutValue("/Main/Maps/CachePath", mCacheDir);
+                AGS.Config.Maps.GetType().GetMethod("LoadLocalValues").Invoke(AGS.Config.Maps, null);
+                mServer = new MapCenterServer(port);
+                mServer.Start();
+                Torlafen.Maps.MInf.ModInfo.InitModule();
+                Assert.ThrowsAny<Exception>(() => Torlafen.Maps.MInf.ModInfo.ConfigureMapService(MapCenterDataSourceTests.Licence));
+                MapsModuleTests.SetVerifiedLicence(Torlafen.Maps.MInf.ModInfo);
+                Torlafen.Maps.MInf.ModInfo.Connect();
+                AGS.IsMapsModuleLoaded = true;
+            }
+
+            public void Dispose()
+            {
+                AGS.IsMapsModuleLoaded = false;
+                Torlafen.Maps.MInf.ModInfo.Disconnect();
+                mServer.Dispose();
+                try { Directory.Delete(mCacheDir, true); } catch { }
+            }
+        }
+
+        /// <summary>A route of the vehicle: an event of its GPS parameter's moving condition.</summary>
+        int Route(int mo, string start, string stop, double km, int aggregate = 1)
+        {
+            int cond = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('GPS', 1, " + mo + "); " +
+                "INSERT INTO EventConditions (idAggregateValue, idParameter, start) VALUES (" + aggregate + ", CAST(SCOPE_IDENTITY() AS INT), '2020-01-01'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            return Scalar("INSERT INTO Events (idMeasureObject, idEventCondition, start, stop, distance, maxSpeed) VALUES (" + mo + ", " + cond + ", '" + start + "', '" + stop + "', " +
+                km.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", 90); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+        }
+
+        [Fact]
+        public void ParameterSheetChartsTheReadingsOfTheChosenParameter()
+        {
+            int mo = Vehicle("WE 1011");
+            int fuel = Parameter(mo, ParamTypes.Fuel_Level);
+            Scalar("INSERT INTO ValuesFuel (idParameter, time, value) VALUES (" + fuel + ", '2026-08-03 08:00', 55); " +
+                   "INSERT INTO ValuesFuel (idParameter, time, value) VALUES (" + fuel + ", '2026-08-03 09:00', 41.5); " +
+                   "INSERT INTO ValuesFuel (idParameter, time, value) VALUES (" + fuel + ", '2026-08-04 09:00', 10); SELECT 1");
+            AGS.Config.PutValue("/Main/Analisys/ASP_PO/ShowChart", true);
+            FBaseDockReport form = FromModule("ASP_PO");
+            try
+            {
+                var prm = new AspPoParamsObj
+                {
+                    DateStart = new DateTime(2026, 8, 3, 0, 0, 0, DateTimeKind.Utc), DateStop = new DateTime(2026, 8, 4, 0, 0, 0, DateTimeKind.Utc),
+                    MOID = mo, VehicleName = "WE 1011", ParamList = new List<ParameterObjExt> { ParamExt(fuel, mo, ParamTypes.Fuel_Level) }
+                };
+                prm.InitializeParamsLst();
+                Generate(form, prm);
+
+                var chart = Assert.IsType<AspPoChart>(form.ActRepData.ChartView);
+                Steema.TeeChart.Styles.Series series = chart.TeeChartView.Series[prm.ParamList[0].SeriesNo];
+                Assert.Equal(new[] { 55d, 41.5d }, series.YValues.Value);
+                Assert.Equal(new[] { new DateTime(2026, 8, 3, 8, 0, 0), new DateTime(2026, 8, 3, 9, 0, 0) },
+                    series.XValues.Value.Select(DateTime.FromOADate).ToArray());
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void VehicleAnalysisListsTheReadingsWithTheirPositionAndExportsThemToCsv()
+        {
+            int mo = Vehicle("WE 1012");
+            Parameter(mo, ParamTypes.GPS_POSITION);
+            int fuel = Parameter(mo, ParamTypes.Fuel_Level);
+            AGS.CacheMgr.RefreshCache(Torlafen.DataTypes.CardFiles.Parameters);
+            Scalar("INSERT INTO ValuesGPS (idMeasureObject, time, longitude, latitude, speed) VALUES (" + mo + ", '2026-08-05 08:00', 21.01, 52.22, 40); " +
+                   "INSERT INTO ValuesFuel (idParameter, time, value) VALUES (" + fuel + ", '2026-08-05 08:00', 62); " +
+                   "INSERT INTO ValuesFuel (idParameter, time, value) VALUES (" + fuel + ", '2026-08-05 08:30', 60); SELECT 1");
+            var maps = new MapSession();
+            FBaseDockReport form = FromModule("ASPM_PO");
+            string csv = Path.Combine(mCfgFile, "aspm.csv");
+            try
+            {
+                var prm = new AspPoParamsObj
+                {
+                    DateStart = new DateTime(2026, 8, 5, 0, 0, 0, DateTimeKind.Utc), DateStop = new DateTime(2026, 8, 6, 0, 0, 0, DateTimeKind.Utc),
+                    MOID = mo, VehicleName = "WE 1012", ParamList = new List<ParameterObjExt> { ParamExt(fuel, mo, ParamTypes.Fuel_Level) }
+                };
+                prm.InitializeParamsLst();
+                Generate(form, prm);
+
+                // The table fills in its own worker.
+                var table = form.ActRepData.BrwsTable;
+                for (int i = 0; i < 200 && table.TableModel.Rows.Count < 2; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(25);
+                }
+                Assert.Equal(2, table.TableModel.Rows.Count);
+                Assert.IsType<Torlafen.MapControl.PointInfo>(form.ActRepData.DataSet.ResultTable.Rows[0]["point"]);
+
+                // What the window's CSV export writes once its file dialog is answered.
+                ExportCsv.ExportToCsv(form.ActRepData.BrwsTable, form.ActRepData.DataSet.EntryTable, csv);
+                string[] lines = File.ReadAllLines(csv);
+                Assert.Equal(3, lines.Length);
+                Assert.Contains("62", lines[1]);
+                Assert.Contains("60", lines[2]);
+            }
+            finally
+            {
+                Close(form);
+                maps.Dispose();
+            }
+        }
+
+        [Fact]
+        public void EventsOfAVehicleListItsRoutesWithTheirLengths()
+        {
+            int mo = Vehicle("WE 1013");
+            Route(mo, "2026-08-07 07:00", "2026-08-07 08:00", 42.5);
+            Route(mo, "2026-08-07 10:00", "2026-08-07 10:30", 12);
+            var maps = new MapSession();
+            FBaseDockReport form = FromModule("AP_PO");
+            try
+            {
+                Generate(form, new ApPoParamsObj
+                {
+                    DateStart = new DateTime(2026, 8, 7, 0, 0, 0, DateTimeKind.Utc), DateStop = new DateTime(2026, 8, 8, 0, 0, 0, DateTimeKind.Utc),
+                    MOID = mo, VehicleName = "WE 1013"
+                });
+                // The routes in time order with the stop between them.
+                string[] rows = Field<global::XPTable.Models.Table>(form.ActRepData.TableView, "EventTable").TableModel.Rows.Cast<global::XPTable.Models.Row>()
+                    .Select(r => string.Join("|", r.Cells.Cast<global::XPTable.Models.Cell>().Select(c => c.Text))).ToArray();
+                Assert.Equal(3, rows.Length);
+                Assert.Contains("Trasa nr 1", rows[0]);
+                Assert.Contains("Dł.: 42.5 km", rows[0]);
+                Assert.Contains("Postój", rows[1]);
+                Assert.Contains("Czas: 02:00:00", rows[1]);
+                Assert.Contains("Dł.: 12.0 km", rows[2]);
+            }
+            finally
+            {
+                Close(form);
+                maps.Dispose();
+            }
+        }
+
+        // CostAllDataSet reads SUM(cost) as the decimal SQL Server gives for a DECIMAL column.
+        [Fact]
+        public void CostPerKmDividesEachVehiclesExpensesByItsRoutes()
+        {
+            int mo = Vehicle("WE 1014");
+            Route(mo, "2026-08-10 08:00", "2026-08-10 10:00", 150);
+            Scalar("INSERT INTO FMVehicleExpenses (idVehicle, idEType, date, value, cost) VALUES (" + mo + ", 1, '2026-08-10 12:00', 40, 300); " +
+                   "INSERT INTO FMVehicleExpenses (idVehicle, idEType, date, value, cost) VALUES (" + mo + ", 2, '2026-08-11 12:00', 1, 150); SELECT 1");
+            FBaseDockReport form = FromModule("COST_ALL");
+            try
+            {
+                Generate(form, new CostAllParamsObj
+                {
+                    DateStart = new DateTime(2026, 8, 1, 0, 0, 0, DateTimeKind.Utc), DateStop = new DateTime(2026, 8, 31, 0, 0, 0, DateTimeKind.Utc), MOList = new List<int> { mo }
+                });
+                var grid = Field<DataGridView>(form.ActRepData.TableView, "Grid");
+                DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First();
+                Assert.Equal(300d, row.Cells[1].Value);
+                Assert.Equal(150d, row.Cells[2].Value);
+                Assert.Equal(450d, row.Cells[10].Value);
+                Assert.Equal(150d, row.Cells[12].Value);
+                Assert.Equal(3d, row.Cells[13].Value);
+                Assert.Equal(2d, row.Cells[14].Value);
+                Assert.Equal(225d, row.Cells[15].Value);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void MileageLogRatesTheDailyKilometres()
+        {
+            int mo = Vehicle("WE 1015");
+            Route(mo, "2026-08-12 08:00", "2026-08-12 09:00", 100);
+            Scalar("INSERT INTO KmRates (dateFrom, capacity, rate) VALUES ('2000-01-01', 900, 0.5); INSERT INTO KmRates (dateFrom, capacity, rate) VALUES ('2000-01-01', NULL, 0.8); SELECT 1");
+            FBaseDockReport form = FromModule("KM_POL");
+            try
+            {
+                Generate(form, new KmPolParamsObj
+                {
+                    DateStart = new DateTime(2026, 8, 12, 0, 0, 0, DateTimeKind.Local).ToUniversalTime(), DateStop = new DateTime(2026, 8, 13, 0, 0, 0, DateTimeKind.Local).ToUniversalTime(),
+                    MOID = mo, VehicleName = "WE 1015", EngineCapacity = 1600
+                });
+                // The day at the rate of engines over 900 cm3, then the totals row.
+                DataGridViewRow[] rows = Field<DataGridView>(form.ActRepData.TableView, "Grid").Rows.Cast<DataGridViewRow>().ToArray();
+                Assert.Equal(2, rows.Length);
+                Assert.Equal(100d, rows[0].Cells[3].Value);
+                Assert.Equal(0.8, (double)rows[0].Cells[4].Value, 6);
+                Assert.Equal(80d, (double)rows[0].Cells[5].Value, 6);
+                Assert.Equal("Razem", rows[1].Cells[0].Value);
+                Assert.Equal(80d, (double)rows[1].Cells[5].Value, 6);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        /// <summary>The fuel details of a refuel as the expense window makes them.</summary>
+        static Torlafen.Utils.CommonClasses.Expences.ExtraExpenseParams Fuel()
+        {
+            return Torlafen.Utils.CommonClasses.Expences.ExtraExpenseParams.CreateExtraParams(BradeZaWebApi.Application.Shared.VehicleExpenses.FMExpenseTypes.Fuel);
+        }
+
+        [Fact]
+        public void FuelPerRefuelTakesTheRoutesSinceThePreviousOne()
+        {
+            int mo = Vehicle("WE 1016");
+            // A route (RouteSTD) and the work time (WORK_TIME) between the two refuels.
+            Route(mo, "2026-08-14 09:00", "2026-08-14 11:00", 500, (int)SystemAgregation.RouteSTD);
+            Route(mo, "2026-08-14 09:00", "2026-08-14 11:00", 0, (int)SystemAgregation.WORK_TIME);
+            Assert.True(BaseExpenses.AddExpense(new CostItem { IdVehicle = mo, IdEType = 1, Date = new DateTime(2026, 8, 14, 8, 0, 0, DateTimeKind.Utc), Quantity = 50, Cost = 300, ExtraParams = Fuel() }));
+            Assert.True(BaseExpenses.AddExpense(new CostItem { IdVehicle = mo, IdEType = 1, Date = new DateTime(2026, 8, 14, 12, 0, 0, DateTimeKind.Utc), Quantity = 40, Cost = 240, ExtraParams = Fuel() }));
+            FBaseDockReport form = FromModule("AV_FUEL_PO");
+            try
+            {
+                Generate(form, new AvFuelPoParamsObj
+                {
+                    DateStart = new DateTime(2026, 8, 14, 0, 0, 0, DateTimeKind.Utc), DateStop = new DateTime(2026, 8, 15, 0, 0, 0, DateTimeKind.Utc), MOID = mo, VehicleName = "WE 1016"
+                });
+                // The rows the window's table loads (in its own worker): the two refuels and the sums.
+                var table = form.ActRepData.BrwsTable;
+                for (int i = 0; i < 200 && table.TableModel.Rows.Count < 3; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(25);
+                }
+                var rows = table.TableModel.Rows.Cast<global::XPTable.Models.Row>().Select(r => r.Cells.Cast<global::XPTable.Models.Cell>().Select(c => c.Data).ToArray()).ToArray();
+                Assert.Equal(3, rows.Length);
+                // 240 for 40 l, 500 km and 2 h of work since the first refuel: 6 a litre, 8 l/100 km, 20 l/h.
+                Assert.Equal(new object[] { 40d, 6d, 240d }, new[] { rows[1][2], rows[1][5], rows[1][6] }.Select(v => (object)Convert.ToDouble(v)).ToArray());
+                Assert.Equal(new object[] { 500d, 8d, 7200d, 20d }, new[] { rows[1][11], rows[1][12], rows[1][15], rows[1][16] }.Select(v => (object)Convert.ToDouble(v)).ToArray());
+                Assert.Equal(90d, Convert.ToDouble(rows[2][2]));
+                Assert.Equal(540d, Convert.ToDouble(rows[2][6]));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void DrivingStyleSumsTheRoutesOfEachVehicle()
+        {
+            int mo = Vehicle("WE 1017");
+            Scalar("INSERT INTO MOVehicles (idMeasureObject, globalID, registrationNr) VALUES (" + mo + ", N'G-1017', N'WE 1017'); SELECT 1");
+            int ev = Route(mo, "2026-08-17 08:00", "2026-08-17 10:00", 120);
+            Scalar("INSERT INTO DynamicStats (idEvent, maxSpeed, overSpeedCnt, overSpeedTime) VALUES (" + ev + ", 80, 2, 60); SELECT 1");
+            FormInfo info = Torlafen.Analisys.MInf.DDynModInfo.Forms.Single(f => f.UniqName == "ADYN_PO");
+            bool isNew;
+            var form = (FBaseDockReport)Torlafen.Analisys.MInf.DDynModInfo.FormFactory(info, out isNew);
+            try
+            {
+                Assert.True(form.InitContent());
+                Generate(form, new ADynPoParamsObj
+                {
+                    DateStart = new DateTime(2026, 8, 17, 0, 0, 0, DateTimeKind.Utc), DateStop = new DateTime(2026, 8, 18, 0, 0, 0, DateTimeKind.Utc), VehicleIds = new[] { mo }
+                });
+                DataRow row = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().Single();
+                Assert.Equal(120d, Convert.ToDouble(row["RouteLen"]), 3);
+                Assert.Equal(7200, row["RouteTime"]);
+                Assert.Equal(1, row["RoutesCnt"]);
+            }
+            finally
+            {
+                Torlafen.Analisys.MInf.DDynModInfo.RemoveForm(info);
+                form.Dispose();
+            }
         }
 
         [Fact]
@@ -185,6 +526,27 @@ namespace Torlafen.Tests.Analysis
         [Fact]
         public void PeriodEndingBeforeItsStartIsRefused()
         {
+            using (var panel = new CostAllParams())
+            {
+                panel.DtRange.StartUTC = new DateTime(2026, 6, 2, 0, 0, 0, DateTimeKind.Utc);
+                panel.DtRange.StopUTC = new DateTime(2026, 6, 1, 0, 0, 0, DateTimeKind.Utc);
+                Assert.Null(panel.Parameters);
+            }
+            // RWF_PO's data set refuses it before it reads anything.
+            FBaseDockReport form = FromModule("RWF_PO");
+            try
+            {
+                Assert.IsType<RwfPoParams>(form.ParamPanel);
+                form.ActRepData.DataSet.Parameters = new RwfPoParamsObj
+                {
+                    DateStart = new DateTime(2026, 6, 2, 0, 0, 0, DateTimeKind.Utc), DateStop = new DateTime(2026, 6, 1, 0, 0, 0, DateTimeKind.Utc), MOList = new List<int> { 1 }
+                };
+                Assert.False(form.ReadData());
+            }
+            finally
+            {
+                Close(form);
+            }
             using (var panel = new ApPoParams())
             {
                 panel.DtRange.StartUTC = new DateTime(2026, 6, 2, 0, 0, 0, DateTimeKind.Utc);

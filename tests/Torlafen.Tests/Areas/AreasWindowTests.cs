@@ -83,5 +83,54 @@ namespace Torlafen.Tests.Areas
                 MInf.ModInfo.RemoveForm(fi);
             }
         }
+        [Fact]
+        public void AreasTreeGroupsAreasUnderTheirTagsAndTheFindBoxFiltersByName()
+        {
+            var tags = new TagsAreasHelper();
+            Assert.True(tags.SaveValue("Parkingi"));
+            Assert.True(tags.SaveValue("Bazy"));
+            var tagCache = (AreaTagsCache)AGS.CacheMgr.GetCache(Torlafen.DataTypes.CardFiles.AreaTags, FentaTo.CacheRefreshType.Refresh);
+            int parkings = tagCache.Items.Cast<AreaTagsObj>().Single(t => t.Name == "Parkingi").Index;
+            int bases = tagCache.Items.Cast<AreaTagsObj>().Single(t => t.Name == "Bazy").Index;
+            BaseArea wola = NewArea(AreaTypes.Polygon, "Parking Wola", new LonLat(20.9, 52.2), new LonLat(20.95, 52.2), new LonLat(20.95, 52.25));
+            wola.TagsList.Add(parkings);
+            int idWola = wola.Save();
+            BaseArea ursus = NewArea(AreaTypes.Circle, "Baza Ursus", new LonLat(20.88, 52.19), new LonLat(20.89, 52.19));
+            ursus.TagsList.Add(bases);
+            int idUrsus = ursus.Save();
+            int idPlac = NewArea(AreaTypes.Circle, "Plac", new LonLat(21.0, 52.23), new LonLat(21.01, 52.23)).Save();
+            AGS.CacheMgr.GetCache(Torlafen.DataTypes.CardFiles.Areas, FentaTo.CacheRefreshType.Refresh);
+
+            FormInfo fi = MInf.ModInfo.Forms.Find(f => f.UniqName == "FormClientAreasMap");
+            bool isNew;
+            var form = (FormClientAreasMap)MInf.ModInfo.FormFactory(fi, out isNew);
+            try
+            {
+                Assert.True(form.InitContent());
+                var tree = (AreasTreeView)typeof(FormClientAreasMap).GetField("AreasTree", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Func<int, TreeNode> tagNode = id => tree.Nodes.Cast<TreeNode>().Single(n => (n.Tag as AreaTagsObj)?.Index == id);
+                // Each tagged area stands under its tag; an area without tags stands at the top.
+                Assert.Same(tagNode(parkings), tree.FindNode(idWola).Parent);
+                Assert.Same(tagNode(bases), tree.FindNode(idUrsus).Parent);
+                Assert.Null(tree.FindNode(idPlac).Parent);
+                Assert.Empty(tagNode(bases).Nodes.Cast<TreeNode>().Where(n => (n.Tag as BaseArea)?.IdArea.Value == idWola));
+
+                // Typing in the find box lists only the areas whose name holds the text.
+                var find = (TextBox)typeof(FormClientAreasMap).GetField("TBFindArea", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                find.Text = "Baza";
+                Assert.True(tree.FindMode);
+                Assert.NotNull(tree.FindNode(idUrsus));
+                Assert.Null(tree.FindNode(idWola));
+                Assert.Null(tree.FindNode(idPlac));
+                find.Text = "";
+                Assert.False(tree.FindMode);
+                Assert.Same(tagNode(parkings), tree.FindNode(idWola).Parent);
+            }
+            finally
+            {
+                form.Dispose();
+                MInf.ModInfo.RemoveForm(fi);
+            }
+        }
     }
 }

@@ -68,6 +68,8 @@ namespace Torlafen.Tests.Client
             using (var main = new MainForm())
             {
                 MainForm.LoadModules();
+                // The log-on below does not connect the map module (FormConnect's step), so the log-off has none to disconnect.
+                AGS.IsMapsModuleLoaded = false;
                 // As after CloseConnectionsAndClear: nothing of a session is left.
                 Invoke(main, "CloseConnectionsAndClear");
                 AGS.DatabaseVersion = 0;

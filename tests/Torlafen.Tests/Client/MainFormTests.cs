@@ -45,6 +45,11 @@ namespace Torlafen.Tests.Client
             AGS.Config.LoadConfig("Galtavan.cfg");
             AGS.AppTitle = LC.Localizer["TorlafenClient.AppTitle"];
             TorlafenMessageBox.NoShow = true;
+            // The maps module is connected only by a login with /Main/LoadMaps on (the maps tests' own).
+            AGS.IsMapsModuleLoaded = false;
+            // Nor is any link to the application server open before the login.
+            AGS.CliConn = null;
+            AGS.DiagConn = null;
 
             AGS.SqlConnMgr.ConnectionString = sql.ConnectionString();
             AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();

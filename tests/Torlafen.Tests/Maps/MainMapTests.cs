@@ -8,11 +8,13 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using MapCenterStandIn;
+using Torlafen.ExternMap;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
 using Torlafen.MapControl;
 using Torlafen.Maps;
 using Torlafen.Plugins;
+using Torlafen.POI;
 using Torlafen.Tests.Kernel;
 using Torlafen.Tests.MapCenter;
 using Xunit;
@@ -62,6 +64,9 @@ namespace Torlafen.Tests.Maps
 
         public void Dispose()
         {
+            AGS.ExternMDS = null;
+            AGS.PoiDS = null;
+            AGS.IsMapsModuleLoaded = false;
             MInf.ModInfo.Disconnect();
             mServer.Dispose();
             AGS.Config = mConfig;
@@ -180,6 +185,111 @@ namespace Torlafen.Tests.Maps
             }
             finally
             {
+                map.Dispose();
+                MInf.ModInfo.RemoveForm(fi);
+            }
+        }
+
+        /// <summary>The main map opened from the module and shown at lon 20, lat 52, zoom 9.</summary>
+        static FormMainMap OpenMainMapAt9(FormInfo fi, out MapCtrl ctrl)
+        {
+            // MainForm.LoadModules sets this once the maps module is registered.
+            AGS.IsMapsModuleLoaded = true;
+            bool isNew;
+            var map = (FormMainMap)MInf.ModInfo.FormFactory(fi, out isNew);
+            Assert.True(map.InitContent());
+            var c = (MapCtrl)Field(map, "MapCtrl1");
+            bool loaded = false;
+            c.OnStartStopGenerate += start => loaded = !start;
+            map.Size = new Size(800, 600);
+            map.Show();
+            WaitFor(() => loaded);
+            loaded = false;
+            c.MapShowMidPoint(new LonLat(20.0, 52.0), 9);
+            WaitFor(() => loaded);
+            ctrl = c;
+            return map;
+        }
+
+        [Fact]
+        public void DigitalMapLayerIsDrawnAndHiddenFromItsPanel()
+        {
+            // The additional digital map as MainForm loads it from /Main/Maps/DigitMapFilePath.
+            string file = Path.Combine(mCacheDir, "digit.xml");
+            Directory.CreateDirectory(mCacheDir);
+            File.WriteAllText(file, "<DigitalMap><Layer id=\"3\" name=\"Drogi\"><Line id=\"1\" color=\"#FF0000\" width=\"5\" x1=\"19.9\" y1=\"51.95\" x2=\"20.1\" y2=\"52.05\"/></Layer></DigitalMap>");
+            AGS.ExternMDS = new ExternMapDS();
+            Assert.True(AGS.ExternMDS.Init(file));
+
+            FormInfo fi = MInf.ModInfo.Forms.Find(f => f.UniqName == "FormMainMap");
+            MapCtrl ctrl;
+            var map = OpenMainMapAt9(fi, out ctrl);
+            var panel = (DigitLayersPanel)Field(map, "mDigLayerPanel");
+            try
+            {
+                var coords = (MapCoordTransform)Field(ctrl, "Coords");
+                Point mid = coords.LL2Pixel(new LonLat(20.05, 52.025));
+                Func<bool> red = () => { Color c = ctrl.MapBitmap.GetPixel(mid.X, mid.Y); return c.R > 200 && c.G < 60 && c.B < 60; };
+                Assert.True(red());
+
+                // The panel lists the layer, checked; unchecking it hides the line and is kept in the settings.
+                Call(map, "BtnDigMapCfg_Click", null, EventArgs.Empty);
+                WaitFor(() => (bool)Field(panel, "IsDisplayed"));
+                ListViewItem item = Assert.Single(((ListView)Field(panel, "LayersLV")).Items.Cast<ListViewItem>());
+                Assert.Equal("Drogi", item.SubItems[2].Text);
+                Assert.True(item.Checked);
+                item.Checked = false;
+                Assert.False(AGS.Config.GetValue("/DigitalMap/" + map.Name + "/ID3", true));
+                Assert.False(red());
+                item.Checked = true;
+                Assert.True(red());
+            }
+            finally
+            {
+                panel.Dispose();
+                ((Form)Field(map, "mPOIPanel")).Dispose();
+                map.Dispose();
+                MInf.ModInfo.RemoveForm(fi);
+            }
+        }
+
+        [Fact]
+        public void PoiCategoryIsListedAndItsPointsShownWhenChecked()
+        {
+            // The POI file as MainForm opens it (AGS.PoiPointsFilePath): a category with a sub-category and one point.
+            string file = Path.Combine(mCacheDir, "poi.xml");
+            Directory.CreateDirectory(mCacheDir);
+            File.WriteAllText(file, "<POI><Category id=\"10\" name=\"Stacje\"><Category id=\"11\" name=\"Paliwo\"><Point name=\"S1\" lat=\"52.0\" lon=\"20.0\">Stacja</Point></Category></Category></POI>");
+            AGS.PoiDS = new ExternPoiDS();
+            Assert.True(AGS.PoiDS.Open(file));
+
+            FormInfo fi = MInf.ModInfo.Forms.Find(f => f.UniqName == "FormMainMap");
+            MapCtrl ctrl;
+            var map = OpenMainMapAt9(fi, out ctrl);
+            var panel = (POIPanel)Field(map, "mPOIPanel");
+            try
+            {
+                var coords = (MapCoordTransform)Field(ctrl, "Coords");
+                Point at = coords.LL2Pixel(new LonLat(20.0, 52.0));
+                // The dark frame drawn around a point's icon; a category without a saved state starts unchecked.
+                Func<Color> frame = () => ctrl.MapBitmap.GetPixel(at.X - 10, at.Y);
+                Assert.True(frame().R > 240, frame().ToString());
+
+                Call(map, "BtnPoiCfg_Click", null, EventArgs.Empty);
+                TreeNode main = Assert.Single(((TreeView)Field(panel, "PoiTree")).Nodes.Cast<TreeNode>());
+                Assert.Equal("Stacje", main.Text);
+                Assert.Equal("Paliwo", Assert.Single(main.Nodes.Cast<TreeNode>()).Text);
+                Assert.False(main.Checked);
+
+                main.Checked = true;
+                Assert.True(main.Nodes[0].Checked);
+                Assert.True(AGS.Config.GetValue("/POI/" + map.Name + "/ID11", false));
+                Assert.True(frame().R < 160, frame().ToString());
+            }
+            finally
+            {
+                panel.Dispose();
+                ((Form)Field(map, "mDigLayerPanel")).Dispose();
                 map.Dispose();
                 MInf.ModInfo.RemoveForm(fi);
             }

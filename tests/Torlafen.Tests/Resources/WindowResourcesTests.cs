@@ -55,6 +55,9 @@ namespace Torlafen.Tests.Resources
             }
 
             int built = 0;
+            // A constructor that reports an error (no database here) must not wait on a modal message box.
+            bool noShow = Torlafen.Kernel.TorlafenMessageBox.NoShow;
+            Torlafen.Kernel.TorlafenMessageBox.NoShow = true;
             foreach (Type t in types.Where(t => !t.IsAbstract && !t.ContainsGenericParameters
                 && (typeof(Form).IsAssignableFrom(t) || typeof(UserControl).IsAssignableFrom(t))
                 && t.GetConstructor(Type.EmptyTypes) != null).OrderBy(t => t.FullName))
@@ -89,6 +92,7 @@ namespace Torlafen.Tests.Resources
                     other.Add(t.FullName + ": " + Inner(error).GetType().Name + ": " + Inner(error).Message);
             }
 
+            Torlafen.Kernel.TorlafenMessageBox.NoShow = noShow;
             mOutput.WriteLine("windows constructed: " + built + "; failures that are not about resources (other issues): " + other.Count);
             foreach (string s in other)
                 mOutput.WriteLine("  " + s);

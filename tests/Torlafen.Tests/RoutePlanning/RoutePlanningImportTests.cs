@@ -105,5 +105,39 @@ namespace Torlafen.Tests.RoutePlanning
                 Assert.Equal(new[] { "H0", "a0", "b0", "c0" }, values.Select(v => v[0]).ToArray());
             }
         }
+
+        [Fact]
+        public void PrivibexOrdersArePastedFromTheClipboard()
+        {
+            Type t = typeof(Torlafen.RoutePlanning.RPlanDataSource).Assembly.GetType("Torlafen.RoutePlanning.Privibex.PrivibexImportSourceCanv", true);
+            using (var canv = (UserControl)Activator.CreateInstance(t, true))
+            {
+                t.GetMethod("Init").Invoke(canv, null);
+                // Rows copied from a spreadsheet: tab separated, header first, each line ended.
+                Clipboard.SetText(string.Join("\r\n", Row("\t", 13, "H"), Row("\t", 13, "a"), Row("\t", 14, "b")) + "\r\n");
+                t.GetMethod("BtnClipboard_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(canv, new object[] { canv, EventArgs.Empty });
+                Assert.Equal("Ok", ((Control)t.GetField("LState", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canv)).Text);
+
+                // The clipboard chosen as the source: the header and both records go on.
+                ((ComboBox)t.GetField("CBoxSorce", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canv)).SelectedIndex = 0;
+                var values = new List<List<string>>();
+                Assert.True((bool)t.GetMethod("ReadData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(canv, new object[] { values }));
+                Assert.Equal(new[] { "H0", "a0", "b0" }, values.Select(v => v[0]).ToArray());
+                Assert.Equal("b13", values[2][13]);
+
+                // A paste of the header alone is refused.
+                Clipboard.SetText(Row("\t", 13, "H") + "\r\n");
+                t.GetMethod("BtnClipboard_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(canv, new object[] { canv, EventArgs.Empty });
+                Torlafen.Kernel.TorlafenMessageBox.NoShow = true;
+                try
+                {
+                    Assert.False((bool)t.GetMethod("ReadData", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(canv, new object[] { values }));
+                }
+                finally
+                {
+                    Torlafen.Kernel.TorlafenMessageBox.NoShow = false;
+                }
+            }
+        }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using Torlafen.Kernel;
+using Torlafen.LangTools;
 using Torlafen.RoutePlanning;
 using Torlafen.Tests.SqlServer;
 using Xunit;
@@ -24,6 +25,8 @@ namespace Torlafen.Tests.RoutePlanning
             AGS.SqlConnMgr.ConnectionString = sql.ConnectionString();
             AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
             AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            // As after login: the report reaches the maps module, whose forms take localized texts.
+            LC.Localizer = new TorlafenLocalizer(System.IO.Path.Combine(Torlafen.Tests.Kernel.RepoFiles.ClientDir, "lng"), "Polish");
         }
 
         public void Dispose()

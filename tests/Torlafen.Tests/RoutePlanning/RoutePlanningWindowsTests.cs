@@ -270,5 +270,143 @@ namespace Torlafen.Tests.RoutePlanning
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void MarsShowsAnOrdersDetailsAndChangesTheStateOfTheChosenOrders()
+        {
+            IModulePlugin module = RoutePlanningSettingsTests.Module();
+            int contr = Scalar("INSERT INTO Contractors (idClientForeignDB, nameP1, nameP2, city, postCode, streetAddr, phone, info) VALUES (504, 'Sklepik', 'Sklepik u Ani', 'Krakow', '30-001', 'Dluga 5', '123456789', " +
+                "'<Info><OpenTime>8-16</OpenTime><Other>Rampa</Other></Info>'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            Scalar("INSERT INTO RelContractors (idContractor, idArea, idContrAreaType) VALUES (@p0, @p1, 1); SELECT 0", contr, AddArea(mSql.ConnectionString(), "Sklepik", 19.95, 50.07));
+            int d1 = Scalar("INSERT INTO DeliveryDocuments (idContractor, date, number, value, idSendState) VALUES (@p0, @p1, 'ZST/1', 10, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)", contr, DateTime.Now);
+            int d2 = Scalar("INSERT INTO DeliveryDocuments (idContractor, date, number, value, idSendState) VALUES (@p0, @p1, 'ZST/2', 20, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)", contr, DateTime.Now);
+
+            Form form = Open(module, "FMarsRoutePlanning");
+            try
+            {
+                var docs = (Table)Member(form, "TableDocuments");
+                Row[] orders = docs.TableModel.Rows.Cast<Row>().Where(r => ((string)Member(r.Tag, "Number")).StartsWith("ZST/")).ToArray();
+                Assert.Equal(2, orders.Length);
+
+                // The details of the first order: the document, its state and its contractor.
+                docs.TableModel.Selections.SelectCell(orders[0].Index, 0);
+                string[] details = null;
+                int areas = -1;
+                WhenShown<Torlafen.RoutePlanning.FDocDetails>(f =>
+                {
+                    details = new[] { "TBNr", "TBState", "TBIDC", "TBName1C", "TBCityC", "TBStreetC", "TBFromToC", "TBWarningsC" }.Select(n => ((Control)Member(f, n)).Text).ToArray();
+                    areas = ((ListView)Member(f, "LVAreasC")).Items.Count;
+                });
+                Click(form, "MIDocDetails_Click");
+                Check();
+                Assert.Equal(new[] { ((string)Member(orders[0].Tag, "Number")).Trim(), Torlafen.RoutePlanning.DDSendStates.Dict[Torlafen.DataTypes.DeliveryDocSendStates.New], "00000504", "Sklepik", "Krakow", "Dluga 5", "8-16", "Rampa" }, details);
+                Assert.Equal(1, areas);
+
+                docs.TableModel.Selections.AddCell(orders[1].Index, 0);
+                // The state dialog opens on the orders' state (new); cancelled is chosen and confirmed.
+                object shown = null;
+                WhenShown<Torlafen.RoutePlanning.FChangeDocState>(f =>
+                {
+                    var combo = (ComboBox)Member(f, "ComboDocSendState");
+                    shown = ((Torlafen.RoutePlanning.DDSendStatesItem)combo.SelectedItem).State;
+                    combo.SelectedItem = combo.Items.Cast<Torlafen.RoutePlanning.DDSendStatesItem>().Single(i => i.State == Torlafen.DataTypes.DeliveryDocSendStates.Skasowane);
+                    f.GetType().GetMethod("okCancelLogo1_ClickOk", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { f, EventArgs.Empty });
+                });
+                Click(form, "MIChangeState_Click");
+                Check();
+
+                Assert.Equal(Torlafen.DataTypes.DeliveryDocSendStates.New, shown);
+                Assert.Equal(2, Scalar("SELECT COUNT(*) FROM DeliveryDocuments WHERE idSendState = 5 AND idDeliveryDocument IN (@p0, @p1)", d1, d2));
+            }
+            finally
+            {
+                Close(module, form);
+            }
+        }
+
+        [Fact]
+        public void MarsListsTheDocumentsSentInAPeriodForPrinting()
+        {
+            string cs = mSql.ConnectionString();
+            IModulePlugin module = RoutePlanningSettingsTests.Module();
+            int mo = Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('KR 5505', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int contr = Scalar("INSERT INTO Contractors (idClientForeignDB, nameP1, city) VALUES (505, 'Piekarnia', 'Krakow'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int schedule;
+            int route = AddRoute(cs, mo, new DateTime(2034, 2, 3, 8, 0, 0), out schedule);
+            int point = Scalar("INSERT INTO RoutePlannerPoints (idRoutePlanner, pointOrder, idArea) VALUES (@p0, 0, @p1); SELECT CAST(SCOPE_IDENTITY() AS INT)", route, AddArea(cs, "Piekarnia", 19.9, 50.1));
+            // Sent on the 3rd; one sent a day later is outside the period.
+            Scalar("INSERT INTO DeliveryDocuments (idContractor, date, number, sendDate, idSendState, idRoutePlannerPoint) VALUES (@p0, @p1, 'WYS/1', @p2, 3, @p3); SELECT 0",
+                contr, new DateTime(2034, 2, 1), new DateTime(2034, 2, 3, 10, 0, 0), point);
+            Scalar("INSERT INTO DeliveryDocuments (idContractor, date, number, sendDate, idSendState, idRoutePlannerPoint) VALUES (@p0, @p1, 'WYS/2', @p2, 3, @p3); SELECT 0",
+                contr, new DateTime(2034, 2, 1), new DateTime(2034, 2, 4, 10, 0, 0), point);
+
+            Form form = Open(module, "FMarsRoutePlanning");
+            try
+            {
+                string[] listed = null;
+                int printed = -1;
+                WhenShown<Torlafen.RoutePlanning.Mars.FDocList>(f =>
+                {
+                    ((DevComponents.Editors.DateTimeAdv.DateTimeInput)Member(f, "DateTimeFrom")).Value = new DateTime(2034, 2, 3);
+                    ((DevComponents.Editors.DateTimeAdv.DateTimeInput)Member(f, "DateTimeTo")).Value = new DateTime(2034, 2, 3, 23, 59, 59);
+                    Click(f, "BtnGet_Click");
+                    ListViewItem item = ((ListView)Member(f, "LvDoc")).Items.Cast<ListViewItem>().Single();
+                    listed = new[] { item.Text, item.SubItems[3].Text, item.SubItems[4].Text, item.SubItems[8].Text };
+                    printed = ((DataTable)f.GetType().GetMethod("FillPrintTable", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, null)).Rows.Count;
+                    Assert.True(((Button)Member(f, "BtnPrint")).Enabled);
+                });
+                Click(form, "BItemDoc_Click");
+                Check();
+
+                // Number, contractor, vehicle, the client's number.
+                Assert.Equal(new[] { "WYS/1", "Piekarnia", "KR 5505", "505" }, listed);
+                Assert.Equal(1, printed);
+            }
+            finally
+            {
+                Close(module, form);
+            }
+        }
+
+        /// <summary>Answers the modal dialog of the type once it shows; a failed answer closes the
+        /// dialog and is thrown again by Check, after the dialog's caller returns.</summary>
+        static Exception sAnswerFailure;
+
+        static void Check()
+        {
+            Exception e = sAnswerFailure;
+            sAnswerFailure = null;
+            if (e != null)
+                throw new Exception("The dialog's answer failed", e);
+        }
+
+        static void WhenShown<T>(Action<T> answer) where T : Form
+        {
+            sAnswerFailure = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+                if (f == null)
+                    return;
+                timer.Stop();
+                timer.Dispose();
+                try
+                {
+                    answer(f);
+                }
+                catch (Exception ex)
+                {
+                    sAnswerFailure = ex;
+                }
+                finally
+                {
+                    // A failed answer still closes the dialog, so the test goes on to its asserts.
+                    if (f.DialogResult == DialogResult.None)
+                        f.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+        }
     }
 }

@@ -439,12 +439,13 @@ namespace Torlafen.Tests.Tacho
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                Type dialogForm = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic);
+                Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => dialogForm.IsInstanceOfType(f) && f.Visible);
                 if (dlg == null)
                     return;
                 timer.Stop();
                 // Mono's file dialog: its window knows the dialog, which holds the name box and the button.
-                object owner = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic).GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg);
+                object owner = dialogForm.GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg);
                 ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner)).Text = path;
                 ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner)).PerformClick();
             };

@@ -20,7 +20,9 @@ namespace Torlafen.Tests.UserReports
     /// <summary>
     /// 040's trip reports against the SQL stand-in, their windows made by the module's FormFactory
     /// as MainForm.RunFromFormInfo makes them: RDTP_PO (the trips of several vehicles, in series of
-    /// one vehicle and day).
+    /// one vehicle and day), RSDP_PO (a vehicle's business and private driving day by day),
+    /// SYLETEC_R1 (each vehicle's trips of the period summed, with its operator), SYLETEC_R2 (the
+    /// distance of working days and of weekends), SYLETEC_R3 (a vehicle's trips one by one).
     /// </summary>
     public class TripReportsTests : IClassFixture<SqlServerFixture>, IDisposable
     {
@@ -133,6 +135,155 @@ namespace Torlafen.Tests.UserReports
                 Assert.Equal(LC.Localizer["UserReports.RU"], (string)rows[1]["RouteType"]);
                 Assert.False(DBNull.Value.Equals(rows[1]["RouteStartPoz"]));
                 Assert.True(DBNull.Value.Equals(rows[0]["RouteStartPoz"]));
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void RsdpPoSplitsEachDaysDrivingIntoBusinessAndPrivate()
+        {
+            var day = new DateTime(2034, 4, 12);
+            AddTrip(mSql.ConnectionString(), 74, day.AddHours(7), day.AddHours(8), 40.0, 80f);
+            AddTrip(mSql.ConnectionString(), 74, day.AddHours(9), day.AddHours(10), 20.0, 60f);
+            AddTrip(mSql.ConnectionString(), 74, day.AddHours(23), day.AddHours(25), 20.0, 60f);     // over midnight
+            AddTrip(mSql.ConnectionString(), 74, day.AddHours(32), day.AddHours(33), 15.0, 60f);
+            // The business aggregate (5) over the first half of the first trip.
+            Exec("INSERT INTO EventConditions (idAggregateValue, idParameter) VALUES (5, 0); " +
+                "INSERT INTO Events (idMeasureObject, idEventCondition, start, stop) VALUES (74, (SELECT MAX(idEventCondition) FROM EventConditions), @p0, @p1)",
+                day.AddHours(7), day.AddHours(7.5));
+
+            var form = Open("RSDP_PO");
+            try
+            {
+                Generate(form, new RsdpPoParamsObj { MOID = 74, Aggreg = 5, DateStart = day, DateStop = day.AddDays(2) });
+                DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().ToArray();
+                Assert.Equal(new[] { day, day.AddDays(1) }, rows.Select(r => (DateTime)r["Day"]).ToArray());
+                // The trip over midnight counts in each day by the part driven in it (a day ends at
+                // 23:59:59).
+                double part = 20.0 * 3599 / 7200;
+                Assert.Equal(60.0 + part, (double)rows[0]["Distance"], 3);
+                Assert.Equal(2 * 3600 + 3599, (int)rows[0]["Time"]);
+                Assert.Equal(20.0, (double)rows[0]["DistanceBusines"], 3);
+                Assert.Equal(1800, (int)rows[0]["TimeBusines"]);
+                Assert.Equal(40.0 + part, (double)rows[0]["DistancePriv"], 3);
+                Assert.Equal(2 * 3600 + 3599 - 1800, (int)rows[0]["TimePriv"]);
+                Assert.Equal(25.0, (double)rows[1]["Distance"], 3);
+                Assert.Equal(25.0, (double)rows[1]["DistancePriv"], 3);
+                Assert.True(DBNull.Value.Equals(rows[1]["DistanceBusines"]));
+                Assert.Equal(0.0, (double)rows[1]["FuelUsedPriv"]);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        int Scalar(string sql, params object[] values)
+        {
+            using (var c = new SqlConnection(mSql.ConnectionString()))
+            {
+                c.Open();
+                var cmd = new SqlCommand(sql, c);
+                for (int i = 0; i < values.Length; i++)
+                    cmd.Parameters.AddWithValue("@p" + i, values[i]);
+                return Convert.ToInt32(cmd.ExecuteScalar());
+            }
+        }
+
+        [Fact]
+        public void SyletecR1SumsEachVehiclesTripsClippedToThePeriod_WithItsOperator()
+        {
+            int car = Scalar("INSERT INTO MeasureObjects (name, type, idOwner, refName) VALUES ('SY 1', 1, 1, 'SY-1'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int other = Scalar("INSERT INTO MeasureObjects (name, type, idOwner, refName) VALUES ('SY 2', 1, 1, 'SY-2'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int person = Scalar("INSERT INTO Persons (name, lastName) VALUES ('Jan', 'Kowalski'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            Exec("INSERT INTO VehicleOperators (idVehicle, idUser) VALUES (@p0, @p1)", car, person);
+            var t0 = new DateTime(2034, 4, 20, 6, 0, 0);
+            AddTrip(mSql.ConnectionString(), car, t0.AddMinutes(-30), t0.AddMinutes(30), 10.0, 50f);   // begun before the period
+            AddTrip(mSql.ConnectionString(), car, t0.AddHours(1), t0.AddHours(2), 40.0, 80f);
+            AddTrip(mSql.ConnectionString(), car, t0.AddHours(3), t0.AddHours(4), 20.0, 60f);
+            AddTrip(mSql.ConnectionString(), other, t0.AddHours(1), t0.AddHours(2), 30.0, 60f);
+
+            var form = Open("SYLETEC_R1");
+            try
+            {
+                Generate(form, new SyletecR1ParamsObj { DateStart = t0, DateStop = t0.AddHours(12), VehicleIds = new List<int> { car, other } });
+                DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().OrderBy(r => (int)r["IdVehicle"]).ToArray();
+                Assert.Equal(2, rows.Length);
+                Assert.Equal("SY-1", (string)rows[0]["Vehicle"]);
+                Assert.Equal("Kowalski Jan", (string)rows[0]["Worker"]);
+                Assert.Equal("----", (string)rows[1]["Worker"]);
+                Assert.Equal(t0, (DateTime)rows[0]["StartTime"]);
+                Assert.Equal(t0.AddHours(4), (DateTime)rows[0]["StopTime"]);
+                // The trip begun before the period counts by its part in it: 5 km in 30 min.
+                Assert.Equal(65.0, (double)rows[0]["RouteLen"], 3);
+                Assert.Equal(1800 + 7200, (int)rows[0]["WorkTime"]);
+                Assert.Equal(1800 + 3600, (int)rows[0]["BreakTime"]);
+                Assert.Equal(3, (int)rows[0]["StopsCnt"]);
+                Assert.Equal(65.0 / 2.5, (double)rows[0]["AvgSpeed"], 3);
+                Assert.Equal(30.0, (double)rows[1]["RouteLen"], 3);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void SyletecR2SplitsEachVehiclesDistanceIntoWorkingDaysAndWeekends()
+        {
+            int car = Scalar("INSERT INTO MeasureObjects (name, type, idOwner, refName) VALUES ('SY 3', 1, 1, 'SY-3'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            var friday = new DateTime(2034, 4, 28, 10, 0, 0);
+            Assert.Equal(DayOfWeek.Friday, friday.DayOfWeek);
+            AddTrip(mSql.ConnectionString(), car, friday, friday.AddHours(1), 30.0, 80f);
+            AddTrip(mSql.ConnectionString(), car, friday.AddDays(1), friday.AddDays(1).AddHours(1), 10.0, 60f);   // Saturday
+
+            var form = Open("SYLETEC_R2");
+            try
+            {
+                Generate(form, new SyletecR2ParamsObj { DateStart = friday.Date, DateStop = friday.Date.AddDays(3), VehicleIds = new List<int> { car } });
+                DataRow row = Assert.Single(form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>());
+                Assert.Equal("----", (string)row["Worker"]);
+                Assert.Equal(40.0, (double)row["RouteLen"], 3);
+                Assert.Equal(20.0, (double)row["AvgSpeed"], 3);
+                Assert.Equal(30.0, (double)row["RouteLenWork"], 3);
+                Assert.Equal(10.0, (double)row["RouteLenWEnd"], 3);
+                Assert.Equal(0.75, (double)row["RoutePrWork"], 3);
+                Assert.Equal(0.25, (double)row["RoutePrWEnd"], 3);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void SyletecR3ListsTheTrips_ATripCutByThePeriodStartsAtTheFirstFixInIt()
+        {
+            var t0 = new DateTime(2034, 4, 24, 6, 0, 0);
+            int cut = AddTrip(mSql.ConnectionString(), 77, t0.AddMinutes(-30), t0.AddMinutes(30), 10.0, 50f);
+            int second = AddTrip(mSql.ConnectionString(), 77, t0.AddHours(1), t0.AddHours(2), 40.0, 80f);
+            Exec("INSERT INTO EventsLocation (idEvent, latitudeStart, longitudeStart, latitudeStop, longitudeStop) VALUES (@p0, 52.0, 21.0, 52.1, 21.1)", cut);
+            Exec("INSERT INTO ValuesGPS (idMeasureObject, time, longitude, latitude) VALUES (77, @p0, 21.05, 52.05)", t0.AddMinutes(1));
+
+            var form = Open("SYLETEC_R3");
+            try
+            {
+                Generate(form, new SyletecR3ParamsObj { MOID = 77, DateStart = t0, DateStop = t0.AddHours(12) });
+                DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().ToArray();
+                Assert.Equal(new[] { cut, second }, rows.Select(r => (int)r["IdEvent"]).ToArray());
+                Assert.Equal(t0, (DateTime)rows[0]["StartTime"]);
+                Assert.Equal(5.0, (double)rows[0]["RouteLen"], 3);
+                Assert.Equal(10.0, (double)rows[0]["AvgSpeed"], 3);
+                // Without the maps module the places are shown as coordinates.
+                Assert.Equal(new Torlafen.MapInterface.PositionPoint(21.05, 52.05).ToString("{X}3 {k} - {x}3 {K}"), (string)rows[0]["LocStart"]);
+                Assert.Equal(new Torlafen.MapInterface.PositionPoint(21.1, 52.1).ToString("{X}3 {k} - {x}3 {K}"), (string)rows[0]["LocStop"]);
+                Assert.True(DBNull.Value.Equals(rows[1]["LocStart"]));
+                Assert.Equal(1800, (int)rows[1]["BreakTime"]);
+                Assert.Equal("2034-04-24", (string)rows[0]["WrkDay"]);
+                Assert.Equal("", (string)rows[1]["WrkDay"]);
             }
             finally
             {

@@ -1,25 +1,26 @@
 namespace Torlafen.DataTypes
 {
     /// <summary>
-    /// Groups of alarm types.
+    /// Groups of alarm types, as AlarmTypes.typeGroup holds them: the alarm module's type lists
+    /// and group icons are indexed by these numbers (1 standard, 2 analog, 3 binary, 4 complex).
     /// </summary>
     public enum ETypeGroup
     {
         NoGroup = 0,
         NONE = NoGroup,
-        ANALOG = 1,
-        Analog = ANALOG,
-        AnalogAlarm = ANALOG,
-        Binary = 2,
-        BinaryAlarm = Binary,
-        BITS = Binary,
-        COMPLEX = 3,
-        Complex = COMPLEX,
-        CMPLX = COMPLEX,
-        DISCRETE = 4,
-        Standard = 5,
+        Standard = 1,
         STANDARD = Standard,
         STD = Standard,
+        ANALOG = 2,
+        Analog = ANALOG,
+        AnalogAlarm = ANALOG,
+        Binary = 3,
+        BinaryAlarm = Binary,
+        BITS = Binary,
+        COMPLEX = 4,
+        Complex = COMPLEX,
+        CMPLX = COMPLEX,
+        DISCRETE = 5,
         Temporary = 6,
     }
 }

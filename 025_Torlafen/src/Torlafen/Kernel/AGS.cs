@@ -735,6 +735,7 @@ namespace Torlafen.Kernel
                 case ParamTypes.ECO:
                     return "dbo.ValuesECO";
                 case ParamTypes.ESP_signal:
+                case ParamTypes.GPS_POSITION:
                 case ParamTypes.GPS_signal:
                 case ParamTypes.TAXI_activity:
                 case ParamTypes.VOICE_com_activity:
