@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace Torlafen.Reports
 {
-    public class EcoWoParamsObj : WorkersTreeParamsObj, IReportParameters
+    public class EcoWoParamsObj : WorkersTreeParamsObj, IReportParameters, IWorkersRepParams
     {
         /// <summary>
         /// Flags allow Daily | Summary (3) to mean both report kinds.

@@ -5,7 +5,7 @@ using Torlafen.Utils;
 
 namespace Torlafen.Reports
 {
-    public class SafeWoParamsObj : WorkersTreeParamsObj, IReportParameters
+    public class SafeWoParamsObj : WorkersTreeParamsObj, IReportParameters, IWorkersRepParams
     {
         #region fields
         private List<int> mWorkersList;

@@ -1,0 +1,354 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Torlafen.LangTools;
+using Torlafen.CommonComp;
+using Torlafen.Kernel;
+using Torlafen.Plugins;
+using Torlafen.Reports;
+
+namespace Torlafen.Reports
+{
+
+#region [ WorkersRepParams ]
+
+/// <summary>
+/// Parameter panel of the workers' driving reports (ECO_WO, SAFE_WO): the period, the workers (filtered by profession)
+/// and whether the summary, the details or both are made.
+/// </summary>
+public class WorkersRepParams<T> : ReportParams, ILocalizable, IFormInitialize where T : WorkersTreeParamsObj, IReportParameters, IWorkersRepParams, new()
+{
+    IContainer components;
+    private BevelLine BevelLUnit;
+    private Torlafen.CommonComp.TreeControls.FilteredWorkersTreeView WorkersTree;
+    private BevelLine BevelTagsProffesions;
+    private CheckBox CheckAllTagsProff;
+    private TagListView TagListView;
+    private CheckBox ChBDailyType;
+    private CheckBox ChBSummaryType;
+
+    T mReportParams = new T();
+    readonly string mRepName;
+
+    protected WorkersRepParams(string repName)
+    {
+        mRepName = repName;
+        InitializeComponent();
+        Localize();
+    }
+
+    public void Localize()
+    {
+        if (LC.Localizer != null)
+        {
+            BevelLUnit.Text = LC.Localizer["StdReports.WorkersLabel"];
+
+            BevelTagsProffesions.Text = LC.Localizer["StdReports.WorkProffesions"];
+            CheckAllTagsProff.Text = LC.Localizer["StdReports.AllProffesions"];
+
+            ChBSummaryType.Text = LC.Localizer["StdReports.RepTypeSummary"];
+            ChBDailyType.Text = LC.Localizer["StdReports.RepTypeDaily"];
+        }
+    }
+
+
+    public override bool InitContent()
+    {
+        WorkersTree.Initialize();
+        TagListView.FillProffesionTags(null);
+        SetDefaultDates(mRepName);
+        CheckAllTagsProff.Checked = true;
+
+        // Both lists are on by default.
+        ChBSummaryType.Checked = true;
+        ChBDailyType.Checked = true;
+        return true;
+    }
+
+
+    /// <summary>
+    /// Copies the panel state into mReportParams and shows a warning on the first invalid choice.
+    /// Fields copied before that point stay changed.
+    /// </summary>
+    private bool CheckData()
+    {
+        if (mReportParams == null) mReportParams = new T();
+
+        mReportParams.DateStart = DtRange.StartUTC;
+        mReportParams.DateStop = DtRange.StopUTC;
+
+        System.Collections.Generic.IEnumerable<int> workers = WorkersTree.GetCheckedObjectsIDs();
+        mReportParams.WorkersList = workers == null ? null : new System.Collections.Generic.List<int>(workers);
+        if (mReportParams.WorkersList == null || mReportParams.WorkersList.Count == 0)
+        {
+            TorlafenMessageBox.Show(LC.Localizer["StdReports.NotSelectedWorkers"], LC.Localizer["Messages.Warning"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
+            return false;
+        }
+
+        mReportParams.AllWorkers = CheckAllTagsProff.Checked;
+        mReportParams.ProfList = TagListView.CheckedItemsLst();
+
+        if (!mReportParams.AllWorkers && mReportParams.ProfList.Count == 0)
+        {
+            TorlafenMessageBox.Show(LC.Localizer["StdReports.NotSelectedCarTag"], LC.Localizer["Messages.Warning"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
+            return false;
+        }
+
+
+        if (!ChBSummaryType.Checked && !ChBDailyType.Checked)
+        {
+            TorlafenMessageBox.Show(LC.Localizer["StdReports.NotSelectedLPGReportType"], LC.Localizer["Messages.Warning"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
+            return false;
+        }
+        mReportParams.SummaryRep = ChBSummaryType.Checked;
+        mReportParams.DailyRep = ChBDailyType.Checked;
+
+        return true;
+    }
+
+    /// <summary>
+    /// Dates are applied by the base first. A parameter object of another type stops after the
+    /// dates.
+    /// </summary>
+    public override void SetContent(IReportParameters par)
+    {
+        // если ссылка пустая - выход
+        if (par == null) return;
+        // установить дату из базового класса репортс
+        base.SetContent(par);
+
+        T rzcp = par as T;
+        if (rzcp == null) return;
+
+        WorkersTree.CheckObjects(rzcp.WorkersList);
+
+        // Changing Checked raises CheckedChanged, which enables or disables the tag list to match.
+        CheckAllTagsProff.Checked = rzcp.AllWorkers;
+
+        // Clears the previous selection so only the stored tags stay checked.
+        TagListView.UnCheckAll();
+        if (rzcp.ProfList != null)
+            TagListView.CheckItems(rzcp.ProfList.ToArray());
+
+        ChBSummaryType.Checked = rzcp.SummaryRep;
+        ChBDailyType.Checked = rzcp.DailyRep;
+    }
+
+    #region [ Properties ]
+    
+    [System.ComponentModel.Browsable(false)]
+    public override IReportParameters Parameters
+    {
+        // Validates on every read and may show a warning box. Returns null on invalid input and in
+        // the designer.
+        get
+        {
+            if (!DesignMode)
+            {
+                if (CheckData())
+                    return mReportParams;
+                return null;
+            }
+            return null;
+        }
+        set
+        {
+            // Throws InvalidCastException for any other non-null parameter type.
+            mReportParams = (T)value;
+            SetContent(value);
+        }
+    }
+    
+    #endregion
+
+    #region [ Event Handlers ]
+
+    /// <summary>
+    /// The tag list is editable only while all professions are not selected.
+    /// </summary>
+    private void CheckAllTagsProff_CheckedChanged(object sender, EventArgs e)
+	{
+		if (CheckAllTagsProff.Checked)
+		{
+			TagListView.Enabled = false;
+		}
+		else
+		{
+			TagListView.Enabled = true;
+		}
+	}
+		// End of CheckAllTagsProff_CheckedChanged()	
+    #endregion
+
+	protected override void Dispose(bool disposing)
+	{
+		if (disposing && components != null)
+		{
+			components.Dispose();
+		}
+		base.Dispose(disposing);
+	}
+	
+	#region Windows.Forms Designer generated code
+	
+	/// <summary>
+	/// Required method for Designer support - do not modify
+	/// the contents of this method with the code editor.
+	/// </summary>
+    private void InitializeComponent()
+    {
+        this.components = new System.ComponentModel.Container();
+        this.BevelLUnit = new Torlafen.Kernel.BevelLine();
+        this.WorkersTree = new Torlafen.CommonComp.TreeControls.FilteredWorkersTreeView();
+        this.BevelTagsProffesions = new Torlafen.Kernel.BevelLine();
+        this.CheckAllTagsProff = new System.Windows.Forms.CheckBox();
+        this.TagListView = new Torlafen.CommonComp.TagListView();
+        this.ChBSummaryType = new System.Windows.Forms.CheckBox();
+        this.ChBDailyType = new System.Windows.Forms.CheckBox();
+        this.BackPanelDt.SuspendLayout();
+        this.BackPanel.SuspendLayout();
+        this.SuspendLayout();
+        // 
+        // BackPanelDt
+        // 
+        this.BackPanelDt.Size = new System.Drawing.Size(345, 130);
+        // 
+        // 
+        // 
+        this.BackPanelDt.Style.Alignment = System.Drawing.StringAlignment.Center;
+        this.BackPanelDt.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+        this.BackPanelDt.Style.BackColor2.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+        this.BackPanelDt.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+        this.BackPanelDt.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+        this.BackPanelDt.Style.GradientAngle = 90;
+        // 
+        // BackPanel
+        // 
+        this.BackPanel.Controls.Add(this.ChBDailyType);
+        this.BackPanel.Controls.Add(this.ChBSummaryType);
+        this.BackPanel.Controls.Add(this.BevelTagsProffesions);
+        this.BackPanel.Controls.Add(this.CheckAllTagsProff);
+        this.BackPanel.Controls.Add(this.TagListView);
+        this.BackPanel.Controls.Add(this.WorkersTree);
+        this.BackPanel.Controls.Add(this.BevelLUnit);
+        this.BackPanel.Size = new System.Drawing.Size(345, 456);
+        // 
+        // 
+        // 
+        this.BackPanel.Style.Alignment = System.Drawing.StringAlignment.Center;
+        this.BackPanel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+        this.BackPanel.Style.BackColor2.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+        this.BackPanel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+        this.BackPanel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+        this.BackPanel.Style.GradientAngle = 90;
+        // 
+        // DtRangeCanv
+        // 
+        this.DtRangeCanv.Size = new System.Drawing.Size(345, 108);
+        // 
+        // BevelLUnit
+        // 
+        this.BevelLUnit.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+        this.BevelLUnit.Angle = 90;
+        this.BevelLUnit.BackColor = System.Drawing.Color.Transparent;
+        this.BevelLUnit.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+        this.BevelLUnit.ForeColor = System.Drawing.Color.DarkBlue;
+        this.BevelLUnit.Location = new System.Drawing.Point(3, 0);
+        this.BevelLUnit.Name = "BevelLUnit";
+        this.BevelLUnit.Size = new System.Drawing.Size(339, 18);
+        this.BevelLUnit.TabIndex = 48;
+        this.BevelLUnit.Text = "Unit";
+        // 
+        // WorkersTree
+        // 
+        this.WorkersTree.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+        this.WorkersTree.Location = new System.Drawing.Point(2, 20);
+        this.WorkersTree.Name = "TreeUnits";
+        this.WorkersTree.Size = new System.Drawing.Size(340, 187);
+        this.WorkersTree.TabIndex = 68;
+        // 
+        // BevelTagsProffesions
+        // 
+        this.BevelTagsProffesions.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+        this.BevelTagsProffesions.Angle = 90;
+        this.BevelTagsProffesions.BackColor = System.Drawing.Color.Transparent;
+        this.BevelTagsProffesions.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+        this.BevelTagsProffesions.ForeColor = System.Drawing.Color.DarkBlue;
+        this.BevelTagsProffesions.Location = new System.Drawing.Point(5, 210);
+        this.BevelTagsProffesions.Name = "BevelTagsProffesions";
+        this.BevelTagsProffesions.Size = new System.Drawing.Size(335, 21);
+        this.BevelTagsProffesions.TabIndex = 73;
+        this.BevelTagsProffesions.Text = "---Stanowiska pracy";
+        // 
+        // CheckAllTagsProff
+        // 
+        this.CheckAllTagsProff.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+        this.CheckAllTagsProff.AutoSize = true;
+        this.CheckAllTagsProff.Location = new System.Drawing.Point(18, 235);
+        this.CheckAllTagsProff.Name = "CheckAllTagsProff";
+        this.CheckAllTagsProff.Size = new System.Drawing.Size(139, 17);
+        this.CheckAllTagsProff.TabIndex = 75;
+        this.CheckAllTagsProff.Text = "---Wszystkie stanowiska";
+        this.CheckAllTagsProff.UseVisualStyleBackColor = true;
+        this.CheckAllTagsProff.CheckedChanged += new System.EventHandler(this.CheckAllTagsProff_CheckedChanged);
+        // 
+        // TagListView
+        // 
+        this.TagListView.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+        this.TagListView.Location = new System.Drawing.Point(1, 254);
+        this.TagListView.Name = "TagListView";
+        this.TagListView.Size = new System.Drawing.Size(343, 154);
+        this.TagListView.TabIndex = 74;
+        this.TagListView.TopLabelVisible = false;
+        // 
+        // ChBSummaryType
+        // 
+        this.ChBSummaryType.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+        this.ChBSummaryType.AutoSize = true;
+        this.ChBSummaryType.Location = new System.Drawing.Point(11, 423);
+        this.ChBSummaryType.Name = "ChBSummaryType";
+        this.ChBSummaryType.Size = new System.Drawing.Size(90, 17);
+        this.ChBSummaryType.TabIndex = 76;
+        this.ChBSummaryType.Text = "---Zbiorczy";
+        this.ChBSummaryType.UseVisualStyleBackColor = true;
+        // 
+        // ChBDailyType
+        // 
+        this.ChBDailyType.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+        this.ChBDailyType.AutoSize = true;
+        this.ChBDailyType.Location = new System.Drawing.Point(105, 423);
+        this.ChBDailyType.Name = "ChBDailyType";
+        this.ChBDailyType.Size = new System.Drawing.Size(107, 17);
+        this.ChBDailyType.TabIndex = 77;
+        this.ChBDailyType.Text = "---Szczegóły";
+        this.ChBDailyType.UseVisualStyleBackColor = true;
+        // 
+        // RzcpPrParams
+        // 
+        this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+        this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+        this.ClientSize = new System.Drawing.Size(345, 564);
+        this.Name = GetType().Name;
+        this.Text = GetType().Name;
+        this.BackPanelDt.ResumeLayout(false);
+        this.BackPanel.ResumeLayout(false);
+        this.BackPanel.PerformLayout();
+        this.ResumeLayout(false);
+
+    }
+	
+	#endregion
+}
+// End of WorkersRepParams
+#endregion
+
+}
