@@ -35,7 +35,7 @@ namespace Torlafen.Tests.Maps
         }
 
         /// <summary>Answers the next dialog of type T once it shows (the program opens it modally).</summary>
-        static void WhenShown<T>(Func<Form, T> asT, Action<T> answer) where T : class
+        internal static void WhenShown<T>(Func<Form, T> asT, Action<T> answer) where T : class
         {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -51,7 +51,7 @@ namespace Torlafen.Tests.Maps
         }
 
         /// <summary>Mono's save dialog: its window knows the dialog, which holds the name box and the button.</summary>
-        static SaveFileDialog SaveDialogOf(Form f)
+        internal static SaveFileDialog SaveDialogOf(Form f)
         {
             FieldInfo owner = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic).GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic);
             return owner.DeclaringType.IsInstanceOfType(f) ? owner.GetValue(f) as SaveFileDialog : null;
