@@ -514,6 +514,12 @@ namespace SqlServerStandIn
                     res.Rows.Add(row);
                 }
                 if (n == 0) res.Changes = raw.sqlite3_changes(db);
+                // SQL Server names a plain column as the query spells it, SQLite as its table declares it
+                string h, tl;
+                var sel = res.Columns.Any(x => !string.IsNullOrEmpty(x.Name) && sql.IndexOf(x.Name, StringComparison.Ordinal) < 0) ? SelectItems(sql, n, out h, out tl) : null;
+                for (int c = 0; sel != null && c < n; c++)
+                    if (sel[c].Count > 0 && sel[c][sel[c].Count - 1].IsName && string.Equals(sel[c][sel[c].Count - 1].Text, res.Columns[c].Name, StringComparison.OrdinalIgnoreCase))
+                        res.Columns[c].Name = sel[c][sel[c].Count - 1].Text;
                 SqlType[] derived = decl.Contains(null) ? Derived(sql, n) : null;
                 for (int c = 0; c < n; c++) res.Columns[c].Type = decl[c] ?? derived?[c] ?? Infer(res.Rows, c, exprs[c]);
                 return res;
@@ -531,6 +537,25 @@ namespace SqlServerStandIn
         /// or subquery has the declared type SQLite finds for it in the same FROM.</summary>
         SqlType[] Derived(string sql, int n)
         {
+            string head, tail;
+            var items = SelectItems(sql, n, out head, out tail);
+            if (items == null) return null;
+            var res = new SqlType[n];
+            for (int c = 0; c < n; c++)
+            {
+                var e = items[c];
+                // an alias: AS name, or a name after a bracket or a name
+                if (e.Count > 2 && e[e.Count - 2].Is("AS")) e = e.Take(e.Count - 2).ToList();
+                else if (e.Count > 1 && e[e.Count - 1].IsName && !e[e.Count - 1].Is("END") && (e[e.Count - 2].Text == ")" || e[e.Count - 2].IsName)) e = e.Take(e.Count - 1).ToList();
+                res[c] = TypeOf(e, head, tail);
+            }
+            return res;
+        }
+
+        /// <summary>The top SELECT's n result items, with what stands before and after its list.</summary>
+        static List<List<Tok>> SelectItems(string sql, int n, out string head, out string tail)
+        {
+            head = tail = null;
             var t = Translator.Tokenize(sql).Where(x => x.Kind != TokKind.Space).ToList();
             int depth = 0, sel = -1, from = t.Count;
             for (int i = 0; i < t.Count; i++)
@@ -544,17 +569,9 @@ namespace SqlServerStandIn
             int first = t.Count > sel + 1 && (t[sel + 1].Is("DISTINCT") || t[sel + 1].Is("ALL")) ? sel + 2 : sel + 1;
             var items = Translator.SplitTop(t.Skip(first).Take(from - first).ToList(), ",");
             if (items.Count != n) return null;
-            string head = string.Join(" ", t.Take(sel).Select(x => x.Sql())), tail = string.Join(" ", t.Skip(from).Select(x => x.Sql()));
-            var res = new SqlType[n];
-            for (int c = 0; c < n; c++)
-            {
-                var e = items[c];
-                // an alias: AS name, or a name after a bracket or a name
-                if (e.Count > 2 && e[e.Count - 2].Is("AS")) e = e.Take(e.Count - 2).ToList();
-                else if (e.Count > 1 && e[e.Count - 1].IsName && !e[e.Count - 1].Is("END") && (e[e.Count - 2].Text == ")" || e[e.Count - 2].IsName)) e = e.Take(e.Count - 1).ToList();
-                res[c] = TypeOf(e, head, tail);
-            }
-            return res;
+            head = string.Join(" ", t.Take(sel).Select(x => x.Sql()));
+            tail = string.Join(" ", t.Skip(from).Select(x => x.Sql()));
+            return items;
         }
 
         static int Rank(SqlType t)

@@ -465,6 +465,43 @@ namespace Torlafen.Tests.Analysis
         }
 
         [Fact]
+        public void ExpenseEditedInItsWindowIsSavedAndShownInTheList()
+        {
+            int mo = Vehicle("WE 1019");
+            Assert.True(BaseExpenses.AddExpense(new CostItem { IdVehicle = mo, IdEType = 2, Date = new DateTime(2026, 4, 8, 10, 0, 0, DateTimeKind.Utc), Quantity = 1, Cost = 150 }));
+            int id = Scalar("SELECT MAX(idExpense) FROM FMVehicleExpenses WHERE idVehicle = " + mo);
+            FBaseDockReport form = FromModule("COST_PO");
+            var timer = new Timer { Interval = 100 };
+            try
+            {
+                Generate(form, new CostPoParamsObj { DateStart = new DateTime(2026, 4, 1), DateStop = new DateTime(2026, 4, 30), MOList = new List<int> { mo }, ExpenseTypesList = new List<int> { 1, 2 } });
+                var grid = Field<DataGridView>(form.ActRepData.TableView, "Grid");
+                grid.Rows[0].Selected = true;
+                // The edit window (ModExpenseForm) as the user answers it: a new cost, then OK.
+                timer.Tick += (s, e) =>
+                {
+                    var dlg = Application.OpenForms.OfType<ModExpenseForm>().FirstOrDefault();
+                    if (dlg == null)
+                        return;
+                    timer.Stop();
+                    Field<TextBox>(dlg, "TBCost").Text = "175.5";
+                    Field<OkCancelLogo>(dlg, "okCancelLogo1").ButtonOK.PerformClick();
+                };
+                timer.Start();
+                form.ActRepData.TableView.GetType().GetMethod("MIEdit_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form.ActRepData.TableView, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(175.5, Convert.ToDouble(Query("SELECT cost FROM FMVehicleExpenses WHERE idExpense = " + id)), 3);
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM FMVehicleExpenses WHERE idVehicle = " + mo));
+                Assert.Equal(175.5, (double)grid.Rows[0].Cells[5].Value, 3);
+            }
+            finally
+            {
+                timer.Dispose();
+                Close(form);
+            }
+        }
+
+        [Fact]
         public void FuelConsumptionSumsTheRefuelsAndTheRoutesOfEachVehicle()
         {
             int mo = Vehicle("WE 1002");
@@ -520,6 +557,44 @@ namespace Torlafen.Tests.Analysis
             finally
             {
                 AgCvDataSet.FreeInstance();
+            }
+        }
+
+        // RwfPoDataSet reads its vehicle columns by name as the query spells them (mo.Combustion); the
+        // stand-in names a plain column as db/025 declares it (combustion).
+        [Fact]
+        public void VehicleWorkAgainstTheNormSumsTheRoutesAndRefuelsOfThePeriod()
+        {
+            int mo = Vehicle("WE 1018");
+            Scalar("INSERT INTO MOVehicles (idMeasureObject, globalID, registrationNr, combustion) VALUES (" + mo + ", N'G-1018', N'WE 1018', 8); SELECT 1");
+            Route(mo, "2026-08-18 08:00:00.000", "2026-08-18 10:00:00.000", 100);
+            Route(mo, "2026-08-19 08:00:00.000", "2026-08-19 09:00:00.000", 50);
+            Scalar("INSERT INTO FMVehicleExpenses (idVehicle, idEType, date, value, cost) VALUES (" + mo + ", 1, '2026-08-18 12:00', 40, 240); " +
+                   "INSERT INTO FMVehicleExpenses (idVehicle, idEType, date, value, cost) VALUES (" + mo + ", 2, '2026-08-18 12:00', 1, 90); SELECT 1");
+            FBaseDockReport form = FromModule("RWF_PO");
+            try
+            {
+                // Monday to Friday: five working days of an 8-hour norm.
+                Generate(form, new RwfPoParamsObj
+                {
+                    DateStart = new DateTime(2026, 8, 17, 0, 0, 0, DateTimeKind.Utc), DateStop = new DateTime(2026, 8, 21, 23, 0, 0, DateTimeKind.Utc),
+                    MOList = new List<int> { mo }, DailyNorm = 8
+                });
+                DataRow row = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().Single();
+                Assert.Equal("WE 1018", row["RegistrationNr"]);
+                Assert.Equal(150d, (double)row["Distance"], 3);
+                Assert.Equal(40d, (double)row["Fuel"], 3);
+                Assert.Equal(240d, (double)row["FuelCosts"], 3);
+                Assert.Equal(12d, (double)row["FuelNormUsage"], 3);       // 8 l/100 km over 150 km
+                Assert.Equal(5, row["WorkingDaysCount"]);
+                Assert.Equal(2, row["CarUserTime"]);
+                Assert.Equal(40d, (double)row["DailyUsage"], 3);          // 2 days of 5
+                Assert.Equal(7.5, (double)row["WorkingHoursUsage"], 3);   // 3 h of 40
+                Assert.Equal(5, row["ReportDaysCount"]);
+            }
+            finally
+            {
+                Close(form);
             }
         }
 

@@ -15,8 +15,8 @@ using Xunit;
 namespace Torlafen.Tests.GpsReports
 {
     /// <summary>
-    /// The GPS fixes report (RSPGPS_PO) against the SQL stand-in loaded with db/. Its form is made
-    /// as the module's FormFactory makes it (new RspGpsPoForm).
+    /// The GPS fixes report (RSPGPS_PO) against the SQL stand-in loaded with db/, its window from
+    /// the module's FormFactory.
     /// </summary>
     public class GpsFixesReportTests : IClassFixture<SqlServerFixture>, IDisposable
     {
@@ -70,11 +70,10 @@ namespace Torlafen.Tests.GpsReports
             AddGps(81, t0.AddMinutes(5), 21.00, 52.03);
             AddGps(82, t0.AddMinutes(1), 18.0, 54.0);
 
-            var form = new RspGpsPoForm();
-            // What the module's FormFactory and MainForm's start give the window: its FormInfo
-            // (as 023's ModuleInfo registers RSPGPS_PO) and the column settings.
-            form.Info = new FormInfo(4500, 4508, "RSPGPS_PO", EFormType.MdiForm, EGrantObjType.OwnerUnit, "", "", "", EDialogType.None,
-                null, WebApiLibrary.Permissions.ClientPermission.FSh | WebApiLibrary.Permissions.ClientPermission.RO);
+            // The window as MainForm.RunFromFormInfo gets it from the module, with the column settings MainForm's start makes.
+            bool isNew;
+            var form = (RspGpsPoForm)MInf.ModInfo.FormFactory(MInf.ModInfo.Forms.Single(f => f.UniqName == "RSPGPS_PO"), out isNew);
+            Assert.True(isNew);
             if (AGS.TableColSettings == null)
                 AGS.TableColSettings = new TableColumnSettings();
             try
@@ -95,6 +94,7 @@ namespace Torlafen.Tests.GpsReports
             }
             finally
             {
+                MInf.ModInfo.RemoveForm(form.Info);
                 form.Dispose();
             }
         }

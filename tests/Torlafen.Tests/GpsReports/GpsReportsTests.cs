@@ -68,7 +68,8 @@ namespace Torlafen.Tests.GpsReports
             }
         }
 
-        static string T(DateTime t) { return t.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture); }
+        // With milliseconds, as the stand-in keeps the DATETIME values the client sends (a literal is kept as written).
+        static string T(DateTime t) { return t.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture); }
 
         int AddOwner(string name) { return Scalar("INSERT INTO Owners (name, idOwnerParent) VALUES ('" + name + "', 1)"); }
 
@@ -268,7 +269,7 @@ namespace Torlafen.Tests.GpsReports
             finally { Close(form); }
         }
 
-        [Fact(Skip = "The routes' end odometer now reads (REAL); the drivers' join then fails: BradeZa.TryGetWorker has no workers cache (cmgr.GetCache(CardFiles.Worker) as WorkersCache is null here)")]
+        [Fact]
         public void DetailedRoutesByVehicleNameTheDriversAndByWorkerTheVehicles()
         {
             var t0 = new DateTime(2034, 3, 6, 8, 0, 0);
@@ -278,7 +279,8 @@ namespace Torlafen.Tests.GpsReports
             foreach (var r in new[] { new[] { 0, 60, 50 }, new[] { 90, 120, 30 } })
                 Scalar("INSERT INTO Events (idMeasureObject, idEventCondition, start, stop, distance, maxSpeed) VALUES (" + mo + ", " + cond + ", '" +
                     T(t0.AddMinutes(r[0])) + "', '" + T(t0.AddMinutes(r[1])) + "', " + r[2] + ", 80)");
-            int worker = Scalar("INSERT INTO Persons (name, lastName) VALUES ('Jan', 'Trasowy')");
+            // A worker as its card saves it, with the acronym the workers cache reads.
+            int worker = Scalar("INSERT INTO Persons (name, lastName, acronym) VALUES ('Jan', 'Trasowy', 'JT')");
             Scalar("INSERT INTO WorkersNew (idUser, archived, idAppointment, idOwner) VALUES (" + worker + ", 0, 1, 1)");
             // The worker's card read by the vehicle during the second route only.
             Scalar("INSERT INTO ValuesRFID (idParameter, startTime, stopTime, value, idObject, idTable) VALUES (" + param + ", '" +

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
+using FentaTo.Communication;
 using Shared.Communication3;
 using Torlafen.DataTypes;
 using Torlafen.Kernel;
@@ -11,6 +13,7 @@ using Torlafen.LangTools;
 using Torlafen.Plugins;
 using Torlafen.Service;
 using Torlafen.Service.Devices;
+using Torlafen.Tests.FentaToTests;
 using Torlafen.Tests.Kernel;
 using Xunit;
 
@@ -19,7 +22,8 @@ namespace Torlafen.Tests.Service
     /// <summary>
     /// The admin's device windows fed with archived device frames as the server answers a frames
     /// request (MSG_DeviceFramesPacket through the diagnostics connection): the raw-data window
-    /// (FRMDeviceData, ITekViewer) and the device frames window (FRMDeviceFrames and its view models).
+    /// (FRMDeviceData, ITekViewer) and the device frames window (FRMDeviceFrames and its view models);
+    /// a command sent to a device (FRMSendData) to a loopback server of the client's protocol.
     /// </summary>
     public class DeviceFramesTests : IDisposable
     {
@@ -208,6 +212,140 @@ namespace Torlafen.Tests.Service
                 MInf.AdminModInfo.RemoveForm(info);
                 form.Dispose();
                 info.Params = null;
+            }
+        }
+
+        /// <summary>
+        /// A diagnostics server of the client's protocol on a free loopback port: it authorizes
+        /// DiagConn2, answers the device list with one device and the view requests, and takes each
+        /// command for a device, accepts it and reports it delivered.
+        /// </summary>
+        sealed class DiagServer : IDisposable
+        {
+            readonly SrvMgr mSrv;
+            public readonly DiagConn2 Conn;
+            public readonly List<Torlafen.CliSrvComm.SendDeviceDataRequest> Received = new List<Torlafen.CliSrvComm.SendDeviceDataRequest>();
+
+            public DiagServer(MSG_DeviceInfo device)
+            {
+                MsgBase.Initialize(typeof(MSG_SendDeviceDataInfo).Assembly);
+                int port = CommunicationTests.FreePort();
+                mSrv = new SrvMgr("DiagAppSrv", "127.0.0.1:" + port);
+                mSrv.SetNewClientConnectedFN(cc =>
+                {
+                    cc.SetExtendedAuthorizationFN((msg, client) =>
+                    {
+                        if (msg == null)
+                            return CommClient.EState.Initialization;
+                        client.AddToSendingQueue(new MSG_AuthorizationRep { S_Status = (int)AuthorizationStatus.Authorized });
+                        return CommClient.EState.Connected;
+                    });
+                    cc.SetProcessMsgFN((msg, client) =>
+                    {
+                        if (msg is MSG_DeviceInfoLstReq)
+                        {
+                            client.AddToSendingQueue(new MSG_DeviceInfoLstRep());
+                            client.AddToSendingQueue(new MSG_DeviceInfoLstPacket { S_DevList = new MsgList<MSG_DeviceInfo> { device } });
+                        }
+                        else if (msg is MSG_EnableViewReq)
+                            client.AddToSendingQueue(new MSG_EnableViewRep { S_Accepted = true });
+                        var req = msg as Torlafen.CliSrvComm.SendDeviceDataRequest;
+                        if (req == null)
+                            return;
+                        lock (Received)
+                            Received.Add(req);
+                        client.AddToSendingQueue(new Torlafen.CliSrvComm.SendDeviceDataReply { S_Status = true });
+                        client.AddToSendingQueue(new MSG_SendDeviceDataInfo { S_DevType = req.S_DevType, S_SerialNo = req.S_SerialNo, S_DataId = req.S_DataId, S_Sended = true });
+                    });
+                });
+                mSrv.Start();
+                Conn = new DiagConn2 { Host = "127.0.0.1", Port = port };
+                Conn.Start();
+                DateTime until = DateTime.UtcNow.AddSeconds(8);
+                while (!Conn.IsConnected && DateTime.UtcNow < until)
+                    Thread.Sleep(20);
+                Assert.True(Conn.IsConnected);
+            }
+
+            public void Dispose()
+            {
+                Conn.Stop();
+                mSrv.Stop();
+            }
+        }
+
+        [Fact]
+        public void CommandChosenInTheDeviceListIsSentToTheServerAndReportedDelivered()
+        {
+            // Behind the client's start: a licence of one base and the diagnostics connection.
+            AGS.LicenseKey = new Torlafen.Utils.LicenseKey();
+            AGS.LicenseKey.InitDocument();
+            AGS.LicenseKey.PutValue("/Data/BaseName", "Torlafen_Main");
+            var device = new MSG_DeviceInfo { S_SerialNumber = 4714, S_DBName = "Torlafen_Main" };
+            device.DevType = DeviceType.GT300;
+            FormInfo info = MInf.AdminModInfo.Forms.Find(i => i.UniqName == "FormDevicesInfo");
+            MInf.AdminModInfo.RemoveForm(info);
+            FRMSendData dialog = null;
+            string[] report = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            using (var server = new DiagServer(device))
+            {
+                AGS.DiagConn = server.Conn;
+                bool isNew;
+                var form = (FrmDevicesInfo)MInf.AdminModInfo.FormFactory(info, out isNew);
+                try
+                {
+                    Assert.True(form.InitContent());
+                    var content = Field<FRMDevicesInfoContent>(form, "mContent");
+                    content.GetType().GetMethod("RefreshTimer_Tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(content, new object[] { null, EventArgs.Empty });
+                    var table = Field<global::XPTable.Models.Table>(content, "DeviceTable");
+                    Assert.Equal(1, table.TableModel.Rows.Count);
+                    table.TableModel.Selections.SelectCell(0, 0);
+
+                    // The send window as the user works it: the first ready-made frame, "Wyślij",
+                    // then closed once the delivery report has marked it.
+                    DateTime until = DateTime.UtcNow.AddSeconds(20);
+                    timer.Tick += (s, e) =>
+                    {
+                        if (dialog == null)
+                        {
+                            dialog = Application.OpenForms.OfType<FRMSendData>().FirstOrDefault();
+                            if (dialog == null)
+                                return;
+                            Field<ComboBox>(dialog, "CBoxFrames").SelectedIndex = 0;
+                            Field<Button>(dialog, "BtnSend").PerformClick();
+                        }
+                        var items = Field<ListView>(dialog, "LVSendReport").Items;
+                        if (items.Count == 1 && items[0].SubItems[2].Text != "Sending" || DateTime.UtcNow > until)
+                        {
+                            timer.Stop();
+                            report = items.Cast<ListViewItem>().SelectMany(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text)).ToArray();
+                            dialog.Close();
+                        }
+                    };
+                    timer.Start();
+                    content.GetType().GetMethod("OnSendDataMenuClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(content, new object[] { null, EventArgs.Empty });
+
+                    Torlafen.CliSrvComm.SendDeviceDataRequest sent;
+                    lock (server.Received)
+                        sent = Assert.Single(server.Received);
+                    Assert.Equal((int)DeviceType.GT300, sent.S_DevType);
+                    Assert.Equal(4714UL, sent.S_SerialNo);
+                    string frame = System.Text.Encoding.ASCII.GetString(sent.S_DataBin);
+                    Assert.Matches(@"^\*HQ,4714,R1,\d{6}#$", frame);
+                    // Listed as sent, then marked by the server's report (SendState.OK, named as Sended).
+                    Assert.Equal(new[] { frame, "Sended" }, report.Skip(1));
+                }
+                finally
+                {
+                    timer.Dispose();
+                    if (dialog != null)
+                        dialog.Dispose();
+                    MInf.AdminModInfo.RemoveForm(info);
+                    form.Dispose();
+                    AGS.DiagConn = null;
+                    AGS.LicenseKey = null;
+                }
             }
         }
     }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Torlafen.FuelAgregationDefs;
@@ -377,6 +378,81 @@ namespace Torlafen.Tests.Service
                 form.Dispose();
                 AGS.DiagConn = null;
                 AGS.LicenseKey = null;
+            }
+        }
+
+        [Fact]
+        public void DeviceEfficiencyOfAllBasesCountsTheGapsAndIsExported()
+        {
+            // Behind the client's start: the licence of all bases, so every base the server lists
+            // is offered and read ("Wszystkie").
+            AGS.LicenseKey = new Torlafen.Utils.LicenseKey();
+            AGS.LicenseKey.InitDocument();
+            AGS.LicenseKey.PutValue("/Data/BaseName", "Torlafen_AllBases");
+            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            Configuration config = AGS.Config;
+            AGS.Config = new Configuration();
+            int mo = Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('EF 1001', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int dev = Scalar("INSERT INTO Device (serialNr, globalTypeId) VALUES ('EF-4715', " + (int)Torlafen.DataTypes.DeviceType.GaltavangerF + "); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int sensor = Scalar("INSERT INTO Sensors (name, idSensorType) VALUES ('GPS', 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            Scalar("INSERT INTO SensorDeviceR (idSensor, idDevice, connInfo) VALUES (" + sensor + ", " + dev + ", '<ConnInfo />'); " +
+                   "INSERT INTO Parameters (name, idParamType, idMeasureObject, idSensor) VALUES ('GPS', " + (int)Torlafen.DataTypes.ParamTypes.optGPS + ", " + mo + ", " + sensor + "); " +
+                   // A fix, 15 minutes without a position, a fix, an hour without data and a fix 11 km on.
+                   "INSERT INTO ValuesGPS (idMeasureObject, time, longitude, latitude) VALUES (" + mo + ", '2026-09-01 08:00:00.000', 19.0, 50.0); " +
+                   "INSERT INTO ValuesGPS (idMeasureObject, time, longitude, latitude) VALUES (" + mo + ", '2026-09-01 08:05:00.000', 999, 999); " +
+                   "INSERT INTO ValuesGPS (idMeasureObject, time, longitude, latitude) VALUES (" + mo + ", '2026-09-01 08:20:00.000', 19.0, 50.0); " +
+                   "INSERT INTO ValuesGPS (idMeasureObject, time, longitude, latitude) VALUES (" + mo + ", '2026-09-01 09:20:00.000', 19.0, 50.1); " +
+                   // Off line for 40 minutes between two connections.
+                   "INSERT INTO DeviceGPRSConnections (idDevice, connect, disconnect) VALUES (" + dev + ", '2026-09-01 08:00:00.000', '2026-09-01 08:30:00.000'); " +
+                   "INSERT INTO DeviceGPRSConnections (idDevice, connect, disconnect) VALUES (" + dev + ", '2026-09-01 09:10:00.000', '2026-09-01 10:00:00.000'); SELECT 1");
+
+            FormInfo info = MInf.AdminModInfo.Forms.Find(i => i.UniqName == "FormDevicesEfficient");
+            MInf.AdminModInfo.RemoveForm(info);
+            bool isNew;
+            var form = (FRMDevicesEfficient)MInf.AdminModInfo.FormFactory(info, out isNew);
+            string pdf = Path.Combine(Path.GetTempPath(), "deveff-" + Guid.NewGuid().ToString("N") + ".pdf");
+            try
+            {
+                Assert.True(form.InitContent());
+                Assert.True(form.SetGrants(Torlafen.DataTypes.EUserRightLevel.Admin));
+                var par = Field<FRMDevEffParams>(form, "mProperties");
+                Assert.Equal("Wszystkie", Field<ComboBox>(par, "CBoxCompany").Items[0]);
+                Assert.Contains("Main", Field<ComboBox>(par, "CBoxCompany").Items.Cast<string>());
+                var range = Field<Torlafen.Reports.PeriodCanv>(par, "DateRange").DtRange;
+                range.StartUTC = new DateTime(2026, 9, 1, 8, 0, 0, DateTimeKind.Utc);
+                range.StopUTC = new DateTime(2026, 9, 1, 10, 0, 0, DateTimeKind.Utc);
+                Field<NumericUpDown>(par, "MaxOffTime").Value = 30;
+                Field<NumericUpDown>(par, "MaxBreakGPS").Value = 10;
+                Field<NumericUpDown>(par, "MaxBrakeTime").Value = 30;
+                Field<NumericUpDown>(par, "MaxJump").Value = 1000;
+
+                form.GetType().GetMethod("OnBtnGenerateClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+                for (int i = 0; i < 400 && form.GetType().GetField("mData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form) == null; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(25);
+                }
+                // The table the window prints and exports: this device's row.
+                var table = (System.Data.DataTable)form.GetType().GetMethod("FillPrintTable", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+                System.Data.DataRow row = table.Rows.Cast<System.Data.DataRow>().Single(r => (string)r["Device"] == "EF-4715");
+                Assert.Equal(new object[] { "Main", "EF 1001", "1", "00:40:00", "1", "00:15:00", "1", "01:00:00", "1", "", "" },
+                    new[] { "Company", "Vehicle", "OnOffCnt", "OnOffTime", "NoGPSCnt", "NoGPSTime", "NoDataCnt", "NoDataTime", "JumpsCnt", "PowerFailCnt", "PowerFailTime" }.Select(c => row[c]).ToArray());
+                Assert.Equal(11.12, double.Parse((string)row["JumpsLen"]), 2);
+
+                // What the window's PDF export writes once its file dialog is answered.
+                new Torlafen.CommonComp.ExportByMSRepView().Export(table, Torlafen.CommonComp.ExportType.PDF, pdf, form.FillPrintHeader());
+                Assert.Contains("EF-4715", File.ReadAllText(pdf));
+            }
+            finally
+            {
+                MInf.AdminModInfo.RemoveForm(info);
+                form.Dispose();
+                AGS.LicenseKey = null;
+                AGS.CacheMgr = null;
+                AGS.CacheConn = null;
+                AGS.Config = config;
+                File.Delete(pdf);
             }
         }
 
