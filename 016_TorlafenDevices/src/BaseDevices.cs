@@ -253,6 +253,12 @@ namespace Torlafen.Devices
                     sensor.Unit = stmt.GetString(8, "");
                     sensor.TypeGlobalID = stmt.GetSqlInt32(9);
                     sensor.ConnInfo = stmt.GetXmlString(10, "");
+                    // The kind and input the list and the menu read come from the connection info.
+                    XmlConnInfo connInfo = new XmlConnInfo(sensor.ConnInfo);
+                    sensor.Kind = connInfo.GetKind();
+                    sensor.DevInIndex = connInfo.GetDevInIndex();
+                    sensor.TlmStartPos = connInfo.TlmStartPos();
+                    sensor.TlmLength = connInfo.TlmLength();
                     SensorsList.Add(sensor);
                 }
                 stmt.Close();

@@ -570,6 +570,9 @@ namespace SqlServerStandIn
         {
             if (item.Count > 2 && item[0].IsName && item[1].Text == "=" && item[1].Kind == TokKind.Sym)
                 return AliasEquals(item.Skip(2).ToList()).Concat(new[] { new Tok(TokKind.Word, "AS"), new Tok(TokKind.Ident, item[0].Text) }).ToList();
+            // t.col: SQL Server names the column col and ORDER BY col finds it; SQLite finds only an AS name.
+            if (item.Count == 3 && item[0].IsName && item[1].Text == "." && item[2].IsName)
+                return item.Concat(new[] { new Tok(TokKind.Word, "AS"), new Tok(TokKind.Ident, item[2].Text) }).ToList();
             return AliasEquals(item);
         }
 

@@ -216,7 +216,7 @@ namespace Torlafen.MMCModule
                 return DeviceType.RPK;
             }
 
-            return DeviceType.Unknown;
+            return DeviceType.NotDefined;
         }
 
         /// <summary>

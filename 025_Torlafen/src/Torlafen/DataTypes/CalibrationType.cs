@@ -7,15 +7,15 @@ namespace Torlafen.DataTypes
     {
         Unknown = 0,
         Binary = 1,
-        CALIB_LIN_fuelLevel = 2,
+        CALIB_LIN_fuelLevel = Linearized,
         Default = 3,
         Half = 4,
         Last = 5,
-        Linear = 6,
+        Linear = Linearized,
         Linearized = 7,
         MLOffset = 8,
         MlOffset = MLOffset,
-        MultiplerOffset = 9,
+        MultiplerOffset = MLOffset,
         MULTIPLER_OFFSET = MultiplerOffset,
         Millivolt = 10,
         Single = 11,
@@ -30,6 +30,6 @@ namespace Torlafen.DataTypes
         TypeVoltage = 19,
         Voltage = 20,
         VOLTAGE = Voltage,
-        mmc_flats_ferguson2004 = 21,
+        mmc_flats_ferguson2004 = Linearized,
     }
 }

@@ -1,0 +1,405 @@
+using System;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Shared.Communication3;
+using Torlafen.DataTypes;
+using Torlafen.Devices;
+using Torlafen.Kernel;
+using Torlafen.LangTools;
+using Torlafen.Plugins;
+using Torlafen.Tests.Kernel;
+using Torlafen.Tests.SqlServer;
+using Xunit;
+
+namespace Torlafen.Tests.Devices
+{
+    using CardFiles = Torlafen.DataTypes.CardFiles;
+
+    /// <summary>
+    /// The sensor jobs of the device list (FListDevices, opened from MInf.ModInfo's FormFactory):
+    /// the device shown, its sensor row selected and the menu item clicked; the dialog it opens is
+    /// answered by a timer as the user does. Each change is announced to the application server
+    /// (a loopback server of the client's protocol, AppServerLoopback) with MSG_DeviceChangePacket
+    /// and MSG_CardFileMsgPacket.
+    /// </summary>
+    [Collection("SqlServer")]
+    public class SensorJobsTests : IDisposable
+    {
+        readonly SqlServerFixture mSql;
+        readonly AppServerLoopback mServer = new AppServerLoopback(AppServerLoopback.NoticeReply);
+
+        public SensorJobsTests(SqlServerFixture sql)
+        {
+            mSql = sql;
+            AGS.SqlConnMgr.ConnectionString = sql.ConnectionString();
+            LC.Localizer = new TorlafenLocalizer(Path.Combine(RepoFiles.ClientDir, "lng"), "Polish");
+            TorlafenMessageBox.NoShow = true;
+            mServer.Connect();
+        }
+
+        public void Dispose()
+        {
+            mServer.Dispose();
+            TorlafenMessageBox.NoShow = false;
+            AGS.SqlConnMgr.CloseAll();
+        }
+
+        internal static object Scalar(SqlServerFixture sql, string text)
+        {
+            using (var c = new SqlConnection(sql.ConnectionString()))
+            {
+                c.Open();
+                return new SqlCommand(text, c).ExecuteScalar();
+            }
+        }
+
+        string Text(string sql)
+        {
+            return Convert.ToString(Scalar(mSql, sql));
+        }
+
+        /// <summary>The sensor type in the dictionary of sensor types.</summary>
+        internal static void SensorType(SqlServerFixture sql, SensorTypes sensorType)
+        {
+            if (Convert.ToInt32(Scalar(sql, "SELECT COUNT(*) FROM SensorTypes WHERE globalID = " + (int)sensorType)) == 0)
+                Scalar(sql, "INSERT INTO SensorTypes (name, globalID) VALUES ('" + sensorType + "', " + (int)sensorType + "); SELECT 1");
+        }
+
+        /// <summary>A device of the type with one sensor, saved as the device card saves it.</summary>
+        internal static int AddDevice(SqlServerFixture sql, string serial, DeviceType type, SensorTypes sensorType, int devIn, string prms)
+        {
+            SensorType(sql, sensorType);
+            var dev = new BaseDevicesSave { SerialNR = serial, GlobalTypeID = (int)type, Subtype = 2 };
+            dev.SensorsList.Add(new BaseSensor
+            {
+                PlaceName = sensorType.ToString(),
+                TypeGlobalID = (int)sensorType,
+                ConnInfo = "<connInfo kind=\"Int\" devInIndex=\"" + devIn + "\" />",
+                Params = prms,
+                Calibration = "<calibration/>"
+            });
+            int id = dev.Save();
+            Assert.NotEqual(-1, id);
+            return id;
+        }
+
+        internal static FListDevices OpenList()
+        {
+            FormInfo info = MInf.ModInfo.Forms.Find(i => i.UniqName == "FListDevices");
+            MInf.ModInfo.RemoveForm(info);
+            bool isNew;
+            var f = (FListDevices)MInf.ModInfo.FormFactory(info, out isNew);
+            Assert.True(isNew);
+            // The user's rights, as MainForm sets them on a window it opens.
+            f.SetGrants(EUserRightLevel.Admin);
+            Assert.True(f.InitContent());
+            return f;
+        }
+
+        internal static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        /// <summary>Shows the device and selects its first sensor row, as the user clicks them.</summary>
+        internal static BaseSensor ShowSensor(FListDevices f, int idDevice)
+        {
+            f.SetContent(idDevice);
+            Assert.Equal(idDevice, f.ActIndex);
+            var table = Field<global::XPTable.Models.Table>(f, "TabXP_Sensors");
+            table.TableModel.Selections.SelectCell(0, 1);
+            return (BaseSensor)table.SelectedItems[0].Tag;
+        }
+
+        internal static void Click(object f, string handler)
+        {
+            f.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { f, EventArgs.Empty });
+        }
+
+        /// <summary>Answers the next dialog of type T: fills it and presses its OK button.</summary>
+        internal static Timer Answer<T>(Action<T> fill, string logo = "okCancelLogo1") where T : Form
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T dlg = Application.OpenForms.OfType<T>().FirstOrDefault(d => d.Visible);
+                if (dlg == null)
+                    return;
+                timer.Stop();
+                fill(dlg);
+                object buttons = Field<object>(dlg, logo);
+                ((IButtonControl)buttons.GetType().GetProperty("AcceptButton").GetValue(buttons)).PerformClick();
+            };
+            timer.Start();
+            return timer;
+        }
+
+        internal static void Close(FListDevices f)
+        {
+            MInf.ModInfo.RemoveForm(f.Info);
+            f.Dispose();
+        }
+
+        /// <summary>The sensor change was announced for the device and the sensor.</summary>
+        void AssertAnnounced(int idDevice, DeviceType type, int idSensor, ModTypes change = ModTypes.MT_Update)
+        {
+            MSG_DeviceChangePacket dev = Assert.Single(mServer.Of<MSG_DeviceChangePacket>());
+            Assert.Equal(idDevice, dev.S_IdDevice);
+            Assert.Equal(type, dev.DevType);
+            MSG_CardFileMsgPacket card = Assert.Single(mServer.Of<MSG_CardFileMsgPacket>());
+            Assert.Equal(CardFiles.ctSensor, card.CardFileID);
+            Assert.Equal(change, card.ModyfiType);
+            Assert.Equal(idSensor, card.S_RecordID);
+        }
+
+        [Fact]
+        public void FuelCanIgnitionFilterIsSavedAndAnnounced()
+        {
+            int id = AddDevice(mSql, "351000000000102", DeviceType.Teltonika, SensorTypes.FuelCAN, 3, "<sensor><params/></sensor>");
+            FListDevices f = OpenList();
+            try
+            {
+                BaseSensor sensor = ShowSensor(f, id);
+                using (Answer<FEditFuelCAN>(d => Field<CheckBox>(d, "ChBFilteringByIgnition").Checked = true))
+                    Click(f, "CMItemFuelCAN_Click");
+                Assert.Contains("name=\"filteringByIgnition\" value=\"1\"", Text("SELECT params FROM SensorsConfig WHERE idSensor = " + sensor.IdSensor.Value));
+                AssertAnnounced(id, DeviceType.Teltonika, sensor.IdSensor.Value);
+            }
+            finally
+            {
+                Close(f);
+            }
+        }
+
+        [Fact]
+        public void SensorEditedFromTheListIsSavedShownAndAnnounced()
+        {
+            int id = AddDevice(mSql, "351000000000136", DeviceType.Teltonika, SensorTypes.Fuel, 3, "<sensor><params/></sensor>");
+            FListDevices f = OpenList();
+            try
+            {
+                BaseSensor sensor = ShowSensor(f, id);
+                using (Answer<FEditSensor>(d => Field<TextBox>(d, "TextBoxSensorName").Text = "Tank left"))
+                    Click(f, "CMItemEditSen_Click");
+                Assert.Equal("Tank left", Text("SELECT placeName FROM Sensors WHERE idSensor = " + sensor.IdSensor.Value));
+                var table = Field<global::XPTable.Models.Table>(f, "TabXP_Sensors");
+                Assert.Equal("Tank left", table.TableModel.Rows[0].Cells[1].Text);
+                AssertAnnounced(id, DeviceType.Teltonika, sensor.IdSensor.Value);
+            }
+            finally
+            {
+                Close(f);
+            }
+        }
+
+        [Fact]
+        public void SensorDeletedFromTheListIsGoneAndAnnounced()
+        {
+            int id = AddDevice(mSql, "351000000000144", DeviceType.Teltonika, SensorTypes.Fuel, 3, "<sensor><params/></sensor>");
+            FListDevices f = OpenList();
+            try
+            {
+                BaseSensor sensor = ShowSensor(f, id);
+                // The confirmation is answered OK (TorlafenMessageBox.NoShow).
+                Click(f, "CMItemDelSen_Click");
+                Assert.Equal(0, Convert.ToInt32(Scalar(mSql, "SELECT COUNT(*) FROM Sensors WHERE idSensor = " + sensor.IdSensor.Value)));
+                Assert.Equal(0, Convert.ToInt32(Scalar(mSql, "SELECT COUNT(*) FROM SensorDeviceR WHERE idDevice = " + id)));
+                AssertAnnounced(id, DeviceType.Teltonika, sensor.IdSensor.Value, ModTypes.MT_Delete);
+            }
+            finally
+            {
+                Close(f);
+            }
+        }
+
+        [Fact]
+        public void BluetoothSensorIsAddedToTheShownDeviceAtItsSlot()
+        {
+            int id = AddDevice(mSql, "351000000000151", DeviceType.iTek, SensorTypes.Fuel, 3, "<sensor><params/></sensor>");
+            SensorType(mSql, SensorTypes.Humidity);
+            FListDevices f = OpenList();
+            try
+            {
+                ShowSensor(f, id);
+                Assert.True(Field<Control>(f, "BtnAddBluetoothSensor").Enabled);
+                using (Answer<Torlafen.Devices.DevicesForms.NewBluetoothSensorForm>(d =>
+                {
+                    Field<TextBox>(d, "NameText").Text = "Cold room";
+                    Field<RadioButton>(d, "SensorNumber3").Checked = true;
+                    Field<RadioButton>(d, "HumiditySensor").Checked = true;
+                }, "saveCancelLogo1"))
+                    Click(f, "BtnAddBluetoothSensor_Click");
+                var dev = new BaseDevicesRead();
+                dev.Read(id);
+                BaseSensor added = Assert.Single(dev.SensorsList, s => s.PlaceName == "Cold room");
+                Assert.Equal((int)SensorTypes.Humidity, added.TypeGlobalID.Value);
+                Assert.Equal(233, added.DevInIndex);
+                Assert.Equal(Kinds.Extension, added.Kind);
+                Assert.Contains("devSubIndex=\"2\"", added.ConnInfo);
+                MSG_CardFileMsgPacket card = Assert.Single(mServer.Of<MSG_CardFileMsgPacket>());
+                Assert.Equal(ModTypes.MT_None, card.ModyfiType);
+                Assert.Equal(id, Assert.Single(mServer.Of<MSG_DeviceChangePacket>()).S_IdDevice);
+            }
+            finally
+            {
+                Close(f);
+            }
+        }
+
+        [Fact]
+        public void SensorAddedInTheDevicesWizardGetsItsPredefinedInput()
+        {
+            int id = AddDevice(mSql, "351000000000169", DeviceType.Teltonika2021, SensorTypes.Fuel, 3, "<sensor><params/></sensor>");
+            SensorType(mSql, SensorTypes.Ignition);
+            FListDevices f = OpenList();
+            try
+            {
+                ShowSensor(f, id);
+                // Teltonika 2021 devices get the simple wizard (AddSensor): the type page, then Save.
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    Form wiz = Application.OpenForms.Cast<Form>().FirstOrDefault(d => d.Visible && d.GetType().Name == "AddSensor");
+                    if (wiz == null)
+                        return;
+                    timer.Stop();
+                    Field<DevComponents.DotNetBar.Wizard>(wiz, "Wizard").NavigateNext();
+                    object page = Field<object>(wiz, "SensorTypePageContent");
+                    Field<ComboBox>(page, "CBType").SelectedItem = SensorTypes.Ignition;
+                    Field<TextBox>(page, "TBName").Text = "Ignition";
+                    wiz.GetType().GetMethod("Wizard_FinishButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wiz, new object[] { wiz, new System.ComponentModel.CancelEventArgs() });
+                };
+                using (timer)
+                {
+                    timer.Start();
+                    Click(f, "CMItemAddSen_Click");
+                }
+                var dev = new BaseDevicesRead();
+                dev.Read(id);
+                BaseSensor added = Assert.Single(dev.SensorsList, x => x.PlaceName == "Ignition");
+                Assert.Equal((int)SensorTypes.Ignition, added.TypeGlobalID.Value);
+                // The predefined connection (an extension input) is stored as it is.
+                Assert.Equal(21, added.DevInIndex);
+                Assert.Equal(Kinds.Extension, added.Kind);
+                MSG_CardFileMsgPacket card = Assert.Single(mServer.Of<MSG_CardFileMsgPacket>());
+                Assert.Equal(ModTypes.MT_None, card.ModyfiType);
+                Assert.Equal(DeviceType.Teltonika2021, Assert.Single(mServer.Of<MSG_DeviceChangePacket>()).DevType);
+            }
+            finally
+            {
+                Close(f);
+            }
+        }
+
+        [Fact]
+        public void BinaryCalibrationIsSavedAndAnnounced()
+        {
+            int id = AddDevice(mSql, "351000000000177", DeviceType.Teltonika2021, SensorTypes.Fuel, 3, "<sensor><params/></sensor>");
+            FListDevices f = OpenList();
+            try
+            {
+                BaseSensor sensor = ShowSensor(f, id);
+                // Teltonika 2021 sensors get SetCalibration. Its linear (TeeChart) and multiplier
+                // pages can't open here: those canvases name their types CALIB_LIN_fuelLevel and
+                // MultiplerOffset, which 025's CalibrationType numbers apart from the Linearized
+                // and MLOffset of the type names' dictionary.
+                using (Answer<Torlafen.Devices.Calibration.SetCalibration>(d =>
+                {
+                    Field<ComboBox>(d, "CalibrationTypeCombo").SelectedIndex = 0;
+                    Field<TextBox>(Field<Control>(d, "ActiveCanvas"), "TBoxThreshold").Text = "12";
+                }, "saveCancelLogo1"))
+                    Click(f, "CMItemCalibSen_Click");
+                var calib = new System.Xml.XmlDocument();
+                calib.LoadXml(Text("SELECT calibration FROM SensorsConfig WHERE idSensor = " + sensor.IdSensor.Value));
+                Assert.Equal("12", calib.SelectSingleNode("calibrations/calibration[@type='Binary']//threshold/@value").Value);
+                MSG_CardFileMsgPacket card = Assert.Single(mServer.Of<MSG_CardFileMsgPacket>());
+                Assert.Equal(CardFiles.ctCalibration, card.CardFileID);
+                Assert.Equal(id, Assert.Single(mServer.Of<MSG_DeviceChangePacket>()).S_IdDevice);
+            }
+            finally
+            {
+                Close(f);
+            }
+        }
+
+        // The temperature, RFID and RCS-probe sensors can't be shown in the device list here: their
+        // SensorTypes numbers (025's enum, alphabetical) are past the list's sensor icons, which
+        // FillSensorsLVs indexes by type number. Their dialogs are opened as the list's handlers
+        // open them and saved as the handlers save them.
+
+        static T Dialog<T>(T dlg, Action<T> fill) where T : Form
+        {
+            typeof(T).GetMethod("Initcontent").Invoke(dlg, null);
+            fill(dlg);
+            Click(dlg, "OnOkBtnClick");
+            return dlg;
+        }
+
+        [Fact]
+        public void TemperatureFilterRefusesCrossedLimitsAndSavesValidOnes()
+        {
+            int id = AddDevice(mSql, "351000000000110", DeviceType.Teltonika, SensorTypes.Temperature, 3, "<sensor><params/></sensor>");
+            var dev = new BaseDevicesRead();
+            dev.Read(id);
+            BaseSensor sensor = dev.SensorsList[0];
+            using (var d = new FEditTempFilter(sensor))
+            {
+                Dialog(d, x =>
+                {
+                    Field<CheckBox>(x, "ChBActiveMinFilter").Checked = true;
+                    Field<TextBox>(x, "TBoxMinValue").Text = "60";
+                    Field<CheckBox>(x, "ChBActiveMaxFilter").Checked = true;
+                    Field<TextBox>(x, "TBoxMaxValue").Text = "60";
+                });
+                Assert.Equal(DialogResult.None, d.DialogResult);
+                Field<TextBox>(d, "TBoxMinValue").Text = "-20";
+                Click(d, "OnOkBtnClick");
+                Assert.Equal(DialogResult.OK, d.DialogResult);
+                Assert.True(BaseSensor.ModSensorsParams(sensor.IdSensor, d.GetXmlParams()));
+            }
+            string prms = Text("SELECT params FROM SensorsConfig WHERE idSensor = " + sensor.IdSensor.Value);
+            Assert.Contains("name=\"minOutputValue\" value=\"-20\"", prms);
+            Assert.Contains("name=\"maxOutputValue\" value=\"60\"", prms);
+        }
+
+        [Fact]
+        public void RfidFilterSwitchedOnKeepsThirtySecondsByDefault()
+        {
+            var sensor = new BaseSensor { Params = "<sensor><params/></sensor>" };
+            using (var d = Dialog(new FEditRFIDFilter(sensor), x => Field<CheckBox>(x, "ChBoxFilterActive").Checked = true))
+            {
+                Assert.Equal(DialogResult.OK, d.DialogResult);
+                Assert.Contains("name=\"keepingDelayPeriod\" value=\"30\"", d.GetXmlParams());
+            }
+            // Switched off it gives nothing to save.
+            sensor.Params = "<sensor><params><param name=\"keepingDelayPeriod\" value=\"45\"/></params></sensor>";
+            using (var d = Dialog(new FEditRFIDFilter(sensor), x => Field<CheckBox>(x, "ChBoxFilterActive").Checked = false))
+                Assert.Equal("", d.GetXmlParams());
+        }
+
+        [Fact]
+        public void ProbeCompensationIsSavedInTheSensorsConnectionInfo()
+        {
+            int id = AddDevice(mSql, "351000000000128", DeviceType.Teltonika, SensorTypes.Binary, 16, "<sensor><params/></sensor>");
+            var dev = new BaseDevicesRead();
+            dev.Read(id);
+            BaseSensor sensor = dev.SensorsList[0];
+            using (var d = Dialog(new FEditRCS_SondCompensation(sensor), x =>
+            {
+                Field<TextBox>(x, "TBoxComp").Text = "2";
+                Field<TextBox>(x, "TBoxOffset").Text = "-3";
+            }))
+            {
+                Assert.Equal(DialogResult.OK, d.DialogResult);
+                Assert.True(BaseSensor.ModConnInfo(sensor.IdSensor, id, d.GetXmlParams()));
+            }
+            string conn = Text("SELECT connInfo FROM SensorDeviceR WHERE idSensor = " + sensor.IdSensor.Value);
+            Assert.Contains("devInIndex=\"16\"", conn);
+            Assert.Contains("compensationCoefficient=\"2\"", conn);
+            Assert.Contains("compensationOffset=\"-3\"", conn);
+        }
+    }
+}
