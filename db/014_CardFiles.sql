@@ -85,7 +85,7 @@ BEGIN
 END
 GO
 -- Organisational units (Owners with their stamp).
-CREATE PROCEDURE [dbo].[addOwner] @name NVARCHAR(150), @ownerType INT, @idOwnerParent INT, @nameL1 NVARCHAR(150), @nameL2 NVARCHAR(150), @nip NVARCHAR(20), @regon NVARCHAR(20), @idCountry INT, @idState INT, @city NVARCHAR(50), @postCode NVARCHAR(10), @post NVARCHAR(50), @streetAddr NVARCHAR(100), @phone NVARCHAR(50), @fax NVARCHAR(50), @email NVARCHAR(150), @url NVARCHAR(150), @registerInfo NVARCHAR(250), @idOwner INT OUTPUT, @idArea INT, @idExternalSys INT, @idMPK INT
+CREATE PROCEDURE [dbo].[addOwner] @name NVARCHAR(150), @ownerType INT, @idOwnerParent INT, @nameL1 NVARCHAR(150), @nameL2 NVARCHAR(150), @nip NVARCHAR(20), @regon NVARCHAR(20), @idCountry INT, @idState INT, @city NVARCHAR(50), @postCode NVARCHAR(10), @post NVARCHAR(50), @streetAddr NVARCHAR(100), @phone NVARCHAR(50), @fax NVARCHAR(50), @email NVARCHAR(150), @url NVARCHAR(150), @registerInfo XML, @idOwner INT OUTPUT, @idArea INT, @idExternalSys INT, @idMPK INT
 AS
 BEGIN
     INSERT INTO [dbo].[Owners] ([name], [idOwnerParent], [archived], [OwnerType]) VALUES (@name, @idOwnerParent, 0, @ownerType);
@@ -104,7 +104,7 @@ BEGIN
     INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (31, @idOwner, 2);
 END
 GO
-CREATE PROCEDURE [dbo].[modOwnerStamp] @idOwner1 INT, @nameL1 NVARCHAR(150), @nameL2 NVARCHAR(150), @nip NVARCHAR(20), @regon NVARCHAR(20), @idCountry INT, @idState INT, @city NVARCHAR(50), @postCode NVARCHAR(10), @post NVARCHAR(50), @streetAddr NVARCHAR(100), @phone NVARCHAR(50), @fax NVARCHAR(50), @email NVARCHAR(150), @url NVARCHAR(150), @registerInfo NVARCHAR(250), @idArea INT, @idExternalSys INT, @idMPK INT
+CREATE PROCEDURE [dbo].[modOwnerStamp] @idOwner1 INT, @nameL1 NVARCHAR(150), @nameL2 NVARCHAR(150), @nip NVARCHAR(20), @regon NVARCHAR(20), @idCountry INT, @idState INT, @city NVARCHAR(50), @postCode NVARCHAR(10), @post NVARCHAR(50), @streetAddr NVARCHAR(100), @phone NVARCHAR(50), @fax NVARCHAR(50), @email NVARCHAR(150), @url NVARCHAR(150), @registerInfo XML, @idArea INT, @idExternalSys INT, @idMPK INT
 AS
 BEGIN
     DELETE FROM [dbo].[OwnerStamp] WHERE [idOwner] = @idOwner1;
@@ -191,3 +191,5 @@ CREATE TABLE [dbo].[SolriniaAccounts] (
     [state] INT NOT NULL
 );
 GO
+-- Fleet events of an organisational unit: a unit they name is not deleted (BaseJODelete.HasFMEvents).
+CREATE TABLE [dbo].[FMOwnerEvents] ([idOwnerEvent] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [idOwner] INT NOT NULL);

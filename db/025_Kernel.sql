@@ -70,7 +70,7 @@ CREATE TABLE [dbo].[OwnerStamp] (
     [idArea] INT NULL,
     [nip] NVARCHAR(20) NULL, [regon] NVARCHAR(20) NULL, [idState] INT NULL, [postCode] NVARCHAR(10) NULL, [post] NVARCHAR(50) NULL,
     [streetAddr] NVARCHAR(100) NULL, [phone] NVARCHAR(30) NULL, [fax] NVARCHAR(30) NULL, [email] NVARCHAR(150) NULL, [url] NVARCHAR(150) NULL,
-    [registerInfo] NVARCHAR(250) NULL, [idExternalSys] INT NULL, [idMPK] INT NULL
+    [registerInfo] XML NULL, [idExternalSys] INT NULL, [idMPK] INT NULL
 );
 GO
 CREATE TABLE [dbo].[OwnersLogo] (
@@ -136,8 +136,6 @@ CREATE TABLE [dbo].[WorkersNew] (
     [IdMPK] INT NULL
 );
 GO
-CREATE VIEW [dbo].[Workers] AS SELECT [idUser], [archived], [idAppointment], [globalId], [idOwner] FROM [dbo].[WorkersNew];
-GO
 CREATE TABLE [dbo].[WorkersRFID] (
     [idWorker] INT NOT NULL,
     [rfid] BIGINT NOT NULL,
@@ -148,6 +146,10 @@ CREATE TABLE [dbo].[WorkersRFID] (
     [idCountry] INT NULL,
     PRIMARY KEY ([idWorker], [rfid])
 );
+GO
+-- The older Workers table: a worker's card number (rfid) is one of its identifiers.
+CREATE VIEW [dbo].[Workers] AS SELECT w.[idUser], w.[archived], w.[idAppointment], w.[globalId], w.[idOwner],
+    (SELECT MIN(r.[rfid]) FROM [dbo].[WorkersRFID] r WHERE r.[idWorker] = w.[idUser]) AS [rfid] FROM [dbo].[WorkersNew] w;
 GO
 -- Application users; login is the SQL login the client signs in with.
 CREATE TABLE [dbo].[Users] (

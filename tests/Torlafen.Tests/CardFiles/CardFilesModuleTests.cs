@@ -115,6 +115,31 @@ namespace Torlafen.Tests.CardFiles
         }
 
         [Fact]
+        public void ARegionIsAddedToTheCountryChosenAsItsCategory()
+        {
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            // As MainForm opens the regions dictionary: regions with their country as category.
+            using (var f = new FormDictCat())
+            {
+                f.InitializeHelper(new Torlafen.BaseForms.RegionHelper { CharacterCasing = CharacterCasing.Normal });
+                var countries = (ComboBox)Field(f, "ComboBoxCat");
+                countries.SelectedItem = countries.Items.Cast<CountryCacheObj>().Single(c => c.Code.Trim() == "PL");
+                ((TextBox)Field(f, "TextBoxNew")).Text = "Kraina Testowa";
+                Click(f, "ButtonAdd_Click");
+                int id = Scalar("SELECT MAX(idState) FROM Regions WHERE RTRIM(name) = 'Kraina Testowa'");
+                try
+                {
+                    Assert.Equal(Scalar("SELECT idCountry FROM Countries WHERE code = 'PL'"), Scalar("SELECT idCountry FROM Regions WHERE idState = " + id));
+                    Assert.Equal("Kraina Testowa", f.LastValue);
+                }
+                finally
+                {
+                    Scalar("DELETE FROM Regions WHERE RTRIM(name) = 'Kraina Testowa'; SELECT 1");
+                }
+            }
+        }
+
+        [Fact]
         public void TheWorkerWizardRefusesAWorkerWithoutALastNameAndSavesOneWithIt()
         {
             AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);

@@ -206,5 +206,27 @@ namespace Torlafen.Tests.CardFiles
             }
             Assert.Equal("SIL-7005", Convert.ToString(Scalar("SELECT engineNr FROM MOVehicles WHERE idMeasureObject = " + id)));
         }
+
+        [Fact]
+        public void TheChosenColumnsOfTheUnitsVehiclesAreExportedToCsvInTheirOwnOrder()
+        {
+            int id = AddInWizard("KR 7007", "G-7007");
+            Scalar("UPDATE MOVehicles SET registrationNr = 'KR7007', engineNr = 'SIL-7007' WHERE idMeasureObject = " + id + "; SELECT 1");
+            string file = Path.GetTempFileName();
+            try
+            {
+                // As the column chooser of the card's CSV button hands them over: the unit ticked,
+                // the columns ticked in any order.
+                Assert.True(new EksportCars().SaveToFile(new[] { 1 }, file, ';',
+                    new List<int> { (int)CarColumns.EngineNr, (int)CarColumns.UniqName, (int)CarColumns.RegistrationNr }));
+                string[] lines = File.ReadAllLines(file, System.Text.Encoding.Unicode);
+                Assert.Equal("Nazwa;Numer rejestracyjny;Numer silnika;", lines[0]);
+                Assert.Contains("KR 7007;KR7007;SIL-7007;", lines);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
     }
 }

@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BradeZaWebApi.Application.Shared.RoadCards;
+using Torlafen.CardFiles;
+using Torlafen.CardFiles.RoadCards;
+using Torlafen.Kernel;
+using Torlafen.LangTools;
+using Torlafen.Plugins;
+using Torlafen.Tests.Kernel;
+using Torlafen.Tests.SqlServer;
+using WebApiLibrary.Authentication;
+using WebApiLibrary.Common;
+using WebApiLibrary.Config;
+using Xunit;
+using static Torlafen.Tests.Alarms.AlarmsUi;
+
+namespace Torlafen.Tests.CardFiles
+{
+    /// <summary>
+    /// The road-card module's costs dictionary (FormCostList, made by MInf.ModRoadCardInfo's
+    /// FormFactory, with its FormCostEdit dialog) through the signed-in user's web API session
+    /// against the stand-in on a free local port.
+    /// </summary>
+    [Collection("SqlServer")]
+    public class RoadCardTests : IDisposable
+    {
+        private const string Data = @"{ ""Users"": [ { ""Login"": ""dispatcher"", ""Password"": ""s3cret"", ""Db"": ""FLEET"",
+            ""Clients"": [ ""FLEET"" ], ""Modules"": [ ""Desktop"", ""RoadCards"" ], ""UserRights"": [ ""AppUser"", ""RoadCards_EditCostsDictionary"", ""RoadCards_ConfigurationAutoFill"" ], ""Properties"": [] } ],
+            ""Costs"": { ""FLEET"": [ { ""N"": ""MPK-100"", ""I"": ""2026-01-01T00:00:00Z"", ""S"": ""Magazyn"", ""F"": ""501"", ""C"": 3 } ] } }";
+
+        private readonly string DataFile = Path.GetTempFileName();
+        private readonly WebApiServer.WebApiServer Server;
+
+        public RoadCardTests(SqlServerFixture sql)
+        {
+            Torlafen.Kernel.AGS.SqlConnMgr.ConnectionString = sql.ConnectionString();
+            LC.Localizer = new TorlafenLocalizer(Path.Combine(RepoFiles.ClientDir, "lng"), "Polish");
+            TorlafenMessageBox.NoShow = true;
+            File.WriteAllText(DataFile, Data);
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            Server = new WebApiServer.WebApiServer(port, DataFile);
+            Server.Start();
+            var config = new Config();
+            config.ApiEndpointsList.Add(string.Format("http://127.0.0.1:{0}/", port));
+            BradeZaConfig.Instance.Config = config;
+            BradeZaAuthentication.Instance.AuthenticateUserByDatabaseName("127.0.0.1", "FLEET", "dispatcher", "s3cret", true, "Linux", "host", "TorlafenClient 1.0");
+        }
+
+        public void Dispose()
+        {
+            TorlafenMessageBox.NoShow = false;
+            BradeZaApi.Instance.CloseUserSession();
+            Server.Dispose();
+            File.Delete(DataFile);
+            Torlafen.Kernel.AGS.SqlConnMgr.CloseAll();
+        }
+
+        /// <summary>The costs the list shows once its background read has finished.</summary>
+        static IList<CostDto> Shown(FormCostList list, int count)
+        {
+            DateTime until = DateTime.UtcNow.AddSeconds(10);
+            IList<CostDto> content;
+            while (((content = Field<IList<CostDto>>(list, "content")) == null || content.Count != count) && DateTime.UtcNow < until)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return content;
+        }
+
+        [Fact]
+        public void CostsAreListedAndOneAddedInTheEditorWithANewNumberOnly()
+        {
+            bool isNew;
+            FormInfo info = MInf.ModRoadCardInfo.Forms.Single(f => f.UniqName == "FormCostList");
+            var list = (FormCostList)MInf.ModRoadCardInfo.FormFactory(info, out isNew);
+            try
+            {
+                Assert.True(list.InitContent());
+                CostDto stored = Assert.Single(Shown(list, 1));
+                Assert.Equal("MPK-100", stored.Number);
+
+                WhenShown<FormCostEdit>(e =>
+                {
+                    Field<TextBox>(e, "TBoxNumber").Text = "MPK-200";
+                    Field<TextBox>(e, "TBoxDescription").Text = "Serwis";
+                    e.GetType().GetMethod("BtnConfirm_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(e, new object[] { e, EventArgs.Empty });
+                });
+                Click(list, "BtnAddCost_Click");
+                IList<CostDto> costs = Shown(list, 2);
+                Assert.Equal(new[] { "MPK-100", "MPK-200" }, costs.Select(c => c.Number).OrderBy(n => n).ToArray());
+
+                // A number already in the dictionary is refused by the server and not listed twice.
+                WhenShown<FormCostEdit>(e =>
+                {
+                    Field<TextBox>(e, "TBoxNumber").Text = "MPK-200";
+                    e.GetType().GetMethod("BtnConfirm_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(e, new object[] { e, EventArgs.Empty });
+                });
+                Click(list, "BtnAddCost_Click");
+                Assert.Equal(2, Shown(list, 2).Count);
+            }
+            finally
+            {
+                MInf.ModRoadCardInfo.RemoveForm(info);
+                list.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TheSettingsPageSavesTheAutoFillLimitsOnlyWithOneAboveZero()
+        {
+            AGS.Glob.User = new UserInfo(SqlServerFixture.Login, SqlServerFixture.Password);
+            Assert.True(AGS.Glob.User.ReadUserData());
+            try
+            {
+                // The module's page of the configuration window.
+                var page = (RoadCardCfgCanv)Assert.Single(MInf.ModRoadCardInfo.ConfigCanvas);
+                page.InitContent();
+                Assert.True(page.Enabled);
+                page.SetContent();
+                Field<CheckBox>(page, "CheckBoxEnable").Checked = true;
+                Field<NumericUpDown>(page, "NumMaxUnassignedKilometers").Value = 0;
+                Field<NumericUpDown>(page, "NumMaxUnassignedMachineHours").Value = 0;
+                Field<NumericUpDown>(page, "NumMaxUnassignedMinutes").Value = 0;
+                Assert.False(page.GetContent());
+                Field<NumericUpDown>(page, "NumMaxUnassignedKilometers").Value = 50;
+                Assert.True(page.GetContent());
+
+                // Read back as the page shows it the next time.
+                using (var again = new RoadCardCfgCanv())
+                {
+                    again.InitContent();
+                    again.SetContent();
+                    Assert.True(Field<CheckBox>(again, "CheckBoxEnable").Checked);
+                    Assert.Equal(50m, Field<NumericUpDown>(again, "NumMaxUnassignedKilometers").Value);
+                }
+            }
+            finally
+            {
+                AGS.Glob.User = null;
+            }
+        }
+    }
+}
