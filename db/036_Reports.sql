@@ -157,3 +157,64 @@ AS
 RETURN
     SELECT * FROM [dbo].[fuelUsage2](@idOwner, @idMeasureObject, @start, @stop, @mode, 1);
 GO
+-- The visits of one vehicle (@idMO) in the areas of @ids (ROK_SP): each event of @aggType that
+-- entered an area (EventsAreas flag 1) and overlaps the period, cut to it, with its time in
+-- seconds, its distance in the share of the cut, and no stays yet (the report counts them).
+CREATE FUNCTION [dbo].[AreasVisitsRep] (@start DATETIME, @stop DATETIME, @idMO INT, @aggType INT, @ids [dbo].[IdsType] READONLY)
+RETURNS TABLE
+AS
+RETURN
+    SELECT DATEDIFF(second, (CASE WHEN ei.[start] < @start THEN @start ELSE ei.[start] END), (CASE WHEN ei.[stop] > @stop THEN @stop ELSE ei.[stop] END)) AS [ResidenceTime],
+           (CASE WHEN ei.[start] < @start THEN @start ELSE ei.[start] END) AS [InAreaTime],
+           (CASE WHEN ei.[stop] > @stop THEN @stop ELSE ei.[stop] END) AS [ExitAreaTime],
+           ea.[idArea], ei.[idMeasureObject], 0 AS [StayTime], 0 AS [StayCnt], RTRIM(a.[name]) AS [AreaName],
+           CAST(ei.[distance] * DATEDIFF(second, (CASE WHEN ei.[start] < @start THEN @start ELSE ei.[start] END), (CASE WHEN ei.[stop] > @stop THEN @stop ELSE ei.[stop] END))
+                / DATEDIFF(second, ei.[start], ei.[stop]) AS FLOAT) AS [Distance]
+      FROM [dbo].[Events] ei
+      JOIN [dbo].[EventConditions] eic ON ei.[idEventCondition] = eic.[idEventCondition]
+      JOIN [dbo].[EventsAreas] ea ON ea.[idEvent] = ei.[idEvent]
+      JOIN [dbo].[Areas] a ON a.[idArea] = ea.[idArea]
+     WHERE ea.[idArea] IN (SELECT [ObjectID] FROM @ids)
+       AND ei.[start] < @stop AND ei.[stop] > @start
+       AND eic.[idAggregateValue] = @aggType
+       AND ea.[flag] = 1
+       AND ei.[idMeasureObject] = @idMO;
+GO
+-- A report scheduled for mailing (FormAutoGenParams → AutoRepParams.Add): the report window's symbol,
+-- its period and parameters (XML), the attachment formats, the user who set it up, and the workers
+-- of @ids it is mailed to; returns the new idMailReport.
+CREATE PROCEDURE [dbo].[addMailReport] @ids [dbo].[IdsType] READONLY, @idUser INT, @symbol NCHAR(20), @period XML, @reportParams XML, @format TINYINT
+AS
+BEGIN
+    DECLARE @idMailReport INT;
+    INSERT INTO [dbo].[MailReports] ([idUser], [symbol], [period], [reportParams], [format])
+    VALUES (@idUser, @symbol, @period, @reportParams, @format);
+    SET @idMailReport = CAST(SCOPE_IDENTITY() AS INT);
+    INSERT INTO [dbo].[RelWorkersMailReport] ([idMailReport], [idWorker])
+    SELECT @idMailReport, [ObjectID] FROM @ids;
+    RETURN @idMailReport;
+END
+GO
+-- The driver links of a period (SPEED_D): each driver card (ValuesRFID of the worker table, 6) a
+-- vehicle read, as vehicle, worker and the time it was read; by the vehicles of @ids
+-- (GetWorkersByMOs) or by the workers of @ids (GetMOsByWorkers).
+CREATE FUNCTION [dbo].[GetWorkersByMOs] (@start DATETIME, @stop DATETIME, @ids [dbo].[IdsType] READONLY)
+RETURNS TABLE
+AS
+RETURN
+    SELECT p.[idMeasureObject] AS [idMeasureObj], r.[idObject] AS [idWorker], r.[startTime] AS [start], r.[stopTime] AS [stop]
+      FROM [dbo].[ValuesRFID] r
+      JOIN [dbo].[Parameters] p ON p.[idParameter] = r.[idParameter]
+     WHERE r.[idTable] = 6 AND p.[idMeasureObject] IN (SELECT [ObjectID] FROM @ids)
+       AND r.[startTime] < @stop AND r.[stopTime] > @start;
+GO
+CREATE FUNCTION [dbo].[GetMOsByWorkers] (@start DATETIME, @stop DATETIME, @ids [dbo].[IdsType] READONLY)
+RETURNS TABLE
+AS
+RETURN
+    SELECT p.[idMeasureObject] AS [idMeasureObj], r.[idObject] AS [idWorker], r.[startTime] AS [start], r.[stopTime] AS [stop]
+      FROM [dbo].[ValuesRFID] r
+      JOIN [dbo].[Parameters] p ON p.[idParameter] = r.[idParameter]
+     WHERE r.[idTable] = 6 AND r.[idObject] IN (SELECT [ObjectID] FROM @ids)
+       AND r.[startTime] < @stop AND r.[stopTime] > @start;
+GO

@@ -163,3 +163,18 @@ BEGIN
     DELETE FROM [dbo].[EventDescription] WHERE [idDescription] = @idDescription;
 END
 GO
+-- A vehicle's engine hours at a time (BradeZa's GetMotoHours, RPA, RZPUR): for a vehicle with an
+-- engine-hours counter (a MILLIS synchronization, counter type 2, or a MOTO_HOURS_HISTORICAL
+-- parameter, 243) the hours of its engine work (aggregate 2) ended by then; NULL for the others.
+CREATE FUNCTION [dbo].[GetWorkTime_MotoHours] (@idMeasureObject INT, @time DATETIME)
+RETURNS FLOAT
+AS
+BEGIN
+    RETURN (SELECT CASE WHEN EXISTS (SELECT 1 FROM [dbo].[FMSyncCounter] sc WHERE sc.[idMeasureObject] = @idMeasureObject AND sc.[idCounterType] = 2)
+                          OR EXISTS (SELECT 1 FROM [dbo].[Parameters] p WHERE p.[idMeasureObject] = @idMeasureObject AND p.[idParamType] = 243)
+                        THEN (SELECT ISNULL(SUM(DATEDIFF(second, ev.[start], ev.[stop])), 0) / 3600.0 FROM [dbo].[Events] ev
+                               JOIN [dbo].[EventConditions] ec ON ec.[idEventCondition] = ev.[idEventCondition] AND ec.[idAggregateValue] = 2
+                              WHERE ev.[idMeasureObject] = @idMeasureObject AND ev.[stop] <= @time)
+                   END);
+END
+GO

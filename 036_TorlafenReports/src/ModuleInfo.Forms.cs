@@ -32,6 +32,7 @@ namespace Torlafen.Reports
                 case "ROK_SP": form = new RokSpForm(); break;
                 case "RZTZ_PO": form = new RztzPoForm(); break;
                 case "SPEED_PP": form = new SpeedPPForm(); break;
+                case "SPEED_D": form = new SpeedDForm(); break;
                 case "RMPK_PO": form = new RmpkPoForm(); break;
                 case "RZZIP_PO": form = new RzzipPoForm(); break;
                 case "RZZP_PO": form = new RzzpPoForm(); break;

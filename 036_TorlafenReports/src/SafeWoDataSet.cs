@@ -87,7 +87,7 @@ namespace Torlafen.Reports
 				// against the worker list again below.
 				foreach (BradeZa.Vehicle.IVehicle iVeh in mc.GetVehiclesForWorkersWasDriving(IObjectTagIds, mParam.DateStart, mParam.DateStop))
 				{
-					IEnumerable<IVehicleEvent> itemRoute = iVeh.GetRoutes(mParam.DateStart, mParam.DateStop, EventLoadDetails.Dynamic);
+					IEnumerable<IVehicleEvent> itemRoute = iVeh.GetRoutes(mParam.DateStart, mParam.DateStop, EventLoadDetails.Driver | EventLoadDetails.Dynamic);
 					foreach (IVehicleEvent yev in itemRoute)
 					{ 
 						if (yev.Driver == null) continue;

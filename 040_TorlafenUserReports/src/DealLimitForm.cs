@@ -258,7 +258,7 @@ namespace Torlafen.UserReports
             if (!OdometerAtDealStart.HasValue || !ActualOdometer.HasValue || DealEnded)
                 return null;
             else
-                return Math.Round(ActualOdometer.Value, 1);
+                return Math.Round(ActualOdometer.Value - OdometerAtDealStart.Value, 1);
         } }
 
         /// <summary>

@@ -449,9 +449,9 @@ namespace Torlafen.UserReports
                 newRow["LongitudeStop"] = rowStop["LongitudeStop"];
                 newRow["LocStartTime"] = rowStart["LocStartTime"];
                 newRow["LocStopTime"] = rowStop["LocStopTime"];
-                // Both odometer columns come from the last replaced row, so CounterStartRoute is
-                // the start reading of that last leg, not of the first.
-                newRow["CounterStartRoute"] = rowStop["CounterStartRoute"];
+                // The start reading comes from the first replaced row, the end reading from the
+                // last.
+                newRow["CounterStartRoute"] = rowStart["CounterStartRoute"];
                 newRow["Count"] = rowStop["Count"];
 
                 //Премахва всички редове в межите на новото събитие

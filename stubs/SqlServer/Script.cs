@@ -598,7 +598,7 @@ namespace SqlServerStandIn
                 SqlType best = null;
                 foreach (var op in ops)
                 {
-                    if (op.Count == 1 && op[0].Kind == TokKind.Number) continue; // a literal takes the other operands' type
+                    if (op.Count == 1 && op[0].Kind == TokKind.Number || op.Count == 2 && (op[0].Text == "-" || op[0].Text == "+") && op[1].Kind == TokKind.Number) continue; // a literal, signed or not, takes the other operands' type
                     var ot = TypeOf(op, head, tail);
                     if (Rank(ot) < 0) return null;
                     if (best == null || Rank(ot) > Rank(best) || ot.Kind == SqlKind.Decimal && best.Kind == SqlKind.Decimal && ot.Scale > best.Scale) best = ot;

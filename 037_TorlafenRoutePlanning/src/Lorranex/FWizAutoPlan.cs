@@ -849,13 +849,15 @@ namespace Torlafen.RoutePlanning.Lorranex
             }
 
             // Rebuilds the list in optimised order and renumbers PointOrder to match the new
-            // positions.
+            // positions. The positions follow the points, so tracing runs in the same order.
             List<BaseRoutePlanPoint> routePointsStack = new List<BaseRoutePlanPoint>();
             for (int i = 0; i < points.Count; i++)
             {
                 routePointsStack.Add(GetPointOnPosition(i, routeOpt.OptimiezedPoints, points));
                 routePointsStack[i].PointOrder = i;
             }
+            List<PositionPoint> srcPos = posPoints;
+            posPoints = routePointsStack.ConvertAll(bp => srcPos[points.IndexOf(bp)]);
             pr.Points = routePointsStack;
 
             return true;

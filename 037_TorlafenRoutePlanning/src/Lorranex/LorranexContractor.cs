@@ -56,14 +56,14 @@ namespace Torlafen.RoutePlanning.Lorranex
                     if (placeTeamDay.Length == 3)
                     {
                         objSql.Append(" WHERE c.regon like @regon  ");
-                        objSql.AddParameter("@regon", System.Data.SqlDbType.NVarChar, "%" + placeTeamDay + "%");
+                        objSql.AddParameter("@regon", System.Data.SqlDbType.NVarChar, 20, "%" + placeTeamDay + "%");
                     }
                     else
                         if (placeTeamDay.Length == 7 && placeTeamDay.IndexOf('-') > 1 && placeTeamDay.IndexOf('-') <5)
                         {
                             string[] arAllTypes = placeTeamDay.Split('-');
                             objSql.Append(" WHERE c.regon like @regon ");
-                            objSql.AddParameter("@regon", System.Data.SqlDbType.NVarChar, "%" + arAllTypes[0] + "%" + arAllTypes[1] + "%");
+                            objSql.AddParameter("@regon", System.Data.SqlDbType.NVarChar, 20, "%" + arAllTypes[0] + "%" + arAllTypes[1] + "%");
                         }
                         else
                         {
@@ -71,7 +71,7 @@ namespace Torlafen.RoutePlanning.Lorranex
                             // value with leading or trailing spaces will not match, because
                             // trimming happens only after the read.
                             objSql.Append(" WHERE c.regon = @regon ");
-                            objSql.AddParameter("@regon", System.Data.SqlDbType.NVarChar, placeTeamDay);
+                            objSql.AddParameter("@regon", System.Data.SqlDbType.NVarChar, 20, placeTeamDay);
                         }
                 }
 

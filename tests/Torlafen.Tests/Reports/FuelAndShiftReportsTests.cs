@@ -21,7 +21,7 @@ namespace Torlafen.Tests.Reports
     /// the SQL stand-in loaded with db/, with the program's state after login.
     /// </summary>
     [Collection("SqlServer")]
-    public class FuelAndShiftReportsTests : IDisposable
+    public partial class FuelAndShiftReportsTests : IDisposable
     {
         readonly SqlServerFixture mSql;
         readonly ReportsConfig mReports;
@@ -96,7 +96,8 @@ namespace Torlafen.Tests.Reports
 
         /// <summary>
         /// A fuel sensor of the vehicle aggregated under the routes (1): 50 l until 12:00, 60 l
-        /// after; a refuelling of 40 l at 10:00 and a drop of 5 l at 14:00 (and a refused one).
+        /// after; a refuelling of 40 l at 10:00 and a drop of 5 l at 14:00 (and a refused one of
+        /// 7 l at 15:00), each from the first level to the second.
         /// </summary>
         void AddFuel(int mo, string day)
         {
@@ -104,9 +105,10 @@ namespace Torlafen.Tests.Reports
             int fg = Scalar("INSERT INTO FuelAgregation (idParameter, idAgregationType, start, idAggregationValue) VALUES (" + param + ", 1, '2030-01-01', 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
             Scalar("INSERT INTO FuelLevels (idFuelAgregation, start, stop, average) VALUES (" + fg + ", '" + day + " 06:00', '" + day + " 11:59', 50), (" +
                 fg + ", '" + day + " 12:00', '" + day + " 23:00', 60); SELECT 1");
+            string levels = Scalar("SELECT MIN(idFuelLevel) FROM FuelLevels WHERE idFuelAgregation = " + fg) + ", " + Scalar("SELECT MAX(idFuelLevel) FROM FuelLevels WHERE idFuelAgregation = " + fg);
             foreach (string[] ch in new[] { new[] { "10:00", "40", "1" }, new[] { "14:00", "-5", "1" }, new[] { "15:00", "-7", "0" } })
             {
-                int change = Scalar("INSERT INTO FuelChanges (idMeasureObject, idFuelAgregation, accepted) VALUES (" + mo + ", " + fg + ", " + ch[2] + "); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+                int change = Scalar("INSERT INTO FuelChanges (idMeasureObject, idFuelAgregation, idFuelLevelStart, idFuelLevelStop, accepted) VALUES (" + mo + ", " + fg + ", " + levels + ", " + ch[2] + "); SELECT CAST(SCOPE_IDENTITY() AS INT)");
                 Scalar("INSERT INTO FuelChangeDesc (idFuelChange, start, stop, changeVal, best) VALUES (" + change + ", '" + day + " " + ch[0] + "', '" + day + " " + ch[0] + "', " + ch[1] + ", 1); SELECT 1");
             }
         }

@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
@@ -159,6 +160,57 @@ namespace Torlafen.Tests.Reports
                 // 6 km of 60 over 120 km/h: 10 km per 100 km.
                 Assert.Equal(10.0, (double)day["SpeedExceedingLen100"], 6);
                 Assert.Equal("KR 3601", rows.Single(r => (int)r["RowType"] == (int)ERowType.Car)["RowName"]);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        /// <summary>
+        /// Default periods: a report's dates chosen in FCfgDefDates from the reports' settings page
+        /// (last week for ROK_OO) are kept in AGS.Reports and set in the window's parameter panel
+        /// when it opens; the dialog refuses to close without a report.
+        /// </summary>
+        [Fact]
+        public void ADefaultPeriodSetForAReportIsTheOneItsWindowOpensWith()
+        {
+            // What MainForm.InsertReportForm registers for each report window.
+            foreach (FormInfo fi in new ModuleInfo().Forms)
+                AGS.Reports.InsertRepInfo(fi);
+            var page = new ModuleInfo().ConfigCanvas.OfType<ReportsCfgCanv>().Single();
+            page.InitContent();
+            page.SetContent();
+
+            bool refused = false;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                FCfgDefDates dlg = Application.OpenForms.OfType<FCfgDefDates>().FirstOrDefault(f => f.Visible);
+                if (dlg == null)
+                    return;
+                timer.Stop();
+                MethodInfo ok = typeof(FCfgDefDates).GetMethod("okCancelLogo1_ClickOk", BindingFlags.Instance | BindingFlags.NonPublic);
+                var dates = (ComboBox)typeof(FCfgDefDates).GetField("CBDateDefault", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg);
+                // The dialog's list: import from another report, then this/last/next... day, week: 7 is last week.
+                dates.SelectedIndex = 7;
+                ok.Invoke(dlg, new object[] { dlg, EventArgs.Empty });
+                refused = dlg.DialogResult == DialogResult.None;
+                ((Torlafen.CommonComp.ComboReports)typeof(FCfgDefDates).GetField("CBReports", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dlg)).SelectItem("ROK_OO");
+                ok.Invoke(dlg, new object[] { dlg, EventArgs.Empty });
+            };
+            using (timer)
+            {
+                timer.Start();
+                typeof(ReportsCfgCanv).GetMethod("ButAdd_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { page, EventArgs.Empty });
+            }
+
+            Assert.True(refused);
+            Assert.Equal(EReportDefDates.LastWeek, AGS.Reports.ReportDatesList["ROK_OO"].Dates);
+            FBaseDockReport form = Open("ROK_OO");
+            try
+            {
+                Assert.Equal(DateUtilities.GetStartOfLastWeek(), ((ReportParamsControl)form.ParamPanel).DtRange.StartDateTime);
             }
             finally
             {

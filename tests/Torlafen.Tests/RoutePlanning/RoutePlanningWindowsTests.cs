@@ -75,7 +75,7 @@ namespace Torlafen.Tests.RoutePlanning
             return f != null ? f.GetValue(o) : o.GetType().GetProperty(name, all).GetValue(o);
         }
 
-        static void Click(object form, string handler)
+        internal static void Click(object form, string handler)
         {
             form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(form, new object[] { form, EventArgs.Empty });
@@ -372,7 +372,7 @@ namespace Torlafen.Tests.RoutePlanning
         /// dialog and is thrown again by Check, after the dialog's caller returns.</summary>
         static Exception sAnswerFailure;
 
-        static void Check()
+        internal static void Check()
         {
             Exception e = sAnswerFailure;
             sAnswerFailure = null;
@@ -380,7 +380,7 @@ namespace Torlafen.Tests.RoutePlanning
                 throw new Exception("The dialog's answer failed", e);
         }
 
-        static void WhenShown<T>(Action<T> answer) where T : Form
+        internal static void WhenShown<T>(Action<T> answer) where T : Form
         {
             sAnswerFailure = null;
             var timer = new System.Windows.Forms.Timer { Interval = 100 };

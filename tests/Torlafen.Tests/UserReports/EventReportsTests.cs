@@ -3,6 +3,8 @@ using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Collections.Generic;
+using Torlafen.DataTypes;
 using Torlafen.CommonComp;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
@@ -17,57 +19,13 @@ namespace Torlafen.Tests.UserReports
     /// <summary>
     /// 040's event reports against the SQL stand-in, their windows made by the module's
     /// FormFactory: RLOKZD_PO (a vehicle's events of one kind with their places), RD_ARS and
-    /// RDPP_ARS (a vehicle's working time day by day).
+    /// RDPP_ARS (a vehicle's working time day by day), RZPP_ME and LORDALIN
+    /// (engine and effective work day by day, LORDALIN against a day's norm).
     /// </summary>
-    public class EventReportsTests : IClassFixture<SqlServerFixture>, IDisposable
+    public class EventReportsTests : UserReportsTestBase
     {
-        readonly SqlServerFixture mSql;
-        readonly Configuration mConfig = AGS.Config;
-
-        public EventReportsTests(SqlServerFixture sql)
+        public EventReportsTests(SqlServerFixture sql) : base(sql)
         {
-            mSql = sql;
-            LC.Localizer = new TorlafenLocalizer(Path.Combine(RepoFiles.ClientDir, "lng"), "Polish");
-            AGS.Config = new Configuration();
-            if (AGS.Reports == null)
-                AGS.Reports = new ReportsConfig();
-            if (AGS.TableColSettings == null)
-                AGS.TableColSettings = new TableColumnSettings();
-            AGS.SqlConnMgr.ConnectionString = sql.ConnectionString();
-            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
-            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
-            AGS.Glob.User = new UserInfo(SqlServerFixture.Login, SqlServerFixture.Password);
-            Assert.True(AGS.Glob.User.ReadUserData());
-            AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
-            TorlafenMessageBox.NoShow = true;
-        }
-
-        public void Dispose()
-        {
-            TorlafenMessageBox.NoShow = false;
-            AGS.CliConn = null;
-            AGS.Glob.User = null;
-            AGS.CacheMgr = null;
-            AGS.CacheConn = null;
-            AGS.SqlConnMgr.CloseAll();
-            AGS.Config = mConfig;
-        }
-
-        int AddEvent(int idMO, int idAggregateValue, DateTime start, DateTime stop)
-        {
-            using (var c = new SqlConnection(mSql.ConnectionString()))
-            {
-                c.Open();
-                var cmd = new SqlCommand("INSERT INTO EventConditions (idAggregateValue, idParameter) VALUES (@agg, 0); " +
-                    "INSERT INTO Events (idMeasureObject, idEventCondition, start, stop) " +
-                    "VALUES (@id, (SELECT MAX(idEventCondition) FROM EventConditions), @start, @stop); " +
-                    "SELECT MAX(idEvent) FROM Events", c);
-                cmd.Parameters.AddWithValue("@agg", idAggregateValue);
-                cmd.Parameters.AddWithValue("@id", idMO);
-                cmd.Parameters.AddWithValue("@start", start);
-                cmd.Parameters.AddWithValue("@stop", stop);
-                return Convert.ToInt32(cmd.ExecuteScalar());
-            }
         }
 
         [Fact]
@@ -78,16 +36,10 @@ namespace Torlafen.Tests.UserReports
             AddEvent(81, 3, t0.AddHours(2), t0.AddHours(3));
             AddEvent(81, 2, t0.AddHours(2), t0.AddHours(3));                // another kind
             AddEvent(82, 3, t0.AddHours(2), t0.AddHours(3));                // another vehicle
-            using (var c = new SqlConnection(mSql.ConnectionString()))
-            {
-                c.Open();
-                var cmd = new SqlCommand("INSERT INTO EventsLocation (idEvent, latitudeStart, longitudeStart, locationStartTime) VALUES (@id, 50.0, 19.9, @t)", c);
-                cmd.Parameters.AddWithValue("@id", early);
-                cmd.Parameters.AddWithValue("@t", t0.AddHours(-1).AddSeconds(-30));
-                cmd.ExecuteNonQuery();
-            }
+            Exec("INSERT INTO EventsLocation (idEvent, latitudeStart, longitudeStart, locationStartTime) VALUES (@p0, 50.0, 19.9, @p1)",
+                early, t0.AddHours(-1).AddSeconds(-30));
 
-            var form = TripReportsTests.Open("RLOKZD_PO");
+            var form = Open("RLOKZD_PO");
             try
             {
                 form.ActRepData.DataSet.Parameters = new RlokzdPoParamsObj { MOID = 81, AggregationID = 3, DateStart = t0, DateStop = t0.AddHours(5) };
@@ -111,11 +63,7 @@ namespace Torlafen.Tests.UserReports
         DateTime AddWorkDays(out int idMO)
         {
             var day = new DateTime(2034, 7, 3);
-            using (var c = new SqlConnection(mSql.ConnectionString()))
-            {
-                c.Open();
-                idMO = Convert.ToInt32(new SqlCommand("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('KR 8300', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)", c).ExecuteScalar());
-            }
+            idMO = AddVehicle("KR 8300");
             AddEvent(idMO, 1, day.AddHours(7), day.AddHours(8));
             AddEvent(idMO, 1, day.AddHours(10), day.AddHours(11));
             AddEvent(idMO, 2, day.AddHours(7), day.AddHours(7.5));
@@ -130,7 +78,7 @@ namespace Torlafen.Tests.UserReports
         {
             int idMO;
             DateTime day = AddWorkDays(out idMO);
-            var form = TripReportsTests.Open("RD_ARS");
+            var form = Open("RD_ARS");
             try
             {
                 form.ActRepData.DataSet.Parameters = new RdArsParamsObj { MOID = idMO, DateStart = day, DateStop = day.AddDays(2).AddHours(12) };
@@ -164,7 +112,7 @@ namespace Torlafen.Tests.UserReports
         {
             int idMO;
             DateTime day = AddWorkDays(out idMO);
-            var form = TripReportsTests.Open("RDPP_ARS");
+            var form = Open("RDPP_ARS");
             try
             {
                 form.ActRepData.DataSet.Parameters = new RdppArsParamsObj { MOID = idMO, DateStart = day, DateStop = day.AddDays(2).AddHours(12) };
@@ -177,6 +125,86 @@ namespace Torlafen.Tests.UserReports
                 Assert.True(DBNull.Value.Equals(rows[1]["WorkTime"]));
                 Assert.Equal(day.AddDays(2).AddHours(9), (DateTime)rows[2]["StartTime"]);
                 Assert.Equal(601, (int)rows[2]["WorkTime"]);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void RzppMeGivesEachDaysEngineAndEffectiveWork_AndSumsThem()
+        {
+            var day = new DateTime(2034, 9, 4);
+            int car = AddVehicle("ME 1");
+            // A vehicle with a moving-object aggregate (12) works by it; effective work is 2.
+            int engine = AddCondition(car, (int)SystemAgregation.MoveObject);
+            int effective = AddCondition(car, (int)SystemAgregation.ApparatOpt);
+            AddEventOf(engine, car, day.AddHours(7), day.AddHours(9));
+            AddEventOf(engine, car, day.AddHours(10), day.AddHours(11));
+            AddEventOf(effective, car, day.AddHours(7.5), day.AddHours(8.5));
+
+            var form = Open("RZPP_ME");
+            try
+            {
+                Generate(form, new RzppMEParamsObj { DateStart = day, DateStop = day.AddDays(2), MOList = new List<int> { car } });
+                DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().ToArray();
+                Assert.Equal(new[] { ERowType.MainSummary, ERowType.Empty, ERowType.MoName, ERowType.Body, ERowType.Body, ERowType.Summary, ERowType.Empty },
+                    rows.Select(r => (ERowType)(int)r["RowType"]).ToArray());
+                Assert.Equal("ME 1", (string)rows[0]["RowName"]);
+                DataRow first = rows[3];
+                Assert.Equal("2034-09-04", (string)first["Date"]);
+                Assert.Equal(((int?)(7 * 3600)).TimeSpanFormat(), (string)first["Start"]);
+                Assert.Equal(((int?)(11 * 3600)).TimeSpanFormat(), (string)first["Stop"]);
+                Assert.Equal(((int?)(4 * 3600)).TimeSpanFormat(), (string)first["OperationTime"]);
+                Assert.Equal(((int?)(3 * 3600)).TimeSpanFormat(), (string)first["EngineTime"]);
+                Assert.Equal(((int?)3600).TimeSpanFormat(), (string)first["StopTime"]);
+                Assert.Equal(((int?)3600).TimeSpanFormat(), (string)first["EffectiveEngineTime"]);
+                Assert.Equal(((int?)7200).TimeSpanFormat(), (string)first["IdleTime"]);
+                Assert.Equal(33.33f.ToString("F2") + "%", (string)first["WorkEffective"]);
+                Assert.Equal(25f.ToString("F2") + "%", (string)first["Usage"]);
+                Assert.Equal("", (string)rows[4]["EngineTime"]);
+                foreach (DataRow sum in new[] { rows[0], rows[5] })
+                {
+                    Assert.Equal(((int?)(3 * 3600)).TimeSpanFormat(), (string)sum["EngineTime"]);
+                    Assert.Equal(25f.ToString("F2") + "%", (string)sum["Usage"]);
+                }
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void LordalinGivesEachDaysWorkAndTheNormsTimeLeft_AndSumsThem()
+        {
+            var day = new DateTime(2034, 9, 11);
+            int car = AddVehicle("LD 1");
+            // A vehicle with a work aggregate (17) works by it; effective work is 4.
+            int work = AddCondition(car, (int)SystemAgregation.Work);
+            AddEventOf(work, car, day.AddHours(7), day.AddHours(9));
+            AddEventOf(work, car, day.AddHours(10), day.AddHours(11));
+            AddEvent(car, (int)SystemAgregation.Effective, day.AddHours(7.5), day.AddHours(8.5));
+
+            var form = Open("LORDALIN");
+            try
+            {
+                Generate(form, new LordalinParamsObj { DateStart = day, DateStop = day.AddDays(2), MOList = new List<int> { car }, WorkNormHouers = 8 });
+                DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().ToArray();
+                Assert.Equal(new[] { ERowType.Group, ERowType.Data, ERowType.Data, ERowType.Summary, ERowType.Empty },
+                    rows.Select(r => (ERowType)(int)r["RowType"]).ToArray());
+                DataRow first = rows[1];
+                Assert.Equal("2034-09-11", (string)first["Date"]);
+                Assert.Equal(((int?)(4 * 3600)).TimeSpanFormat(), (string)first["OperationTime"]);
+                Assert.Equal(((int?)(3 * 3600)).TimeSpanFormat(), (string)first["EngineTime"]);
+                Assert.Equal(((int?)3600).TimeSpanFormat(), (string)first["StopTime"]);
+                Assert.Equal(((int?)7200).TimeSpanFormat(), (string)first["IdleTime"]);
+                Assert.Equal(33.33f.ToString("F2") + "%", (string)first["WorkEffective"]);
+                Assert.Equal(((int?)(5 * 3600)).TimeSpanFormat(), (string)first["DayStopTime"]);
+                Assert.Equal(62.5f.ToString("F2") + "%", (string)first["DayStopTimePercent"]);
+                Assert.Equal("", (string)rows[2]["EngineTime"]);
+                Assert.Equal(((int?)(3 * 3600)).TimeSpanFormat(), (string)rows[3]["EngineTime"]);
             }
             finally
             {

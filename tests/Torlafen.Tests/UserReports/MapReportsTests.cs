@@ -10,6 +10,7 @@ using System.Reflection;
 using MapCenterStandIn;
 using Torlafen.CommonComp;
 using Torlafen.Kernel;
+using Torlafen.Kernel.CommonClasses.ReportParameters.ParamsObj;
 using Torlafen.LangTools;
 using Torlafen.MapControl;
 using Torlafen.Reports;
@@ -26,116 +27,24 @@ namespace Torlafen.Tests.UserReports
     /// 040's reports that draw on a map of their own, with the maps module loaded and connected
     /// (behind its licence check) to the MapCenter stand-in: RD_PO (a vehicle's trips day by day),
     /// RLOKZDM_PO (a vehicle's events of every kind with the places they began at), PPWOK_PO (the
-    /// vehicles that were near a place).
+    /// vehicles that were near a place), ZT_PO (the vehicles' starts, stops and refuellings day by day,
+    /// with their places).
     /// </summary>
     [Collection("MapCenter")]
-    public class MapReportsTests : IClassFixture<SqlServerFixture>, IDisposable
+    public class MapReportsTests : MapReportsTestBase
     {
-        readonly SqlServerFixture mSql;
-        readonly Configuration mConfig = AGS.Config;
-        readonly bool mMapsLoaded = AGS.IsMapsModuleLoaded;
-        readonly MapCenterServer mServer;
-        readonly string mCacheDir = Path.Combine(Path.GetTempPath(), "maps_" + Guid.NewGuid().ToString("N"));
-
-        public MapReportsTests(SqlServerFixture sql)
+        public MapReportsTests(SqlServerFixture sql) : base(sql)
         {
-            mSql = sql;
-            LC.Localizer = new TorlafenLocalizer(Path.Combine(RepoFiles.ClientDir, "lng"), "Polish");
-            AGS.Config = new Configuration();
-            // The address format is read from the settings once; the view settings page (018) sets it too.
-            AGS.TXTFormat = "";
-            if (AGS.Reports == null)
-                AGS.Reports = new ReportsConfig();
-            if (AGS.TableColSettings == null)
-                AGS.TableColSettings = new TableColumnSettings();
-            AGS.SqlConnMgr.ConnectionString = sql.ConnectionString();
-            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
-            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
-            AGS.Glob.User = new UserInfo(SqlServerFixture.Login, SqlServerFixture.Password);
-            Assert.True(AGS.Glob.User.ReadUserData());
-            AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
-            TorlafenMessageBox.NoShow = true;
-            int port = FreePort();
-            AGS.Config.PutValue("/Main/Maps/MapCenterAddress", "127.0.0.1");
-            AGS.Config.PutValue("/Main/Maps/MapCenterPort", port);
-            AGS.Config.PutValue("/Main/Maps/AlternativeMapQueryFormat", "{0}/{1}/{2}.png");
-            AGS.Config.PutValue("/Main/Maps/AlternativeMapServers/Server", "http://127.0.0.1:" + port);
-            AGS.Config.PutValue("/Main/Maps/CachePath", mCacheDir);
-            AGS.Config.Maps.GetType().GetMethod("LoadLocalValues").Invoke(AGS.Config.Maps, null);
-            mServer = new MapCenterServer(port);
-            mServer.Start();
-            ConnectMaps();
-            // MainForm.LoadModules sets this once the maps module is registered.
-            AGS.IsMapsModuleLoaded = true;
-        }
-
-        /// <summary>As ReportsMapTests.ConnectMaps: kept apart so MInf is named after the localizer is set.</summary>
-        static void ConnectMaps()
-        {
-            Torlafen.Maps.MInf.ModInfo.InitModule();
-            Assert.ThrowsAny<Exception>(() => Torlafen.Maps.MInf.ModInfo.ConfigureMapService(MapCenterDataSourceTests.Licence));
-            MapsModuleTests.SetVerifiedLicence(Torlafen.Maps.MInf.ModInfo);
-            // What MapCenterDataSourceEx.Init does after the check: the data source's own Init
-            // (the default degeocoding layers the reports' address look-ups use).
-            object service = typeof(Torlafen.Maps.ModuleInfo).GetField("MapCenterDataService", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Torlafen.Maps.MInf.ModInfo);
-            ((Torlafen.MapCenter.MapCenterDataSource)typeof(Torlafen.Maps.MapCenterDataService).GetField("DataSource", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(service)).Init();
-            Torlafen.Maps.MInf.ModInfo.Connect();
-        }
-
-        public void Dispose()
-        {
-            AGS.IsMapsModuleLoaded = mMapsLoaded;
-            Torlafen.Maps.MInf.ModInfo.Disconnect();
-            mServer.Dispose();
-            TorlafenMessageBox.NoShow = false;
-            AGS.CliConn = null;
-            AGS.Glob.User = null;
-            AGS.CacheMgr = null;
-            AGS.CacheConn = null;
-            AGS.SqlConnMgr.CloseAll();
-            AGS.Config = mConfig;
-            try { Directory.Delete(mCacheDir, true); } catch { }
-        }
-
-        static int FreePort()
-        {
-            var rnd = new Random();
-            while (true)
-            {
-                int port = rnd.Next(20000, 32768);
-                var l = new TcpListener(IPAddress.Loopback, port);
-                try { l.Start(); }
-                catch (SocketException) { continue; }
-                l.Stop();
-                return port;
-            }
-        }
-
-        void Exec(string sql, params object[] values)
-        {
-            using (var c = new SqlConnection(mSql.ConnectionString()))
-            {
-                c.Open();
-                var cmd = new SqlCommand(sql, c);
-                for (int i = 0; i < values.Length; i++)
-                    cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                cmd.ExecuteNonQuery();
-            }
-        }
-
-        void AddGps(int idMO, DateTime time, double lon, double lat)
-        {
-            Exec("INSERT INTO ValuesGPS (idMeasureObject, time, longitude, latitude) VALUES (@p0, @p1, @p2, @p3)", idMO, time, lon, lat);
         }
 
         [Fact]
         public void RdPoSumsTheTripsDayByDay_AndDrawsTheSelectedDaysRoutesAndStops()
         {
             var day = new DateTime(2034, 6, 5);
-            int first = TripReportsTests.AddTrip(mSql.ConnectionString(), 71, day.AddHours(7), day.AddHours(8), 40.0, 80f);
-            int second = TripReportsTests.AddTrip(mSql.ConnectionString(), 71, day.AddHours(9), day.AddHours(9.5), 10.0, 50f);
-            TripReportsTests.AddTrip(mSql.ConnectionString(), 71, day.AddDays(1).AddHours(7), day.AddDays(1).AddHours(8), 20.0, 60f);
-            TripReportsTests.AddTrip(mSql.ConnectionString(), 72, day.AddHours(12), day.AddHours(13), 25.0, 70f);
+            int first = AddTrip(71, day.AddHours(7), day.AddHours(8), 40.0, 80f);
+            int second = AddTrip(71, day.AddHours(9), day.AddHours(9.5), 10.0, 50f);
+            AddTrip(71, day.AddDays(1).AddHours(7), day.AddDays(1).AddHours(8), 20.0, 60f);
+            AddTrip(72, day.AddHours(12), day.AddHours(13), 25.0, 70f);
             Exec("INSERT INTO EventsLocation (idEvent, latitudeStart, longitudeStart, latitudeStop, longitudeStop) VALUES (@p0, 52.20, 21.00, 52.25, 21.10)", first);
             AddGps(71, day.AddHours(7), 21.00, 52.20);
             AddGps(71, day.AddHours(7.5), 21.05, 52.22);
@@ -143,7 +52,7 @@ namespace Torlafen.Tests.UserReports
             AddGps(71, day.AddHours(9), 21.10, 52.25);
             AddGps(71, day.AddHours(9.5), 21.20, 52.30);
 
-            var form = TripReportsTests.Open("RD_PO");
+            var form = Open("RD_PO");
             try
             {
                 var par = new RdPoParamsObj { MOID = 71, VehicleName = "WX 71", DateStart = day, DateStop = day.AddDays(2) };
@@ -201,7 +110,7 @@ namespace Torlafen.Tests.UserReports
             Exec("INSERT INTO EventsLocation (idEvent, latitudeStart, longitudeStart, locationStartTime) VALUES (@p0, 50.0617, 19.9373, @p1)",
                 early, t0.AddHours(-1).AddSeconds(-30));
 
-            var form = TripReportsTests.Open("RLOKZDM_PO");
+            var form = Open("RLOKZDM_PO");
             try
             {
                 form.ActRepData.DataSet.Parameters = new RlokzdmPoParamsObj { MOID = 75, AggregationID = 0, DateStart = t0, DateStop = t0.AddHours(5) };
@@ -221,22 +130,6 @@ namespace Torlafen.Tests.UserReports
             }
         }
 
-        int AddEvent(int idMO, int idAggregateValue, DateTime start, DateTime stop)
-        {
-            using (var c = new SqlConnection(mSql.ConnectionString()))
-            {
-                c.Open();
-                var cmd = new SqlCommand("INSERT INTO EventConditions (idAggregateValue, idParameter) VALUES (@p0, 0); " +
-                    "INSERT INTO Events (idMeasureObject, idEventCondition, start, stop) VALUES (@p1, (SELECT MAX(idEventCondition) FROM EventConditions), @p2, @p3); " +
-                    "SELECT MAX(idEvent) FROM Events", c);
-                cmd.Parameters.AddWithValue("@p0", idAggregateValue);
-                cmd.Parameters.AddWithValue("@p1", idMO);
-                cmd.Parameters.AddWithValue("@p2", start);
-                cmd.Parameters.AddWithValue("@p3", stop);
-                return Convert.ToInt32(cmd.ExecuteScalar());
-            }
-        }
-
         [Fact]
         public void PpwokPoCountsTheFixesOfEachVehicleNearThePlace()
         {
@@ -251,7 +144,7 @@ namespace Torlafen.Tests.UserReports
             AddGps(near, t0.AddDays(2), 21.0122, 52.2297);                 // after the period
             AddGps(far, t0, 19.9373, 50.0617);
 
-            var form = TripReportsTests.Open("PPWOK_PO");
+            var form = Open("PPWOK_PO");
             try
             {
                 form.ActRepData.DataSet.Parameters = new PpwokPoParamsObj
@@ -274,14 +167,46 @@ namespace Torlafen.Tests.UserReports
             }
         }
 
-        int AddVehicle(string name)
+        [Fact]
+        public void ZtPoListsEachDaysStartsStopsAndRefuellings_AndSumsTheDay()
         {
-            using (var c = new SqlConnection(mSql.ConnectionString()))
+            var day = new DateTime(2034, 8, 21);
+            int car = AddVehicle("ZT 1");
+            int routes = AddCondition(car, 1);
+            int first = AddEventOf(routes, car, day.AddHours(8), day.AddHours(9), 40.0);
+            int second = AddEventOf(routes, car, day.AddHours(10), day.AddHours(11), 20.0);
+            foreach (int ev in new[] { first, second })
+                Exec("INSERT INTO EventsLocation (idEvent, latitudeStart, longitudeStart, latitudeStop, longitudeStop) VALUES (@p0, 52.2297, 21.0122, 50.0617, 19.9373)", ev);
+            int fg = AddFuelLevels(car, day.AddHours(6), 30.0);
+            int change = Scalar("INSERT INTO FuelChanges (idMeasureObject, idFuelAgregation, accepted, latitude, longitude) VALUES (@p0, @p1, 1, 50.0617, 19.9373); SELECT CAST(SCOPE_IDENTITY() AS INT)", car, fg);
+            Exec("INSERT INTO FuelChangeDesc (idFuelChange, start, stop, changeVal, best) VALUES (@p0, @p1, @p2, 50.0, 1)", change, day.AddHours(9.5), day.AddHours(9.6));
+
+            var form = Open("ZT_PO");
+            try
             {
-                c.Open();
-                var cmd = new SqlCommand("INSERT INTO MeasureObjects (name, type, idOwner) VALUES (@p0, 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)", c);
-                cmd.Parameters.AddWithValue("@p0", name);
-                return Convert.ToInt32(cmd.ExecuteScalar());
+                Generate(form, new ZtPoParamsObj { DateStart = day, DateStop = day.AddDays(1), MOList = new List<int> { car } });
+                DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().ToArray();
+                string[] names = rows.Select(r => (string)r["EventName"]).ToArray();
+                Assert.Equal(new[] { "", "Pojazd uruchomiony", "Pojazd zatrzymany", "Tankowanie", "Pojazd uruchomiony", "Pojazd zatrzymany", "Uruchomienia pojazdu: 2" },
+                    names.Where((n, i) => i != 1).ToArray());
+                Assert.Equal(day.ToString("dddd").ToUpper(), names[1]);
+                Assert.Equal(3600, (int)rows[3]["RouteTime"]);
+                Assert.Equal(3600, (int)rows[3]["StopTime"]);
+                Assert.Equal(40.0, (double)rows[3]["Distance"], 3);
+                Assert.Equal(50.0, (double)rows[4]["FuelTank"], 3);
+                Assert.Contains("Warszawa", (string)rows[2]["Location"]);
+                Assert.Contains("Kraków", (string)rows[3]["Location"]);
+                Assert.Contains("Kraków", (string)rows[4]["Location"]);
+                DataRow sum = rows[7];
+                Assert.Equal(7200, (int)sum["RouteTime"]);
+                Assert.Equal(86400 - 7200, (int)sum["StopTime"]);
+                Assert.Equal(60.0, (double)sum["Distance"], 3);
+                Assert.Equal(50.0, (double)sum["FuelTank"], 3);
+                Assert.Equal(TimeSpan.FromHours(3).ToString(), (string)sum["EventTime"]);
+            }
+            finally
+            {
+                form.Dispose();
             }
         }
     }

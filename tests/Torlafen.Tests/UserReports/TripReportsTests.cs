@@ -22,99 +22,24 @@ namespace Torlafen.Tests.UserReports
     /// as MainForm.RunFromFormInfo makes them: RDTP_PO (the trips of several vehicles, in series of
     /// one vehicle and day), RSDP_PO (a vehicle's business and private driving day by day),
     /// SYLETEC_R1 (each vehicle's trips of the period summed, with its operator), SYLETEC_R2 (the
-    /// distance of working days and of weekends), SYLETEC_R3 (a vehicle's trips one by one).
+    /// distance of working days and of weekends), SYLETEC_R3 (a vehicle's trips one by one), DEALLIMIT (the
+    /// distance of a leased vehicle against its leasing limit).
     /// </summary>
-    public class TripReportsTests : IClassFixture<SqlServerFixture>, IDisposable
+    public class TripReportsTests : UserReportsTestBase
     {
-        readonly SqlServerFixture mSql;
-        readonly Configuration mConfig = AGS.Config;
-
-        public TripReportsTests(SqlServerFixture sql)
+        public TripReportsTests(SqlServerFixture sql) : base(sql)
         {
-            mSql = sql;
-            LC.Localizer = new TorlafenLocalizer(Path.Combine(RepoFiles.ClientDir, "lng"), "Polish");
-            AGS.Config = new Configuration();
-            if (AGS.Reports == null)
-                AGS.Reports = new ReportsConfig();
-            if (AGS.TableColSettings == null)
-                AGS.TableColSettings = new TableColumnSettings();
-            AGS.SqlConnMgr.ConnectionString = sql.ConnectionString();
-            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
-            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
-            // The user logged in (the vehicle trees show the units the user sees).
-            AGS.Glob.User = new UserInfo(SqlServerFixture.Login, SqlServerFixture.Password);
-            Assert.True(AGS.Glob.User.ReadUserData());
-            AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
-            TorlafenMessageBox.NoShow = true;
-        }
-
-        public void Dispose()
-        {
-            TorlafenMessageBox.NoShow = false;
-            AGS.CliConn = null;
-            AGS.Glob.User = null;
-            AGS.CacheMgr = null;
-            AGS.CacheConn = null;
-            AGS.SqlConnMgr.CloseAll();
-            AGS.Config = mConfig;
-        }
-
-        internal static int AddTrip(string connStr, int idMO, DateTime start, DateTime stop, double distance, float maxSpeed)
-        {
-            using (var c = new SqlConnection(connStr))
-            {
-                c.Open();
-                var cmd = new SqlCommand("INSERT INTO EventConditions (idAggregateValue, idParameter) VALUES (1, 0); " +
-                    "INSERT INTO Events (idMeasureObject, idEventCondition, start, stop, distance, maxSpeed) " +
-                    "VALUES (@id, (SELECT MAX(idEventCondition) FROM EventConditions), @start, @stop, @dist, @max); " +
-                    "SELECT MAX(idEvent) FROM Events", c);
-                cmd.Parameters.AddWithValue("@id", idMO);
-                cmd.Parameters.AddWithValue("@start", start);
-                cmd.Parameters.AddWithValue("@stop", stop);
-                cmd.Parameters.AddWithValue("@dist", distance);
-                cmd.Parameters.AddWithValue("@max", maxSpeed);
-                return Convert.ToInt32(cmd.ExecuteScalar());
-            }
-        }
-
-        void Exec(string sql, params object[] values)
-        {
-            using (var c = new SqlConnection(mSql.ConnectionString()))
-            {
-                c.Open();
-                var cmd = new SqlCommand(sql, c);
-                for (int i = 0; i < values.Length; i++)
-                    cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                cmd.ExecuteNonQuery();
-            }
-        }
-
-        internal static FBaseDockReport Open(string uniqName)
-        {
-            FormInfo info = Torlafen.UserReports.MInf.ModInfo.Forms.Single(f => f.UniqName == uniqName);
-            bool isNew;
-            var form = (FBaseDockReport)Torlafen.UserReports.MInf.ModInfo.FormFactory(info, out isNew);
-            Assert.True(isNew);
-            Assert.True(((IFormInitialize)form).InitContent());
-            return form;
-        }
-
-        static void Generate(FBaseDockReport form, IReportParameters par)
-        {
-            form.ActRepData.DataSet.Parameters = par;
-            Assert.True(form.ReadData());
-            Assert.True(form.Recalculate());
         }
 
         [Fact]
         public void RdtpPoPutsTheTripsInSeriesOfOneVehicleAndDay()
         {
             var day = new DateTime(2034, 4, 2);
-            int first = AddTrip(mSql.ConnectionString(), 71, day.AddHours(7), day.AddHours(8), 40.0, 80f);
-            int second = AddTrip(mSql.ConnectionString(), 71, day.AddHours(9), day.AddHours(9.5), 10.0, 50f);
-            AddTrip(mSql.ConnectionString(), 71, day.AddDays(1).AddHours(7), day.AddDays(1).AddHours(8), 20.0, 60f);
-            AddTrip(mSql.ConnectionString(), 72, day.AddHours(12), day.AddHours(13), 25.0, 70f);
-            AddTrip(mSql.ConnectionString(), 73, day.AddHours(12), day.AddHours(13), 5.0, 30f);
+            int first = AddTrip(71, day.AddHours(7), day.AddHours(8), 40.0, 80f);
+            int second = AddTrip(71, day.AddHours(9), day.AddHours(9.5), 10.0, 50f);
+            AddTrip(71, day.AddDays(1).AddHours(7), day.AddDays(1).AddHours(8), 20.0, 60f);
+            AddTrip(72, day.AddHours(12), day.AddHours(13), 25.0, 70f);
+            AddTrip(73, day.AddHours(12), day.AddHours(13), 5.0, 30f);
             Exec("INSERT INTO EventAttributes (idEvent, idAttribute, intValue) VALUES (@p0, @p1, @p2)",
                 first, JPJSData.JPJSAttributeId, JPJSData.JPAttributeValue);
             Exec("INSERT INTO EventsLocation (idEvent, latitudeStart, longitudeStart, latitudeStop, longitudeStop) VALUES (@p0, 52.0, 21.0, 52.1, 21.2)", second);
@@ -146,10 +71,10 @@ namespace Torlafen.Tests.UserReports
         public void RsdpPoSplitsEachDaysDrivingIntoBusinessAndPrivate()
         {
             var day = new DateTime(2034, 4, 12);
-            AddTrip(mSql.ConnectionString(), 74, day.AddHours(7), day.AddHours(8), 40.0, 80f);
-            AddTrip(mSql.ConnectionString(), 74, day.AddHours(9), day.AddHours(10), 20.0, 60f);
-            AddTrip(mSql.ConnectionString(), 74, day.AddHours(23), day.AddHours(25), 20.0, 60f);     // over midnight
-            AddTrip(mSql.ConnectionString(), 74, day.AddHours(32), day.AddHours(33), 15.0, 60f);
+            AddTrip(74, day.AddHours(7), day.AddHours(8), 40.0, 80f);
+            AddTrip(74, day.AddHours(9), day.AddHours(10), 20.0, 60f);
+            AddTrip(74, day.AddHours(23), day.AddHours(25), 20.0, 60f);     // over midnight
+            AddTrip(74, day.AddHours(32), day.AddHours(33), 15.0, 60f);
             // The business aggregate (5) over the first half of the first trip.
             Exec("INSERT INTO EventConditions (idAggregateValue, idParameter) VALUES (5, 0); " +
                 "INSERT INTO Events (idMeasureObject, idEventCondition, start, stop) VALUES (74, (SELECT MAX(idEventCondition) FROM EventConditions), @p0, @p1)",
@@ -181,18 +106,6 @@ namespace Torlafen.Tests.UserReports
             }
         }
 
-        int Scalar(string sql, params object[] values)
-        {
-            using (var c = new SqlConnection(mSql.ConnectionString()))
-            {
-                c.Open();
-                var cmd = new SqlCommand(sql, c);
-                for (int i = 0; i < values.Length; i++)
-                    cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                return Convert.ToInt32(cmd.ExecuteScalar());
-            }
-        }
-
         [Fact]
         public void SyletecR1SumsEachVehiclesTripsClippedToThePeriod_WithItsOperator()
         {
@@ -201,10 +114,10 @@ namespace Torlafen.Tests.UserReports
             int person = Scalar("INSERT INTO Persons (name, lastName) VALUES ('Jan', 'Kowalski'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
             Exec("INSERT INTO VehicleOperators (idVehicle, idUser) VALUES (@p0, @p1)", car, person);
             var t0 = new DateTime(2034, 4, 20, 6, 0, 0);
-            AddTrip(mSql.ConnectionString(), car, t0.AddMinutes(-30), t0.AddMinutes(30), 10.0, 50f);   // begun before the period
-            AddTrip(mSql.ConnectionString(), car, t0.AddHours(1), t0.AddHours(2), 40.0, 80f);
-            AddTrip(mSql.ConnectionString(), car, t0.AddHours(3), t0.AddHours(4), 20.0, 60f);
-            AddTrip(mSql.ConnectionString(), other, t0.AddHours(1), t0.AddHours(2), 30.0, 60f);
+            AddTrip(car, t0.AddMinutes(-30), t0.AddMinutes(30), 10.0, 50f);   // begun before the period
+            AddTrip(car, t0.AddHours(1), t0.AddHours(2), 40.0, 80f);
+            AddTrip(car, t0.AddHours(3), t0.AddHours(4), 20.0, 60f);
+            AddTrip(other, t0.AddHours(1), t0.AddHours(2), 30.0, 60f);
 
             var form = Open("SYLETEC_R1");
             try
@@ -237,8 +150,8 @@ namespace Torlafen.Tests.UserReports
             int car = Scalar("INSERT INTO MeasureObjects (name, type, idOwner, refName) VALUES ('SY 3', 1, 1, 'SY-3'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
             var friday = new DateTime(2034, 4, 28, 10, 0, 0);
             Assert.Equal(DayOfWeek.Friday, friday.DayOfWeek);
-            AddTrip(mSql.ConnectionString(), car, friday, friday.AddHours(1), 30.0, 80f);
-            AddTrip(mSql.ConnectionString(), car, friday.AddDays(1), friday.AddDays(1).AddHours(1), 10.0, 60f);   // Saturday
+            AddTrip(car, friday, friday.AddHours(1), 30.0, 80f);
+            AddTrip(car, friday.AddDays(1), friday.AddDays(1).AddHours(1), 10.0, 60f);   // Saturday
 
             var form = Open("SYLETEC_R2");
             try
@@ -263,8 +176,8 @@ namespace Torlafen.Tests.UserReports
         public void SyletecR3ListsTheTrips_ATripCutByThePeriodStartsAtTheFirstFixInIt()
         {
             var t0 = new DateTime(2034, 4, 24, 6, 0, 0);
-            int cut = AddTrip(mSql.ConnectionString(), 77, t0.AddMinutes(-30), t0.AddMinutes(30), 10.0, 50f);
-            int second = AddTrip(mSql.ConnectionString(), 77, t0.AddHours(1), t0.AddHours(2), 40.0, 80f);
+            int cut = AddTrip(77, t0.AddMinutes(-30), t0.AddMinutes(30), 10.0, 50f);
+            int second = AddTrip(77, t0.AddHours(1), t0.AddHours(2), 40.0, 80f);
             Exec("INSERT INTO EventsLocation (idEvent, latitudeStart, longitudeStart, latitudeStop, longitudeStop) VALUES (@p0, 52.0, 21.0, 52.1, 21.1)", cut);
             Exec("INSERT INTO ValuesGPS (idMeasureObject, time, longitude, latitude) VALUES (77, @p0, 21.05, 52.05)", t0.AddMinutes(1));
 
@@ -284,6 +197,40 @@ namespace Torlafen.Tests.UserReports
                 Assert.Equal(1800, (int)rows[1]["BreakTime"]);
                 Assert.Equal("2034-04-24", (string)rows[0]["WrkDay"]);
                 Assert.Equal("", (string)rows[1]["WrkDay"]);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void DealLimitSetsTheDistanceSinceTheLeasingBeganAgainstItsLimit()
+        {
+            DateTime dealStart = DateTime.UtcNow.Date.AddDays(-100);
+            int car = AddVehicle("DL 1", "DL-1");
+            // Leased for 36 months, 2000 km a month.
+            Exec("INSERT INTO MOVehicles (idMeasureObject, LeasingDateStart, LeasingPeriod, LeasingDistanceLimit) VALUES (@p0, @p1, 36, 2000)", car, dealStart);
+            AddTrip(car, dealStart.AddDays(-10), dealStart.AddDays(-10).AddHours(8), 500.0, 90f);
+            AddTrip(car, DateTime.UtcNow.AddDays(-5), DateTime.UtcNow.AddDays(-5).AddHours(30), 3000.0, 90f);
+
+            var form = Open("DEALLIMIT");
+            try
+            {
+                Generate(form, new DealLimitParamsObj { DateStart = DateTime.UtcNow, DateStop = DateTime.UtcNow, MOList = new List<int> { car }, SwapVehicles = false });
+                DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().ToArray();
+                // The vehicle and the sum.
+                Assert.Equal(2, rows.Length);
+                DataRow row = rows[0];
+                Assert.Equal("DL 1", ((string)row["MOName"]).Trim());
+                Assert.Equal(dealStart.ToString("yyyy-MM-dd"), (string)row["DealDateStart"]);
+                Assert.Equal(dealStart.AddMonths(36).ToString("yyyy-MM-dd"), (string)row["DealDateStop"]);
+                Assert.Equal(72000, (int)row["KilometersLimit"]);
+                Assert.Equal(3500.0, (double)row["ActualOdometer"], 3);
+                Assert.Equal(3000.0, (double)row["DistanceFromDealStart"], 3);
+                Assert.Equal(69000.0, (double)row["DistanceToLimitEnd"], 3);
+                double perMonth = 3000.0 / (DateTime.UtcNow - dealStart).TotalDays * 30;
+                Assert.InRange((double)row["AvgDistancePerMonth"], perMonth - 0.2, perMonth + 0.2);
             }
             finally
             {
