@@ -149,7 +149,7 @@ CREATE TABLE [dbo].[WorkersRFID] (
 GO
 -- The older Workers table: a worker's card number (rfid) is one of its identifiers.
 CREATE VIEW [dbo].[Workers] AS SELECT w.[idUser], w.[archived], w.[idAppointment], w.[globalId], w.[idOwner],
-    (SELECT MIN(r.[rfid]) FROM [dbo].[WorkersRFID] r WHERE r.[idWorker] = w.[idUser]) AS [rfid] FROM [dbo].[WorkersNew] w;
+    CAST((SELECT MIN(r.[rfid]) FROM [dbo].[WorkersRFID] r WHERE r.[idWorker] = w.[idUser]) AS BIGINT) AS [rfid] FROM [dbo].[WorkersNew] w;
 GO
 -- Application users; login is the SQL login the client signs in with.
 CREATE TABLE [dbo].[Users] (

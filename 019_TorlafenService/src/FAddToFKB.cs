@@ -320,7 +320,7 @@ namespace Torlafen.Service
         /// </summary>
         private void SetupTradeMarks()
         {
-            var cache = (TradeMarksCache)(AGS.CacheMgr.GetCache(CardFiles.VLTHeaders));
+            var cache = (TradeMarksCache)(AGS.CacheMgr.GetCache(CardFiles.TradeMarks));
             if (cache == null)
             {
                 return;

@@ -140,7 +140,7 @@ namespace Torlafen.Service
                         cmd.Parameters.Add("@cMin", SqlDbType.Int).Value = filter.Capacity.Min;
                     }
                 }
-                if (filter.DevType != DeviceType.NotDefined)
+                if (filter.DevType != DeviceType.UNKNOWN)
                 {
                     sql.Append("   AND ap.deviceType = @devType ");
                     cmd.Parameters.Add("@devType", SqlDbType.Int).Value = (int)filter.DevType;
@@ -639,7 +639,7 @@ namespace Torlafen.Service
             get
             {
                 return (String.IsNullOrEmpty(TradeMark) == false || String.IsNullOrEmpty(Model) == false || Capacity != null ||
-                    DevType != DeviceType.NotDefined || SensorType != FuelSensorType.All || Compound != null || 
+                    DevType != DeviceType.UNKNOWN || SensorType != FuelSensorType.All || Compound != null || 
                     (Types != null && Types.Count > 0));
             }
         }

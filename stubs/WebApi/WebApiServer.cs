@@ -1,8 +1,9 @@
 // Stands in for the BradeZa web API server (BradeZaWebAPIsrv) that WebApiLibrary (part 041) calls:
 // POST {name} with a JSON request, reply {ErrorCode, ErrorDescription, Status, Result} as
 // BradeZaWebResponse<T> (parts 030/031). Users, their modules, rights, clients and properties,
-// e-toll balances, vehicle roaming risk and road-card costs come from a JSON data file; sessions,
-// logged messages, CRM first-login dates, costs and worker sessions change in memory.
+// e-toll balances, vehicle roaming risk, road-card costs, road cards and their approval tasks come
+// from a JSON data file; sessions, logged messages, CRM first-login dates, costs, approvals and
+// worker sessions change in memory.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -163,6 +164,28 @@ namespace WebApiServer
                     int exportType = (int?)req["CostType"] ?? 0;
                     return Reply(Ok, HttpOk, null, new JObject { ["Costs"] = string.Join("\r\n", Costs(client)
                         .Where(c => (int)c["C"] == exportType).Select(c => string.Join(";", (string)c["N"], (string)c["S"], (string)c["F"]))) });
+                case "GetRoadCardsByBillingCycle":
+                    return Reply(Ok, HttpOk, null, new JObject { ["RoadCards"] = new JArray(InCycle(client, "RoadCards", "DateFrom", req)) });
+                case "GetApprovalTasksByBillingCycle":
+                    return Reply(Ok, HttpOk, null, new JObject { ["ApprovalTasks"] = new JArray(InCycle(client, "ApprovalTasks", "CardDateFrom", req)) });
+                case "ApproveRoadCardsTasks":
+                    // ApprovedState: 0 approved now, 1 approved before (the first approver stays).
+                    var states = new JArray();
+                    foreach (JToken id in req["RoadCardTaskIds"] ?? new JArray())
+                    {
+                        JObject task = Listed(client, "ApprovalTasks").OfType<JObject>().FirstOrDefault(t => (int)t["TaskId"] == (int)id);
+                        if (task == null)
+                            continue;
+                        bool approved = task["ApprovedDate"] != null && task["ApprovedDate"].Type != JTokenType.Null;
+                        if (!approved)
+                        {
+                            task["ApproverName"] = u["Login"];
+                            task["ApproverId"] = u["Id"];
+                            task["ApprovedDate"] = DateTime.UtcNow;
+                        }
+                        states.Add(new JObject { ["TaskId"] = task["TaskId"], ["State"] = approved ? 1 : 0, ["ApproverName"] = task["ApproverName"], ["ApproverId"] = task["ApproverId"], ["ApprovedDate"] = task["ApprovedDate"] });
+                    }
+                    return Reply(Ok, HttpOk, null, new JObject { ["ResultList"] = states });
                 case "CreateWorkerSession":
                     int worker = (int?)req["WorkerId"] ?? 0;
                     WorkerCodes[worker] = new Random().Next(100000, 999999).ToString();
@@ -211,6 +234,19 @@ namespace WebApiServer
         {
             JObject all = Data["Costs"] as JObject ?? (JObject)(Data["Costs"] = new JObject());
             return all[client] as JArray ?? (JArray)(all[client] = new JArray());
+        }
+
+        /// <summary>Rows of a client's list in the data file ("RoadCards", "ApprovalTasks").</summary>
+        private JArray Listed(string client, string list)
+        {
+            return Data[list]?[client] as JArray ?? new JArray();
+        }
+
+        /// <summary>The rows whose date field falls in the request's Cycle (Month, Year).</summary>
+        private IEnumerable<JToken> InCycle(string client, string list, string dateField, JObject req)
+        {
+            int month = (int?)req["Cycle"]?["Month"] ?? 0, year = (int?)req["Cycle"]?["Year"] ?? 0;
+            return Listed(client, list).Where(r => ((DateTime)r[dateField]).Month == month && ((DateTime)r[dateField]).Year == year);
         }
 
         /// <summary>

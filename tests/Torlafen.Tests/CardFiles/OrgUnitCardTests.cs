@@ -174,6 +174,44 @@ namespace Torlafen.Tests.CardFiles
         }
 
         [Fact]
+        public void TheCardShowsTheUnitAsSavedInTheEditorItOpens()
+        {
+            int id = AddUnit("Oddzial Torun");
+            using (new CardFileServer())
+            {
+                FormOrgUnit card = OpenCard();
+                try
+                {
+                    // The unit chosen in the shown card's tree, once the tree has read it.
+                    card.Show();
+                    var tree = Field<Torlafen.CommonComp.TreeControls.FilteredOrganizationUnitsTreeView>(card, "AdvTreeJO");
+                    DateTime until = DateTime.UtcNow.AddSeconds(10);
+                    while (!tree.SelectGroup(id) && DateTime.UtcNow < until)
+                        Application.DoEvents();
+                    Application.DoEvents();
+                    Assert.Equal(id, tree.SelectedOrganizationUnit.Id);
+                    Assert.Equal(id, card.ActIndex);
+
+                    WhenShown<FOrgUnitEdit>(e =>
+                    {
+                        Field<TextBox>(e, "TextBoxNameL1").Text = "Oddzial Torun sp. z o.o.";
+                        Field<TextBox>(e, "TextBoxCity").Text = "Torun";
+                        Invoke(e, "saveCancelLogo1_ClickSave", EventArgs.Empty);
+                    });
+                    Click(card, "addDelModLogo1_ClickMod");
+                    Assert.Equal("Oddzial Torun sp. z o.o.", Field<TextBox>(card, "TextBoxNameL1").Text.Trim());
+                    Assert.Equal("Torun", Field<TextBox>(card, "TextBoxCity").Text.Trim());
+                    Assert.Equal(id, card.ActIndex);
+                }
+                finally
+                {
+                    CloseCard(card);
+                    Scalar("EXEC delOwner @p0; SELECT 1", id);
+                }
+            }
+        }
+
+        [Fact]
         public void AnEmptyUnitIsArchivedRestoredAndDeletedOnceConfirmed()
         {
             int id = AddUnit("Oddzial Opole");

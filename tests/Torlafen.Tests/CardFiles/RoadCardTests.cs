@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using BradeZaWebApi.Application.Shared.RoadCards;
 using Torlafen.CardFiles;
+using Torlafen.CardFiles.ETollBalance;
 using Torlafen.CardFiles.RoadCards;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
@@ -25,15 +26,25 @@ namespace Torlafen.Tests.CardFiles
 {
     /// <summary>
     /// The road-card module's costs dictionary (FormCostList, made by MInf.ModRoadCardInfo's
-    /// FormFactory, with its FormCostEdit dialog) through the signed-in user's web API session
-    /// against the stand-in on a free local port.
+    /// FormFactory, with its FormCostEdit dialog), its road cards and approvals, and the e-TOLL
+    /// balance panel, through the signed-in user's web API session against the stand-in on a free
+    /// local port.
     /// </summary>
     [Collection("SqlServer")]
     public class RoadCardTests : IDisposable
     {
         private const string Data = @"{ ""Users"": [ { ""Login"": ""dispatcher"", ""Password"": ""s3cret"", ""Db"": ""FLEET"",
-            ""Clients"": [ ""FLEET"" ], ""Modules"": [ ""Desktop"", ""RoadCards"" ], ""UserRights"": [ ""AppUser"", ""RoadCards_EditCostsDictionary"", ""RoadCards_ConfigurationAutoFill"" ], ""Properties"": [] } ],
-            ""Costs"": { ""FLEET"": [ { ""N"": ""MPK-100"", ""I"": ""2026-01-01T00:00:00Z"", ""S"": ""Magazyn"", ""F"": ""501"", ""C"": 3 } ] } }";
+            ""Clients"": [ ""FLEET"" ], ""Modules"": [ ""Desktop"", ""RoadCards"" ], ""UserRights"": [ ""AppUser"", ""RoadCards_EditCostsDictionary"", ""RoadCards_ConfigurationAutoFill"" ],
+                ""Properties"": [ { ""Id"": 1, ""Name"": ""ETollEndpoint"", ""Type"": 1, ""ValueString"": ""http://127.0.0.1/"" } ] } ],
+            ""ETollBalances"": { ""FLEET"": [ { ""IdETollBalance"": 7, ""Balance"": 250.5, ""BalanceDate"": ""2026-01-01T00:00:00Z"" },
+                { ""IdETollBalance"": 8, ""Balance"": 12, ""BalanceDate"": ""2026-01-01T00:00:00Z"" } ] },
+            ""Costs"": { ""FLEET"": [ { ""N"": ""MPK-100"", ""I"": ""2026-01-01T00:00:00Z"", ""S"": ""Magazyn"", ""F"": ""501"", ""C"": 3 } ] },
+            ""RoadCards"": { ""FLEET"": [
+                { ""Id"": 1, ""Number"": ""KD/1/03/2026"", ""DateFrom"": ""2026-03-01T00:00:00"", ""DateTo"": ""2026-03-31T00:00:00"", ""Status"": 2, ""Vehicle"": { ""Name"": ""Scania 1"", ""PlateNumber"": ""KR 1001"" } },
+                { ""Id"": 2, ""Number"": ""KD/2/04/2026"", ""DateFrom"": ""2026-04-01T00:00:00"", ""DateTo"": ""2026-04-30T00:00:00"", ""Status"": 1, ""Vehicle"": { ""Name"": ""Scania 1"", ""PlateNumber"": ""KR 1001"" } } ] },
+            ""ApprovalTasks"": { ""FLEET"": [
+                { ""TaskId"": 11, ""CardNumber"": ""KD/1/03/2026"", ""CardDateFrom"": ""2026-03-01T00:00:00"", ""VehicleName"": ""Scania 1"", ""DriverFirstName"": ""Jan"", ""DriverLastName"": ""Nowak"", ""TaskCostCentreNumber"": ""MPK-100"" },
+                { ""TaskId"": 12, ""CardNumber"": ""KD/1/03/2026"", ""CardDateFrom"": ""2026-03-01T00:00:00"", ""VehicleName"": ""Scania 1"", ""DriverFirstName"": ""Jan"", ""DriverLastName"": ""Nowak"", ""TaskCostCentreNumber"": ""MPK-200"" } ] } }";
 
         private readonly string DataFile = Path.GetTempFileName();
         private readonly WebApiServer.WebApiServer Server;
@@ -113,6 +124,76 @@ namespace Torlafen.Tests.CardFiles
             {
                 MInf.ModRoadCardInfo.RemoveForm(info);
                 list.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TheCardsAndTasksOfTheChosenMonthAreListedAndATickedTaskApproved()
+        {
+            bool isNew;
+            FormInfo cardsInfo = MInf.ModRoadCardInfo.Forms.Single(f => f.UniqName == "FormRoadCards");
+            var cards = (FormRoadCards)MInf.ModRoadCardInfo.FormFactory(cardsInfo, out isNew);
+            FormInfo tasksInfo = MInf.ModRoadCardInfo.Forms.Single(f => f.UniqName == "FormApprovalCosts");
+            var tasks = (FormApprovalCosts)MInf.ModRoadCardInfo.FormFactory(tasksInfo, out isNew);
+            try
+            {
+                // Choosing March reads the cycle's cards again.
+                Assert.True(cards.InitContent());
+                Field<BillingCyclePicker>(cards, "CyclePicker").Cycle = new BillingCycleDto { Month = 3, Year = 2026 };
+                ListViewItem card = Assert.Single(Field<ListView>(cards, "ListCards").Items.Cast<ListViewItem>());
+                Assert.Equal(new[] { "KD/1/03/2026", "Scania 1", "KR 1001", "2026-03-01", "2026-03-31" },
+                    card.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(5).Select(i => i.Text).ToArray());
+                Assert.Equal(CardStatus.Released, ((RoadCardDto)card.Tag).Status);
+
+                Assert.True(tasks.InitContent());
+                Field<BillingCyclePicker>(tasks, "CyclePicker").Cycle = new BillingCycleDto { Month = 3, Year = 2026 };
+                var rows = Field<ListView>(tasks, "ListTasks").Items.Cast<ListViewItem>().ToList();
+                Assert.Equal(new[] { "MPK-100", "MPK-200" }, rows.Select(r => r.SubItems[3].Text).ToArray());
+                Assert.Equal("Jan Nowak", rows[0].SubItems[2].Text);
+                rows[1].Checked = true;
+                Field<ToolStripButton>(tasks, "BItemApprove").PerformClick();
+                Assert.Equal("dispatcher", rows[1].SubItems[6].Text);
+                Assert.NotEqual("", rows[1].SubItems[7].Text);
+                Assert.False(rows[1].Checked);
+                Assert.Equal("", rows[0].SubItems[6].Text);
+
+                // Read again, the approval is the server's.
+                Assert.True(tasks.RefreshContent());
+                rows = Field<ListView>(tasks, "ListTasks").Items.Cast<ListViewItem>().ToList();
+                Assert.Equal(new[] { "", "dispatcher" }, rows.Select(r => r.SubItems[6].Text).ToArray());
+            }
+            finally
+            {
+                MInf.ModRoadCardInfo.RemoveForm(cardsInfo);
+                MInf.ModRoadCardInfo.RemoveForm(tasksInfo);
+                cards.Dispose();
+                tasks.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TheETollPanelShowsACardForEachBalanceOfTheClient()
+        {
+            // As MainForm.LoadETollBalanceCardsList hosts it in its navigation panel.
+            using (var host = new Form())
+            {
+                var panel = new ETollBalanceCardsList();
+                host.Controls.Add(panel);
+                panel.Dock = DockStyle.Fill;
+                host.Show();
+                panel.Initialize();
+                var list = Field<FlowLayoutPanel>(panel, "flpETollBalanceCardsList");
+                DateTime until = DateTime.UtcNow.AddSeconds(10);
+                while (list.Controls.OfType<ETollBalanceCard>().Count() < 2 && DateTime.UtcNow < until)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+                Assert.True(list.Visible);
+                Assert.Equal(new[] { "7", "8" }, list.Controls.OfType<ETollBalanceCard>().Select(c => Field<Label>(c, "lblAccount").Text).ToArray());
+                // A separator between the two cards only.
+                Assert.Equal(3, list.Controls.Count);
+                panel.EtollBalanceTimerActivate(false);
             }
         }
 

@@ -187,6 +187,47 @@ namespace Torlafen.Tests.CardFiles
         }
 
         [Fact]
+        public void AWorkerWithoutDataIsDeletedAndOneWithMeasureDataOnlyArchived()
+        {
+            // Each with a card; only the second card was read by a vehicle's reader.
+            int worker = AddWorker("Adam", "Usuwany");
+            int measured = AddWorker("Piotr", "Mierzony");
+            Scalar("INSERT INTO WorkersRFID (idWorker, rfid, rfidText, idRFIDType, applyDate) VALUES (@p0, 5000000001, '5000000001', 1, @p2), (@p1, 5000000002, '5000000002', 1, @p2); SELECT 1", worker, measured, new DateTime(2026, 1, 1));
+            Scalar("INSERT INTO ValuesRFID (idParameter, startTime, stopTime, value) VALUES (990014, @p0, @p0, 5000000002); SELECT 1", new DateTime(2026, 1, 5));
+            using (var server = new CardFileServer())
+            {
+                FPersonals card = OpenCard(worker);
+                try
+                {
+                    TorlafenMessageBox.NoShow = false;
+                    WhenShown<FormMessage>(m => m.DialogResult = DialogResult.Yes);
+                    Click(card, "LogoButtons_ClickDel");
+                    Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM WorkersNew WHERE idUser = @p0", worker)));
+                    Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM Persons WHERE idUser = @p0", worker)));
+
+                    // The same button on a worker whose card has readings asks to archive instead.
+                    card.SetContent(measured);
+                    WhenShown<FormMessage>(m => m.DialogResult = DialogResult.Yes);
+                    Click(card, "LogoButtons_ClickDel");
+                    Assert.Equal(1, Convert.ToInt32(Scalar("SELECT archived FROM WorkersNew WHERE idUser = @p0", measured)));
+
+                    var posted = server.Posted(2);
+                    Assert.Equal(new[] { (int)ModTypes.Del, (int)ModTypes.Mod }, posted.Select(p => p.S_ModyfiType).ToArray());
+                    Assert.Equal(new[] { worker, measured }, posted.Select(p => p.S_RecordID).ToArray());
+                    Assert.All(posted, p => Assert.Equal((int)Torlafen.DataTypes.CardFiles.PersonalData, p.S_CardFileID));
+                }
+                finally
+                {
+                    TorlafenMessageBox.NoShow = true;
+                    CloseCard(card);
+                    Scalar("DELETE FROM ValuesRFID WHERE idParameter = 990014; SELECT 1");
+                    Scalar("EXEC delWorker @p0; SELECT 1", worker);
+                    Scalar("EXEC delWorker @p0; SELECT 1", measured);
+                }
+            }
+        }
+
+        [Fact]
         public void AWorkerFoundByLastNameIsSelectedInTheList()
         {
             int worker = AddWorker("Zofia", "Szukalska");

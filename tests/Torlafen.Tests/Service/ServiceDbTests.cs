@@ -86,7 +86,7 @@ namespace Torlafen.Tests.Service
         }
 
         /// <summary>Saves an aggregation of the parameter as FWizFuel/FEditFuel do (AddNew, Continue).</summary>
-        object SaveAggregation(int idMo, int idPar, DateTime start, string changeType, int idCurrent, float capacity)
+        object SaveAggregation(int idMo, int idPar, DateTime start, string changeType, int idCurrent, float capacity, Action<FuelAlgXMLConfig> settings = null)
         {
             object agg = New("Torlafen.Service.AggregationParams");
             Set(agg, "StartTime", new SqlDateTime(start));
@@ -95,6 +95,8 @@ namespace Torlafen.Tests.Service
             var cfg = (FuelAlgXMLConfig)Get(agg, "Configuration");
             cfg.MainParameters.Capacity = capacity;
             cfg.GradeSummary.Type = MatrixType.mttSymetricPrecise;
+            if (settings != null)
+                settings(cfg);
 
             object writer = New("Torlafen.Service.BaseFuelParamsWriter");
             Set(writer, "IdMeasureObject", new SqlInt32(idMo));
@@ -335,6 +337,324 @@ namespace Torlafen.Tests.Service
             // is loaded here (every licence check refuses), so FAddToFKB and FGetFromFKB get nothing.
             object kb = New("Torlafen.Service.BaseFuelKnowledgeBase");
             Assert.Null(kb.GetType().GetMethod("LoadVehicleTypes").Invoke(kb, null));
+        }
+
+        [Fact]
+        public void FuelAggregationIsCopiedToTheKnowledgeBaseAndBack()
+        {
+            // Behind the client's start: the licence of all bases with the knowledge base's login
+            // as the licence file holds it (the password encrypted), the server and base logged in.
+            AGS.LicenseKey = new Torlafen.Utils.LicenseKey();
+            AGS.LicenseKey.InitDocument();
+            AGS.LicenseKey.PutValue("/Data/BaseName", "Torlafen_AllBases");
+            AGS.LicenseKey.PutValue("/Data/Login", SqlServerFixture.Login);
+            AGS.LicenseKey.PutValue("/Data/Password", FentaTo.PsswdSupport.Encrypt(SqlServerFixture.Password));
+            string server = AGS.DatabaseServerAddress, dbName = AGS.CurrentDBName;
+            AGS.DatabaseServerAddress = mSql.DataSource;
+            AGS.CurrentDBName = SqlServerFixture.Database;
+            Configuration config = AGS.Config;
+            AGS.Config = new Configuration();
+            AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
+            int mark = Scalar("INSERT INTO TradeMark (name) VALUES ('Jelcz'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int mo = Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('FKB 1001', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            Scalar("INSERT INTO MOVehicles (idMeasureObject, idMark) VALUES (" + mo + ", " + mark + "); SELECT 1");
+            int tank = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Tank', 1, " + mo + "); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int tank2 = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Tank 2', " + (int)Torlafen.DataTypes.ParamTypes.Digital + ", " + mo + "); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            SaveAggregation(mo, tank, new DateTime(2026, 2, 1), "AddNew", 0, 350f);
+            var kbConn = new SqlConnection(mSql.ConnectionString(database: "FuelKnowledgeBase"));
+            kbConn.Open();
+            Func<string, object> kbScalar = sql => new SqlCommand(sql, kbConn).ExecuteScalar();
+            kbScalar("INSERT INTO VehicleTypes (name) VALUES ('Cysterna')");
+            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+
+            FormInfo info = MInf.ModInfo.Forms.Find(i => i.UniqName == "FuelAggreParams");
+            MInf.ModInfo.RemoveForm(info);
+            bool isNew;
+            var form = (FuelAggregParams)MInf.ModInfo.FormFactory(info, out isNew);
+            // The dialogs as the user works them: the vehicle's data confirmed with a sensor type
+            // and a vehicle type; the first entry found.
+            object preview = null;
+            DateTime until = DateTime.UtcNow.AddSeconds(30);
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => new[] { "FAddToFKB", "FGetFromFKB", "FEditFuel" }.Contains(f.GetType().Name));
+                if (dialog == null || !dialog.Visible)
+                    return;
+                if (DateTime.UtcNow > until)
+                {
+                    dialog.Close();
+                    return;
+                }
+                if (dialog.GetType().Name == "FAddToFKB")
+                {
+                    var sensors = Field<ComboBox>(dialog, "CBoxSensorType");
+                    sensors.SelectedItem = sensors.Items.Cast<object>().Single(t => Get(t, "Type").ToString() == "Probe");
+                    Field<CheckedListBox>(dialog, "CLBoxVehicleTypes").SetItemChecked(0, true);
+                    Field<TextBox>(dialog, "TBoxDesc").Text = " Zbiornik 350 l ";
+                }
+                else if (dialog.GetType().Name == "FGetFromFKB")
+                {
+                    dialog.GetType().GetMethod("OnBtnSearchClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                    var found = Field<ListView>(dialog, "LvParams").Items;
+                    if (found.Count == 0)
+                        return;
+                    found[0].Selected = true;
+                }
+                else
+                {
+                    // The settings' preview (FEditFuel) is cancelled: the entry has only the
+                    // few settings given here, which the preview's pages would not accept.
+                    preview = Get(dialog, "CurrentAggregation");
+                    dialog.Close();
+                    return;
+                }
+                dialog.GetType().GetMethod("OnBtnSaveClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
+            };
+            try
+            {
+                Assert.True(form.InitContent());
+                form.GetType().GetMethod("SetContent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { mo });
+                var pars = Field<ComboBox>(form, "CBoxFuelParameters");
+                timer.Start();
+
+                // "Wyślij parametry" on the tank with the aggregation.
+                pars.SelectedItem = pars.Items.Cast<object>().Single(p => ((SqlInt32)Get(p, "IdFuelParameter")).Value == tank);
+                form.GetType().GetMethod("OnBtnSendParamsClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+                Assert.Equal(1, Convert.ToInt32(kbScalar("SELECT COUNT(*) FROM AlgParams")));
+                Assert.Equal(new object[] { "Torlafen_Main", "FKB 1001", mo, 350, 1, false, "Zbiornik 350 l", "Jelcz" },
+                    Row(kbConn, "SELECT RTRIM(ap.clientID), RTRIM(ap.vehicleName), ap.idMeasureObject, ap.capacity, ap.sensorType, ap.compound, ap.description, RTRIM(tm.name) " +
+                                "FROM AlgParams ap JOIN TradeMark tm ON tm.idMark = ap.idMark"));
+                Assert.Equal("Cysterna", kbScalar("SELECT RTRIM(t.name) FROM VehicleTags vt JOIN VehicleTypes t ON t.idVehicleType = vt.idVehicleType"));
+
+                // "Pobierz parametry" on the tank without one: the entry found is offered as its
+                // new aggregation, with the settings saved above; cancelled, nothing is written.
+                pars.SelectedItem = pars.Items.Cast<object>().Single(p => ((SqlInt32)Get(p, "IdFuelParameter")).Value == tank2);
+                form.GetType().GetMethod("OnBtnGetParamsClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+                Assert.NotNull(preview);
+                Assert.Equal(350f, ((FuelAlgXMLConfig)Get(preview, "Configuration")).MainParameters.Capacity);
+                Assert.Equal(MatrixType.mttSymetricPrecise, ((FuelAlgXMLConfig)Get(preview, "Configuration")).GradeSummary.Type);
+                Assert.Equal(0, Scalar("SELECT COUNT(*) FROM FuelAgregation WHERE idParameter = " + tank2));
+            }
+            finally
+            {
+                timer.Dispose();
+                MInf.ModInfo.RemoveForm(info);
+                form.Dispose();
+                kbConn.Dispose();
+                AGS.CliConn = null;
+                AGS.LicenseKey = null;
+                AGS.CacheMgr = null;
+                AGS.CacheConn = null;
+                AGS.Config = config;
+                AGS.DatabaseServerAddress = server;
+                AGS.CurrentDBName = dbName;
+            }
+        }
+
+        [Fact]
+        public void EventConditionEditedInItsEditorIsStoredInPlace()
+        {
+            int idPar = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Door', 1, 26); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int idCond = Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (2, " + idPar + ", 1, '2026-01-01', 5, 0); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
+            FormInfo info = MInf.ModInfo.Forms.Find(i => i.UniqName == "EventAggreParams");
+            MInf.ModInfo.RemoveForm(info);
+            bool isNew;
+            var form = (EventAggregParams)MInf.ModInfo.FormFactory(info, out isNew);
+            // The editor (FEditEvent) as the user works it: a new threshold, saved without
+            // continuing; the recalculation it then offers is declined.
+            DateTime until = DateTime.UtcNow.AddSeconds(30);
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FEditEvent");
+                if (dialog == null || !dialog.Visible)
+                    return;
+                if (DateTime.UtcNow > until)
+                {
+                    dialog.Close();
+                    return;
+                }
+                Field<TextBox>(Get(dialog, "ParamsCanv"), "TBoxThreshold").Text = 17.5m.ToString();
+                dialog.GetType().GetMethod("OnBtnSaveClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
+            };
+            try
+            {
+                Assert.True(form.InitContent());
+                form.GetType().GetMethod("SetContent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { 26 });
+                Assert.Equal(idCond, ((SqlInt32)Get(Field<ComboBox>(form, "CBoxAggregations").SelectedItem, "IdEventCondition")).Value);
+                timer.Start();
+                form.GetType().GetMethod("OnBtnEditClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM EventConditions WHERE idParameter = " + idPar));
+                using (var c = new SqlConnection(mSql.ConnectionString()))
+                {
+                    c.Open();
+                    Assert.Equal(new object[] { 17.5m, 2 }, Row(c, "SELECT value, idAggregateValue FROM EventConditions WHERE idEventCondition = " + idCond).Select(v => v is decimal ? v : (object)Convert.ToInt32(v)).ToArray());
+                }
+            }
+            finally
+            {
+                timer.Dispose();
+                MInf.ModInfo.RemoveForm(info);
+                form.Dispose();
+                AGS.CliConn = null;
+                AGS.CacheMgr = null;
+                AGS.CacheConn = null;
+            }
+        }
+
+        [Fact]
+        public void FuelAggregationEditedInItsEditorIsStoredInPlace()
+        {
+            int idPar = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Tank', 1, 27); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            // The settings every page of the editor checks, as FWizFuel stores them.
+            object saved = SaveAggregation(27, idPar, new DateTime(2026, 2, 1), "AddNew", 0, 300f, cfg =>
+            {
+                MainParams m = cfg.MainParameters;
+                m.MeasureInterval = 60; m.ChangeThreshold = 10; m.ChangePoints = 3; m.LevelSize = 5; m.LevelAccuracy = 2;
+                m.MinChangeSpeed = 1; m.MaxChangeSpeed = 100; m.CavityMinSpeed = 1;
+                cfg.AdvancedParameters.BorderTestRange = 0.05f; cfg.AdvancedParameters.BreakCount = 2; cfg.AdvancedParameters.CommonValue = 0.5f;
+                GradeParams g = cfg.GreadeParameters;
+                g.AcceptLinesRate = 0.5f; g.SpeedDisturbed = 0.2f; g.TimeAccuracy = 0.1f; g.ValueError = 0.1f; g.MaxValueError = 0.2f; g.ValueErrorALR = 0.1f;
+                cfg.GradeSummary.MovePriority = MovePriorityType.Sale;
+            });
+            int idAgg = ((SqlInt32)Get(saved, "IdFuelAggregation")).Value;
+            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
+            FormInfo info = MInf.ModInfo.Forms.Find(i => i.UniqName == "FuelAggreParams");
+            MInf.ModInfo.RemoveForm(info);
+            bool isNew;
+            var form = (FuelAggregParams)MInf.ModInfo.FormFactory(info, out isNew);
+            // The editor (FEditFuel) as the user works it: the last value chosen, a larger tank,
+            // saved without continuing.
+            DateTime until = DateTime.UtcNow.AddSeconds(30);
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FEditFuel");
+                if (dialog == null || !dialog.Visible)
+                    return;
+                if (DateTime.UtcNow > until)
+                {
+                    dialog.Close();
+                    return;
+                }
+                Field<ComboBox>(Get(dialog, "AggOptionsCanv"), "ComboFuelAggVals").SelectedIndex = 1;
+                Field<TextBox>(Get(dialog, "VehicleCanv"), "TBoxCapacity").Text = "420";
+                dialog.GetType().GetMethod("OnBtnSaveClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
+            };
+            try
+            {
+                Assert.True(form.InitContent());
+                form.GetType().GetMethod("SetContent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { 27 });
+                timer.Start();
+                form.GetType().GetMethod("OnBtnEditClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM FuelAgregation WHERE idParameter = " + idPar));
+                Assert.Equal(5, Scalar("SELECT idAggregationValue FROM FuelAgregation WHERE idFuelAgregation = " + idAgg));
+                object reader = New("Torlafen.Service.BaseFuelParamsReader");
+                Assert.True((bool)reader.GetType().GetMethod("Read").Invoke(reader, new object[] { 27 }));
+                object agg = ((IList)Get(((IList)Get(reader, "FuelParameters"))[0], "Aggregations"))[0];
+                Assert.Equal(420f, ((FuelAlgXMLConfig)Get(agg, "Configuration")).MainParameters.Capacity);
+                Assert.Equal(10f, ((FuelAlgXMLConfig)Get(agg, "Configuration")).MainParameters.ChangeThreshold);
+            }
+            finally
+            {
+                timer.Dispose();
+                MInf.ModInfo.RemoveForm(info);
+                form.Dispose();
+                AGS.CliConn = null;
+                AGS.CacheMgr = null;
+                AGS.CacheConn = null;
+            }
+        }
+
+        [Fact]
+        public void EventConditionAddedInTheWizardIsShownAndStored()
+        {
+            int idPar = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Door', 1, 28); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
+            FormInfo info = MInf.ModInfo.Forms.Find(i => i.UniqName == "EventAggreParams");
+            MInf.ModInfo.RemoveForm(info);
+            bool isNew;
+            var form = (EventAggregParams)MInf.ModInfo.FormFactory(info, out isNew);
+            // The wizard (FWizEvent) as the user works it: the options' page as it comes ("Dalej"),
+            // then the parameter, ">=" and a threshold ("Zakończ").
+            DateTime until = DateTime.UtcNow.AddSeconds(30);
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FWizEvent");
+                if (dialog == null || !dialog.Visible)
+                    return;
+                if (DateTime.UtcNow > until)
+                {
+                    dialog.Close();
+                    return;
+                }
+                // Past the welcome page to the options' page, then "Dalej" there.
+                var wizard = (DevComponents.DotNetBar.Wizard)Get(dialog, "WizardEvent");
+                wizard.SelectedPage = (DevComponents.DotNetBar.WizardPage)Get(dialog, "EventStartPage");
+                var cancel = new System.ComponentModel.CancelEventArgs();
+                dialog.GetType().GetMethod("OnBtnNextClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, cancel });
+                if (cancel.Cancel)
+                    return;
+                object canv = Get(dialog, "ParamsCanv");
+                Field<ComboBox>(canv, "CBoxParameters").SelectedIndex = 0;
+                var signs = Field<ComboBox>(canv, "CBoxSign");
+                signs.SelectedItem = signs.Items.Cast<object>().Single(i => i.ToString() == ">=");
+                Field<TextBox>(canv, "TBoxThreshold").Text = "12";
+                dialog.GetType().GetMethod("OnBtnFinishClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, cancel });
+            };
+            try
+            {
+                Assert.True(form.InitContent());
+                form.GetType().GetMethod("SetContent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { 28 });
+                // "Vehicle work" (2), which has no condition yet.
+                var values = Field<ComboBox>(form, "CBoxAggregValue");
+                values.SelectedItem = values.Items.Cast<object>().Single(v => (int)Get(v, "IdAggregationValue") == 2);
+                Assert.Empty(Field<ComboBox>(form, "CBoxAggregations").Items);
+                timer.Start();
+                form.GetType().GetMethod("OnBtnAddNewClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+
+                object shown = Assert.Single(Field<ComboBox>(form, "CBoxAggregations").Items.Cast<object>());
+                int id = ((SqlInt32)Get(shown, "IdEventCondition")).Value;
+                using (var c = new SqlConnection(mSql.ConnectionString()))
+                {
+                    c.Open();
+                    Assert.Equal(new object[] { idPar, 2, 12m, false },
+                        Row(c, "SELECT idParameter, idAggregateValue, value, offFlag FROM EventConditions WHERE stop IS NULL AND idEventCondition = " + id)
+                            .Select(v => v is decimal || v is bool ? v : (object)Convert.ToInt32(v)).ToArray());
+                }
+            }
+            finally
+            {
+                timer.Dispose();
+                MInf.ModInfo.RemoveForm(info);
+                form.Dispose();
+                AGS.CliConn = null;
+                AGS.CacheMgr = null;
+                AGS.CacheConn = null;
+            }
+        }
+
+        static object[] Row(SqlConnection c, string sql)
+        {
+            using (var r = new SqlCommand(sql, c).ExecuteReader())
+            {
+                Assert.True(r.Read());
+                var row = new object[r.FieldCount];
+                r.GetValues(row);
+                return row;
+            }
         }
 
         [Fact]
