@@ -34,15 +34,15 @@ END
 GO
 -- The drivers of a vehicle in a period (BradeZa: the drivers of routes, RSLOT_PO) and the vehicles
 -- a worker drove (RSLOT_WO, one row a vehicle): the workers' cards read by the vehicle's readers (ValuesRFID resolved
--- to a worker, idTable 6), source RFID (2).
+-- to a worker, idTable 6), source RFID (2); -1 the drivers of all vehicles (JPJS_W, JPJS_WO).
 CREATE FUNCTION [dbo].[GetVehicleDrivers] (@idMeasureObject INT, @start DATETIME, @stop DATETIME)
 RETURNS TABLE
 AS
 RETURN
-    SELECT r.[idObject] AS [idWorker], r.[startTime] AS [start], r.[stopTime] AS [stop], CAST(2 AS TINYINT) AS [sourceType], r.[value] AS [rfidTag]
+    SELECT r.[idObject] AS [idWorker], r.[startTime] AS [start], r.[stopTime] AS [stop], CAST(2 AS TINYINT) AS [sourceType], r.[value] AS [rfidTag], p.[idMeasureObject] AS [idMeasureObj]
       FROM [dbo].[ValuesRFID] r
       JOIN [dbo].[Parameters] p ON p.[idParameter] = r.[idParameter]
-     WHERE p.[idMeasureObject] = @idMeasureObject AND r.[idTable] = 6
+     WHERE (@idMeasureObject = -1 OR p.[idMeasureObject] = @idMeasureObject) AND r.[idTable] = 6
        AND r.[startTime] < @stop AND r.[stopTime] > @start;
 GO
 CREATE FUNCTION [dbo].[GetVehiclesByDriver] (@idWorker INT, @start DATETIME, @stop DATETIME)

@@ -178,3 +178,16 @@ BEGIN
                    END);
 END
 GO
+-- The countries' outlines COUNTRY reads from the shared base (CountryDataSet.GetCountries,
+-- LoadCountriesArea): an area a country, its name, its code (Info) and its ISO code, and the
+-- points of its outline in order.
+USE [Ext_CommonData];
+CREATE TABLE [dbo].[AreasHidden] (
+    [idArea] INT NOT NULL PRIMARY KEY,
+    [idAreaType] SMALLINT NOT NULL,
+    [Info] NVARCHAR(512) NULL,
+    [Name] NVARCHAR(50) NULL,
+    [countryCode] NVARCHAR(10) NULL
+);
+CREATE TABLE [dbo].[AreaPointsHidden] ([idArea] INT NOT NULL, [idPoint] INT NOT NULL, [lon] FLOAT NOT NULL, [lat] FLOAT NOT NULL, PRIMARY KEY ([idArea], [idPoint]));
+GO

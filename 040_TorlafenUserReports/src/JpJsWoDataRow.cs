@@ -119,7 +119,7 @@ namespace Torlafen.UserReports
             if (!IdWorker.HasValue || AGS.CacheMgr == null)
                 return null;
             WorkersCache workers = AGS.CacheMgr.GetCache(Torlafen.DataTypes.CardFiles.cfWorkers) as WorkersCache;
-            return workers == null ? null : workers.GetItem(IdWorker.Value);
+            return workers == null ? null : workers.TryGetItem(IdWorker.Value);
         }
 
         private static string Localize(string key)

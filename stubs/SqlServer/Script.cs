@@ -616,6 +616,12 @@ namespace SqlServerStandIn
                 {
                 case "ABS": case "IFNULL": case "MIN": case "MAX":
                     return TypeOf(a0, head, tail);
+                case "CONVERT": // CONVERT(type, NULL), CAST(NULL AS type): the declared type
+                    {
+                        var ct = a0.Count == 1 && a0[0].Kind == TokKind.String && args.Count > 1 && args[1].Count == 1 && args[1][0].Is("NULL") ? SqlType.FromDecl(a0[0].Text) : null;
+                        if (ct != null && ct.Kind == SqlKind.NVarChar) ct.Max = a0[0].Text.ToUpperInvariant().Contains("MAX");
+                        return ct;
+                    }
                 case "ROUND": // a real is rounded to a float, a tinyint or smallint to an int
                     {
                         var at = TypeOf(a0, head, tail);

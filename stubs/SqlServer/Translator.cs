@@ -1,7 +1,8 @@
 // Stands in for Microsoft SQL Server: turns the T-SQL this project sends into SQLite's dialect
 // (dbo. and three-part names, TOP, ISNULL/LEN/SUBSTRING, CONVERT/CAST, DATEADD/DATEDIFF, LIKE
 // patterns with [ ], string +, @@IDENTITY/SCOPE_IDENTITY, table hints, CREATE TABLE types,
-// OUTER/CROSS APPLY of one row, STUFF((... FOR XML PATH('')), ...), name = expr column aliases).
+// OUTER/CROSS APPLY of one row, STUFF((... FOR XML PATH('')), ...), name = expr column aliases,
+// xml.value()/xml.exist(), OPTION(...) query hints).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -233,7 +234,7 @@ namespace SqlServerStandIn
         /// <summary>The SQLite text of one statement (tokens without spaces).</summary>
         public static string Translate(List<Tok> input, Engine engine, Vars vars)
         {
-            var t = CastToConvert(ForXmlPath(AliasEquals(Apply(input.Where(x => x.Kind != TokKind.Space).ToList()))));
+            var t = CastToConvert(ForXmlPath(AliasEquals(Apply(XmlMethods(input.Where(x => x.Kind != TokKind.Space).ToList())))));
             if (engine != null && vars != null) t = TypedConvert(t, engine);
             var sb = new StringBuilder();
             var limits = new Stack<KeyValuePair<int, string>>();
@@ -530,6 +531,56 @@ namespace SqlServerStandIn
             }
         }
 
+        /// <summary>col.value('xpath', 'type') becomes CONVERT(type, XML_VALUE(col, 'xpath')) and
+        /// col.exist('xpath') XML_EXIST(col, 'xpath'), run on the stored XML text; a trailing
+        /// OPTION(...) query hint is dropped.</summary>
+        static List<Tok> XmlMethods(List<Tok> t)
+        {
+            if (t.Count > 2 && t[t.Count - 1].Text == ")")
+            {
+                int d = 0, open = t.Count - 1;
+                for (; open >= 0; open--)
+                {
+                    if (t[open].Text == ")") d++;
+                    else if (t[open].Text == "(" && --d == 0) break;
+                }
+                if (open > 0 && t[open - 1].Is("OPTION")) t = t.Take(open - 1).ToList();
+            }
+            for (int i = 1; i + 3 < t.Count; i++)
+            {
+                if (t[i].Text != "." || !(t[i + 1].Is("value") || t[i + 1].Is("exist")) || t[i + 2].Text != "(" || t[i + 3].Kind != TokKind.String) continue;
+                int start = i - 1;
+                while (start >= 2 && t[start - 1].Text == "." && t[start - 2].IsName) start -= 2;
+                int close = FindClose(t, i + 2);
+                var col = t.Skip(start).Take(i - start);
+                var repl = new List<Tok>();
+                if (t[i + 1].Is("exist"))
+                {
+                    repl.Add(new Tok(TokKind.Word, "XML_EXIST"));
+                    repl.Add(new Tok(TokKind.Sym, "("));
+                    repl.AddRange(col);
+                    repl.Add(new Tok(TokKind.Sym, ","));
+                    repl.Add(t[i + 3]);
+                    repl.Add(new Tok(TokKind.Sym, ")"));
+                }
+                else
+                {
+                    repl.Add(new Tok(TokKind.Word, "CONVERT"));
+                    repl.Add(new Tok(TokKind.Sym, "("));
+                    repl.AddRange(Tokenize(t[i + 5].Text).Where(x => x.Kind != TokKind.Space));
+                    repl.AddRange(Tokenize(", XML_VALUE(").Where(x => x.Kind != TokKind.Space));
+                    repl.AddRange(col);
+                    repl.Add(new Tok(TokKind.Sym, ","));
+                    repl.Add(t[i + 3]);
+                    repl.Add(new Tok(TokKind.Sym, ")"));
+                    repl.Add(new Tok(TokKind.Sym, ")"));
+                }
+                t = t.Take(start).Concat(repl).Concat(t.Skip(close + 1)).ToList();
+                i = start + repl.Count - 1;
+            }
+            return t;
+        }
+
         /// <summary>SELECT name = expr, T-SQL's form of a column alias, becomes expr AS [name].</summary>
         static List<Tok> AliasEquals(List<Tok> t)
         {
@@ -774,12 +825,22 @@ namespace SqlServerStandIn
             c.CreateFunction("STUFF", (string s, long start, long n, string with) => s == null || start < 1 || start > s.Length ? null
                 : s.Substring(0, (int)start - 1) + with + s.Substring((int)Math.Min(s.Length, start - 1 + n)));
             // FOR XML PATH('') writes text with XML's escapes.
+            // xml.value() and xml.exist(): XPath on the stored XML text.
+            c.CreateFunction("XML_VALUE", (string x, string path) => x == null ? null : XmlNav(x).SelectSingleNode(path)?.Value);
+            c.CreateFunction("XML_EXIST", (string x, string path) => x == null ? (object)null : XmlNav(x).SelectSingleNode(path) != null ? 1L : 0L);
             c.CreateFunction("XML_TEXT", (string s) => s == null ? null : System.Security.SecurityElement.Escape(s).Replace("&apos;", "'").Replace("&quot;", "\""));
             // AVG of integers is an integer in T-SQL (truncated); SQLite's avg() always gives a float.
             c.CreateAggregate("TSQL_AVG", (Sum: 0.0, Ints: 0L, Count: 0L, AllInt: true),
                 (Func<(double Sum, long Ints, long Count, bool AllInt), object, (double Sum, long Ints, long Count, bool AllInt)>)((a, v) =>
                     v == null ? a : (a.Sum + Values.ToDouble(v), v is long l ? a.Ints + l : a.Ints, a.Count + 1, a.AllInt && v is long)),
                 a => a.Count == 0 ? null : a.AllInt ? (object)(a.Ints / a.Count) : a.Sum / a.Count);
+        }
+
+        /// <summary>The stored XML, a document or (as an XML column may hold) a fragment.</summary>
+        static System.Xml.XPath.XPathNavigator XmlNav(string x)
+        {
+            var settings = new System.Xml.XmlReaderSettings { ConformanceLevel = System.Xml.ConformanceLevel.Auto };
+            return new System.Xml.XPath.XPathDocument(System.Xml.XmlReader.Create(new System.IO.StringReader(x), settings)).CreateNavigator();
         }
 
         static DateTime DateAdd(string part, double n, DateTime d)

@@ -302,10 +302,7 @@ namespace Torlafen.Tests.Devices
             try
             {
                 BaseSensor sensor = ShowSensor(f, id);
-                // Teltonika 2021 sensors get SetCalibration. Its linear (TeeChart) and multiplier
-                // pages can't open here: those canvases name their types CALIB_LIN_fuelLevel and
-                // MultiplerOffset, which 025's CalibrationType numbers apart from the Linearized
-                // and MLOffset of the type names' dictionary.
+                // Teltonika 2021 sensors get SetCalibration (its other pages: CalibrationJobsTests).
                 using (Answer<Torlafen.Devices.Calibration.SetCalibration>(d =>
                 {
                     Field<ComboBox>(d, "CalibrationTypeCombo").SelectedIndex = 0;

@@ -305,7 +305,12 @@ namespace Torlafen.Tests.GpsReports
                 Assert.Equal("KR 1007", row[RslotPoDataSet.Columns.WorkerOrCarName]);
                 Assert.Equal(30.0, (double)row[RslotPoDataSet.Columns.Distance]);
             }
-            finally { Close(byWorker); }
+            finally
+            {
+                Close(byWorker);
+                // The worker leaves the shared database, where the card-file tests list every worker.
+                Scalar("DELETE FROM WorkersNew WHERE idUser = " + worker + "; DELETE FROM Persons WHERE idUser = " + worker);
+            }
         }
 
         [Fact]

@@ -50,7 +50,8 @@ namespace Torlafen.Tests.Kernel
             {
                 conn.Start();
                 DateTime until = DateTime.UtcNow.AddSeconds(30);
-                while (conn.AuthorizationState == AuthorizationStatus.Pending && DateTime.UtcNow < until)
+                // An authorized client takes its connected state a moment after the answer.
+                while ((conn.AuthorizationState == AuthorizationStatus.Pending || conn.AuthorizationState == AuthorizationStatus.Authorized && !conn.IsConnected) && DateTime.UtcNow < until)
                     Thread.Sleep(50);
                 request = received;
                 connected = conn.IsConnected;

@@ -45,8 +45,13 @@ namespace Torlafen.Tests.Reports
             TorlafenMessageBox.NoShow = true;
         }
 
+        /// <summary>Workers a test added; they leave the shared database, where the card-file tests list every worker.</summary>
+        readonly System.Collections.Generic.List<int> mWorkers = new System.Collections.Generic.List<int>();
+
         public void Dispose()
         {
+            foreach (int w in mWorkers)
+                Scalar("DELETE FROM ValuesRFID WHERE idObject = " + w + " AND idTable = 6; DELETE FROM WorkersNew WHERE idUser = " + w + "; DELETE FROM Persons WHERE idUser = " + w + "; SELECT 1");
             TorlafenMessageBox.NoShow = false;
             AGS.Reports = mReports;
             AGS.Config = mConfig;
@@ -318,7 +323,7 @@ namespace Torlafen.Tests.Reports
 
         static string Sql(DateTime local)
         {
-            return local.ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+            return local.ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>

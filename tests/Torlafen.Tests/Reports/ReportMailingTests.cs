@@ -37,8 +37,13 @@ namespace Torlafen.Tests.Reports
             TorlafenMessageBox.NoShow = true;
         }
 
+        /// <summary>Workers a test added; they leave the shared database, where the card-file tests list every worker.</summary>
+        readonly System.Collections.Generic.List<int> mWorkers = new System.Collections.Generic.List<int>();
+
         public void Dispose()
         {
+            foreach (int w in mWorkers)
+                Scalar("DELETE FROM ValuesRFID WHERE idObject = " + w + " AND idTable = 6; DELETE FROM WorkersNew WHERE idUser = " + w + "; DELETE FROM Persons WHERE idUser = " + w + "; SELECT 1");
             TorlafenMessageBox.NoShow = false;
             AGS.Glob.User = null;
             AGS.CacheMgr = null;
@@ -70,6 +75,7 @@ namespace Torlafen.Tests.Reports
             int worker = Scalar("INSERT INTO Persons (name, lastName, acronym, email) VALUES ('Jan', '" + lastName + "', 'JM', " +
                 (email == null ? "NULL" : "'" + email + "'") + "); SELECT CAST(SCOPE_IDENTITY() AS INT)");
             Scalar("INSERT INTO WorkersNew (idUser, archived, idAppointment, idOwner) VALUES (" + worker + ", 0, 1, 1); SELECT 1");
+            mWorkers.Add(worker);
             return worker;
         }
 

@@ -198,6 +198,7 @@ namespace Torlafen.Tests.Reports
         {
             int worker = Scalar("INSERT INTO Persons (name, lastName, acronym) VALUES ('" + name + "', '" + lastName + "', 'JK'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
             Scalar("INSERT INTO WorkersNew (idUser, archived, idAppointment, idOwner) VALUES (" + worker + ", 0, 1, 1); SELECT 1");
+            mWorkers.Add(worker);
             int reader = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('RFID', 1, " + mo + "); SELECT CAST(SCOPE_IDENTITY() AS INT)");
             Scalar("INSERT INTO ValuesRFID (idParameter, startTime, stopTime, value, idObject, idTable) VALUES (" + reader + ", '" + Sql(start) + "', '" + Sql(stop) + "', 4711, " + worker + ", 6); SELECT 1");
             return worker;
@@ -261,6 +262,7 @@ namespace Torlafen.Tests.Reports
                 DataRow row = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().Single();
                 Assert.Equal("KR 3716", row["Vehicle"]);
                 Assert.Equal(7200, row["WorkTime"]);
+                Assert.Equal(5400, row["EngineTime"]);
                 Assert.Equal(day.AddHours(8.5), ((DateTime)row["WrkStart"]).ToLocalTime());
             }
             finally

@@ -26,7 +26,7 @@ namespace Torlafen.Tests.RoutePlanning
     /// ReportsMapTests sets it up).
     /// </summary>
     [Collection("MapCenter")]
-    public class RoutePlanningMapTests : IClassFixture<SqlServerFixture>, IClassFixture<RoutePlanningMapTests.LocalizerFixture>, IDisposable
+    public partial class RoutePlanningMapTests : IClassFixture<SqlServerFixture>, IClassFixture<RoutePlanningMapTests.LocalizerFixture>, IDisposable
     {
         readonly SqlServerFixture mSql;
         readonly Configuration mConfig = AGS.Config;

@@ -52,9 +52,9 @@ namespace BradeZa.VehicleEvent
         EventsTempAndOptional = Drivers,
         DriverInfo = Drivers,
         Dynamic = Statistic,
-        LoadStartPoint = Location,
+        LoadStartPoint = Location | Drivers,
         OnlyBasicInfo = None,
-        RoutesBasic = None,
+        RoutesBasic = Drivers,
         // IVehicleEvent.EstimatedDistance prorates the loaded Distance: nothing more to load.
         EstDistance = None,
         Speed = None,

@@ -1,22 +1,25 @@
 namespace Torlafen.DataTypes
 {
     /// <summary>
-    /// Calibration kinds of a sensor.
+    /// Calibration kinds of a sensor. A calibration's type is written with ToString and read back by
+    /// CalibTypesNames ("linear", "multipleroffset"...); of the names a value has, ToString gives one,
+    /// and the order below makes it the one that is read back.
     /// </summary>
     public enum CalibrationType
     {
         Unknown = 0,
         Binary = 1,
-        CALIB_LIN_fuelLevel = Linearized,
         Default = 3,
         Half = 4,
         Last = 5,
-        Linear = Linearized,
-        Linearized = 7,
-        MLOffset = 8,
-        MlOffset = MLOffset,
-        MultiplerOffset = MLOffset,
+        Linear = 7,
+        Linearized = Linear,
+        CALIB_LIN_fuelLevel = Linear,
+        mmc_flats_ferguson2004 = Linear,
         MULTIPLER_OFFSET = MultiplerOffset,
+        MlOffset = MultiplerOffset,
+        MLOffset = MultiplerOffset,
+        MultiplerOffset = 8,
         Millivolt = 10,
         Single = 11,
         Temperature = 12,
@@ -30,6 +33,5 @@ namespace Torlafen.DataTypes
         TypeVoltage = 19,
         Voltage = 20,
         VOLTAGE = Voltage,
-        mmc_flats_ferguson2004 = Linearized,
     }
 }

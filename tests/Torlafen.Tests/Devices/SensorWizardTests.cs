@@ -1,0 +1,104 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Shared.Communication3;
+using Torlafen.DataTypes;
+using Torlafen.Devices;
+using Torlafen.Devices.DevicesForms;
+using Torlafen.Kernel;
+using Torlafen.LangTools;
+using Torlafen.Tests.Kernel;
+using Torlafen.Tests.SqlServer;
+using Xunit;
+using static Torlafen.Tests.Devices.SensorJobsTests;
+
+namespace Torlafen.Tests.Devices
+{
+    using CardFiles = Torlafen.DataTypes.CardFiles;
+
+    /// <summary>
+    /// The older per-device sensor wizards (FWizSensor*), which the device list's "add sensor"
+    /// opens by the shown device's type: here FWizSensorTeltonika for a Teltonika device.
+    /// </summary>
+    [Collection("SqlServer")]
+    public class SensorWizardTests : IDisposable
+    {
+        readonly SqlServerFixture mSql;
+        readonly AppServerLoopback mServer = new AppServerLoopback(AppServerLoopback.NoticeReply);
+
+        public SensorWizardTests(SqlServerFixture sql)
+        {
+            mSql = sql;
+            AGS.SqlConnMgr.ConnectionString = sql.ConnectionString();
+            LC.Localizer = new TorlafenLocalizer(Path.Combine(RepoFiles.ClientDir, "lng"), "Polish");
+            TorlafenMessageBox.NoShow = true;
+            // The wizard's type box lists the sensor types of the client's cache.
+            SensorType(sql, SensorTypes.AnalogPositive);
+            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            mServer.Connect();
+        }
+
+        public void Dispose()
+        {
+            mServer.Dispose();
+            TorlafenMessageBox.NoShow = false;
+            AGS.CacheMgr = null;
+            AGS.CacheConn = null;
+            AGS.SqlConnMgr.CloseAll();
+        }
+
+        [Fact]
+        public void ExtensionSensorAddedInTheTeltonikaWizardIsSavedAtItsInput()
+        {
+            int id = AddDevice(mSql, "351000000000201", DeviceType.Teltonika, SensorTypes.Fuel, 3, "<sensor><params/></sensor>");
+            FListDevices f = OpenList();
+            try
+            {
+                ShowSensor(f, id);
+                // Welcome, place (extension), type, then the analog inputs page and Save.
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    FWizSensorTeltonika wiz = Application.OpenForms.OfType<FWizSensorTeltonika>().FirstOrDefault(d => d.Visible);
+                    if (wiz == null)
+                        return;
+                    timer.Stop();
+                    var wizard = Field<DevComponents.DotNetBar.Wizard>(wiz, "WizardSensor");
+                    wizard.NavigateNext();
+                    Field<RadioButton>(wiz, "RBExtSens").Checked = true;
+                    wizard.NavigateNext();
+                    var types = Field<ComboBox>(wiz, "CBoxSensorType");
+                    types.SelectedItem = types.Items.Cast<object>().Single(i => ((SensorTypeObj)((DevComponents.Editors.ComboItem)i).Tag).GlobalID == (int)SensorTypes.AnalogPositive);
+                    Field<TextBox>(wiz, "TextBoxSenNazwa").Text = "Hydraulics";
+                    wizard.NavigateNext();
+                    Assert.Same(Field<object>(wiz, "WizPageEntriesAnalog"), wizard.SelectedPage);
+                    var inputs = Field<DeviceInNumbers>(wiz, "EntriesAnalog");
+                    inputs.Controls.OfType<RadioButton>().Single(r => (int)r.Tag == 5).Checked = true;
+                    wiz.GetType().GetMethod("WizardSensor_FinishButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wiz, new object[] { wiz, new System.ComponentModel.CancelEventArgs() });
+                };
+                using (timer)
+                {
+                    timer.Start();
+                    Click(f, "CMItemAddSen_Click");
+                }
+                var dev = new BaseDevicesRead();
+                dev.Read(id);
+                BaseSensor added = Assert.Single(dev.SensorsList, x => x.PlaceName == "Hydraulics");
+                Assert.Equal((int)SensorTypes.AnalogPositive, added.TypeGlobalID.Value);
+                Assert.Equal(Kinds.Extension, added.Kind);
+                Assert.Equal(5, added.DevInIndex);
+                // The wizard announces the sensors' card, then the list the device's change.
+                Assert.Equal(new[] { ModTypes.removepermit, ModTypes.MT_None }, mServer.Of<MSG_CardFileMsgPacket>().Select(c => c.ModyfiType).ToArray());
+                Assert.All(mServer.Of<MSG_CardFileMsgPacket>(), c => Assert.Equal(CardFiles.ctSensor, c.CardFileID));
+                Assert.Equal(DeviceType.Teltonika, Assert.Single(mServer.Of<MSG_DeviceChangePacket>()).DevType);
+            }
+            finally
+            {
+                Close(f);
+            }
+        }
+    }
+}
