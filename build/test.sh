@@ -9,4 +9,14 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null; then
 fi
 export MONO_IOMAP=all
 dotnet build Torlafen.slnx -nologo -v:minimal
-xvfb-run -a dotnet test tests/Torlafen.Tests/Torlafen.Tests.csproj --no-build -nologo -v:minimal
+# Each test is listed as it ends. A test that runs for 10 minutes is taken as hung: the test host is
+# stopped and the test it was in is named. A run stopped that way is run once more, whole.
+run_tests() {
+  xvfb-run -a dotnet test tests/Torlafen.Tests/Torlafen.Tests.csproj --no-build -nologo -v:minimal \
+    --logger "console;verbosity=normal" --blame-hang-timeout 10m --blame-hang-dump-type none 2>&1 | tee /tmp/torlafen-tests.log
+}
+if ! run_tests; then
+  grep -q "inactivity time" /tmp/torlafen-tests.log || exit 1
+  echo "The test run hung and was stopped: running it once more."
+  run_tests
+fi

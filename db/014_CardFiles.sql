@@ -193,3 +193,76 @@ CREATE TABLE [dbo].[SolriniaAccounts] (
 GO
 -- Fleet events of an organisational unit: a unit they name is not deleted (BaseJODelete.HasFMEvents).
 CREATE TABLE [dbo].[FMOwnerEvents] ([idOwnerEvent] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [idOwner] INT NOT NULL);
+GO
+-- Reports the automatic mail reports generated (FMailRepDetail, BaseGeneratedReport): one row a
+-- generated report of a MailReports row (genTime: how long it took, in seconds), and the workers
+-- it was mailed to.
+CREATE TABLE [dbo].[GeneratedReports] (
+    [idGenReport] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [idMailReport] INT NOT NULL,
+    [genTime] INT NOT NULL,
+    [genDate] DATETIME NOT NULL,
+    [rangeStart] DATETIME NOT NULL,
+    [rangeStop] DATETIME NOT NULL
+);
+GO
+CREATE TABLE [dbo].[RelWorkersGeneratedReports] ([idGenReport] INT NOT NULL, [idWorker] INT NOT NULL);
+GO
+-- e-TOLL balance alerts (FEditETollBalanceAlertDefinitions, ETollBalanceDatabaseHelper): an alert
+-- when the balance of an e-TOLL account falls below alertAmount, and the workers it goes to
+-- (msgType: Torlafen.DataTypes.AlarmMsgType flags). Deleting archives the row; a deleted alert
+-- takes its receivers with it. The new keys are the procedures' return values.
+CREATE TABLE [dbo].[ETollBalanceAlertDefinition] (
+    [idETollBalanceAlertDefinition] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [idETollBalance] INT NOT NULL,
+    [alertAmount] INT NOT NULL,
+    [isDefault] BIT NOT NULL DEFAULT (0),
+    [archived] BIT NOT NULL DEFAULT (0)
+);
+GO
+CREATE TABLE [dbo].[ETollBalanceAlertReceiver] (
+    [idETollBalanceAlertReceiver] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [idETollBalanceAlertDefinition] INT NOT NULL,
+    [idWorker] INT NOT NULL,
+    [msgType] TINYINT NOT NULL,
+    [archived] BIT NOT NULL DEFAULT (0)
+);
+GO
+CREATE PROCEDURE [dbo].[addETollBalanceAlertDefinition] @idETollBalance INT, @alertAmount INT
+AS
+BEGIN
+    INSERT INTO [dbo].[ETollBalanceAlertDefinition] ([idETollBalance], [alertAmount], [isDefault], [archived]) VALUES (@idETollBalance, @alertAmount, 0, 0);
+    RETURN CAST(SCOPE_IDENTITY() AS INT);
+END
+GO
+CREATE PROCEDURE [dbo].[modETollBalanceAlertDefinition] @idETollBalanceAlertDefinition INT, @alertAmount INT
+AS
+BEGIN
+    UPDATE [dbo].[ETollBalanceAlertDefinition] SET [alertAmount] = @alertAmount WHERE [idETollBalanceAlertDefinition] = @idETollBalanceAlertDefinition;
+END
+GO
+CREATE PROCEDURE [dbo].[delETollBalanceAlertDefinition] @idETollBalanceAlertDefinition INT
+AS
+BEGIN
+    UPDATE [dbo].[ETollBalanceAlertReceiver] SET [archived] = 1 WHERE [idETollBalanceAlertDefinition] = @idETollBalanceAlertDefinition;
+    UPDATE [dbo].[ETollBalanceAlertDefinition] SET [archived] = 1 WHERE [idETollBalanceAlertDefinition] = @idETollBalanceAlertDefinition;
+END
+GO
+CREATE PROCEDURE [dbo].[addETollBalanceAlertReceiver] @idETollBalanceAlertDefinition INT, @idWorker INT, @msgType TINYINT
+AS
+BEGIN
+    INSERT INTO [dbo].[ETollBalanceAlertReceiver] ([idETollBalanceAlertDefinition], [idWorker], [msgType], [archived]) VALUES (@idETollBalanceAlertDefinition, @idWorker, @msgType, 0);
+    RETURN CAST(SCOPE_IDENTITY() AS INT);
+END
+GO
+CREATE PROCEDURE [dbo].[modETollBalanceAlertReceiver] @idETollBalanceAlertReceiver INT, @msgType TINYINT
+AS
+BEGIN
+    UPDATE [dbo].[ETollBalanceAlertReceiver] SET [msgType] = @msgType WHERE [idETollBalanceAlertReceiver] = @idETollBalanceAlertReceiver;
+END
+GO
+CREATE PROCEDURE [dbo].[delEtollBalanceAlertReceiver] @idETollBalanceAlertReceiver INT
+AS
+BEGIN
+    UPDATE [dbo].[ETollBalanceAlertReceiver] SET [archived] = 1 WHERE [idETollBalanceAlertReceiver] = @idETollBalanceAlertReceiver;
+END

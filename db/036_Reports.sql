@@ -2,7 +2,8 @@
 -- BaseReportsStats through addReportStat and read by RURA_U, RURA_R, RURASZ_U, RURASZ_UR), the areas
 -- an event touched (EventsAreas: zone reports), the driving-style statistics of a route event
 -- (DynamicStats: SAFE/ECO reports), the grading of a fuel change (modFuelChangeGrade) and the
--- scheduled mailed reports (MailReports, RelWorkersMailReport; AutoRepParams in the kernel).
+-- scheduled mailed reports (MailReports, RelWorkersMailReport; AutoRepParams in the kernel) and the
+-- road cards RMPK_PO reads (RoadCard, RoadCardRefueling, RoadCardTask, RoadCardCost).
 -- Events, FuelChanges, FuelChangeDesc and FMVehicleExpenses are part 040's (db/040_UserReports.sql).
 CREATE TABLE [dbo].[ReportsStats] (
     [idReportStat] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -217,4 +218,41 @@ RETURN
       JOIN [dbo].[Parameters] p ON p.[idParameter] = r.[idParameter]
      WHERE r.[idTable] = 6 AND r.[idObject] IN (SELECT [ObjectID] FROM @ids)
        AND r.[startTime] < @stop AND r.[stopTime] > @start;
+GO
+-- Road cards as RMPK_PO reads them (the cost centres of locked cards, Status 5): the card with its
+-- fuel levels and meter unit, its refuellings, its tasks by cost centre and driver, and the cost
+-- centres' types.
+CREATE TABLE [dbo].[RoadCard] (
+    [id] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [idMeasureObject] INT NOT NULL,
+    [Type] INT NULL,
+    [Number] NVARCHAR(50) NULL,
+    [Status] INT NOT NULL,
+    [DateFrom] DATETIME NOT NULL,
+    [DateTo] DATETIME NOT NULL,
+    [InitialFuelLevel] FLOAT NULL,
+    [FinalFuelLevel] FLOAT NULL,
+    [VehicleMeterUnit] INT NULL
+);
+CREATE TABLE [dbo].[RoadCardRefueling] (
+    [id] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [IdRoadCard] INT NOT NULL,
+    [FuelAmountLitres] FLOAT NULL,
+    [TotalPrice] DECIMAL(18, 2) NULL
+);
+CREATE TABLE [dbo].[RoadCardTask] (
+    [id] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [IdRoadCard] INT NOT NULL,
+    [CostCentreNumber] NVARCHAR(50) NULL,
+    [distance] FLOAT NULL,
+    [WorkTime] INT NULL,
+    [IgnitionTime] INT NULL,
+    [MachineTime] INT NULL,
+    [DriverFirstName] NVARCHAR(50) NULL,
+    [DriverLastName] NVARCHAR(50) NULL
+);
+CREATE TABLE [dbo].[RoadCardCost] (
+    [Number] NVARCHAR(50) NOT NULL PRIMARY KEY,
+    [CostCenterType] INT NULL
+);
 GO

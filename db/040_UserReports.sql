@@ -64,7 +64,7 @@ CREATE TABLE [dbo].[FuelChangeDesc] (
     [idFuelChange] INT NOT NULL,
     [start] DATETIME NOT NULL,
     [stop] DATETIME NOT NULL,
-    [changeVal] FLOAT NOT NULL,
+    [changeVal] REAL NOT NULL,
     [valRate] REAL NULL,
     [sdValRate] REAL NULL,
     [accepted] TINYINT NULL,
@@ -163,19 +163,59 @@ BEGIN
     DELETE FROM [dbo].[EventDescription] WHERE [idDescription] = @idDescription;
 END
 GO
--- A vehicle's engine hours at a time (BradeZa's GetMotoHours, RPA, RZPUR): for a vehicle with an
--- engine-hours counter (a MILLIS synchronization, counter type 2, or a MOTO_HOURS_HISTORICAL
--- parameter, 243) the hours of its engine work (aggregate 2) ended by then; NULL for the others.
+-- A vehicle's engine hours at a time (BradeZa's GetMotoHours, RPA, RZPUR), a real as its callers
+-- read it: for a vehicle with an engine-hours counter (a MILLIS synchronization, counter type 2, a
+-- COUNTER parameter, 74, or a MOTO_HOURS_HISTORICAL one, 243) the hours of its engine work
+-- (aggregate 2) ended by then; NULL for the others.
 CREATE FUNCTION [dbo].[GetWorkTime_MotoHours] (@idMeasureObject INT, @time DATETIME)
-RETURNS FLOAT
+RETURNS REAL
 AS
 BEGIN
     RETURN (SELECT CASE WHEN EXISTS (SELECT 1 FROM [dbo].[FMSyncCounter] sc WHERE sc.[idMeasureObject] = @idMeasureObject AND sc.[idCounterType] = 2)
-                          OR EXISTS (SELECT 1 FROM [dbo].[Parameters] p WHERE p.[idMeasureObject] = @idMeasureObject AND p.[idParamType] = 243)
-                        THEN (SELECT ISNULL(SUM(DATEDIFF(second, ev.[start], ev.[stop])), 0) / 3600.0 FROM [dbo].[Events] ev
+                          OR EXISTS (SELECT 1 FROM [dbo].[Parameters] p WHERE p.[idMeasureObject] = @idMeasureObject AND p.[idParamType] IN (74, 243))
+                        THEN (SELECT CAST(ISNULL(SUM(DATEDIFF(second, ev.[start], ev.[stop])), 0) / 3600.0 AS REAL) FROM [dbo].[Events] ev
                                JOIN [dbo].[EventConditions] ec ON ec.[idEventCondition] = ev.[idEventCondition] AND ec.[idAggregateValue] = 2
                               WHERE ev.[idMeasureObject] = @idMeasureObject AND ev.[stop] <= @time)
                    END);
+END
+GO
+-- ZPDUD: the fuel of the vehicles of @ids in a period against their norms, a row a vehicle and
+-- add-on device (RelDictAditionalDevicesToVehicles: its fuel norm in l/h and the aggregate its work
+-- is found by; one row with no device for a vehicle without one): the odometer at the start and
+-- the end, the minutes of engine work (aggregate 2), of routes (1) and of the device's work, the
+-- fuel used (fuelUsage2 of the route aggregation) and the fuel used while the device worked
+-- (fuelUsage2 of the device's aggregate), with the vehicle's card (MOVehicles).
+CREATE PROCEDURE [dbo].[getZpdudData] @start DATETIME, @stop DATETIME, @ids [dbo].[IdsType] READONLY
+AS
+BEGIN
+    SELECT mo.[idMeasureObject], r.[IdAggregateValue], o.[name] AS [orgUnit], v.[registrationNr], tm.[name] AS [make], vm.[name] AS [model],
+           v.[prodYear], vt.[name] AS [vehicleType], vst.[name] AS [vehicleSubtype], d.[name] AS [deviceName],
+           CAST(v.[idFuel] AS INT) AS [idFuel], v.[IdFuelMeasureType], v.[IdFuelUsageMeasureType],
+           CAST(ISNULL([dbo].[GetOdometerNoSynch](mo.[idMeasureObject], @start), 0) AS FLOAT) AS [odometerStart],
+           CAST(ISNULL([dbo].[GetOdometerNoSynch](mo.[idMeasureObject], @stop), 0) AS FLOAT) AS [odometerStop],
+           CAST(ISNULL(v.[combustion], 0) AS FLOAT) AS [routeNorm], CAST(ISNULL(r.[value], 0) AS FLOAT) AS [deviceNorm],
+           CAST(ISNULL((SELECT SUM(DATEDIFF(second, ev.[start], ev.[stop])) FROM [dbo].[Events] ev
+                  JOIN [dbo].[EventConditions] ec ON ec.[idEventCondition] = ev.[idEventCondition] AND ec.[idAggregateValue] = 2
+                 WHERE ev.[idMeasureObject] = mo.[idMeasureObject] AND ev.[start] >= @start AND ev.[start] < @stop), 0) / 60.0 AS FLOAT) AS [workMins],
+           CAST(ISNULL((SELECT SUM(DATEDIFF(second, ev.[start], ev.[stop])) FROM [dbo].[Events] ev
+                  JOIN [dbo].[EventConditions] ec ON ec.[idEventCondition] = ev.[idEventCondition] AND ec.[idAggregateValue] = 1
+                 WHERE ev.[idMeasureObject] = mo.[idMeasureObject] AND ev.[start] >= @start AND ev.[start] < @stop), 0) / 60.0 AS FLOAT) AS [routeMins],
+           CAST(ISNULL((SELECT SUM(DATEDIFF(second, ev.[start], ev.[stop])) FROM [dbo].[Events] ev
+                  JOIN [dbo].[EventConditions] ec ON ec.[idEventCondition] = ev.[idEventCondition] AND ec.[idAggregateValue] = r.[IdAggregateValue]
+                 WHERE ev.[idMeasureObject] = mo.[idMeasureObject] AND ev.[start] >= @start AND ev.[start] < @stop), 0) / 60.0 AS FLOAT) AS [deviceMins],
+           CAST(ISNULL(-(SELECT SUM(fu.[fuelUsage]) FROM [dbo].[fuelUsage2](NULL, mo.[idMeasureObject], @start, @stop, 0, 1) fu), 0) AS FLOAT) AS [fuelUsed],
+           CAST(ISNULL(-(SELECT SUM(fu.[fuelUsage]) FROM [dbo].[fuelUsage2](NULL, mo.[idMeasureObject], @start, @stop, 0, r.[IdAggregateValue]) fu), 0) AS FLOAT) AS [deviceFuelUsed]
+      FROM [dbo].[MeasureObjects] mo
+      JOIN @ids i ON i.[ObjectID] = mo.[idMeasureObject]
+      JOIN [dbo].[MOVehicles] v ON v.[idMeasureObject] = mo.[idMeasureObject]
+      LEFT JOIN [dbo].[Owners] o ON o.[idOwner] = mo.[idOwner]
+      LEFT JOIN [dbo].[TradeMark] tm ON tm.[idMark] = v.[idMark]
+      LEFT JOIN [dbo].[VehicleModels] vm ON vm.[idModel] = v.[idModel]
+      LEFT JOIN [dbo].[VehicleTypes] vt ON vt.[idVehicleType] = v.[IdVehicleType]
+      LEFT JOIN [dbo].[DictVehicleSubType] vst ON vst.[id] = v.[IdVehicleSubType]
+      LEFT JOIN [dbo].[RelDictAditionalDevicesToVehicles] r ON r.[idMeasureObject] = mo.[idMeasureObject]
+      LEFT JOIN [dbo].[DictAditionalDevices] d ON d.[id] = r.[idDictAditionalDevices]
+     ORDER BY o.[name], mo.[name], d.[name];
 END
 GO
 -- The countries' outlines COUNTRY reads from the shared base (CountryDataSet.GetCountries,

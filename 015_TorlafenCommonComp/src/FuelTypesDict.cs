@@ -75,18 +75,17 @@ namespace Torlafen.CommonComp
 
         /// <summary>
         /// Case-insensitive match on enum member names. Null, empty or unmatched input gives Brak.
-        /// Only values 0 to 254 are tried, so a member outside that range is never returned.
+        /// Every name of the enum, its aliases too, is tried.
         /// </summary>
         public static FuelTypes StringToFuelType(string typeName)
         {
             if (string.IsNullOrEmpty(typeName)) return FuelTypes.Brak;
 
-            for (int i = 0; i < 255; ++i)
+            foreach (string name in Enum.GetNames(typeof(FuelTypes)))
             {
-                FuelTypes type = (FuelTypes)i;
-                if (type.ToString().ToLower().Equals(typeName.ToLower()))
+                if (name.ToLower().Equals(typeName.ToLower()))
                 {
-                    return type;
+                    return (FuelTypes)Enum.Parse(typeof(FuelTypes), name);
                 }
             }
             return FuelTypes.Brak;

@@ -502,7 +502,7 @@ namespace Torlafen.Reports
                 // Only department total rows are copied into the summary; copies are taken so that
                 // changing RowType in InsertOwnersRows does not alter the totals left in the
                 // detailed list.
-                if (item.RowType == ERowType.UnitGroup)
+                if (item.RowType == ERowType.Total)
                     tmpList.Add(item.Copy());
             }
             #endregion
@@ -517,7 +517,7 @@ namespace Torlafen.Reports
 
             foreach (FuelDataItem item in tmpList)  // формируем итог по списку подразделений
             {
-                item.RowType = ERowType.UnitData;
+                item.RowType = ERowType.Owner;
                 totalItem.AddOneToSum(item);
             }
 
@@ -531,7 +531,7 @@ namespace Torlafen.Reports
         // создание разделительной строки
         private FuelDataItem NewEmptyRow()
         {
-            return new FuelDataItem { Shift = null, RowType = ERowType.EmptyLine };
+            return new FuelDataItem { Shift = null, RowType = ERowType.Empty };
         }
 
         // Создание информационной строки
@@ -543,7 +543,7 @@ namespace Torlafen.Reports
             if (org != null)
                 infoItem.OwnerName = org.Name;
             infoItem.Shift = null;
-            infoItem.RowType = ERowType.UnitInfo;
+            infoItem.RowType = ERowType.Info;
             return infoItem;
         }
 
@@ -564,7 +564,7 @@ namespace Torlafen.Reports
                 row["RowName"] = pi.RowName;
 
                 // Separator rows carry only type, ids and name; all value columns stay empty.
-                if (pi.RowType == ERowType.EmptyLine) // пустые строки 
+                if (pi.RowType == ERowType.Empty) // пустые строки 
                 {
                     ResultTable.Rows.Add(row);
                     continue;
@@ -588,7 +588,7 @@ namespace Torlafen.Reports
                 row["FuelCombustionNorm"] = (pi.FuelCombustionNorm.HasValue) ? (object)pi.FuelCombustionNorm : DBNull.Value;
 
                 // Department header rows never show a difference value.
-                if (pi.RowType == ERowType.UnitInfo)
+                if (pi.RowType == ERowType.Info)
                     row["FuelTankDiff"] = DBNull.Value;
 
                 ResultTable.Rows.Add(row);

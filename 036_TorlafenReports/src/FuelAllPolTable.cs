@@ -628,7 +628,7 @@ namespace Torlafen.Reports
                     case ERowType.Owner:
                         FillOwnerRow(item);
                         break;
-                    case ERowType.Sum:
+                    case ERowType.Total:
                         FillSumRow(item);
                         break;
                     case ERowType.Info:

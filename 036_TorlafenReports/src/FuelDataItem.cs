@@ -68,13 +68,13 @@ namespace Torlafen.Reports
         {
             get
             {
-                if (RowType == ERowType.Vehicle)
+                if (RowType == ERowType.Data)
                     return MoName;
                 else if (RowType == ERowType.Owner)
                     return OwnerName;
                 else if (RowType == ERowType.Total)
                     return "Razem";
-                else if (RowType == ERowType.Shift)
+                else if (RowType == ERowType.Info)
                     return OwnerName;
 
                 // Any other row type gets an empty name.

@@ -238,12 +238,12 @@ namespace Torlafen.Reports
             {
                 // Summary mode builds one data row per vehicle from that vehicle's total row. The
                 // grand total comes after them.
-                if (el.RowType == ERowType.RtTotal)
+                if (el.RowType == ERowType.Summary)
                 {
                     // The total row is copied so changing its type does not change the per-vehicle
                     // total that stays in the detailed list.
                     LpgFlItemRow ii = el.Copy();
-                    ii.RowType = ERowType.RtData;
+                    ii.RowType = ERowType.GroupHeader;
                     newMainList.Add(ii);
                     summ.AddOneToSum(ii);
                 }
@@ -253,7 +253,7 @@ namespace Torlafen.Reports
             if (mParam.DailyRep)
             {
                 LpgFlItemRow row = new LpgFlItemRow();
-                row.RowType = ERowType.RtEmpty;
+                row.RowType = ERowType.EmptyRow;
                 newMainList.Add(row);
             }
             // Without the daily part, only the summary remains. With it, the summary and a blank
@@ -892,12 +892,12 @@ namespace Torlafen.Reports
             foreach (int key in mDict.Keys)
             {
                 LpgFlItemRow summRow = new LpgFlItemRow();
-                summRow.RowType = ERowType.RtTotal;
+                summRow.RowType = ERowType.Summary;
                 summRow.IdMo = key;
 
                 LpgFlItemRow lpgRow = new LpgFlItemRow();
                 lpgRow.IdMo = key;
-                lpgRow.RowType = ERowType.RtName;
+                lpgRow.RowType = ERowType.Header;
                 mMainList.Add(lpgRow);                  //объект
 
                 foreach (var item in mDict[key])
@@ -912,7 +912,7 @@ namespace Torlafen.Reports
 
                 LpgFlItemRow endRow = new LpgFlItemRow();
                 endRow.IdMo = key;
-                endRow.RowType = ERowType.RtEmpty;
+                endRow.RowType = ERowType.EmptyRow;
                 mMainList.Add(endRow);                  //пустая строка
             }
         }

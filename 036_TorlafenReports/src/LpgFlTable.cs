@@ -566,19 +566,19 @@ namespace Torlafen.Reports
       {
         switch (item.RowType)
         {
-          case ERowType.dataRow:
+          case ERowType.Detail:
             FillDataRow(item);
             break;
-          case ERowType.carRow:
+          case ERowType.GroupHeader:
             FillCarRow(item);
             break;
-          case ERowType.EmptyLine:
+          case ERowType.EmptyRow:
             FillEmptyRow(item);
             break;
-          case ERowType.SumRow:
+          case ERowType.Summary:
             FillSumRow(item);
             break;
-          case ERowType.InfoRow:
+          case ERowType.Header:
             FillInfoRow(item);
             break;
         }
@@ -757,7 +757,7 @@ namespace Torlafen.Reports
       {
         // Only data rows carry a tank time and a vehicle; car, sum, info and empty rows yield
         // null, so the menu and double-click do nothing on them.
-        if (lpgRow == null || lpgRow.RowType != ERowType.dataRow)
+        if (lpgRow == null || lpgRow.RowType != ERowType.Detail)
           return null;
 
         RslotPoParamsObj param = new RslotPoParamsObj();
@@ -773,7 +773,7 @@ namespace Torlafen.Reports
       }
       else if (symbol == "ASP_PO")
       {
-        if (lpgRow == null || lpgRow.RowType != ERowType.dataRow)
+        if (lpgRow == null || lpgRow.RowType != ERowType.Detail)
           return null;
 
         AspPoParamsObj param = new AspPoParamsObj();
@@ -813,7 +813,7 @@ namespace Torlafen.Reports
       }
       else if (symbol == "RAS_PO")
       {
-        if (lpgRow == null || lpgRow.RowType != ERowType.dataRow)
+        if (lpgRow == null || lpgRow.RowType != ERowType.Detail)
           return null;
 
         RasPoParamsObj param = new RasPoParamsObj();
@@ -900,12 +900,12 @@ namespace Torlafen.Reports
         LpgFlItemRow row = Grid.Rows[e.RowIndex].Tag as LpgFlItemRow;
         if (row != null)
         {
-          if (row.RowType == ERowType.InfoRow)
+          if (row.RowType == ERowType.Header)
           {
             e.AdvancedBorderStyle.Right = DataGridViewAdvancedCellBorderStyle.None;
             e.AdvancedBorderStyle.Left = DataGridViewAdvancedCellBorderStyle.None;
           }
-          if (row.RowType == ERowType.EmptyLine)
+          if (row.RowType == ERowType.EmptyRow)
           {
             e.AdvancedBorderStyle.Right = DataGridViewAdvancedCellBorderStyle.None;
             e.AdvancedBorderStyle.Left = DataGridViewAdvancedCellBorderStyle.None;

@@ -91,7 +91,7 @@ namespace Torlafen.Reports
                     if (idParIF > 0) LoadFuelInjectors(ref dict, number, idParIF, stmt); 
 
                     LpgPolItemRow itm4Summary = new LpgPolItemRow();
-                    itm4Summary.RowType = ERowType.ProjectTotal;
+                    itm4Summary.RowType = ERowType.Device;
                     itm4Summary.IdMo = number;
                     mMainList.Add(itm4Summary);
 
@@ -103,7 +103,7 @@ namespace Torlafen.Reports
                     if (dend > DateUtilities.GetEndOfDay(date)) dend = DateUtilities.GetEndOfDay(date);
 
                     LpgPolItemRow itm = new LpgPolItemRow();
-                    itm.RowType = ERowType.Empty;
+                    itm.RowType = ERowType.Total;
                     itm.IdMo = number;
 
                     // Slices are built in local time and converted to UTC for the comparison,
@@ -183,7 +183,7 @@ namespace Torlafen.Reports
                         if (dend > mParam.DateStop.ToLocalTime()) dend = mParam.DateStop.ToLocalTime();
                     }
 
-                    // The Empty row appended after the days carries this object's daily sums;
+                    // The Total row appended after the days carries this object's daily sums;
                     // InsertSummary later reads these rows.
                     mMainList.Add(itm);
                 } // foreach
@@ -205,12 +205,12 @@ namespace Torlafen.Reports
 
             foreach (LpgPolItemRow itm in mMainList)
             {
-                if (itm.RowType != ERowType.Empty) continue;
+                if (itm.RowType != ERowType.Total) continue;
 
-                // The row is copied so that changing its type does not change the Empty row that
+                // The row is copied so that changing its type does not change the Total row that
                 // stays in the daily list.
                 LpgPolItemRow itmx = itm.Copy();
-                itmx.RowType = ERowType.Data;
+                itmx.RowType = ERowType.TotalMo;
                 lst.Add(itmx);
                 itmTotal.AddOneToSum(itmx);
             }
@@ -220,7 +220,7 @@ namespace Torlafen.Reports
             if (mParam.DailyRep) // ставим строку суммы
             {
                 LpgPolItemRow itmSum = new LpgPolItemRow();
-                itmSum.RowType = ERowType.Sum;
+                itmSum.RowType = ERowType.TotalSeparator;
                 lst.Add(itmSum);
             }
 

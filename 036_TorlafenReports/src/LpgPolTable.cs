@@ -581,12 +581,12 @@ namespace Torlafen.Reports
       {
         switch (item.RowType)
         {
-          case ERowType.ERowData: { this.FillDataRow(item); break; }
-          case ERowType.ERowCar: { this.FillCarRow(item); break; }
-          case ERowType.ERowEmpty: { this.FillEmptyRow(item); break; }
+          case ERowType.Day: { this.FillDataRow(item); break; }
+          case ERowType.TotalMo: { this.FillCarRow(item); break; }
+          case ERowType.TotalSeparator: { this.FillEmptyRow(item); break; }
 
-          case ERowType.ERowSum: { this.FillSumRow(item); break; }
-          case ERowType.ERowInfo: { this.FillInfoRow(item); break; }
+          case ERowType.Total: { this.FillSumRow(item); break; }
+          case ERowType.Device: { this.FillInfoRow(item); break; }
         }
 
       }
@@ -748,7 +748,7 @@ namespace Torlafen.Reports
       {
         // Only day rows open detail reports. Car, sum, info and empty rows return null, and
         // MenuItem_Click then does nothing.
-        if (item == null || item.RowType != ERowType.ERowData)  return null;
+        if (item == null || item.RowType != ERowType.Day)  return null;
 
         RslotPoParamsObj param = new RslotPoParamsObj();
         param.DateStart = item.Day.ToUniversalTime();
@@ -763,7 +763,7 @@ namespace Torlafen.Reports
 
       if (symbol == "ASP_PO")
       {
-        if (item == null || item.RowType != ERowType.ERowData)  return null;
+        if (item == null || item.RowType != ERowType.Day)  return null;
 
         AspPoParamsObj param = new AspPoParamsObj();
         param.MOID = item.IdMo;
@@ -796,7 +796,7 @@ namespace Torlafen.Reports
 
       if (symbol == "RAS_PO")
       {
-        if (item == null || item.RowType != ERowType.ERowData)   return null;
+        if (item == null || item.RowType != ERowType.Day)   return null;
 
         RasPoParamsObj param = new RasPoParamsObj();
         param.MOID = item.IdMo;
@@ -821,7 +821,7 @@ namespace Torlafen.Reports
 
       if (symbol == "RST_ZZ_PO")
       {
-        if (item == null || item.RowType != ERowType.ERowData)     return null;
+        if (item == null || item.RowType != ERowType.Day)     return null;
 
         RstZzPoParamsObj param = new RstZzPoParamsObj();
         param.MOID = item.IdMo;
@@ -917,13 +917,13 @@ namespace Torlafen.Reports
         {
           // Info and empty rows drop their inner left and right borders, so each reads as one band
           // across the table.
-          if (item.RowType == ERowType.ERowInfo)
+          if (item.RowType == ERowType.Device)
           {
             e.AdvancedBorderStyle.Right = DataGridViewAdvancedCellBorderStyle.None;
             e.AdvancedBorderStyle.Left = DataGridViewAdvancedCellBorderStyle.None;
           }
 
-          if (item.RowType == ERowType.ERowEmpty)
+          if (item.RowType == ERowType.TotalSeparator)
           {
             e.AdvancedBorderStyle.Right = DataGridViewAdvancedCellBorderStyle.None;
             e.AdvancedBorderStyle.Left = DataGridViewAdvancedCellBorderStyle.None;

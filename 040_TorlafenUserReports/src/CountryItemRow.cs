@@ -25,9 +25,9 @@ namespace Torlafen.UserReports
         public double? OdometerStart = null;
         public double? OdometerStop = null;
         /// <summary>
-        /// New rows start as AreaGrade, and AddOneToSum turns them into Suma.
+        /// New rows start as CountryDetails, and AddOneToSum turns them into CountrySum.
         /// </summary>
-        public ERowType RowType = ERowType.AreaGrade;
+        public ERowType RowType = ERowType.CountryDetails;
         public int IdArea = -1;
 
         public int? TachoTimeDrive = null;
@@ -57,8 +57,8 @@ namespace Torlafen.UserReports
         }
 
         /// <summary>
-        /// Data, Podsumowanie and AreaGrade rows show the vehicle name, Suma rows show a fixed
-        /// label, and every other type shows nothing.
+        /// Data, CountryTitle and CountryDetails rows show the vehicle name, CountrySum rows show a
+        /// fixed label, and every other type shows nothing.
         /// </summary>
         public string RowName
         {
@@ -72,11 +72,11 @@ namespace Torlafen.UserReports
                 {
                     return "";
                 }
-                else if (this.RowType == ERowType.Suma)
+                else if (this.RowType == ERowType.CountrySum)
                 {
                     return "Podsumowanie";
                 }
-                else if (this.RowType == ERowType.Podsumowanie)
+                else if (this.RowType == ERowType.CountryTitle)
                 {
                     return this.MoName;
                 }
@@ -84,7 +84,7 @@ namespace Torlafen.UserReports
                 {
                     return "";
                 }
-                else if (this.RowType == ERowType.AreaGrade)
+                else if (this.RowType == ERowType.CountryDetails)
                 {
                     return this.MoName;
                 }
@@ -236,7 +236,7 @@ namespace Torlafen.UserReports
         }
 
         /// <summary>
-        /// Folds one row into this one and turns it into a Suma row. IdMo takes the last added
+        /// Folds one row into this one and turns it into a CountrySum row. IdMo takes the last added
         /// row's value, so the summary names the most recent vehicle. A null length or tacho time
         /// counts as zero, so after the first call these totals are never null.
         /// </summary>
@@ -261,7 +261,7 @@ namespace Torlafen.UserReports
             d = this.TachoTimeWork.HasValue ? this.TachoTimeWork.Value : 0;
             td = it.TachoTimeWork.HasValue ? it.TachoTimeWork.Value : 0;
             this.TachoTimeWork = d + td;
-            this.RowType = ERowType.Suma;
+            this.RowType = ERowType.CountrySum;
         }
 
         #region IComparable Members

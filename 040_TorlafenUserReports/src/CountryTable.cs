@@ -220,12 +220,12 @@ namespace Torlafen.UserReports
             {
                 switch (item.RowType)
                 {
-                    case ERowType.Data: FillDataRow(item); break;
+                    case ERowType.CountryDetails: FillDataRow(item); break;
                     case ERowType.Single: FillCarRow(item); break;
                     case ERowType.Empty: FillEmptyRow(item); break;
-                    case ERowType.Sum: FillSumRow(item); break;
-                    case ERowType.Info: FillInfoRow(item); break;
-                    case ERowType.Header1: FillHeader1Row(item); break;
+                    case ERowType.CountrySum: FillSumRow(item); break;
+                    case ERowType.CountryTitle: FillInfoRow(item); break;
+                    case ERowType.WorkerTitle: FillHeader1Row(item); break;
                     default:
                         break;
                 }
@@ -405,7 +405,7 @@ namespace Torlafen.UserReports
             {
                 // Only data rows describe one vehicle's stay in one country; sum, info, header,
                 // car and empty rows cannot supply a vehicle and period.
-                if (item == null || item.RowType != ERowType.Data)
+                if (item == null || item.RowType != ERowType.CountryDetails)
                     return null;
                 RslotPoParamsObj pars = new RslotPoParamsObj();
                 pars.DateStart = item.CountryInDate.ToUniversalTime();
@@ -420,7 +420,7 @@ namespace Torlafen.UserReports
             }
             if (symbol == "ASP_PO")
             {
-                if (item == null || item.RowType != ERowType.Data)
+                if (item == null || item.RowType != ERowType.CountryDetails)
                     return null;
                 AspPoParamsObj pars = new AspPoParamsObj()
                 {
@@ -461,7 +461,7 @@ namespace Torlafen.UserReports
 
             if (symbol == "RAS_PO")
             {
-                if (item == null || item.RowType != ERowType.Data)
+                if (item == null || item.RowType != ERowType.CountryDetails)
                     return null;
                 RasPoParamsObj pars = new RasPoParamsObj()
                 {
@@ -554,7 +554,7 @@ namespace Torlafen.UserReports
                 {
                     // Info and empty rows lose their left and right borders, so they read as one
                     // band across the grid.
-                    if (item.RowType == ERowType.Info)
+                    if (item.RowType == ERowType.CountryTitle)
                     {
                         e.AdvancedBorderStyle.Right = System.Windows.Forms.DataGridViewAdvancedCellBorderStyle.None;
                         e.AdvancedBorderStyle.Left = System.Windows.Forms.DataGridViewAdvancedCellBorderStyle.None;

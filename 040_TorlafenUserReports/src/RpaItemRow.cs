@@ -17,7 +17,7 @@ namespace Torlafen.UserReports
         public Nullable<int> StopTimeSum;
         public Nullable<double> FuelUsageNorm;
         public Nullable<double> FuelUsage;
-        public ERowType RowType = ERowType.DATA_ROW;
+        public ERowType RowType = ERowType.RowTypeDay;
         public Nullable<DateTime> FirstRun;
         public Nullable<DateTime> LastStop;
         public EFuelUsageMeasureType FuelMeasureType;
@@ -32,11 +32,11 @@ namespace Torlafen.UserReports
             get {
                 // Main and sub rows show the vehicle name, total rows a fixed label, other rows
                 // nothing.
-                if (RowType == ERowType.MAIN_ROW){return this.MoName;}
-                else if (RowType == ERowType.EMPTY_ROW){return "";}
+                if (RowType == ERowType.RowTypeOneCar){return this.MoName;}
+                else if (RowType == ERowType.RowTypeEmpty){return "";}
                 else if (RowType == ERowType.TOTAL_ROW){return "Razem";}
-                else if (RowType == ERowType.SUB_ROW){ return this.MoName; }
-                else if (RowType == ERowType.DATA_ROW){return "";}
+                else if (RowType == ERowType.RowTypeOneCarDailyCaption){ return this.MoName; }
+                else if (RowType == ERowType.RowTypeDay){return "";}
                 return "";
             }
         }

@@ -252,19 +252,19 @@ namespace Torlafen.UserReports
             {
                 switch (item.RowType)
                 {
-                    case ERowType.OneStop:
+                    case ERowType.RowTypeDay:
                         FillDataRow(item);
                         break;
-                    case ERowType.CarInfo:
+                    case ERowType.RowTypeOneCar:
                         FillCarRow(item);
                         break;
-                    case ERowType.EmptyRow:
+                    case ERowType.RowTypeEmpty:
                         FillEmptyRow(item);
                         break;
                     case ERowType.SumRow:
                         FillSumRow(item);
                         break;
-                    case ERowType.IniRow:
+                    case ERowType.RowTypeOneCarDailyCaption:
                         FillInfoRow(item);
                         break;
                 }
@@ -465,7 +465,7 @@ namespace Torlafen.UserReports
             {
                 // The daily reports and the map need a single-day data row; summary, info and
                 // empty rows return null and nothing opens.
-                if (item == null || item.RowType != ERowType.OneStop)
+                if (item == null || item.RowType != ERowType.RowTypeDay)
                     return null;
                 RslotPoParamsObj prm = new RslotPoParamsObj();
                 // The range covers the whole local day, from midnight to 23:59:59, converted to
@@ -478,7 +478,7 @@ namespace Torlafen.UserReports
             }
             if (symbol == "FormReportsMap")
             {
-                if (item == null || item.RowType != ERowType.OneStop)
+                if (item == null || item.RowType != ERowType.RowTypeDay)
                     return null;
                 List<OneRouteParams> mroute = new List<OneRouteParams>();
                 var stop = new OneRouteParams();
@@ -491,7 +491,7 @@ namespace Torlafen.UserReports
             }
             if (symbol == "ASP_PO")
             {
-                if (item == null || item.RowType != ERowType.OneStop)
+                if (item == null || item.RowType != ERowType.RowTypeDay)
                     return null;
                 AspPoParamsObj prm = new AspPoParamsObj();
                 prm.MOID = item.IdMo;
@@ -535,7 +535,7 @@ namespace Torlafen.UserReports
                 // Double-click on a unit summary row scrolls to that unit's details; on any other
                 // row it runs the first menu item.
                 RpaItemRow item = Grid.SelectedRows[0].Tag as RpaItemRow;
-                if (item != null && item.RowType == ERowType.CarInfo)
+                if (item != null && item.RowType == ERowType.RowTypeOneCar)
                 {
                     GoToDetails(item.IdMo);
                     return;
@@ -555,7 +555,7 @@ namespace Torlafen.UserReports
                 RpaItemRow item = row.Tag as RpaItemRow;
                 // The first info row of the same unit marks the start of its details; with none
                 // found the view does not move.
-                if (item != null && item.RowType == ERowType.IniRow && item.IdMo == idMo)
+                if (item != null && item.RowType == ERowType.RowTypeOneCarDailyCaption && item.IdMo == idMo)
                 {
                     idx = row.Index;
                     break;
@@ -622,13 +622,13 @@ namespace Torlafen.UserReports
                 {
                     // Info and empty rows draw without left and right cell borders, so each looks
                     // like one continuous band across the grid.
-                    if (rowData.RowType == ERowType.IniRow)
+                    if (rowData.RowType == ERowType.RowTypeOneCarDailyCaption)
                     {
                         ///linia idealnie dopasowana
                         e.AdvancedBorderStyle.Right = DataGridViewAdvancedCellBorderStyle.None;
                         e.AdvancedBorderStyle.Left = DataGridViewAdvancedCellBorderStyle.None;
                     }
-                    if (rowData.RowType == ERowType.EmptyRow)
+                    if (rowData.RowType == ERowType.RowTypeEmpty)
                     {
                         ///linia idealnie dopasowana
                         e.AdvancedBorderStyle.Right = DataGridViewAdvancedCellBorderStyle.None;

@@ -12,6 +12,7 @@ using Torlafen.ClientConn;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
 using Torlafen.Plugins;
+using Torlafen.Tests.Alarms;
 using Torlafen.Tests.Kernel;
 using Torlafen.Tests.SqlServer;
 using Torlafen.Utils.CommonClasses.Fleet;
@@ -140,6 +141,45 @@ namespace Torlafen.Tests.CardFiles
         }
 
         [Fact]
+        public void ARegionIsRenamedFromTheListsMenuAndDeleted()
+        {
+            int pl = Scalar("SELECT idCountry FROM Countries WHERE code = 'PL'");
+            int id = Scalar("INSERT INTO Regions (name, idCountry) VALUES ('Kraina Stara', " + pl + "); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            try
+            {
+                using (var f = new FormDictCat())
+                {
+                    f.InitializeHelper(new Torlafen.BaseForms.RegionHelper { CharacterCasing = CharacterCasing.Normal });
+                    // Shown, as its list keeps a selection only then.
+                    f.Show();
+                    var countries = (ComboBox)Field(f, "ComboBoxCat");
+                    countries.SelectedItem = countries.Items.Cast<CountryCacheObj>().Single(c => c.Index == pl);
+                    var list = (ListView)Field(f, "ListViewDict");
+                    var box = (TextBox)Field(f, "TextBoxNew");
+                    // "Edit" of the context menu takes the chosen region's name into the box; saving renames it.
+                    list.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == id).Selected = true;
+                    Click(f, "MnuItemMod_Click");
+                    Assert.Equal("Kraina Stara", box.Text);
+                    box.Text = "Kraina Nowa";
+                    Click(f, "ButtonAdd_Click");
+                    Assert.Equal(1, Scalar("SELECT COUNT(*) FROM Regions WHERE RTRIM(name) = 'Kraina Nowa' AND idState = " + id + " AND idCountry = " + pl));
+                    Assert.Equal(0, Scalar("SELECT COUNT(*) FROM Regions WHERE RTRIM(name) = 'Kraina Stara'"));
+                    Assert.Equal("Kraina Nowa", f.LastValue);
+                    Assert.Equal("", box.Text);
+
+                    list.Items.Cast<ListViewItem>().Single(i => (int)i.Tag == id).Selected = true;
+                    Click(f, "MnuItemDel_Click");
+                    Assert.Equal(0, Scalar("SELECT COUNT(*) FROM Regions WHERE idState = " + id));
+                }
+            }
+            finally
+            {
+                Scalar("DELETE FROM Regions WHERE idState = " + id + "; SELECT 1");
+            }
+        }
+
+        [Fact]
         public void TheWorkerWizardRefusesAWorkerWithoutALastNameAndSavesOneWithIt()
         {
             AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
@@ -204,12 +244,73 @@ namespace Torlafen.Tests.CardFiles
                 finally
                 {
                     f.Close();
+                    MInf.ModInfo.RemoveForm(((IFormPlugin)f).Info);
                     f.Dispose();
                 }
             }
             finally
             {
                 Assert.True(trailer.DelTrailer());
+            }
+        }
+
+        [Fact]
+        public void ATrailerIsAddedAndRenamedInItsEditorAndEachSaveNoticed()
+        {
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            using (var server = new CardFileServer())
+            {
+                var f = Open<FTrailers>("FTrailers");
+                try
+                {
+                    Assert.True(f.InitContent());
+                    ((Torlafen.CommonComp.ComboTreeUnits)Field(f, "CBTreeUnits")).SelectedUnitId = 1;
+                    typeof(FTrailers).GetMethod("AdvTreeJO_AfterNodeSelect", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, null });
+                    AlarmsUi.WhenShown<FEditTrailer>(e =>
+                    {
+                        var canv = AlarmsUi.Field<TrailerNameCanv>(e, "NameCanv");
+                        canv.TextBoxName.Text = "NACZEPA T2";
+                        canv.ComboBoxUnit.SelectedUnitId = 1;
+                        // An RFID number that is not a number is refused and the editor stays open.
+                        canv.TextBoxRFID.Text = "47A";
+                        Click(e, "saveCancelLogo1_ClickSave");
+                        Assert.Equal(DialogResult.None, e.DialogResult);
+                        canv.TextBoxRFID.Text = "4712";
+                        Click(e, "saveCancelLogo1_ClickSave");
+                    });
+                    AlarmsUi.Click(f, "BItemAdd_Click");
+                    int id = Scalar("SELECT MAX(idTrailer) FROM Trailers WHERE RTRIM(name) = 'NACZEPA T2' AND rfid = 4712 AND idOwner = 1");
+                    var list = (Torlafen.CommonComp.TrailersList)Field(f, "TrailersList");
+                    try
+                    {
+                        // The card chooses the new trailer; its editor renames it.
+                        Assert.Equal(id, list.SelectedTrailer);
+                        AlarmsUi.WhenShown<FEditTrailer>(e =>
+                        {
+                            var canv = AlarmsUi.Field<TrailerNameCanv>(e, "NameCanv");
+                            Assert.Equal("NACZEPA T2", canv.TextBoxName.Text);
+                            canv.TextBoxName.Text = "NACZEPA T2B";
+                            Click(e, "saveCancelLogo1_ClickSave");
+                        });
+                        AlarmsUi.Click(f, "BItemMod_Click");
+                        Assert.Equal(1, Scalar("SELECT COUNT(*) FROM Trailers WHERE RTRIM(name) = 'NACZEPA T2B' AND idTrailer = " + id));
+
+                        var posted = server.Posted(2);
+                        Assert.Equal(new[] { (int)Torlafen.DataTypes.ModTypes.Add, (int)Torlafen.DataTypes.ModTypes.Mod }, posted.Select(p => p.S_ModyfiType).ToArray());
+                        Assert.All(posted, p => Assert.Equal((int)Torlafen.DataTypes.CardFiles.Trailer, p.S_CardFileID));
+                        Assert.All(posted, p => Assert.Equal(id, p.S_RecordID));
+                    }
+                    finally
+                    {
+                        Scalar("EXEC delTrailer " + id + "; SELECT 1");
+                    }
+                }
+                finally
+                {
+                    f.Close();
+                    MInf.ModInfo.RemoveForm(((IFormPlugin)f).Info);
+                    f.Dispose();
+                }
             }
         }
 
@@ -261,12 +362,82 @@ namespace Torlafen.Tests.CardFiles
                 finally
                 {
                     f.Close();
+                    MInf.ModInfo.RemoveForm(((IFormPlugin)f).Info);
                     f.Dispose();
                 }
             }
             finally
             {
                 Assert.True(r.Del());
+            }
+        }
+
+        /// <summary>A tool-strip button pressed as AlarmsUi.Click runs a handler, so the dialog it opens is answered.</summary>
+        sealed class Press
+        {
+            readonly ToolStripItem mItem;
+            public Press(ToolStripItem item) { mItem = item; }
+            void Run(object sender, EventArgs e) { mItem.PerformClick(); }
+        }
+
+        [Fact]
+        public void AReservationIsAddedAndChangedInItsEditorOnlyWithItsEndAfterItsStart()
+        {
+            int mo = AddVehicle("KR REZ3", "");
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            using (var server = new CardFileServer())
+            {
+                var f = Open<FReservationCars>("FReservationCars");
+                try
+                {
+                    Assert.True(f.InitContent());
+                    // Shown, as its list keeps a selection only then.
+                    f.Show();
+                    var list = (ListView)Field(f, "ListReservations");
+                    f.SelectedVehicle = ((ListBox)Field(f, "ListVehicles")).Items.Cast<MeasureObjectObj>().Single(v => v.Index == mo);
+                    AlarmsUi.WhenShown<FEditReservation>(e =>
+                    {
+                        var start = AlarmsUi.Field<DevComponents.Editors.DateTimeAdv.DateTimeInput>(e, "StartInput");
+                        var stop = AlarmsUi.Field<DevComponents.Editors.DateTimeAdv.DateTimeInput>(e, "StopInput");
+                        AlarmsUi.Field<TextBox>(e, "TBoxDesc").Text = "Delegacja";
+                        start.Value = new DateTime(2033, 6, 1, 16, 0, 0);
+                        stop.Value = new DateTime(2033, 6, 1, 8, 0, 0);
+                        Click(e, "okCancelLogo1_ClickOk");
+                        Assert.Equal(DialogResult.None, e.DialogResult);
+                        start.Value = new DateTime(2033, 6, 1, 8, 0, 0);
+                        stop.Value = new DateTime(2033, 6, 1, 16, 0, 0);
+                        Click(e, "okCancelLogo1_ClickOk");
+                    });
+                    AlarmsUi.Click(new Press((ToolStripItem)Field(f, "BItemAdd")), "Run");
+                    ListViewItem row = Assert.Single(list.Items.Cast<ListViewItem>());
+                    Assert.Equal(new[] { "2033-06-01 08:00", "2033-06-01 16:00", "Delegacja" }, new[] { row.Text, row.SubItems[1].Text, row.SubItems[3].Text });
+                    Assert.Contains("Torlafen", row.SubItems[2].Text);
+
+                    row.Selected = true;
+                    AlarmsUi.WhenShown<FEditReservation>(e =>
+                    {
+                        Assert.Equal("Delegacja", AlarmsUi.Field<TextBox>(e, "TBoxDesc").Text);
+                        AlarmsUi.Field<TextBox>(e, "TBoxDesc").Text = "Serwis";
+                        Click(e, "okCancelLogo1_ClickOk");
+                    });
+                    AlarmsUi.Click(new Press((ToolStripItem)Field(f, "BItemMod")), "Run");
+                    row = Assert.Single(list.Items.Cast<ListViewItem>());
+                    Assert.Equal("Serwis", row.SubItems[3].Text);
+                    Assert.Equal(1, Scalar("SELECT COUNT(*) FROM VehicleReservations WHERE description = 'Serwis' AND idMeasureObject = " + mo));
+
+                    // Each save tells the application server the vehicle's card changed.
+                    var posted = server.Posted(2);
+                    Assert.Equal(new[] { (int)Torlafen.DataTypes.ModTypes.Add, (int)Torlafen.DataTypes.ModTypes.Mod }, posted.Select(p => p.S_ModyfiType).ToArray());
+                    Assert.All(posted, p => Assert.Equal(mo, p.S_RecordID));
+                    Assert.All(posted, p => Assert.Equal((int)Torlafen.DataTypes.CardFiles.BaseVehicles, p.S_CardFileID));
+                }
+                finally
+                {
+                    f.Close();
+                    MInf.ModInfo.RemoveForm(((IFormPlugin)f).Info);
+                    f.Dispose();
+                    Scalar("DELETE FROM VehicleReservations WHERE idMeasureObject = " + mo + "; SELECT 1");
+                }
             }
         }
 
@@ -315,6 +486,7 @@ namespace Torlafen.Tests.CardFiles
                 finally
                 {
                     f.Close();
+                    MInf.ModInfo.RemoveForm(((IFormPlugin)f).Info);
                     f.Dispose();
                 }
             }

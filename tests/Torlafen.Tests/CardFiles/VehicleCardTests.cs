@@ -116,6 +116,38 @@ namespace Torlafen.Tests.CardFiles
             finally
             {
                 card.Close();
+                Torlafen.CardFiles.MInf.ModInfo.RemoveForm(info);
+                card.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TheSearchBoxLeavesTheVehiclesThatMatchFromItsSecondCharacterOn()
+        {
+            int a = AddInWizard("KR 7101", "G-7101");
+            int b = AddInWizard("KR 7102", "G-7102");
+            bool isNew;
+            FormInfo info = Torlafen.CardFiles.MInf.ModInfo.Forms.Single(f => f.UniqName == "FCardCars");
+            var card = (FCardCars)Torlafen.CardFiles.MInf.ModInfo.FormFactory(info, out isNew);
+            try
+            {
+                Assert.True(card.InitContent());
+                var grid = (DataGridView)Field(card, "Grid");
+                Func<int, bool> shown = id => grid.Rows.Cast<DataGridViewRow>().Single(r => (r.Tag as BaseVehicleEx)?.IdMeasureObject.Value == id).Visible;
+                var find = ((FindSpecial)Field(card, "FindMainNew")).TBox_Find;
+                find.Text = "7101";
+                Assert.True(shown(a));
+                Assert.False(shown(b));
+                Assert.Equal(grid.Rows.Cast<DataGridViewRow>().Count(r => r.Visible), card.ObjectCount);
+                // A single character filters nothing.
+                find.Text = "7";
+                Assert.True(shown(a) && shown(b));
+                Assert.Equal(grid.Rows.Count, card.ObjectCount);
+            }
+            finally
+            {
+                card.Close();
+                Torlafen.CardFiles.MInf.ModInfo.RemoveForm(info);
                 card.Dispose();
             }
         }

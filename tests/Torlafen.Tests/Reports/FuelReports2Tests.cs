@@ -159,7 +159,7 @@ namespace Torlafen.Tests.Reports
             }
         }
 
-        /// <summary>FUELALL_POL: a unit's vehicles with the fuel used over their routes, refuelled and booked, summed for the unit.</summary>
+        /// <summary>FUELALL_POL: a unit's vehicles with the fuel used over their routes, refuelled and booked, summed for the unit and in the summary of units.</summary>
         [Fact]
         public void FuelOfAllVehiclesIsSummedForTheirUnit()
         {
@@ -196,11 +196,15 @@ namespace Torlafen.Tests.Reports
                 Assert.Equal(125.0, (double)car["RoutesLen"], 3);
                 Assert.Equal(20.0, (double)car["FuelUsageAvg100Km"], 3);
                 Assert.Equal(25.0 / 3, (double)car["FuelUsageAvgH"], 3);
-                Assert.Equal("Oddzial 3725", rows.Single(r => (int)r["RowType"] == (int)ERowType.UnitInfo)["OwnerName"]);
-                // The unit's sum follows its vehicles.
-                DataRow sum = rows.Single(r => (int)r["RowType"] == (int)ERowType.Total && r["OwnerName"] as string == "Oddzial 3725");
-                Assert.Equal(25.0, (double)sum["FuelUsed"], 3);
-                Assert.Equal(125.0, (double)sum["RoutesLen"], 3);
+                // The summary of units and its total first, then the unit's name, its vehicles and its sum.
+                Assert.Equal(new[] { ERowType.Owner, ERowType.Total, ERowType.Empty, ERowType.Info, ERowType.Data, ERowType.Total },
+                    rows.Select(r => (ERowType)(int)r["RowType"]).ToArray());
+                Assert.Equal(new[] { "Oddzial 3725", "Razem", "", "Oddzial 3725", "KR 3725", "Razem" }, rows.Select(r => (string)r["RowName"]).ToArray());
+                foreach (DataRow sum in new[] { rows[0], rows[1], rows[5] })
+                {
+                    Assert.Equal(25.0, (double)sum["FuelUsed"], 3);
+                    Assert.Equal(125.0, (double)sum["RoutesLen"], 3);
+                }
             }
             finally
             {
@@ -208,7 +212,7 @@ namespace Torlafen.Tests.Reports
             }
         }
 
-        /// <summary>LPG_POL: a vehicle's drive on gas (LPG) and on petrol (PB) within its routes, as time and distance shares.</summary>
+        /// <summary>LPG_POL: a vehicle's drive on gas (LPG) and on petrol (PB) within its routes, as time and distance shares, day by day and in the summary of vehicles.</summary>
         [Fact]
         public void DriveOnGasAndPetrolIsSharedWithinTheRoutes()
         {
@@ -229,18 +233,18 @@ namespace Torlafen.Tests.Reports
                     DateStart = day.ToUniversalTime(),
                     DateStop = day.AddDays(1).ToUniversalTime(),
                     MOList = new List<int> { mo },
-                    SummaryRep = false,
+                    SummaryRep = true,
                     DailyRep = true
                 };
                 Assert.True(form.ReadData());
                 Assert.True(form.Recalculate());
 
-                // The vehicle, its day and its sum (the summary of vehicles is left out: its rows
-                // are looked for under ERowType.Empty, which the sum turns into Total).
+                // The summary of vehicles and its total, a blank line, then the vehicle, its day and its sum.
                 DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().ToArray();
-                Assert.Equal(new[] { ERowType.ProjectTotal, ERowType.Day, ERowType.Total }, rows.Select(r => (ERowType)(int)r["RowType"]).ToArray());
-                DataRow row = rows[1];
-                Assert.Equal(day.ToString("dd-MM ddd"), row["RowName"]);
+                Assert.Equal(new[] { ERowType.TotalMo, ERowType.Total, ERowType.TotalSeparator, ERowType.Device, ERowType.Day, ERowType.Total },
+                    rows.Select(r => (ERowType)(int)r["RowType"]).ToArray());
+                Assert.Equal(new[] { "KR 3726", "Razem", "", "KR 3726", day.ToString("dd-MM ddd"), "Razem" }, rows.Select(r => (string)r["RowName"]).ToArray());
+                DataRow row = rows[4];
                 Assert.Equal(7200, row["WorkTime"]);
                 Assert.Equal(3600, row["WorkTimeLPG"]);
                 Assert.Equal(3600, row["WorkTimePB"]);
@@ -249,7 +253,7 @@ namespace Torlafen.Tests.Reports
                 Assert.Equal(50.0, (double)row["RoutesLenLPG"], 3);
                 Assert.Equal(30.0, (double)row["RoutesLenPB"], 3);
                 Assert.Equal(62.5, (double)row["RoutesLenEffective"], 6);
-                Assert.Equal(62.5, (double)rows[2]["RoutesLenEffective"], 6);
+                Assert.All(new[] { rows[0], rows[1], rows[5] }, r => Assert.Equal(62.5, (double)r["RoutesLenEffective"], 6));
             }
             finally
             {

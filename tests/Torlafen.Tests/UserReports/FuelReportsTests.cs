@@ -39,7 +39,8 @@ namespace Torlafen.Tests.UserReports
             var form = Open("RPA");
             try
             {
-                Generate(form, new RpaParamsObj { DateStart = day, DateStop = day.AddDays(3), MOList = new List<int> { car } });
+                var par = new RpaParamsObj { DateStart = day, DateStop = day.AddDays(3), MOList = new List<int> { car } };
+                Generate(form, par);
                 DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().ToArray();
                 // The vehicle's total, a gap, the vehicle's caption and the two days it worked.
                 Assert.Equal(5, rows.Length);
@@ -55,9 +56,45 @@ namespace Torlafen.Tests.UserReports
                 Assert.Equal((int)ERowType.RowTypeOneCarDailyCaption, (int)rows[2]["RowType"]);
                 Assert.Equal(new[] { 18.0, 6.0 }, rows.Skip(3).Select(r => Math.Round((double)r["FuelUsage"], 3)).ToArray());
                 Assert.Equal(new[] { 36.0, 6.0 }, rows.Skip(3).Select(r => Math.Round((double)r["FuelUsageByNorm"], 3)).ToArray());
+                Assert.Equal(new[] { 10800, 1800 }.Select(s => AGS.TimeSpanFormat(s, false, false)), rows.Skip(3).Select(r => (string)r["WorkTimeEngine"]));
+
+                // The window's table shows every row: the total, the gap, the caption and the days.
+                var table = (RpaTable)form.ActRepData.TableView;
+                table.SetContent(par);
+                Assert.Equal(5, table.GridTable.Rows.Count);
+                Assert.Equal("RP 1", ((string)table.GridTable.Rows[0].Cells["ColCar"].Value).Trim());
             }
             finally
             {
+                Torlafen.UserReports.MInf.ModInfo.RemoveForm(((Torlafen.Plugins.IFormPlugin)form).Info);
+                form.Dispose();
+            }
+        }
+
+        /// <summary>A vehicle with an engine-hours counter (a COUNTER parameter) has its engine
+        /// hours (GetWorkTime_MotoHours) in place of the odometer.</summary>
+        [Fact]
+        public void RpaGivesTheEngineHoursOfAVehicleWithACounter()
+        {
+            var day = new DateTime(2034, 8, 21);
+            int car = AddVehicle("RP 2");
+            Exec("INSERT INTO MOVehicles (idMeasureObject, combustion) VALUES (@p0, 12.0)", car);
+            Exec("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('mth', 74, @p0)", car);
+            int work = AddCondition(car, 2);
+            AddEventOf(work, car, day.AddDays(-1).AddHours(8), day.AddDays(-1).AddHours(10));
+            AddEventOf(work, car, day.AddHours(8), day.AddHours(11));
+
+            var form = Open("RPA");
+            try
+            {
+                Generate(form, new RpaParamsObj { DateStart = day, DateStop = day.AddDays(1), MOList = new List<int> { car } });
+                DataRow total = form.ActRepData.DataSet.ResultTable.Rows[0];
+                Assert.Equal("2.0", ((string)total["OdometerStart"]).Replace(',', '.'));
+                Assert.Equal("5.0", ((string)total["OdometerStop"]).Replace(',', '.'));
+            }
+            finally
+            {
+                Torlafen.UserReports.MInf.ModInfo.RemoveForm(((Torlafen.Plugins.IFormPlugin)form).Info);
                 form.Dispose();
             }
         }

@@ -15,7 +15,8 @@ namespace Torlafen.Tests.UserReports
     /// More of 040's reports against the SQL stand-in, their windows made by the module's
     /// FormFactory: RDZPD_POD (a vehicle's refuellings day by day, sensor against booked), EVNEREX3
     /// (a scheduled route's points with the visits declared and made), JPJS_W and JPJS_WO (a
-    /// driver's business and private trips, listed and summed a day).
+    /// driver's business and private trips, listed and summed a day), ZPDUD (the vehicles' fuel
+    /// against their norms, split off for their add-on devices).
     /// </summary>
     public class UserReports2Tests : UserReportsTestBase
     {
@@ -197,6 +198,67 @@ namespace Torlafen.Tests.UserReports
                 Assert.Equal(new object[] { 30.0, 20.0, DBNull.Value }, days.Select(r => r["RoutesLen"]).ToArray());
                 Assert.Equal(AGS.TimeSpanFormat(3600, true, false), (string)days[0]["RoutesTime"]);
                 Assert.Equal(AGS.TimeSpanFormat(1800, true, false), (string)days[1]["RoutesTime"]);
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ZpdudSetsEachVehiclesFuelAgainstTheNorms_WithTheAddOnDevicesShare()
+        {
+            var day = new DateTime(2034, 12, 4);
+            int car = AddVehicle("ZP 1");
+            int plain = AddVehicle("ZP 2");
+            // Level measured in litres (4), usage in physical litres (7), 10 l/100 km.
+            Exec("INSERT INTO MOVehicles (idMeasureObject, combustion, registrationNr, prodYear, IdFuelMeasureType, IdFuelUsageMeasureType) VALUES (@p0, 10.0, 'OP 1001', 2030, 4, 7)", car);
+            Exec("INSERT INTO MOVehicles (idMeasureObject, combustion, registrationNr) VALUES (@p0, 8.0, 'OP 1002')", plain);
+            // A pump using 4 l/h, its work found by an aggregate of its own.
+            int pumpWork = Scalar("INSERT INTO AggregationValues (name, isUserDefined) VALUES ('Pompa', 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int pump = Scalar("INSERT INTO DictAditionalDevices (name) VALUES ('Pompa'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            Exec("EXEC addRelDictAditionalDevicesToVehicles @p0, @p1, 4.0, @p2", car, pump, pumpWork);
+            AddEventOf(AddCondition(car, 1), car, day.AddHours(8), day.AddHours(10), 100.0);
+            AddEventOf(AddCondition(car, 2), car, day.AddHours(8), day.AddHours(11));
+            AddEventOf(AddCondition(car, pumpWork), car, day.AddHours(10), day.AddHours(11.5));
+            // 30 l used in the day, 6 l of them while the pump worked.
+            AddFuelLevels(car, day.AddHours(6), 80.0, day.AddHours(20), 50.0);
+            int sensor = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('fuel', 1, @p0); SELECT CAST(SCOPE_IDENTITY() AS INT)", car);
+            int fg = Scalar("INSERT INTO FuelAgregation (idParameter, idAgregationType, start, idAggregationValue) VALUES (@p0, 1, '2020-01-01', @p1); SELECT CAST(SCOPE_IDENTITY() AS INT)", sensor, pumpWork);
+            Exec("INSERT INTO FuelLevels (idFuelAgregation, start, stop, average) VALUES (@p0, @p1, @p1, 50.0), (@p0, @p2, @p2, 44.0)", fg, day.AddHours(10), day.AddHours(11.5));
+
+            var form = Open("ZPDUD");
+            try
+            {
+                var par = new RstZzPoParamsObj { DateStart = day, DateStop = day.AddDays(1) };
+                Generate(form, par);
+                var data = (ZpdudDataSet)form.ActRepData.DataSet;
+                DataRow[] rows = data.ResultTable.Rows.Cast<DataRow>().Where(r => ((string)r["VehiclePlateNumber"]).StartsWith("OP")).ToArray();
+                Assert.Equal(2, rows.Length);
+                DataRow row = rows[0];
+                Assert.Equal("OP 1001", (string)row["VehiclePlateNumber"]);
+                Assert.Equal("Pompa", (string)row["AdditionalDeviceName"]);
+                Assert.Equal(2030, (int)row["VehicleProductionYear"]);
+                Assert.Equal(100.0, (double)row["DistanceTravelled"], 3);
+                Assert.Equal("3:00:00", (string)row["TotalOperationTimeString"]);
+                Assert.Equal("2:00:00", (string)row["RouteTimeString"]);
+                Assert.Equal("1:30:00", (string)row["AdditionalDeviceTimeString"]);
+                Assert.Equal(10.0, (double)row["NormalFuelUsedForRoutes"], 3);
+                Assert.Equal(6.0, (double)row["NormalFuelUsedByAdditionalDevice"], 3);
+                Assert.Equal(30.0, (double)row["TotalFuelUsed"], 3);
+                Assert.Equal(6.0, (double)row["FuelUsedByAdditionalDevice"], 3);
+                Assert.Equal(24.0, (double)row["FuelUsedForRoutes"], 3);
+                Assert.Equal(24.0, (double)row["AverageFuelUsedForRoutes"], 3);
+                Assert.Equal(4.0, (double)row["AverageFuelUsedByAdditionalDevice"], 3);
+                // A vehicle without a device: its own row, nothing split off.
+                Assert.Equal("", (string)rows[1]["AdditionalDeviceName"]);
+                Assert.Equal(0.0, (double)rows[1]["NormalFuelUsedByAdditionalDevice"]);
+
+                // The window's table shows the measured litres of a vehicle measured so.
+                var table = (ZpdudTable)form.ActRepData.TableView;
+                table.SetContent(par);
+                var gridRow = table.GridTable.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Single(r => (string)r.Cells["columnVehiclePlateNumber"].Value == "OP 1001");
+                Assert.Equal(24.0.ToString("N1"), gridRow.Cells["columnActualFuelUsedForRoutes"].Value);
             }
             finally
             {

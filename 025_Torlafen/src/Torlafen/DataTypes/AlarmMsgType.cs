@@ -1,7 +1,7 @@
 namespace Torlafen.DataTypes
 {
     /// <summary>
-    /// How an alarm message is sent.
+    /// How an alarm message is sent; a receiver's channels are combined as flags.
     /// </summary>
     public enum AlarmMsgType
     {
@@ -10,11 +10,11 @@ namespace Torlafen.DataTypes
         Email = 1,
         EMail = Email,
         Mail = Email,
-        MobileApp = 2,
-        PUSH = MobileApp,
-        Push = MobileApp,
-        TextMsg = 3,
+        TextMsg = 2,
         SMS = TextMsg,
         Sms = TextMsg,
+        MobileApp = 4,
+        PUSH = MobileApp,
+        Push = MobileApp,
     }
 }
