@@ -10,13 +10,17 @@ fi
 export MONO_IOMAP=all
 dotnet build Torlafen.slnx -nologo -v:minimal
 # Each test is listed as it ends. A test that runs for 10 minutes is taken as hung: the test host is
-# stopped and the test it was in is named. A run stopped that way is run once more, whole.
+# stopped and the test named. Then the other tests run once more, and the hung one alone after them.
+log=$(mktemp)
 run_tests() {
   xvfb-run -a dotnet test tests/Torlafen.Tests/Torlafen.Tests.csproj --no-build -nologo -v:minimal \
-    --logger "console;verbosity=normal" --blame-hang-timeout 10m --blame-hang-dump-type none 2>&1 | tee /tmp/torlafen-tests.log
+    --logger "console;verbosity=normal" --blame-hang-timeout 10m --blame-hang-dump-type none "$@" 2>&1 | tee "$log"
 }
 if ! run_tests; then
-  grep -q "inactivity time" /tmp/torlafen-tests.log || exit 1
-  echo "The test run hung and was stopped: running it once more."
-  run_tests
+  grep -q "inactivity time" "$log" || exit 1
+  hung=$(grep -A1 "The test running when the crash occurred" "$log" | tail -1 | tr -d '[:space:]')
+  [ -n "$hung" ] || exit 1
+  echo "$hung hung: the other tests run once more, then $hung alone."
+  run_tests --filter "FullyQualifiedName!=$hung"
+  run_tests --filter "FullyQualifiedName=$hung"
 fi
