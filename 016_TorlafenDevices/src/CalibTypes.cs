@@ -80,22 +80,22 @@ namespace Torlafen.Devices
 
             flags = new List<CalibTypeVal>();
 
-                // RS232 fuel level: FuelEu allows Tare or Last, Fuel allows only Last, and
-                // temperature allows only Single.
+                // RS232 fuel level: FuelEu allows Binary or Linear, Fuel allows only Linear, and
+                // temperature allows only Temperature.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Tare);  
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.Binary);  
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Linear);
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);
@@ -108,8 +108,8 @@ namespace Torlafen.Devices
                 // list instance.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);   
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.MultiplerOffset);   
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
@@ -120,8 +120,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);   
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.MultiplerOffset);   
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FuelLevelRS485, Kinds.Extension), flags); 
@@ -131,17 +131,17 @@ namespace Torlafen.Devices
             flags = new List<CalibTypeVal>();
 
                 // The accelerometer has two values: the dynamic one allows three methods, and the
-                // static one allows only Single.
+                // static one allows only Temperature.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.AccelerometerDinamic;
-                flag.Lst.Add(CalibrationType.Tare);
-                flag.Lst.Add(CalibrationType.Last);
-                flag.Lst.Add(CalibrationType.Half);                         
+                flag.Lst.Add(CalibrationType.Binary);
+                flag.Lst.Add(CalibrationType.Linear);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.AccelerometerStatic;
-                flag.Lst.Add(CalibrationType.Single);             
+                flag.Lst.Add(CalibrationType.Temperature);             
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.Accelerometer, Kinds.Extension), flags); 
@@ -154,9 +154,9 @@ namespace Torlafen.Devices
                 // value.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Tare);
-                flag.Lst.Add(CalibrationType.Last);
-                flag.Lst.Add(CalibrationType.Half);                         
+                flag.Lst.Add(CalibrationType.Binary);
+                flag.Lst.Add(CalibrationType.Linear);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
@@ -167,7 +167,7 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Last);             
+                flag.Lst.Add(CalibrationType.Linear);             
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
@@ -176,10 +176,10 @@ namespace Torlafen.Devices
 
             flags = new List<CalibTypeVal>();
 
-                // For Offline, LLS fuel allows only Millivolt.
+                // For Offline, LLS fuel allows only Voltage.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.Millivolt);
+                flag.Lst.Add(CalibrationType.Voltage);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FuelLevelLls, Kinds.Extension), flags); 
@@ -191,13 +191,13 @@ namespace Torlafen.Devices
                 // This key carries two values, so a lookup yields both.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
@@ -220,8 +220,8 @@ namespace Torlafen.Devices
                 // This ViDataCfg key exists only for RPK.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VicsCfg;
-                flag.Lst.Add(CalibrationType.Tare);
-                flag.Lst.Add(CalibrationType.Single);                
+                flag.Lst.Add(CalibrationType.Binary);
+                flag.Lst.Add(CalibrationType.Temperature);                
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.ViDataCfg, Kinds.Extension), flags);
@@ -232,18 +232,18 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Tare);
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.Binary);
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Last);             
+                flag.Lst.Add(CalibrationType.Linear);             
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);   
 
             dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);  
@@ -254,8 +254,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.UniversalFuel, Kinds.Extension), flags);
@@ -266,8 +266,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.FuelLevelRS485, Kinds.Extension), flags); 
@@ -280,14 +280,14 @@ namespace Torlafen.Devices
                 // VT3XX and SatDog builders do not add it.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.AccelerometerDinamic;
-                flag.Lst.Add(CalibrationType.Tare);
-                flag.Lst.Add(CalibrationType.Last);
-                flag.Lst.Add(CalibrationType.Half);                         
+                flag.Lst.Add(CalibrationType.Binary);
+                flag.Lst.Add(CalibrationType.Linear);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.AccelerometerStatic;
-                flag.Lst.Add(CalibrationType.Single);             
+                flag.Lst.Add(CalibrationType.Temperature);             
             flags.Add(flag);
             dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.Accelerometer, Kinds.Extension), flags); 
 
@@ -297,9 +297,9 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Tare);
-                flag.Lst.Add(CalibrationType.Last);
-                flag.Lst.Add(CalibrationType.Half);                         
+                flag.Lst.Add(CalibrationType.Binary);
+                flag.Lst.Add(CalibrationType.Linear);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.AccelerometerR, Kinds.Extension), flags);  
@@ -310,7 +310,7 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Last);             
+                flag.Lst.Add(CalibrationType.Linear);             
             flags.Add(flag);
             dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.FrequencyFuel, Kinds.Extension), flags);   
 
@@ -320,13 +320,13 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
@@ -347,22 +347,22 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Tare);
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.Binary);
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
                 // For this model's RS232 sensor, Fuel allows three methods, more than Offline or
                 // RPK allow for the same sensor.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Last);               
-                flag.Lst.Add(CalibrationType.Single);             
-                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Linear);               
+                flag.Lst.Add(CalibrationType.Temperature);             
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);               
+                flag.Lst.Add(CalibrationType.Temperature);               
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FuelLevelRS232, Kinds.Extension), flags); 
@@ -373,8 +373,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
@@ -385,8 +385,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);
@@ -397,14 +397,14 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.AccelerometerDinamic;
-                flag.Lst.Add(CalibrationType.Tare);
-                flag.Lst.Add(CalibrationType.Last);
-                flag.Lst.Add(CalibrationType.Half);                         
+                flag.Lst.Add(CalibrationType.Binary);
+                flag.Lst.Add(CalibrationType.Linear);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.AccelerometerStatic;
-                flag.Lst.Add(CalibrationType.Single);             
+                flag.Lst.Add(CalibrationType.Temperature);             
             flags.Add(flag);
             dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.Accelerometer, Kinds.Extension), flags);
 
@@ -414,9 +414,9 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Tare);
-                flag.Lst.Add(CalibrationType.Last);
-                flag.Lst.Add(CalibrationType.Half);                         
+                flag.Lst.Add(CalibrationType.Binary);
+                flag.Lst.Add(CalibrationType.Linear);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
@@ -427,7 +427,7 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);  
 
             dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
@@ -436,11 +436,11 @@ namespace Torlafen.Devices
 
             flags = new List<CalibTypeVal>();
 
-                // For this model, LLS fuel allows Half as well as Millivolt.
+                // For this model, LLS fuel allows MultiplerOffset as well as Voltage.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.Millivolt);
-                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.Voltage);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
             flags.Add(flag);  
 
             dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FuelLevelLls, Kinds.Extension), flags); 
@@ -452,8 +452,8 @@ namespace Torlafen.Devices
                 // GlonassFuelFreq is listed with the FuelLls value, not a frequency value.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.GlonassFuelFreq, Kinds.Extension), flags);                    
@@ -465,8 +465,8 @@ namespace Torlafen.Devices
                 // The Glonass RS232 key appears only in this builder.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.GlonassFuelRs232;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.GlonassFuelRs232, Kinds.Extension), flags); 
@@ -477,13 +477,13 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
@@ -504,18 +504,18 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Tare);  
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.Binary);  
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Last);           
+                flag.Lst.Add(CalibrationType.Linear);           
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);
@@ -526,8 +526,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);                 
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                 
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
@@ -538,8 +538,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);   
@@ -550,9 +550,9 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Tare);
-                flag.Lst.Add(CalibrationType.Last);
-                flag.Lst.Add(CalibrationType.Half);                         
+                flag.Lst.Add(CalibrationType.Binary);
+                flag.Lst.Add(CalibrationType.Linear);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
@@ -563,7 +563,7 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Linear);
             flags.Add(flag);
 
             // For GoSafe, this key uses Kinds.Internal, so a lookup with Extension for this sensor
@@ -576,7 +576,7 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Last); 
+                flag.Lst.Add(CalibrationType.Linear); 
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
@@ -587,7 +587,7 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.Millivolt);
+                flag.Lst.Add(CalibrationType.Voltage);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelLevelLls, Kinds.Extension), flags); 
@@ -598,20 +598,20 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
         }
 
         /// <summary>
-        /// Entries for GoSafeTk. These match GoSafe except for extra Half options and an extra
+        /// Entries for GoSafeTk. These match GoSafe except for extra MultiplerOffset options and an extra
         /// min/max temperature value.
         /// </summary>
         private static void AddGosafeTKSettings(Dictionary<CalibKey, List<CalibTypeVal>> dict)
@@ -625,18 +625,18 @@ namespace Torlafen.Devices
                 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Tare);  
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.Binary);  
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Last);           
+                flag.Lst.Add(CalibrationType.Linear);           
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);
@@ -647,8 +647,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);                 
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                 
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
@@ -659,8 +659,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);   
@@ -671,9 +671,9 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Tare);
-                flag.Lst.Add(CalibrationType.Last);
-                flag.Lst.Add(CalibrationType.Half);                         
+                flag.Lst.Add(CalibrationType.Binary);
+                flag.Lst.Add(CalibrationType.Linear);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
@@ -684,7 +684,7 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Linear);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelLevelPackets, Kinds.Internal), flags);  
@@ -693,11 +693,11 @@ namespace Torlafen.Devices
 
             flags = new List<CalibTypeVal>();
 
-                // For GoSafeTk, frequency fuel also allows Half, unlike GoSafe.
+                // For GoSafeTk, frequency fuel also allows MultiplerOffset, unlike GoSafe.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last); 
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear); 
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
@@ -706,12 +706,12 @@ namespace Torlafen.Devices
 
             flags = new List<CalibTypeVal>();
 
-                // Half is added before Millivolt here, the reverse of the GoSafeTk order
+                // MultiplerOffset is added before Voltage here, the reverse of the GoSafeTk order
                 // elsewhere. The list keeps this order.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Millivolt);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Voltage);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelLevelLls, Kinds.Extension), flags); 
@@ -722,20 +722,20 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
                 // A third value for this key that the GoSafe builder does not add.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VipcfgExtIp2MinMaxTemp;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
@@ -757,18 +757,18 @@ namespace Torlafen.Devices
                
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Tare);
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.Binary);
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Linear);
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);   
@@ -779,8 +779,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);                 
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                 
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
@@ -791,8 +791,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);  
@@ -802,15 +802,15 @@ namespace Torlafen.Devices
             flags = new List<CalibTypeVal>();
 
                 // DSensorData and DSensorSwitch carry the same two values, each allowing only
-                // Half.
+                // MultiplerOffset.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.Half);               
+                flag.Lst.Add(CalibrationType.MultiplerOffset);               
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.DSensors;
-                flag.Lst.Add(CalibrationType.Half);               
+                flag.Lst.Add(CalibrationType.MultiplerOffset);               
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.DSensorData, Kinds.Internal), flags); 
@@ -821,12 +821,12 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.DSensors;
-                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.DSensorSwitch, Kinds.Internal), flags);   
@@ -837,20 +837,20 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Tare);
-                flag.Lst.Add(CalibrationType.Last);
-                flag.Lst.Add(CalibrationType.Half);                         
+                flag.Lst.Add(CalibrationType.Binary);
+                flag.Lst.Add(CalibrationType.Linear);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
             flags.Add(flag);
 
                 // For Itek, AccelerometerR adds VicsCfg and temperature values beside FuelEu.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VicsCfg;
-                flag.Lst.Add(CalibrationType.Single); 
+                flag.Lst.Add(CalibrationType.Temperature); 
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single); 
+                flag.Lst.Add(CalibrationType.Temperature); 
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.AccelerometerR, Kinds.Extension), flags);   
@@ -861,12 +861,12 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VicsCfg;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
             // For Itek, FuelLevelPackets uses Kinds.Extension, while GoSafe and GoSafeTk use
@@ -879,13 +879,13 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VicsCfg;
-                flag.Lst.Add(CalibrationType.Single);               
+                flag.Lst.Add(CalibrationType.Temperature);               
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
@@ -896,8 +896,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Millivolt);               
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Voltage);               
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelLevelLls, Kinds.Extension), flags); 
@@ -908,17 +908,17 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VicsCfg;
-                flag.Lst.Add(CalibrationType.Single);               
+                flag.Lst.Add(CalibrationType.Temperature);               
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);               
+                flag.Lst.Add(CalibrationType.Temperature);               
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
             // A CAN key on Kinds.Internal that reuses the temperature, VicsCfg and frequency
@@ -931,30 +931,30 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VicsCfg;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
                 // This key carries five values, the most of any Itek key.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VipcfgExtIp2MinMaxTemp;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Can_2_033_HsatA;
-                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
@@ -966,8 +966,8 @@ namespace Torlafen.Devices
                 // The jammer key appears only for Itek.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.JammerVoltageExt;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.Jammers, Kinds.Extension), flags); 
@@ -978,17 +978,17 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Can_2_087_Pn;
-                flag.Lst.Add(CalibrationType.Half);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Can_2_033_HsatA;
-                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.Can2VisioTrax, Kinds.Extension), flags); 
@@ -1010,8 +1010,8 @@ namespace Torlafen.Devices
                 // The TempRfid key is listed with the TapCoords value.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.TapCoords;
-                flag.Lst.Add(CalibrationType.Last);
-                flag.Lst.Add(CalibrationType.Half);                
+                flag.Lst.Add(CalibrationType.Linear);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.TempRfid, Kinds.Internal), flags);
@@ -1020,23 +1020,23 @@ namespace Torlafen.Devices
 
             flags = new List<CalibTypeVal>();
 
-                // For Teltonika, FuelEu also allows Half here, and Fuel allows Half and Last.
+                // For Teltonika, FuelEu also allows MultiplerOffset here, and Fuel allows MultiplerOffset and Linear.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Tare);
-                flag.Lst.Add(CalibrationType.Half);                 
-                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Binary);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                 
+                flag.Lst.Add(CalibrationType.Linear);
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FuelLevelRS232, Kinds.Extension), flags); 
@@ -1047,8 +1047,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);                                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);                                
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
@@ -1059,8 +1059,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);  
@@ -1071,12 +1071,12 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.DSensors;
-                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.DSensorData, Kinds.Internal), flags); 
@@ -1087,9 +1087,9 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Tare);
-                flag.Lst.Add(CalibrationType.Last);
-                flag.Lst.Add(CalibrationType.Half);                         
+                flag.Lst.Add(CalibrationType.Binary);
+                flag.Lst.Add(CalibrationType.Linear);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
@@ -1102,12 +1102,12 @@ namespace Torlafen.Devices
                 // values.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VicsCfg;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.AccelerometerR, Kinds.Internal), flags); 
@@ -1118,8 +1118,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Last);
-                flag.Lst.Add(CalibrationType.Half);                
+                flag.Lst.Add(CalibrationType.Linear);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
@@ -1130,8 +1130,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FuelLevelLls, Kinds.Extension), flags);
@@ -1142,36 +1142,36 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VicsCfg;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VipcfgExtIp2MinMaxTemp;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);
             flags.Add(flag);
 
                 // This key carries six values, including LLS fuel.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Can_2_033_HsatA;
-                flag.Lst.Add(CalibrationType.Half);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
@@ -1192,18 +1192,18 @@ namespace Torlafen.Devices
                 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Tare);
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.Binary);
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Last);     
+                flag.Lst.Add(CalibrationType.Linear);     
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);
@@ -1214,8 +1214,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);             
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);             
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.UniversalFuel, Kinds.Extension), flags);
@@ -1226,8 +1226,8 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);                 
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                 
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);   
@@ -1238,9 +1238,9 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Tare);                
-                flag.Lst.Add(CalibrationType.Last);
-                flag.Lst.Add(CalibrationType.Half);                         
+                flag.Lst.Add(CalibrationType.Binary);                
+                flag.Lst.Add(CalibrationType.Linear);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
@@ -1251,7 +1251,7 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Linear);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
@@ -1262,7 +1262,7 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.Millivolt);
+                flag.Lst.Add(CalibrationType.Voltage);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FuelLevelLls, Kinds.Extension), flags);
@@ -1273,13 +1273,13 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
@@ -1299,12 +1299,12 @@ namespace Torlafen.Devices
 
             flags = new List<CalibTypeVal>();
 
-                // For SatDog, RS232 fuel has a single Fuel value allowing Half or Last, with no
+                // For SatDog, RS232 fuel has a single Fuel value allowing MultiplerOffset or Linear, with no
                 // FuelEu or temperature value.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FuelLevelRS232, Kinds.Internal), flags);
@@ -1315,8 +1315,8 @@ namespace Torlafen.Devices
                 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.UniversalFuel, Kinds.Internal), flags);
@@ -1327,8 +1327,8 @@ namespace Torlafen.Devices
                 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FuelLevelRS485, Kinds.Internal), flags);
@@ -1339,9 +1339,9 @@ namespace Torlafen.Devices
                 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Tare);
-                flag.Lst.Add(CalibrationType.Last);
-                flag.Lst.Add(CalibrationType.Half);                         
+                flag.Lst.Add(CalibrationType.Binary);
+                flag.Lst.Add(CalibrationType.Linear);
+                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.AccelerometerR, Kinds.Internal), flags); 
@@ -1352,7 +1352,7 @@ namespace Torlafen.Devices
                 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Last);
+                flag.Lst.Add(CalibrationType.Linear);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FrequencyFuel, Kinds.Internal), flags); 
@@ -1361,11 +1361,11 @@ namespace Torlafen.Devices
 
             flags = new List<CalibTypeVal>();
                 
-                // For SatDog, LLS fuel allows Last as well as Millivolt.
+                // For SatDog, LLS fuel allows Linear as well as Voltage.
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.Millivolt);
-                flag.Lst.Add(CalibrationType.Last);               
+                flag.Lst.Add(CalibrationType.Voltage);
+                flag.Lst.Add(CalibrationType.Linear);               
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FuelLevelLls, Kinds.Internal), flags); 
@@ -1376,13 +1376,13 @@ namespace Torlafen.Devices
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.Half);
-                flag.Lst.Add(CalibrationType.Last);                
+                flag.Lst.Add(CalibrationType.MultiplerOffset);
+                flag.Lst.Add(CalibrationType.Linear);                
             flags.Add(flag);
 
                 flag = new CalibTypeVal();
                 flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Single);
+                flag.Lst.Add(CalibrationType.Temperature);
             flags.Add(flag);
 
             dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Internal), flags);

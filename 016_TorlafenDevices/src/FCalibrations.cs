@@ -283,12 +283,12 @@ namespace Torlafen.Devices
 		private ICalibCanvas CreateCalibCanv(Torlafen.DataTypes.ParamTypes pt, Torlafen.DataTypes.CalibrationType ct, string calib)
 		{
 			ICalibCanvas canv=null;
-			if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.FMDigital)
+			if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.Offline)
 			{
 				if (ct==Torlafen.DataTypes.CalibrationType.Linear)
 				{
 					if (pt==Torlafen.DataTypes.ParamTypes.Fuel || pt==Torlafen.DataTypes.ParamTypes.Temperature)
-						canv=new CanvCalibLinearMMCTeeChart(pt, ct, calib, mSerialNr, mSensor, Torlafen.DataTypes.DeviceType.FMDigital);
+						canv=new CanvCalibLinearMMCTeeChart(pt, ct, calib, mSerialNr, mSensor, Torlafen.DataTypes.DeviceType.EyeTekOffline);
 					else canv=new CanvCalibLinear(pt, ct, calib, mSerialNr, mSensor);
 				}
 				else if (ct==Torlafen.DataTypes.CalibrationType.Binary)
@@ -300,12 +300,12 @@ namespace Torlafen.Devices
 				else if (ct==Torlafen.DataTypes.CalibrationType.Voltage)
 					canv=new CanvCalibVoltage(pt, ct, calib, mSensor);
 			}
-			else if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.FMDigitalV10)
+			else if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.RPK)
 			{
 				if (ct==Torlafen.DataTypes.CalibrationType.Linear)
 				{
 					if (pt==Torlafen.DataTypes.ParamTypes.Fuel)
-						canv=new CanvCalibLinearMMCTeeChart(pt, ct, calib, mSerialNr, mSensor, Torlafen.DataTypes.DeviceType.FMDigitalV10);
+						canv=new CanvCalibLinearMMCTeeChart(pt, ct, calib, mSerialNr, mSensor, Torlafen.DataTypes.DeviceType.RPK);
 					else canv=new CanvCalibLinear(pt, ct, calib, mSerialNr, mSensor);
 				}
 				else if (ct==Torlafen.DataTypes.CalibrationType.Binary)
@@ -317,7 +317,7 @@ namespace Torlafen.Devices
 				else if (ct==Torlafen.DataTypes.CalibrationType.Voltage)
 					canv=new CanvCalibVoltage(pt, ct, calib, mSensor);
 			}
-			else if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.FMOnline)
+			else if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.Gps)
 			{
 				if (ct==Torlafen.DataTypes.CalibrationType.Linear)
 				{
@@ -337,7 +337,7 @@ namespace Torlafen.Devices
 			else if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.FMProfi)
 			{
 			}
-			else if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.FMProfiS)
+			else if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.GoSafe)
 			{
 				if (ct==Torlafen.DataTypes.CalibrationType.Linear)
 				{
@@ -354,7 +354,7 @@ namespace Torlafen.Devices
 				else if (ct==Torlafen.DataTypes.CalibrationType.Voltage)
 					canv=new CanvCalibVoltage(pt, ct, calib, mSensor);
 			}
-			else if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.FMUltaS)
+			else if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.GoSafeTk)
 			{
 				if (ct==Torlafen.DataTypes.CalibrationType.Linear)
 				{
@@ -371,7 +371,7 @@ namespace Torlafen.Devices
 				else if (ct==Torlafen.DataTypes.CalibrationType.Voltage)
 					canv=new CanvCalibVoltage(pt, ct, calib, mSensor);
 			}
-			else if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.FMEco)
+			else if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.Itek)
 			{
 				if (ct==Torlafen.DataTypes.CalibrationType.Linear)
 				{
@@ -388,7 +388,7 @@ namespace Torlafen.Devices
 				else if (ct==Torlafen.DataTypes.CalibrationType.Voltage)
 					canv=new CanvCalibVoltage(pt, ct, calib, mSensor);
 			}
-			else if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.FMCanSensor)
+			else if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.VT3XX)
 			{
 				if (ct==Torlafen.DataTypes.CalibrationType.Linear)
 				{
@@ -405,7 +405,7 @@ namespace Torlafen.Devices
 				else if (ct==Torlafen.DataTypes.CalibrationType.Voltage)
 					canv=new CanvCalibVoltage(pt, ct, calib, mSensor);
 			}
-			else if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.FMBTDual)
+			else if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.SatDog)
 			{
 				if (ct==Torlafen.DataTypes.CalibrationType.Linear)
 				{
@@ -422,7 +422,7 @@ namespace Torlafen.Devices
 				else if (ct==Torlafen.DataTypes.CalibrationType.Voltage)
 					canv=new CanvCalibVoltage(pt, ct, calib, mSensor);
 			}
-			else if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.FMBTDualSensor)
+			else if (mCalibKey.DevType==Torlafen.DataTypes.DeviceType.Teltonika)
 			{
 				if (ct==Torlafen.DataTypes.CalibrationType.Linear)
 				{

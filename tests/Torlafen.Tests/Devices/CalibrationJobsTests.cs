@@ -114,6 +114,67 @@ namespace Torlafen.Tests.Devices
             Assert.Equal("False", node.SelectSingleNode("points/@used").Value);
         }
 
+        /// <summary>
+        /// The old dialog (FCalibrations) of a GoSafe fuel sensor, made as the device list's
+        /// ShowOldCalibrationDialog makes it (the list can't show this sensor: see SensorJobsTests):
+        /// the fuel page offers multiplier/offset first and linear; linear is chosen, its points
+        /// typed in the TeeChart canvas and saved; opened again, the page shows the saved method.
+        /// </summary>
+        [Fact]
+        public void OldDialogSavesALinearCalibrationChosenForTheFuelPage()
+        {
+            int id = AddDevice(mSql, "351000000000219", DeviceType.GoSafe, SensorTypes.UniversalFuel, 3, "<sensor><params/></sensor>", "Ext");
+            var dev = new BaseDevicesRead();
+            dev.Read(id);
+            BaseSensor sensor = dev.SensorsList[0];
+            var key = new CalibKey((DeviceType)dev.GlobalTypeID.Value, (SensorTypes)sensor.TypeGlobalID.Value, sensor.Kind);
+            Func<FCalibrations, Control> page = d => Field<DevComponents.DotNetBar.TabControl>(d, "CalibPages").SelectedTab.AttachedControl;
+
+            using (var d = new FCalibrations(key, sensor, dev.SerialNR))
+            {
+                Exception failed = null;
+                using (Answer<FCalibrations>(x =>
+                {
+                    try
+                    {
+                        Control p = page(x);
+                        Assert.Single(p.Controls.OfType<CanvCalibMultiplerOffset>());
+                        var choice = Field<ComboBox>(Assert.Single(p.Controls.OfType<CanvCalibTypeChoice>()), "CBoxCalibType");
+                        Assert.Equal(new[] { CalibrationType.MultiplerOffset, CalibrationType.Linear }, choice.Items.Cast<CalibTypNameItem>().Select(i => i.CalibTyp).ToArray());
+                        choice.SelectedIndex = 1;
+                        var grid = Field<DataGridView>(Assert.Single(p.Controls.OfType<CanvCalibLinearOnlineTeeChatr>()), "GridCalibLin");
+                        Type(grid, 0, 1, "0");
+                        Type(grid, 0, 0, "100");
+                        Type(grid, 1, 1, "80");
+                        Type(grid, 1, 0, "1000");
+                    }
+                    catch (Exception ex)
+                    {
+                        failed = ex;
+                        x.Close();
+                    }
+                }, "saveCancelLogo1"))
+                    d.ShowDialog();
+                if (failed != null)
+                    throw failed;
+                Assert.Equal(DialogResult.OK, d.DialogResult);
+            }
+
+            var calib = new XmlDocument();
+            calib.LoadXml(Convert.ToString(Scalar(mSql, "SELECT calibration FROM SensorsConfig WHERE idSensor = " + sensor.IdSensor.Value)));
+            XmlNode node = Assert.Single(calib.SelectNodes("calibrations/calibration").Cast<XmlNode>());
+            Assert.Equal(ParamTypes.Fuel.ToString(), node.Attributes["paramType"].Value);
+            Assert.Equal(new[] { "100", "1000" }, node.SelectNodes("points/point/@in").Cast<XmlNode>().Select(a => a.Value));
+            Assert.Equal(new[] { "0", "80" }, node.SelectNodes("points/point/@out").Cast<XmlNode>().Select(a => a.Value));
+
+            // Opened again from the stored calibration, the page shows the linear canvas.
+            var read = new BaseSensorRead();
+            read.Read(sensor.IdSensor.Value);
+            sensor.Calibration = read.Calibration;
+            using (var d = new FCalibrations(key, sensor, dev.SerialNR))
+                Assert.Single(page(d).Controls.OfType<CanvCalibLinearOnlineTeeChatr>());
+        }
+
         [Fact]
         public void MultiplierOffsetCalibrationIsSaved()
         {

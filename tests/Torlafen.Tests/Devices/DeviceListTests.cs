@@ -2,6 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
+using Shared.Communication3;
+using Torlafen.CommonComp;
 using Torlafen.DataTypes;
 using Torlafen.Devices;
 using Torlafen.Kernel;
@@ -10,12 +13,14 @@ using Torlafen.Plugins;
 using Torlafen.Tests.Kernel;
 using Torlafen.Tests.SqlServer;
 using Xunit;
+using static Torlafen.Tests.Devices.SensorJobsTests;
 
 namespace Torlafen.Tests.Devices
 {
     /// <summary>
     /// The device list (CommonComp.DeviceList.RefreshList, which selects with OUTER APPLY) of
-    /// FListDevices as the Devices module opens it.
+    /// FListDevices as the Devices module opens it, and its device card (FAddDevice) and exchange
+    /// (FDevExch) answered by a timer as the user answers them.
     /// </summary>
     [Collection("SqlServer")]
     public class DeviceListTests : IDisposable
@@ -69,6 +74,141 @@ namespace Torlafen.Tests.Devices
                 var row = Assert.Single(rows, r => r.Cells[1].Text.Contains("351000000000095"));
                 Assert.Contains(": KR 9401</font>", row.Cells[1].Text);
                 f.Close();
+            }
+        }
+
+        /// <summary>
+        /// Answers the next dialog of type T: fills it and presses its accept button; a dialog that
+        /// stays open (its data refused) is closed and reported by refused.
+        /// </summary>
+        static Timer Dialog<T>(Action<T> fill, string logo, Action refused) where T : Form
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T d = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+                if (d == null)
+                    return;
+                timer.Stop();
+                try
+                {
+                    fill(d);
+                    object buttons = Field<object>(d, logo);
+                    ((IButtonControl)buttons.GetType().GetProperty("AcceptButton").GetValue(buttons)).PerformClick();
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine(ex);
+                }
+                finally
+                {
+                    if (d.Visible && d.DialogResult == DialogResult.None)
+                    {
+                        refused();
+                        d.Close();
+                    }
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        [Fact]
+        public void DeviceAddedInItsCardIsShownAndItsSerialRefusedASecondTime()
+        {
+            bool refused = false;
+            Action<FAddDevice> fill = d =>
+            {
+                Field<TextBox>(d, "TBoxSerialNR").Text = "351000000000227";
+                var types = Field<ComboBox>(d, "CBoxDevType");
+                types.SelectedItem = types.Items.Cast<VerList>().First(v => v.Type == DeviceType.Teltonika);
+                Field<CheckBox>(d, "ChBDefSensors").Checked = false;
+            };
+            FListDevices f = OpenList();
+            try
+            {
+                using (Dialog(fill, "saveCancelLogo1", () => refused = true))
+                    Click(f, "BItemAdd_Click");
+                Assert.False(refused);
+                int id = Scalar("SELECT idDevice FROM Device WHERE serialNr = '351000000000227'");
+                Assert.Equal((int)DeviceType.Teltonika, Scalar("SELECT globalTypeId FROM Device WHERE idDevice = " + id));
+                // The new device is shown.
+                Assert.Equal(id, f.ActIndex);
+
+                using (Dialog(fill, "saveCancelLogo1", () => refused = true))
+                    Click(f, "BItemAdd_Click");
+                Assert.True(refused);
+                Assert.Equal(1, Scalar("SELECT COUNT(*) FROM Device WHERE serialNr = '351000000000227'"));
+            }
+            finally
+            {
+                Close(f);
+            }
+        }
+
+        [Fact]
+        public void DeviceExchangedFromTheListHandsItsSensorsToTheNewSerial()
+        {
+            int idOld = AddDevice(mSql, "351000000000235", DeviceType.Teltonika, SensorTypes.Fuel, 3, "<sensor><params/></sensor>");
+            bool refused = false;
+            using (var server = new AppServerLoopback(AppServerLoopback.NoticeReply))
+            {
+                server.Connect();
+                // FDevExch looks the new serial up in the device cache.
+                AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
+                AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+                FListDevices f = OpenList();
+                try
+                {
+                    f.SetContent(idOld);
+                    using (Dialog<FDevExch>(d => d.TextBoxDevSerial.Text = "351000000000243", "okCancelLogo1", () => refused = true))
+                        Click(f, "BItemDevExch_Click");
+                    Assert.False(refused);
+                    int idNew = Scalar("SELECT idDevice FROM Device WHERE serialNr = '351000000000243'");
+                    Assert.Equal(idNew, f.ActIndex);
+                    Assert.Equal(1, Scalar("SELECT archived FROM Device WHERE idDevice = " + idOld));
+                    var dev = new BaseDevicesRead();
+                    dev.Read(idNew);
+                    Assert.Equal((int)DeviceType.Teltonika, dev.GlobalTypeID.Value);
+                    Assert.Equal("Fuel", Assert.Single(dev.SensorsList).PlaceName);
+                    // The server hears of the stopped device and of the new one.
+                    Assert.Equal(new[] { idOld, idNew }, server.Of<MSG_DeviceChangePacket>().Select(p => p.S_IdDevice).ToArray());
+                }
+                finally
+                {
+                    Close(f);
+                    AGS.CacheMgr = null;
+                    AGS.CacheConn = null;
+                }
+            }
+        }
+
+        [Fact]
+        public void StoppedDeviceDeletedFromTheListIsGoneAndAnnounced()
+        {
+            int id = AddDevice(mSql, "351000000000250", DeviceType.Teltonika, SensorTypes.Fuel, 3, "<sensor><params/></sensor>");
+            using (var server = new AppServerLoopback(AppServerLoopback.NoticeReply))
+            {
+                server.Connect();
+                FListDevices f = OpenList();
+                try
+                {
+                    f.SetContent(id);
+                    // The confirmation is answered OK (TorlafenMessageBox.NoShow).
+                    Click(f, "BItemDelExtra_Click");
+                    Assert.Equal(0, Scalar("SELECT COUNT(*) FROM Device WHERE idDevice = " + id));
+                    Assert.Equal(0, Scalar("SELECT COUNT(*) FROM SensorDeviceR WHERE idDevice = " + id));
+                    var list = Field<DeviceList>(f, "DevicesList");
+                    Assert.DoesNotContain(list.TableModel.Rows.Cast<global::XPTable.Models.Row>(), r => r.Cells[1].Text.Contains("351000000000250"));
+                    MSG_CardFileMsgPacket card = Assert.Single(server.Of<MSG_CardFileMsgPacket>());
+                    Assert.Equal(Torlafen.DataTypes.CardFiles.ctDevice, card.CardFileID);
+                    Assert.Equal(ModTypes.MT_Delete, card.ModyfiType);
+                    Assert.Equal(id, card.S_RecordID);
+                }
+                finally
+                {
+                    Close(f);
+                }
             }
         }
     }

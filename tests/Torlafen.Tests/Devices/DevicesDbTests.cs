@@ -138,37 +138,6 @@ namespace Torlafen.Tests.Devices
         }
 
         [Fact]
-        public void ExchangeMovesTheSensorsToTheNewDevice()
-        {
-            int idOld = AddDevice("351000000000045");
-            var save = new BaseDevicesSave();
-            save.SerialNR = "351000000000052";
-            save.GlobalTypeID = (int)DeviceType.Teltonika;
-            save.Subtype = 2;
-            int idNew = save.Save();
-            Assert.NotEqual(SqlStmt.NullInt, idNew);
-
-            Assert.True(BaseDevices.SwitchDev(idOld, idNew));
-            var dev = new BaseDevicesRead();
-            dev.Read(idNew);
-            Assert.Single(dev.SensorsList);
-            Assert.Equal(1, Scalar("SELECT archived FROM Device WHERE idDevice = " + idOld));
-        }
-
-        [Fact]
-        public void SwimmerFilterWritesItsParams()
-        {
-            var sensor = new BaseSensor { Params = "<sensor><params><param name=\"minSourceValue\" value=\"5\"/></params></sensor>" };
-            using (var f = new FEditSwimmerFilter(sensor))
-            {
-                string xml = f.GetXmlParams();
-                Assert.Contains("name=\"minSourceValue\" value=\"5\"", xml);
-                Assert.Contains("name=\"measureCntToAvg\" value=\"16\"", xml);
-                Assert.DoesNotContain("maxSourceValue", xml);
-            }
-        }
-
-        [Fact]
         public void MemoryCardStatusListsTheChosenStates()
         {
             Scalar("INSERT INTO MMCProcessInfo (fileName, fileSize, senderLogin, processingProgress, status) VALUES ('ok.mmc', 4224, 'serwis', 50, 2); SELECT 1");

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using FentaTo.Communication;
 using Shared.Communication3;
 using Torlafen.Devices;
 using Torlafen.Kernel;
@@ -19,9 +20,7 @@ namespace Torlafen.Tests.Devices
     /// the card files of the working folder, and MMCSender2 logs in at the server's MMC port (a
     /// loopback server of the client's protocol, AppServerLoopback). The program's state after the
     /// licence check: a licence document of the base, the logged-in user, the server's address.
-    /// The file packets themselves don't run under Mono: MMCSender2.ExctractName cuts the name at
-    /// the last backslash of the file's path, which a path here doesn't have; a file of a header
-    /// only is refused before that.
+    /// The loopback server accepts the file's init, data and end packets as the MMC service does.
     /// </summary>
     [Collection("SqlServer")]
     public class MemoryCardUploadTests : IDisposable
@@ -29,7 +28,18 @@ namespace Torlafen.Tests.Devices
         readonly Configuration mConfig = AGS.Config;
         readonly string mDataPath = AGS.ApplicationDataPath, mDBName = AGS.CurrentDBName, mACAddress = AGS.ACAddress;
         readonly string mDir = Path.Combine(Path.GetTempPath(), "mmc-" + Guid.NewGuid().ToString("N"));
-        readonly AppServerLoopback mServer = new AppServerLoopback(m => null);
+        readonly AppServerLoopback mServer = new AppServerLoopback(MmcReply);
+
+        static MsgBase MmcReply(MsgBase msg)
+        {
+            if (msg is MSG_InitMMCPacket)
+                return new MSG_InitMMCReply { Status = InitMMCStatus.Ok };
+            if (msg is MSG_DataMMCPacket)
+                return new MSG_DataMMCReply { Status = DataMMCStatus.Ok };
+            if (msg is MSG_EndMMCPacket)
+                return new MSG_EndMMCReply { Status = EndMMCStatus.Ok };
+            return null;
+        }
 
         public MemoryCardUploadTests(SqlServerFixture sql)
         {
@@ -62,13 +72,9 @@ namespace Torlafen.Tests.Devices
             Directory.Delete(mDir, true);
         }
 
-        [Fact]
-        public void SendLogsInAtTheMmcPortAndRefusesACardFileWithoutData()
+        /// <summary>Opens FMMCManager, presses "Send" and waits until the run has ended.</summary>
+        static void Send(Action<Func<string, Control>> check)
         {
-            Directory.CreateDirectory(AGS.MmcDir);
-            string file = Path.Combine(AGS.MmcDir, "EOFR00000042_20261201.mmc");
-            File.WriteAllBytes(file, new byte[1024]);
-
             FormInfo info = MInf.ModInfo.Forms.Find(i => i.UniqName == "FMMCManager");
             MInf.ModInfo.RemoveForm(info);
             bool isNew;
@@ -84,7 +90,24 @@ namespace Torlafen.Tests.Devices
                 while (!ctrl("BtnSend").Enabled && DateTime.UtcNow < until)
                     Application.DoEvents();
                 Assert.True(ctrl("BtnSend").Enabled);
+                check(ctrl);
+            }
+            finally
+            {
+                MInf.ModInfo.RemoveForm(info);
+                f.Dispose();
+            }
+        }
 
+        [Fact]
+        public void SendLogsInAtTheMmcPortAndRefusesACardFileWithoutData()
+        {
+            Directory.CreateDirectory(AGS.MmcDir);
+            string file = Path.Combine(AGS.MmcDir, "EOFR00000042_20261201.mmc");
+            File.WriteAllBytes(file, new byte[1024]);
+
+            Send(ctrl =>
+            {
                 MSG_AuthorizationReq login = Assert.Single(mServer.Of<MSG_AuthorizationReq>());
                 Assert.Equal(SqlServerFixture.Login, login.S_Login);
                 Assert.Equal("Torlafen_Main", login.S_DBName);
@@ -98,12 +121,42 @@ namespace Torlafen.Tests.Devices
                 Assert.Equal(LC.Localizer["Devices.MMCErrorProcess"], ctrl("LProcessStatus").Text);
                 // A refused file is neither sent nor deleted.
                 Assert.True(File.Exists(file));
-            }
-            finally
+            });
+        }
+
+        [Fact]
+        public void SendUploadsTheCardFileInBlocksAndMovesItToTheSentFolder()
+        {
+            AGS.Config.PutValue("/Main/MMCManager/MoveFiles", true);
+            Directory.CreateDirectory(AGS.MmcDir);
+            string file = Path.Combine(AGS.MmcDir, "EOFR00000042_20261201.mmc");
+            byte[] card = new byte[1024 + 70000];
+            new Random(42).NextBytes(card);
+            File.WriteAllBytes(file, card);
+
+            Send(ctrl =>
             {
-                MInf.ModInfo.RemoveForm(info);
-                f.Dispose();
-            }
+                // The server gets the file's bare name, its size and its header.
+                MSG_InitMMCPacket init = Assert.Single(mServer.Of<MSG_InitMMCPacket>());
+                Assert.Equal("EOFR00000042_20261201", init.S_FileName);
+                Assert.Equal(card.Length, init.S_FileSize);
+                Assert.Equal(card.Take(1024), init.S_Header);
+                // Then the data in blocks of 64 KiB, each compressed on its own.
+                var blocks = mServer.Of<MSG_DataMMCPacket>();
+                Assert.Equal(new long[] { 1024, 1024 + 65536 }, blocks.Select(b => b.S_DataPos));
+                Assert.Equal(new[] { 65536, 70000 - 65536 }, blocks.Select(b => b.S_DataLen));
+                Assert.All(blocks, b => Assert.True(b.S_Compressed));
+                var lzma = new Torlafen.Compression.CompressionLZMA();
+                Assert.Equal(card.Skip(1024), blocks.SelectMany(b => lzma.Decompress(b.S_Data)));
+                Assert.Equal(card.Length, Assert.Single(mServer.Of<MSG_EndMMCPacket>()).S_FileSize);
+
+                var tasks = (ListView)ctrl("LvTasks");
+                Assert.Equal(LC.Localizer["Devices.MMCFileSended"], tasks.Items[1].SubItems[2].Text);
+                Assert.Equal(LC.Localizer["Devices.MMCEndProcess"], ctrl("LProcessStatus").Text);
+                // The sent file is moved to the folder of sent files under its own name.
+                Assert.False(File.Exists(file));
+                Assert.Equal(card, File.ReadAllBytes(Path.Combine(mDir, "MMC", "Sended", "EOFR00000042_20261201.mmc")));
+            });
         }
 
         [Fact]

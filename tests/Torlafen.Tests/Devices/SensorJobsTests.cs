@@ -65,11 +65,11 @@ namespace Torlafen.Tests.Devices
         internal static void SensorType(SqlServerFixture sql, SensorTypes sensorType)
         {
             if (Convert.ToInt32(Scalar(sql, "SELECT COUNT(*) FROM SensorTypes WHERE globalID = " + (int)sensorType)) == 0)
-                Scalar(sql, "INSERT INTO SensorTypes (name, globalID) VALUES ('" + sensorType + "', " + (int)sensorType + "); SELECT 1");
+                Scalar(sql, "INSERT INTO SensorTypes (name, globalID, unit) VALUES ('" + sensorType + "', " + (int)sensorType + ", ''); SELECT 1");
         }
 
         /// <summary>A device of the type with one sensor, saved as the device card saves it.</summary>
-        internal static int AddDevice(SqlServerFixture sql, string serial, DeviceType type, SensorTypes sensorType, int devIn, string prms)
+        internal static int AddDevice(SqlServerFixture sql, string serial, DeviceType type, SensorTypes sensorType, int devIn, string prms, string kind = "Int")
         {
             SensorType(sql, sensorType);
             var dev = new BaseDevicesSave { SerialNR = serial, GlobalTypeID = (int)type, Subtype = 2 };
@@ -77,7 +77,7 @@ namespace Torlafen.Tests.Devices
             {
                 PlaceName = sensorType.ToString(),
                 TypeGlobalID = (int)sensorType,
-                ConnInfo = "<connInfo kind=\"Int\" devInIndex=\"" + devIn + "\" />",
+                ConnInfo = "<connInfo kind=\"" + kind + "\" devInIndex=\"" + devIn + "\" />",
                 Params = prms,
                 Calibration = "<calibration/>"
             });
@@ -129,9 +129,23 @@ namespace Torlafen.Tests.Devices
                 if (dlg == null)
                     return;
                 timer.Stop();
-                fill(dlg);
-                object buttons = Field<object>(dlg, logo);
-                ((IButtonControl)buttons.GetType().GetProperty("AcceptButton").GetValue(buttons)).PerformClick();
+                try
+                {
+                    fill(dlg);
+                    object buttons = Field<object>(dlg, logo);
+                    ((IButtonControl)buttons.GetType().GetProperty("AcceptButton").GetValue(buttons)).PerformClick();
+                }
+                catch (Exception ex)
+                {
+                    // The test's checks after the dialog fail instead; this tells why.
+                    Console.WriteLine(ex);
+                }
+                finally
+                {
+                    // A dialog kept open (its data refused, or filling failed) is closed.
+                    if (dlg.Visible && dlg.DialogResult == DialogResult.None)
+                        dlg.Close();
+                }
             };
             timer.Start();
             return timer;
@@ -166,6 +180,36 @@ namespace Torlafen.Tests.Devices
                 using (Answer<FEditFuelCAN>(d => Field<CheckBox>(d, "ChBFilteringByIgnition").Checked = true))
                     Click(f, "CMItemFuelCAN_Click");
                 Assert.Contains("name=\"filteringByIgnition\" value=\"1\"", Text("SELECT params FROM SensorsConfig WHERE idSensor = " + sensor.IdSensor.Value));
+                AssertAnnounced(id, DeviceType.Teltonika, sensor.IdSensor.Value);
+            }
+            finally
+            {
+                Close(f);
+            }
+        }
+
+        [Fact]
+        public void SwimmerFilterKeepsTheSensorsLimitAndSavesTheNewOne()
+        {
+            int id = AddDevice(mSql, "351000000000268", DeviceType.Teltonika, SensorTypes.Fuel, 3, "<sensor><params><param name=\"minSourceValue\" value=\"5\"/></params></sensor>");
+            FListDevices f = OpenList();
+            try
+            {
+                BaseSensor sensor = ShowSensor(f, id);
+                decimal shown = 0;
+                using (Answer<FEditSwimmerFilter>(d =>
+                {
+                    object canvas = Field<object>(d, "CanvSwimmerFilter1");
+                    shown = Field<NumericUpDown>(canvas, "NumMinSource").Value;
+                    Field<CheckBox>(canvas, "ChBMaxSource").Checked = true;
+                    Field<NumericUpDown>(canvas, "NumMaxSource").Value = 900;
+                }))
+                    Click(f, "CMItemSwimFilter_Click");
+                Assert.Equal(5, shown);
+                string prms = Text("SELECT params FROM SensorsConfig WHERE idSensor = " + sensor.IdSensor.Value);
+                Assert.Contains("name=\"minSourceValue\" value=\"5\"", prms);
+                Assert.Contains("name=\"maxSourceValue\" value=\"900\"", prms);
+                Assert.Contains("name=\"measureCntToAvg\" value=\"16\"", prms);
                 AssertAnnounced(id, DeviceType.Teltonika, sensor.IdSensor.Value);
             }
             finally
@@ -322,81 +366,125 @@ namespace Torlafen.Tests.Devices
             }
         }
 
-        // The temperature, RFID and RCS-probe sensors can't be shown in the device list here: their
-        // SensorTypes numbers (025's enum, alphabetical) are past the list's sensor icons, which
-        // FillSensorsLVs indexes by type number. Their dialogs are opened as the list's handlers
-        // open them and saved as the handlers save them.
-
-        static T Dialog<T>(T dlg, Action<T> fill) where T : Form
+        /// <summary>Opens the sensor menu as a right click does: true when the item is offered.</summary>
+        static bool Offered(FListDevices f, string item)
         {
-            typeof(T).GetMethod("Initcontent").Invoke(dlg, null);
-            fill(dlg);
-            Click(dlg, "OnOkBtnClick");
-            return dlg;
+            f.GetType().GetMethod("ContextMenuStrip1_Opening", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { f, new System.ComponentModel.CancelEventArgs() });
+            return Field<ToolStripItem>(f, item).Available;
         }
 
         [Fact]
         public void TemperatureFilterRefusesCrossedLimitsAndSavesValidOnes()
         {
             int id = AddDevice(mSql, "351000000000110", DeviceType.Teltonika, SensorTypes.Temperature, 3, "<sensor><params/></sensor>");
-            var dev = new BaseDevicesRead();
-            dev.Read(id);
-            BaseSensor sensor = dev.SensorsList[0];
-            using (var d = new FEditTempFilter(sensor))
+            FListDevices f = OpenList();
+            try
             {
-                Dialog(d, x =>
+                BaseSensor sensor = ShowSensor(f, id);
+                Assert.True(Offered(f, "CMItemTempFilter"));
+                Exception failed = null;
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
                 {
-                    Field<CheckBox>(x, "ChBActiveMinFilter").Checked = true;
-                    Field<TextBox>(x, "TBoxMinValue").Text = "60";
-                    Field<CheckBox>(x, "ChBActiveMaxFilter").Checked = true;
-                    Field<TextBox>(x, "TBoxMaxValue").Text = "60";
-                });
-                Assert.Equal(DialogResult.None, d.DialogResult);
-                Field<TextBox>(d, "TBoxMinValue").Text = "-20";
-                Click(d, "OnOkBtnClick");
-                Assert.Equal(DialogResult.OK, d.DialogResult);
-                Assert.True(BaseSensor.ModSensorsParams(sensor.IdSensor, d.GetXmlParams()));
+                    FEditTempFilter d = Application.OpenForms.OfType<FEditTempFilter>().FirstOrDefault(x => x.Visible);
+                    if (d == null)
+                        return;
+                    timer.Stop();
+                    try
+                    {
+                        Field<CheckBox>(d, "ChBActiveMinFilter").Checked = true;
+                        Field<TextBox>(d, "TBoxMinValue").Text = "60";
+                        Field<CheckBox>(d, "ChBActiveMaxFilter").Checked = true;
+                        Field<TextBox>(d, "TBoxMaxValue").Text = "60";
+                        // Crossed limits keep the dialog open.
+                        Click(d, "OnOkBtnClick");
+                        Assert.Equal(DialogResult.None, d.DialogResult);
+                        Field<TextBox>(d, "TBoxMinValue").Text = "-20";
+                        Click(d, "OnOkBtnClick");
+                    }
+                    catch (Exception ex)
+                    {
+                        failed = ex;
+                    }
+                    finally
+                    {
+                        if (d.DialogResult == DialogResult.None)
+                            d.Close();
+                    }
+                };
+                using (timer)
+                {
+                    timer.Start();
+                    Click(f, "CMitemTempFilterClick");
+                }
+                if (failed != null)
+                    throw failed;
+                string prms = Text("SELECT params FROM SensorsConfig WHERE idSensor = " + sensor.IdSensor.Value);
+                Assert.Contains("name=\"minOutputValue\" value=\"-20\"", prms);
+                Assert.Contains("name=\"maxOutputValue\" value=\"60\"", prms);
+                AssertAnnounced(id, DeviceType.Teltonika, sensor.IdSensor.Value);
             }
-            string prms = Text("SELECT params FROM SensorsConfig WHERE idSensor = " + sensor.IdSensor.Value);
-            Assert.Contains("name=\"minOutputValue\" value=\"-20\"", prms);
-            Assert.Contains("name=\"maxOutputValue\" value=\"60\"", prms);
+            finally
+            {
+                Close(f);
+            }
         }
 
         [Fact]
         public void RfidFilterSwitchedOnKeepsThirtySecondsByDefault()
         {
-            var sensor = new BaseSensor { Params = "<sensor><params/></sensor>" };
-            using (var d = Dialog(new FEditRFIDFilter(sensor), x => Field<CheckBox>(x, "ChBoxFilterActive").Checked = true))
+            int id = AddDevice(mSql, "351000000000318", DeviceType.Teltonika, SensorTypes.RFID, 3, "<sensor><params/></sensor>");
+            FListDevices f = OpenList();
+            try
             {
-                Assert.Equal(DialogResult.OK, d.DialogResult);
-                Assert.Contains("name=\"keepingDelayPeriod\" value=\"30\"", d.GetXmlParams());
+                BaseSensor sensor = ShowSensor(f, id);
+                Assert.True(Offered(f, "CMItemRFIDFilter"));
+                using (Answer<FEditRFIDFilter>(d => Field<CheckBox>(d, "ChBoxFilterActive").Checked = true))
+                    Click(f, "CMItemRFIDFilterClick");
+                Assert.Contains("name=\"keepingDelayPeriod\" value=\"30\"", Text("SELECT params FROM SensorsConfig WHERE idSensor = " + sensor.IdSensor.Value));
+                AssertAnnounced(id, DeviceType.Teltonika, sensor.IdSensor.Value);
+            }
+            finally
+            {
+                Close(f);
             }
             // Switched off it gives nothing to save.
-            sensor.Params = "<sensor><params><param name=\"keepingDelayPeriod\" value=\"45\"/></params></sensor>";
-            using (var d = Dialog(new FEditRFIDFilter(sensor), x => Field<CheckBox>(x, "ChBoxFilterActive").Checked = false))
+            var off = new BaseSensor { Params = "<sensor><params><param name=\"keepingDelayPeriod\" value=\"45\"/></params></sensor>" };
+            using (var d = new FEditRFIDFilter(off))
+            {
+                d.Initcontent();
+                Field<CheckBox>(d, "ChBoxFilterActive").Checked = false;
+                Click(d, "OnOkBtnClick");
                 Assert.Equal("", d.GetXmlParams());
+            }
         }
 
         [Fact]
         public void ProbeCompensationIsSavedInTheSensorsConnectionInfo()
         {
             int id = AddDevice(mSql, "351000000000128", DeviceType.Teltonika, SensorTypes.Binary, 16, "<sensor><params/></sensor>");
-            var dev = new BaseDevicesRead();
-            dev.Read(id);
-            BaseSensor sensor = dev.SensorsList[0];
-            using (var d = Dialog(new FEditRCS_SondCompensation(sensor), x =>
+            FListDevices f = OpenList();
+            try
             {
-                Field<TextBox>(x, "TBoxComp").Text = "2";
-                Field<TextBox>(x, "TBoxOffset").Text = "-3";
-            }))
-            {
-                Assert.Equal(DialogResult.OK, d.DialogResult);
-                Assert.True(BaseSensor.ModConnInfo(sensor.IdSensor, id, d.GetXmlParams()));
+                BaseSensor sensor = ShowSensor(f, id);
+                // Offered only for a Teltonika binary sensor at input 16.
+                Assert.True(Offered(f, "CMItemRCS_Sonda"));
+                using (Answer<FEditRCS_SondCompensation>(d =>
+                {
+                    Field<TextBox>(d, "TBoxComp").Text = "2";
+                    Field<TextBox>(d, "TBoxOffset").Text = "-3";
+                }))
+                    Click(f, "CMItemRCS_Sonda_Click");
+                string conn = Text("SELECT connInfo FROM SensorDeviceR WHERE idSensor = " + sensor.IdSensor.Value);
+                Assert.Contains("devInIndex=\"16\"", conn);
+                Assert.Contains("compensationCoefficient=\"2\"", conn);
+                Assert.Contains("compensationOffset=\"-3\"", conn);
+                AssertAnnounced(id, DeviceType.Teltonika, sensor.IdSensor.Value);
             }
-            string conn = Text("SELECT connInfo FROM SensorDeviceR WHERE idSensor = " + sensor.IdSensor.Value);
-            Assert.Contains("devInIndex=\"16\"", conn);
-            Assert.Contains("compensationCoefficient=\"2\"", conn);
-            Assert.Contains("compensationOffset=\"-3\"", conn);
+            finally
+            {
+                Close(f);
+            }
         }
     }
 }

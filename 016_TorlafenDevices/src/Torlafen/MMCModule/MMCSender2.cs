@@ -616,14 +616,14 @@ namespace Torlafen.MMCModule
         }       
 
         /// <summary>
-        /// Keeps the text from the last backslash up to the last dot, e.g. "C:\d\A1.mmc" gives
-        /// "\A1". The leading backslash is kept, which the archive path format relies on.
+        /// Keeps the text after the last folder separator up to the last dot, e.g. "C:\d\A1.mmc"
+        /// gives "A1".
         /// </summary>
         private string ExctractName(string fileName)
         {
             string tmpName = fileName;
-            int pos = tmpName.LastIndexOf('\\');
-            string tmpName2 = tmpName.Remove(0, pos);
+            int pos = tmpName.LastIndexOf(Path.DirectorySeparatorChar);
+            string tmpName2 = tmpName.Remove(0, pos + 1);
             pos = tmpName2.LastIndexOf('.');
             return tmpName2.Substring(0, pos);
         }
