@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -20,7 +21,8 @@ namespace Torlafen.Tests.Devices
     /// <summary>
     /// The device list (CommonComp.DeviceList.RefreshList, which selects with OUTER APPLY) of
     /// FListDevices as the Devices module opens it, and its device card (FAddDevice) and exchange
-    /// (FDevExch) answered by a timer as the user answers them.
+    /// (FDevExch) and its Yes/No questions (TorlafenMessageBox) answered by a timer as the user
+    /// answers them.
     /// </summary>
     [Collection("SqlServer")]
     public class DeviceListTests : IDisposable
@@ -179,6 +181,118 @@ namespace Torlafen.Tests.Devices
                     Close(f);
                     AGS.CacheMgr = null;
                     AGS.CacheConn = null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Runs the list's handler with its message boxes shown and answers each one by a timer;
+        /// returns their texts. A box still open a tick after its answer is closed.
+        /// </summary>
+        static List<string> Asked(FListDevices f, string handler, DialogResult answer)
+        {
+            var asked = new List<string>();
+            var answered = new HashSet<FormMessage>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (FormMessage m in Application.OpenForms.OfType<FormMessage>().Where(x => x.Visible).ToList())
+                {
+                    if (!answered.Add(m))
+                    {
+                        m.Close();
+                        continue;
+                    }
+                    try
+                    {
+                        asked.Add(m.LabelMessage.Text);
+                    }
+                    finally
+                    {
+                        m.DialogResult = answer;
+                    }
+                }
+            };
+            TorlafenMessageBox.NoShow = false;
+            timer.Start();
+            try
+            {
+                Click(f, handler);
+            }
+            finally
+            {
+                timer.Dispose();
+                TorlafenMessageBox.NoShow = true;
+            }
+            return asked;
+        }
+
+        /// <summary>A device with one sensor that feeds a parameter of a new vehicle.</summary>
+        int AddVehicleDevice(string serial)
+        {
+            int id = AddDevice(mSql, serial, DeviceType.Teltonika, SensorTypes.Fuel, 3, "<sensor><params/></sensor>");
+            int mo = Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('KR 9402', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int sensor = Scalar("SELECT idSensor FROM SensorDeviceR WHERE idDevice = " + id);
+            Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject, idSensor) VALUES ('a', 1, " + mo + ", " + sensor + "); SELECT 1");
+            return id;
+        }
+
+        [Fact]
+        public void DeviceOfAVehicleIsActivatedAndDeactivatedFromTheListOnYes()
+        {
+            int id = AddVehicleDevice("351000000000326");
+            using (var server = new AppServerLoopback(AppServerLoopback.NoticeReply))
+            {
+                server.Connect();
+                FListDevices f = OpenList();
+                try
+                {
+                    f.SetContent(id);
+                    Assert.Contains(LC.Localizer["Devices.MsgDevActive"], Assert.Single(Asked(f, "BtnDevActive_Click", DialogResult.Yes)));
+                    Assert.Equal(1, Scalar("SELECT isActive FROM Device WHERE idDevice = " + id));
+                    Assert.Equal(LC.Localizer["Devices.DevStatusActive"], Field<TextBox>(f, "TBoxDevStatus").Text);
+                    var list = Field<DeviceList>(f, "DevicesList");
+                    Assert.Equal(id, list.SelectedDevice);
+                    Assert.True(list.SelectedActive);
+                    MSG_DeviceChangePacket notice = Assert.Single(server.Of<MSG_DeviceChangePacket>());
+                    Assert.Equal(id, notice.S_IdDevice);
+                    Assert.Equal(DeviceType.Teltonika, notice.DevType);
+
+                    // The same button now stops it.
+                    Assert.Contains(LC.Localizer["Devices.MsgDevDeactive"], Assert.Single(Asked(f, "BtnDevActive_Click", DialogResult.Yes)));
+                    Assert.Equal(0, Scalar("SELECT isActive FROM Device WHERE idDevice = " + id));
+                    Assert.False(list.SelectedActive);
+                    Assert.Equal(new[] { id, id }, server.Of<MSG_DeviceChangePacket>().Select(p => p.S_IdDevice).ToArray());
+                }
+                finally
+                {
+                    Close(f);
+                }
+            }
+        }
+
+        [Fact]
+        public void DeviceStaysStoppedWhenTheQuestionIsDeclinedOrItHasNoVehicle()
+        {
+            int linked = AddVehicleDevice("351000000000334");
+            int alone = AddDevice(mSql, "351000000000342", DeviceType.Teltonika, SensorTypes.Fuel, 3, "<sensor><params/></sensor>");
+            using (var server = new AppServerLoopback(AppServerLoopback.NoticeReply))
+            {
+                server.Connect();
+                FListDevices f = OpenList();
+                try
+                {
+                    f.SetContent(linked);
+                    Assert.Contains(LC.Localizer["Devices.MsgDevActive"], Assert.Single(Asked(f, "BtnDevActive_Click", DialogResult.No)));
+                    // A device that feeds no vehicle is only told so.
+                    f.SetContent(alone);
+                    Assert.Contains(LC.Localizer["Devices.MsgDevNoCar"], Assert.Single(Asked(f, "BtnDevActive_Click", DialogResult.OK)));
+                    Assert.Equal(0, Scalar("SELECT COUNT(*) FROM Device WHERE isActive = 1 AND idDevice IN (" + linked + ", " + alone + ")"));
+                    Assert.Empty(server.Of<MSG_DeviceChangePacket>());
+                }
+                finally
+                {
+                    Close(f);
                 }
             }
         }

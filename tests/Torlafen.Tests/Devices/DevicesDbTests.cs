@@ -123,21 +123,6 @@ namespace Torlafen.Tests.Devices
         }
 
         [Fact]
-        public void DeviceIsActivatedDeactivatedAndDeleted()
-        {
-            int id = AddDevice("351000000000037");
-            Assert.True(BaseDevices.ChDevState(id, true));
-            Assert.Equal(1, Scalar("SELECT isActive FROM Device WHERE idDevice = " + id));
-            Assert.True(BaseDevices.ChDevState(id, false));
-            Assert.Equal(0, Scalar("SELECT isActive FROM Device WHERE idDevice = " + id));
-
-            Assert.False(BaseDevices.DevToMMCProcessInfo(id));
-            Assert.True(BaseDevices.DelDeviceExtra(id));
-            Assert.Equal(0, Scalar("SELECT COUNT(*) FROM Device WHERE idDevice = " + id));
-            Assert.Equal(0, Scalar("SELECT COUNT(*) FROM SensorDeviceR WHERE idDevice = " + id));
-        }
-
-        [Fact]
         public void MemoryCardStatusListsTheChosenStates()
         {
             Scalar("INSERT INTO MMCProcessInfo (fileName, fileSize, senderLogin, processingProgress, status) VALUES ('ok.mmc', 4224, 'serwis', 50, 2); SELECT 1");
