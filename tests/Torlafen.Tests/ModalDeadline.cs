@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit.Sdk;
+
+[assembly: Torlafen.Tests.ModalDeadline]
+
+namespace Torlafen.Tests
+{
+    /// <summary>
+    /// From the first test on (test classes' constructors and Dispose too), closes any modal window still
+    /// open 60 s after it was first seen: a dialog a test's timer missed or left open (its fill failed,
+    /// another message came first), a message box nothing answers, Mono's own file or error dialogs.
+    /// The test then fails instead of the run hanging.
+    /// Looked for once a second from a thread pool timer; the close is posted to the dialog's thread.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Assembly)]
+    public sealed class ModalDeadline : BeforeAfterTestAttribute
+    {
+        static readonly TimeSpan Deadline = TimeSpan.FromSeconds(60);
+        static readonly Dictionary<Form, DateTime> Seen = new Dictionary<Form, DateTime>();
+        static System.Threading.Timer sWatch;
+        static string sTest;
+
+        public override void Before(MethodInfo methodUnderTest)
+        {
+            sTest = methodUnderTest.DeclaringType.Name + "." + methodUnderTest.Name;
+            if (sWatch == null)
+                sWatch = new System.Threading.Timer(Check, null, 1000, 1000);
+        }
+
+        static void Check(object state)
+        {
+            string test = sTest;
+            lock (Seen)
+            {
+                try
+                {
+                    List<Form> open = Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList();
+                    foreach (Form f in Seen.Keys.Except(open).ToList())
+                        Seen.Remove(f);
+                    foreach (Form f in open)
+                    {
+                        DateTime since;
+                        if (!Seen.TryGetValue(f, out since))
+                            Seen[f] = DateTime.UtcNow;
+                        else if (DateTime.UtcNow - since > Deadline)
+                        {
+                            Console.Error.WriteLine(test + ": closing " + f.GetType().FullName + " \"" + f.Text + "\", open for " + Deadline.TotalSeconds + " s");
+                            Seen[f] = DateTime.UtcNow;
+                            f.BeginInvoke(new Action(() =>
+                            {
+                                f.DialogResult = DialogResult.Cancel;
+                                f.Close();
+                            }));
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    // The list of windows changed while it was read, or the window went away: looked at again in a second.
+                    Console.Error.WriteLine(test + ": " + ex.Message);
+                }
+            }
+        }
+    }
+}
