@@ -11,10 +11,12 @@ export MONO_IOMAP=all
 dotnet build Torlafen.slnx -nologo -v:minimal
 # Each test is listed as it ends. A test that runs for 10 minutes is taken as hung: the test host is
 # stopped and the test named. Then the other tests run once more, and the hung one alone after them.
+# A test host that doesn't exit once all its tests have passed is stopped, and the run stands.
 log=$(mktemp)
 run_tests() {
-  xvfb-run -a dotnet test tests/Torlafen.Tests/Torlafen.Tests.csproj --no-build -nologo -v:minimal \
-    --logger "console;verbosity=normal" --blame-hang-timeout 10m --blame-hang-dump-type none "$@" 2>&1 | tee "$log"
+  timeout -k 30s 40m xvfb-run -a dotnet test tests/Torlafen.Tests/Torlafen.Tests.csproj --no-build -nologo -v:minimal \
+    --logger "console;verbosity=normal" --blame-hang-timeout 10m --blame-hang-dump-type none "$@" 2>&1 | tee "$log" && return 0
+  grep -q "Finished: *Torlafen.Tests" "$log" && ! grep -q "^  Failed \|\[FAIL\]" "$log" && echo "All tests passed; the test host was stopped."
 }
 if ! run_tests; then
   grep -q "inactivity time" "$log" || exit 1

@@ -153,8 +153,10 @@ namespace DevComponents.AdvTree
             if (v != null) { item.View.Remove(); v.Insert(index, item.View); }
             if (item.CheckBoxVisible) item.TreeControl?.ShowCheckBoxes();
         }
-        protected override void Removed(int index, Node item) { item.Parent = null; item.View.Remove(); }
-        protected override void Clearing() { foreach (Node n in this) n.Parent = null; }
+        protected override void Removed(int index, Node item) { Deselect(item); item.Parent = null; item.View.Remove(); }
+        protected override void Clearing() { foreach (Node n in this) { Deselect(n); n.Parent = null; } }
+        /// <summary>A node taken out of the tree is no longer selected, as in the real tree.</summary>
+        private static void Deselect(Node n) { AdvTree t = n.TreeControl; if (t != null && t.SelectedNodes.Contains(n)) t.SelectedNodes.Remove(n); }
         protected override void Cleared() { view()?.Clear(); }
         /// <summary>Sorts the nodes by their text.</summary>
         public void Sort() { Sort(Comparer<Node>.Create((a, b) => string.Compare(a.Text, b.Text, StringComparison.CurrentCulture))); }

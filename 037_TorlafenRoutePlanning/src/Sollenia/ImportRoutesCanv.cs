@@ -142,7 +142,7 @@ namespace Torlafen.RoutePlanning.Sollenia {
 
             if (e.Cancelled) {
                 RoutingProgress.Value = 0;
-            } else if (e.Result != null) {
+            } else if (e.Error == null && e.Result != null) {
                 RefreshRecords();
             }
 
@@ -183,20 +183,21 @@ namespace Torlafen.RoutePlanning.Sollenia {
             }
 
             // The worker's area centre is both the first and the last position, so every day route
-            // starts and ends there. All later indexing assumes this one-position offset.
+            // starts and ends there (both ends stay fixed when optimizing). All later indexing
+            // assumes this one-position offset.
             pos.Insert(0, new PositionPoint(startPoint.Longitude, startPoint.Latitude));
             pos.Add(new PositionPoint(startPoint.Longitude, startPoint.Latitude));
 
             if (doRoute) {
                 RouteInformation planInfo = mMapSource.CalculateRoute(pos);
                 dr.RouteInfo = planInfo;
-                RouteOptimized optInfo = mMapSource.OptimizeRoute(pos);
+                RouteOptimized optInfo = mMapSource.OptimizeSegment(pos);
 
                 dr.OptimalInfo = optInfo;
             } else {
                 // With no order given, one optimization serves as both planned and optimal route.
                 // The difference column then shows zero.
-                RouteOptimized routeInfo = mMapSource.OptimizeRoute(pos);
+                RouteOptimized routeInfo = mMapSource.OptimizeSegment(pos);
                 if (routeInfo != null) {
                     dr.RouteInfo = routeInfo.RouteInfo;
                     dr.OptimalInfo = routeInfo;

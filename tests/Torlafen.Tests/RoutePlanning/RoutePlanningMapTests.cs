@@ -68,12 +68,14 @@ namespace Torlafen.Tests.RoutePlanning
             Torlafen.Maps.MInf.ModInfo.Connect();
             TorlafenMessageBox.NoShow = true;
             AGS.TableColSettings = new TableColumnSettings();
+            AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
         }
 
         public void Dispose()
         {
             TorlafenMessageBox.NoShow = false;
             AGS.TableColSettings = null;
+            AGS.CliConn = null;
             Torlafen.Maps.MInf.ModInfo.Disconnect();
             mServer.Dispose();
             AGS.Config = mConfig;
@@ -163,9 +165,6 @@ namespace Torlafen.Tests.RoutePlanning
                 plans.GetType().GetProperty("SelectedRoute").SetValue(plans, idRoute);
                 // The map stand-in's optimisation keeps the start and visits the near shop first.
                 Click(form, "BItemOpt_Click");
-                // The AdvTree stand-in keeps its selected nodes when its nodes are cleared (the
-                // real tree drops them); what it would hold after the save's reload is set here.
-                ((DevComponents.AdvTree.AdvTree)Member(form, "TreeRoutePoints")).SelectedNode = null;
                 Click(form, "BItemSave_Click");
                 Assert.Equal(new[] { start, near, far }, new[] { 0, 1, 2 }.Select(o =>
                     Scalar(cs, "SELECT idArea FROM RoutePlannerPoints WHERE idRoutePlanner = @p0 AND pointOrder = @p1", idRoute, o)).ToArray());

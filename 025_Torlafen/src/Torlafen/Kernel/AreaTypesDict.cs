@@ -20,10 +20,12 @@ namespace Torlafen.Kernel
                     {AreaTypes.AddressArea, LC.Localizer["Common.AreaTypeAddress"]},
                     {AreaTypes.Circle, LC.Localizer["Common.AreaTypeCircle"]},
                     {AreaTypes.Client, LC.Localizer["Common.AreaTypeClient"]},
+                    {AreaTypes.Error, LC.Localizer["Common.AreaTypeError"]},
                     {AreaTypes.Polyline, LC.Localizer["Common.AreaTypePolyline"]},
                     {AreaTypes.Polygon, LC.Localizer["Common.AreaTypePolygon"]},
                     {AreaTypes.Road, LC.Localizer["Common.AreaTypeRoad"]},
                     {AreaTypes.Route, LC.Localizer["Common.AreaTypeRoute"]},
+                    {AreaTypes.SALE, LC.Localizer["Common.AreaTypeCircle"]},
                 };
                 return mDict;
             }
