@@ -13,8 +13,9 @@ namespace Torlafen.Tests
     /// From the first test on (test classes' constructors and Dispose too), closes any modal window still
     /// open 60 s after it was first seen: a dialog a test's timer missed or left open (its fill failed,
     /// another message came first), a message box nothing answers, Mono's own file or error dialogs.
-    /// The test then fails instead of the run hanging.
-    /// Looked for once a second from a thread pool timer; the close is posted to the dialog's thread.
+    /// The test then fails instead of the run hanging. An exception a window throws in a modal loop,
+    /// where Mono would open its exception dialog and wait, is written out and the modal windows are
+    /// closed at once. Looked for once a second from a thread pool timer; the close is posted to the dialog's thread.
     /// </summary>
     [AttributeUsage(AttributeTargets.Assembly)]
     public sealed class ModalDeadline : BeforeAfterTestAttribute
@@ -27,8 +28,15 @@ namespace Torlafen.Tests
         public override void Before(MethodInfo methodUnderTest)
         {
             sTest = methodUnderTest.DeclaringType.Name + "." + methodUnderTest.Name;
-            if (sWatch == null)
-                sWatch = new System.Threading.Timer(Check, null, 1000, 1000);
+            if (sWatch != null)
+                return;
+            sWatch = new System.Threading.Timer(Check, null, 1000, 1000);
+            Application.ThreadException += (s, e) =>
+            {
+                Console.Error.WriteLine(e.Exception);
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    f.Close();
+            };
         }
 
         static void Check(object state)

@@ -203,14 +203,8 @@ namespace Torlafen.Tests.Devices
                         m.Close();
                         continue;
                     }
-                    try
-                    {
-                        asked.Add(m.LabelMessage.Text);
-                    }
-                    finally
-                    {
-                        m.DialogResult = answer;
-                    }
+                    asked.Add(m.LabelMessage.Text);
+                    m.DialogResult = answer;
                 }
             };
             TorlafenMessageBox.NoShow = false;

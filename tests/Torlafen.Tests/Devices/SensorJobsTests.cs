@@ -129,23 +129,9 @@ namespace Torlafen.Tests.Devices
                 if (dlg == null)
                     return;
                 timer.Stop();
-                try
-                {
-                    fill(dlg);
-                    object buttons = Field<object>(dlg, logo);
-                    ((IButtonControl)buttons.GetType().GetProperty("AcceptButton").GetValue(buttons)).PerformClick();
-                }
-                catch (Exception ex)
-                {
-                    // The test's checks after the dialog fail instead; this tells why.
-                    Console.WriteLine(ex);
-                }
-                finally
-                {
-                    // A dialog kept open (its data refused, or filling failed) is closed.
-                    if (dlg.Visible && dlg.DialogResult == DialogResult.None)
-                        dlg.Close();
-                }
+                fill(dlg);
+                object buttons = Field<object>(dlg, logo);
+                ((IButtonControl)buttons.GetType().GetProperty("AcceptButton").GetValue(buttons)).PerformClick();
             };
             timer.Start();
             return timer;

@@ -394,37 +394,14 @@ namespace Torlafen.Tests.RoutePlanning
         static void WhenShown(Type type, Action<Form> answer)
         {
             sAnswerFailure = null;
-            Form shown = null;
-            DateTime deadline = DateTime.Now.AddSeconds(120);
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                if (shown != null)
-                {
-                    // Looks on until the dialog is gone; one still open a minute after it showed
-                    // (an answer waiting on something that never comes) is closed.
-                    if (shown.IsDisposed || !shown.Visible)
-                    {
-                        timer.Stop();
-                        timer.Dispose();
-                    }
-                    else if (DateTime.Now > deadline)
-                        shown.DialogResult = DialogResult.Cancel;
-                    return;
-                }
                 Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => type.IsInstanceOfType(x) && x.Visible);
                 if (f == null)
-                {
-                    // A dialog that never shows is not looked for past the deadline.
-                    if (DateTime.Now > deadline)
-                    {
-                        timer.Stop();
-                        timer.Dispose();
-                    }
                     return;
-                }
-                shown = f;
-                deadline = DateTime.Now.AddSeconds(60);
+                timer.Stop();
+                timer.Dispose();
                 try
                 {
                     answer(f);
