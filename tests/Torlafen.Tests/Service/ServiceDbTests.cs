@@ -73,6 +73,27 @@ namespace Torlafen.Tests.Service
             return Activator.CreateInstance(typeof(FRMTachoDriverActivity).Assembly.GetType(type, true), true);
         }
 
+        /// <summary>
+        /// A timer that, once a dialog of one of the named types shows, answers it on each tick
+        /// until it closes; one still open after 30 s is closed.
+        /// </summary>
+        static System.Windows.Forms.Timer Answering(string[] names, Action<Form> answer)
+        {
+            DateTime until = DateTime.UtcNow.AddSeconds(30);
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => names.Contains(f.GetType().Name));
+                if (dialog == null || !dialog.Visible)
+                    return;
+                if (DateTime.UtcNow > until)
+                    dialog.Close();
+                else
+                    answer(dialog);
+            };
+            return timer;
+        }
+
         static object Get(object o, string name)
         {
             FieldInfo f = o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -375,18 +396,8 @@ namespace Torlafen.Tests.Service
             // The dialogs as the user works them: the vehicle's data confirmed with a sensor type
             // and a vehicle type; the first entry found.
             object preview = null;
-            DateTime until = DateTime.UtcNow.AddSeconds(30);
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            var timer = Answering(new[] { "FAddToFKB", "FGetFromFKB", "FEditFuel" }, dialog =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => new[] { "FAddToFKB", "FGetFromFKB", "FEditFuel" }.Contains(f.GetType().Name));
-                if (dialog == null || !dialog.Visible)
-                    return;
-                if (DateTime.UtcNow > until)
-                {
-                    dialog.Close();
-                    return;
-                }
                 if (dialog.GetType().Name == "FAddToFKB")
                 {
                     var sensors = Field<ComboBox>(dialog, "CBoxSensorType");
@@ -411,7 +422,7 @@ namespace Torlafen.Tests.Service
                     return;
                 }
                 dialog.GetType().GetMethod("OnBtnSaveClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
-            };
+            });
             try
             {
                 Assert.True(form.InitContent());
@@ -467,21 +478,11 @@ namespace Torlafen.Tests.Service
             var form = (EventAggregParams)MInf.ModInfo.FormFactory(info, out isNew);
             // The editor (FEditEvent) as the user works it: a new threshold, saved without
             // continuing; the recalculation it then offers is declined.
-            DateTime until = DateTime.UtcNow.AddSeconds(30);
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            var timer = Answering(new[] { "FEditEvent" }, dialog =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FEditEvent");
-                if (dialog == null || !dialog.Visible)
-                    return;
-                if (DateTime.UtcNow > until)
-                {
-                    dialog.Close();
-                    return;
-                }
                 Field<TextBox>(Get(dialog, "ParamsCanv"), "TBoxThreshold").Text = 17.5m.ToString();
                 dialog.GetType().GetMethod("OnBtnSaveClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
-            };
+            });
             try
             {
                 Assert.True(form.InitContent());
@@ -533,22 +534,12 @@ namespace Torlafen.Tests.Service
             var form = (FuelAggregParams)MInf.ModInfo.FormFactory(info, out isNew);
             // The editor (FEditFuel) as the user works it: the last value chosen, a larger tank,
             // saved without continuing.
-            DateTime until = DateTime.UtcNow.AddSeconds(30);
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            var timer = Answering(new[] { "FEditFuel" }, dialog =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FEditFuel");
-                if (dialog == null || !dialog.Visible)
-                    return;
-                if (DateTime.UtcNow > until)
-                {
-                    dialog.Close();
-                    return;
-                }
                 Field<ComboBox>(Get(dialog, "AggOptionsCanv"), "ComboFuelAggVals").SelectedIndex = 1;
                 Field<TextBox>(Get(dialog, "VehicleCanv"), "TBoxCapacity").Text = "420";
                 dialog.GetType().GetMethod("OnBtnSaveClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
-            };
+            });
             try
             {
                 Assert.True(form.InitContent());
@@ -588,18 +579,8 @@ namespace Torlafen.Tests.Service
             var form = (EventAggregParams)MInf.ModInfo.FormFactory(info, out isNew);
             // The wizard (FWizEvent) as the user works it: the options' page as it comes ("Dalej"),
             // then the parameter, ">=" and a threshold ("Zakończ").
-            DateTime until = DateTime.UtcNow.AddSeconds(30);
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            var timer = Answering(new[] { "FWizEvent" }, dialog =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FWizEvent");
-                if (dialog == null || !dialog.Visible)
-                    return;
-                if (DateTime.UtcNow > until)
-                {
-                    dialog.Close();
-                    return;
-                }
                 // Past the welcome page to the options' page, then "Dalej" there.
                 var wizard = (DevComponents.DotNetBar.Wizard)Get(dialog, "WizardEvent");
                 wizard.SelectedPage = (DevComponents.DotNetBar.WizardPage)Get(dialog, "EventStartPage");
@@ -613,7 +594,7 @@ namespace Torlafen.Tests.Service
                 signs.SelectedItem = signs.Items.Cast<object>().Single(i => i.ToString() == ">=");
                 Field<TextBox>(canv, "TBoxThreshold").Text = "12";
                 dialog.GetType().GetMethod("OnBtnFinishClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, cancel });
-            };
+            });
             try
             {
                 Assert.True(form.InitContent());
