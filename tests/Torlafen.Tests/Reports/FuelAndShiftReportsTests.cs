@@ -48,10 +48,16 @@ namespace Torlafen.Tests.Reports
         /// <summary>Workers a test added; they leave the shared database, where the card-file tests list every worker.</summary>
         readonly System.Collections.Generic.List<int> mWorkers = new System.Collections.Generic.List<int>();
 
+        /// <summary>The SQL that takes a worker a test added out of the database, with its card numbers.</summary>
+        internal static string DeleteWorker(int w)
+        {
+            return "DELETE FROM ValuesRFID WHERE idObject = " + w + " AND idTable = 6; DELETE FROM WorkersNew WHERE idUser = " + w + "; DELETE FROM Persons WHERE idUser = " + w + "; SELECT 1";
+        }
+
         public void Dispose()
         {
             foreach (int w in mWorkers)
-                Scalar("DELETE FROM ValuesRFID WHERE idObject = " + w + " AND idTable = 6; DELETE FROM WorkersNew WHERE idUser = " + w + "; DELETE FROM Persons WHERE idUser = " + w + "; SELECT 1");
+                Scalar(DeleteWorker(w));
             TorlafenMessageBox.NoShow = false;
             AGS.Reports = mReports;
             AGS.Config = mConfig;

@@ -43,7 +43,7 @@ namespace Torlafen.Tests.Reports
         public void Dispose()
         {
             foreach (int w in mWorkers)
-                Scalar("DELETE FROM ValuesRFID WHERE idObject = " + w + " AND idTable = 6; DELETE FROM WorkersNew WHERE idUser = " + w + "; DELETE FROM Persons WHERE idUser = " + w + "; SELECT 1");
+                Scalar(FuelAndShiftReportsTests.DeleteWorker(w));
             TorlafenMessageBox.NoShow = false;
             AGS.Glob.User = null;
             AGS.CacheMgr = null;
