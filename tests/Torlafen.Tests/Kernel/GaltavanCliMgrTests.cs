@@ -1,51 +1,36 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
+using System.Collections.Generic;
 using System.Threading;
-using FentaTo.Communication;
 using Shared.Communication3;
+using Torlafen.ClientConn;
+using Torlafen.DataTypes;
 using Xunit;
 
 namespace Torlafen.Tests.Kernel
 {
     /// <summary>
-    /// The client's authorization at the application server, as FormConnect waits for it, against
-    /// a server on a free loopback port that answers with the given status.
+    /// The client's links at the application server's stand-in of the client's protocol
+    /// (AppServerFixture): the authorization as FormConnect waits for it, and the card-file notices
+    /// ClientConn2 posts and receives.
     /// </summary>
-    public class GaltavanCliMgrTests
+    public class GaltavanCliMgrTests : IDisposable
     {
-        private static int FreePort()
+        readonly AppServerFixture mApp = new AppServerFixture();
+
+        public void Dispose()
         {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
+            mApp.Dispose();
         }
 
-        private static AuthorizationStatus Authorize(AuthorizationStatus answer, out MSG_AuthorizationReq request, out bool connected)
+        private AuthorizationStatus Authorize(out bool connected)
         {
-            MsgBase.Initialize(typeof(GaltavanCliMgr).Assembly);
-            int port = FreePort();
-            MSG_AuthorizationReq received = null;
-            SrvMgr srv = new SrvMgr("TestAppSrv", "127.0.0.1:" + port);
-            srv.SetNewClientConnectedFN(cc => cc.SetExtendedAuthorizationFN((msg, client) =>
-            {
-                if (msg == null)
-                    return CommClient.EState.Initialization;
-                received = (MSG_AuthorizationReq)msg;
-                client.AddToSendingQueue(new MSG_AuthorizationRep { S_Status = (int)answer });
-                return CommClient.EState.Connected;
-            }));
-            srv.Start();
-
             GaltavanCliMgr conn = new GaltavanCliMgr("TestClient");
             conn.AppVersion = "1.0.0.200";
             conn.LicenceKey = "<License />";
             conn.Login = "user";
             conn.DBName = "Torlafen_Test";
             conn.Host = "127.0.0.1";
-            conn.Port = port;
+            conn.Port = mApp.ClientPort;
             try
             {
                 conn.Start();
@@ -53,35 +38,68 @@ namespace Torlafen.Tests.Kernel
                 // An authorized client takes its connected state a moment after the answer.
                 while ((conn.AuthorizationState == AuthorizationStatus.Pending || conn.AuthorizationState == AuthorizationStatus.Authorized && !conn.IsConnected) && DateTime.UtcNow < until)
                     Thread.Sleep(50);
-                request = received;
                 connected = conn.IsConnected;
                 return conn.AuthorizationState;
             }
             finally
             {
                 conn.Stop();
-                srv.Stop();
             }
         }
 
         [Fact]
-        public void ClientSendsItsLicenceAndIsAuthorized()
+        public void ClientBehindTheLicenceCheckIsAuthorizedForItsDatabase()
         {
-            MSG_AuthorizationReq request;
+            mApp.AuthorizeBehindLicence("Torlafen_Test");
             bool connected;
-            Assert.Equal(AuthorizationStatus.Authorized, Authorize(AuthorizationStatus.Authorized, out request, out connected));
+            Assert.Equal(AuthorizationStatus.Authorized, Authorize(out connected));
             Assert.True(connected);
-            Assert.Equal("<License />", request.S_LicenceKey);
-            Assert.Equal("Torlafen_Test", request.S_DBName);
         }
 
         [Fact]
         public void RefusalKeepsTheServersReasonAndNoConnection()
         {
-            MSG_AuthorizationReq request;
+            // The licence the client sends is refused (placeholder key).
             bool connected;
-            Assert.Equal(AuthorizationStatus.AuthLicenceFail, Authorize(AuthorizationStatus.AuthLicenceFail, out request, out connected));
+            Assert.Equal(AuthorizationStatus.AuthLicenceFail, Authorize(out connected));
             Assert.False(connected);
+        }
+
+        [Fact]
+        public void CardFileChangePostedByOneClientReachesTheOtherClientsOfItsDatabase()
+        {
+            mApp.AuthorizeBehindLicence("Torlafen_Test");
+            mApp.AuthorizeBehindLicence("Torlafen_Other");
+            ClientConn2 a = mApp.Connect("Torlafen_Test"), b = mApp.Connect("Torlafen_Test"), other = mApp.Connect("Torlafen_Other");
+            try
+            {
+                var got = new List<MSG_CardFileMsgPacket>();
+                var arrived = new ManualResetEventSlim();
+                ClientConn2.CardFilesChangeDelegate keep = p => { lock (got) got.Add(p); arrived.Set(); };
+                a.CardFilesChangeEvent += keep;
+                b.CardFilesChangeEvent += keep;
+                other.CardFilesChangeEvent += keep;
+
+                Assert.True(a.PostMsg(new MSG_CardFileMsgPacket(Torlafen.DataTypes.CardFiles.Areas, ModTypes.Add, 1234, 77), typeof(MSG_CardFileMsgReply)));
+
+                Assert.True(arrived.Wait(5000));
+                Thread.Sleep(300);
+                lock (got)
+                {
+                    // Only the other client of the database gets it: not the sender, not another database's.
+                    MSG_CardFileMsgPacket p = Assert.Single(got);
+                    Assert.Equal((int)Torlafen.DataTypes.CardFiles.Areas, p.S_CardFileID);
+                    Assert.Equal((int)ModTypes.Add, p.S_ModyfiType);
+                    Assert.Equal(1234, p.S_RecordID);
+                    Assert.Equal(77, p.S_Token);
+                }
+            }
+            finally
+            {
+                a.Stop();
+                b.Stop();
+                other.Stop();
+            }
         }
     }
 }
