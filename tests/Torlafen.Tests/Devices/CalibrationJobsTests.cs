@@ -27,7 +27,7 @@ namespace Torlafen.Tests.Devices
     public class CalibrationJobsTests : IDisposable
     {
         readonly SqlServerFixture mSql;
-        readonly AppServerLoopback mServer = new AppServerLoopback(AppServerLoopback.NoticeReply);
+        readonly AppServerLoopback mServer = new AppServerLoopback();
 
         public CalibrationJobsTests(SqlServerFixture sql)
         {

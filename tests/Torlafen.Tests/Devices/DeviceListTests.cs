@@ -153,7 +153,7 @@ namespace Torlafen.Tests.Devices
         {
             int idOld = AddDevice(mSql, "351000000000235", DeviceType.Teltonika, SensorTypes.Fuel, 3, "<sensor><params/></sensor>");
             bool refused = false;
-            using (var server = new AppServerLoopback(AppServerLoopback.NoticeReply))
+            using (var server = new AppServerLoopback())
             {
                 server.Connect();
                 // FDevExch looks the new serial up in the device cache.
@@ -235,7 +235,7 @@ namespace Torlafen.Tests.Devices
         public void DeviceOfAVehicleIsActivatedAndDeactivatedFromTheListOnYes()
         {
             int id = AddVehicleDevice("351000000000326");
-            using (var server = new AppServerLoopback(AppServerLoopback.NoticeReply))
+            using (var server = new AppServerLoopback())
             {
                 server.Connect();
                 FListDevices f = OpenList();
@@ -270,7 +270,7 @@ namespace Torlafen.Tests.Devices
         {
             int linked = AddVehicleDevice("351000000000334");
             int alone = AddDevice(mSql, "351000000000342", DeviceType.Teltonika, SensorTypes.Fuel, 3, "<sensor><params/></sensor>");
-            using (var server = new AppServerLoopback(AppServerLoopback.NoticeReply))
+            using (var server = new AppServerLoopback())
             {
                 server.Connect();
                 FListDevices f = OpenList();
@@ -295,7 +295,7 @@ namespace Torlafen.Tests.Devices
         public void StoppedDeviceDeletedFromTheListIsGoneAndAnnounced()
         {
             int id = AddDevice(mSql, "351000000000250", DeviceType.Teltonika, SensorTypes.Fuel, 3, "<sensor><params/></sensor>");
-            using (var server = new AppServerLoopback(AppServerLoopback.NoticeReply))
+            using (var server = new AppServerLoopback())
             {
                 server.Connect();
                 FListDevices f = OpenList();

@@ -17,10 +17,10 @@ namespace Torlafen.Tests.Devices
 {
     /// <summary>
     /// The memory-card upload of FMMCManager (opened from MInf.ModInfo's FormFactory): "Send" lists
-    /// the card files of the working folder, and MMCSender2 logs in at the server's MMC port (a
-    /// loopback server of the client's protocol, AppServerLoopback). The program's state after the
-    /// licence check: a licence document of the base, the logged-in user, the server's address.
-    /// The loopback server accepts the file's init, data and end packets as the MMC service does.
+    /// the card files of the working folder, and MMCSender2 logs in at the server's MMC port (the
+    /// application server's stand-in, AppServerFixture, behind the licence check for the base). The
+    /// program's state after the licence check: a licence document of the base, the logged-in user,
+    /// the server's address.
     /// </summary>
     [Collection("SqlServer")]
     public class MemoryCardUploadTests : IDisposable
@@ -28,18 +28,7 @@ namespace Torlafen.Tests.Devices
         readonly Configuration mConfig = AGS.Config;
         readonly string mDataPath = AGS.ApplicationDataPath, mDBName = AGS.CurrentDBName, mACAddress = AGS.ACAddress;
         readonly string mDir = Path.Combine(Path.GetTempPath(), "mmc-" + Guid.NewGuid().ToString("N"));
-        readonly AppServerLoopback mServer = new AppServerLoopback(MmcReply);
-
-        static MsgBase MmcReply(MsgBase msg)
-        {
-            if (msg is MSG_InitMMCPacket)
-                return new MSG_InitMMCReply { Status = InitMMCStatus.Ok };
-            if (msg is MSG_DataMMCPacket)
-                return new MSG_DataMMCReply { Status = DataMMCStatus.Ok };
-            if (msg is MSG_EndMMCPacket)
-                return new MSG_EndMMCReply { Status = EndMMCStatus.Ok };
-            return null;
-        }
+        readonly AppServerFixture mServer = new AppServerFixture();
 
         public MemoryCardUploadTests(SqlServerFixture sql)
         {
@@ -49,7 +38,8 @@ namespace Torlafen.Tests.Devices
             Directory.CreateDirectory(mDir);
             AGS.ApplicationDataPath = mDir;
             AGS.Config = new Configuration();
-            AGS.Config.Server.MMCPort = mServer.Port;
+            AGS.Config.Server.MMCPort = mServer.MmcPort;
+            mServer.AuthorizeBehindLicence("Torlafen_Main");
             AGS.ACAddress = "127.0.0.1";
             AGS.LicenseKey = new Torlafen.Utils.LicenseKey();
             AGS.LicenseKey.InitDocument();
@@ -108,11 +98,7 @@ namespace Torlafen.Tests.Devices
 
             Send(ctrl =>
             {
-                MSG_AuthorizationReq login = Assert.Single(mServer.Of<MSG_AuthorizationReq>());
-                Assert.Equal(SqlServerFixture.Login, login.S_Login);
-                Assert.Equal("Torlafen_Main", login.S_DBName);
-                Assert.Equal(AGS.LicenseKey.DocumentText, login.S_LicenceKey);
-                Assert.Empty(mServer.Of<MSG_InitMMCPacket>());
+                Assert.Empty(Directory.GetFileSystemEntries(mServer.Folder));
 
                 var tasks = (ListView)ctrl("LvTasks");
                 Assert.Equal(2, tasks.Items.Count);
@@ -125,7 +111,7 @@ namespace Torlafen.Tests.Devices
         }
 
         [Fact]
-        public void SendUploadsTheCardFileInBlocksAndMovesItToTheSentFolder()
+        public void SendUploadsTheCardFileIntoTheServersFolderAndMovesItToTheSentFolder()
         {
             AGS.Config.PutValue("/Main/MMCManager/MoveFiles", true);
             Directory.CreateDirectory(AGS.MmcDir);
@@ -136,19 +122,9 @@ namespace Torlafen.Tests.Devices
 
             Send(ctrl =>
             {
-                // The server gets the file's bare name, its size and its header.
-                MSG_InitMMCPacket init = Assert.Single(mServer.Of<MSG_InitMMCPacket>());
-                Assert.Equal("EOFR00000042_20261201", init.S_FileName);
-                Assert.Equal(card.Length, init.S_FileSize);
-                Assert.Equal(card.Take(1024), init.S_Header);
-                // Then the data in blocks of 64 KiB, each compressed on its own.
-                var blocks = mServer.Of<MSG_DataMMCPacket>();
-                Assert.Equal(new long[] { 1024, 1024 + 65536 }, blocks.Select(b => b.S_DataPos));
-                Assert.Equal(new[] { 65536, 70000 - 65536 }, blocks.Select(b => b.S_DataLen));
-                Assert.All(blocks, b => Assert.True(b.S_Compressed));
-                var lzma = new Torlafen.Compression.CompressionLZMA();
-                Assert.Equal(card.Skip(1024), blocks.SelectMany(b => lzma.Decompress(b.S_Data)));
-                Assert.Equal(card.Length, Assert.Single(mServer.Of<MSG_EndMMCPacket>()).S_FileSize);
+                // The server writes the card under its bare name, from its header and the data
+                // blocks it unpacked.
+                Assert.Equal(card, File.ReadAllBytes(Path.Combine(mServer.Folder, "EOFR00000042_20261201.mmc")));
 
                 var tasks = (ListView)ctrl("LvTasks");
                 Assert.Equal(LC.Localizer["Devices.MMCFileSended"], tasks.Items[1].SubItems[2].Text);

@@ -22,14 +22,14 @@ namespace Torlafen.Tests.Devices
     /// The sensor jobs of the device list (FListDevices, opened from MInf.ModInfo's FormFactory):
     /// the device shown, its sensor row selected and the menu item clicked; the dialog it opens is
     /// answered by a timer as the user does. Each change is announced to the application server
-    /// (a loopback server of the client's protocol, AppServerLoopback) with MSG_DeviceChangePacket
-    /// and MSG_CardFileMsgPacket.
+    /// (its stand-in, AppServerLoopback) with MSG_DeviceChangePacket and MSG_CardFileMsgPacket,
+    /// which reach the other client of the database.
     /// </summary>
     [Collection("SqlServer")]
     public class SensorJobsTests : IDisposable
     {
         readonly SqlServerFixture mSql;
-        readonly AppServerLoopback mServer = new AppServerLoopback(AppServerLoopback.NoticeReply);
+        readonly AppServerLoopback mServer = new AppServerLoopback();
 
         public SensorJobsTests(SqlServerFixture sql)
         {

@@ -26,7 +26,7 @@ namespace Torlafen.Tests.Devices
     public class SensorWizardTests : IDisposable
     {
         readonly SqlServerFixture mSql;
-        readonly AppServerLoopback mServer = new AppServerLoopback(AppServerLoopback.NoticeReply);
+        readonly AppServerLoopback mServer = new AppServerLoopback();
 
         public SensorWizardTests(SqlServerFixture sql)
         {

@@ -31,6 +31,7 @@ namespace Torlafen.Tests.Kernel
             ClientPort = p[0];
             DiagPort = p[1];
             MmcPort = p[2];
+            Directory.CreateDirectory(Folder);
             Server = new AppServer(ClientPort, DiagPort, MmcPort, Folder);
             Server.Start();
         }
