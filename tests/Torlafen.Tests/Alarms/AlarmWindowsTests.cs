@@ -190,43 +190,12 @@ namespace Torlafen.Tests.Alarms
             int worker = AddWorker("Marek", "Dyspozytor");
             LoggedIn();
 
-            // The application server's end of the client link on a free loopback port: it
-            // authorizes the client and answers each card-file message.
-            var posted = new List<MSG_CardFileMsgPacket>();
-            MsgBase.Initialize(typeof(ClientConn2).Assembly);
-            int port = Torlafen.Tests.FentaToTests.CommunicationTests.FreePort();
-            var srv = new SrvMgr("AlarmsAppSrv", "127.0.0.1:" + port);
-            srv.SetNewClientConnectedFN(cc =>
-            {
-                cc.SetExtendedAuthorizationFN((msg, client) =>
-                {
-                    if (msg == null)
-                        return CommClient.EState.Initialization;
-                    client.AddToSendingQueue(new MSG_AuthorizationRep { S_Status = (int)AuthorizationStatus.Authorized });
-                    return CommClient.EState.Connected;
-                });
-                cc.SetProcessMsgFN((msg, client) =>
-                {
-                    var p = msg as MSG_CardFileMsgPacket;
-                    if (p == null)
-                        return;
-                    lock (posted)
-                        posted.Add(p);
-                    client.AddToSendingQueue(new MSG_CardFileMsgReply { S_Status = true });
-                });
-            });
-            srv.Start();
-            var conn = new ClientConn2 { AppVersion = "1.0.0.200", Login = SqlServerFixture.Login, DBName = SqlServerFixture.Database, Host = "127.0.0.1", Port = port };
+            // The application server's stand-in, whose other client of the database gets each
+            // card-file notice.
             FAlarms form = null;
+            using (var server = new Torlafen.Tests.CardFiles.CardFileServer())
             try
             {
-                conn.Start();
-                DateTime until = DateTime.UtcNow.AddSeconds(20);
-                while (conn.AuthorizationState != AuthorizationStatus.Authorized && DateTime.UtcNow < until)
-                    Thread.Sleep(50);
-                Assert.True(conn.IsConnected);
-                AGS.CliConn = conn;
-
                 form = Open<FAlarms>("FAlarms");
                 form.SetGrants(EUserRightLevel.Admin);
                 Assert.True(form.InitContent());
@@ -260,25 +229,21 @@ namespace Torlafen.Tests.Alarms
                 Assert.Null(Scalar("SELECT idReceiver FROM AlarmReceivers WHERE idAlarmDef = @p0", id));
                 Assert.Empty(receivers.Receivers);
 
-                // Each change was posted as a change of the alarm definition, and answered.
-                lock (posted)
+                // Each change was posted as a change of the alarm definition, and handed on.
+                var posted = server.Posted(3);
+                Assert.Equal(3, posted.Count);
+                Assert.All(posted, p =>
                 {
-                    Assert.Equal(3, posted.Count);
-                    Assert.All(posted, p =>
-                    {
-                        Assert.Equal((int)Torlafen.DataTypes.CardFiles.AlarmDef, p.S_CardFileID);
-                        Assert.Equal((int)ModTypes.Mod, p.S_ModyfiType);
-                        Assert.Equal(id, p.S_RecordID);
-                        Assert.Equal(AGS.ApplicationToken, p.S_Token);
-                    });
-                }
+                    Assert.Equal((int)Torlafen.DataTypes.CardFiles.AlarmDef, p.S_CardFileID);
+                    Assert.Equal((int)ModTypes.Mod, p.S_ModyfiType);
+                    Assert.Equal(id, p.S_RecordID);
+                    Assert.Equal(AGS.ApplicationToken, p.S_Token);
+                });
             }
             finally
             {
                 if (form != null)
                     Close(form);
-                conn.Stop();
-                srv.Stop();
                 new BaseAlarmDefinitionDel(id).Save();
             }
         }

@@ -218,7 +218,9 @@ namespace Torlafen.Tests.Service
         /// <summary>
         /// A diagnostics server of the client's protocol on a free loopback port: it authorizes
         /// DiagConn2, answers the device list with one device and the view requests, and takes each
-        /// command for a device, accepts it and reports it delivered.
+        /// command for a device, accepts it and reports it delivered. Written here, not the application
+        /// server's stand-in (stubs/AppServer): the test reads the command the server receives, and the
+        /// device's delivery report comes the moment the command arrives.
         /// </summary>
         sealed class DiagServer : IDisposable
         {

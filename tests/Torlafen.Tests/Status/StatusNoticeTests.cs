@@ -23,6 +23,11 @@ namespace Torlafen.Tests.Status
     /// </summary>
     public partial class StatusTests
     {
+        /// <summary>
+        /// Written here, not the application server's stand-in (stubs/AppServer): the stand-in takes a
+        /// notice for the server's notice processor and keeps nothing of it, while the test reads the
+        /// notice the server receives.
+        /// </summary>
         sealed class NoticeServer : IDisposable
         {
             readonly SrvMgr mSrv;

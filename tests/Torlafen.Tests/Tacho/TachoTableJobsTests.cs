@@ -309,6 +309,8 @@ namespace Torlafen.Tests.Tacho
         /// <summary>
         /// A server of the client's protocol on a free loopback port: it authorizes the client as
         /// the application server's client channel does and hands each MSG_RefreshTachoInfo over.
+        /// Written here, not the application server's stand-in (stubs/AppServer), which takes that
+        /// message without an answer and keeps nothing of it: the test reads the request.
         /// </summary>
         sealed class RefreshTachoServer : IDisposable
         {
