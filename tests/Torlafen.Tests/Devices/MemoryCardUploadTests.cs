@@ -111,6 +111,26 @@ namespace Torlafen.Tests.Devices
         }
 
         [Fact]
+        public void SendBeforeTheServersLicenceCheckIsRefusedWithTheLicenceMessage()
+        {
+            Directory.CreateDirectory(AGS.MmcDir);
+            string file = Path.Combine(AGS.MmcDir, "EOFR00000042_20261201.mmc");
+            File.WriteAllBytes(file, new byte[1024 + 10]);
+            using (var refusing = new AppServerFixture())
+            {
+                AGS.Config.Server.MMCPort = refusing.MmcPort;
+                Send(ctrl =>
+                {
+                    var task = ((ListView)ctrl("LvTasks")).Items.Cast<ListViewItem>().Single();
+                    Assert.Equal(LC.Localizer["Message.AuthLicenseFail"], task.SubItems[2].Text);
+                    Assert.Equal(LC.Localizer["Devices.MMCErrorProcess"], ctrl("LProcessStatus").Text);
+                    Assert.Empty(Directory.GetFileSystemEntries(refusing.Folder));
+                    Assert.True(File.Exists(file));
+                });
+            }
+        }
+
+        [Fact]
         public void SendUploadsTheCardFileIntoTheServersFolderAndMovesItToTheSentFolder()
         {
             AGS.Config.PutValue("/Main/MMCManager/MoveFiles", true);
