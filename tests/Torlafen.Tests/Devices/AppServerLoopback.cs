@@ -21,7 +21,7 @@ namespace Torlafen.Tests.Devices
         ClientConn2 mConn, mOther;
         readonly List<MsgBase> mReceived = new List<MsgBase>();
         DateTime mLast = DateTime.MinValue;
-        int mTaken;
+        readonly Dictionary<Type, int> mTaken = new Dictionary<Type, int>();
 
         public AppServerLoopback()
         {
@@ -44,8 +44,8 @@ namespace Torlafen.Tests.Devices
         }
 
         /// <summary>
-        /// The notices of the type handed on so far, once a notice has come since the last call (2 s
-        /// at most) and none has followed for 300 ms.
+        /// The notices of the type handed on so far, once one of the type has come since the last
+        /// call for it (2 s at most) and no notice has followed for 300 ms.
         /// </summary>
         public List<T> Of<T>() where T : MsgBase
         {
@@ -53,13 +53,19 @@ namespace Torlafen.Tests.Devices
             while (true)
             {
                 lock (mReceived)
-                    if ((mReceived.Count > mTaken || DateTime.UtcNow > first) && DateTime.UtcNow - mLast > TimeSpan.FromMilliseconds(300) || DateTime.UtcNow > until)
+                    if ((mReceived.OfType<T>().Count() > Taken(typeof(T)) || DateTime.UtcNow > first) && DateTime.UtcNow - mLast > TimeSpan.FromMilliseconds(300) || DateTime.UtcNow > until)
                     {
-                        mTaken = mReceived.Count;
+                        mTaken[typeof(T)] = mReceived.OfType<T>().Count();
                         return mReceived.OfType<T>().ToList();
                     }
                 Thread.Sleep(20);
             }
+        }
+
+        int Taken(Type type)
+        {
+            int n;
+            return mTaken.TryGetValue(type, out n) ? n : 0;
         }
 
         public void Dispose()
