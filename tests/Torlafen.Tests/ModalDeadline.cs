@@ -13,9 +13,10 @@ namespace Torlafen.Tests
     /// From the first test on (test classes' constructors and Dispose too), closes any modal window still
     /// open 60 s after it was first seen: a dialog a test's timer missed or left open (its fill failed,
     /// another message came first), a message box nothing answers, Mono's own file or error dialogs.
-    /// The test then fails instead of the run hanging. An exception a window throws in a modal loop,
-    /// where Mono would open its exception dialog and wait, is written out and the modal windows are
-    /// closed at once. Looked for once a second from a thread pool timer; the close is posted to the dialog's thread.
+    /// An exception a window throws in a message loop, where Mono would open its exception dialog and
+    /// wait, closes the modal windows at once. Either fails the test during which it came (naming the
+    /// window and the exception) instead of the run hanging. Looked for once a second from a thread pool
+    /// timer; the close is posted to the dialog's thread.
     /// </summary>
     [AttributeUsage(AttributeTargets.Assembly)]
     public sealed class ModalDeadline : BeforeAfterTestAttribute
@@ -24,6 +25,7 @@ namespace Torlafen.Tests
         static readonly Dictionary<Form, DateTime> Seen = new Dictionary<Form, DateTime>();
         static System.Threading.Timer sWatch;
         static string sTest;
+        static readonly List<string> Failures = new List<string>();
 
         public override void Before(MethodInfo methodUnderTest)
         {
@@ -33,10 +35,35 @@ namespace Torlafen.Tests
             sWatch = new System.Threading.Timer(Check, null, 1000, 1000);
             Application.ThreadException += (s, e) =>
             {
-                Console.Error.WriteLine(e.Exception);
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                List<Form> modal = Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList();
+                Fail(sTest + ": " + (modal.Count > 0 ? string.Join(", ", modal.Select(Name)) : "a window (none modal)") + " threw " + e.Exception);
+                foreach (Form f in modal)
                     f.Close();
             };
+        }
+
+        public override void After(MethodInfo methodUnderTest)
+        {
+            lock (Failures)
+            {
+                if (Failures.Count == 0)
+                    return;
+                string failures = string.Join("\n", Failures);
+                Failures.Clear();
+                throw new XunitException(failures);
+            }
+        }
+
+        static string Name(Form f)
+        {
+            return f.GetType().FullName + " \"" + f.Text + "\"";
+        }
+
+        static void Fail(string message)
+        {
+            Console.Error.WriteLine(message);
+            lock (Failures)
+                Failures.Add(message);
         }
 
         static void Check(object state)
@@ -56,7 +83,7 @@ namespace Torlafen.Tests
                             Seen[f] = DateTime.UtcNow;
                         else if (DateTime.UtcNow - since > Deadline)
                         {
-                            Console.Error.WriteLine(test + ": closing " + f.GetType().FullName + " \"" + f.Text + "\", open for " + Deadline.TotalSeconds + " s");
+                            Fail(test + ": closed " + Name(f) + ", open for " + Deadline.TotalSeconds + " s");
                             Seen[f] = DateTime.UtcNow;
                             f.BeginInvoke(new Action(() =>
                             {
