@@ -10,7 +10,8 @@ fi
 export MONO_IOMAP=all
 dotnet build Torlafen.slnx -nologo -v:minimal
 # Each test is listed as it ends. A test that runs for 10 minutes is taken as hung: the test host is
-# stopped and the test named. Then the other tests run once more, and the hung one alone after them.
+# stopped and the test named. Then the other tests run once more, and the hung one alone after them:
+# it must run and pass, and a test that failed in the first run fails the whole run still.
 # A test host that doesn't exit once all its tests have passed is stopped, and the run stands.
 log=$(mktemp)
 run_tests() {
@@ -20,9 +21,12 @@ run_tests() {
 }
 if ! run_tests; then
   grep -q "inactivity time" "$log" || exit 1
-  hung=$(grep -A1 "The test running when the crash occurred" "$log" | tail -1 | tr -d '[:space:]')
+  hung=$(grep -A1 "The test running when the crash occurred" "$log" | tail -1 | sed 's/^[[:space:]]*//; s/[[:space:]]*$//')
   [ -n "$hung" ] || exit 1
+  failed=$(grep "^  Failed \|\[FAIL\]" "$log" || true)
   echo "$hung hung: the other tests run once more, then $hung alone."
-  run_tests --filter "FullyQualifiedName!=$hung"
-  run_tests --filter "FullyQualifiedName=$hung"
+  run_tests --filter "FullyQualifiedName!=${hung%%(*}"
+  run_tests --filter "FullyQualifiedName=${hung%%(*}"
+  grep -qF "  Passed $hung [" "$log" || { echo "$hung did not run alone."; exit 1; }
+  [ -z "$failed" ] || { echo "Failed in the first run:"; echo "$failed"; exit 1; }
 fi
