@@ -55,6 +55,7 @@ namespace Torlafen.Tests.Resources
             }
 
             int built = 0;
+            string hung = null;
             // A constructor that reports an error (no database here) must not wait on a modal message box.
             bool noShow = Torlafen.Kernel.TorlafenMessageBox.NoShow;
             Torlafen.Kernel.TorlafenMessageBox.NoShow = true;
@@ -79,8 +80,8 @@ namespace Torlafen.Tests.Resources
                 thread.Start();
                 if (!thread.Join(TimeSpan.FromSeconds(5)))
                 {
-                    // A constructor stuck in the toolkit holds it for the windows after it too: stop here.
-                    other.Add(t.FullName + ": constructor did not return within 5 s");
+                    // A constructor stuck in the toolkit holds it for the windows after it too: stop here, and fail.
+                    hung = t.FullName;
                     break;
                 }
                 built++;
@@ -96,6 +97,7 @@ namespace Torlafen.Tests.Resources
             mOutput.WriteLine("windows constructed: " + built + "; failures that are not about resources (other issues): " + other.Count);
             foreach (string s in other)
                 mOutput.WriteLine("  " + s);
+            Assert.True(hung == null, hung + ": constructor did not return within 5 s; the windows after it are not checked");
             Assert.True(missing.Count == 0, "missing resources:\n" + string.Join("\n", missing));
         }
 
