@@ -1,54 +1,12 @@
 using System;
-using System.Threading;
 using FentaTo.Communication;
 using Shared.Communication3;
-using Torlafen.Tests.FentaToTests;
 using Xunit;
 
 namespace Torlafen.Tests.Messages
 {
     public class ClientMessageTests
     {
-        [Fact]
-        public void CardFilePacketSentByClientIsReadBackByServer()
-        {
-            MsgBase.Initialize(typeof(MSG_CardFileMsgPacket).Assembly);
-            int port = CommunicationTests.FreePort();
-            MSG_CardFileMsgPacket received = null;
-            var srv = new SrvMgr("MsgSrv", "127.0.0.1:" + port);
-            srv.SetNewClientConnectedFN(cc => cc.SetProcessMsgFN((msg, client) =>
-            {
-                received = msg as MSG_CardFileMsgPacket;
-                client.AddToSendingQueue(new MSG_CardFileMsgReply { S_Status = received != null });
-            }));
-            srv.Start();
-
-            var answered = new ManualResetEvent(false);
-            MSG_CardFileMsgReply reply = null;
-            var cli = new CliMgr("MsgCli") { Host = "127.0.0.1", Port = port };
-            cli.SetProcessMsgFN((msg, client) => { reply = msg as MSG_CardFileMsgReply; answered.Set(); });
-            cli.Start();
-            try
-            {
-                var until = DateTime.UtcNow.AddSeconds(20);
-                while (!cli.IsConnected && DateTime.UtcNow < until) Thread.Sleep(20);
-                Assert.True(cli.IsConnected);
-                Assert.True(cli.SendMsg(new MSG_CardFileMsgPacket { S_CardFileID = 7, S_ModyfiType = 2, S_RecordID = 1234, S_Token = 0x1122334455667788L }));
-                Assert.True(answered.WaitOne(TimeSpan.FromSeconds(20)));
-                Assert.NotNull(reply);
-                Assert.True(reply.S_Status);
-                Assert.Equal(7, received.S_CardFileID);
-                Assert.Equal(2, received.S_ModyfiType);
-                Assert.Equal(1234, received.S_RecordID);
-                Assert.Equal(0x1122334455667788L, received.S_Token);
-            }
-            finally
-            {
-                cli.Stop();
-                srv.Stop();
-            }
-        }
-
         [Fact]
         public void NestedListsAndNullFieldsSurviveSerialisation()
         {

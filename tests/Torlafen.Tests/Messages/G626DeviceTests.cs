@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using Torlafen.ASDevices;
 using Torlafen.DataTypes;
 using Torlafen.SharedObj;
@@ -14,8 +13,8 @@ using Xunit;
 namespace Torlafen.Tests.Messages
 {
     /// <summary>
-    /// The G626 device module (009) on a loopback port: a tracker logs in and sends a record; the
-    /// module parses it and hands the values to the database queue and the frame to archiving.
+    /// The G626 device module (009) on a loopback port: bytes that are no G626 frame. A tracker's login
+    /// and record (the frames below) go through the server's start in Server/ServerTests.
     /// </summary>
     public class G626DeviceTests
     {
@@ -33,17 +32,8 @@ namespace Torlafen.Tests.Messages
         class Db : IDBDevConfig, IDBData
         {
             public readonly List<DBDataPacket> Queue = new List<DBDataPacket>();
-            public DeviceCfg Cfg;
 
-            public bool GetDevicesConfig(ModuleType moduleType, Dictionary<ByDBID, DeviceCfg> devicesBDB, Dictionary<ulong, List<DeviceCfg>> devicesBMSN)
-            {
-                if (Cfg != null)
-                {
-                    devicesBDB[Cfg.GetDBIDKey()] = Cfg;
-                    devicesBMSN[Cfg.SerialNumber] = new List<DeviceCfg> { Cfg };
-                }
-                return true;
-            }
+            public bool GetDevicesConfig(ModuleType moduleType, Dictionary<ByDBID, DeviceCfg> devicesBDB, Dictionary<ulong, List<DeviceCfg>> devicesBMSN) { return true; }
             public bool GetDeviceConfig(ModuleType moduleType, DeviceCfg devCfg, Dictionary<ByDBID, DeviceCfg> devicesBDB, Dictionary<ulong, List<DeviceCfg>> devicesBMSN) { return true; }
             public bool AddDeviceConfig(ModuleType moduleType, int deviceID, string dbName, Dictionary<ByDBID, DeviceCfg> devicesBDB, Dictionary<ulong, List<DeviceCfg>> devicesBMSN) { return false; }
             public void AddDataToQueue(DBDataPacket dataPacket) { lock (Queue) Queue.Add(dataPacket); }
@@ -78,53 +68,6 @@ namespace Torlafen.Tests.Messages
             ((Config<int>)dev.GetConfigList().Single(c => c.Name == "TCPListenPort")).Value = port;
             dev.Start();
             return dev;
-        }
-
-        static bool WaitFor(Func<bool> cond)
-        {
-            for (int i = 0; i < 100 && !cond(); i++)
-                Thread.Sleep(100);
-            return cond();
-        }
-
-        [Fact]
-        public void RecordSentOverTcp_IsParsedIntoTheQueuedValues_AndArchived()
-        {
-            Router router = new Router();
-            Db db = new Db();
-            db.Cfg = new DeviceCfg(DeviceType.G626, new DBInfo(1, "TORLAFEN_TEST"), 7, Serial);
-            db.Cfg.AddSensor(70, (int)SensorTypes.Speed);
-            db.Cfg.SetSensorCCP(70, "", "", "", 700, (int)ParamTypes.Speed);
-            db.Cfg.FlushSensorList();
-            db.Cfg.IsActive = true;
-
-            int port;
-            DeviceG626 dev = Start(router, db, out port);
-            try
-            {
-                using (TcpClient tracker = new TcpClient("127.0.0.1", port))
-                {
-                    byte[] data = Login().Concat(Record()).ToArray();
-                    tracker.GetStream().Write(data, 0, data.Length);
-
-                    Assert.True(WaitFor(() => { lock (db.Queue) return db.Queue.Count >= 2; }));
-                }
-                ParamDataPacket p = db.Queue[0].PDPList.Single();
-                Assert.Equal(RecTime, p.Time);
-                Assert.False(p.BadPacket);
-                Assert.Equal(65.3, (double)p.SDList.Single().GetValue(), 6);
-
-                G626Frame archived;
-                lock (router.Sent)
-                    archived = router.Sent.Where(s => s.Item1 == ModuleType.DataArchiving && s.Item2 == Msg.ArchiveData)
-                        .Select(s => (G626Frame)s.Item3[0]).Single(f => f.FrType == G626Frame.FrameType.Binary);
-                Assert.Equal(Serial, archived.SerialNr);
-                Assert.Equal(-21.012345, archived.Record.Longitude, 6);
-            }
-            finally
-            {
-                dev.Stop();
-            }
         }
 
         [Fact]

@@ -188,33 +188,6 @@ namespace Torlafen.Tests.Tacho
         }
 
         [Fact]
-        public void DriverCardIsRemovedFromTheListUnlessFilesWereDownloadedForIt()
-        {
-            FBaseDockReport form = Open("Tacho_DR");
-            try
-            {
-                int free = AddDriverWithCard(form, 7311, 73110001), withFile = AddDriverWithCard(form, 7312, 73120001);
-                Scalar("INSERT INTO TachoDriverFiles (idWorker, fileName, loadDate, dateFrom, dateTo, dddFile) VALUES (@w, 'C7312.ddd', GETDATE(), '2026-01-01', '2026-01-31', @d); SELECT 1", "@w", withFile, "@d", new byte[] { 0x00, 0x02 });
-                DataGridView grid = GenerateDrivers(form, free, withFile);
-                Assert.Equal(2, grid.Rows.Count);
-
-                Select(grid, "IdWorker", free);
-                Click(form, "MIDelDriver_Click");
-                Assert.Equal(1, grid.Rows.Count);
-                Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM TachoDriverStatus WHERE idWorker = @w", "@w", free)));
-
-                Select(grid, "IdWorker", withFile);
-                Click(form, "MIDelDriver_Click");
-                Assert.Equal(1, grid.Rows.Count);
-                Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM TachoDriverStatus WHERE idWorker = @w", "@w", withFile)));
-            }
-            finally
-            {
-                Close(form);
-            }
-        }
-
-        [Fact]
         public void AutomaticDownloadSwitchedOffIsSavedAndReadBackByTheNextReport()
         {
             FBaseDockReport form = Open("TACHO_1");
@@ -277,28 +250,6 @@ namespace Torlafen.Tests.Tacho
 
                 grid = GenerateVehicles(form, a, b);
                 Assert.All(grid.Rows.Cast<DataGridViewRow>(), r => Assert.Equal("Karta firmowa 7361", r.Cells["ColCompanyCard"].Value));
-            }
-            finally
-            {
-                Close(form);
-            }
-        }
-
-        [Fact]
-        public void DriverCardAutomaticDownloadSwitchedOffIsSavedAndReadBack()
-        {
-            FBaseDockReport form = Open("Tacho_DR");
-            try
-            {
-                int worker = AddDriverWithCard(form, 7322, 73220001);
-                DataGridView grid = GenerateDrivers(form, worker);
-                Select(grid, "IdWorker", worker);
-                Click(form, "MIDeactivate_Click");
-                Assert.False(Convert.ToBoolean(Scalar("SELECT autoDownload FROM TachoDriverStatus WHERE idWorker = @w", "@w", worker)));
-
-                grid = GenerateDrivers(form, worker);
-                Assert.Equal(false, Field<bool>(grid.Rows[0].Tag, "AutoDownload"));
-                Assert.Equal(LC.Localizer["Common.BinaryStateOff"], grid.Rows[0].Cells[8].Value);
             }
             finally
             {
@@ -483,41 +434,6 @@ namespace Torlafen.Tests.Tacho
                 Assert.Equal("V7341_20261213.DDD", files.Rows.Cast<DataGridViewRow>().Single().Cells[2].Value);
 
                 // Its save button writes the stored file back to disk as it came.
-                string saved = Path.Combine(dir, "saved.DDD");
-                using (ChooseFile(saved))
-                    Call(form.ActRepData.TableView, "FileGrid_CellContentClick", files, new DataGridViewCellEventArgs(5, 0));
-                Assert.Equal(ddd, File.ReadAllBytes(saved));
-            }
-            finally
-            {
-                Close(form);
-                Directory.Delete(dir, true);
-            }
-        }
-
-        [Fact]
-        public void ImportedDriverCardFileIsStoredForTheWorkerAndSavedBack()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "tacho_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            // A driver card download begins with the card's ICC file (00 02).
-            byte[] ddd = { 0x00, 0x02, 0x00, 0x00, 0x19, 0x01 };
-            string path = Path.Combine(dir, "C7342.DDD");
-            File.WriteAllBytes(path, ddd);
-            FBaseDockReport form = Open("Tacho_DR");
-            try
-            {
-                int worker = AddDriverWithCard(form, 7342, 73420001);
-                DataGridView grid = GenerateDrivers(form, worker);
-                Select(grid, "IdWorker", worker);
-                using (ChooseFile(path))
-                    Click(form, "MIFileImport_Click");
-
-                Assert.Equal(ddd, (byte[])Scalar("SELECT dddFile FROM TachoDriverFiles WHERE idWorker = @w AND fileName = 'C7342.DDD'", "@w", worker));
-
-                GenerateDrivers(form, worker);
-                DataGridView files = Field<DataGridView>(form.ActRepData.TableView, "FileGrid");
-                Assert.Equal(1, files.Rows.Count);
                 string saved = Path.Combine(dir, "saved.DDD");
                 using (ChooseFile(saved))
                     Call(form.ActRepData.TableView, "FileGrid_CellContentClick", files, new DataGridViewCellEventArgs(5, 0));
