@@ -1,6 +1,3 @@
-// Parked: AspPoDataSet reads a reading as (Double)(float)dr[1], i.e. a REAL column, while
-// db/008_Server.sql declares ValuesTemperature.value (and the other Values* tables) FLOAT, so the
-// stand-in hands back a double and the cast throws. Un-park when those columns are REAL.
 using System;
 using System.Data.SqlClient;
 using System.Drawing;

@@ -151,8 +151,7 @@ namespace Torlafen.Tests.Reports
 
         /// <summary>
         /// ROK_SO: one vehicle's visits summed by area; a visit cut by the period counts its part of
-        /// the time and distance. Parked: the stand-in binds ROK_SO's ORDER BY idArea to both joined
-        /// tables (SQLite: ambiguous column name) where SQL Server takes the select list's ea.idArea.
+        /// the time and distance.
         /// </summary>
         [Fact]
         public void VisitsOfOneVehicleAreSummedByAreaAndCutToThePeriod()
