@@ -153,22 +153,39 @@ namespace Torlafen.Tests.Client
         public void ErrorReportWithoutAContactPhoneIsNotSent()
         {
             SetLicence(Torlafen.Maps.MInf.ModInfo.ModuleGroup);
-            bool openAfterSend = false;
-            using (var form = new FormSendError())
-            using (WhenShown<FormSendError>(f =>
+            string mail = Path.Combine(mDataDir, "mail");
+            using (var smtp = new StandInProcess("Smtp", "--port 0 --dir \"" + mail + "\""))
             {
-                Get<Torlafen.CommonComp.ComboCliNotifiType>(f, "ComboCliNotifiType1").SelectedType = Torlafen.CommonComp.CliNotifiType.Device;
-                Get<RichTextBox>(f, "RichTBoxDesc").Text = "Brak pozycji pojazdu";
-                // Neither number has 9 digits (or 11 beginning with 48).
-                Get<TextBox>(f, "TBoxMobile").Text = "600 100";
-                Get<TextBox>(f, "TBoxSender").Text = "user@client.example";
-                Get<Torlafen.CommonComp.OkCancelLogo>(f, "OkCancelLogo1").ButtonOK.PerformClick();
-                openAfterSend = f.Visible;
-                f.Close();
-            }))
-                Assert.Equal(DialogResult.Cancel, form.ShowDialog());
-            // The warning keeps the window open for the user to correct; nothing was mailed.
-            Assert.True(openAfterSend);
+                AGS.Config.SMTPServer.Address = "127.0.0.1";
+                AGS.Config.SMTPServer.Port = int.Parse(smtp.Listening.Split(' ')[1]);
+                AGS.Config.SMTPServer.ReplyAddress = "noreply@client.example";
+                MailSender.Init(AGS.Config.SMTPServer);
+
+                string warning = null;
+                bool openAfterSend = false;
+                DialogResult afterSend = DialogResult.OK;
+                TorlafenMessageBox.NoShow = false;
+                using (var form = new FormSendError())
+                using (WhenShown<FormMessage>(m => { warning = m.LabelMessage.Text; m.Close(); }))
+                using (WhenShown<FormSendError>(f =>
+                {
+                    Get<Torlafen.CommonComp.ComboCliNotifiType>(f, "ComboCliNotifiType1").SelectedType = Torlafen.CommonComp.CliNotifiType.Device;
+                    Get<RichTextBox>(f, "RichTBoxDesc").Text = "Brak pozycji pojazdu";
+                    // Neither number has 9 digits (or 11 beginning with 48).
+                    Get<TextBox>(f, "TBoxMobile").Text = "600 100";
+                    Get<TextBox>(f, "TBoxSender").Text = "user@client.example";
+                    Get<Torlafen.CommonComp.OkCancelLogo>(f, "OkCancelLogo1").ButtonOK.PerformClick();
+                    openAfterSend = f.Visible;
+                    afterSend = f.DialogResult;
+                    f.Close();
+                }))
+                    form.ShowDialog();
+                // The window warns of the phones and stays open for the user to correct; nothing was mailed.
+                Assert.Contains(Torlafen.LangTools.LC.Localizer["Messages.ErrorContactPhones"], warning);
+                Assert.True(openAfterSend);
+                Assert.Equal(DialogResult.None, afterSend);
+                Assert.Empty(Directory.Exists(mail) ? Directory.GetFiles(mail) : new string[0]);
+            }
         }
 
         static string Header(string eml, string name)
