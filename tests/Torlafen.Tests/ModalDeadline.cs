@@ -15,7 +15,8 @@ namespace Torlafen.Tests
     /// another message came first), a message box nothing answers, Mono's own file or error dialogs.
     /// An exception a window throws in a message loop, where Mono would open its exception dialog and
     /// wait, closes the modal windows at once. Either fails the test during which it came (naming the
-    /// window and the exception) instead of the run hanging. Looked for once a second from a thread pool
+    /// window and the exception) instead of the run hanging; one in a test class's Dispose fails the next
+    /// test, its message naming the test it came in. Looked for once a second from a thread pool
     /// timer; the close is posted to the dialog's thread.
     /// </summary>
     [AttributeUsage(AttributeTargets.Assembly)]
