@@ -139,20 +139,27 @@ namespace Torlafen.ASDatabaseMgr
         private void Loop()
         {
             ConnDataQueue cdq = mDBMgr.GetNextConnData(mMostLoaded);
-            DBDataPacket dp = cdq == null ? null : cdq.GetFromQueue();
+            DBDataPacket dp = null;
+            // One thread at a time takes a queue's packets and stores them over its one connection,
+            // in the order they were queued.
+            if (cdq != null)
+                lock (cdq)
+                {
+                    dp = cdq.GetFromQueue();
+                    if (dp != null)
+                    {
+                        SqlConnection conn = cdq.GetConnection();
+                        if (conn == null)
+                        {
+                            cdq.ReturnToQueue(dp);
+                            Thread.Sleep(1000);
+                            return;
+                        }
+                        mDBMgr.StoreSqlData(dp, conn);
+                    }
+                }
             if (dp == null)
-            {
                 Thread.Sleep(10);
-                return;
-            }
-            SqlConnection conn = cdq.GetConnection();
-            if (conn == null)
-            {
-                cdq.ReturnToQueue(dp);
-                Thread.Sleep(1000);
-                return;
-            }
-            mDBMgr.StoreSqlData(dp, conn);
         }
     }
 
