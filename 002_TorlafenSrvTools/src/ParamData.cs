@@ -48,7 +48,9 @@ namespace Torlafen.SrvTools
         {
             Insert = 0,
             Update,
-            STORE = Insert, INSERT_PARAMTABLE = Insert, UpdateDeviceInfo = Update
+            // The archive packet DeviceG626 queues beside its data packet: handed on, not stored.
+            INSERT_PARAMTABLE,
+            STORE = Insert, UpdateDeviceInfo = Update
         }
 
         public enum ConfirmationType
@@ -85,6 +87,9 @@ namespace Torlafen.SrvTools
 	            switch (paramType)
 	            {
 	            case ParamTypes.Bool:
+	            case ParamTypes.BINARY:
+	            case ParamTypes.DI_STATUS:
+	            case ParamTypes.DO_CONTROL:
 	            case ParamTypes.MotionValue:
 	            case ParamTypes.GeoZone:
 	            case ParamTypes.Shock:
@@ -106,11 +111,14 @@ namespace Torlafen.SrvTools
 	            case ParamTypes.Altitude:
 	            case ParamTypes.Voltage:
 	            case ParamTypes.G3:
+	            case ParamTypes.MEASURED_FUEL:
 	                paramData = new FloatParamData(paramType, valNegation ? -(Double)values[0] : (Double)values[0]);
 	                break;
 	
 	            case ParamTypes.Int:
 	            case ParamTypes.UInt:
+	            case ParamTypes.LONG:
+	            case ParamTypes.RFID:
 	                // Values must be boxed as Int64 exactly; a boxed Int32 fails the unbox and the
 	                // method returns null.
 	                paramData = new LongParamData(paramType, valNegation ? -(Int64)values[0] : (Int64)values[0]);
