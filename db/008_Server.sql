@@ -35,7 +35,112 @@ CREATE TABLE [dbo].[LValuesHumidity] ([idParameter] INT NOT NULL PRIMARY KEY, [t
 CREATE TABLE [dbo].[LValuesPressure] ([idParameter] INT NOT NULL PRIMARY KEY, [time] DATETIME NOT NULL, [value] REAL NULL);
 CREATE TABLE [dbo].[LValuesMove] ([idParameter] INT NOT NULL PRIMARY KEY, [time] DATETIME NOT NULL, [value] REAL NULL);
 CREATE TABLE [dbo].[LValuesDigital] ([idParameter] INT NOT NULL PRIMARY KEY, [time] DATETIME NOT NULL, [value] BIGINT NULL);
-CREATE TABLE [dbo].[LValuesVisibleSatelites] ([idParameter] INT NOT NULL PRIMARY KEY, [time] DATETIME NOT NULL, [value] BIGINT NULL);
+CREATE TABLE [dbo].[LValuesVisibleSatelites] ([idParameter] INT NOT NULL PRIMARY KEY, [time] DATETIME NOT NULL, [value] SMALLINT NULL);
 CREATE TABLE [dbo].[LValuesBinary] ([idParameter] INT NOT NULL PRIMARY KEY, [startTime] DATETIME NOT NULL, [stopTime] DATETIME NOT NULL, [value] BIT NULL);
 CREATE TABLE [dbo].[LValuesRFID] ([idParameter] INT NOT NULL PRIMARY KEY, [startTime] DATETIME NOT NULL, [stopTime] DATETIME NOT NULL, [value] BIGINT NULL);
 CREATE TABLE [dbo].[LValuesLocation] ([idParameter] INT NOT NULL PRIMARY KEY, [time] DATETIME NOT NULL, [latitude] FLOAT NULL, [longitude] FLOAT NULL);
+GO
+-- DatabaseMgr writes the values and reads the last ones back at its start (GetLastValuesFromDB), as
+-- 038 StatusValues does: the newest row of each parameter written to a Values* table is kept in its
+-- LValues* table (a binary or RFID run as its UPDATE of stopTime extends it).
+CREATE TRIGGER [dbo].[LValuesFuel_Keep] ON [dbo].[ValuesFuel] AFTER INSERT AS
+DELETE FROM [dbo].[LValuesFuel] WHERE [idParameter] IN (SELECT i.[idParameter] FROM inserted i WHERE i.[time] >= [LValuesFuel].[time]);
+INSERT INTO [dbo].[LValuesFuel] ([idParameter], [time], [value]) SELECT i.[idParameter], i.[time], i.[value] FROM inserted i
+    WHERE i.[time] = (SELECT MAX(j.[time]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
+    AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesFuel] l WHERE l.[idParameter] = i.[idParameter]);
+GO
+CREATE TRIGGER [dbo].[LValuesVoltage_Keep] ON [dbo].[ValuesVoltage] AFTER INSERT AS
+DELETE FROM [dbo].[LValuesVoltage] WHERE [idParameter] IN (SELECT i.[idParameter] FROM inserted i WHERE i.[time] >= [LValuesVoltage].[time]);
+INSERT INTO [dbo].[LValuesVoltage] ([idParameter], [time], [value]) SELECT i.[idParameter], i.[time], i.[value] FROM inserted i
+    WHERE i.[time] = (SELECT MAX(j.[time]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
+    AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesVoltage] l WHERE l.[idParameter] = i.[idParameter]);
+GO
+CREATE TRIGGER [dbo].[LValuesAnalog_Keep] ON [dbo].[ValuesAnalog] AFTER INSERT AS
+DELETE FROM [dbo].[LValuesAnalog] WHERE [idParameter] IN (SELECT i.[idParameter] FROM inserted i WHERE i.[time] >= [LValuesAnalog].[time]);
+INSERT INTO [dbo].[LValuesAnalog] ([idParameter], [time], [value]) SELECT i.[idParameter], i.[time], i.[value] FROM inserted i
+    WHERE i.[time] = (SELECT MAX(j.[time]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
+    AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesAnalog] l WHERE l.[idParameter] = i.[idParameter]);
+GO
+CREATE TRIGGER [dbo].[LValuesDistance_Keep] ON [dbo].[ValuesDistance] AFTER INSERT AS
+DELETE FROM [dbo].[LValuesDistance] WHERE [idParameter] IN (SELECT i.[idParameter] FROM inserted i WHERE i.[time] >= [LValuesDistance].[time]);
+INSERT INTO [dbo].[LValuesDistance] ([idParameter], [time], [value]) SELECT i.[idParameter], i.[time], i.[value] FROM inserted i
+    WHERE i.[time] = (SELECT MAX(j.[time]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
+    AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesDistance] l WHERE l.[idParameter] = i.[idParameter]);
+GO
+CREATE TRIGGER [dbo].[LValuesTemperature_Keep] ON [dbo].[ValuesTemperature] AFTER INSERT AS
+DELETE FROM [dbo].[LValuesTemperature] WHERE [idParameter] IN (SELECT i.[idParameter] FROM inserted i WHERE i.[time] >= [LValuesTemperature].[time]);
+INSERT INTO [dbo].[LValuesTemperature] ([idParameter], [time], [value]) SELECT i.[idParameter], i.[time], i.[value] FROM inserted i
+    WHERE i.[time] = (SELECT MAX(j.[time]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
+    AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesTemperature] l WHERE l.[idParameter] = i.[idParameter]);
+GO
+CREATE TRIGGER [dbo].[LValuesSpeed_Keep] ON [dbo].[ValuesSpeed] AFTER INSERT AS
+DELETE FROM [dbo].[LValuesSpeed] WHERE [idParameter] IN (SELECT i.[idParameter] FROM inserted i WHERE i.[time] >= [LValuesSpeed].[time]);
+INSERT INTO [dbo].[LValuesSpeed] ([idParameter], [time], [value]) SELECT i.[idParameter], i.[time], i.[value] FROM inserted i
+    WHERE i.[time] = (SELECT MAX(j.[time]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
+    AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesSpeed] l WHERE l.[idParameter] = i.[idParameter]);
+GO
+CREATE TRIGGER [dbo].[LValuesDirection_Keep] ON [dbo].[ValuesDirection] AFTER INSERT AS
+DELETE FROM [dbo].[LValuesDirection] WHERE [idParameter] IN (SELECT i.[idParameter] FROM inserted i WHERE i.[time] >= [LValuesDirection].[time]);
+INSERT INTO [dbo].[LValuesDirection] ([idParameter], [time], [value]) SELECT i.[idParameter], i.[time], i.[value] FROM inserted i
+    WHERE i.[time] = (SELECT MAX(j.[time]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
+    AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesDirection] l WHERE l.[idParameter] = i.[idParameter]);
+GO
+CREATE TRIGGER [dbo].[LValuesElectricCurrent_Keep] ON [dbo].[ValuesElectricCurrent] AFTER INSERT AS
+DELETE FROM [dbo].[LValuesElectricCurrent] WHERE [idParameter] IN (SELECT i.[idParameter] FROM inserted i WHERE i.[time] >= [LValuesElectricCurrent].[time]);
+INSERT INTO [dbo].[LValuesElectricCurrent] ([idParameter], [time], [value]) SELECT i.[idParameter], i.[time], i.[value] FROM inserted i
+    WHERE i.[time] = (SELECT MAX(j.[time]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
+    AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesElectricCurrent] l WHERE l.[idParameter] = i.[idParameter]);
+GO
+CREATE TRIGGER [dbo].[LValuesRotation_Keep] ON [dbo].[ValuesRotation] AFTER INSERT AS
+DELETE FROM [dbo].[LValuesRotation] WHERE [idParameter] IN (SELECT i.[idParameter] FROM inserted i WHERE i.[time] >= [LValuesRotation].[time]);
+INSERT INTO [dbo].[LValuesRotation] ([idParameter], [time], [value]) SELECT i.[idParameter], i.[time], i.[value] FROM inserted i
+    WHERE i.[time] = (SELECT MAX(j.[time]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
+    AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesRotation] l WHERE l.[idParameter] = i.[idParameter]);
+GO
+CREATE TRIGGER [dbo].[LValuesHumidity_Keep] ON [dbo].[ValuesHumidity] AFTER INSERT AS
+DELETE FROM [dbo].[LValuesHumidity] WHERE [idParameter] IN (SELECT i.[idParameter] FROM inserted i WHERE i.[time] >= [LValuesHumidity].[time]);
+INSERT INTO [dbo].[LValuesHumidity] ([idParameter], [time], [value]) SELECT i.[idParameter], i.[time], i.[value] FROM inserted i
+    WHERE i.[time] = (SELECT MAX(j.[time]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
+    AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesHumidity] l WHERE l.[idParameter] = i.[idParameter]);
+GO
+CREATE TRIGGER [dbo].[LValuesPressure_Keep] ON [dbo].[ValuesPressure] AFTER INSERT AS
+DELETE FROM [dbo].[LValuesPressure] WHERE [idParameter] IN (SELECT i.[idParameter] FROM inserted i WHERE i.[time] >= [LValuesPressure].[time]);
+INSERT INTO [dbo].[LValuesPressure] ([idParameter], [time], [value]) SELECT i.[idParameter], i.[time], i.[value] FROM inserted i
+    WHERE i.[time] = (SELECT MAX(j.[time]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
+    AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesPressure] l WHERE l.[idParameter] = i.[idParameter]);
+GO
+CREATE TRIGGER [dbo].[LValuesMove_Keep] ON [dbo].[ValuesMove] AFTER INSERT AS
+DELETE FROM [dbo].[LValuesMove] WHERE [idParameter] IN (SELECT i.[idParameter] FROM inserted i WHERE i.[time] >= [LValuesMove].[time]);
+INSERT INTO [dbo].[LValuesMove] ([idParameter], [time], [value]) SELECT i.[idParameter], i.[time], i.[value] FROM inserted i
+    WHERE i.[time] = (SELECT MAX(j.[time]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
+    AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesMove] l WHERE l.[idParameter] = i.[idParameter]);
+GO
+CREATE TRIGGER [dbo].[LValuesDigital_Keep] ON [dbo].[ValuesDigital] AFTER INSERT AS
+DELETE FROM [dbo].[LValuesDigital] WHERE [idParameter] IN (SELECT i.[idParameter] FROM inserted i WHERE i.[time] >= [LValuesDigital].[time]);
+INSERT INTO [dbo].[LValuesDigital] ([idParameter], [time], [value]) SELECT i.[idParameter], i.[time], i.[value] FROM inserted i
+    WHERE i.[time] = (SELECT MAX(j.[time]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
+    AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesDigital] l WHERE l.[idParameter] = i.[idParameter]);
+GO
+CREATE TRIGGER [dbo].[LValuesVisibleSatelites_Keep] ON [dbo].[ValuesVisibleSatelites] AFTER INSERT AS
+DELETE FROM [dbo].[LValuesVisibleSatelites] WHERE [idParameter] IN (SELECT i.[idParameter] FROM inserted i WHERE i.[time] >= [LValuesVisibleSatelites].[time]);
+INSERT INTO [dbo].[LValuesVisibleSatelites] ([idParameter], [time], [value]) SELECT i.[idParameter], i.[time], i.[value] FROM inserted i
+    WHERE i.[time] = (SELECT MAX(j.[time]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
+    AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesVisibleSatelites] l WHERE l.[idParameter] = i.[idParameter]);
+GO
+CREATE TRIGGER [dbo].[LValuesLocation_Keep] ON [dbo].[ValuesLocation] AFTER INSERT AS
+DELETE FROM [dbo].[LValuesLocation] WHERE [idParameter] IN (SELECT i.[idParameter] FROM inserted i WHERE i.[time] >= [LValuesLocation].[time]);
+INSERT INTO [dbo].[LValuesLocation] ([idParameter], [time], [latitude], [longitude]) SELECT i.[idParameter], i.[time], i.[latitude], i.[longitude] FROM inserted i
+    WHERE i.[time] = (SELECT MAX(j.[time]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
+    AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesLocation] l WHERE l.[idParameter] = i.[idParameter]);
+GO
+CREATE TRIGGER [dbo].[LValuesBinary_Keep] ON [dbo].[ValuesBinary] AFTER INSERT, UPDATE AS
+DELETE FROM [dbo].[LValuesBinary] WHERE [idParameter] IN (SELECT i.[idParameter] FROM inserted i WHERE i.[startTime] >= [LValuesBinary].[startTime]);
+INSERT INTO [dbo].[LValuesBinary] ([idParameter], [startTime], [stopTime], [value]) SELECT i.[idParameter], i.[startTime], i.[stopTime], i.[value] FROM inserted i
+    WHERE i.[startTime] = (SELECT MAX(j.[startTime]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
+    AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesBinary] l WHERE l.[idParameter] = i.[idParameter]);
+GO
+CREATE TRIGGER [dbo].[LValuesRFID_Keep] ON [dbo].[ValuesRFID] AFTER INSERT, UPDATE AS
+DELETE FROM [dbo].[LValuesRFID] WHERE [idParameter] IN (SELECT i.[idParameter] FROM inserted i WHERE i.[startTime] >= [LValuesRFID].[startTime]);
+INSERT INTO [dbo].[LValuesRFID] ([idParameter], [startTime], [stopTime], [value]) SELECT i.[idParameter], i.[startTime], i.[stopTime], i.[value] FROM inserted i
+    WHERE i.[startTime] = (SELECT MAX(j.[startTime]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
+    AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesRFID] l WHERE l.[idParameter] = i.[idParameter]);

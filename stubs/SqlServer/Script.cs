@@ -32,7 +32,7 @@ namespace SqlServerStandIn
             if (first != null && first.Is("CREATE"))
             {
                 var words = toks.Where(t => t.Kind != TokKind.Space).ToList();
-                if (words.Count > 1 && (words[1].Is("FUNCTION") || words[1].Is("VIEW")))
+                if (words.Count > 1 && (words[1].Is("FUNCTION") || words[1].Is("VIEW") || words[1].Is("TRIGGER")))
                 {
                     Ddl(words, w);
                     return;
@@ -281,6 +281,31 @@ namespace SqlServerStandIn
                 int asIdx = words.FindIndex(x => x.Is("AS"));
                 Query("CREATE VIEW " + Translator.Translate(words.Skip(2).Take(asIdx - 2).ToList(), this, null) + " AS "
                     + Translator.Translate(words.Skip(asIdx + 1).ToList(), this, new Vars()), new Vars());
+                return true;
+            }
+            if (words[0].Is("CREATE") && what == "TRIGGER")
+            {
+                // CREATE TRIGGER name ON table AFTER INSERT[, UPDATE] AS statements: a SQLite row
+                // trigger an event, its statements reading the row written as the table inserted.
+                int on = words.FindIndex(x => x.Is("ON"));
+                int after = words.FindIndex(on, x => x.Is("AFTER") || x.Is("FOR"));
+                int asIdx = words.FindIndex(after, x => x.Is("AS"));
+                string table = words[after - 1].Text;
+                var cols = new List<string>();
+                using (var cmd = mConn.CreateCommand())
+                {
+                    cmd.CommandText = "SELECT name FROM pragma_table_info(@t)";
+                    cmd.Parameters.AddWithValue("@t", table);
+                    using (var rd = cmd.ExecuteReader()) while (rd.Read()) cols.Add(rd.GetString(0));
+                }
+                var row = Translator.Tokenize("(SELECT " + string.Join(", ", cols.Select(c => "NEW.[" + c + "] AS [" + c + "]")) + ")");
+                var body = new List<Tok>();
+                foreach (var x in words.Skip(asIdx + 1)) if (x.Is("inserted")) body.AddRange(row); else body.Add(x);
+                var stmts = Translator.SplitStatements(body).Where(st => !st[0].Is("BEGIN") && !st[0].Is("END"))
+                    .Select(st => Translator.Translate(st, this, new Vars())).ToList();
+                foreach (var ev in words.Skip(after + 1).Take(asIdx - after - 1).Where(x => x.Is("INSERT") || x.Is("UPDATE")))
+                    Query("CREATE TRIGGER [" + words[on - 1].Text + "_" + ev.Text + "] AFTER " + ev.Text + " ON [" + table + "] FOR EACH ROW BEGIN "
+                        + string.Join("; ", stmts) + "; END", new Vars());
                 return true;
             }
             if (words[0].Is("CREATE") && what == "TABLE")
