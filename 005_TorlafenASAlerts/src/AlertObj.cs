@@ -50,8 +50,10 @@ namespace Torlafen.ASAlerts
 
 				Dictionary<int, MeasureObject> objects = new Dictionary<int, MeasureObject>();
 				SqlCommand cmd = conn.CreateCommand();
-				cmd.CommandText = "SELECT mo.idMeasureObject, RTRIM(mo.name), mo.idOwner, RTRIM(o.name) " +
+				cmd.CommandText = "SELECT mo.idMeasureObject, RTRIM(mo.name), mo.idOwner, RTRIM(o.name), " +
+					"v.maxSpeed, v.idleEngSpeed, v.combustion, v.fuelCalc " +
 					"FROM MeasureObjects mo JOIN Owners o ON (o.idOwner = mo.idOwner) " +
+					"LEFT JOIN MOVehicles v ON (v.idMeasureObject = mo.idMeasureObject) " +
 					"WHERE mo.archived IS NULL OR mo.archived = 0";
 				rdr = cmd.ExecuteReader();
 				while (rdr.Read())
@@ -66,6 +68,11 @@ namespace Torlafen.ASAlerts
 					mo.Name = rdr.IsDBNull(1) ? "" : rdr.GetString(1);
 					mo.IdOwner = rdr.GetInt32(2);
 					mo.OwnerName = rdr.IsDBNull(3) ? "" : rdr.GetString(3);
+					// The vehicle's limits the standard alarms compare with (AlertDefinition.RefreshData).
+					mo.MaxSpeed = rdr.IsDBNull(4) ? (short)0 : Convert.ToInt16(rdr.GetValue(4));
+					mo.IdleEngineSpeed = rdr.IsDBNull(5) ? 0 : Convert.ToInt32(rdr.GetValue(5));
+					mo.ExcessLimit = rdr.IsDBNull(6) ? 0f : Convert.ToSingle(rdr.GetValue(6));
+					mo.CalcType = rdr.IsDBNull(7) ? EFuelCalc.None : (EFuelCalc)Convert.ToInt32(rdr.GetValue(7));
 					mo.Parameters.Clear();
 					objects.Add(id, mo);
 				}

@@ -250,6 +250,7 @@ namespace Torlafen.ASAlerts
                     case Torlafen.DataTypes.ParamTypes.CAN_ACCEL_PEDAL_POSITION:
                     case Torlafen.DataTypes.ParamTypes.CAN_FUEL_LEVEL:
                     case Torlafen.DataTypes.ParamTypes.CAN_COOLANT_TEMP:
+                    case Torlafen.DataTypes.ParamTypes.SPEED:
                         DoubleValue dv = new DoubleValue();
                         dv.IdParameter = pd.GetParamID();
                         dv.Type = pd.GetParamType();
