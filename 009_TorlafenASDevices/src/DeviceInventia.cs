@@ -20,10 +20,26 @@ namespace Torlafen.ASDevices
         private readonly DevInventiaConfig MainCfg;
         private UdpClient UDPPacketListener;
         private UdpClient UDPEventListener;
+        private readonly Config<int> UDPPacketPort;
+        private readonly Config<int> UDPEventPort;
 
         public DeviceInventia(ILogBase log, IMsgManager msgManager, IDBDevConfig dbDevCfg, IDBData dbData) : base(msgManager, dbDevCfg, dbData)
         {
             MainCfg = new DevInventiaConfig();
+            UDPPacketPort = new Config<int>(17000U, "DevInvPacketPort", 0, this);
+            UDPEventPort = new Config<int>(17001U, "DevInvEventPort", 0, this);
+        }
+
+        /// <summary>
+        /// The ports are read with the other modules' settings; the listeners are opened on them
+        /// (again when a port changed).
+        /// </summary>
+        public override void Reconfigure()
+        {
+            base.Reconfigure();
+            MainCfg.UDPPacketPort.Value = (ushort)UDPPacketPort.Value;
+            MainCfg.UDPEventPort.Value = (ushort)UDPEventPort.Value;
+            DoConfig();
         }
 
         public override ModuleType GetModuleType()
@@ -35,7 +51,7 @@ namespace Torlafen.ASDevices
         {
             base.Stop();
 
-            // Both listeners are created in DoConfig, so Stop must not run before that.
+            // Both listeners are created in DoConfig, which Reconfigure runs before the start.
             UDPPacketListener.Close();
             UDPEventListener.Close();
         }
@@ -141,7 +157,7 @@ namespace Torlafen.ASDevices
     }
 
     /// <summary>
-    /// Both ports start at 0 until ReadMainCfg fills them in.
+    /// Both ports start at 0 until Reconfigure fills them in.
     /// </summary>
     class DevInventiaConfig
     {
