@@ -128,6 +128,9 @@ namespace Torlafen.Tests.Server
 
                     SendG626(port, serial, G626Record(t1, 54, false), G626Record(t2, 112.5, false));
 
+                    // StoreSqlData hands every packet on with whether it stored it: the archive
+                    // packet (INSERT_PARAMTABLE, not stored) and then the data packet, each with
+                    // every value of both records.
                     List<MOParamsDataChangeMsgPacket> got = new List<MOParamsDataChangeMsgPacket>();
                     for (int i = 0; i < 4; i++)
                         got.Add(cli.Receive<MOParamsDataChangeMsgPacket>());
