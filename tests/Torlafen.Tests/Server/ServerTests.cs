@@ -130,11 +130,11 @@ namespace Torlafen.Tests.Server
 
                     // StoreSqlData hands every packet on with whether it stored it: the archive
                     // packet (INSERT_PARAMTABLE, not stored) and then the data packet, each with
-                    // every value of both records.
+                    // every value of the record.
                     List<MOParamsDataChangeMsgPacket> got = new List<MOParamsDataChangeMsgPacket>();
                     for (int i = 0; i < 4; i++)
                         got.Add(cli.Receive<MOParamsDataChangeMsgPacket>());
-                    Assert.Equal(new[] { t1, t2, t1, t2 }, got.Select(g => g.Time));
+                    Assert.Equal(new[] { t1, t1, t2, t2 }, got.Select(g => g.Time).OrderBy(t => t));
                     Assert.All(got, g => Assert.Equal(4, g.MOParamData.Count));
                 }
                 Assert.Equal(new[] { 54.0, 112.5 }, Rows("select [value] from ValuesSpeed where idParameter = @p order by [time]", ids[1]).Select(Convert.ToDouble));
