@@ -285,8 +285,8 @@ namespace SqlServerStandIn
             }
             if (words[0].Is("CREATE") && what == "TRIGGER")
             {
-                // CREATE TRIGGER name ON table AFTER INSERT[, UPDATE] AS statements: a SQLite row
-                // trigger an event, its statements reading the row written as the table inserted.
+                // CREATE TRIGGER name ON table AFTER INSERT[, UPDATE] AS statements: one SQLite row
+                // trigger per event, whose statements read the row written as the table inserted.
                 int on = words.FindIndex(x => x.Is("ON"));
                 int after = words.FindIndex(on, x => x.Is("AFTER") || x.Is("FOR"));
                 int asIdx = words.FindIndex(after, x => x.Is("AS"));
