@@ -48,11 +48,11 @@ namespace Torlafen.Reports
             BItemMail = 0x8000,
             All = 0xFFFF,
 
-            ALL = All, AllButtons = All, MASK = All, MASK_ALL = All, btnAll = All,
+            ALL = All, AllButtons = All, MASK = All, MASK_ALL = All, btnAll = All, NewReportDefaultCaption = All,
             AllExceptXls = All & ~BItemExcel,
             New = BItemNew, NEW = BItemNew, NewReport = BItemNew, NewRep = BItemNew, BtnNew = BItemNew, bNew = BItemNew,
             ttbNew = BItemNew, AddReport = BItemNew, BItemNewReport = BItemNew, NewPrivateReport = BItemNew,
-            NewReportDefaultCaption = BItemNew, resBtnFirst = BItemNew,
+            resBtnFirst = BItemNew,
             TableTab = BItemTable, TableReport = BItemTable, ttbTable = BItemTable, TBitBrwsTable = BItemTable,
             TBitViewTable = BItemTable, tableView = BItemTable, TableDetailed = BItemTable, TableCondensed = BItemTable,
             NewTable = BItemTable, bView = BItemTable,
@@ -71,6 +71,7 @@ namespace Torlafen.Reports
             Generate = BItemGenerate, GENERATE = BItemGenerate, GenerateReport = BItemGenerate, GenReport = BItemGenerate,
             Actualize = BItemGenerate, Refresh = BItemGenerate, refresh = BItemGenerate, BItemExec = BItemGenerate,
             Cancel = BItemCancel, BItemCancelExec = BItemCancel,
+            TBitIntShowReportParams = BItemGenerate | BItemCancel,
             Help = BItemHelp,
             Export = BItemExportAll, ExportGroup = BItemExportAll, ExportReport = BItemExportAll, bExp = BItemExportAll,
             SEND = BItemMail, SEND_BY_EMAIL = BItemMail,
@@ -81,7 +82,7 @@ namespace Torlafen.Reports
             MapGE = 0, MapGM = 0, MapIVS2 = 0, MapPMS = 0, NoNewMap = 0, OpenFileDb = 0, Protocol = 0, RESIZE = 0,
             ReportSave = 0, ReportSaveAs = 0, Save = 0, SaveAs = 0, SaveReport = 0, Select = 0, Settings = 0,
             ShowDescOff = 0, ShowPinnedDates = 0, Shredder = 0, Statistic = 0, TBitIntMapMarking = 0,
-            TBitIntShowReportDataParams = 0, TBitIntShowReportParams = 0, ToClipboard = 0, Tool = 0, UserText = 0,
+            TBitIntShowReportDataParams = 0, ToClipboard = 0, Tool = 0, UserText = 0,
             bFile = 0, bSave = 0, btnOptions = 0, dateTimeEnd = 0, dateTimeStart = 0, filter = 0, filterButtons = 0,
             pageToolbars = 0, pagesGoto = 0, sortable = 0, totalRows = 0, ttbAdd = 0, ttbClear = 0, ttbSelectAll = 0,
         }
@@ -411,6 +412,12 @@ namespace Torlafen.Reports
             if (prm == null)
                 return;
             ActRepData.DataSet.Parameters = prm;
+            // The data set's tables and the views take rows in addition: each generation starts empty.
+            ActRepData.DataSet.Clear();
+            if (ActRepData.TableView != null)
+                ActRepData.TableView.ClearContent();
+            if (ActRepData.ChartView != null)
+                ActRepData.ChartView.ClearContent();
             ActRepData.OnGenerate = true;
             ActRepData.IsCanceled = false;
             ActRepData.DataSet.BWorker = mWorker;
