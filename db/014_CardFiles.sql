@@ -17,7 +17,9 @@ CREATE PROCEDURE [dbo].[addPerson] @idPerson INT, @name NVARCHAR(50), @lastName 
 AS
 BEGIN
     UPDATE [dbo].[Persons] SET [name] = @name, [lastName] = @lastName, [acronym] = @acronym, [idCountry] = @idCountry,
-        [idCard] = @idCard, [email] = @email, [pesel] = @pesel, [cellPhone] = @cellPhone, [dateOfBirth] = @dateOfBirth
+        [idCard] = @idCard, [email] = @email, [pesel] = @pesel, [cellPhone] = @cellPhone, [dateOfBirth] = @dateOfBirth,
+        [idState] = @idState, [city] = @city, [postCode] = @postCode, [post] = @post, [streetAddr] = @streetAddr,
+        [phone] = @phone, [driverLic] = @driverLic, [photo] = @photo
     WHERE [idUser] = @idPerson;
 END
 GO
@@ -33,7 +35,9 @@ CREATE PROCEDURE [dbo].[modPerson] @idUserP INT, @name NVARCHAR(50), @lastName N
 AS
 BEGIN
     UPDATE [dbo].[Persons] SET [name] = @name, [lastName] = @lastName, [acronym] = @acronym, [idCountry] = @idCountry,
-        [idCard] = @idCard, [email] = @email, [pesel] = @pesel, [cellPhone] = @cellPhone, [dateOfBirth] = @dateOfBirth
+        [idCard] = @idCard, [email] = @email, [pesel] = @pesel, [cellPhone] = @cellPhone, [dateOfBirth] = @dateOfBirth,
+        [idState] = @idState, [city] = @city, [postCode] = @postCode, [post] = @post, [streetAddr] = @streetAddr,
+        [phone] = @phone, [driverLic] = @driverLic, [photo] = @photo
     WHERE [idUser] = @idUserP;
     INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (42, @idUserP, 2);
 END

@@ -338,6 +338,9 @@ namespace Torlafen.DBTools {
 		/// <param name="value">Value of the parameter</param>
 		/// <returns>return the instance for chaining</returns>
 		public SqlStmt AddParameter(string name, SqlDbType type, object value) {
+			// A SqlDateTime goes on as the DateTime (or DBNull) that every date type takes.
+			if (value is SqlDateTime)
+				value = ((SqlDateTime)value).IsNull ? DBNull.Value : (object)((SqlDateTime)value).Value;
 			mCommand.Parameters.Add(name, type).Value = value;
 			return this;
 		}
