@@ -7,6 +7,8 @@
 -- Entity types of a plan (EntityList): 1 unit (Owners), 2 worker, 3 vehicle (MeasureObjects).
 -- Cache indexes written to Logs: 40 ScheduleData, 41 ScheduleTasks, 44 DayCalendar.
 CREATE TABLE [dbo].[ScheduleEntities] ([idScheduleEntity] INT NOT NULL, [entityType] SMALLINT NOT NULL, PRIMARY KEY ([idScheduleEntity], [entityType]));
+-- The seed's unit and worker (025_Kernel.sql), so the shift tree lists them before any plan.
+INSERT INTO [dbo].[ScheduleEntities] ([idScheduleEntity], [entityType]) VALUES (1, 1), (1, 2);
 GO
 -- One shift of a weekly plan for one entity; the entity is listed in ScheduleEntities once.
 CREATE PROCEDURE [dbo].[addScheduleData] @idScheduleGroup INT, @startHour DATETIME, @stopHour DATETIME, @breakTime INT,
