@@ -183,6 +183,27 @@ namespace Torlafen.Tests.GpsReports
             finally { Close(form); }
         }
 
+        /// <summary>RSLPO_PO as the user generates it: the vehicle chosen in its panel, Generate clicked on its toolbar.</summary>
+        [Fact]
+        public void StopsReportIsGeneratedFromItsToolbar()
+        {
+            var t0 = new DateTime(2034, 3, 5, 8, 0, 0);
+            // A vehicle as the panel's list shows them: of the vehicle type.
+            int mo = Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('KR 1005', " + (int)MOTypes.Vehicle + ", 1)");
+            AddEvent(mo, 1, t0, t0.AddHours(1), 50, new[] { 50.0, 19.0 }, new[] { 50.1, 19.1 });
+            AddEvent(mo, 1, t0.AddHours(3), t0.AddHours(4), 30, new[] { 50.1, 19.1 }, new[] { 50.2, 19.2 });
+
+            var form = Open("RSLPO_PO");
+            try
+            {
+                form.ParamPanel.Parameters = new RslpoPoParamsObj { MOID = mo, DateStart = t0, DateStop = t0.AddHours(6) };
+                string[] rows = Torlafen.Tests.Reports.EventReportsTests.GenerateFromToolbar(form);
+                // The stop between the two routes (its 2 hours in seconds) and the sums under it.
+                Assert.Equal(new[] { "7200", "7200" }, rows.Select(r => r.Split('|').Last()));
+            }
+            finally { Close(form); }
+        }
+
         [Fact]
         public void EventSummaryCountsTheChosenEventsMetOnTheRoutes()
         {

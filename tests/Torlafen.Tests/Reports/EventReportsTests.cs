@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Torlafen.CommonComp;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
 using Torlafen.Plugins;
@@ -115,6 +119,57 @@ namespace Torlafen.Tests.Reports
                 Assert.Equal("KR 3697", ((string)row["MoName"]).Trim());
                 Assert.Equal(2f, row["EventCnt"]);
                 Assert.Equal(70 / 60f, (float)row["EventTime"], 4);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        /// <summary>
+        /// Clicks the toolbar's Generate as the user does, then lets the window's worker and the
+        /// table's loading end; the rows the table shows.
+        /// </summary>
+        internal static string[] GenerateFromToolbar(FBaseDockReport form)
+        {
+            var button = (DevComponents.DotNetBar.ButtonItem)typeof(FBaseDockReport).GetField("BItemGenerate", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            Assert.True(button.Visible);
+            button.RaiseClick();
+            Assert.True(form.ActRepData.OnGenerate);
+            var load = (BackgroundWorker)typeof(BrwsTableDs).GetField("Worker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form.ActRepData.BrwsTable);
+            for (int i = 0; i < 400 && (form.ActRepData.OnGenerate || load.IsBusy); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(25);
+            }
+            Assert.False(form.ActRepData.OnGenerate);
+            return form.ActRepData.BrwsTable.TableModel.Rows.Cast<global::XPTable.Models.Row>()
+                .Select(r => string.Join("|", r.Cells.Cast<global::XPTable.Models.Cell>().Select(c => Convert.ToString(c.Data ?? c.Text)))).ToArray();
+        }
+
+        /// <summary>RZZDA_PO generated twice from its toolbar for the vehicle chosen in its panel: the same row both times.</summary>
+        [Fact]
+        public void AReportGeneratedTwiceShowsTheSameRows()
+        {
+            int mo = AddVehicleWithEvents("KR 3701", 1, "2033-08-03");
+
+            FBaseDockReport form = Open("RZZDA_PO");
+            try
+            {
+                form.ParamPanel.Parameters = new RzzdaPoParamsObj
+                {
+                    DateStart = new DateTime(2033, 8, 3, 8, 0, 0),
+                    DateStop = new DateTime(2033, 8, 3, 10, 0, 0),
+                    VehicleIds = new List<int> { mo },
+                    AllCars = true
+                };
+                string[] first = GenerateFromToolbar(form);
+                string[] second = GenerateFromToolbar(form);
+
+                // The vehicle's row (its name, 2 events, 70 minutes in seconds) and the sums under it.
+                Assert.Equal(new[] { "KR 3701|2|4200", " |2|4200" }, first);
+                Assert.Equal(first, second);
+                Assert.Equal(2f, form.ActRepData.DataSet.ChartTable.Rows.Cast<DataRow>().Single()["EventCnt"]);
             }
             finally
             {
