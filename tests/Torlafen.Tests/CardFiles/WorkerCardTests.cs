@@ -148,6 +148,52 @@ namespace Torlafen.Tests.CardFiles
             }
         }
 
+        /// <summary>A worker added in the card's wizard with his address, phone, driving licence and birth date, shown so in the card.</summary>
+        [Fact]
+        public void AWorkerAddedInTheWizardIsShownWithHisAddressLicenceAndBirthDate()
+        {
+            using (new CardFileServer())
+            {
+                FPersonals card = OpenCard(-1);
+                try
+                {
+                    WhenShown<FWizPerson>(w =>
+                    {
+                        var name = Field<PersonNameCanv>(w, "NameCanv");
+                        name.TextBoxName.Text = "Marek";
+                        name.TextBoxSurname.Text = "Kreatorski";
+                        name.TextBoxAcronym.Text = "MKr";
+                        name.TextBoxDriverLicense.Text = "00042/17/1261";
+                        name.BirthDatePicker.LockUpdateChecked = true;
+                        name.BirthDatePicker.Value = new DateTime(1985, 6, 15);
+                        var addr = Field<PersonAddrCanv>(w, "AddrCanv");
+                        addr.TextBoxStrAddr.Text = "ul. Długa 7";
+                        addr.TextBoxCity.Text = "Kraków";
+                        addr.TextBoxPostCode.Text = "31-100";
+                        addr.TextBoxPost.Text = "Kraków";
+                        addr.TextBoxPhone.Text = "12 345 67 89";
+                        Field<PersonOrgUnitCanv>(w, "OrgUnitCanv").ComboBoxAppoint.SelectedIndex = 0;
+                        w.GetType().GetMethod("WizardPerson_FinishButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(w, new object[] { w, new CancelEventArgs() });
+                    });
+                    Click(card, "LogoButtons_ClickAdd");
+
+                    Assert.Equal("Marek Kreatorski", Field<TextBox>(card, "TBoxName").Text);
+                    Assert.Equal("ul. Długa 7", Field<TextBox>(card, "TBoxStreet").Text);
+                    Assert.Equal("31-100", Field<TextBox>(card, "TBoxPostCode").Text);
+                    Assert.Equal("12 345 67 89", Field<TextBox>(card, "TBoxPhone").Text);
+                    Assert.Equal("00042/17/1261", Field<TextBox>(card, "TBoxDriverLicense").Text);
+                    Assert.Equal("1985-06-15", Field<TextBox>(card, "TBoxBirthDate").Text);
+                }
+                finally
+                {
+                    CloseCard(card);
+                    object added = Scalar("SELECT idUser FROM Persons WHERE lastName = 'Kreatorski'");
+                    if (added != null)
+                        Scalar("EXEC delWorker @p0; SELECT 1", added);
+                }
+            }
+        }
+
         [Fact]
         public void AWorkerIsArchivedAndRestoredOnceConfirmed()
         {
