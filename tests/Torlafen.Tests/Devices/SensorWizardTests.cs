@@ -20,7 +20,8 @@ namespace Torlafen.Tests.Devices
 
     /// <summary>
     /// The older per-device sensor wizards (FWizSensor*), which the device list's "add sensor"
-    /// opens by the shown device's type: here FWizSensorTeltonika for a Teltonika device.
+    /// opens by the shown device's type: here FWizSensorTeltonika for a Teltonika device, its type
+    /// box listing the sensor types db/ seeds.
     /// </summary>
     [Collection("SqlServer")]
     public class SensorWizardTests : IDisposable
@@ -34,8 +35,6 @@ namespace Torlafen.Tests.Devices
             AGS.SqlConnMgr.ConnectionString = sql.ConnectionString();
             LC.Localizer = new TorlafenLocalizer(Path.Combine(RepoFiles.ClientDir, "lng"), "Polish");
             TorlafenMessageBox.NoShow = true;
-            // The wizard's type box lists the sensor types of the client's cache.
-            SensorType(sql, SensorTypes.AnalogPositive);
             AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
             AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
             mServer.Connect();
@@ -90,6 +89,10 @@ namespace Torlafen.Tests.Devices
                 Assert.Equal((int)SensorTypes.AnalogPositive, added.TypeGlobalID.Value);
                 Assert.Equal(Kinds.Extension, added.Kind);
                 Assert.Equal(5, added.DevInIndex);
+                // The device, clicked again in the list, shows it among its sensors.
+                f.SetContent(id);
+                var sensors = Field<global::XPTable.Models.Table>(f, "TabXP_Sensors").TableModel.Rows.Cast<global::XPTable.Models.Row>();
+                Assert.Contains(sensors, r => ((BaseSensor)r.Tag).PlaceName == "Hydraulics");
                 // The wizard announces the sensors' card, then the list the device's change.
                 Assert.Equal(new[] { ModTypes.removepermit, ModTypes.MT_None }, mServer.Of<MSG_CardFileMsgPacket>().Select(c => c.ModyfiType).ToArray());
                 Assert.All(mServer.Of<MSG_CardFileMsgPacket>(), c => Assert.Equal(CardFiles.ctSensor, c.CardFileID));
