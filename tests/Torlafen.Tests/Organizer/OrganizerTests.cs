@@ -13,6 +13,7 @@ using Torlafen.Plugins;
 using Torlafen.Tests.Kernel;
 using Torlafen.Tests.SqlServer;
 using Xunit;
+using static Torlafen.Tests.Alarms.AlarmsUi;
 
 namespace Torlafen.Tests.Organizer
 {
@@ -109,7 +110,7 @@ namespace Torlafen.Tests.Organizer
         }
 
         /// <summary>A window as MainForm.RunFromFormInfo opens it: the module's own FormInfo.</summary>
-        static Form Open(int idForm)
+        internal static Form Open(int idForm)
         {
             bool isNew;
             FormInfo info = MInf.ModInfo.Forms.First(i => i.IdForm == idForm);
@@ -207,6 +208,62 @@ namespace Torlafen.Tests.Organizer
                 Assert.Equal((short)EntityTypes.Company, save.EntityType);
                 Assert.Equal(2, save.Shifts.Count);
             }
+        }
+    }
+
+    /// <summary>The organizer on a database of its own, as db/ leaves it (the setup of OrganizerTests).</summary>
+    public class OrganizerFreshDatabaseTests : IClassFixture<SqlServerFixture>, IDisposable
+    {
+        readonly OrganizerTests mSetup;
+
+        public OrganizerFreshDatabaseTests(SqlServerFixture sql)
+        {
+            mSetup = new OrganizerTests(sql);
+        }
+
+        public void Dispose()
+        {
+            mSetup.Dispose();
+        }
+
+        /// <summary>
+        /// The shifts window on the fresh database: it lists the seed's unit, and with the unit
+        /// chosen its Add opens the wizard, whose Monday shift the window then shows.
+        /// </summary>
+        [Fact]
+        public void AShiftIsAddedForTheSeedsUnitInTheShiftsWindow()
+        {
+            var shifts = (FormNewShift)OrganizerTests.Open(5501);
+            try
+            {
+                // The user's rights, as MainForm sets them on a window it opens.
+                shifts.SetGrants(EUserRightLevel.Admin);
+                var tree = Field<TreeView>(shifts, "entityTreeView1");
+                TreeNode unit = All(tree.Nodes).Single(n => n.Tag is Entity e && e.IdEntity == 1 && e.EntityType == EntityTypes.OrgUnit);
+                tree.SelectedNode = unit;
+                Assert.True(Field<DevComponents.DotNetBar.ButtonItem>(shifts, "BItemAdd").Enabled);
+
+                var day = new DateTime(2000, 1, 3);
+                WhenShown<FWizShift>(w =>
+                {
+                    var monday = Field<EditDayShitfCanv>(w, "CanvMo");
+                    monday.ActiveSh1 = true;
+                    Field<DateTimePicker>(monday, "PickerStart1").Value = day.AddHours(6);
+                    Field<DateTimePicker>(monday, "PickerStop1").Value = day.AddHours(14);
+                    w.GetType().GetMethod("WizardShift_FinishButtonClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(w, new object[] { w, new System.ComponentModel.CancelEventArgs() });
+                });
+                Click(shifts, "BItemAdd_Click");
+
+                var rows = Field<global::XPTable.Models.TableModel>(shifts, "tableModel1").Rows;
+                Assert.Equal(day.AddHours(6).ToShortTimeString() + " - " + day.AddHours(14).ToShortTimeString(), rows[0].Cells[1].Text);
+            }
+            finally { shifts.Close(); }
+        }
+
+        static System.Collections.Generic.IEnumerable<TreeNode> All(TreeNodeCollection nodes)
+        {
+            return nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
         }
     }
 }
