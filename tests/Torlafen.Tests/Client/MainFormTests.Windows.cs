@@ -208,5 +208,28 @@ namespace Torlafen.Tests.Client
             // BaseForms is registered always but is not in the licence's list.
             Assert.DoesNotContain(Torlafen.BaseForms.MInf.ModInfo.UniqName + ": ", modules);
         }
+
+        /// <summary>System > Config on the shipped settings: every page, the reports' mail page too, takes them and OK saves them.</summary>
+        [Fact]
+        public void ShippedSettingsAreSavedFromSystemConfig()
+        {
+            SetLicence(Torlafen.Reports.MInf.ModInfo.ModuleGroup);
+            string file = Path.Combine(mDataDir, "Galtavan.cfg");
+            File.SetLastWriteTimeUtc(file, new DateTime(2001, 1, 1));
+            DialogResult result = DialogResult.None;
+            using (var main = new MainForm())
+            {
+                MainForm.LoadModules();
+                Assert.True(AGS.Glob.ModuleList.ContainsKey(ERegisteredModules.modReports));
+                using (WhenShown<Torlafen.ConfigTools.FormConfig>(f =>
+                {
+                    Get<Torlafen.CommonComp.OkCancelLogo>(f, "LogoButtons").ButtonOK.PerformClick();
+                    result = f.DialogResult;
+                }))
+                    Field<ButtonItem>(main, "BMnuConfig").RaiseClick();
+            }
+            Assert.Equal(DialogResult.OK, result);
+            Assert.True(File.GetLastWriteTimeUtc(file) > new DateTime(2001, 1, 1));
+        }
     }
 }
