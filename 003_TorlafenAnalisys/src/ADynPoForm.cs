@@ -31,7 +31,8 @@ namespace Torlafen.Analisys
 		{
 			InitializeComponent();
             Localize();
-            // Only table browsing and viewing, map marking and parameter display are offered.
+            // Only table browsing and viewing, map marking and the report of the panel's parameters
+            // (Generate, Cancel) are offered.
             // CreateNewChart does nothing.
             ButtonsMask = EToolbarItems.TBitBrwsTable | EToolbarItems.TBitBrwsChart |
                 EToolbarItems.TBitViewTable | EToolbarItems.TBitViewChart |     
