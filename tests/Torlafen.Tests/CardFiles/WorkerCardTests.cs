@@ -113,6 +113,7 @@ namespace Torlafen.Tests.CardFiles
                         var name = Field<PersonNameCanv>(e, "NameCanv");
                         Assert.Equal("Kowalik", name.TextBoxSurname.Text.Trim());
                         name.TextBoxSurname.Text = "Kowalski";
+                        Field<PersonAddrCanv>(e, "AddrCanv").TextBoxCity.Text = "Tarnów";
                         var ids = Field<UserControl>(e, "PersonIndentifiers");
                         // The stored identifier is removed with its box's delete button.
                         TextBoxX old = All(ids).OfType<TextBoxX>().Single(t => ((WorkerRfid)t.Tag).Rfid == 7001);
@@ -133,6 +134,7 @@ namespace Torlafen.Tests.CardFiles
                     Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM WorkersRFID WHERE idWorker = @p0", worker)));
                     // The card shows the worker as saved.
                     Assert.Equal("Jan Kowalski", Field<TextBox>(card, "TBoxName").Text);
+                    Assert.Equal("Tarnów", Field<TextBox>(card, "TBoxCity").Text);
 
                     var notice = Assert.Single(server.Posted(1));
                     Assert.Equal((int)Torlafen.DataTypes.CardFiles.EWorkers, notice.S_CardFileID);
