@@ -8,8 +8,8 @@ AS
 BEGIN
     INSERT INTO [dbo].[Persons] ([name]) VALUES (NULL);
     SET @idUser = CAST(SCOPE_IDENTITY() AS INT);
-    INSERT INTO [dbo].[WorkersNew] ([idUser], [archived], [idAppointment], [globalId], [idOwner])
-    VALUES (@idUser, 0, @idAppointment, @globalID, @idOwner);
+    INSERT INTO [dbo].[WorkersNew] ([idUser], [archived], [idAppointment], [globalId], [idOwner], [PrivRoutesPermission], [IdMPK])
+    VALUES (@idUser, 0, @idAppointment, @globalID, @idOwner, @PrivRoutesPermission, @IdMPK);
     INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (42, @idUser, 1);
 END
 GO
@@ -26,7 +26,8 @@ GO
 CREATE PROCEDURE [dbo].[modWorkerNew] @idUser INT, @idOwner INT, @idAppointment INT, @globalID NVARCHAR(50), @archived TINYINT, @PrivRoutesPermission BIT, @IdMPK INT
 AS
 BEGIN
-    UPDATE [dbo].[WorkersNew] SET [idOwner] = @idOwner, [idAppointment] = @idAppointment, [globalId] = @globalID, [archived] = @archived
+    UPDATE [dbo].[WorkersNew] SET [idOwner] = @idOwner, [idAppointment] = @idAppointment, [globalId] = @globalID, [archived] = @archived,
+        [PrivRoutesPermission] = @PrivRoutesPermission, [IdMPK] = @IdMPK
     WHERE [idUser] = @idUser;
     INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (42, @idUser, 2);
 END

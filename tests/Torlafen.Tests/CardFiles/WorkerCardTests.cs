@@ -150,7 +150,7 @@ namespace Torlafen.Tests.CardFiles
             }
         }
 
-        /// <summary>A worker added in the card's wizard with his address, phone, driving licence and birth date, shown so in the card.</summary>
+        /// <summary>A worker added in the card's wizard with his address, phone, driving licence, birth date and private-routes consent, shown so in the card.</summary>
         [Fact]
         public void AWorkerAddedInTheWizardIsShownWithHisAddressLicenceAndBirthDate()
         {
@@ -174,7 +174,9 @@ namespace Torlafen.Tests.CardFiles
                         addr.TextBoxPostCode.Text = "31-100";
                         addr.TextBoxPost.Text = "Kraków";
                         addr.TextBoxPhone.Text = "12 345 67 89";
-                        Field<PersonOrgUnitCanv>(w, "OrgUnitCanv").ComboBoxAppoint.SelectedIndex = 0;
+                        var unit = Field<PersonOrgUnitCanv>(w, "OrgUnitCanv");
+                        unit.ComboBoxAppoint.SelectedIndex = 0;
+                        unit.CHB_PrivRoutesPermission.Checked = true;
                         w.GetType().GetMethod("WizardPerson_FinishButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(w, new object[] { w, new CancelEventArgs() });
                     });
                     Click(card, "LogoButtons_ClickAdd");
@@ -185,6 +187,7 @@ namespace Torlafen.Tests.CardFiles
                     Assert.Equal("12 345 67 89", Field<TextBox>(card, "TBoxPhone").Text);
                     Assert.Equal("00042/17/1261", Field<TextBox>(card, "TBoxDriverLicense").Text);
                     Assert.Equal("1985-06-15", Field<TextBox>(card, "TBoxBirthDate").Text);
+                    Assert.True(Field<CheckBox>(card, "CHB_PrivRoutesPermission").Checked);
                 }
                 finally
                 {
