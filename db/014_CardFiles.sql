@@ -8,8 +8,8 @@ AS
 BEGIN
     INSERT INTO [dbo].[Persons] ([name]) VALUES (NULL);
     SET @idUser = CAST(SCOPE_IDENTITY() AS INT);
-    INSERT INTO [dbo].[WorkersNew] ([idUser], [archived], [idAppointment], [globalId], [idOwner])
-    VALUES (@idUser, 0, @idAppointment, @globalID, @idOwner);
+    INSERT INTO [dbo].[WorkersNew] ([idUser], [archived], [idAppointment], [globalId], [idOwner], [PrivRoutesPermission], [IdMPK])
+    VALUES (@idUser, 0, @idAppointment, @globalID, @idOwner, @PrivRoutesPermission, @IdMPK);
     INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (42, @idUser, 1);
 END
 GO
@@ -17,14 +17,17 @@ CREATE PROCEDURE [dbo].[addPerson] @idPerson INT, @name NVARCHAR(50), @lastName 
 AS
 BEGIN
     UPDATE [dbo].[Persons] SET [name] = @name, [lastName] = @lastName, [acronym] = @acronym, [idCountry] = @idCountry,
-        [idCard] = @idCard, [email] = @email, [pesel] = @pesel, [cellPhone] = @cellPhone, [dateOfBirth] = @dateOfBirth
+        [idCard] = @idCard, [email] = @email, [pesel] = @pesel, [cellPhone] = @cellPhone, [dateOfBirth] = @dateOfBirth,
+        [idState] = @idState, [city] = @city, [postCode] = @postCode, [post] = @post, [streetAddr] = @streetAddr,
+        [phone] = @phone, [driverLic] = @driverLic, [photo] = @photo
     WHERE [idUser] = @idPerson;
 END
 GO
 CREATE PROCEDURE [dbo].[modWorkerNew] @idUser INT, @idOwner INT, @idAppointment INT, @globalID NVARCHAR(50), @archived TINYINT, @PrivRoutesPermission BIT, @IdMPK INT
 AS
 BEGIN
-    UPDATE [dbo].[WorkersNew] SET [idOwner] = @idOwner, [idAppointment] = @idAppointment, [globalId] = @globalID, [archived] = @archived
+    UPDATE [dbo].[WorkersNew] SET [idOwner] = @idOwner, [idAppointment] = @idAppointment, [globalId] = @globalID, [archived] = @archived,
+        [PrivRoutesPermission] = @PrivRoutesPermission, [IdMPK] = @IdMPK
     WHERE [idUser] = @idUser;
     INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (42, @idUser, 2);
 END
@@ -33,7 +36,9 @@ CREATE PROCEDURE [dbo].[modPerson] @idUserP INT, @name NVARCHAR(50), @lastName N
 AS
 BEGIN
     UPDATE [dbo].[Persons] SET [name] = @name, [lastName] = @lastName, [acronym] = @acronym, [idCountry] = @idCountry,
-        [idCard] = @idCard, [email] = @email, [pesel] = @pesel, [cellPhone] = @cellPhone, [dateOfBirth] = @dateOfBirth
+        [idCard] = @idCard, [email] = @email, [pesel] = @pesel, [cellPhone] = @cellPhone, [dateOfBirth] = @dateOfBirth,
+        [idState] = @idState, [city] = @city, [postCode] = @postCode, [post] = @post, [streetAddr] = @streetAddr,
+        [phone] = @phone, [driverLic] = @driverLic, [photo] = @photo
     WHERE [idUser] = @idUserP;
     INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (42, @idUserP, 2);
 END

@@ -113,6 +113,7 @@ namespace Torlafen.Tests.CardFiles
                         var name = Field<PersonNameCanv>(e, "NameCanv");
                         Assert.Equal("Kowalik", name.TextBoxSurname.Text.Trim());
                         name.TextBoxSurname.Text = "Kowalski";
+                        Field<PersonAddrCanv>(e, "AddrCanv").TextBoxCity.Text = "Tarnów";
                         var ids = Field<UserControl>(e, "PersonIndentifiers");
                         // The stored identifier is removed with its box's delete button.
                         TextBoxX old = All(ids).OfType<TextBoxX>().Single(t => ((WorkerRfid)t.Tag).Rfid == 7001);
@@ -133,6 +134,7 @@ namespace Torlafen.Tests.CardFiles
                     Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM WorkersRFID WHERE idWorker = @p0", worker)));
                     // The card shows the worker as saved.
                     Assert.Equal("Jan Kowalski", Field<TextBox>(card, "TBoxName").Text);
+                    Assert.Equal("Tarnów", Field<TextBox>(card, "TBoxCity").Text);
 
                     var notice = Assert.Single(server.Posted(1));
                     Assert.Equal((int)Torlafen.DataTypes.CardFiles.EWorkers, notice.S_CardFileID);
@@ -144,6 +146,55 @@ namespace Torlafen.Tests.CardFiles
                     CloseCard(card);
                     Scalar("DELETE FROM WorkersRFID WHERE idWorker = @p0; SELECT 1", worker);
                     Scalar("EXEC delWorker @p0; SELECT 1", worker);
+                }
+            }
+        }
+
+        /// <summary>A worker added in the card's wizard with his address, phone, driving licence, birth date and private-routes consent, shown so in the card.</summary>
+        [Fact]
+        public void AWorkerAddedInTheWizardIsShownWithHisAddressLicenceAndBirthDate()
+        {
+            using (new CardFileServer())
+            {
+                FPersonals card = OpenCard(-1);
+                try
+                {
+                    WhenShown<FWizPerson>(w =>
+                    {
+                        var name = Field<PersonNameCanv>(w, "NameCanv");
+                        name.TextBoxName.Text = "Marek";
+                        name.TextBoxSurname.Text = "Kreatorski";
+                        name.TextBoxAcronym.Text = "MKr";
+                        name.TextBoxDriverLicense.Text = "00042/17/1261";
+                        name.BirthDatePicker.LockUpdateChecked = true;
+                        name.BirthDatePicker.Value = new DateTime(1985, 6, 15);
+                        var addr = Field<PersonAddrCanv>(w, "AddrCanv");
+                        addr.TextBoxStrAddr.Text = "ul. Długa 7";
+                        addr.TextBoxCity.Text = "Kraków";
+                        addr.TextBoxPostCode.Text = "31-100";
+                        addr.TextBoxPost.Text = "Kraków";
+                        addr.TextBoxPhone.Text = "12 345 67 89";
+                        var unit = Field<PersonOrgUnitCanv>(w, "OrgUnitCanv");
+                        unit.ComboBoxAppoint.SelectedIndex = 0;
+                        unit.CHB_PrivRoutesPermission.Checked = true;
+                        w.GetType().GetMethod("WizardPerson_FinishButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(w, new object[] { w, new CancelEventArgs() });
+                    });
+                    Click(card, "LogoButtons_ClickAdd");
+
+                    Assert.Equal("Marek Kreatorski", Field<TextBox>(card, "TBoxName").Text);
+                    Assert.Equal("ul. Długa 7", Field<TextBox>(card, "TBoxStreet").Text);
+                    Assert.Equal("31-100", Field<TextBox>(card, "TBoxPostCode").Text);
+                    Assert.Equal("12 345 67 89", Field<TextBox>(card, "TBoxPhone").Text);
+                    Assert.Equal("00042/17/1261", Field<TextBox>(card, "TBoxDriverLicense").Text);
+                    Assert.Equal("1985-06-15", Field<TextBox>(card, "TBoxBirthDate").Text);
+                    Assert.True(Field<CheckBox>(card, "CHB_PrivRoutesPermission").Checked);
+                }
+                finally
+                {
+                    CloseCard(card);
+                    object added = Scalar("SELECT idUser FROM Persons WHERE lastName = 'Kreatorski'");
+                    if (added != null)
+                        Scalar("EXEC delWorker @p0; SELECT 1", added);
                 }
             }
         }
