@@ -13,6 +13,7 @@ namespace SqlServerStandIn
     {
         const string RowCountVar = "@__rowcount";
         const string ReturnVar = "@__return";
+        const string IdentityVar = "@__identity";
 
         /// <summary>Runs a batch or a procedure body; results go to w with DONE tokens of kind done.</summary>
         void RunScript(string text, Vars vars, TokenWriter w, byte done, out int status)
@@ -177,6 +178,8 @@ namespace SqlServerStandIn
             else
             {
                 vars[RowCountVar] = (long)res.Changes;
+                // SCOPE_IDENTITY(): an INSERT that inserted nothing leaves it as it was
+                if (h == "INSERT" && res.Changes > 0) vars[IdentityVar] = raw.sqlite3_last_insert_rowid(mConn.Handle);
                 w.Done(done, 0x0011, (ushort)(h == "INSERT" ? 0xC3 : h == "DELETE" ? 0xC4 : 0xC5), res.Changes);
             }
             return true;
@@ -583,6 +586,7 @@ namespace SqlServerStandIn
         {
             while (e.Count > 2 && e[0].Text == "(" && !e[1].Is("SELECT") && Translator.FindClose(e, 0) == e.Count - 1) e = e.Skip(1).Take(e.Count - 2).ToList();
             if (e.Count == 0) return null;
+            if (e[0].Is("CASE") && CaseEnd(e, 0) == e.Count - 1) return CaseType(e, head, tail);
             // arithmetic: the operands between + - * / % outside brackets (a sign is no operator)
             var ops = new List<List<Tok>> { new List<Tok>() };
             int depth = 0;
@@ -616,11 +620,17 @@ namespace SqlServerStandIn
                 {
                 case "ABS": case "IFNULL": case "MIN": case "MAX":
                     return TypeOf(a0, head, tail);
-                case "CONVERT": // CONVERT(type, NULL), CAST(NULL AS type): the declared type
+                case "CONVERT": // CONVERT(type, e), CAST(e AS type): the declared type, whatever e is
                     {
-                        var ct = a0.Count == 1 && a0[0].Kind == TokKind.String && args.Count > 1 && args[1].Count == 1 && args[1][0].Is("NULL") ? SqlType.FromDecl(a0[0].Text) : null;
-                        if (ct != null && ct.Kind == SqlKind.NVarChar) ct.Max = a0[0].Text.ToUpperInvariant().Contains("MAX");
+                        var ct = a0.Count == 1 && a0[0].Kind == TokKind.String ? SqlType.FromDecl(a0[0].Text) : null;
+                        // without a length the stand-in does not cut the text, so it may be long
+                        if (ct != null && ct.Kind == SqlKind.NVarChar) ct.Max = a0[0].Text.ToUpperInvariant().Contains("MAX") || !a0[0].Text.Contains("(");
                         return ct;
+                    }
+                case "RTRIM": case "LTRIM": case "TRIM": case "UPPER": case "LOWER": case "SUBSTR": case "REPLACE": case "LEFT": case "RIGHT": // text
+                    {
+                        var at = TypeOf(a0, head, tail);
+                        return at != null && at.Kind == SqlKind.NVarChar ? at : new SqlType { Kind = SqlKind.NVarChar };
                     }
                 case "ROUND": // a real is rounded to a float, a tinyint or smallint to an int
                     {
@@ -643,6 +653,45 @@ namespace SqlServerStandIn
             int rc = raw.sqlite3_prepare_v2(mConn.Handle, head + " SELECT " + string.Join(" ", e.Select(x => x.Sql())) + " " + tail, out sqlite3_stmt stmt, out string rest);
             try { return rc == raw.SQLITE_OK && stmt != null ? SqlType.FromDecl(raw.sqlite3_column_decltype(stmt, 0).utf8_to_string()) : null; }
             finally { if (stmt != null) raw.sqlite3_finalize(stmt); }
+        }
+
+        /// <summary>The index of the END of the CASE at i.</summary>
+        static int CaseEnd(List<Tok> e, int i)
+        {
+            int depth = 0;
+            for (int k = i; k < e.Count; k++)
+            {
+                if (e[k].Is("CASE")) depth++;
+                else if (e[k].Is("END") && --depth == 0) return k;
+            }
+            return -1;
+        }
+
+        /// <summary>CASE ... THEN r ... ELSE r END: the type of its results (NULL and variables aside) when they
+        /// are all known: one type, or the highest of number types; null otherwise.</summary>
+        SqlType CaseType(List<Tok> e, string head, string tail)
+        {
+            var results = new List<List<Tok>>();
+            List<Tok> cur = null;
+            int depth = 0;
+            for (int k = 1; k < e.Count - 1; k++)
+            {
+                if (e[k].Text == "(" || e[k].Is("CASE")) depth++;
+                else if (e[k].Text == ")" || e[k].Is("END")) depth--;
+                else if (depth == 0 && (e[k].Is("THEN") || e[k].Is("ELSE"))) { results.Add(cur = new List<Tok>()); continue; }
+                else if (depth == 0 && e[k].Is("WHEN")) { cur = null; continue; }
+                if (cur != null) cur.Add(e[k]);
+            }
+            SqlType best = null;
+            foreach (var r in results)
+            {
+                if (r.Count == 1 && (r[0].Is("NULL") || r[0].Kind == TokKind.Var)) continue;
+                var rt = TypeOf(r, head, tail);
+                if (rt == null) return null;
+                if (best == null || Rank(rt) > Rank(best) && Rank(best) >= 0) best = rt;
+                else if (rt.Kind != best.Kind && (Rank(rt) < 0 || Rank(best) < 0)) return null;
+            }
+            return best;
         }
 
         /// <summary>The type of a computed column, from its values.</summary>

@@ -235,7 +235,7 @@ namespace SqlServerStandIn
         public static string Translate(List<Tok> input, Engine engine, Vars vars)
         {
             var t = CastToConvert(ForXmlPath(AliasEquals(Apply(XmlMethods(input.Where(x => x.Kind != TokKind.Space).ToList())))));
-            if (engine != null && vars != null) t = TypedConvert(t, engine);
+            if (engine != null && vars != null) t = TypedNegation(TypedConvert(t, engine));
             var sb = new StringBuilder();
             var limits = new Stack<KeyValuePair<int, string>>();
             var typed = new Stack<KeyValuePair<int, string>>();
@@ -314,7 +314,9 @@ namespace SqlServerStandIn
                     if (f == "LEN") { Append(sb, "LENGTH"); continue; }
                     if (f == "AVG") { Append(sb, "TSQL_AVG"); continue; }
                     if (f == "SUBSTRING") { Append(sb, "SUBSTR"); continue; }
-                    if (f == "SCOPE_IDENTITY" || f == "IDENT_CURRENT") { Append(sb, "last_insert_rowid()"); i = FindClose(t, i + 1); continue; }
+                    // the identity the scope's last INSERT gave (Engine.RunStatement), NULL before one gave any
+                    if (f == "SCOPE_IDENTITY") { Append(sb, vars != null && vars.ContainsKey("@__identity") ? "@__identity" : "NULL"); i = FindClose(t, i + 1); continue; }
+                    if (f == "IDENT_CURRENT") { Append(sb, "last_insert_rowid()"); i = FindClose(t, i + 1); continue; }
                     if (DatePartFns.Contains(f) && i + 2 < t.Count && t[i + 2].IsName)
                     {
                         Append(sb, f); Append(sb, "("); depth++;
@@ -715,6 +717,27 @@ namespace SqlServerStandIn
                 repl.AddRange(Tokenize("FROM __typed)").Where(x => x.Kind != TokKind.Space));
                 t = t.Take(i).Concat(repl).Concat(t.Skip(close + 1)).ToList();
                 i += 2;
+            }
+            return t;
+        }
+
+        /// <summary>A negated column as a select item, -c or -t.c, becomes (SELECT -c UNION ALL SELECT c FROM __typed):
+        /// the value is -c's, and the compound's last column, c's own, gives it c's declared type, as SQL
+        /// Server types -c, also through subqueries and CTEs.</summary>
+        static List<Tok> TypedNegation(List<Tok> t)
+        {
+            for (int i = 1; i + 1 < t.Count; i++)
+            {
+                if (t[i].Kind != TokKind.Sym || t[i].Text != "-" || !(t[i - 1].Is("SELECT") || t[i - 1].Is("DISTINCT") || t[i - 1].Text == ",") || !t[i + 1].IsName) continue;
+                int end = i + 3 < t.Count && t[i + 2].Text == "." && t[i + 3].IsName ? i + 3 : i + 1;
+                Tok after = end + 1 < t.Count ? t[end + 1] : null;
+                if (after != null && !after.IsName && after.Text != ",") continue;
+                var col = t.Skip(i + 1).Take(end - i).ToList();
+                var repl = Tokenize("(SELECT -").Where(x => x.Kind != TokKind.Space).Concat(col)
+                    .Concat(Tokenize("UNION ALL SELECT").Where(x => x.Kind != TokKind.Space)).Concat(col)
+                    .Concat(Tokenize("FROM __typed)").Where(x => x.Kind != TokKind.Space)).ToList();
+                t = t.Take(i).Concat(repl).Concat(t.Skip(end + 1)).ToList();
+                i += repl.Count - 1;
             }
             return t;
         }
