@@ -231,7 +231,8 @@ namespace MapCenterStandIn
         }
 
         /// <summary>
-        /// The most exact match of city, street and number; the level says which parts matched.
+        /// The most exact match of city, street and number; the level says which parts matched (0 when
+        /// the city is unknown).
         /// </summary>
         private static GeocodePositionPoint Geocode(PointToLocalize p, bool ascii)
         {
@@ -254,8 +255,9 @@ namespace MapCenterStandIn
                     level = l;
                 }
             }
+            // Not found: the point's entry with no level (0), as the client's callers read it.
             if (found == null)
-                return new GeocodePositionPoint(0, 0, GeocodeLevel.NotFound);
+                return new GeocodePositionPoint(0, 0, GeocodeLevel.Undefined);
             if (Norm(found.Country, ascii) == Norm(p.Country, ascii))
                 level |= GeocodeLevel.Country;
             if (Norm(found.Zip, ascii) == Norm(p.Zip, ascii))

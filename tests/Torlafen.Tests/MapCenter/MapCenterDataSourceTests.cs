@@ -112,7 +112,7 @@ namespace Torlafen.Tests.MapCenter
         public void GeocodeWithoutASCIISearch_NeedsTheDiacritics()
         {
             PointToLocalize address = new PointToLocalize { City = "Krakow" };
-            Assert.Equal(GeocodeLevel.NotFound, Source.Geocode(new List<PointToLocalize> { address }, false)[0].Information);
+            Assert.Equal(GeocodeLevel.Undefined, Source.Geocode(new List<PointToLocalize> { address }, false)[0].Information);
         }
 
         [Fact]
