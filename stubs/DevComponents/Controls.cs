@@ -555,7 +555,9 @@ namespace DevComponents.DotNetBar
         public string HelpButtonText { get { return helpButton.Text; } set { helpButton.Text = value; } }
         public bool HelpButtonVisible { get { return helpButton.Visible; } set { helpButton.Visible = value; } }
         public int FinishButtonTabIndex { get { return finishButton.TabIndex; } set { finishButton.TabIndex = value; } }
-        public bool FinishButtonAlwaysVisible { get; set; }
+        private bool finishAlwaysVisible;
+        /// <summary>Finish on every page: a page whose FinishButtonEnabled is Auto then has it enabled, not only the last.</summary>
+        public bool FinishButtonAlwaysVisible { get { return finishAlwaysVisible; } set { finishAlwaysVisible = value; UpdateButtons(); } }
         public eWizardFormAcceptButton FormAcceptButton { get; set; }
         public eWizardFormCancelButton FormCancelButton { get; set; }
         public Font HeaderCaptionFont { get { return headerTitle.Font; } set { headerTitle.Font = value; } }
@@ -614,7 +616,7 @@ namespace DevComponents.DotNetBar
             headerDescription.Text = selected.PageDescription;
             backButton.Enabled = Resolve(selected.BackButtonEnabled, i > 0);
             nextButton.Enabled = Resolve(selected.NextButtonEnabled, i + 1 < WizardPages.Count);
-            finishButton.Enabled = Resolve(selected.FinishButtonEnabled, i + 1 == WizardPages.Count);
+            finishButton.Enabled = Resolve(selected.FinishButtonEnabled, finishAlwaysVisible || i + 1 == WizardPages.Count);
         }
         private static bool Resolve(eWizardButtonState s, bool auto) { return s == eWizardButtonState.Auto ? auto : s == eWizardButtonState.True; }
 
