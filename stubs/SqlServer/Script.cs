@@ -573,7 +573,15 @@ namespace SqlServerStandIn
             var items = Translator.SplitTop(t.Skip(first).Take(from - first).ToList(), ",");
             if (items.Count != n) return null;
             head = string.Join(" ", t.Take(sel).Select(x => x.Sql()));
-            tail = string.Join(" ", t.Skip(from).Select(x => x.Sql()));
+            // without a top ORDER BY, which may name the list's aliases (no matter to the types)
+            int order = from;
+            for (depth = 0; order < t.Count; order++)
+            {
+                if (t[order].Kind == TokKind.Sym && t[order].Text == "(") depth++;
+                else if (t[order].Kind == TokKind.Sym && t[order].Text == ")") depth--;
+                else if (depth == 0 && t[order].Is("ORDER") && order + 1 < t.Count && t[order + 1].Is("BY")) break;
+            }
+            tail = string.Join(" ", t.Skip(from).Take(order - from).Select(x => x.Sql()));
             return items;
         }
 
