@@ -128,6 +128,40 @@ namespace Torlafen.Tests.CardFiles
         }
 
         [Fact]
+        public void TheWizardSavesAUnitWithFinishOnItsFirstPageOfData()
+        {
+            using (var server = new CardFileServer())
+            {
+                FormOrgUnit card = OpenCard();
+                int id = -1;
+                try
+                {
+                    card.SetContent(1);
+                    WhenShown<FormWizardJedOrg>(w =>
+                    {
+                        // The wizard's own buttons: past the welcome page, the name typed, Finish.
+                        var wizard = Field<DevComponents.DotNetBar.Wizard>(w, "WizardJO");
+                        Func<string, Button> button = text => All(wizard).OfType<Button>().Single(b => b.Text == text);
+                        button(wizard.NextButtonText).PerformClick();
+                        Field<TextBox>(w, "TextBoxNazwaJO").Text = "Oddzial Tarnow";
+                        button(wizard.FinishButtonText).PerformClick();
+                        Assert.Equal(DialogResult.OK, w.DialogResult);
+                    });
+                    Click(card, "addDelModLogo1_ClickAdd");
+                    id = Convert.ToInt32(Scalar("SELECT idOwner FROM Owners WHERE RTRIM(name) = 'Oddzial Tarnow'"));
+                    Assert.Equal(1, Convert.ToInt32(Scalar("SELECT idOwnerParent FROM Owners WHERE idOwner = @p0", id)));
+                    Assert.Equal(id, Assert.Single(server.Posted(1)).S_RecordID);
+                }
+                finally
+                {
+                    CloseCard(card);
+                    if (id > 0)
+                        Scalar("EXEC delOwner @p0; SELECT 1", id);
+                }
+            }
+        }
+
+        [Fact]
         public void AUnitIsRenamedInTheEditorTheCardOpens()
         {
             int id = AddUnit("Oddzial Gdansk");

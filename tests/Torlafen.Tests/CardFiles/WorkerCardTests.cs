@@ -149,6 +149,24 @@ namespace Torlafen.Tests.CardFiles
         }
 
         [Fact]
+        public void AWorkerWithoutABirthDateIsShownWithAnEmptyOne()
+        {
+            int worker = AddWorker("Olga", "Bezdatna");
+            Scalar("UPDATE Persons SET dateOfBirth = NULL WHERE idUser = @p0; SELECT 1", worker);
+            FPersonals card = OpenCard(worker);
+            try
+            {
+                Assert.Equal("Olga Bezdatna", Field<TextBox>(card, "TBoxName").Text);
+                Assert.Equal("", Field<TextBox>(card, "TBoxBirthDate").Text);
+            }
+            finally
+            {
+                CloseCard(card);
+                Scalar("EXEC delWorker @p0; SELECT 1", worker);
+            }
+        }
+
+        [Fact]
         public void AWorkerIsArchivedAndRestoredOnceConfirmed()
         {
             int worker = AddWorker("Ewa", "Nowicka");

@@ -158,6 +158,27 @@ namespace Torlafen.Tests.GpsReports
         }
 
         [Fact]
+        public void TripsPerVehicleShowTheFuelItsSensorMeasured()
+        {
+            var t0 = new DateTime(2034, 3, 6, 8, 0, 0);
+            int mo = AddVehicle("KR 1008", 1);
+            AddEvent(mo, 1, t0, t0.AddHours(2), 150);
+            int param = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Paliwo', 7, " + mo + ")");
+            int agg = Scalar("INSERT INTO FuelAgregation (idParameter, idAgregationType, start, idAggregationValue) VALUES (" + param + ", 1, '" + T(t0.AddDays(-1)) + "', 1)");
+            Scalar("INSERT INTO FuelLevels (idFuelAgregation, start, stop, average) VALUES (" + agg + ", '" + T(t0.AddMinutes(-5)) + "', '" + T(t0) + "', 60)");
+            Scalar("INSERT INTO FuelLevels (idFuelAgregation, start, stop, average) VALUES (" + agg + ", '" + T(t0.AddHours(2)) + "', '" + T(t0.AddHours(2.1)) + "', 52.5)");
+
+            var po = Open("RZTP_PO");
+            try
+            {
+                DataRow row = Generate(po, new RztpPoParamsObj { MOList = new List<int> { mo }, DateStart = t0, DateStop = t0.AddHours(3) }).Single();
+                Assert.Equal(7.5, (double)row["UsedFuel"], 3);
+                Assert.Equal(5.0, (double)row["AvgUsedFuel"], 3);    // l/100 km
+            }
+            finally { Close(po); }
+        }
+
+        [Fact]
         public void StopsAreTheGapsBetweenRoutesKeptByTheTimeFilter()
         {
             var t0 = new DateTime(2034, 3, 2, 8, 0, 0);

@@ -254,6 +254,44 @@ namespace Torlafen.Tests.RoutePlanning
             }
         }
 
+        [Fact]
+        public void AnAddressTheMapDoesNotKnowIsToldNotFound()
+        {
+            IModulePlugin module = RoutePlanningSettingsTests.Module();
+            Form form = Open(module, "FormRoutePlannerMap");
+            try
+            {
+                form.Show();
+                var map = (MapCtrl)Member(form, "MapCtrl1");
+                int zoom = map.MapZoomValue;
+                string message = null;
+                TorlafenMessageBox.NoShow = false;
+                WhenShown<Torlafen.Maps.FormFindAddress>(f =>
+                {
+                    ((TextBox)Member(f, "TBoxCity")).Text = "Nibylandia";
+                    ((TextBox)Member(f, "TBoxStreet")).Text = "Zmyslona";
+                    Click(f, "BtnOK_Click");
+                });
+                WhenShown<FormMessage>(m =>
+                {
+                    message = m.LabelMessage.PlainText;
+                    m.DialogResult = DialogResult.OK;
+                });
+                Click(form, "BtnFind_Click");
+                Check();
+
+                Assert.Equal(LC.Localizer["Maps.NoFindedLocation"], message);
+                // The map stays where it was and keeps no found point.
+                Assert.Equal(zoom, map.MapZoomValue);
+                Assert.Null(map.LayersLst.FindLayer("Szukane punkty"));
+            }
+            finally
+            {
+                TorlafenMessageBox.NoShow = true;
+                Close(module, form);
+            }
+        }
+
         static void Finish(Form wizard)
         {
             wizard.GetType().GetMethod("WizardAutoPlan_FinishButtonClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)

@@ -59,6 +59,33 @@ namespace Torlafen.Tests.UserReports
             }
         }
 
+        [Fact]
+        public void RlokzdPoGeneratedOverAnEmptyPeriodThenListsTheEventsOfAnother()
+        {
+            var t0 = new DateTime(2034, 5, 20, 8, 0, 0);
+            int mo = AddVehicle("KR 8310");
+            AddEvent(mo, 3, t0.AddHours(1), t0.AddHours(2));
+
+            var form = Open("RLOKZD_PO");
+            try
+            {
+                form.ActRepData.DataSet.Parameters = new RlokzdPoParamsObj { MOID = mo, AggregationID = 3, DateStart = t0.AddDays(-1), DateStop = t0.AddDays(-1).AddHours(5) };
+                form.ReadData();
+                form.Recalculate();
+                Assert.Equal(0, form.ActRepData.DataSet.ResultTable.Rows.Count);
+
+                // The columns of the empty result, kept by the report, take the events' times.
+                Generate(form, new RlokzdPoParamsObj { MOID = mo, AggregationID = 3, DateStart = t0, DateStop = t0.AddHours(5) });
+                DataRow row = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().Single();
+                Assert.Equal(t0.AddHours(1), (DateTime)row["EventStartTime"]);
+                Assert.Equal("Effective work", ((string)row["EventName"]).Trim());
+            }
+            finally
+            {
+                form.Dispose();
+            }
+        }
+
         /// <summary>Work (1) twice, on site (2) and effective (3) on one day, work again two days on.</summary>
         DateTime AddWorkDays(out int idMO)
         {
