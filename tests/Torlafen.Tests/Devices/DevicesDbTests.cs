@@ -98,6 +98,16 @@ namespace Torlafen.Tests.Devices
         }
 
         [Fact]
+        public void ASensorOfATypeTheDatabaseDoesNotKnowIsNotSaved()
+        {
+            int id = AddDevice("351000000000037");
+            // addSensor inserts no sensor for the type, so it has no new id to link to the device.
+            var sensor = new BaseSensorSave { PlaceName = "Tank 2", TypeGlobalID = 987654, ConnInfo = "<connInfo/>", Params = "<sensor><params/></sensor>", Calibration = "<calibration/>" };
+            Assert.Equal(SqlStmt.NullInt, sensor.Save(id));
+            Assert.Equal(1, Scalar("SELECT COUNT(*) FROM SensorDeviceR WHERE idDevice = " + id));
+        }
+
+        [Fact]
         public void EditSavesThePhoneAndRefusesSmsResetWithoutNumber()
         {
             int id = AddDevice("351000000000029");
