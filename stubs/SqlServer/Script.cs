@@ -571,7 +571,7 @@ namespace SqlServerStandIn
             if (sel < 0) return null;
             int first = t.Count > sel + 1 && (t[sel + 1].Is("DISTINCT") || t[sel + 1].Is("ALL")) ? sel + 2 : sel + 1;
             var items = Translator.SplitTop(t.Skip(first).Take(from - first).ToList(), ",");
-            if (items.Count != n) return null;
+            if (n >= 0 && items.Count != n) return null;
             head = string.Join(" ", t.Take(sel).Select(x => x.Sql()));
             // without a top ORDER BY, which may name the list's aliases (no matter to the types)
             int order = from;
@@ -657,10 +657,39 @@ namespace SqlServerStandIn
                 default: return null;
                 }
             }
-            // a column or subquery: the declared type SQLite gives it
+            // a column or subquery: the declared type SQLite gives it, or a CTE's column the type of its expression
+            SqlType decl;
             int rc = raw.sqlite3_prepare_v2(mConn.Handle, head + " SELECT " + string.Join(" ", e.Select(x => x.Sql())) + " " + tail, out sqlite3_stmt stmt, out string rest);
-            try { return rc == raw.SQLITE_OK && stmt != null ? SqlType.FromDecl(raw.sqlite3_column_decltype(stmt, 0).utf8_to_string()) : null; }
+            try { decl = rc == raw.SQLITE_OK && stmt != null ? SqlType.FromDecl(raw.sqlite3_column_decltype(stmt, 0).utf8_to_string()) : null; }
             finally { if (stmt != null) raw.sqlite3_finalize(stmt); }
+            return decl ?? CteColumnType(e, head);
+        }
+
+        /// <summary>The type of the column name or t.name of a CTE of head (WITH x AS (SELECT ...), ...): the type
+        /// of the expression the first CTE that has a column of that name gives it; null if none has.</summary>
+        SqlType CteColumnType(List<Tok> e, string head)
+        {
+            if (!(e.Count == 1 && e[0].IsName || e.Count == 3 && e[1].Text == "." && e[2].IsName) || string.IsNullOrEmpty(head)) return null;
+            string name = e[e.Count - 1].Text;
+            var t = Translator.Tokenize(head).Where(x => x.Kind != TokKind.Space).ToList();
+            for (int i = 1; i + 2 < t.Count; i++)
+            {
+                if (!t[i].IsName || !t[i + 1].Is("AS") || t[i + 2].Text != "(" || !(t[i - 1].Is("WITH") || t[i - 1].Text == ",")) continue;
+                int close = Translator.FindClose(t, i + 2);
+                string before = string.Join(" ", t.Take(i - 1).Select(x => x.Sql())), bodyHead, bodyTail;
+                string cteHead = before.Length == 0 ? "" : before.TrimEnd(',', ' ');
+                var items = SelectItems(string.Join(" ", t.Skip(i + 3).Take(close - i - 3).Select(x => x.Sql())), -1, out bodyHead, out bodyTail);
+                foreach (var item in items ?? new List<List<Tok>>())
+                {
+                    int n = item.Count;
+                    var expr = n > 2 && item[n - 2].Is("AS") ? item.Take(n - 2).ToList()
+                        : n > 1 && item[n - 1].IsName && !item[n - 1].Is("END") && (item[n - 2].Text == ")" || item[n - 2].IsName) ? item.Take(n - 1).ToList() : item;
+                    if (item[n - 1].IsName && string.Equals(item[n - 1].Text, name, StringComparison.OrdinalIgnoreCase))
+                        return TypeOf(expr, cteHead.Length == 0 ? bodyHead : cteHead + " " + bodyHead, bodyTail);
+                }
+                i = close;
+            }
+            return null;
         }
 
         /// <summary>The index of the END of the CASE at i.</summary>
