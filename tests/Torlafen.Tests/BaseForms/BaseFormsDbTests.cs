@@ -185,41 +185,48 @@ namespace Torlafen.Tests.BaseForms
         public void VehicleListDrawsTheNameInBlackAndItsNumberInGrayBelow()
         {
             Scalar("INSERT INTO MeasureObjects (name, type, archived, idOwner, refName) VALUES ('Iveco Daily', 2, 0, 1, 'WX 9'); SELECT 1");
-            using (var form = new Form { ClientSize = new System.Drawing.Size(300, 400) })
-            using (var list = new MObjectList { Dock = DockStyle.Fill })
+            try
             {
-                form.Controls.Add(list);
-                form.Show();
-                list.RefreshList(1, MOTypes.Vehicles);
-                int row = list.TableModel.Rows.Cast<global::XPTable.Models.Row>().Single(r => ((MOData)r.Tag).MOName == "Iveco Daily").Index;
-                System.Drawing.Rectangle cell = list.CellRect(row, 1);
-                using (var bmp = new System.Drawing.Bitmap(list.Width, list.Height))
-                using (var bold = new System.Drawing.Font(System.Drawing.SystemFonts.DefaultFont, System.Drawing.FontStyle.Bold))
+                using (var form = new Form { ClientSize = new System.Drawing.Size(300, 400) })
+                using (var list = new MObjectList { Dock = DockStyle.Fill })
                 {
-                    list.DrawToBitmap(bmp, new System.Drawing.Rectangle(System.Drawing.Point.Empty, list.Size));
-                    // The lines of text (pixels at least as dark as gray text on white, the lighter
-                    // grid and focus lines aside), each with its darkest value and its left and right ends.
-                    var lines = new System.Collections.Generic.List<int[]>();
-                    bool inLine = false;
-                    for (int y = cell.Top; y < cell.Bottom; y++)
+                    form.Controls.Add(list);
+                    form.Show();
+                    list.RefreshList(1, MOTypes.Vehicles);
+                    int row = list.TableModel.Rows.Cast<global::XPTable.Models.Row>().Single(r => ((MOData)r.Tag).MOName == "Iveco Daily").Index;
+                    System.Drawing.Rectangle cell = list.CellRect(row, 1);
+                    using (var bmp = new System.Drawing.Bitmap(list.Width, list.Height))
+                    using (var bold = new System.Drawing.Font(System.Drawing.SystemFonts.DefaultFont, System.Drawing.FontStyle.Bold))
                     {
-                        var ink = Enumerable.Range(cell.Left, cell.Width).Where(x => Gray(bmp.GetPixel(x, y)) < 150).ToList();
-                        if (ink.Count == 0) { inLine = false; continue; }
-                        if (!inLine) lines.Add(new[] { 255, int.MaxValue, 0 });
-                        inLine = true;
-                        int[] l = lines[lines.Count - 1];
-                        l[0] = Math.Min(l[0], ink.Min(x => Gray(bmp.GetPixel(x, y))));
-                        l[1] = Math.Min(l[1], ink.Min());
-                        l[2] = Math.Max(l[2], ink.Max());
+                        list.DrawToBitmap(bmp, new System.Drawing.Rectangle(System.Drawing.Point.Empty, list.Size));
+                        // The lines of text (pixels at least as dark as gray text on white, the lighter
+                        // grid and focus lines aside), each with its darkest value and its left and right ends.
+                        var lines = new System.Collections.Generic.List<int[]>();
+                        bool inLine = false;
+                        for (int y = cell.Top; y < cell.Bottom; y++)
+                        {
+                            var ink = Enumerable.Range(cell.Left, cell.Width).Where(x => Gray(bmp.GetPixel(x, y)) < 150).ToList();
+                            if (ink.Count == 0) { inLine = false; continue; }
+                            if (!inLine) lines.Add(new[] { 255, int.MaxValue, 0 });
+                            inLine = true;
+                            int[] l = lines[lines.Count - 1];
+                            l[0] = Math.Min(l[0], ink.Min(x => Gray(bmp.GetPixel(x, y))));
+                            l[1] = Math.Min(l[1], ink.Min());
+                            l[2] = Math.Max(l[2], ink.Max());
+                        }
+                        string seen = string.Join("; ", lines.Select(l => string.Join(",", l)));
+                        Assert.True(lines.Count == 2, seen);
+                        // The name alone in bold black, not the markup that formats it.
+                        float nameWidth = System.Windows.Forms.TextRenderer.MeasureText("Iveco Daily", bold).Width;
+                        Assert.True(lines[0][0] < 60 && lines[0][2] - lines[0][1] < nameWidth * 1.3, seen);
+                        // Below it the number and registration in gray, nothing as dark as the name.
+                        Assert.True(lines[1][0] > 90, seen);
                     }
-                    string seen = string.Join("; ", lines.Select(l => string.Join(",", l)));
-                    Assert.True(lines.Count == 2, seen);
-                    // The name alone in bold black, not the markup that formats it.
-                    float nameWidth = System.Windows.Forms.TextRenderer.MeasureText("Iveco Daily", bold).Width;
-                    Assert.True(lines[0][0] < 60 && lines[0][2] - lines[0][1] < nameWidth * 1.3, seen);
-                    // Below it the number and registration in gray, nothing as dark as the name.
-                    Assert.True(lines[1][0] > 90, seen);
                 }
+            }
+            finally
+            {
+                Scalar("DELETE FROM MeasureObjects WHERE name = 'Iveco Daily'; SELECT 1");
             }
         }
 

@@ -64,7 +64,9 @@ namespace Torlafen.Tests.GpsReports
             using (var c = new SqlConnection(mSql.ConnectionString()))
             {
                 c.Open();
-                return Convert.ToInt32(new SqlCommand(sql + "; SELECT CAST(SCOPE_IDENTITY() AS INT)", c).ExecuteScalar());
+                // NULL (0 here) after statements that inserted nothing
+                object id = new SqlCommand(sql + "; SELECT CAST(SCOPE_IDENTITY() AS INT)", c).ExecuteScalar();
+                return id is DBNull ? 0 : Convert.ToInt32(id);
             }
         }
 
@@ -127,6 +129,13 @@ namespace Torlafen.Tests.GpsReports
             AddEvent(mo2, 1, t0.AddHours(1), t0.AddHours(2), 40);
             AddEvent(mo2, 1, t0.AddDays(-1), t0.AddDays(-1).AddHours(1), 500);    // the day before: only in the odometer
             AddEvent(mo1, 7, t0, t0.AddHours(1), 99);                             // another kind of event
+            // A vehicle of another unit with a fuel sensor: 60 l before its route, 52.5 l after.
+            int mo3 = AddVehicle("KR 1007", 1);
+            AddEvent(mo3, 1, t0, t0.AddHours(2), 150);
+            int param = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Paliwo', 7, " + mo3 + ")");
+            int agg = Scalar("INSERT INTO FuelAgregation (idParameter, idAgregationType, start, idAggregationValue) VALUES (" + param + ", 1, '" + T(t0.AddDays(-1)) + "', 1)");
+            Scalar("INSERT INTO FuelLevels (idFuelAgregation, start, stop, average) VALUES (" + agg + ", '" + T(t0.AddMinutes(-5)) + "', '" + T(t0) + "', 60)");
+            Scalar("INSERT INTO FuelLevels (idFuelAgregation, start, stop, average) VALUES (" + agg + ", '" + T(t0.AddHours(2)) + "', '" + T(t0.AddHours(2.1)) + "', 52.5)");
 
             var jo = Open("RZTP_JO");
             try
@@ -143,8 +152,8 @@ namespace Torlafen.Tests.GpsReports
             var po = Open("RZTP_PO");
             try
             {
-                DataRow[] rows = Generate(po, new RztpPoParamsObj { MOList = new List<int> { mo1, mo2 }, DateStart = t0, DateStop = t0.AddHours(5) });
-                Assert.Equal(new[] { "KR 1001", "KR 1002" }, rows.Select(r => (string)r["MoName"]).ToArray());
+                DataRow[] rows = Generate(po, new RztpPoParamsObj { MOList = new List<int> { mo1, mo2, mo3 }, DateStart = t0, DateStop = t0.AddHours(5) });
+                Assert.Equal(new[] { "KR 1001", "KR 1002", "KR 1007" }, rows.Select(r => (string)r["MoName"]).ToArray());
                 Assert.Equal(80.0, (double)rows[0]["RouteLen"], 3);
                 Assert.Equal(2, (int)rows[0]["RoutesCnt"]);
                 Assert.Equal(80.0 / 1.5, (double)rows[0]["AvgSpeed"], 3);
@@ -153,27 +162,8 @@ namespace Torlafen.Tests.GpsReports
                 Assert.Equal(540.0, (double)rows[1]["OdometerStop"], 3);
                 Assert.Equal("Oddzial GPS 1", rows[1]["OwnerName"]);
                 Assert.Equal(0.0, (double)rows[1]["UsedFuel"]);
-            }
-            finally { Close(po); }
-        }
-
-        [Fact]
-        public void TripsPerVehicleShowTheFuelItsSensorMeasured()
-        {
-            var t0 = new DateTime(2034, 3, 6, 8, 0, 0);
-            int mo = AddVehicle("KR 1008", 1);
-            AddEvent(mo, 1, t0, t0.AddHours(2), 150);
-            int param = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Paliwo', 7, " + mo + ")");
-            int agg = Scalar("INSERT INTO FuelAgregation (idParameter, idAgregationType, start, idAggregationValue) VALUES (" + param + ", 1, '" + T(t0.AddDays(-1)) + "', 1)");
-            Scalar("INSERT INTO FuelLevels (idFuelAgregation, start, stop, average) VALUES (" + agg + ", '" + T(t0.AddMinutes(-5)) + "', '" + T(t0) + "', 60)");
-            Scalar("INSERT INTO FuelLevels (idFuelAgregation, start, stop, average) VALUES (" + agg + ", '" + T(t0.AddHours(2)) + "', '" + T(t0.AddHours(2.1)) + "', 52.5)");
-
-            var po = Open("RZTP_PO");
-            try
-            {
-                DataRow row = Generate(po, new RztpPoParamsObj { MOList = new List<int> { mo }, DateStart = t0, DateStop = t0.AddHours(3) }).Single();
-                Assert.Equal(7.5, (double)row["UsedFuel"], 3);
-                Assert.Equal(5.0, (double)row["AvgUsedFuel"], 3);    // l/100 km
+                Assert.Equal(7.5, (double)rows[2]["UsedFuel"], 3);
+                Assert.Equal(5.0, (double)rows[2]["AvgUsedFuel"], 3);    // l/100 km
             }
             finally { Close(po); }
         }

@@ -126,6 +126,35 @@ namespace Torlafen.Tests.Reports
             }
         }
 
+        /// <summary>RZZPD_PO over a day without refuellings, then over one with: the names read into the columns the empty reading made.</summary>
+        [Fact]
+        public void SensorRefuellingsAreReadAfterAnEmptyPeriod()
+        {
+            int mo = AddVehicle("KR 3725", 1);
+            AddFuel(mo, "2033-08-14");
+
+            FBaseDockReport form = Open("RZZPD_PO");
+            try
+            {
+                var par = new RzzpdPoParamsObj { DateStart = Utc("2033-08-01 00:00"), DateStop = Utc("2033-08-02 00:00"), VehicleIds = new List<int> { mo } };
+                form.ActRepData.DataSet.Parameters = par;
+                form.ReadData();
+                form.Recalculate();
+                Assert.Equal(0, form.ActRepData.DataSet.ResultTable.Rows.Count);
+
+                form.ActRepData.DataSet.Parameters = new RzzpdPoParamsObj { DateStart = Utc("2033-08-14 00:00"), DateStop = Utc("2033-08-15 00:00"), VehicleIds = new List<int> { mo } };
+                Assert.True(form.ReadData());
+                Assert.True(form.Recalculate());
+                DataRow row = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().Single();
+                Assert.Equal("KR 3725", row["MOName"]);
+                Assert.Equal(40.0, Math.Round((double)row["FuelSum"], 3));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         /// <summary>RDZPD_PO: a vehicle's refuellings against its booked fuel day by day; a day with neither has no row.</summary>
         [Fact]
         public void SensorRefuellingsOfAVehicleAreSetAgainstTheBookedFuelByDay()

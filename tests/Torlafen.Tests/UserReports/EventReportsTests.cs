@@ -82,6 +82,7 @@ namespace Torlafen.Tests.UserReports
             }
             finally
             {
+                Torlafen.UserReports.MInf.ModInfo.RemoveForm(((Torlafen.Plugins.IFormPlugin)form).Info);
                 form.Dispose();
             }
         }
