@@ -13,6 +13,7 @@ namespace SqlServerStandIn
     {
         const string RowCountVar = "@__rowcount";
         const string ReturnVar = "@__return";
+        const string IdentityVar = "@__identity";
 
         /// <summary>Runs a batch or a procedure body; results go to w with DONE tokens of kind done.</summary>
         void RunScript(string text, Vars vars, TokenWriter w, byte done, out int status)
@@ -177,6 +178,8 @@ namespace SqlServerStandIn
             else
             {
                 vars[RowCountVar] = (long)res.Changes;
+                // SCOPE_IDENTITY(): an INSERT that inserted nothing leaves it as it was
+                if (h == "INSERT" && res.Changes > 0) vars[IdentityVar] = raw.sqlite3_last_insert_rowid(mConn.Handle);
                 w.Done(done, 0x0011, (ushort)(h == "INSERT" ? 0xC3 : h == "DELETE" ? 0xC4 : 0xC5), res.Changes);
             }
             return true;
@@ -593,9 +596,17 @@ namespace SqlServerStandIn
             if (sel < 0) return null;
             int first = t.Count > sel + 1 && (t[sel + 1].Is("DISTINCT") || t[sel + 1].Is("ALL")) ? sel + 2 : sel + 1;
             var items = Translator.SplitTop(t.Skip(first).Take(from - first).ToList(), ",");
-            if (items.Count != n) return null;
+            if (n >= 0 && items.Count != n) return null;
             head = string.Join(" ", t.Take(sel).Select(x => x.Sql()));
-            tail = string.Join(" ", t.Skip(from).Select(x => x.Sql()));
+            // without a top ORDER BY, which may name the list's aliases (no matter to the types)
+            int order = from;
+            for (depth = 0; order < t.Count; order++)
+            {
+                if (t[order].Kind == TokKind.Sym && t[order].Text == "(") depth++;
+                else if (t[order].Kind == TokKind.Sym && t[order].Text == ")") depth--;
+                else if (depth == 0 && t[order].Is("ORDER") && order + 1 < t.Count && t[order + 1].Is("BY")) break;
+            }
+            tail = string.Join(" ", t.Skip(from).Take(order - from).Select(x => x.Sql()));
             return items;
         }
 
@@ -608,6 +619,7 @@ namespace SqlServerStandIn
         {
             while (e.Count > 2 && e[0].Text == "(" && !e[1].Is("SELECT") && Translator.FindClose(e, 0) == e.Count - 1) e = e.Skip(1).Take(e.Count - 2).ToList();
             if (e.Count == 0) return null;
+            if (e[0].Is("CASE") && CaseEnd(e, 0) == e.Count - 1) return CaseType(e, head, tail);
             // arithmetic: the operands between + - * / % outside brackets (a sign is no operator)
             var ops = new List<List<Tok>> { new List<Tok>() };
             int depth = 0;
@@ -641,11 +653,17 @@ namespace SqlServerStandIn
                 {
                 case "ABS": case "IFNULL": case "MIN": case "MAX":
                     return TypeOf(a0, head, tail);
-                case "CONVERT": // CONVERT(type, NULL), CAST(NULL AS type): the declared type
+                case "CONVERT": // CONVERT(type, e), CAST(e AS type): the declared type, whatever e is
                     {
-                        var ct = a0.Count == 1 && a0[0].Kind == TokKind.String && args.Count > 1 && args[1].Count == 1 && args[1][0].Is("NULL") ? SqlType.FromDecl(a0[0].Text) : null;
-                        if (ct != null && ct.Kind == SqlKind.NVarChar) ct.Max = a0[0].Text.ToUpperInvariant().Contains("MAX");
+                        var ct = a0.Count == 1 && a0[0].Kind == TokKind.String ? SqlType.FromDecl(a0[0].Text) : null;
+                        // without a length the stand-in does not cut the text, so it may be long
+                        if (ct != null && ct.Kind == SqlKind.NVarChar) ct.Max = a0[0].Text.ToUpperInvariant().Contains("MAX") || !a0[0].Text.Contains("(");
                         return ct;
+                    }
+                case "RTRIM": case "LTRIM": case "TRIM": case "UPPER": case "LOWER": case "SUBSTR": case "REPLACE": case "LEFT": case "RIGHT": // text
+                    {
+                        var at = TypeOf(a0, head, tail);
+                        return at != null && at.Kind == SqlKind.NVarChar ? at : new SqlType { Kind = SqlKind.NVarChar };
                     }
                 case "ROUND": // a real is rounded to a float, a tinyint or smallint to an int
                     {
@@ -664,10 +682,78 @@ namespace SqlServerStandIn
                 default: return null;
                 }
             }
-            // a column or subquery: the declared type SQLite gives it
+            // a column or subquery: the declared type SQLite gives it, or a CTE's column the type of its expression
+            SqlType decl;
             int rc = raw.sqlite3_prepare_v2(mConn.Handle, head + " SELECT " + string.Join(" ", e.Select(x => x.Sql())) + " " + tail, out sqlite3_stmt stmt, out string rest);
-            try { return rc == raw.SQLITE_OK && stmt != null ? SqlType.FromDecl(raw.sqlite3_column_decltype(stmt, 0).utf8_to_string()) : null; }
+            try { decl = rc == raw.SQLITE_OK && stmt != null ? SqlType.FromDecl(raw.sqlite3_column_decltype(stmt, 0).utf8_to_string()) : null; }
             finally { if (stmt != null) raw.sqlite3_finalize(stmt); }
+            return decl ?? CteColumnType(e, head);
+        }
+
+        /// <summary>The type of the column name or t.name of a CTE of head (WITH x AS (SELECT ...), ...): the type
+        /// of the expression the first CTE that has a column of that name gives it; null if none has.</summary>
+        SqlType CteColumnType(List<Tok> e, string head)
+        {
+            if (!(e.Count == 1 && e[0].IsName || e.Count == 3 && e[1].Text == "." && e[2].IsName) || string.IsNullOrEmpty(head)) return null;
+            string name = e[e.Count - 1].Text;
+            var t = Translator.Tokenize(head).Where(x => x.Kind != TokKind.Space).ToList();
+            for (int i = 1; i + 2 < t.Count; i++)
+            {
+                if (!t[i].IsName || !t[i + 1].Is("AS") || t[i + 2].Text != "(" || !(t[i - 1].Is("WITH") || t[i - 1].Text == ",")) continue;
+                int close = Translator.FindClose(t, i + 2);
+                string before = string.Join(" ", t.Take(i - 1).Select(x => x.Sql())), bodyHead, bodyTail;
+                string cteHead = before.Length == 0 ? "" : before.TrimEnd(',', ' ');
+                var items = SelectItems(string.Join(" ", t.Skip(i + 3).Take(close - i - 3).Select(x => x.Sql())), -1, out bodyHead, out bodyTail);
+                foreach (var item in items ?? new List<List<Tok>>())
+                {
+                    int n = item.Count;
+                    var expr = n > 2 && item[n - 2].Is("AS") ? item.Take(n - 2).ToList()
+                        : n > 1 && item[n - 1].IsName && !item[n - 1].Is("END") && (item[n - 2].Text == ")" || item[n - 2].IsName) ? item.Take(n - 1).ToList() : item;
+                    if (item[n - 1].IsName && string.Equals(item[n - 1].Text, name, StringComparison.OrdinalIgnoreCase))
+                        return TypeOf(expr, cteHead.Length == 0 ? bodyHead : cteHead + " " + bodyHead, bodyTail);
+                }
+                i = close;
+            }
+            return null;
+        }
+
+        /// <summary>The index of the END of the CASE at i.</summary>
+        static int CaseEnd(List<Tok> e, int i)
+        {
+            int depth = 0;
+            for (int k = i; k < e.Count; k++)
+            {
+                if (e[k].Is("CASE")) depth++;
+                else if (e[k].Is("END") && --depth == 0) return k;
+            }
+            return -1;
+        }
+
+        /// <summary>CASE ... THEN r ... ELSE r END: the type of its results (NULL and variables aside) when they
+        /// are all known: one type, or the highest of number types; null otherwise.</summary>
+        SqlType CaseType(List<Tok> e, string head, string tail)
+        {
+            var results = new List<List<Tok>>();
+            List<Tok> cur = null;
+            int depth = 0;
+            for (int k = 1; k < e.Count - 1; k++)
+            {
+                if (e[k].Text == "(" || e[k].Is("CASE")) depth++;
+                else if (e[k].Text == ")" || e[k].Is("END")) depth--;
+                else if (depth == 0 && (e[k].Is("THEN") || e[k].Is("ELSE"))) { results.Add(cur = new List<Tok>()); continue; }
+                else if (depth == 0 && e[k].Is("WHEN")) { cur = null; continue; }
+                if (cur != null) cur.Add(e[k]);
+            }
+            SqlType best = null;
+            foreach (var r in results)
+            {
+                if (r.Count == 1 && (r[0].Is("NULL") || r[0].Kind == TokKind.Var)) continue;
+                var rt = TypeOf(r, head, tail);
+                if (rt == null) return null;
+                if (best == null || Rank(rt) > Rank(best) && Rank(best) >= 0) best = rt;
+                else if (rt.Kind != best.Kind && (Rank(rt) < 0 || Rank(best) < 0)) return null;
+            }
+            return best;
         }
 
         /// <summary>The type of a computed column, from its values.</summary>
