@@ -141,7 +141,7 @@ namespace Torlafen.Service
 
             if (unit != null)
             {
-                MObjectSelector.FillVehiclesList(unit.Index, MOTypes.MOT_STATMOVABLE, ParamTypes.NONE);
+                MObjectSelector.FillVehiclesList(unit.Index, MOTypes.Undefined, ParamTypes.NONE);
                 // Reapplies the vehicle id read before the list was refilled.
                 FillLViewVehicle(idVeh);
                 if (temp != null)
@@ -201,7 +201,7 @@ namespace Torlafen.Service
             }
             else
             {
-                MObjectSelector.FillVehiclesList(unit.Index, MOTypes.MOT_STATMOVABLE, ParamTypes.LONG);
+                MObjectSelector.FillVehiclesList(unit.Index, MOTypes.Undefined, ParamTypes.NONE);
                 MObjectSelector.SelectedVehicle = idVehicle;
             }
         }

@@ -426,7 +426,7 @@ namespace Torlafen.DataTypes
         UInt = 383,
         UK_SENSOR = 384,
         UK_TOTAL = 385,
-        Undefined = 386,
+        Undefined = None,
         Unknown = 387,
         unknown = Unknown,
         UsageIntervalTime = 388,
@@ -472,7 +472,7 @@ namespace Torlafen.DataTypes
         ptInCard = 426,
         ptRFID = 427,
         ptRFIDEvents = 428,
-        ptUndefined = 429,
+        ptUndefined = None,
         CanAvg = 430,
     }
 }
