@@ -114,6 +114,7 @@ namespace Torlafen.MapControl{
 					this.mMapObj = plArea;
 					break;
 
+				case AreaTypes.AddressArea:
 				case AreaTypes.Circle:
 					// A circle needs a centre and a border point. Any points after the second are
 					// ignored.
