@@ -5,6 +5,6 @@ namespace Torlafen.CommonComp
     {
         ContextMenu,
         SearchableSortedList,
-        UserSpecific,
+        UserSpecific = SearchableSortedList,
     }
 }
