@@ -24,6 +24,11 @@ namespace Torlafen.Alarms
 					res = new StandardAlarm(alarm);
 					break;
 				case EStandardAlarms.ASpeedAlarm:
+				case EStandardAlarms.IGNITION_ON:
+				case EStandardAlarms.IGNITION_OFF:
+				case EStandardAlarms.DRIVE_START:
+				case EStandardAlarms.DRIVE_STOP:
+				case EStandardAlarms.DEVICE_RESTART:
 					res = new StandardAlarm(alarm);
 					break;
 				case EStandardAlarms.ASpeedMaxAlarm:
