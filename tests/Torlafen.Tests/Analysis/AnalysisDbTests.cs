@@ -412,6 +412,38 @@ namespace Torlafen.Tests.Analysis
         }
 
         [Fact]
+        public void FuelPerRefuelNamesTheDriverOfTheExpense()
+        {
+            int mo = Vehicle("WE 1018");
+            int driver = Scalar("INSERT INTO Persons (name, lastName, acronym, idCountry) VALUES ('Adam', 'Tankowski', 'AT', 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            Query("INSERT INTO WorkersNew (idUser, archived, idAppointment, idOwner) VALUES (" + driver + ", 0, 1, 1)");
+            Assert.True(BaseExpenses.AddExpense(new CostItem { IdVehicle = mo, IdEType = 1, Date = new DateTime(2026, 8, 18, 8, 0, 0, DateTimeKind.Utc), Quantity = 30, Cost = 180, ExtraParams = Fuel(), idWorker = driver }));
+            // The workers as the program holds them after login.
+            AGS.CacheMgr.GetCache(Torlafen.DataTypes.CardFiles.Workers);
+            FBaseDockReport form = FromModule("AV_FUEL_PO");
+            try
+            {
+                Generate(form, new AvFuelPoParamsObj
+                {
+                    DateStart = new DateTime(2026, 8, 18, 0, 0, 0, DateTimeKind.Utc), DateStop = new DateTime(2026, 8, 19, 0, 0, 0, DateTimeKind.Utc), MOID = mo, VehicleName = "WE 1018"
+                });
+                // The worker who poured is read from the workers' cache, registered as Workers.
+                var table = form.ActRepData.BrwsTable;
+                for (int i = 0; i < 200 && table.TableModel.Rows.Count < 1; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(25);
+                }
+                Assert.Equal("Tankowski Adam", table.TableModel.Rows[0].Cells[8].Data);
+            }
+            finally
+            {
+                Close(form);
+                Query("DELETE FROM WorkersNew WHERE idUser = " + driver + "; DELETE FROM Persons WHERE idUser = " + driver);
+            }
+        }
+
+        [Fact]
         public void DrivingStyleSumsTheRoutesOfEachVehicle()
         {
             int mo = Vehicle("WE 1017");
