@@ -255,6 +255,33 @@ namespace Torlafen.Tests.FleetMgr
             Assert.Equal(0, Scalar("SELECT COUNT(*) FROM FMEquipment WHERE idEquipment = " + id));
         }
         [Fact]
+        public void HandOverProtocolIsSavedWithTheWorkerPickedFromTheWorkersList()
+        {
+            int worker = Scalar("INSERT INTO Persons (name, lastName, acronym, idCountry) VALUES ('Jan', 'Kierowca', 'JK', 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            Exec("INSERT INTO WorkersNew (idUser, archived, idAppointment, idOwner) VALUES (" + worker + ", 0, 1, 1)");
+            var vehicle = new BaseVehicle();
+            // As FVehicleFleet.ShowDocument opens it for a new hand-over.
+            using (var f = new FPropDocs(false))
+            {
+                f.InitContent();
+                f.SetContent(new BasePropertyDocSave(EDocType.PD_Wydanie, AGS.Glob.User.IdUser, mVehicle, null), vehicle);
+                f.Show();
+                var workers = Field<ComboBox>(f, "CBWorkers");
+                workers.SelectedItem = workers.Items.Cast<WorkerCacheObj>().Single(w => w.Index == worker);
+                if (Field<TextBox>(f, "TBoxDocNrTxt").Text.Length == 0)
+                    Field<TextBox>(f, "TBoxDocNrTxt").Text = "P/47";
+                Field<TextBox>(f, "TBoxPlace").Text = "Baza";
+                // The vehicle has no readings yet ("-"): the odometer and the fuel are typed in.
+                Field<Control>(f, "TBoxMeter").Text = "12500";
+                Field<Control>(f, "TBFuelLevel").Text = "40";
+                Call(f, "saveCancelLogo1_ClickSave", f, EventArgs.Empty);
+                Assert.Equal(DialogResult.OK, f.DialogResult);
+            }
+            Assert.Equal(1, Scalar("SELECT COUNT(*) FROM FMPropertyDoc WHERE idWorker = " + worker + " AND idMeasureObject = " + mVehicle));
+            Exec("DELETE FROM FMPropertyDoc WHERE idWorker = " + worker + "; DELETE FROM WorkersNew WHERE idUser = " + worker + "; DELETE FROM Persons WHERE idUser = " + worker);
+        }
+
+        [Fact]
         public void HandOverProtocolWithEquipmentIsSavedPrintedAndDeleted()
         {
             var equipment = new VehicleEquipmentHelper();
