@@ -161,6 +161,31 @@ namespace Torlafen.Tests.Organizer
         }
 
         [Fact]
+        public void UnitsCalendarListsTheUnitsOwnDaysButNotAVehiclesDays()
+        {
+            int vehicle = Convert.ToInt32(Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('KAL 1', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)"));
+            int unitDay = Convert.ToInt32(Scalar("INSERT INTO DayCalendar (idOwner, day, name, isWorkDay) VALUES (1, '2026-06-10', N'Dzień jednostki', 0); SELECT CAST(SCOPE_IDENTITY() AS INT)"));
+            int vehicleDay = Convert.ToInt32(Scalar("INSERT INTO DayCalendar (idMeasureObject, day, name, isWorkDay) VALUES (@id, '2026-06-11', N'Dzień pojazdu', 0); SELECT CAST(SCOPE_IDENTITY() AS INT)", vehicle));
+            var calendar = Open(5502);
+            try
+            {
+                // The unit picked in the calendar's tree, as TreeItemSelected passes it on.
+                var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                object hierarchy = calendar.GetType().GetMethod("MakeHierarchy", flags).Invoke(calendar, new object[] { 1, true, null });
+                calendar.GetType().GetMethod("SetContent", flags).Invoke(calendar, new object[] { 1, hierarchy });
+                var list = (WorkDayList)calendar.GetType().GetField("BrwsDayList", flags).GetValue(calendar);
+                var days = ((System.Collections.Generic.Dictionary<DateTime, DayCalendarItem>)typeof(WorkDayList).GetField("mDayDict", flags).GetValue(list)).Values;
+                Assert.Contains(days, d => d.IdDayCalendar == unitDay);
+                Assert.DoesNotContain(days, d => d.IdDayCalendar == vehicleDay);
+            }
+            finally
+            {
+                calendar.Close();
+                Scalar("DELETE FROM DayCalendar WHERE idDayCalendar IN (" + unitDay + ", " + vehicleDay + "); DELETE FROM MeasureObjects WHERE idMeasureObject = @id", vehicle);
+            }
+        }
+
+        [Fact]
         public void ShiftCalculatorSplitsAPeriodIntoThePlansShifts()
         {
             Assert.True(SavePlan(1, EntityTypes.OrgUnit, Shift(1, DayOfWeek.Monday, 6, 14), Shift(3, DayOfWeek.Monday, 22, 6)));
