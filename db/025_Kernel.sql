@@ -263,6 +263,11 @@ CREATE TABLE [dbo].[RFIDTypes] ([idRFIDType] INT IDENTITY(1,1) NOT NULL PRIMARY 
 CREATE TABLE [dbo].[TaskTypes] ([idTaskType] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [name] NVARCHAR(50) NOT NULL, [remindBefore] INT NULL, [period] BIGINT NULL);
 CREATE TABLE [dbo].[MObjectTaskEvents] ([idTaskEvent] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [idTaskType] INT NOT NULL, [idUser] INT NULL, [idMeasureObject] INT NULL, [expireTime] DATETIME NOT NULL, [state] TINYINT NOT NULL DEFAULT (0), [startTime] DATETIME NULL, [stopTime] DATETIME NULL, [info] NVARCHAR(MAX) NULL, [msgType] TINYINT NULL);
 CREATE TABLE [dbo].[AlarmTypes] ([idAlarmType] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [name] NVARCHAR(50) NOT NULL, [typeGroup] TINYINT NOT NULL, [symbol] NVARCHAR(15) NULL, [params] XML NULL);
+-- The standard alarm types the alarm wizard adds without parameters, under their EStandardAlarms numbers (typeGroup 1).
+SET IDENTITY_INSERT [dbo].[AlarmTypes] ON;
+INSERT INTO [dbo].[AlarmTypes] ([idAlarmType], [name], [typeGroup], [symbol]) VALUES (58, N'Włączenie zapłonu', 1, N'IGNITION_ON'), (57, N'Wyłączenie zapłonu', 1, N'IGNITION_OFF'),
+    (37, N'Rozpoczęcie jazdy', 1, N'DRIVE_START'), (38, N'Zakończenie jazdy', 1, N'DRIVE_STOP'), (34, N'Restart urządzenia', 1, N'DEVICE_RESTART');
+SET IDENTITY_INSERT [dbo].[AlarmTypes] OFF;
 CREATE TABLE [dbo].[TachoCompanyCards] ([idCompanyCard] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [name] NVARCHAR(50) NOT NULL, [serialNumber] NVARCHAR(30) NOT NULL);
 CREATE TABLE [dbo].[DictVehicleOwner] ([id] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [name] NVARCHAR(50) NOT NULL);
 CREATE TABLE [dbo].[DictVehicleGroup] ([id] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [name] NVARCHAR(50) NOT NULL);

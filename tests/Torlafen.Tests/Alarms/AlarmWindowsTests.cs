@@ -178,6 +178,92 @@ namespace Torlafen.Tests.Alarms
         }
 
         [Fact]
+        public void IgnitionAlarmIsAddedThroughTheWizardAndEditedInItsWindow()
+        {
+            int mo = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 4701', 1, 1)");
+            int mo2 = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 4703', 1, 1)");
+            LoggedIn();
+            var form = Open<FAlarms>("FAlarms");
+            try
+            {
+                form.SetGrants(EUserRightLevel.Admin);
+                Assert.True(form.InitContent());
+                // The wizard: the vehicle allowed, the seeded standard type "ignition on" picked,
+                // its period page (it has no parameters) finished.
+                WhenShown<FWizAddAlarm>(w =>
+                {
+                    var wizard = Field<Wizard>(w, "WizardAlarms");
+                    wizard.NavigateNext();
+                    var objects = Field<AlarmObjects>(w, "AlarmObjectsTree");
+                    Field<ObjectTreeView>(objects, "ObjectsTree").SelectObject(mo, Torlafen.DataTypes.CardFiles.MeasureObjects);
+                    Click(objects, "OnBtnAllowClick");
+                    wizard.NavigateNext();
+                    var types = Field<Table>(w, "BrwsTable");
+                    Row ignition = types.TableModel.Rows.Cast<Row>().Single(r => ((AlarmDef)r.Tag).IdAlarmType == (int)EStandardAlarms.IGNITION_ON);
+                    types.TableModel.Selections.SelectCell(ignition.Index, 0);
+                    Assert.Equal(eWizardButtonState.True, wizard.SelectedPage.NextButtonEnabled);
+                    Finish(wizard);
+                });
+                Click(form, "OnBtnItemAddClick");
+                int id = Convert.ToInt32(Scalar("SELECT MAX(idAlarmDef) FROM AlarmDefinitions WHERE idAlarmType = @p0", (int)EStandardAlarms.IGNITION_ON));
+                Assert.Equal(mo, Convert.ToInt32(Scalar("SELECT idMeasureObject FROM RelAlarmDefinitions WHERE idAlarmDef = @p0", id)));
+
+                // Edited: a second vehicle allowed.
+                var alarms = Field<Table>(form, "AlarmList");
+                alarms.TableModel.Selections.SelectCell(alarms.TableModel.Rows.Cast<Row>().Single(r => ((Torlafen.Alarms.Alarms)r.Tag).IdAlarmDef == id).Index, 0);
+                // The edit window (internal to its module) is the one visible window.
+                WhenShown<Form>(e =>
+                {
+                    var objects = Field<AlarmObjects>(e, "AObjects");
+                    Field<ObjectTreeView>(objects, "ObjectsTree").SelectObject(mo2, Torlafen.DataTypes.CardFiles.MeasureObjects);
+                    Click(objects, "OnBtnAllowClick");
+                    Click(e, "OnSaveClick");
+                });
+                Click(form, "OnBtnItemModClick");
+                Assert.Equal((int)EStandardAlarms.IGNITION_ON, Convert.ToInt32(Scalar("SELECT idAlarmType FROM AlarmDefinitions WHERE idAlarmDef = @p0", id)));
+                Assert.Equal(2, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM RelAlarmDefinitions WHERE idAlarmDef = @p0 AND idMeasureObject IN (@p1, @p2)", id, mo, mo2)));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void AnalogAlarmOpensInItsEditWindowWithTheVehiclesParametersAndIsSaved()
+        {
+            int type = Insert("INSERT INTO AlarmTypes (name, typeGroup, symbol) VALUES ('Napięcie', @p0, 'VOLT')", (int)ETypeGroup.Analog);
+            int mo = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 4702', 1, 1)");
+            var analog = new AnalogAlarm(type) { IdParamType = (int)MOParamTypes.Dict.Keys.First(k => (int)k > 0), ControlValue = EAnalogValueControl.Max, MaxValue = 8 };
+            var def = new BaseAlarmDefinitionSave { IdAlarmType = type, Params = analog.ParamsToXml(), AlarmObjects = new List<AlarmObject> { new AlarmObject(1, mo, EAlarmRelation.Allow) } };
+            Assert.True(def.Save());
+            int id = def.IdAlarmDef.Value;
+            LoggedIn();
+            var form = Open<FAlarms>("FAlarms");
+            try
+            {
+                form.SetGrants(EUserRightLevel.Admin);
+                Assert.True(form.InitContent());
+                var alarms = Field<Table>(form, "AlarmList");
+                alarms.TableModel.Selections.SelectCell(alarms.TableModel.Rows.Cast<Row>().Single(r => ((Torlafen.Alarms.Alarms)r.Tag).IdAlarmDef == id).Index, 0);
+                // The analog page reads the vehicles from their cache (MeasureObjects) as it opens.
+                bool opened = false;
+                WhenShown<Form>(e =>
+                {
+                    opened = All(e).Any(c => c.GetType().Name == "AnalogCanv");
+                    Click(e, "OnSaveClick");
+                });
+                Click(form, "OnBtnItemModClick");
+                Assert.True(opened);
+                Assert.Equal(type, Convert.ToInt32(Scalar("SELECT idAlarmType FROM AlarmDefinitions WHERE idAlarmDef = @p0", id)));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
         public void ReceiverIsAddedChangedAndRemovedAndEachChangeIsPostedToTheApplicationServer()
         {
             int type = Insert("INSERT INTO AlarmTypes (name, typeGroup, symbol) VALUES ('Temperatura skrzyni', @p0, 'TEMP')", (int)ETypeGroup.Analog);

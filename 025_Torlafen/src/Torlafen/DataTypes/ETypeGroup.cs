@@ -20,7 +20,7 @@ namespace Torlafen.DataTypes
         COMPLEX = 4,
         Complex = COMPLEX,
         CMPLX = COMPLEX,
-        DISCRETE = 5,
+        DISCRETE = Binary,
         Temporary = 6,
     }
 }
