@@ -266,6 +266,54 @@ namespace Torlafen.Tests.Service
         }
 
         [Fact]
+        public void EventParametersAndFuelChangeWindowsListTheVehiclesOfTheChosenUnit()
+        {
+            int mo = Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('SV 4701', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            AGS.Glob.User = new UserInfo(Torlafen.Tests.SqlServer.SqlServerFixture.Login, Torlafen.Tests.SqlServer.SqlServerFixture.Password);
+            Assert.True(AGS.Glob.User.ReadUserData());
+            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
+            Func<Torlafen.CommonComp.MObjectList, bool> lists = l => l.TableModel.Rows.Cast<global::XPTable.Models.Row>().Any(r => ((Torlafen.CommonComp.MOData)r.Tag).IdMO == mo);
+            FormInfo info = MInf.ModInfo.Forms.Find(i => i.UniqName == "EventAggreParams");
+            MInf.ModInfo.RemoveForm(info);
+            bool isNew;
+            var events = (EventAggregParams)MInf.ModInfo.FormFactory(info, out isNew);
+            var fuel = (FFuelAlgAnalize)MInf.ModInfo.FormFactory(new FormInfo(6500, 6503, "FuelAlgAnalize", EFormType.SingleForm,
+                EGrantObjType.System, "", "", "", EDialogType.NonModal, null, WebApiLibrary.Permissions.ClientPermission.FuelDbaseCorrect), out isNew);
+            try
+            {
+                // The event parameters: the unit picked in the window's unit tree.
+                Assert.True(events.InitContent());
+                Field<Torlafen.CommonComp.ComboTreeUnits>(events, "CBTreeUnits").SelectedUnitId = 1;
+                events.GetType().GetMethod("OnOrgUnitChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(events, new object[] { null, null });
+                Assert.True(lists(Field<Torlafen.CommonComp.MObjectList>(events, "VehiclesList")));
+
+                // The fuel changes: the unit picked in the parameters panel's selector, then the
+                // vehicle list filled again as the panel does to keep its vehicle.
+                Assert.True(fuel.InitContent());
+                var panel = Field<FFuelAnalizeParams>(fuel, "mParamsPanel");
+                var selector = Field<Torlafen.Reports.MObjectSelector>(panel, "MObjectSelector");
+                selector.SelectedUnitId = 1;
+                var vehicles = Field<Torlafen.CommonComp.MObjectList>(selector, "ObjectList");
+                Assert.True(lists(vehicles));
+                panel.GetType().GetMethod("FillLViewVehicle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { mo });
+                Assert.True(lists(vehicles));
+                Assert.Equal(mo, selector.SelectedVehicle);
+            }
+            finally
+            {
+                MInf.ModInfo.RemoveForm(info);
+                MInf.ModInfo.RemoveForm(fuel.Info);
+                events.Dispose();
+                fuel.Dispose();
+                AGS.CliConn = null;
+                AGS.CacheMgr = null;
+                AGS.CacheConn = null;
+            }
+        }
+
+        [Fact]
         public void FuelAggregationStatusShowsWhatTheServerReports()
         {
             int idPar = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Tank', 1, 24); SELECT CAST(SCOPE_IDENTITY() AS INT)");
