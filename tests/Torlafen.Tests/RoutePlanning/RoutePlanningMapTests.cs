@@ -188,6 +188,41 @@ namespace Torlafen.Tests.RoutePlanning
         }
 
         [Fact]
+        public void MarsOptimisesARoutePlanOfThreeAddresses()
+        {
+            string cs = mSql.ConnectionString();
+            IModulePlugin module = RoutePlanningSettingsTests.Module();
+            int mo = Scalar(cs, "INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('KR 5547', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            // Addresses as the planner's address dialog (FNewAddressArea) saves them: a circle
+            // round the place found, of the address type.
+            short address = (short)Torlafen.DataTypes.AreaTypes.AddressArea;
+            int start = AddArea(cs, "Rynek 1", 19.94, 50.06, address);
+            int far = AddArea(cs, "Długa 7", 20.90, 52.10, address);
+            int near = AddArea(cs, "Krótka 2", 19.98, 50.09, address);
+            int schedule;
+            int idRoute = AddRoute(cs, mo, DateTime.Now.AddHours(1), out schedule);
+            Scalar(cs, "INSERT INTO RoutePlannerPoints (idRoutePlanner, pointOrder, idArea) VALUES (@p0, 0, @p1); " +
+                   "INSERT INTO RoutePlannerPoints (idRoutePlanner, pointOrder, idArea) VALUES (@p0, 1, @p2); " +
+                   "INSERT INTO RoutePlannerPoints (idRoutePlanner, pointOrder, idArea) VALUES (@p0, 2, @p3); SELECT 0", idRoute, start, far, near);
+
+            Form form = Open(module, "FMarsRoutePlanning");
+            try
+            {
+                form.Show();
+                var plans = (global::XPTable.Models.Table)Member(form, "PlanRouteList");
+                plans.GetType().GetProperty("SelectedRoute").SetValue(plans, idRoute);
+                Click(form, "BItemOpt_Click");
+                Click(form, "BItemSave_Click");
+                Assert.Equal(new[] { start, near, far }, new[] { 0, 1, 2 }.Select(o =>
+                    Scalar(cs, "SELECT idArea FROM RoutePlannerPoints WHERE idRoutePlanner = @p0 AND pointOrder = @p1", idRoute, o)).ToArray());
+            }
+            finally
+            {
+                Close(module, form);
+            }
+        }
+
+        [Fact]
         public void LorranexAutoPlanBuildsTheRouteOfAVehiclesTeamForTheNextDay()
         {
             string cs = mSql.ConnectionString();

@@ -123,13 +123,13 @@ namespace Torlafen.Tests.RoutePlanning
 
         /// <summary>A circle area (centre and border point) of the name, saved as the areas card
         /// file saves it (addAreas, addAreaPoints: the change is logged for the area cache).</summary>
-        internal static int AddArea(string cs, string name, double lon, double lat)
+        internal static int AddArea(string cs, string name, double lon, double lat, short areaType = 1)
         {
             using (var c = new SqlConnection(cs))
             {
                 c.Open();
                 var cmd = new SqlCommand("addAreas", c) { CommandType = CommandType.StoredProcedure };
-                cmd.Parameters.AddWithValue("@idAreaType", (short)1);
+                cmd.Parameters.AddWithValue("@idAreaType", areaType);
                 cmd.Parameters.AddWithValue("@tolerance", 10.0);
                 cmd.Parameters.AddWithValue("@name", name);
                 cmd.Parameters.AddWithValue("@info", "");
