@@ -122,6 +122,29 @@ namespace Torlafen.Tests.CardFiles
         }
 
         [Fact]
+        public void TheCardOpensAndListsForAFolAdminUser()
+        {
+            int a = AddInWizard("KR 7147", "G-7147");
+            // The user logged in at the FOLadmin level, as ReadUserData reads it from the user's row.
+            typeof(UserInfo).GetField("mUserLevel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(AGS.Glob.User, Torlafen.DataTypes.EUserRightLevel.FOLadmin);
+            bool isNew;
+            FormInfo info = Torlafen.CardFiles.MInf.ModInfo.Forms.Single(f => f.UniqName == "FCardCars");
+            var card = (FCardCars)Torlafen.CardFiles.MInf.ModInfo.FormFactory(info, out isNew);
+            try
+            {
+                Assert.True(card.InitContent());
+                var grid = (DataGridView)Field(card, "Grid");
+                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (r.Tag as BaseVehicleEx)?.IdMeasureObject.Value == a);
+            }
+            finally
+            {
+                card.Close();
+                Torlafen.CardFiles.MInf.ModInfo.RemoveForm(info);
+                card.Dispose();
+            }
+        }
+
+        [Fact]
         public void TheSearchBoxLeavesTheVehiclesThatMatchFromItsSecondCharacterOn()
         {
             int a = AddInWizard("KR 7101", "G-7101");
