@@ -17,8 +17,8 @@ namespace Torlafen.DataTypes
         Polygon = 5,
         Poligon = Polygon,
         ZonePolygon = Polygon,
-        Road = 6,
-        Route = 7,
+        Road = Polyline,
+        Route = Polyline,
         SALE = 8,
         TOURE = 9,
     }

@@ -23,8 +23,6 @@ namespace Torlafen.Kernel
                     {AreaTypes.Error, LC.Localizer["Common.AreaTypeError"]},
                     {AreaTypes.Polyline, LC.Localizer["Common.AreaTypePolyline"]},
                     {AreaTypes.Polygon, LC.Localizer["Common.AreaTypePolygon"]},
-                    {AreaTypes.Road, LC.Localizer["Common.AreaTypeRoad"]},
-                    {AreaTypes.Route, LC.Localizer["Common.AreaTypeRoute"]},
                     {AreaTypes.SALE, LC.Localizer["Common.AreaTypeCircle"]},
                 };
                 return mDict;
