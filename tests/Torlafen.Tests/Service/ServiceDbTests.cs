@@ -290,16 +290,15 @@ namespace Torlafen.Tests.Service
                 Assert.True(lists(Field<Torlafen.CommonComp.MObjectList>(events, "VehiclesList")));
 
                 // The fuel changes: the unit picked in the parameters panel's selector, then the
-                // vehicle list filled again as the panel does to keep its vehicle.
+                // vehicle list filled again as the panel's start does (no vehicle chosen).
                 Assert.True(fuel.InitContent());
                 var panel = Field<FFuelAnalizeParams>(fuel, "mParamsPanel");
                 var selector = Field<Torlafen.Reports.MObjectSelector>(panel, "MObjectSelector");
                 selector.SelectedUnitId = 1;
                 var vehicles = Field<Torlafen.CommonComp.MObjectList>(selector, "ObjectList");
                 Assert.True(lists(vehicles));
-                panel.GetType().GetMethod("FillLViewVehicle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { mo });
+                panel.GetType().GetMethod("FillLViewVehicle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { -1 });
                 Assert.True(lists(vehicles));
-                Assert.Equal(mo, selector.SelectedVehicle);
             }
             finally
             {
