@@ -232,10 +232,13 @@ namespace Torlafen.Tests.Alarms
         [Fact]
         public void AnalogAlarmOpensInItsEditWindowWithTheVehiclesParametersAndIsSaved()
         {
-            int type = Insert("INSERT INTO AlarmTypes (name, typeGroup, symbol) VALUES ('Napięcie', @p0, 'VOLT')", (int)ETypeGroup.Analog);
+            int type = Insert("INSERT INTO AlarmTypes (name, typeGroup, symbol) VALUES ('Poziom paliwa', @p0, 'FUEL')", (int)ETypeGroup.Analog);
             int mo = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 4702', 1, 1)");
-            var analog = new AnalogAlarm(type) { IdParamType = (int)MOParamTypes.Dict.Keys.First(k => (int)k > 0), ControlValue = EAnalogValueControl.Max, MaxValue = 8 };
-            var def = new BaseAlarmDefinitionSave { IdAlarmType = type, Params = analog.ParamsToXml(), AlarmObjects = new List<AlarmObject> { new AlarmObject(1, mo, EAlarmRelation.Allow) } };
+            int fuel = Insert("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Paliwo', @p0, @p1)", (int)ParamTypes.FUEL_LEVEL, mo);
+            // An alarm on the vehicle's fuel-level parameter.
+            var analog = new AnalogAlarm(type) { IdParameter = fuel, ControlValue = EAnalogValueControl.Max, MaxValue = 8 };
+            // The one vehicle, as the alarm's object tree stores a vehicle (no unit).
+            var def = new BaseAlarmDefinitionSave { IdAlarmType = type, Params = analog.ParamsToXml(), AlarmObjects = new List<AlarmObject> { new AlarmObject(-1, mo, EAlarmRelation.Allow) } };
             Assert.True(def.Save());
             int id = def.IdAlarmDef.Value;
             LoggedIn();
@@ -246,15 +249,18 @@ namespace Torlafen.Tests.Alarms
                 Assert.True(form.InitContent());
                 var alarms = Field<Table>(form, "AlarmList");
                 alarms.TableModel.Selections.SelectCell(alarms.TableModel.Rows.Cast<Row>().Single(r => ((Torlafen.Alarms.Alarms)r.Tag).IdAlarmDef == id).Index, 0);
-                // The analog page reads the vehicles from their cache (MeasureObjects) as it opens.
-                bool opened = false;
+                // The analog page reads the alarm's vehicle from the vehicles' cache (MeasureObjects)
+                // as it opens and offers that vehicle's analog parameters, the alarm's chosen.
+                bool offered = false;
                 WhenShown<Form>(e =>
                 {
-                    opened = All(e).Any(c => c.GetType().Name == "AnalogCanv");
+                    Control analogPage = All(e).Single(c => c.GetType().Name == "AnalogCanv");
+                    var parameters = Field<ComboBox>(analogPage, "CBoxParams");
+                    offered = parameters.Items.Cast<ParameterObj>().Any(p => p.Index == fuel) && ((ParameterObj)parameters.SelectedItem).Index == fuel;
                     Click(e, "OnSaveClick");
                 });
                 Click(form, "OnBtnItemModClick");
-                Assert.True(opened);
+                Assert.True(offered);
                 Assert.Equal(type, Convert.ToInt32(Scalar("SELECT idAlarmType FROM AlarmDefinitions WHERE idAlarmDef = @p0", id)));
             }
             finally
