@@ -153,6 +153,10 @@ namespace Torlafen.ASAlerts
 					d.Params = rdr.IsDBNull(2) ? null : rdr.GetString(2);
 					d.Name = rdr.IsDBNull(3) ? "" : rdr.GetString(3);
 					d.Group = (ETypeGroup)Convert.ToInt32(rdr.GetValue(4));
+					// AlertDefinition reads its type as an EStandardAlarms number; a user type's id (an
+					// identity of AlarmTypes) may equal any of them, so it gets none (0) there.
+					if (d.Group == ETypeGroup.ANALOG || d.Group == ETypeGroup.Binary || d.Group == ETypeGroup.COMPLEX)
+						d.IdAlarmType = 0;
 					d.IdOwner = rdr.IsDBNull(5) ? (int?)null : rdr.GetInt32(5);
 					d.IdMO = rdr.IsDBNull(6) ? (int?)null : rdr.GetInt32(6);
 					defs.Add(d);

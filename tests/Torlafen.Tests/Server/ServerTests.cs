@@ -188,7 +188,8 @@ namespace Torlafen.Tests.Server
 
         /// <summary>
         /// A G626 record with the SOS input set after one without: the input is stored as a run of
-        /// its binary parameter and opens the vehicle's binary alarm on it.
+        /// its binary parameter and opens the vehicle's binary alarm on it. The alarm type's id is a
+        /// standard alarm's number (EnterArea), as an identity of AlarmTypes may be.
         /// </summary>
         [Fact]
         public void SosInputSetInARecord_IsStored_AndOpensItsAlarm()
@@ -198,7 +199,7 @@ namespace Torlafen.Tests.Server
             int port = FreePort();
             WriteConfig(repo, FreePort(), "<config id=\"18000\" value=\"" + port + "\" /><config id=\"16006\" value=\"" + FreeUdpPort() + "\" />");
             int[] ids = G626Vehicle(serial, 0);
-            int[] alarm = AlarmOf(ids[0], "SOS", null, (byte)ETypeGroup.Binary,
+            int[] alarm = AlarmOf(ids[0], "SOS", (int)EStandardAlarms.EnterArea, (byte)ETypeGroup.Binary,
                 "<Params><Param Key=\"id_parameter\" Value=\"" + ids[4] + "\" /><Param Key=\"alarm_value\" Value=\"true\" /><Param Key=\"grace_period\" Value=\"1\" /></Params>", false);
             DateTime t1 = RecTime(), t2 = t1.AddSeconds(30);
             List<ModuleBase> started = StartModules(typeof(DatabaseMgr), typeof(DeviceG626), typeof(AlertsMngr));
