@@ -271,7 +271,7 @@ namespace Torlafen.CardFiles
 
       if (FormMessage != null)
         FormMessage(this, new FormMessageArgs(VehiclesList.SelectedVehicle, EFormMessageType.FMG_Command, Info.IdForm,
-          FormMessageArgs.GetId((ushort)info.IdModule, info.IdForm), msgSelectCar));
+          info.IdForm, msgSelectCar));
     }
     private void FVehicleFleet_Go_Click(object sender, EventArgs e)
     {
@@ -302,7 +302,7 @@ namespace Torlafen.CardFiles
 
       if (FormMessage != null)
         FormMessage(this, new FormMessageArgs(val, EFormMessageType.FMG_Command, Info.IdForm,
-          FormMessageArgs.GetId((ushort)info.IdModule, info.IdForm),
+          info.IdForm,
           msgSelectCar));
     }
     private void DevItem_Go_Click(object sender, EventArgs e)
@@ -348,7 +348,7 @@ namespace Torlafen.CardFiles
 
       if (FormMessage != null)
         FormMessage(this, new FormMessageArgs(val, EFormMessageType.FMG_Command, Info.IdForm,
-          FormMessageArgs.GetId((ushort)info.IdModule, info.IdForm), msgSelectCar));
+          info.IdForm, msgSelectCar));
 
       // After the message is sent, the view switches to the old tab so the selected car is shown
       // there.
@@ -383,7 +383,7 @@ namespace Torlafen.CardFiles
         return;
 
       if (FormMessage != null)
-        FormMessage(this, new FormMessageArgs(idx, EFormMessageType.FMG_Command, Info.IdForm, FormMessageArgs.GetId((ushort)info.IdModule, info.IdForm), msgSelectMo));
+        FormMessage(this, new FormMessageArgs(idx, EFormMessageType.FMG_Command, Info.IdForm, info.IdForm, msgSelectMo));
     }
 
     protected void ColumnStateChanged(object sender, DataGridViewColumnStateChangedEventArgs e)

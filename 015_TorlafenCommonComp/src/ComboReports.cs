@@ -129,7 +129,7 @@ namespace Torlafen.CommonComp
             if (fi == null)
               return -1;
             // The "all reports" node and an empty selection both give -1.
-            return (Int32)fi.IdForm;
+            return (Int32)fi.IdObject;
         }
         set
         {
@@ -147,7 +147,7 @@ namespace Torlafen.CommonComp
             while (nd != null)
             {
               FormInfo fi = nd.Tag as FormInfo;
-              if ((fi != null) && ((int)fi.IdForm == value))
+              if ((fi != null) && ((int)fi.IdObject == value))
               {
                 SelectedNode = nd;
                 return;

@@ -506,7 +506,7 @@ namespace Torlafen.Reports
             if (plugin == null || plugin.Info == null || prm == null)
                 return;
             BaseReportsStats stat = new BaseReportsStats();
-            stat.idForm = plugin.Info.IdForm;
+            stat.idForm = plugin.Info.IdObject;
             stat.GenTime = (int)(DateTime.Now - mGenStart).TotalSeconds;
             stat.FromTime = prm.DateStart;
             stat.ToTime = prm.DateStop;

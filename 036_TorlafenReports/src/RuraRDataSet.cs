@@ -134,7 +134,7 @@ namespace Torlafen.Reports
                 drEntry["RepName"] = fi.Title;
                 drEntry["RepSymbol"] = fi.UniqName;
                 drEntry["GenCnt"] = 0;
-                drEntry["IdForm"] = fi.IdForm;
+                drEntry["IdForm"] = fi.IdObject;
                 drEntry["AvgGenTime"] = 0;
                 drEntry["MaxGenTime"] = 0;
                 ResultTable.Rows.Add(drEntry);
@@ -164,7 +164,7 @@ namespace Torlafen.Reports
                     if (fi.FormType == EFormType.Report || fi.FormType == EFormType.StdReport)
                     {
                         // Add throws on a duplicate IdForm, even across modules.
-                        mDict.Add(fi.IdForm, fi);
+                        mDict.Add(fi.IdObject, fi);
                     }
                 }
             }

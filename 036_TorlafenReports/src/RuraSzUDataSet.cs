@@ -147,7 +147,7 @@ namespace Torlafen.Reports
             fInfo.FormType == EFormType.AlarmReport)
           {
             // Add throws ArgumentException if two modules expose the same IdForm.
-            mDict.Add((int)fInfo.IdForm, fInfo);
+            mDict.Add((int)fInfo.IdObject, fInfo);
           }
         }
       }

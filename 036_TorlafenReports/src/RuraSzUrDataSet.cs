@@ -161,7 +161,7 @@ namespace Torlafen.Reports
                         info.FormType == EFormType.Report)
                     {
                         // Add throws if two modules declare the same IdForm.
-                        mDict.Add((int)info.IdForm, info);
+                        mDict.Add((int)info.IdObject, info);
                     }
                 }
             }

@@ -126,6 +126,17 @@ namespace WeifenLuo.WinFormsUI.Docking
             if (TopLevel) base.Close(); else DockHandler.Close();
         }
 
+        /// <summary>.NET raises a form's Shown from the message loop after the call that showed it
+        /// (the library shows a content and its caller goes on, e.g. to InitContent); Mono raises it
+        /// at once, when the content turns visible. Posted here, Shown comes after that call as under .NET.</summary>
+        protected override void OnShown(EventArgs e)
+        {
+            if (mShownPosted || !IsHandleCreated) { mShownPosted = false; base.OnShown(e); return; }
+            mShownPosted = true;
+            BeginInvoke(new Action(() => OnShown(e)));
+        }
+        private bool mShownPosted;
+
         internal void RaiseClosing(FormClosingEventArgs e) { OnFormClosing(e); }
         internal void RaiseClosed(FormClosedEventArgs e) { OnFormClosed(e); }
 

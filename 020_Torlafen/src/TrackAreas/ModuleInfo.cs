@@ -50,7 +50,7 @@ namespace Torlafen.TrackAreas
 					EGrantObjType.Maps,
 					LC.Localizer["TrackAreas.FWizAreaTitle"],
 					LC.Localizer["TrackAreas.FWizAreaTitle"],
-					LC.Localizer["TrackAreas.FWizAreaTitle"],
+					"", // the areas map opens it (FormClientAreasMap), it has no menu item
 					EDialogType.dtConfig,
 					Torlafen.ResData.Properties.Resources.MapAreas16,
 					ClientPermission.Default,

@@ -112,7 +112,7 @@ namespace Torlafen.Tests.Organizer
         static Form Open(int idForm)
         {
             bool isNew;
-            FormInfo info = MInf.ModInfo.Forms.First(i => i.IdForm == idForm);
+            FormInfo info = MInf.ModInfo.Forms.First(i => i.IdObject == idForm);
             var f = (Form)MInf.ModInfo.FormFactory(info, out isNew);
             Assert.True(isNew);
             var init = f as IFormInitialize;

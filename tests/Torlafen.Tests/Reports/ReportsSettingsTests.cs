@@ -44,7 +44,7 @@ namespace Torlafen.Tests.Reports
             var reports = new ModuleInfo();
             Assert.Equal(Enum.GetValues(typeof(ERegisteredForms)).Length, reports.Forms.Count);
             FormInfo rscp = reports.Forms.First(f => f.UniqName == "RSCP_KPO");
-            Assert.Equal((ushort)ERegisteredForms.RSCP_KPO, rscp.IdForm);
+            Assert.Equal((ushort)ERegisteredForms.RSCP_KPO, rscp.IdObject);
             // The main form opens a report through the module its IdModule names.
             Assert.Equal(ERegisteredModules.modReports, rscp.IdModule);
             Assert.Equal(reports.Forms.Count, reports.Forms.Select(f => f.IdForm).Distinct().Count());

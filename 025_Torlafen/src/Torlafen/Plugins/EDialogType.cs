@@ -1,7 +1,9 @@
 namespace Torlafen.Plugins
 {
     /// <summary>
-    /// How the main form opens a module form (MainForm.RunFromFormInfo): docked in the dock panel, as a modal dialog or as a child window.
+    /// How the main form opens a module form (MainForm.RunFromFormInfo): docked in the dock panel
+    /// (the names the modules give their DockContent windows), as a modal dialog or as a child
+    /// window (the names of their plain non-modal Forms).
     /// </summary>
     public enum EDialogType
     {
@@ -14,16 +16,16 @@ namespace Torlafen.Plugins
         Regular = Single,
         Docked = Single,
         PermanentControl = Single,
-        Report = Single,
         NotDialog = Single,
+        CRUD = Single,
+        DlgAcceptReject = Single,
+        NonModal = Single,
+        NoModal = Single,
         Modal = 1,
-        CRUD = Modal,
-        DlgAcceptReject = Modal,
         Submit = Modal,
-        NonModal = 2,
-        NoModal = NonModal,
-        Child = NonModal,
-        Multiple = NonModal,
-        Window = NonModal,
+        Report = Modal,
+        Child = 2,
+        Multiple = Child,
+        Window = Child,
     }
 }

@@ -37,7 +37,7 @@ namespace Torlafen.Plugins
     CommandStart = 12,
     Config = 13,
     ConfigurationChanged = 14,
-    ContextMessage = 15,
+    ContextMessage = OpenForm, // a report row's context-menu item (ReportContent.OpenReport) sends Open
     CreateForm = 16,
     DataChange = 17,
     DataMessage = 18,
@@ -60,7 +60,7 @@ namespace Torlafen.Plugins
     MajorContentNotify = 35,
     ModalWindow = 36,
     ModifyOrAdd = 37,
-    MsgToNewWindow = 38,
+    MsgToNewWindow = FMG_Command, // the vehicle card's items (FCardCars.6) send FMG_Command
     NewForm = 39,
     NewFormA = 40,
     News_UpdateData = 41,
@@ -85,7 +85,7 @@ namespace Torlafen.Plugins
     ShowCardFileKey = 57,
     ShowForm = 58,
     ShowMessage = 59,
-    ShowObject = 60,
+    ShowObject = FMG_Command,
     StartForm = 61,
     StartForm1 = 62,
     SynchrOldObjectReuse = 63,

@@ -1,50 +1,56 @@
 namespace Torlafen.Plugins
 {
     /// <summary>
-    /// Kind of a module form: the main form's menu it is listed in (MainForm.InsertFromList). Regular is 0, so Regular | AccountingForm lists a card file under Cardfiles and Regular | RoadCardForm under RoadCards.
+    /// Kind of a module form: the main form's menu it is listed in (MainForm.InsertFromList). The
+    /// menus are flags, as 016 registers them ((EFormType)0x1 in Card files, 0x40 in Service), in
+    /// the order of InsertFromList's cases; Regular and ftComponent name no menu, so
+    /// Regular | AccountingForm lists a card file under Cardfiles and ftMap | ftComponent a map
+    /// component under Maps. The kinds other code tells apart (Manual, Link, Chart...) take the
+    /// bits above the menus.
     /// </summary>
+    [System.Flags]
     public enum EFormType
     {
         Regular = 0,
-        AccountingForm = 1,
+        ftComponent = Regular,
+        AccountingForm = 0x1,
         DockingForm = AccountingForm,
         Cardfiles = AccountingForm,
-        ftMap = 2,
+        Standalone = AccountingForm,
+        Frameable = AccountingForm,
+        ftMap = 0x2,
         Full = ftMap,
         Maps = ftMap,
-        Administration = 3,
+        Administration = 0x4,
         Configuration = Administration,
-        Report = 4,
+        Report = 0x8,
         MdiForm = Report,
         ftRep = Report,
         ReportForm = Report,
         StdReport = Report,
         Reports = Report,
-        Tools = 5,
-        Tabular = 6,
+        Tools = 0x10,
+        Generic = Tools,
+        View = Tools,
+        Tabular = 0x20,
         Status = Tabular,
-        SingleForm = 7,
+        MDIChild = Tabular,
+        SingleForm = 0x40,
         Service = SingleForm,
-        FormFromFileSystem = 8,
+        FormFromFileSystem = 0x80,
         Form = FormFromFileSystem,
         Analisys = FormFromFileSystem,
-        Tacho = 9,
-        RoadCardForm = 10,
+        Tacho = 0x100,
+        RoadCardForm = 0x200,
         RoadCards = RoadCardForm,
-        AlarmReport = 11,
-        Chart = 12,
-        Data = 13,
-        DataReport = 14,
-        Frameable = 15,
-        Generic = 16,
-        GraphReport = 17,
-        Link = 18,
-        MDIChild = 19,
-        Manual = 20,
-        Modal = 21,
-        Standalone = 22,
-        Statistics = 23,
-        View = 24,
-        ftComponent = 25,
+        AlarmReport = 0x400,
+        Chart = 0x800,
+        Data = 0x1000,
+        DataReport = 0x2000,
+        GraphReport = 0x4000,
+        Link = 0x8000,
+        Manual = 0x10000,
+        Modal = 0x20000,
+        Statistics = 0x40000,
     }
 }

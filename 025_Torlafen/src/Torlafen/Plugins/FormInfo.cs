@@ -34,7 +34,8 @@ namespace Torlafen.Plugins
             ClientPermission? clientPermission, UserPermission? userPermission)
         {
             IdModule = (ERegisteredModules)idModule;
-            IdForm = idForm;
+            IdForm = FormMessageArgs.GetId(idModule, idForm);
+            IdObject = idForm;
             UniqName = uniqName;
             FormType = formType;
             ObjectType = objectType;
@@ -50,11 +51,11 @@ namespace Torlafen.Plugins
         /// <summary>Module the form belongs to (its key in AGS.Glob.ModuleList).</summary>
         public ERegisteredModules IdModule { get; private set; }
 
-        /// <summary>Form id, unique over all modules.</summary>
-        public ushort IdForm { get; private set; }
+        /// <summary>Target id of the form in messages (FormMessageArgs.GetId of its module and form id), as MainForm.fcomm_OnFormMessage finds it.</summary>
+        public uint IdForm { get; private set; }
 
         /// <summary>Id of the form as a grantable object (the user's form rights are keyed by it).</summary>
-        public ushort IdObject { get { return IdForm; } }
+        public ushort IdObject { get; private set; }
 
         public string UniqName { get; private set; }
 

@@ -17,17 +17,17 @@ namespace Torlafen.Plugins
     /// </summary>
     public class FormMessageArgs : System.EventArgs
     {
-        public FormMessageArgs(object index, EFormMessageType messageType, ushort formSource, uint formTarget)
+        public FormMessageArgs(object index, EFormMessageType messageType, uint formSource, uint formTarget)
             : this(index, messageType, formSource, formTarget, null, true)
         {
         }
 
-        public FormMessageArgs(object index, EFormMessageType messageType, ushort formSource, uint formTarget, object param)
+        public FormMessageArgs(object index, EFormMessageType messageType, uint formSource, uint formTarget, object param)
             : this(index, messageType, formSource, formTarget, param, true)
         {
         }
 
-        public FormMessageArgs(object index, EFormMessageType messageType, ushort formSource, uint formTarget, object param, bool activateTarget)
+        public FormMessageArgs(object index, EFormMessageType messageType, uint formSource, uint formTarget, object param, bool activateTarget)
         {
             Index = index;
             MessageType = messageType;
@@ -53,7 +53,7 @@ namespace Torlafen.Plugins
 
         public EFormMessageType MessageType { get; private set; }
 
-        public ushort FormSource { get; private set; }
+        public uint FormSource { get; private set; }
 
         public uint FormTarget { get; private set; }
 
