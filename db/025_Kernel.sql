@@ -237,6 +237,22 @@ BEGIN
     UPDATE [dbo].[UsersLoginLog] SET [logoutTime] = GETDATE() WHERE [idUserLog] = @idUserLog AND [idUser] = @idUser;
 END
 GO
+-- Table column widths, visibility and order (TableColumnSettings); a NULL user's rows are shared.
+CREATE TABLE [dbo].[UserColumnSettings] ([idDbUser] INT NULL, [idTable] BIGINT NOT NULL, [idColumn] INT NOT NULL, [width] INT NOT NULL, [visible] BIT NOT NULL, [colOrder] INT NULL);
+GO
+CREATE PROCEDURE [dbo].[addColumnSettings] @idDbUser INT, @idTable BIGINT, @idColumn INT, @width INT, @visible BIT, @colOrder INT
+AS
+BEGIN
+    INSERT INTO [dbo].[UserColumnSettings] ([idDbUser], [idTable], [idColumn], [width], [visible], [colOrder]) VALUES (@idDbUser, @idTable, @idColumn, @width, @visible, @colOrder);
+END
+GO
+CREATE PROCEDURE [dbo].[modColumnSettings] @idDbUser INT, @idTable BIGINT, @idColumn INT, @width INT, @visible BIT, @colOrder INT
+AS
+BEGIN
+    UPDATE [dbo].[UserColumnSettings] SET [width] = @width, [visible] = @visible, [colOrder] = @colOrder
+     WHERE ([idDbUser] = @idDbUser OR ([idDbUser] IS NULL AND @idDbUser IS NULL)) AND [idTable] = @idTable AND [idColumn] = @idColumn;
+END
+GO
 -- A user's confirmation of a vehicle's crash alarm (BaseUserWrite.ConfirmCrashAlarm, BaseUsersRead.CrashAlarmConfirmed).
 CREATE TABLE [dbo].[CrashalarmConfirms] ([idMeasureObject] INT NOT NULL, [idUser] INT NOT NULL, [timeStart] DATETIME NOT NULL, [confirmTime] DATETIME NOT NULL DEFAULT (GETDATE()));
 GO
@@ -458,7 +474,7 @@ INSERT INTO [dbo].[Owners] ([name], [idOwnerParent], [archived]) VALUES (N'Torla
 INSERT INTO [dbo].[Appointments] ([name]) VALUES (N'Administrator');
 INSERT INTO [dbo].[Persons] ([name], [lastName], [acronym], [idCountry]) VALUES (N'Admin', N'Torlafen', N'AT', 1);
 INSERT INTO [dbo].[WorkersNew] ([idUser], [archived], [idAppointment], [globalId], [idOwner]) VALUES (1, 0, 1, NULL, 1);
-INSERT INTO [dbo].[Users] ([idUser], [userName], [login], [rightLevel], [grants]) VALUES (1, N'Admin Torlafen', N'torlafen', 4, NULL);
+INSERT INTO [dbo].[Users] ([idUser], [userName], [login], [rightLevel], [grants]) VALUES (1, N'Admin Torlafen', N'torlafen', 7, NULL);
 INSERT INTO [dbo].[RelUserOwner] ([idDbUser], [idOwner]) VALUES (1, 1);
 GO
 -- The table type of the id lists the code sends as table-valued parameters (TypeName dbo.IdsType).

@@ -1,7 +1,8 @@
 namespace Torlafen.DataTypes
 {
     /// <summary>
-    /// User right levels.
+    /// User right levels. The classes UserInfo grants by take the numbers Users.rightLevel stores
+    /// (Department 1 ... TopLevel 7, as UserInfo names them); the other names are numbered alphabetically.
     /// </summary>
     public enum EUserRightLevel
     {
@@ -9,7 +10,7 @@ namespace Torlafen.DataTypes
         Admin = 1,
         ADMIN = Admin,
         Administrator = 2,
-        AdvUsers = 3,
+        AdvUsers = 4,
         Analyze = 4,
         AppUser = 5,
         ApplicationAdmin = 6,
@@ -25,9 +26,9 @@ namespace Torlafen.DataTypes
         Delete = 16,
         Denided = 17,
         Denied = 18,
-        Department = 19,
+        Department = 1,
         Driver = 20,
-        DslpSelfAccess = 21,
+        DslpSelfAccess = 5,
         EXPERT = 22,
         Editor = 23,
         EndOfGroup = 24,
@@ -70,7 +71,7 @@ namespace Torlafen.DataTypes
         Read = 59,
         ReadSelect = 60,
         Reader = 61,
-        ReportAccess = 62,
+        ReportAccess = 6,
         RightLevelDevelop = 63,
         RightLevelEditAdmin = 64,
         RightLevelRead = 65,
@@ -82,19 +83,19 @@ namespace Torlafen.DataTypes
         ServiceAdmin = 71,
         ServiceUser = 72,
         Specialist = 73,
-        SubDepartment = 74,
+        SubDepartment = 2,
         SupMngr = 75,
         SuperAdmin = 76,
         System = 77,
         SystemAdmin = 78,
-        TopLevel = 79,
+        TopLevel = 7,
         USER = 80,
         User = USER,
         unknown = 81,
         Unknown = unknown,
         UrlNone = 82,
         UrlView = 83,
-        UserBranch = 84,
+        UserBranch = 3,
         View = 85,
         Visible = 86,
         historyAccess = 87,
