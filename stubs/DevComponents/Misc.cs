@@ -195,6 +195,8 @@ namespace DevComponents.DotNetBar.Controls
             dropButton.Click += (s, e) => ShowDropDown();
             display.Click += (s, e) => ShowDropDown();
             AdvTree.NodeClick += (s, e) => { if (e.Node != null && e.Node.Selectable) { SelectedNode = e.Node; popup.Close(); } };
+            // A node selected in the tree by code (AdvTree.SelectedNode) is the combo's selection too.
+            AdvTree.AfterNodeSelect += (s, e) => SelectedNode = e.Node;
             popup.Closed += (s, e) => PopupClose?.Invoke(this, EventArgs.Empty);
         }
 

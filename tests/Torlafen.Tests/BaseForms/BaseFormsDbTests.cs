@@ -168,9 +168,9 @@ namespace Torlafen.Tests.BaseForms
         [Fact]
         public void VehicleListFillsFromTheDatabaseAndFilters()
         {
-            Scalar("INSERT INTO MeasureObjects (name, type, archived, idOwner, refName) VALUES ('Volvo FH', 2, 0, 1, 'WX 1'); " +
-                   "INSERT INTO MeasureObjects (name, type, archived, idOwner, refName) VALUES ('Scania R', 2, 0, 1, 'WX 2'); " +
-                   "INSERT INTO MeasureObjects (name, type, archived, idOwner, refName) VALUES ('Old MAN', 2, 1, 1, 'WX 3'); SELECT 1");
+            Scalar("INSERT INTO MeasureObjects (name, type, archived, idOwner, refName) VALUES ('Volvo FH', 1, 0, 1, 'WX 1'); " +
+                   "INSERT INTO MeasureObjects (name, type, archived, idOwner, refName) VALUES ('Scania R', 1, 0, 1, 'WX 2'); " +
+                   "INSERT INTO MeasureObjects (name, type, archived, idOwner, refName) VALUES ('Old MAN', 1, 1, 1, 'WX 3'); SELECT 1");
             using (var list = new MObjectList())
             {
                 list.RefreshList(1, MOTypes.Vehicles);

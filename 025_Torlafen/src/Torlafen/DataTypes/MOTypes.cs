@@ -15,7 +15,7 @@ namespace Torlafen.DataTypes
         Both = optAll,
         All = optAll,
         Any = optAll,
-        Vehicle = 2,
+        Vehicle = 1,
         OrdinaryCars = Vehicle,
         MO_VEHICLE = Vehicle,
         MOVehicle = Vehicle,
