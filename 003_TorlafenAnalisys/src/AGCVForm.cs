@@ -13,7 +13,7 @@ namespace Torlafen.Analisys
     /// a double click on a unit or a vehicle narrows it to that one, Back returns to the previous
     /// period and Clear drops the unit and vehicle filters.
     /// </summary>
-    public class AGCVForm : Form, IFormPlugin, ILocalizable
+    public class AGCVForm : BaseForms.CFBaseForm, IFormPlugin, ILocalizable
     {
         private static FormInfo mFormInfo;
 

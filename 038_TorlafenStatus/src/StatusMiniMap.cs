@@ -607,7 +607,8 @@ namespace Torlafen.Status
             {
                 if (mCloseForm == true)
                     return;
-                if (mExpandableSplitterRefresh == false)
+                // Mono scales the panel in InitializeComponent, before MapCtrl1 is made.
+                if (mExpandableSplitterRefresh == false && MapCtrl1 != null)
                 {
                     MapCtrl1.RefreshMapView();
                 }

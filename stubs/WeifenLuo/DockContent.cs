@@ -131,9 +131,10 @@ namespace WeifenLuo.WinFormsUI.Docking
         /// at once, when the content turns visible. Posted here, Shown comes after that call as under .NET.</summary>
         protected override void OnShown(EventArgs e)
         {
-            if (mShownPosted || !IsHandleCreated) { mShownPosted = false; base.OnShown(e); return; }
+            Control loop = (Control)DockPanel?.FindForm() ?? this;
+            if (mShownPosted || !loop.IsHandleCreated) { mShownPosted = false; base.OnShown(e); return; }
             mShownPosted = true;
-            BeginInvoke(new Action(() => OnShown(e)));
+            loop.BeginInvoke(new Action(() => OnShown(e)));
         }
         private bool mShownPosted;
 

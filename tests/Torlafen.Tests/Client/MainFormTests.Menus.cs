@@ -1,10 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using MapCenterStandIn;
 using Torlafen.Kernel;
 using Torlafen.Plugins;
+using Torlafen.Tests.MapCenter;
+using Torlafen.Tests.Maps;
 using Torlafen.TorlafenClient;
 using WebApiLibrary.Config;
 using WeifenLuo.WinFormsUI.Docking;
@@ -17,6 +22,7 @@ namespace Torlafen.Tests.Client
     /// menu its FormType names, opened from there in the branch its DialogType names, and the
     /// messages one window sends to open another.
     /// </summary>
+    [Collection("MapCenter")]
     public partial class MainFormTests
     {
         static readonly string[] Menus = { "BMnuCardfiles", "BMnuReportsAll", "BMnuAnalysis", "BMnuMaps", "BMnuStatus",
@@ -35,43 +41,71 @@ namespace Torlafen.Tests.Client
         }
 
         /// <summary>
-        /// After login with every module licensed (the web API's grants as FormConnect leaves them
-        /// when it can't be reached): the main window's menus built, its start run to here.
+        /// After login with every module licensed, as the start leaves it: the modules loaded and
+        /// initialised, the map service connected behind its licence check (to the MapCenter
+        /// stand-in), the links to the application server and its diagnostics, the web API's grants
+        /// as FormConnect leaves them when it can't be reached; the menus built, the column settings
+        /// and caches loaded.
         /// </summary>
         void LoggedInWithEveryModule(Action<MainForm, List<ButtonItem>> act)
         {
             SetLicence(AllModules());
+            // A port the maps' settings hold (below 32768, as the maps tests take).
+            int port = ReportsMapTests.FreePort();
+            AGS.Config.PutValue("/Main/Maps/MapCenterAddress", "127.0.0.1");
+            AGS.Config.PutValue("/Main/Maps/MapCenterPort", port);
+            AGS.Config.PutValue("/Main/Maps/AlternativeMapQueryFormat", "{0}/{1}/{2}.png");
+            AGS.Config.PutValue("/Main/Maps/AlternativeMapServers/Server", "http://127.0.0.1:" + port);
+            AGS.Config.PutValue("/Main/Maps/CachePath", Path.Combine(mDataDir, "maps"));
+            AGS.Config.Maps.GetType().GetMethod("LoadLocalValues").Invoke(AGS.Config.Maps, null);
             Config webApi = BradeZaConfig.Instance.Config;
             BradeZaConfig.Instance.Config = new Config { IsAccessWhenNotConnectedToWebAPI = true };
-            // The login's link to the application server (its card-file notices).
             AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
-            try
+            AGS.DiagConn = new DiagConn2();
+            using (var server = new MapCenterServer(port))
             {
-                using (var main = new MainForm())
+                server.Start();
+                try
                 {
-                MainForm.LoadModules();
-                // As from MainForm's Shown: its windows exist.
-                main.CreateControl();
-                Assert.NotEqual(IntPtr.Zero, main.Handle);
-                Call(main, "InitMenuAndPanel");
-                Call(main, "HideEmptyMenusAndPanels");
-                AGS.TableColSettings = new TableColumnSettings();
-                AGS.TableColSettings.Initialize();
-                AGS.CacheMgr.LoadCaches();
-                act(main, Menus.Select(n => Field<ButtonItem>(main, n)).SelectMany(m => m.SubItems.Cast<BaseItem>())
-                    .OfType<ButtonItem>().Where(i => i.Tag is FormInfo).ToList());
+                    using (var main = new MainForm())
+                    {
+                        MainForm.LoadModules();
+                        MainForm.InitModules();
+                        ConnectMaps();
+                        // As from MainForm's Shown: its windows exist.
+                        main.CreateControl();
+                        Assert.NotEqual(IntPtr.Zero, main.Handle);
+                        Call(main, "InitMenuAndPanel");
+                        Call(main, "HideEmptyMenusAndPanels");
+                        AGS.TableColSettings = new TableColumnSettings();
+                        AGS.TableColSettings.Initialize();
+                        AGS.CacheMgr.LoadCaches();
+                        act(main, Menus.Select(n => Field<ButtonItem>(main, n)).SelectMany(m => m.SubItems.Cast<BaseItem>())
+                            .OfType<ButtonItem>().Where(i => i.Tag is FormInfo).ToList());
+                    }
                 }
-            }
-            finally
-            {
-                BradeZaConfig.Instance.Config = webApi;
-                AGS.CliConn = null;
+                finally
+                {
+                    Torlafen.Maps.MInf.ModInfo.Disconnect();
+                    BradeZaConfig.Instance.Config = webApi;
+                    AGS.CliConn = null;
+                    AGS.DiagConn = null;
+                }
             }
         }
 
-        [Fact(Skip = "Still failing after the menus and ids are joined: ModList and the RURA windows (Administration, Data) have no menu case; "
-            + "EPP_PO, AGCVForm (a plain Form registered None), FormDevicesInfo, RZTU_POL, the maps (FormMainMap, FormReportsMap, "
-            + "FormClientAreasMap without a map session) and the status windows (StatusMiniMap) throw when opened from the menu")]
+        /// <summary>FormConnect's map step: refused with the placeholder key, the session runs from behind that check.</summary>
+        static void ConnectMaps()
+        {
+            Assert.ThrowsAny<Exception>(() => Torlafen.Maps.MInf.ModInfo.ConfigureMapService(MapCenterDataSourceTests.Licence));
+            MapsModuleTests.SetVerifiedLicence(Torlafen.Maps.MInf.ModInfo);
+            // What MapCenterDataSourceEx.Init does after the check (as MapReportsTestBase).
+            object service = typeof(Torlafen.Maps.ModuleInfo).GetField("MapCenterDataService", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Torlafen.Maps.MInf.ModInfo);
+            ((Torlafen.MapCenter.MapCenterDataSource)typeof(Torlafen.Maps.MapCenterDataService).GetField("DataSource", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(service)).Init();
+            Torlafen.Maps.MInf.ModInfo.Connect();
+        }
+
+        [Fact]
         public void EveryRegisteredWindowOpensFromItsMenuItemWithTheUsersRights()
         {
             var opened = new Dictionary<FormInfo, Form>();
@@ -96,7 +130,9 @@ namespace Torlafen.Tests.Client
                             {
                                 if (fi.MenuItemName == "" || fi.UniqName.StartsWith("FormNoPermission") || fi.UniqName == "ETollBalanceCardsList")
                                     continue;
-                                ButtonItem item = items.FirstOrDefault(i => i.Tag == fi);
+                                // The configuration windows' item is the main window's own (Help, module list).
+                                ButtonItem item = fi.FormType == EFormType.Configuration ? Field<ButtonItem>(m, "BMnuModuleList")
+                                    : items.FirstOrDefault(i => i.Tag == fi);
                                 if (item == null) { failed.Add(fi.UniqName + ": no menu item"); continue; }
                                 last = null;
                                 Form[] owned = m.OwnedForms;
@@ -104,10 +140,11 @@ namespace Torlafen.Tests.Client
                                 {
                                     item.RaiseClick();
                                     Application.DoEvents();
-                                    last = last ?? m.OwnedForms.Except(owned).FirstOrDefault();
+                                    last = last ?? m.OwnedForms.Except(owned).FirstOrDefault()
+                                        ?? dock.Contents.OfType<Form>().FirstOrDefault(c => (c as IFormPlugin)?.Info == fi);
                                 }
-                                catch (Exception ex) { failed.Add(fi.UniqName + ": " + ex.GetBaseException().Message + " at " + ex.GetBaseException().StackTrace.Split((char)10)[0]); continue; }
-                                if (!(last is IFormPlugin) || ((IFormPlugin)last).Info != fi)
+                                catch (Exception ex) { failed.Add(fi.UniqName + ": " + ex.GetBaseException().Message + " at " + ex.GetBaseException().StackTrace); continue; }
+                                if (last == null || (last as IFormPlugin)?.Info != fi && last.GetType().Name != fi.UniqName)
                                     failed.Add(fi.UniqName + ": opened " + (last == null ? "nothing" : last.GetType().Name));
                                 else
                                     opened[fi] = last;

@@ -80,7 +80,7 @@ namespace Torlafen.Tests.Maps
             try { Directory.Delete(mCacheDir, true); } catch { }
         }
 
-        static int FreePort()
+        internal static int FreePort()
         {
             var rnd = new Random();
             while (true)

@@ -5,8 +5,9 @@ namespace Torlafen.Plugins
     /// menus are flags, as 016 registers them ((EFormType)0x1 in Card files, 0x40 in Service), in
     /// the order of InsertFromList's cases; Regular and ftComponent name no menu, so
     /// Regular | AccountingForm lists a card file under Cardfiles and ftMap | ftComponent a map
-    /// component under Maps. The kinds other code tells apart (Manual, Link, Chart...) take the
-    /// bits above the menus.
+    /// component under Maps; the report-usage statistics (Data) and the Statistics the reports
+    /// panel lists are reports. The kinds other code tells apart (Manual, Link, Chart...) take
+    /// the bits above the menus.
     /// </summary>
     [System.Flags]
     public enum EFormType
@@ -29,6 +30,8 @@ namespace Torlafen.Plugins
         ReportForm = Report,
         StdReport = Report,
         Reports = Report,
+        Data = Report,
+        Statistics = Report,
         Tools = 0x10,
         Generic = Tools,
         View = Tools,
@@ -45,12 +48,10 @@ namespace Torlafen.Plugins
         RoadCards = RoadCardForm,
         AlarmReport = 0x400,
         Chart = 0x800,
-        Data = 0x1000,
         DataReport = 0x2000,
         GraphReport = 0x4000,
         Link = 0x8000,
         Manual = 0x10000,
         Modal = 0x20000,
-        Statistics = 0x40000,
     }
 }
