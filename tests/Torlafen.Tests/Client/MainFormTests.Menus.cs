@@ -77,6 +77,7 @@ namespace Torlafen.Tests.Client
                         Assert.NotEqual(IntPtr.Zero, main.Handle);
                         Call(main, "InitMenuAndPanel");
                         Call(main, "HideEmptyMenusAndPanels");
+                        Torlafen.Status.SGP.Initialize();
                         AGS.TableColSettings = new TableColumnSettings();
                         AGS.TableColSettings.Initialize();
                         AGS.CacheMgr.LoadCaches();
@@ -86,6 +87,7 @@ namespace Torlafen.Tests.Client
                 }
                 finally
                 {
+                    Torlafen.Status.SGP.Dispose();
                     Torlafen.Maps.MInf.ModInfo.Disconnect();
                     BradeZaConfig.Instance.Config = webApi;
                     AGS.CliConn = null;
@@ -128,7 +130,8 @@ namespace Torlafen.Tests.Client
                         foreach (IModulePlugin module in AGS.Glob.ModuleList.Values.ToList())
                             foreach (FormInfo fi in module.Forms)
                             {
-                                if (fi.MenuItemName == "" || fi.UniqName.StartsWith("FormNoPermission") || fi.UniqName == "ETollBalanceCardsList")
+                                // RZTU_POL has no window in the first commit (README); the e-TOLL list stands in its own panel.
+                                if (fi.MenuItemName == "" || fi.UniqName.StartsWith("FormNoPermission") || fi.UniqName == "ETollBalanceCardsList" || fi.UniqName == "RZTU_POL")
                                     continue;
                                 // The configuration windows' item is the main window's own (Help, module list).
                                 ButtonItem item = fi.FormType == EFormType.Configuration ? Field<ButtonItem>(m, "BMnuModuleList")
@@ -143,7 +146,7 @@ namespace Torlafen.Tests.Client
                                     last = last ?? m.OwnedForms.Except(owned).FirstOrDefault()
                                         ?? dock.Contents.OfType<Form>().FirstOrDefault(c => (c as IFormPlugin)?.Info == fi);
                                 }
-                                catch (Exception ex) { failed.Add(fi.UniqName + ": " + ex.GetBaseException().Message + " at " + ex.GetBaseException().StackTrace); continue; }
+                                catch (Exception ex) { failed.Add(fi.UniqName + ": " + ex.GetBaseException().Message + " at " + ex.GetBaseException().StackTrace.Split((char)10)[0]); continue; }
                                 if (last == null || (last as IFormPlugin)?.Info != fi && last.GetType().Name != fi.UniqName)
                                     failed.Add(fi.UniqName + ": opened " + (last == null ? "nothing" : last.GetType().Name));
                                 else
