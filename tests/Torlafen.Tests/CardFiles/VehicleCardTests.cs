@@ -79,7 +79,7 @@ namespace Torlafen.Tests.CardFiles
         }
 
         /// <summary>The wizard of the card's "add" button: name and registry number in unit 1.</summary>
-        static int AddInWizard(string name, string globalId)
+        internal static int AddInWizard(string name, string globalId)
         {
             using (var wiz = new FWizCars())
             {

@@ -60,6 +60,8 @@ namespace Torlafen.Tests.Client
             AGS.Config.Maps.GetType().GetMethod("LoadLocalValues").Invoke(AGS.Config.Maps, null);
             Config webApi = BradeZaConfig.Instance.Config;
             BradeZaConfig.Instance.Config = new Config { IsAccessWhenNotConnectedToWebAPI = true };
+            bool apiConnected = WebApiLibrary.Common.BradeZaApiConnector.Instance.IsConnected;
+            ((WebApiLibrary.Common.BradeZaApiConnector)WebApiLibrary.Common.BradeZaApiConnector.Instance).IsConnected = false;
             AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
             AGS.DiagConn = new DiagConn2();
             using (var server = new MapCenterServer(port))
@@ -75,14 +77,23 @@ namespace Torlafen.Tests.Client
                         // As from MainForm's Shown: its windows exist.
                         main.CreateControl();
                         Assert.NotEqual(IntPtr.Zero, main.Handle);
-                        Call(main, "InitMenuAndPanel");
-                        Call(main, "HideEmptyMenusAndPanels");
-                        Torlafen.Status.SGP.Initialize();
-                        AGS.TableColSettings = new TableColumnSettings();
-                        AGS.TableColSettings.Initialize();
-                        AGS.CacheMgr.LoadCaches();
-                        act(main, Menus.Select(n => Field<ButtonItem>(main, n)).SelectMany(m => m.SubItems.Cast<BaseItem>())
-                            .OfType<ButtonItem>().Where(i => i.Tag is FormInfo).ToList());
+                        try
+                        {
+                            Call(main, "InitMenuAndPanel");
+                            Call(main, "HideEmptyMenusAndPanels");
+                            Torlafen.Status.SGP.Initialize();
+                            AGS.TableColSettings = new TableColumnSettings();
+                            AGS.TableColSettings.Initialize();
+                            AGS.CacheMgr.LoadCaches();
+                            act(main, Menus.Select(n => Field<ButtonItem>(main, n)).SelectMany(m => m.SubItems.Cast<BaseItem>())
+                                .OfType<ButtonItem>().Where(i => i.Tag is FormInfo).ToList());
+                        }
+                        finally
+                        {
+                            // As the log-off: the windows closed, the menus emptied.
+                            Call(main, "CloseAllWindows");
+                            Call(main, "RemoveFromPanelAndMenu");
+                        }
                     }
                 }
                 finally
@@ -90,6 +101,7 @@ namespace Torlafen.Tests.Client
                     Torlafen.Status.SGP.Dispose();
                     Torlafen.Maps.MInf.ModInfo.Disconnect();
                     BradeZaConfig.Instance.Config = webApi;
+                    ((WebApiLibrary.Common.BradeZaApiConnector)WebApiLibrary.Common.BradeZaApiConnector.Instance).IsConnected = apiConnected;
                     AGS.CliConn = null;
                     AGS.DiagConn = null;
                 }
@@ -164,6 +176,52 @@ namespace Torlafen.Tests.Client
                     foreach (Form f in opened.Values.Where(f => !f.IsDisposed))
                         f.Close();
                 });
+        }
+
+        static ButtonItem ItemOf(List<ButtonItem> items, string uniqName)
+        {
+            return items.Single(i => ((FormInfo)i.Tag).UniqName == uniqName);
+        }
+
+        [Fact]
+        public void TheVehicleCardsFleetItemOpensTheHandOverProtocolsOfThatVehicle()
+        {
+            LoggedInWithEveryModule((m, items) =>
+            {
+                int id = Torlafen.Tests.CardFiles.VehicleCardTests.AddInWizard("KR 4601", "G-4601");
+                var dock = Field<DockPanel>(m, "MainDockPanel");
+                ItemOf(items, "FCardCars").RaiseClick();
+                var card = dock.Contents.OfType<Torlafen.CardFiles.FCardCars>().Single();
+                var grid = Get<DataGridView>(card, "Grid");
+                DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => (r.Tag as Torlafen.Devices.BaseVehicleEx)?.IdMeasureObject.Value == id);
+                grid.ClearSelection();
+                row.Selected = true;
+
+                // The grid's context menu: "hand-over protocols".
+                Get<ToolStripMenuItem>(card, "FVehicleFleet_StripMI").PerformClick();
+                Application.DoEvents();
+
+                var fleet = dock.Contents.OfType<Torlafen.FleetMgr.FVehicleFleet>().Single();
+                Console.WriteLine("DBGFLEET rows=" + Get<Torlafen.CommonComp.MObjectList>(fleet, "VehiclesList").RowCount + " unit=" + (Get<object>(fleet, "mActUnit") == null) + " owner=" + ((Torlafen.Devices.BaseVehicleEx)row.Tag).IdOwner + " act=" + fleet.ActIndex);
+                Assert.Equal(id, Get<Torlafen.CommonComp.MObjectList>(fleet, "VehiclesList").SelectedVehicle);
+            });
+        }
+
+        [Fact]
+        public void TheAreasWindowAndTheReportsMapOpenFromTheMapsMenu()
+        {
+            LoggedInWithEveryModule((m, items) =>
+            {
+                var dock = Field<DockPanel>(m, "MainDockPanel");
+                // Under Mono a content's Shown came inside Show, before RunFromFormInfo's InitContent made the map's panels.
+                ItemOf(items, "FormClientAreasMap").RaiseClick();
+                ItemOf(items, "FormReportsMap").RaiseClick();
+                Application.DoEvents();
+                var areas = dock.Contents.OfType<Torlafen.TrackAreas.FormClientAreasMap>().Single();
+                var reports = dock.Contents.OfType<Torlafen.Maps.FormReportsMap>().Single();
+                Assert.Contains(ItemOf(items, "FormReportsMap"), Field<ButtonItem>(m, "BMnuMaps").SubItems.Cast<BaseItem>());
+                Assert.False(areas.IsHidden || reports.IsHidden);
+            });
         }
     }
 }
