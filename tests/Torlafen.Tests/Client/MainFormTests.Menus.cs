@@ -189,6 +189,8 @@ namespace Torlafen.Tests.Client
             LoggedInWithEveryModule((m, items) =>
             {
                 int id = Torlafen.Tests.CardFiles.VehicleCardTests.AddInWizard("KR 4601", "G-4601");
+                // As the server's card-file notice of the new vehicle refreshes it.
+                AGS.CacheMgr.GetCache(Torlafen.DataTypes.CardFiles.MeasureObjects, FentaTo.CacheRefreshType.RefreshAll);
                 var dock = Field<DockPanel>(m, "MainDockPanel");
                 ItemOf(items, "FCardCars").RaiseClick();
                 var card = dock.Contents.OfType<Torlafen.CardFiles.FCardCars>().Single();
@@ -202,7 +204,6 @@ namespace Torlafen.Tests.Client
                 Application.DoEvents();
 
                 var fleet = dock.Contents.OfType<Torlafen.FleetMgr.FVehicleFleet>().Single();
-                Console.WriteLine("DBGFLEET rows=" + Get<Torlafen.CommonComp.MObjectList>(fleet, "VehiclesList").RowCount + " unit=" + (Get<object>(fleet, "mActUnit") == null) + " owner=" + ((Torlafen.Devices.BaseVehicleEx)row.Tag).IdOwner + " act=" + fleet.ActIndex);
                 Assert.Equal(id, Get<Torlafen.CommonComp.MObjectList>(fleet, "VehiclesList").SelectedVehicle);
             });
         }
