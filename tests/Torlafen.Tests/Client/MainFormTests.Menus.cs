@@ -224,5 +224,51 @@ namespace Torlafen.Tests.Client
                 Assert.False(areas.IsHidden || reports.IsHidden);
             });
         }
+
+        [Fact]
+        public void AReportRowsShowOnMapOpensTheReportsMapWithThatRoute()
+        {
+            LoggedInWithEveryModule((m, items) =>
+            {
+                var dock = Field<DockPanel>(m, "MainDockPanel");
+                var t0 = new DateTime(2034, 4, 2, 8, 0, 0);
+                int mo = Torlafen.Tests.CardFiles.VehicleCardTests.AddInWizard("KR 4602", "G-4602");
+                AGS.CacheMgr.GetCache(Torlafen.DataTypes.CardFiles.MeasureObjects, FentaTo.CacheRefreshType.RefreshAll);
+                // Two routes of the vehicle (aggregation 1) with the places they ended and began: one stop between them.
+                foreach (var r in new[] { new { From = t0, To = t0.AddHours(1), Lat = 50.0 }, new { From = t0.AddHours(2), To = t0.AddHours(3), Lat = 50.1 } })
+                {
+                    int cond = Convert.ToInt32(Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter) VALUES (1, 0); SELECT CAST(SCOPE_IDENTITY() AS INT)"));
+                    int ev = Convert.ToInt32(Scalar(string.Format("INSERT INTO Events (idMeasureObject, idEventCondition, start, stop, distance, maxSpeed) " +
+                        "VALUES ({0}, {1}, '{2:yyyy-MM-dd HH:mm:ss.fff}', '{3:yyyy-MM-dd HH:mm:ss.fff}', 30, 90); SELECT CAST(SCOPE_IDENTITY() AS INT)", mo, cond, r.From, r.To)));
+                    Scalar(string.Format(System.Globalization.CultureInfo.InvariantCulture, "INSERT INTO EventsLocation (idEvent, latitudeStart, longitudeStart, latitudeStop, longitudeStop, " +
+                        "locationStartTime, locationStopTime) VALUES ({0}, {1}, 19.0, {1}, 19.0, '{2:yyyy-MM-dd HH:mm:ss.fff}', '{3:yyyy-MM-dd HH:mm:ss.fff}')", ev, r.Lat, r.From, r.To));
+                }
+
+                // The stops report from the Reports menu, generated as its worker and OnWorkCompleted do.
+                ItemOf(items, "RSLPO_PO").RaiseClick();
+                var report = dock.Contents.OfType<Torlafen.Reports.FBaseDockReport>().Single(f => ((IFormPlugin)f).Info.UniqName == "RSLPO_PO");
+                var par = new RslpoPoParamsObj { MOID = mo, VehicleName = "KR 4602", DateStart = t0, DateStop = t0.AddHours(4) };
+                report.ActRepData.DataSet.Parameters = par;
+                Assert.True(report.ReadData() && report.Recalculate());
+                var table = (Torlafen.Reports.ReportContent)report.ActRepData.TableView;
+                table.SetContent(par);
+                for (int i = 0; i < 200 && table.BrwsTable.RowCount < 1; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(25);
+                }
+                table.BrwsTable.TableModel.Selections.SelectCell(0, 0);
+
+                // The row's context menu: "show on map".
+                var menu = (ContextMenuStrip)typeof(Torlafen.Reports.ReportContent).GetField("ContextPopMenu", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(table);
+                menu.Items["FormReportsMap"].PerformClick();
+                Application.DoEvents();
+
+                var map = dock.Contents.OfType<Torlafen.Maps.FormReportsMap>().Single();
+                object layers = Get<object>(map, "mLayerPanel");
+                Assert.Equal(mo, (int)layers.GetType().GetField("mIdMO", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(layers));
+                Assert.Equal("KR 4602", (string)layers.GetType().GetField("mVehName", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(layers));
+            });
+        }
     }
 }
