@@ -30,11 +30,14 @@ namespace Torlafen.Tests.Client
             readonly SqlServerFixture mSql;
             readonly string mConfig;
 
-            public LoginWebApi(SqlServerFixture sql)
+            /// <param name="data">the stand-in's data file instead of one user "api" of the test's database</param>
+            public LoginWebApi(SqlServerFixture sql, string data = null)
             {
                 mSql = sql;
                 File.WriteAllText(mFile, @"{ ""Users"": [ { ""Login"": ""api"", ""Password"": ""api"", ""Db"": """ + SqlServerFixture.Database + @""",
                     ""Clients"": [ """ + SqlServerFixture.Database + @""" ], ""Modules"": [ ""Desktop"" ], ""UserRights"": [ ""AppUser"" ] } ] }");
+                if (data != null)
+                    File.Copy(data, mFile, true);
                 int port = CommunicationTests.FreePort();
                 mServer = new WebApiServer.WebApiServer(port, mFile);
                 mServer.Start();

@@ -1760,7 +1760,8 @@ namespace Torlafen.Kernel
         {
             get
             {
-                return PoiDir + @"\poi.poi";
+                // Under Mono (no backslash folders) PoiDir is "poi" in the working folder: the client's folder.
+                return Path.Combine(PoiDir, "poi.poi");
             }
         }
 
