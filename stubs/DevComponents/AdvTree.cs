@@ -308,7 +308,19 @@ namespace DevComponents.AdvTree
         public Node SelectedNode
         {
             get { return tree.SelectedNode?.Tag as Node; }
-            set { tree.SelectedNode = value?.View; if (value == null) { SelectedNodes.Clear(); } }
+            set
+            {
+                bool raise = value != null && !tree.IsHandleCreated && tree.SelectedNode != value.View;
+                tree.SelectedNode = value?.View; if (value == null) { SelectedNodes.Clear(); }
+                // Mono's TreeView raises AfterSelect only once its window exists; a node selected by code raises it anyway.
+                if (raise)
+                {
+                    SelectedNodes.Clear();
+                    SelectedNodes.Add(value);
+                    if (!suppressSelect) AfterNodeSelect?.Invoke(this, new AdvTreeNodeEventArgs(eTreeAction.Code, value));
+                    SelectionChanged?.Invoke(this, EventArgs.Empty);
+                }
+            }
         }
         public int SelectedIndex
         {

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -107,6 +108,87 @@ namespace Torlafen.Tests.Client
                         foreach (IModulePlugin module in AGS.Glob.ModuleList.Values)
                             foreach (FormInfo form in module.Forms.Where(f => f.MenuItemName != "" && placed.Contains(f.FormType)))
                                 Assert.True(inMenus.Contains(form), form.UniqName + " of " + module.UniqName + " is in no menu");
+                    }
+                }
+                finally
+                {
+                    if (AGS.CliConn != null)
+                        AGS.CliConn.Stop();
+                    AGS.CliConn = null;
+                }
+        }
+
+        static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                T found = c as T ?? Find<T>(c);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void AVehicleAddedInTheCardsDefaultView_IsListedInTheCardAndInAnEventsReportThatShowsItsEvents()
+        {
+            SetLicence(AllModules);
+            using (var app = new AppServerFixture())
+            using (new LoginWebApi(mSql, Path.Combine(RepoFiles.ClientDir, "..", "stubs", "WebApi", "webapi-data.json")))
+                try
+                {
+                    using (var main = new MainForm())
+                    {
+                        Assert.Empty(LogInAsTheClientRunsIt(main, app));
+                        MethodInfo run = typeof(MainForm).GetMethod("RunFromFormInfo", BindingFlags.Instance | BindingFlags.NonPublic,
+                            null, new[] { typeof(FormInfo), typeof(IModulePlugin) }, null);
+                        Func<string, Form> open = name =>
+                        {
+                            FormInfo info = AGS.GetFormByName(name);
+                            return (Form)run.Invoke(main, new object[] { info, AGS.Glob.ModuleList[(ERegisteredModules)info.IdModule] });
+                        };
+
+                        var card = (Torlafen.CardFiles.FCardCars)open("FCardCars");
+                        Assert.Same(Get<DevComponents.DotNetBar.SuperTabItem>(card, "TabItemNew"), Get<DevComponents.DotNetBar.SuperTabControl>(card, "TabControl1").SelectedTab);
+                        using (WhenShown<Torlafen.CardFiles.FWizCars>(w =>
+                        {
+                            var names = Get<Torlafen.CardFiles.VehicleNameCanv>(w, "NameCanv");
+                            names.TextBoxName.Text = "KR 4545";
+                            names.TextBoxNrEw.Text = "G-4545";
+                            Invoke(w, "BtnOk_Click", w, EventArgs.Empty);
+                        }))
+                            Get<ButtonItem>(card, "BINewAddWiz").RaiseClick();
+                        int mo = Convert.ToInt32(Scalar("SELECT idMeasureObject FROM MeasureObjects WHERE name = 'KR 4545'"));
+                        Assert.Contains(Get<DataGridView>(card, "Grid").Rows.Cast<DataGridViewRow>().Select(r => r.Tag).OfType<Torlafen.Devices.BaseVehicleEx>(),
+                            v => v.IdMeasureObject.Value == mo);
+                        card.Close();
+
+                        // Two stops the vehicle's device reported on a day.
+                        int stop = Convert.ToInt32(Scalar("INSERT INTO AggregationValues (name) VALUES ('Postój'); SELECT CAST(SCOPE_IDENTITY() AS INT)"));
+                        foreach (string[] ev in new[] { new[] { "07:30", "08:20" }, new[] { "11:00", "11:10" } })
+                            Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter) VALUES (" + stop + ", 1); " +
+                                "INSERT INTO Events (idMeasureObject, idEventCondition, start, stop) VALUES (" + mo +
+                                ", CAST(SCOPE_IDENTITY() AS INT), '2033-05-04 " + ev[0] + "', '2033-05-04 " + ev[1] + "'); SELECT 1");
+                        var report = (Torlafen.Reports.FBaseDockReport)open("RSZDA_PO");
+                        try
+                        {
+                            var panel = Find<Torlafen.Reports.RszdaPoParams>(report);
+                            var vehicles = Get<Torlafen.CommonComp.MObjectList>(panel, "ObjectList");
+                            Assert.True(vehicles.ExistOnList(mo));
+                            vehicles.SelectedVehicle = mo;
+                            var parameters = (Torlafen.Reports.RszdaPoParamsObj)panel.Parameters;
+                            Assert.Equal(mo, parameters.MOID);
+                            parameters.DateStart = new DateTime(2033, 5, 4, 0, 0, 0);
+                            parameters.DateStop = new DateTime(2033, 5, 5, 0, 0, 0);
+                            report.ActRepData.DataSet.Parameters = parameters;
+                            Assert.True(report.ReadData());
+                            Assert.Equal(new[] { 3000, 600 }, report.ActRepData.DataSet.EntryTable.Rows.Cast<System.Data.DataRow>()
+                                .Select(r => Convert.ToInt32(r["EventTime"])).ToArray());
+                        }
+                        finally
+                        {
+                            report.Close();
+                        }
                     }
                 }
                 finally
