@@ -109,7 +109,7 @@ namespace Torlafen.Tests.CardFiles
                 var table = (Table)typeof(FUsers).GetField("UsersList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
                 // Other tests of the shared database may have added users: the admin is found by his login.
                 Row admin = table.TableModel.Rows.Cast<Row>().Single(r => r.Cells[1].Text == "torlafen");
-                Assert.Equal(new[] { "Admin Torlafen", "torlafen", "Analyze" }, admin.Cells.Cast<Cell>().Take(3).Select(c => c.Text).ToArray());
+                Assert.Equal(new[] { "Admin Torlafen", "torlafen", "TopLevel" }, admin.Cells.Cast<Cell>().Take(3).Select(c => c.Text).ToArray());
                 Assert.Equal("Torlafen", admin.Cells[4].Text);
                 Assert.Equal(table.TableModel.Rows.Count, f.ObjectCount);
             }
@@ -117,7 +117,7 @@ namespace Torlafen.Tests.CardFiles
             Assert.True(new EksportUsers().SaveToFile(new int[0], mFile, ';', new List<int>()));
             string[] lines = File.ReadAllLines(mFile, Encoding.Unicode);
             Assert.Equal("Imię i nazwisko;Login;Poziom uprawnień;Uprawnienia podstawowe;Jednostki organizacyjne", lines[0]);
-            Assert.Contains(lines.Skip(1), l => l.StartsWith("Admin Torlafen;torlafen;Analyze;") && l.EndsWith(";Torlafen;"));
+            Assert.Contains(lines.Skip(1), l => l.StartsWith("Admin Torlafen;torlafen;TopLevel;") && l.EndsWith(";Torlafen;"));
         }
     }
 }
