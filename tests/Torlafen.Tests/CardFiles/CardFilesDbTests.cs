@@ -103,6 +103,8 @@ namespace Torlafen.Tests.CardFiles
         public void UsersAreListedWithLevelGrantsAndUnitsAndExported()
         {
             AGS.Glob.User = new UserInfo(1);
+            // The grants are named by the program's texts.
+            Torlafen.LangTools.LC.Localizer = new Torlafen.LangTools.TorlafenLocalizer(Path.Combine(Torlafen.Tests.Kernel.RepoFiles.ClientDir, "lng"), "Polish");
             using (var f = new FUsers())
             {
                 Assert.True(f.InitContent());

@@ -67,6 +67,8 @@ namespace Torlafen.Tests.Client
                 f.SecurePassword = AGS.EncryptString(SqlServerFixture.Password);
                 Get<Torlafen.CommonComp.OkCancelLogo>(f, "LogoButtons").ButtonOK.PerformClick();
             }))
+            // Where an archive of the database is found (another test makes one), the current database is kept.
+            using (WhenShown<FormArchivedDB>(f => Get<Torlafen.CommonComp.OkCancelLogo>(f, "LogoButtons").ButtonOK.PerformClick()))
             using (var answer = new System.Windows.Forms.Timer { Interval = 100 })
             {
                 answer.Tick += (s, e) =>
@@ -108,6 +110,7 @@ namespace Torlafen.Tests.Client
                         foreach (IModulePlugin module in AGS.Glob.ModuleList.Values)
                             foreach (FormInfo form in module.Forms.Where(f => f.MenuItemName != "" && placed.Contains(f.FormType)))
                                 Assert.True(inMenus.Contains(form), form.UniqName + " of " + module.UniqName + " is in no menu");
+                        CloseDocked(main);
                     }
                 }
                 finally
@@ -116,6 +119,13 @@ namespace Torlafen.Tests.Client
                         AGS.CliConn.Stop();
                     AGS.CliConn = null;
                 }
+        }
+
+        /// <summary>Closes the windows docked in the main window, so their modules let them go (FormClosed).</summary>
+        static void CloseDocked(MainForm main)
+        {
+            foreach (Form docked in Field<WeifenLuo.WinFormsUI.Docking.DockPanel>(main, "MainDockPanel").Contents.OfType<Form>().ToList())
+                docked.Close();
         }
 
         static T Find<T>(Control parent) where T : Control
@@ -188,6 +198,7 @@ namespace Torlafen.Tests.Client
                         finally
                         {
                             report.Close();
+                            CloseDocked(main);
                         }
                     }
                 }
