@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using Torlafen.Kernel;
+using Torlafen.LangTools;
+using Torlafen.Plugins;
+using Torlafen.Tests.Kernel;
+using Torlafen.Tests.SqlServer;
+using Torlafen.TorlafenClient;
+using Xunit;
+
+namespace Torlafen.Tests.Client
+{
+    // The login as the client runs it when its main window is shown: the localizer as
+    // Program.InitLocalizer sets it (a missing text throws), MainForm's LoginUser with FormLogin
+    // answered as a user would, then
+    // FormConnect's whole dialog against the SQL, application-server and web-API stand-ins (the
+    // seeded user torlafen and stubs/WebApi/webapi-data.json), behind the licence checks.
+    public partial class MainFormTests
+    {
+        const string AllModules = "Standard;Dedicated;DynamicDrive;Alarms;Service;ServerAdmin;Status;Tacho;Maps;TrackAreas;RoutePlan;Sollelio;Lorranex;RoadCard";
+
+        /// <summary>Every menu item of the main window that opens a form, with the form.</summary>
+        static IEnumerable<FormInfo> MenuForms(MainForm main)
+        {
+            var items = new Stack<BaseItem>(typeof(MainForm).GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                .Where(f => typeof(ButtonItem).IsAssignableFrom(f.FieldType)).Select(f => (BaseItem)f.GetValue(main)).Where(i => i != null));
+            while (items.Count > 0)
+            {
+                BaseItem item = items.Pop();
+                if (item.Tag is FormInfo && item.Visible)
+                    yield return (FormInfo)item.Tag;
+                foreach (BaseItem sub in item.SubItems)
+                    items.Push(sub);
+            }
+        }
+
+        /// <summary>
+        /// Shows the main window as Application.Run does, so its Shown handler runs LoginUser, with
+        /// Galtavan.cfg in the data folder pointing at the stand-ins and FormLogin answered with the
+        /// seeded user; the map session's licence check can't be got behind inside FormConnect's
+        /// worker (ConfigureMapService checks the document against the placeholder key), so the login
+        /// runs without maps, as /Main/LoadMaps allows. The tests' working folder holds what the build
+        /// copies beside the client (Galtavan.cfg, lng, poi). Gives the texts of the message boxes shown.
+        /// </summary>
+        List<string> LogInAsTheClientRunsIt(MainForm main, AppServerFixture app)
+        {
+            app.AuthorizeBehindLicence();
+            AGS.Config.PutValue("/Main/Server/DBAddress", mSql.DataSource);
+            AGS.Config.PutValue("/Main/Server/Port", app.ClientPort);
+            AGS.Config.PutValue("/Main/LoadMaps", false);
+            AGS.Config.SaveConfig();
+            AGS.Config.RefreshConfig();
+            AGS.ShowSplash = AGS.Config.GetValue("/Main/Splashscreen", false);
+            AGS.SqlConnMgr.CloseAll();
+            AGS.Glob.User = null;
+            TorlafenMessageBox.NoShow = false;
+            Application.DoEvents();
+            var messages = new List<string>();
+            using (WhenShown<FormLogin>(f =>
+            {
+                Get<TextBox>(f, "TextBoxLogin").Text = SqlServerFixture.Login;
+                f.SecurePassword = AGS.EncryptString(SqlServerFixture.Password);
+                Get<Torlafen.CommonComp.OkCancelLogo>(f, "LogoButtons").ButtonOK.PerformClick();
+            }))
+            // Where an archive of the database is found (another test makes one), the current database is kept.
+            using (WhenShown<FormArchivedDB>(f => Get<Torlafen.CommonComp.OkCancelLogo>(f, "LogoButtons").ButtonOK.PerformClick()))
+            using (var answer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                answer.Tick += (s, e) =>
+                {
+                    foreach (FormMessage box in Application.OpenForms.OfType<FormMessage>().Where(b => b.Visible).ToList())
+                    {
+                        messages.Add(box.LabelTitle.Text + ": " + box.LabelMessage.Text);
+                        box.Close();
+                    }
+                };
+                answer.Start();
+                main.Show();
+                PumpUntil(() => AGS.Glob.User != null);
+            }
+            return messages;
+        }
+
+        [Fact]
+        public void LoginAsTheClientRunsIt_OpensTheMainWindowWithEveryLicensedModulesMenuAndNoErrorMessage()
+        {
+            LC.Localizer = new TorlafenLocalizer(Path.Combine(RepoFiles.ClientDir, "lng"), "Polish");
+            LC.Localizer.ActionOnEntryNotFound = TorlafenLocalizer.OnErrorActions.Throw;
+            SetLicence(AllModules);
+            using (var app = new AppServerFixture())
+            using (new LoginWebApi(mSql, Path.Combine(RepoFiles.ClientDir, "..", "stubs", "WebApi", "webapi-data.json")))
+                try
+                {
+                    using (var main = new MainForm())
+                    {
+                        Assert.Empty(LogInAsTheClientRunsIt(main, app));
+                        Assert.Equal(SqlServerFixture.Login, AGS.Glob.User.Login);
+                        Assert.True(Field<ButtonItem>(main, "BMnuLogout").Enabled);
+                        // Every form of a licensed module that MainForm's InsertFromList places in a menu (by
+                        // its type; InsertConfigForm places none) is there: the user's rights let all through.
+                        FormInfo[] inMenus = MenuForms(main).ToArray();
+                        var placed = new[] { EFormType.Cardfiles, EFormType.Maps, EFormType.Reports, EFormType.Tools,
+                            EFormType.Status, EFormType.Service, EFormType.Analisys, EFormType.Tacho, EFormType.RoadCards };
+                        Assert.Equal(19, AGS.Glob.ModuleList.Count);
+                        foreach (IModulePlugin module in AGS.Glob.ModuleList.Values)
+                            foreach (FormInfo form in module.Forms.Where(f => f.MenuItemName != "" && placed.Contains(f.FormType)))
+                                Assert.True(inMenus.Contains(form), form.UniqName + " of " + module.UniqName + " is in no menu");
+                        CloseDocked(main);
+                    }
+                }
+                finally
+                {
+                    if (AGS.CliConn != null)
+                        AGS.CliConn.Stop();
+                    AGS.CliConn = null;
+                }
+        }
+
+        /// <summary>Closes the windows docked in the main window, so their modules let them go (FormClosed).</summary>
+        static void CloseDocked(MainForm main)
+        {
+            foreach (Form docked in Field<WeifenLuo.WinFormsUI.Docking.DockPanel>(main, "MainDockPanel").Contents.OfType<Form>().ToList())
+                docked.Close();
+        }
+
+        static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                T found = c as T ?? Find<T>(c);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void AVehicleAddedInTheCardsDefaultView_IsListedInTheCardAndInAnEventsReportThatShowsItsEvents()
+        {
+            SetLicence(AllModules);
+            using (var app = new AppServerFixture())
+            using (new LoginWebApi(mSql, Path.Combine(RepoFiles.ClientDir, "..", "stubs", "WebApi", "webapi-data.json")))
+                try
+                {
+                    using (var main = new MainForm())
+                    {
+                        Assert.Empty(LogInAsTheClientRunsIt(main, app));
+                        MethodInfo run = typeof(MainForm).GetMethod("RunFromFormInfo", BindingFlags.Instance | BindingFlags.NonPublic,
+                            null, new[] { typeof(FormInfo), typeof(IModulePlugin) }, null);
+                        Func<string, Form> open = name =>
+                        {
+                            FormInfo info = AGS.GetFormByName(name);
+                            return (Form)run.Invoke(main, new object[] { info, AGS.Glob.ModuleList[(ERegisteredModules)info.IdModule] });
+                        };
+
+                        var card = (Torlafen.CardFiles.FCardCars)open("FCardCars");
+                        Assert.Same(Get<DevComponents.DotNetBar.SuperTabItem>(card, "TabItemNew"), Get<DevComponents.DotNetBar.SuperTabControl>(card, "TabControl1").SelectedTab);
+                        using (WhenShown<Torlafen.CardFiles.FWizCars>(w =>
+                        {
+                            var names = Get<Torlafen.CardFiles.VehicleNameCanv>(w, "NameCanv");
+                            names.TextBoxName.Text = "KR 4545";
+                            names.TextBoxNrEw.Text = "G-4545";
+                            Invoke(w, "BtnOk_Click", w, EventArgs.Empty);
+                        }))
+                            Get<ButtonItem>(card, "BINewAddWiz").RaiseClick();
+                        int mo = Convert.ToInt32(Scalar("SELECT idMeasureObject FROM MeasureObjects WHERE name = 'KR 4545'"));
+                        Assert.Contains(Get<DataGridView>(card, "Grid").Rows.Cast<DataGridViewRow>().Select(r => r.Tag).OfType<Torlafen.Devices.BaseVehicleEx>(),
+                            v => v.IdMeasureObject.Value == mo);
+                        card.Close();
+
+                        // Two stops the vehicle's device reported on a day.
+                        int stop = Convert.ToInt32(Scalar("INSERT INTO AggregationValues (name) VALUES ('Postój'); SELECT CAST(SCOPE_IDENTITY() AS INT)"));
+                        foreach (string[] ev in new[] { new[] { "07:30", "08:20" }, new[] { "11:00", "11:10" } })
+                            Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter) VALUES (" + stop + ", 1); " +
+                                "INSERT INTO Events (idMeasureObject, idEventCondition, start, stop) VALUES (" + mo +
+                                ", CAST(SCOPE_IDENTITY() AS INT), '2033-05-04 " + ev[0] + "', '2033-05-04 " + ev[1] + "'); SELECT 1");
+                        var report = (Torlafen.Reports.FBaseDockReport)open("RSZDA_PO");
+                        try
+                        {
+                            var panel = Find<Torlafen.Reports.RszdaPoParams>(report);
+                            var vehicles = Get<Torlafen.CommonComp.MObjectList>(panel, "ObjectList");
+                            Assert.True(vehicles.ExistOnList(mo));
+                            vehicles.SelectedVehicle = mo;
+                            var parameters = (Torlafen.Reports.RszdaPoParamsObj)panel.Parameters;
+                            Assert.Equal(mo, parameters.MOID);
+                            parameters.DateStart = new DateTime(2033, 5, 4, 0, 0, 0);
+                            parameters.DateStop = new DateTime(2033, 5, 5, 0, 0, 0);
+                            report.ActRepData.DataSet.Parameters = parameters;
+                            Assert.True(report.ReadData());
+                            Assert.Equal(new[] { 3000, 600 }, report.ActRepData.DataSet.EntryTable.Rows.Cast<System.Data.DataRow>()
+                                .Select(r => Convert.ToInt32(r["EventTime"])).ToArray());
+                        }
+                        finally
+                        {
+                            report.Close();
+                            CloseDocked(main);
+                        }
+                    }
+                }
+                finally
+                {
+                    if (AGS.CliConn != null)
+                        AGS.CliConn.Stop();
+                    AGS.CliConn = null;
+                }
+        }
+    }
+}
