@@ -61,6 +61,8 @@ namespace Torlafen.Tests.Client
             public void Dispose()
             {
                 WebApiLibrary.Common.BradeZaApi.Instance.CloseUserSession();
+                // With its server gone the connector is not connected (its logger would post to nothing).
+                ((WebApiLibrary.Common.BradeZaApiConnector)WebApiLibrary.Common.BradeZaApiConnector.Instance).IsConnected = false;
                 mServer.Dispose();
                 File.Delete(mFile);
                 Sql(Update, mConfig);

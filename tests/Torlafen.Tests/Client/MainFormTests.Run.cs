@@ -22,8 +22,6 @@ namespace Torlafen.Tests.Client
     // seeded user torlafen and stubs/WebApi/webapi-data.json), behind the licence checks.
     public partial class MainFormTests
     {
-        const string AllModules = "Standard;Dedicated;DynamicDrive;Alarms;Service;ServerAdmin;Status;Tacho;Maps;TrackAreas;RoutePlan;Sollelio;Lorranex;RoadCard";
-
         /// <summary>Every menu item of the main window that opens a form, with the form.</summary>
         static IEnumerable<FormInfo> MenuForms(MainForm main)
         {
@@ -91,7 +89,7 @@ namespace Torlafen.Tests.Client
         {
             LC.Localizer = new TorlafenLocalizer(Path.Combine(RepoFiles.ClientDir, "lng"), "Polish");
             LC.Localizer.ActionOnEntryNotFound = TorlafenLocalizer.OnErrorActions.Throw;
-            SetLicence(AllModules);
+            SetLicence(AllModules());
             using (var app = new AppServerFixture())
             using (new LoginWebApi(mSql, Path.Combine(RepoFiles.ClientDir, "..", "stubs", "WebApi", "webapi-data.json")))
                 try
@@ -142,7 +140,7 @@ namespace Torlafen.Tests.Client
         [Fact]
         public void AVehicleAddedInTheCardsDefaultView_IsListedInTheCardAndInAnEventsReportThatShowsItsEvents()
         {
-            SetLicence(AllModules);
+            SetLicence(AllModules());
             using (var app = new AppServerFixture())
             using (new LoginWebApi(mSql, Path.Combine(RepoFiles.ClientDir, "..", "stubs", "WebApi", "webapi-data.json")))
                 try

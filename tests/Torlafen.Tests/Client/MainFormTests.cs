@@ -60,6 +60,10 @@ namespace Torlafen.Tests.Client
 
         public void Dispose()
         {
+            // As the log-off: the column settings' thread stopped.
+            if (AGS.TableColSettings != null)
+                AGS.TableColSettings.Dispose();
+            AGS.TableColSettings = null;
             MainForm.ClearModules();
             AGS.IsMapsModuleLoaded = false;
             TorlafenMessageBox.NoShow = false;
