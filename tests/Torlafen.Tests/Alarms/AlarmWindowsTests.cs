@@ -273,7 +273,7 @@ namespace Torlafen.Tests.Alarms
         public void ReceiverIsAddedChangedAndRemovedAndEachChangeIsPostedToTheApplicationServer()
         {
             int type = Insert("INSERT INTO AlarmTypes (name, typeGroup, symbol) VALUES ('Temperatura skrzyni', @p0, 'TEMP')", (int)ETypeGroup.Analog);
-            int mo = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 7201', 2, 1)");
+            int mo = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 7201', 1, 1)");
             // As the wizard saves an analog alarm: the value watched and its upper limit.
             var analog = new AnalogAlarm(type) { IdParamType = (int)MOParamTypes.Dict.Keys.First(k => (int)k > 0), ControlValue = EAnalogValueControl.Max, MaxValue = 8 };
             var def = new BaseAlarmDefinitionSave { IdAlarmType = type, Params = analog.ParamsToXml(), AlarmObjects = new List<AlarmObject> { new AlarmObject(1, mo, EAlarmRelation.Allow) } };
@@ -344,7 +344,7 @@ namespace Torlafen.Tests.Alarms
         public void TaskIsAddedStartedChangedAndClosedWithItsNextOne()
         {
             int type = Insert("INSERT INTO TaskTypes (name, remindBefore, period) VALUES ('Wymiana oleju', 86400, 2592000)");
-            int mo = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 7301', 2, 1)");
+            int mo = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 7301', 1, 1)");
             int worker = AddWorker("Tomasz", "Mechanik");
             LoggedIn();
             DateTime today = DateTime.Now.Date;
@@ -434,7 +434,7 @@ namespace Torlafen.Tests.Alarms
         public void TasksShowByStateOverdueOnesRedAndATaskWithoutWorkerIsRefused()
         {
             int type = Insert("INSERT INTO TaskTypes (name, remindBefore, period) VALUES ('Legalizacja tachografu', 0, 0)");
-            int mo = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 7302', 2, 1)");
+            int mo = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 7302', 1, 1)");
             DateTime today = DateTime.Now.Date;
             Insert("INSERT INTO MObjectTaskEvents (idTaskType, idUser, idMeasureObject, expireTime, state, msgType) VALUES (@p0, 1, @p1, @p2, 1, 0)", type, mo, today.AddDays(-2).ToUniversalTime());
             Insert("INSERT INTO MObjectTaskEvents (idTaskType, idUser, idMeasureObject, expireTime, state, msgType) VALUES (@p0, 1, @p1, @p2, 3, 0)", type, mo, today.AddDays(-9).ToUniversalTime());
