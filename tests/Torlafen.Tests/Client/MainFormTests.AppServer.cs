@@ -29,6 +29,8 @@ namespace Torlafen.Tests.Client
             readonly WebApiServer.WebApiServer mServer;
             readonly SqlServerFixture mSql;
             readonly string mConfig;
+            // FormConnect's web-API settings (access while not connected) are the login's; the tests before it had none.
+            readonly WebApiLibrary.Config.Config mApiConfig = WebApiLibrary.Config.BradeZaConfig.Instance.Config;
 
             /// <param name="data">the stand-in's data file instead of one user "api" of the test's database</param>
             public LoginWebApi(SqlServerFixture sql, string data = null)
@@ -63,6 +65,7 @@ namespace Torlafen.Tests.Client
                 WebApiLibrary.Common.BradeZaApi.Instance.CloseUserSession();
                 // With its server gone the connector is not connected (its logger would post to nothing).
                 ((WebApiLibrary.Common.BradeZaApiConnector)WebApiLibrary.Common.BradeZaApiConnector.Instance).IsConnected = false;
+                WebApiLibrary.Config.BradeZaConfig.Instance.Config = mApiConfig;
                 mServer.Dispose();
                 File.Delete(mFile);
                 Sql(Update, mConfig);

@@ -96,19 +96,27 @@ namespace Torlafen.Tests.Client
                 {
                     using (var main = new MainForm())
                     {
-                        Assert.Empty(LogInAsTheClientRunsIt(main, app));
-                        Assert.Equal(SqlServerFixture.Login, AGS.Glob.User.Login);
-                        Assert.True(Field<ButtonItem>(main, "BMnuLogout").Enabled);
-                        // Every form of a licensed module that MainForm's InsertFromList places in a menu (by
-                        // its type; InsertConfigForm places none) is there: the user's rights let all through.
-                        FormInfo[] inMenus = MenuForms(main).ToArray();
-                        var placed = new[] { EFormType.Cardfiles, EFormType.Maps, EFormType.Reports, EFormType.Tools,
-                            EFormType.Status, EFormType.Service, EFormType.Analisys, EFormType.Tacho, EFormType.RoadCards };
-                        Assert.Equal(19, AGS.Glob.ModuleList.Count);
-                        foreach (IModulePlugin module in AGS.Glob.ModuleList.Values)
-                            foreach (FormInfo form in module.Forms.Where(f => f.MenuItemName != "" && placed.Contains(f.FormType)))
-                                Assert.True(inMenus.Contains(form), form.UniqName + " of " + module.UniqName + " is in no menu");
-                        CloseDocked(main);
+                        try
+                        {
+                            Assert.Empty(LogInAsTheClientRunsIt(main, app));
+                            Assert.Equal(SqlServerFixture.Login, AGS.Glob.User.Login);
+                            Assert.True(Field<ButtonItem>(main, "BMnuLogout").Enabled);
+                            // Every form of a licensed module that MainForm's InsertFromList places in a menu (by
+                            // its type; InsertConfigForm places none) is there: the user's rights let all through. The
+                            // e-TOLL list (Status) stands in its own panel, never in a menu (InsertMenuItem).
+                            FormInfo[] inMenus = MenuForms(main).ToArray();
+                            var placed = new[] { EFormType.Cardfiles, EFormType.Maps, EFormType.Reports, EFormType.Tools,
+                                EFormType.Status, EFormType.Service, EFormType.Analisys, EFormType.Tacho, EFormType.RoadCards };
+                            Assert.Equal(19, AGS.Glob.ModuleList.Count);
+                            foreach (IModulePlugin module in AGS.Glob.ModuleList.Values)
+                                foreach (FormInfo form in module.Forms.Where(f => f.MenuItemName != "" && placed.Contains(f.FormType) && f.UniqName != "ETollBalanceCardsList"))
+                                    Assert.True(inMenus.Contains(form), form.UniqName + " of " + module.UniqName + " is in no menu");
+                        }
+                        finally
+                        {
+                            // The user's log-off: its windows closed, their modules let them go, the menus and reports emptied.
+                            Invoke(main, "Logoff");
+                        }
                     }
                 }
                 finally
@@ -117,13 +125,6 @@ namespace Torlafen.Tests.Client
                         AGS.CliConn.Stop();
                     AGS.CliConn = null;
                 }
-        }
-
-        /// <summary>Closes the windows docked in the main window, so their modules let them go (FormClosed).</summary>
-        static void CloseDocked(MainForm main)
-        {
-            foreach (Form docked in Field<WeifenLuo.WinFormsUI.Docking.DockPanel>(main, "MainDockPanel").Contents.OfType<Form>().ToList())
-                docked.Close();
         }
 
         static T Find<T>(Control parent) where T : Control
@@ -196,7 +197,7 @@ namespace Torlafen.Tests.Client
                         finally
                         {
                             report.Close();
-                            CloseDocked(main);
+                            Invoke(main, "Logoff");
                         }
                     }
                 }
