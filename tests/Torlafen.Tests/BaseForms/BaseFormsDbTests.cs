@@ -184,7 +184,7 @@ namespace Torlafen.Tests.BaseForms
         [Fact]
         public void VehicleListDrawsTheNameInBlackAndItsNumberInGrayBelow()
         {
-            Scalar("INSERT INTO MeasureObjects (name, type, archived, idOwner, refName) VALUES ('Iveco Daily', 2, 0, 1, 'WX 9'); SELECT 1");
+            Scalar("INSERT INTO MeasureObjects (name, type, archived, idOwner, refName) VALUES ('Iveco Daily', 1, 0, 1, 'WX 9'); SELECT 1");
             try
             {
                 using (var form = new Form { ClientSize = new System.Drawing.Size(300, 400) })
