@@ -97,6 +97,8 @@ namespace Torlafen.CardFiles
                 st.Query = "INSERT INTO MeasureObjects (name, type, idOwner) VALUES (@name, @type, @idOwner); " +
                            "DECLARE @id INT = SCOPE_IDENTITY(); " +
                            "INSERT INTO MOVehicles (idMeasureObject, globalID) VALUES (@id, @globalID); " +
+                           // Logged as addMeasureObject logs it, so the vehicles' cache takes the new vehicle.
+                           "INSERT INTO Logs (idTable, idRec, operation) VALUES (9, @id, 1); " +
                            "SELECT @id";
                 st.AddParameter("@name", SqlDbType.NVarChar, 50, name);
                 st.AddParameter("@type", SqlDbType.Int, new BaseVehicles().IdMOType);
