@@ -73,6 +73,10 @@ namespace Torlafen.Tests.Client
                     {
                         MainForm.LoadModules();
                         MainForm.InitModules();
+                        // Windows other test classes disposed without closing them stay in their modules' caches
+                        // (FormClosed drops a window): this process's modules start as a new client's.
+                        foreach (IModulePlugin module in AGS.Glob.ModuleList.Values)
+                            (module.GetType().GetField("mActiveForms", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(module) as System.Collections.IDictionary)?.Clear();
                         ConnectMaps();
                         // As from MainForm's Shown: its windows exist.
                         main.CreateControl();
