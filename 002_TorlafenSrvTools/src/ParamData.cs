@@ -112,6 +112,15 @@ namespace Torlafen.SrvTools
 	            case ParamTypes.Voltage:
 	            case ParamTypes.G3:
 	            case ParamTypes.MEASURED_FUEL:
+	            case ParamTypes.FUEL_CALCULATED:
+	            case ParamTypes.FUEL:
+	            case ParamTypes.ANALOG_VOLTAGE:
+	            case ParamTypes.ELECTRIC_CURRENT:
+	            case ParamTypes.ROTATION:
+	            case ParamTypes.PRESSURE:
+	            case ParamTypes.MOVE:
+	            case ParamTypes.DIRECTION:
+	            case ParamTypes.COUNTER:
 	                paramData = new FloatParamData(paramType, valNegation ? -(Double)values[0] : (Double)values[0]);
 	                break;
 	
@@ -119,6 +128,8 @@ namespace Torlafen.SrvTools
 	            case ParamTypes.UInt:
 	            case ParamTypes.LONG:
 	            case ParamTypes.RFID:
+	            case ParamTypes.NR_SATELITES:
+	            case ParamTypes.GSM_LEVEL:
 	                // Values must be boxed as Int64 exactly; a boxed Int32 fails the unbox and the
 	                // method returns null.
 	                paramData = new LongParamData(paramType, valNegation ? -(Int64)values[0] : (Int64)values[0]);

@@ -100,9 +100,10 @@ namespace Torlafen.Tests.Server
         }
 
         /// <summary>
-        /// Two records of a G626 device (its speed, position and odometer), through the modules the
-        /// server's start starts: each is stored once, its values kept as the parameters' last values
-        /// and handed to a client of the server's protocol that watches the values, the frames archived.
+        /// Two records of a G626 device (its speed, position, odometer and direction), through the
+        /// modules the server's start starts: each is stored once, its values kept as the parameters'
+        /// last values and handed to a client of the server's protocol that watches the values, the
+        /// frames archived.
         /// </summary>
         [Fact]
         public void G626Records_AreStoredOnce_WithTheirLastValues_AndHandedToAClient()
@@ -135,12 +136,14 @@ namespace Torlafen.Tests.Server
                     for (int i = 0; i < 4; i++)
                         got.Add(cli.Receive<MOParamsDataChangeMsgPacket>());
                     Assert.Equal(new[] { t1, t1, t2, t2 }, got.Select(g => g.Time).OrderBy(t => t));
-                    Assert.All(got, g => Assert.Equal(4, g.MOParamData.Count));
+                    Assert.All(got, g => Assert.Equal(5, g.MOParamData.Count));
                 }
                 Assert.Equal(new[] { 54.0, 112.5 }, Rows("select [value] from ValuesSpeed where idParameter = @p order by [time]", ids[1]).Select(Convert.ToDouble));
                 Assert.Equal(new object[] { t2, 112.5f }, Rows("select [time], [value] from LValuesSpeed where idParameter = @p", ids[1]));
                 Assert.Equal(new object[] { t2, 52.218123, 21.012345 }, Rows("select [time], latitude, longitude from LValuesLocation where idParameter = @p", ids[2]));
                 Assert.Equal(new object[] { t2, 123.486f }, Rows("select [time], [value] from LValuesDistance where idParameter = @p", ids[3]));
+                Assert.Equal(new object[] { t1, 90f, t2, 90f }, Rows("select [time], [value] from ValuesDirection where idParameter = @p order by [time]", ids[5]));
+                Assert.Equal(new object[] { t2, 90f }, Rows("select [time], [value] from LValuesDirection where idParameter = @p", ids[5]));
                 Assert.True(WaitFor(() => Directory.Exists(Path.Combine(repo, "G626", serial.ToString()))));
             }
             finally
@@ -412,8 +415,9 @@ namespace Torlafen.Tests.Server
 
         /// <summary>
         /// A vehicle of the main unit with its maximum speed, and its G626 device as the Devices module
-        /// configures it: a speed, GPS, odometer and SOS input (DI, device input 1) sensor, each with its
-        /// parameter of the vehicle. The ids: vehicle, then the speed, position, odometer, SOS parameters.
+        /// configures it: a speed, GPS, odometer, SOS input (DI, device input 1) and direction sensor, each
+        /// with its parameter of the vehicle. The ids: vehicle, then the speed, position, odometer, SOS,
+        /// direction parameters.
         /// </summary>
         int[] G626Vehicle(ulong serial, short maxSpeed)
         {
@@ -436,6 +440,7 @@ namespace Torlafen.Tests.Server
                     new object[] { SensorTypes.GPS, ParamTypes.LOCATION, "<c/>" },
                     new object[] { SensorTypes.Odo, ParamTypes.DISTANCE, "<c/>" },
                     new object[] { SensorTypes.DI, ParamTypes.BINARY, "<connInfo kind=\"external\" devInIndex=\"1\" />" },
+                    new object[] { SensorTypes.Direction, ParamTypes.DIRECTION, "<c/>" },
                 })
                 {
                     cmd = c.CreateCommand();
