@@ -87,8 +87,6 @@ namespace Torlafen.Tests.Client
         [Fact]
         public void LoginAsTheClientRunsIt_OpensTheMainWindowWithEveryLicensedModulesMenuAndNoErrorMessage()
         {
-            LC.Localizer = new TorlafenLocalizer(Path.Combine(RepoFiles.ClientDir, "lng"), "Polish");
-            LC.Localizer.ActionOnEntryNotFound = TorlafenLocalizer.OnErrorActions.Throw;
             SetLicence(AllModules());
             using (var app = new AppServerFixture())
             using (new LoginWebApi(mSql, Path.Combine(RepoFiles.ClientDir, "..", "stubs", "WebApi", "webapi-data.json")))

@@ -38,7 +38,9 @@ namespace Torlafen.Tests.Client
             Directory.CreateDirectory(mDataDir);
             AGS.ApplicationDataPath = mDataDir;
             AGS.Args = new Arguments(new string[0]);
+            // As Program.InitLocalizer: a missing text throws.
             LC.Localizer = new TorlafenLocalizer(Path.Combine(RepoFiles.ClientDir, "lng"), "Polish");
+            LC.Localizer.ActionOnEntryNotFound = TorlafenLocalizer.OnErrorActions.Throw;
             // As Program.Main: Galtavan.cfg in the data folder, copied from beside the program.
             File.Copy(Path.Combine(RepoFiles.ClientDir, "Galtavan.cfg"), Path.Combine(mDataDir, "Galtavan.cfg"));
             AGS.Config = new Configuration();
