@@ -187,54 +187,24 @@ RETURN
     )
     SELECT [idOwner], MAX([direct]) AS [direct] FROM s GROUP BY [idOwner];
 GO
--- Login journal written by UserInfo.SaveUserLog through userLoginLog / userLogoutLog.
-CREATE TABLE [dbo].[UsersLoginLog] (
-    [idUserLog] INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [idUser] INT NOT NULL,
-    [loginTime] DATETIME NOT NULL DEFAULT (GETDATE()),
-    [logoutTime] DATETIME NULL,
-    [platform] NCHAR(30) NULL,
-    [servisPack] NCHAR(50) NULL,
-    [systemVersion] NCHAR(50) NULL,
-    [systemVersionMajor] INT NULL,
-    [systemVersionMinor] INT NULL,
-    [machineName] NCHAR(50) NULL,
-    [userNameWin] NCHAR(50) NULL,
-    [processorCount] INT NULL,
-    [langRuntimeVersion] NCHAR(50) NULL,
-    [bradeZaVersion] NCHAR(50) NULL,
-    [bradeZaVersionMajor] INT NULL,
-    [bradeZaVersionMinor] INT NULL,
-    [bradeZaVersionBuild] INT NULL,
-    [bradeZaVersionRevision] INT NULL,
-    [screensCount] INT NULL,
-    [mainScreenResWidth] INT NULL,
-    [mainScreenResHeight] INT NULL
-);
-GO
+-- Login journal written by UserInfo.SaveUserLog through userLoginLog / userLogoutLog into UserLog
+-- (db/018), which the user log window (018 BaseUserLog) reads; the desktop client is appType 1.
 CREATE PROCEDURE [dbo].[userLoginLog]
     @platform NCHAR(30), @servisPack NCHAR(50), @systemVersion NCHAR(50), @systemVersionMajor INT,
     @systemVersionMinor INT, @machineName NCHAR(50), @userNameWin NCHAR(50), @processorCount INT,
-    @langRuntimeVersion NCHAR(50), @bradeZaVersion NCHAR(50), @bradeZaVersionMajor INT,
+    @langRuntimeVersion NCHAR(50), @bradeZaVersion NVARCHAR(30), @bradeZaVersionMajor INT,
     @bradeZaVersionMinor INT, @bradeZaVersionBuild INT, @bradeZaVersionRevision INT,
     @screensCount INT, @mainScreenResWidth INT, @mainScreenResHeight INT, @idUser INT
 AS
 BEGIN
-    INSERT INTO [dbo].[UsersLoginLog] ([idUser], [platform], [servisPack], [systemVersion], [systemVersionMajor],
-        [systemVersionMinor], [machineName], [userNameWin], [processorCount], [langRuntimeVersion], [bradeZaVersion],
-        [bradeZaVersionMajor], [bradeZaVersionMinor], [bradeZaVersionBuild], [bradeZaVersionRevision], [screensCount],
-        [mainScreenResWidth], [mainScreenResHeight])
-    VALUES (@idUser, @platform, @servisPack, @systemVersion, @systemVersionMajor,
-        @systemVersionMinor, @machineName, @userNameWin, @processorCount, @langRuntimeVersion, @bradeZaVersion,
-        @bradeZaVersionMajor, @bradeZaVersionMinor, @bradeZaVersionBuild, @bradeZaVersionRevision, @screensCount,
-        @mainScreenResWidth, @mainScreenResHeight);
+    INSERT INTO [dbo].[UserLog] ([idUser], [bradeZaVersion], [appType]) VALUES (@idUser, @bradeZaVersion, 1);
     RETURN CAST(SCOPE_IDENTITY() AS INT);
 END
 GO
 CREATE PROCEDURE [dbo].[userLogoutLog] @idUserLog INT, @idUser INT
 AS
 BEGIN
-    UPDATE [dbo].[UsersLoginLog] SET [logoutTime] = GETDATE() WHERE [idUserLog] = @idUserLog AND [idUser] = @idUser;
+    UPDATE [dbo].[UserLog] SET [logout] = GETDATE() WHERE [idUserLog] = @idUserLog AND [idUser] = @idUser;
 END
 GO
 -- Table column widths, visibility and order (TableColumnSettings); a NULL user's rows are shared.

@@ -44,8 +44,9 @@ namespace Torlafen.Tests.Client
         /// worker (ConfigureMapService checks the document against the placeholder key), so the login
         /// runs without maps, as /Main/LoadMaps allows. The tests' working folder holds what the build
         /// copies beside the client (Galtavan.cfg, lng, poi). Gives the texts of the message boxes shown.
+        /// A later login is begun by logIn (the System menu's Login item) instead.
         /// </summary>
-        List<string> LogInAsTheClientRunsIt(MainForm main, AppServerFixture app)
+        List<string> LogInAsTheClientRunsIt(MainForm main, AppServerFixture app, Action logIn = null)
         {
             app.AuthorizeBehindLicence();
             AGS.Config.PutValue("/Main/Server/DBAddress", mSql.DataSource);
@@ -78,7 +79,7 @@ namespace Torlafen.Tests.Client
                     }
                 };
                 answer.Start();
-                main.Show();
+                (logIn ?? main.Show)();
                 PumpUntil(() => AGS.Glob.User != null);
             }
             return messages;
@@ -115,6 +116,61 @@ namespace Torlafen.Tests.Client
                         finally
                         {
                             // The user's log-off: its windows closed, their modules let them go, the menus and reports emptied.
+                            Invoke(main, "Logoff");
+                        }
+                    }
+                }
+                finally
+                {
+                    if (AGS.CliConn != null)
+                        AGS.CliConn.Stop();
+                    AGS.CliConn = null;
+                }
+        }
+
+        [Fact]
+        public void AfterALoginAndALogout_TheUserLogWindowListsThatSessionWithItsTimesAndVersion()
+        {
+            SetLicence(AllModules());
+            DateTime start = DateTime.Now;
+            using (var app = new AppServerFixture())
+            using (new LoginWebApi(mSql, Path.Combine(RepoFiles.ClientDir, "..", "stubs", "WebApi", "webapi-data.json")))
+                try
+                {
+                    // The login after the first takes the SQL and application servers the seeded server configuration names:
+                    // here the stand-ins (LoginWebApi puts the row back).
+                    Scalar("UPDATE [Ext_CommonData].[dbo].[GlobalConfig] SET config = REPLACE(REPLACE(CAST(config AS NVARCHAR(MAX)), '<DBAddress>127.0.0.1<', '<DBAddress>"
+                        + mSql.DataSource + "<'), '<Port>9876<', '<Port>" + app.ClientPort + "<') WHERE idConfigType = 1");
+                    using (var main = new MainForm())
+                    {
+                        try
+                        {
+                            Assert.Empty(LogInAsTheClientRunsIt(main, app));
+                            Invoke(main, "Logoff");
+                            // Logged in again from the System menu, the user log opened from the Tools menu.
+                            Assert.Empty(LogInAsTheClientRunsIt(main, app, Field<ButtonItem>(main, "BMnuLogin").RaiseClick));
+                            string[][] rows = null;
+                            using (WhenShown<Torlafen.ConfigTools.FormUserLog>(log =>
+                            {
+                                Get<Torlafen.CommonComp.ComboWorkers>(log, "CBoxWorkers").SelectedID = AGS.Glob.User.IdUser;
+                                Get<DevComponents.Editors.DateTimeAdv.DateTimeInput>(log, "DateTimeFrom").Value = start;
+                                Get<DevComponents.Editors.DateTimeAdv.DateTimeInput>(log, "DateTimeTo").Value = DateTime.Now.AddMinutes(1);
+                                Get<Button>(log, "BtnGet").PerformClick();
+                                rows = Get<Torlafen.CommonComp.BrwsTable>(log, "Table").TableModel.Rows.Cast<global::XPTable.Models.Row>()
+                                    .Select(r => r.Cells.Cast<global::XPTable.Models.Cell>().Select(c => c.Text).ToArray()).ToArray();
+                                log.Close();
+                            }))
+                                Field<ButtonItem>(main, "BMnuTools").SubItems.Cast<BaseItem>().Single(i => (i.Tag as FormInfo)?.UniqName == "FormUserLog").RaiseClick();
+                            // The session logged out, the one open now (no logout yet), the total.
+                            Assert.Equal(3, rows.Length);
+                            DateTime login = DateTime.Parse(rows[0][3]), logout = DateTime.Parse(rows[0][4]);
+                            Assert.InRange(login, start.AddSeconds(-1), logout);
+                            Assert.InRange(DateTime.Parse(rows[1][3]), logout, DateTime.Now);
+                            Assert.Equal(Application.ProductVersion, rows[0][6]);
+                            Assert.Equal("", rows[1][4]);
+                        }
+                        finally
+                        {
                             Invoke(main, "Logoff");
                         }
                     }
