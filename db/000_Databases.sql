@@ -25,5 +25,5 @@ GO
 USE [Ext_CommonData];
 -- GlobalConfigTypes.GlobalConfiguration = 1: the MainConfiguration the clients read.
 INSERT INTO [dbo].[GlobalConfig] ([idConfigType], [idOwner], [config]) VALUES (1, NULL,
-N'<MainConfiguration><Server><Address>127.0.0.1</Address><DBAddress>127.0.0.1</DBAddress><Port>9876</Port><DiagPort>3690</DiagPort><MMCPort>4567</MMCPort><UsingSSL>false</UsingSSL></Server><Maps><MapCenterAddress>127.0.0.1</MapCenterAddress><MapCenterPort>3082</MapCenterPort></Maps><WebAPI><MainAddress>http://127.0.0.1:8090/</MainAddress></WebAPI></MainConfiguration>');
+N'<MainConfiguration><Server><Address>127.0.0.1</Address><DBAddress>127.0.0.1</DBAddress><Port>9876</Port><DiagPort>3690</DiagPort><MMCPort>4567</MMCPort><UsingSSL>false</UsingSSL></Server><Maps><MapCenterAddress>127.0.0.1</MapCenterAddress><MapCenterPort>3082</MapCenterPort></Maps><WebAPI><MainAddress>http://127.0.0.1:8090/</MainAddress></WebAPI><UpdateServerHttp><Address>http://127.0.0.1:8091/</Address></UpdateServerHttp><Protocol>Http</Protocol></MainConfiguration>');
 GO

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -8,7 +7,10 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using DevComponents.DotNetBar;
 using Torlafen.Kernel;
+using Torlafen.LangTools;
+using Torlafen.Tests.Kernel;
 using Torlafen.TorlafenClient;
 using Torlafen.TorlafenClient.Update;
 using Xunit;
@@ -17,16 +19,19 @@ namespace Torlafen.Tests.Client
 {
     /// <summary>
     /// The client's update check over HTTP against the update server stand-in (stubs/UpdateServer),
-    /// as LoginUser starts it: InitUpdateProcess with the configured protocol, then CheckAndStart.
+    /// as LoginUser starts it: InitUpdateProcess with the configured protocol, then CheckAndStart;
+    /// Help > update check after the login, with the protocol and server the seeded configuration names.
     /// </summary>
     public partial class MainFormTests
     {
         [Fact]
-        public void UpdateCheckFindsTheNewerVersion_ItsUnsignedFileListIsRefused()
+        public void HelpUpdateCheckAfterLoginReportsTheNewestVersionAtTheSeededServer_ItsUnsignedFileListIsRefused()
         {
-            SetLicence(Torlafen.Maps.MInf.ModInfo.ModuleGroup);
-            // One version folder, newer than the running build, as the update server publishes it.
-            string version = "1.0.0." + (FileVersionInfo.GetVersionInfo(Application.ExecutablePath).FilePrivatePart + 1);
+            SetLicence(AllModules());
+            // Two version folders newer than the running build, as the update server publishes them.
+            int build = FileVersionInfo.GetVersionInfo(Application.ExecutablePath).FilePrivatePart;
+            Directory.CreateDirectory(Path.Combine(mDataDir, "published", "1.0.0." + (build + 1)));
+            string version = "1.0.0." + (build + 2);
             string dir = Path.Combine(mDataDir, "published", version);
             Directory.CreateDirectory(Path.Combine(dir, "verhist"));
             File.WriteAllText(Path.Combine(dir, "verhist", "vh.xml"), "<versions_history><version number=\"" + version
@@ -39,32 +44,48 @@ namespace Torlafen.Tests.Client
             int port = FreePort();
             Type serverType = Assembly.LoadFrom(UpdateServerExe()).GetType("UpdateServer.UpdateServer");
             using (var server = (IDisposable)Activator.CreateInstance(serverType, port, Path.Combine(mDataDir, "published")))
-            using (var main = new MainForm())
-            {
-                serverType.GetMethod("Start").Invoke(server, null);
-                // The settings point at the stand-in; the client reads them again before login.
-                ((Torlafen.Utils.XMLDocSupport)AGS.Config).PutValue("/Main/UpdateServerHttp/Address", "http://127.0.0.1:" + port + "/");
-                AGS.Config.SaveConfig();
-                AGS.Config.RefreshConfig();
-                Invoke(main, "InitUpdateProcess");
-                object process = typeof(MainForm).GetField("UpdateProcess", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
-                Func<bool> begun = () => (bool)process.GetType().GetProperty("ProcessBegun").GetValue(process);
+            using (var app = new AppServerFixture())
+            using (new LoginWebApi(mSql, Path.Combine(RepoFiles.ClientDir, "..", "stubs", "WebApi", "webapi-data.json")))
+                try
+                {
+                    serverType.GetMethod("Start").Invoke(server, null);
+                    // The seeded server configuration names the update server at the README's port; here the stand-in's (LoginWebApi puts the row back).
+                    Scalar("UPDATE [Ext_CommonData].[dbo].[GlobalConfig] SET config = REPLACE(CAST(config AS NVARCHAR(MAX)), '127.0.0.1:8091', '127.0.0.1:" + port + "') WHERE idConfigType = 1");
+                    using (var main = new MainForm())
+                    {
+                        try
+                        {
+                            Assert.Empty(LogInAsTheClientRunsIt(main, app));
+                            object process = typeof(MainForm).GetField("UpdateProcess", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+                            Func<bool> begun = () => (bool)process.GetType().GetProperty("ProcessBegun").GetValue(process);
+                            // The login's own check found it: the download runs in the background, the list's signature does not
+                            // verify, so it ends with an error, the process is dropped and no file of the list is fetched.
+                            PumpUntil(() => !begun());
+                            Assert.False(begun());
+                            string updateDir = Path.Combine(AGS.ApplicationDataPath, "Update");
+                            Assert.True(File.Exists(Path.Combine(updateDir, "security.xml")));
+                            Assert.False(File.Exists(Path.Combine(updateDir, "Torlafen.dll")));
 
-                process.GetType().GetMethod("CheckAndStart").Invoke(process, new object[] { true });
-                Assert.True(begun());
-                object check = Get<object>(process, "UpdateCheck");
-                var info = (UpdateInformation)check.GetType().GetProperty("VersionAvailableInfo").GetValue(check);
-                Assert.Equal(version, info.Version);
-                Assert.Equal(1, ((IList)check.GetType().GetProperty("ChangeLog").GetValue(check)).Count);
-
-                // The download runs in the background: the list's signature does not verify, so it
-                // ends with an error, the process is dropped and no file of the list is fetched.
-                PumpUntil(() => !begun());
-                Assert.False(begun());
-                string updateDir = Path.Combine(AGS.ApplicationDataPath, "Update");
-                Assert.True(File.Exists(Path.Combine(updateDir, "security.xml")));
-                Assert.False(File.Exists(Path.Combine(updateDir, "Torlafen.dll")));
-            }
+                            string shown = null;
+                            using (WhenShown<FormMessage>(b => { shown = b.LabelMessage.Text; b.Close(); }))
+                                Field<ButtonItem>(main, "BMnuUpdateCheck").RaiseClick();
+                            Assert.Contains(string.Format(LC.Localizer["TorlafenClient.UpdateAvailable"], version), shown);
+                            object check = Get<object>(process, "UpdateCheck");
+                            Assert.Equal(version, ((UpdateInformation)check.GetType().GetProperty("VersionAvailableInfo").GetValue(check)).Version);
+                            PumpUntil(() => !begun());
+                        }
+                        finally
+                        {
+                            Invoke(main, "Logoff");
+                        }
+                    }
+                }
+                finally
+                {
+                    if (AGS.CliConn != null)
+                        AGS.CliConn.Stop();
+                    AGS.CliConn = null;
+                }
         }
 
         [Fact]
