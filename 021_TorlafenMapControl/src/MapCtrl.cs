@@ -83,7 +83,7 @@ namespace Torlafen.MapControl
             mmmmCruiseMap = MoveMap,
             Zoom = ViewArea,
             ZoomRect = ViewArea,
-            mmmmAreaEditor = EditorArea
+            mmmmAreaEditor = AddCircle2
         }
 
         #endregion

@@ -164,6 +164,43 @@ namespace Torlafen.Tests.UserReports
             finally
             {
                 form.Dispose();
+                Torlafen.UserReports.MInf.ModInfo.RemoveForm(((Torlafen.Plugins.IFormPlugin)form).Info);
+            }
+        }
+
+        /// <summary>PPWOK_PO generated from its toolbar with the area its map's New-area button draws.</summary>
+        [Fact]
+        public void PpwokPoListsTheVehiclesInTheCirclePlacedOnItsMap()
+        {
+            int near = AddVehicle("PP 3");
+            int far = AddVehicle("PP 4");
+            AGS.CacheMgr.RefreshCache(Torlafen.DataTypes.CardFiles.CFR_MeasureObject);
+            var t0 = new DateTime(2034, 6, 26, 8, 0, 0);
+            var form = Open("PPWOK_PO");
+            try
+            {
+                form.ParamPanel.Parameters = new PpwokPoParamsObj { DateStart = t0.Date.AddDays(-1), DateStop = t0.Date.AddDays(2), VehicleIds = new List<int> { near, far } };
+                var table = (PpwokPoTable)form.ActRepData.TableView;
+                form.Show();
+                for (int i = 0; i < 300 && table.MapCtrl.MapBitmap == null; i++)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                ((DevComponents.DotNetBar.ButtonItem)typeof(PpwokPoTable).GetField("BItemNewArea", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(table)).RaiseClick();
+                // The circle is drawn around the map's middle.
+                LonLat center = table.MapCtrl.EditorObj.GetPoints()[0];
+                AddGps(near, t0, center.Longitude, center.Latitude);
+                AddGps(far, t0, 19.9373, 50.0617);
+                Torlafen.Tests.Reports.EventReportsTests.GenerateFromToolbar(form);
+                DataRow row = Assert.Single(form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>());
+                Assert.Equal(near, (int)row["idMO"]);
+                Assert.Equal(1, (int)row["Count"]);
+            }
+            finally
+            {
+                form.Dispose();
+                Torlafen.UserReports.MInf.ModInfo.RemoveForm(((Torlafen.Plugins.IFormPlugin)form).Info);
             }
         }
 
