@@ -560,7 +560,8 @@ namespace SqlServerStandIn
 
         /// <summary>The types SQL Server gives the computed result columns of a SELECT where SQLite gives
         /// none (null where unknown): ABS, ISNULL, MIN, MAX and a sign keep their argument's type, ROUND
-        /// too but makes a real a float; SUM and AVG of a decimal are decimal, of a real or float float; arithmetic
+        /// too but makes a real a float; SUM and AVG of a decimal are decimal, of a real or float float, of an int int;
+        /// DATEDIFF is an int; arithmetic
         /// with a real, float, money or decimal operand has the highest of its operands' types; a column
         /// or subquery has the declared type SQLite finds for it in the same FROM.</summary>
         SqlType[] Derived(string sql, int n)
@@ -677,8 +678,9 @@ namespace SqlServerStandIn
                         if (at == null) return null;
                         if (at.Kind == SqlKind.Decimal) return new SqlType { Kind = SqlKind.Decimal, Precision = 38, Scale = e[0].Text.Equals("SUM", StringComparison.OrdinalIgnoreCase) ? at.Scale : Math.Max((byte)6, at.Scale) };
                         if (at.Kind == SqlKind.Real || at.Kind == SqlKind.Float) return new SqlType { Kind = SqlKind.Float };
-                        return at.Kind == SqlKind.Money ? at : null;
+                        return at.Kind == SqlKind.Money || at.Kind == SqlKind.Int ? at : null;
                     }
+                case "DATEDIFF": return new SqlType { Kind = SqlKind.Int };
                 default: return null;
                 }
             }

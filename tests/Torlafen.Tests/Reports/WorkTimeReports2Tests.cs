@@ -69,6 +69,32 @@ namespace Torlafen.Tests.Reports
             }
         }
 
+        /// <summary>RZCP_PO generated from its toolbar for an empty period, then for the work day: the ratios of a new window.</summary>
+        [Fact]
+        public void WorkTimeRatiosAfterAnEmptyPeriodAreThoseOfANewWindow()
+        {
+            var day = new DateTime(2033, 8, 4);
+            int mo = AddVehicle("KR 3713", 1);
+            AddWorkDay(mo, day);
+
+            FBaseDockReport form = Open("RZCP_PO");
+            try
+            {
+                foreach (DateTime start in new[] { day.AddHours(-8), day.AddHours(8) })
+                {
+                    form.ParamPanel.Parameters = new RzcpPoParamsObj { DateStart = start.ToUniversalTime(), DateStop = start.AddHours(8).ToUniversalTime(), VehicleIds = new List<int> { mo }, AllCars = true };
+                    EventReportsTests.GenerateFromToolbar(form);
+                }
+                DataRow entry = form.ActRepData.DataSet.EntryTable.Rows.Cast<DataRow>().Single();
+                Assert.Equal(0.375, Convert.ToDouble(entry["UseVal"]), 6);
+                Assert.Equal(0.5, Convert.ToDouble(entry["Effective"]), 6);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         /// <summary>RZCP_PO_JO: the work of a unit's vehicles summed; a unit without events stays with no work.</summary>
         [Fact]
         public void WorkTimeOfUnitsSumsTheirVehicles()
