@@ -406,6 +406,29 @@ namespace Torlafen.UserReports
             return res;
         }
 
+        public override void SetContent(IReportParameters param)
+        {
+            mParams = (PpwokPoParamsObj)param;
+            PpwokPoHead.DateFrom = mParams.DateStart;
+            PpwokPoHead.DateTo = mParams.DateStop;
+            PpwokPoHead.MainName = mParams.CenterAddr;
+
+            TableView.BeginUpdate();
+            TableView.AddRows(mReportData.ResultTable);
+            TableView.EndUpdate();
+
+            if (mMapCtrl1 != null)
+            {
+                // The searched area again, as ClearContent removed it: the box the data set queries and its circle.
+                double lonDiff = MyTools.GetLonDiff(mParams.Center, mParams.Radius);
+                double latDiff = MyTools.GetLatDiff(mParams.Radius);
+                AddSquare(mParams.Center.Longitude - lonDiff, mParams.Center.Longitude + lonDiff, mParams.Center.Latitude - latDiff, mParams.Center.Latitude + latDiff);
+                AddCircle(mParams.Center.Longitude + lonDiff);
+                mMapCtrl1.MapRefresh();
+            }
+            EnableButtons(true);
+        }
+
         public void SetParamPanel( PpwokPoParams paramsPanel )
         {
            mParamsPanel = paramsPanel;

@@ -192,10 +192,11 @@ namespace Torlafen.Tests.UserReports
                 LonLat center = table.MapCtrl.EditorObj.GetPoints()[0];
                 AddGps(near, t0, center.Longitude, center.Latitude);
                 AddGps(far, t0, 19.9373, 50.0617);
-                Torlafen.Tests.Reports.EventReportsTests.GenerateFromToolbar(form);
-                DataRow row = Assert.Single(form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>());
-                Assert.Equal(near, (int)row["idMO"]);
-                Assert.Equal(1, (int)row["Count"]);
+                string[] rows = Torlafen.Tests.Reports.EventReportsTests.GenerateFromToolbar(form);
+                // The table lists the vehicle seen in the circle (its name and count of fixes), then the summary.
+                Assert.Equal(2, rows.Length);
+                Assert.StartsWith("PP 3|", rows[0]);
+                Assert.EndsWith("|1", rows[0]);
             }
             finally
             {
