@@ -378,9 +378,9 @@ namespace Torlafen.Tests.Analysis
         public void FuelPerRefuelTakesTheRoutesSinceThePreviousOne()
         {
             int mo = Vehicle("WE 1016");
-            // A route (RouteSTD) and the work time (WORK_TIME) between the two refuels.
-            Route(mo, "2026-08-14 09:00", "2026-08-14 11:00", 500, (int)SystemAgregation.RouteSTD);
-            Route(mo, "2026-08-14 09:00", "2026-08-14 11:00", 0, (int)SystemAgregation.WORK_TIME);
+            // A route and the work time between the two refuels, under the seeded aggregation rows.
+            Route(mo, "2026-08-14 09:00", "2026-08-14 11:00", 500, (int)AggregateValues.MovingVehicle);
+            Route(mo, "2026-08-14 09:00", "2026-08-14 11:00", 0, (int)AggregateValues.WorkVehicle);
             Assert.True(BaseExpenses.AddExpense(new CostItem { IdVehicle = mo, IdEType = 1, Date = new DateTime(2026, 8, 14, 8, 0, 0, DateTimeKind.Utc), Quantity = 50, Cost = 300, ExtraParams = Fuel() }));
             Assert.True(BaseExpenses.AddExpense(new CostItem { IdVehicle = mo, IdEType = 1, Date = new DateTime(2026, 8, 14, 12, 0, 0, DateTimeKind.Utc), Quantity = 40, Cost = 240, ExtraParams = Fuel() }));
             FBaseDockReport form = FromModule("AV_FUEL_PO");

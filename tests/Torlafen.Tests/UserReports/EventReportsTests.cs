@@ -165,7 +165,7 @@ namespace Torlafen.Tests.UserReports
         {
             var day = new DateTime(2034, 9, 4);
             int car = AddVehicle("ME 1");
-            // A vehicle with a moving-object aggregate (12) works by it; effective work is 2.
+            // A vehicle with a work-on-object aggregate (2) works by it; effective work is 3.
             int engine = AddCondition(car, (int)SystemAgregation.MoveObject);
             int effective = AddCondition(car, (int)SystemAgregation.ApparatOpt);
             AddEventOf(engine, car, day.AddHours(7), day.AddHours(9));
@@ -209,7 +209,7 @@ namespace Torlafen.Tests.UserReports
         {
             var day = new DateTime(2034, 9, 11);
             int car = AddVehicle("LD 1");
-            // A vehicle with a work aggregate (17) works by it; effective work is 4.
+            // A vehicle with a work aggregate (2) works by it; effective work is 3.
             int work = AddCondition(car, (int)SystemAgregation.Work);
             AddEventOf(work, car, day.AddHours(7), day.AddHours(9));
             AddEventOf(work, car, day.AddHours(10), day.AddHours(11));

@@ -105,7 +105,7 @@ namespace Torlafen.Tests.UserReports
             var day = new DateTime(2034, 8, 14);
             int car = AddVehicle("PR 1");
             Exec("INSERT INTO MOVehicles (idMeasureObject, combustion) VALUES (@p0, 8.0)", car);
-            // Ignition (7) gives the distance, motion (10) the working time, engine work (5) the
+            // Ignition (1) gives the distance, motion (2) the working time, engine work (3) the
             // time not idle.
             AddEvent(car, (int)SystemAgregation.Ignition, day.AddHours(8), day.AddHours(10), 100.0);
             AddEvent(car, (int)SystemAgregation.MotionStatus, day.AddHours(8), day.AddHours(10));
