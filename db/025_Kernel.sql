@@ -319,7 +319,13 @@ CREATE TABLE [dbo].[ParamSubtypes] ([idParamSubtype] INT IDENTITY(1,1) NOT NULL 
 CREATE TABLE [dbo].[AggregationValues] ([idAggregateValue] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [name] NVARCHAR(50) NOT NULL, [isUserDefined] BIT NOT NULL DEFAULT (0));
 -- The predefined aggregation values (Torlafen.DataTypes.AggregateValues).
 INSERT INTO [dbo].[AggregationValues] ([name], [isUserDefined]) VALUES (N'Moving vehicle', 0), (N'Vehicle work', 0), (N'Effective work', 0), (N'In area', 0), (N'Last value', 0);
-CREATE TABLE [dbo].[FMSyncCounter] ([idSyncCounter] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [idMeasureObject] INT NOT NULL, [readTime] DATETIME NOT NULL, [counterF] FLOAT NOT NULL, [writeTime] DATETIME NOT NULL DEFAULT (GETDATE()), [idUser] INT NULL, [idSyncType] INT NOT NULL, [idCounterType] INT NOT NULL);
+CREATE TABLE [dbo].[FMSyncCounter] ([idSyncCounter] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [idMeasureObject] INT NOT NULL, [readTime] DATETIME NOT NULL, [counterF] FLOAT NOT NULL, [counter] INT NULL, [writeTime] DATETIME NOT NULL DEFAULT (GETDATE()), [idUser] INT NULL, [idSyncType] INT NOT NULL, [idCounterType] INT NOT NULL);
+GO
+-- A reading stands under two names: counterF (the fleet windows, RASL_PO_JO) and counter, its whole
+-- number (the server's aggregation, RDZPD_POD and RZZPMT_PO); the trigger keeps counter to counterF.
+CREATE TRIGGER [dbo].[FMSyncCounter_Counter] ON [dbo].[FMSyncCounter] AFTER INSERT, UPDATE AS
+UPDATE [dbo].[FMSyncCounter] SET [counter] = CONVERT(INT, [counterF]) WHERE [idSyncCounter] IN (SELECT i.[idSyncCounter] FROM inserted i);
+GO
 CREATE TABLE [dbo].[ExpenseTags] ([idExpenseTag] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [name] NVARCHAR(50) NOT NULL);
 CREATE TABLE [dbo].[FMEquipment] ([idEquipment] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [name] NVARCHAR(50) NOT NULL);
 CREATE TABLE [dbo].[RFIDTypes] ([idRFIDType] INT IDENTITY(1,1) NOT NULL PRIMARY KEY, [name] NVARCHAR(50) NOT NULL);
