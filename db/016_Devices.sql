@@ -276,6 +276,8 @@ BEGIN
     INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (9, @idMeasureObject, 2);
 END
 GO
+-- The evidence number (@globalID) is the vehicle's MeasureObjects.refName too, which the vehicles' cache
+-- (GlobalId) and the reports read; addVehicleNew, modVehicleNew and modVehicle keep it.
 CREATE PROCEDURE [dbo].[addVehicleNew] @idMeasureObject INT, @globalID NCHAR(50), @idMark INT, @idModel INT, @prodYear SMALLINT, @registrationCard NCHAR(50),
     @registrationNr NCHAR(50), @info NVARCHAR(MAX), @idFuel SMALLINT, @fuelTank TINYINT, @fuelCalc TINYINT, @refuelCalcID TINYINT,
     @combustion FLOAT, @vin NCHAR(50), @engineNr NCHAR(50), @fuelCard NCHAR(50), @warrantyCard NCHAR(50), @maxSpeed SMALLINT,
@@ -326,6 +328,7 @@ BEGIN
         @HaveTacho, @SentGeoActive, @LeasingDateStart, @LeasingPeriod, @LeasingDistanceLimit, @LeasingPaymentPer1km,
         @LeasingBackPaymentPer1km, RTRIM(@BusinessNumber), RTRIM(@DevicePin), @RegisterSentGeo, @RegisterEToll, @SendToEToll,
         @idCountry, @EngineRebuilt);
+    UPDATE [dbo].[MeasureObjects] SET [refName] = RTRIM(@globalID) WHERE [idMeasureObject] = @idMeasureObject;
     INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (17, @idMeasureObject, 1);
 END
 GO
@@ -365,6 +368,7 @@ BEGIN
            [BusinessNumber] = RTRIM(@BusinessNumber), [DevicePin] = RTRIM(@DevicePin), [RegisterSentGeo] = @RegisterSentGeo, [RegisterEToll] = @RegisterEToll, [SendToEToll] = @SendToEToll, [idCountry] = @idCountry,
            [EngineRebuilt] = @EngineRebuilt
      WHERE [idMeasureObject] = @idMeasureObject;
+    UPDATE [dbo].[MeasureObjects] SET [refName] = RTRIM(@globalID) WHERE [idMeasureObject] = @idMeasureObject;
     INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (17, @idMeasureObject, 2);
 END
 GO
@@ -382,6 +386,7 @@ BEGIN
            [vin] = RTRIM(@vin), [engineNr] = RTRIM(@engineNr), [fuelCard] = RTRIM(@fuelCard), [warrantyCard] = RTRIM(@warrantyCard), [maxSpeed] = @maxSpeed, [idleEngSpeed] = @idleEngSpeed,
            [maxEngSpeed] = @maxEngSpeed, [idUser] = @idUserCarAdmin, [eppStart] = @eppStart, [eppStop] = @eppStop, [engCapacity] = @engCapacity, [insuranceNr] = RTRIM(@insuranceNr)
      WHERE [idMeasureObject] = @idMOVehicle;
+    UPDATE [dbo].[MeasureObjects] SET [refName] = RTRIM(@globalID) WHERE [idMeasureObject] = @idMOVehicle;
     INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (17, @idMOVehicle, 2);
 END
 GO

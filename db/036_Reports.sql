@@ -120,7 +120,8 @@ GO
 -- yet, the first level of the period), the accepted refuellings
 -- (fuelTank, positive) and drops (fuelLoss, negative) that began in the period, and the fuel used,
 -- negative as the callers read it: end - start - refuellings - drops. Vehicles of @idOwner or the
--- one vehicle @idMeasureObject (a NULL argument does not filter). @mode is not used here.
+-- one vehicle @idMeasureObject (a NULL argument does not filter). @mode is not used here. An
+-- aggregation with no level before the period ends gives no row (the callers read the levels as reals).
 CREATE FUNCTION [dbo].[fuelUsage2] (@idOwner INT, @idMeasureObject INT, @start DATETIME, @stop DATETIME, @mode INT, @idAgg INT)
 RETURNS TABLE
 AS
@@ -150,7 +151,8 @@ RETURN
            CAST([levelStop] - [levelStart] - ISNULL([tank], 0) - ISNULL([loss], 0) AS REAL) AS [fuelUsage],
            CAST(ISNULL([tank], 0) AS REAL) AS [fuelTank], [tankCnt] AS [fuelTankCnt],
            CAST(ISNULL([loss], 0) AS REAL) AS [fuelLoss], [lossCnt] AS [fuelLossCnt]
-      FROM f;
+      FROM f
+     WHERE [levelStart] IS NOT NULL;
 GO
 CREATE FUNCTION [dbo].[fuelUsage] (@idOwner INT, @idMeasureObject INT, @start DATETIME, @stop DATETIME, @mode INT)
 RETURNS TABLE

@@ -94,7 +94,8 @@ namespace Torlafen.CardFiles
             SqlStmt st = new SqlStmt(AGS.SqlConn);
             try
             {
-                st.Query = "INSERT INTO MeasureObjects (name, type, idOwner) VALUES (@name, @type, @idOwner); " +
+                // The evidence number is the vehicle's refName as well (MeasureObjectsCache's GlobalId, the reports' vehicle).
+                st.Query = "INSERT INTO MeasureObjects (name, type, idOwner, refName) VALUES (@name, @type, @idOwner, @globalID); " +
                            "DECLARE @id INT = SCOPE_IDENTITY(); " +
                            "INSERT INTO MOVehicles (idMeasureObject, globalID) VALUES (@id, @globalID); " +
                            // Logged as addMeasureObject logs it, so the vehicles' cache takes the new vehicle.

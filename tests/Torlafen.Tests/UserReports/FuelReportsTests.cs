@@ -156,8 +156,8 @@ namespace Torlafen.Tests.UserReports
             AddEventOf(routes, car, day.AddHours(8), day.AddHours(9), 40.0);
             AddEventOf(routes, car, day.AddHours(10), day.AddHours(11), 20.0);
             AddEventOf(routes, car, day.AddDays(1).AddHours(9), day.AddDays(1).AddHours(10), 30.0);
-            // The sensor's levels go back over the month before the period.
-            AddFuelLevels(car, day.AddMonths(-2), 70.0, day.AddHours(20), 61.0, day.AddDays(1).AddHours(20), 55.0);
+            // The sensor's levels begin in the period (none in the month before it).
+            AddFuelLevels(car, day.AddHours(6), 70.0, day.AddHours(20), 61.0, day.AddDays(1).AddHours(20), 55.0);
             // A refuelling booked by hand on the first day.
             Exec("INSERT INTO FMVehicleExpenses (idVehicle, idEType, date, value) VALUES (@p0, 1, @p1, 25.0)", car, day.AddHours(12));
 

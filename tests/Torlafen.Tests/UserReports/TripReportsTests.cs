@@ -109,7 +109,8 @@ namespace Torlafen.Tests.UserReports
         [Fact]
         public void SyletecR1SumsEachVehiclesTripsClippedToThePeriod_WithItsOperator()
         {
-            int car = Scalar("INSERT INTO MeasureObjects (name, type, idOwner, refName) VALUES ('SY 1', 1, 1, 'SY-1'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            // Added by the vehicle card's wizard: the report names it by its evidence number.
+            int car = Torlafen.Tests.CardFiles.VehicleCardTests.AddInWizard("SY 1", "SY-1");
             int other = Scalar("INSERT INTO MeasureObjects (name, type, idOwner, refName) VALUES ('SY 2', 1, 1, 'SY-2'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
             int person = Scalar("INSERT INTO Persons (name, lastName) VALUES ('Jan', 'Kowalski'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
             Exec("INSERT INTO VehicleOperators (idVehicle, idUser) VALUES (@p0, @p1)", car, person);
@@ -147,7 +148,7 @@ namespace Torlafen.Tests.UserReports
         [Fact]
         public void SyletecR2SplitsEachVehiclesDistanceIntoWorkingDaysAndWeekends()
         {
-            int car = Scalar("INSERT INTO MeasureObjects (name, type, idOwner, refName) VALUES ('SY 3', 1, 1, 'SY-3'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int car = Torlafen.Tests.CardFiles.VehicleCardTests.AddInWizard("SY 3", "SY-3");
             var friday = new DateTime(2034, 4, 28, 10, 0, 0);
             Assert.Equal(DayOfWeek.Friday, friday.DayOfWeek);
             AddTrip(car, friday, friday.AddHours(1), 30.0, 80f);
