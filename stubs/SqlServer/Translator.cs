@@ -927,6 +927,8 @@ namespace SqlServerStandIn
             {
             case SqlKind.Int: case SqlKind.BigInt: case SqlKind.SmallInt: case SqlKind.TinyInt: case SqlKind.Bit:
                 if (v is string s && s.Contains('.')) return (long)double.Parse(s, CultureInfo.InvariantCulture);
+                // A real number is cut to its whole part, as SQL Server converts it.
+                if (v is double real) return (long)real;
                 return Values.ToLong(v);
             case SqlKind.Float: case SqlKind.Real: case SqlKind.Decimal: case SqlKind.Money:
                 return Values.ToDouble(v);

@@ -38,8 +38,8 @@ namespace Torlafen.Tests.UserReports
             Exec("INSERT INTO FMVehicleExpenses (idVehicle, idEType, date, value) VALUES (@p0, 1, @p1, 42.0), (@p0, 1, @p2, 36.0)",
                 car, day.AddHours(8.1), day.AddDays(2).AddHours(8.1));
             AddEvent(car, (int)SystemAgregation.RouteSTD, day.AddDays(1).AddHours(10), day.AddDays(1).AddHours(11), 100.0);
-            // An odometer reading as the fleet's window stores it (counterF), read by the report as counter.
-            Assert.True(new Torlafen.FleetMgr.BaseSyncCounter { IdMeasureObject = car, ReadTime = day.AddDays(2).AddHours(8), Counter = 12400, IdUser = 1, IdSyncType = 1, IdCounterType = 1 }.AddSyncCounter());
+            // An odometer reading as the fleet's window stores it (counterF), read by the report as counter, its whole part.
+            Assert.True(new Torlafen.FleetMgr.BaseSyncCounter { IdMeasureObject = car, ReadTime = day.AddDays(2).AddHours(8), Counter = 12400.6, IdUser = 1, IdSyncType = 1, IdCounterType = 1 }.AddSyncCounter());
 
             var form = Open("RDZPD_POD");
             try
