@@ -11,7 +11,8 @@ namespace Torlafen.BaseForms
     /// <summary>
     /// Base of the module windows: a dock content that tells the main form about its state
     /// (ContentNotify), sends and receives inter-form messages (FormMessage / FormMessageProc),
-    /// takes the user's rights (SetGrants) and is refreshed by the main form (RefreshContent).
+    /// takes the user's rights (SetGrants) and is refreshed by the main form (RefreshContent): from
+    /// its opening (Load) until it is disposed (a closed window is), it takes AGS.RiseRefreshEvent.
     /// </summary>
     public class CFBaseForm : DockContent, IContentNotify, IFormCommunication, IGrantImplementation, IActivatePanel
     {
@@ -93,6 +94,12 @@ namespace Torlafen.BaseForms
         {
         }
 
+        protected override void OnLoad(System.EventArgs e)
+        {
+            AGS.OnRefreshContentEvent += RefreshContent;
+            base.OnLoad(e);
+        }
+
         public virtual void ActivatePanel()
         {
         }
@@ -111,6 +118,7 @@ namespace Torlafen.BaseForms
 
         protected override void Dispose(bool disposing)
         {
+            AGS.OnRefreshContentEvent -= RefreshContent;
             if (disposing && mHints != null)
             {
                 mHints.Dispose();

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using Torlafen.ClientConn;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
 using Torlafen.Plugins;
@@ -207,6 +208,70 @@ namespace Torlafen.Tests.Client
                         AGS.CliConn.Stop();
                     AGS.CliConn = null;
                 }
+        }
+
+        [Fact]
+        public void AVehicleRenamedInAnotherClientsCard_ShowsRenamedInThisClientsOpenCard()
+        {
+            SetLicence(AllModules());
+            using (var app = new AppServerFixture())
+            using (new LoginWebApi(mSql, Path.Combine(RepoFiles.ClientDir, "..", "stubs", "WebApi", "webapi-data.json")))
+            {
+                ClientConn2 other = null;
+                try
+                {
+                    using (var main = new MainForm())
+                    {
+                        Assert.Empty(LogInAsTheClientRunsIt(main, app));
+                        try
+                        {
+                            int mo = Torlafen.Tests.CardFiles.VehicleCardTests.AddInWizard("KR 5353", "G-5353");
+                            // This client's card in the view its refresh reloads: the unit's vehicles.
+                            AGS.Config.PutValue("/Main/CardFiles/OldViewCars", true);
+                            FormInfo info = AGS.GetFormByName("FCardCars");
+                            var card = (Torlafen.CardFiles.FCardCars)typeof(MainForm).GetMethod("RunFromFormInfo", BindingFlags.Instance | BindingFlags.NonPublic,
+                                null, new[] { typeof(FormInfo), typeof(IModulePlugin) }, null).Invoke(main, new object[] { info, AGS.Glob.ModuleList[(ERegisteredModules)info.IdModule] });
+                            Func<string> shown = () => Get<Torlafen.CommonComp.MObjectList>(card, "VehiclesList").GetMOList().Single(m => m.IdMO == mo).MOName;
+                            Assert.Equal("KR 5353", shown());
+
+                            // The other client of the database (its link, its token) renames the vehicle in its card.
+                            ClientConn2 mine = AGS.CliConn;
+                            long token = AGS.ApplicationToken;
+                            other = app.Connect();
+                            using (var theirs = new Torlafen.CardFiles.FCardCars())
+                            {
+                                theirs.InitContent();
+                                Get<Torlafen.CommonComp.MObjectList>(theirs, "VehiclesList").SelectedVehicle = mo;
+                                using (WhenShown<Torlafen.CardFiles.FEditCars>(e =>
+                                {
+                                    AGS.CliConn = other;
+                                    AGS.ApplicationToken = token + 1;
+                                    Get<Torlafen.CardFiles.VehicleNameCanv>(e, "NameCanv").TextBoxName.Text = "KR 5353B";
+                                    Invoke(e, "saveCancelLogo1_ClickSave", e, EventArgs.Empty);
+                                    AGS.CliConn = mine;
+                                    AGS.ApplicationToken = token;
+                                }))
+                                    Invoke(theirs, "LogoButtons_ClickMod", theirs, EventArgs.Empty);
+                            }
+                            PumpUntil(() => shown() == "KR 5353B");
+                            Assert.Equal("KR 5353B", shown());
+                        }
+                        finally
+                        {
+                            // The log-off: its windows closed, the menus and reports emptied.
+                            Invoke(main, "Logoff");
+                        }
+                    }
+                }
+                finally
+                {
+                    if (other != null)
+                        other.Stop();
+                    if (AGS.CliConn != null)
+                        AGS.CliConn.Stop();
+                    AGS.CliConn = null;
+                }
+            }
         }
     }
 }
