@@ -22,7 +22,7 @@ namespace Torlafen.Tests.Messages
             Assert.Equal(len, size);
             Assert.Equal(2, back.S_MOTimeParamData.Count);
             Assert.Equal(true, back.S_MOTimeParamData[0].GetParam());
-            Assert.Equal(12.5, back.S_MOTimeParamData[1].GetParam());
+            Assert.Equal(new[] { 12.5, 3 }, back.S_MOTimeParamData[1].GetParam());
             Assert.Equal(6, back.S_MOTimeParamData[1].GetParamData().S_ParamID);
 
             var filter = (MSG_DeviceFramesPacket)MsgBase.Deserialize(Ser(new MSG_DeviceFramesPacket { S_Data = new byte[] { 1, 2 } }), 0, out size);

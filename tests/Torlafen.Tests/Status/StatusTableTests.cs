@@ -12,6 +12,7 @@ using Torlafen.ClientConn;
 using Torlafen.DataTypes;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
+using Torlafen.MapInterface;
 using Torlafen.Plugins;
 using Torlafen.Status;
 using Torlafen.Tests.Kernel;
@@ -42,14 +43,15 @@ namespace Torlafen.Tests.Status
             public Dictionary<EFormImage, System.Drawing.Image> FormImages { get { return null; } }
         }
 
-        [Fact]
-        public void StatusTableShowsVehiclesWithTheirLastValuesAndFollowsParameterMessages()
+        /// <summary>
+        /// The status table (StatusContent) in FormStatusTab's place, the active document of a main
+        /// window's dock panel, showing the vehicle; act reads a cell of its row after the table's refresh.
+        /// </summary>
+        void WithTable(int mo, Action<Func<StatusTableColumnIndices, string>> act)
         {
-            int[] ids = Vehicle("KR 1001", 55);
-            StartEngine(ids[0]);
             // The table shows the vehicles ticked for it in StatusOwners (the "rest" group is shown on
             // every window by default).
-            Call(typeof(SGP), null, "CheckMO", ids[0], true, EStatusForms.TableStatus);
+            Call(typeof(SGP), null, "CheckMO", mo, true, EStatusForms.TableStatus);
             // What the program holds after the licence check: the key document StatusContent reads
             // for a column default, here without bases or modules (it is not signed and passes no check).
             AGS.LicenseKey = new LicenseKey();
@@ -76,13 +78,29 @@ namespace Torlafen.Tests.Status
                 content.Show(tab.DockArea);
                 Assert.True(tab.IsActive);
                 var rows = Field<global::XPTable.Models.Table>(content, "BrwsTable").TableModel.Rows;
-                Func<string> speedCell = () =>
+                act(column =>
                 {
                     Click(content, "RefreshTimer_Tick");
-                    var row = rows.Cast<global::XPTable.Models.Row>().FirstOrDefault(r => r.Tag is MOInfo && ((MOInfo)r.Tag).ID == ids[0]);
-                    return row == null ? null : row.Cells[(int)StatusTableColumnIndices.Speed].Text;
-                };
-                WaitFor(() => speedCell() == "55.0");
+                    var row = rows.Cast<global::XPTable.Models.Row>().FirstOrDefault(r => r.Tag is MOInfo && ((MOInfo)r.Tag).ID == mo);
+                    return row == null ? null : row.Cells[(int)column].Text;
+                });
+            }
+            finally
+            {
+                tab.Close();
+                tab.Dispose();
+                main.Dispose();
+            }
+        }
+
+        [Fact]
+        public void StatusTableShowsVehiclesWithTheirLastValuesAndFollowsParameterMessages()
+        {
+            int[] ids = Vehicle("KR 1001", 55);
+            StartEngine(ids[0]);
+            WithTable(ids[0], cell =>
+            {
+                WaitFor(() => cell(StatusTableColumnIndices.Speed) == "55.0");
 
                 // A parameter message from the application server updates the row.
                 var pack = new MSG_MOParamsDataChangeMsgPacket();
@@ -90,13 +108,40 @@ namespace Torlafen.Tests.Status
                 pack.S_MOParamData = new MsgList<MSG_ParamData> { new MSG_ParamData { S_ParamID = ids[1], S_DParam1 = 77 } };
                 Call(typeof(ClientConn2), AGS.CliConn, "ProcessMessage", pack, null);
                 StatusContent.WindowNeedRefresh = true;
-                WaitFor(() => speedCell() == "77.0");
-            }
-            finally
+                WaitFor(() => cell(StatusTableColumnIndices.Speed) == "77.0");
+            });
+        }
+
+        [Fact]
+        public void APositionPushedThroughTheApplicationServerShowsInTheTableAtItsNewCoordinates()
+        {
+            int[] ids = Vehicle("KR 1002", 30);
+            int loc = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('gps', " + (int)ParamTypes.Location + ", " + ids[0] + "); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            Scalar("INSERT INTO LValuesLocation (idParameter, [time], latitude, longitude) VALUES (" + loc + ", GETUTCDATE(), 50.0617, 19.9373); SELECT 1");
+            AGS.CacheMgr.RefreshCache(Torlafen.DataTypes.CardFiles.Parameters);
+            const string Format = "{X}3{o} {k} - {x}3{o} {K}";
+            using (var app = new AppServerFixture())
             {
-                tab.Close();
-                tab.Dispose();
-                main.Dispose();
+                // The client's link at the application server, behind its licence check.
+                app.AuthorizeBehindLicence();
+                AGS.CliConn = app.Connect();
+                try
+                {
+                    StartEngine(ids[0]);
+                    WithTable(ids[0], cell =>
+                    {
+                        WaitFor(() => cell(StatusTableColumnIndices.Position).Contains(new PositionPoint { Latitude = 50.0617, Longitude = 19.9373 }.ToString(Format)));
+                        // The device's new position, as the server hands a location on: both coordinates.
+                        app.Server.PushToClients(new MSG_MOParamsDataChangeMsgPacket { S_Time = DateTime.UtcNow,
+                            S_MOParamData = new MsgList<MSG_ParamData> { new MSG_ParamData { S_ParamID = loc, S_DParam1 = 52.2297, S_DParam2 = 21.0122 } } });
+                        string at = new PositionPoint { Latitude = 52.2297, Longitude = 21.0122 }.ToString(Format);
+                        WaitFor(() => (StatusContent.WindowNeedRefresh = true) && cell(StatusTableColumnIndices.Position).Contains(at));
+                    });
+                }
+                finally
+                {
+                    AGS.CliConn.Stop();
+                }
             }
         }
 

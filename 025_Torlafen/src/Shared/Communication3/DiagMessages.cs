@@ -176,7 +176,8 @@ namespace Shared.Communication3
 
     /// <summary>
     /// One parameter value. A digital parameter carries S_BParam (S_IsBool set); an analog one
-    /// carries S_DParam1, and a distance also the second value S_DParam2.
+    /// carries S_DParam1, and a position (a location, the GPS distance's point) also the second
+    /// value S_DParam2: GetParam hands on the pair as a double[2], as ParameterLocation takes it.
     /// </summary>
     public class MSG_ParamData : MsgBase
     {
@@ -191,6 +192,8 @@ namespace Shared.Communication3
         {
             if (S_IsBool)
                 return S_BParam;
+            if (S_DParam2 != 0)
+                return new double[] { S_DParam1, S_DParam2 };
             return S_DParam1;
         }
     }
@@ -210,6 +213,8 @@ namespace Shared.Communication3
         {
             if (S_IsBool)
                 return S_BParam;
+            if (S_DParam2 != 0)
+                return new double[] { S_DParam1, S_DParam2 };
             return S_DParam1;
         }
 
