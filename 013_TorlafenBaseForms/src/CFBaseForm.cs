@@ -12,7 +12,8 @@ namespace Torlafen.BaseForms
     /// Base of the module windows: a dock content that tells the main form about its state
     /// (ContentNotify), sends and receives inter-form messages (FormMessage / FormMessageProc),
     /// takes the user's rights (SetGrants) and is refreshed by the main form (RefreshContent): from
-    /// its opening (Load) until it is disposed (a closed window is), it takes AGS.RiseRefreshEvent.
+    /// its opening (Load) until it is disposed (a closed window is), it takes AGS.RiseRefreshEvent's
+    /// card-file refreshes.
     /// </summary>
     public class CFBaseForm : DockContent, IContentNotify, IFormCommunication, IGrantImplementation, IActivatePanel
     {
@@ -96,8 +97,19 @@ namespace Torlafen.BaseForms
 
         protected override void OnLoad(System.EventArgs e)
         {
-            AGS.OnRefreshContentEvent += RefreshContent;
+            AGS.OnRefreshContentEvent += OnRefreshContentEvent;
             base.OnLoad(e);
+        }
+
+        /// <summary>
+        /// A refresh raised with no arguments (a settings change: the configuration's, a planner's,
+        /// the reservation mail's) is not handed on: the windows read the arguments of every refresh
+        /// they don't pass over by name.
+        /// </summary>
+        private void OnRefreshContentEvent(ERefreshReason reason, RefreshArgs param)
+        {
+            if (param != null)
+                RefreshContent(reason, param);
         }
 
         public virtual void ActivatePanel()
@@ -118,7 +130,7 @@ namespace Torlafen.BaseForms
 
         protected override void Dispose(bool disposing)
         {
-            AGS.OnRefreshContentEvent -= RefreshContent;
+            AGS.OnRefreshContentEvent -= OnRefreshContentEvent;
             if (disposing && mHints != null)
             {
                 mHints.Dispose();

@@ -255,6 +255,9 @@ namespace Torlafen.Tests.Client
                             }
                             PumpUntil(() => shown() == "KR 5353B");
                             Assert.Equal("KR 5353B", shown());
+                            // System > Config closed with OK refreshes the windows with no arguments: the open card takes it.
+                            using (WhenShown<Torlafen.ConfigTools.FormConfig>(f => Get<Torlafen.CommonComp.OkCancelLogo>(f, "LogoButtons").ButtonOK.PerformClick()))
+                                Field<ButtonItem>(main, "BMnuConfig").RaiseClick();
                         }
                         finally
                         {
