@@ -144,3 +144,36 @@ DELETE FROM [dbo].[LValuesRFID] WHERE [idParameter] IN (SELECT i.[idParameter] F
 INSERT INTO [dbo].[LValuesRFID] ([idParameter], [startTime], [stopTime], [value]) SELECT i.[idParameter], i.[startTime], i.[stopTime], i.[value] FROM inserted i
     WHERE i.[startTime] = (SELECT MAX(j.[startTime]) FROM inserted j WHERE j.[idParameter] = i.[idParameter])
     AND NOT EXISTS (SELECT 1 FROM [dbo].[LValuesRFID] l WHERE l.[idParameter] = i.[idParameter]);
+GO
+-- Users (DatabaseMgr.AddUser / ModUser, run in the client's database): the SQL login the client signs
+-- in with (a user of the product and configuration databases, db_owner as the seeded login) and its
+-- Users row, logged for the users cache (167). The return value is AddUserDBErrorCodes /
+-- ModUserDBErrorCodes: 1 login exists, 2 user exists, 3 no such worker; 1 no such login, 2 no such user.
+CREATE PROCEDURE [dbo].[createDBUser] @login VARCHAR(50), @userName VARCHAR(50), @password VARCHAR(128), @rightLevel SMALLINT, @idUser INT, @dbName VARCHAR(128), @grants INT, @idDbUser INT OUTPUT
+AS
+BEGIN
+    IF EXISTS (SELECT 1 FROM sys.sql_logins WHERE [name] = @login) RETURN 1;
+    IF EXISTS (SELECT 1 FROM [dbo].[Users] WHERE [login] = @login) RETURN 2;
+    IF @idUser IS NOT NULL AND NOT EXISTS (SELECT 1 FROM [dbo].[WorkersNew] WHERE [idUser] = @idUser) RETURN 3;
+    EXEC sp_addlogin @loginame = @login, @passwd = @password, @defdb = @dbName;
+    EXEC sp_grantdbaccess @loginame = @login;
+    EXEC sp_addrolemember @rolename = N'db_owner', @membername = @login;
+    EXEC [Ext_CommonData].[dbo].[sp_grantdbaccess] @loginame = @login;
+    EXEC [Ext_CommonData].[dbo].[sp_addrolemember] @rolename = N'db_owner', @membername = @login;
+    INSERT INTO [dbo].[Users] ([idUser], [userName], [login], [rightLevel], [grants]) VALUES (@idUser, @userName, @login, @rightLevel, @grants);
+    SET @idDbUser = CAST(SCOPE_IDENTITY() AS INT);
+    INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (167, @idDbUser, 1);
+    RETURN 0;
+END
+GO
+-- A NULL password keeps the login's password.
+CREATE PROCEDURE [dbo].[modDBUser] @login VARCHAR(50), @userName VARCHAR(50), @password VARCHAR(128), @rightLevel SMALLINT, @idDbUser INT, @grants INT
+AS
+BEGIN
+    IF NOT EXISTS (SELECT 1 FROM sys.sql_logins WHERE [name] = @login) RETURN 1;
+    IF NOT EXISTS (SELECT 1 FROM [dbo].[Users] WHERE [idDbUser] = @idDbUser AND [login] = @login) RETURN 2;
+    IF @password IS NOT NULL EXEC sp_password @old = NULL, @new = @password, @loginame = @login;
+    UPDATE [dbo].[Users] SET [userName] = @userName, [rightLevel] = @rightLevel, [grants] = @grants WHERE [idDbUser] = @idDbUser;
+    INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (167, @idDbUser, 2);
+    RETURN 0;
+END

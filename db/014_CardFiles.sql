@@ -1,7 +1,7 @@
 -- Card files (part 014): the procedures the card-file windows call for workers, organisational
--- units and trailers. The tables are those of 025_Kernel.sql. Each procedure writes a Logs row
--- (idTable = the cache id, operation 1 add, 2 modify, 3 delete) so the client caches refresh:
--- 42 workers, 31 organisational units, 155 trailers.
+-- units, trailers and users' links. The tables are those of 025_Kernel.sql. Each procedure of the
+-- first three writes a Logs row (idTable = the cache id, operation 1 add, 2 modify, 3 delete) so the
+-- client caches refresh: 42 workers, 31 organisational units, 155 trailers.
 -- Workers: the person row is made first (its identity is the worker's id), addPerson then fills it.
 CREATE PROCEDURE [dbo].[addWorkerNew] @idOwner INT, @idAppointment INT, @globalID NVARCHAR(50), @PrivRoutesPermission BIT, @IdMPK INT, @idUser INT OUTPUT
 AS
@@ -163,6 +163,31 @@ AS
 BEGIN
     DELETE FROM [dbo].[Trailers] WHERE [idTrailer] = @idTrailer;
     INSERT INTO [dbo].[Logs] ([idTable], [idRec], [operation]) VALUES (155, @idTrailer, 3);
+END
+GO
+-- Users' units and form rights (FEditUser, BaseUsersSave.SaveRel): the user's links deleted, then added.
+CREATE PROCEDURE [dbo].[delRelUserOwner] @idDbUser INT
+AS
+BEGIN
+    DELETE FROM [dbo].[RelUserOwner] WHERE [idDbUser] = @idDbUser;
+END
+GO
+CREATE PROCEDURE [dbo].[addRelUserOwner] @idDbUser INT, @idOwner INT
+AS
+BEGIN
+    INSERT INTO [dbo].[RelUserOwner] ([idDbUser], [idOwner]) VALUES (@idDbUser, @idOwner);
+END
+GO
+CREATE PROCEDURE [dbo].[delFormRightsUser] @idDbUser INT
+AS
+BEGIN
+    DELETE FROM [dbo].[RelUserForm] WHERE [idDbUser] = @idDbUser;
+END
+GO
+CREATE PROCEDURE [dbo].[addFormRights] @idDbUser INT, @idForm INT, @symbol NVARCHAR(50), @rights TINYINT
+AS
+BEGIN
+    INSERT INTO [dbo].[RelUserForm] ([idDbUser], [idForm], [symbol], [rights]) VALUES (@idDbUser, @idForm, @symbol, @rights);
 END
 GO
 -- Vehicle reservations (FReservationCars, BaseVehicleReservation): one row a reservation of a

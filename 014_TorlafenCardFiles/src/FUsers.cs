@@ -14,13 +14,16 @@ namespace Torlafen.CardFiles
     /// <summary>
     /// The users card: every database user with login, right level, basic grants and the
     /// organisational units it may see, read by BaseUsersReadEx; the list exports to CSV as
-    /// EksportUsers writes it.
+    /// EksportUsers writes it. FEditUser adds a user and edits the selected one; a Goto message
+    /// (the workers card's user item) selects the user of the worker it names.
     /// </summary>
     public class FUsers : CFBaseForm, ILocalizable, IFormPlugin, IFormInitialize
     {
         private static FormInfo mFormInfo;
         private readonly Table UsersList = new Table();
         private readonly ToolStrip Bar = new ToolStrip();
+        private readonly ToolStripButton BItemAdd = new ToolStripButton();
+        private readonly ToolStripButton BItemMod = new ToolStripButton();
         private readonly ToolStripButton BItemRefresh = new ToolStripButton();
         private readonly ToolStripButton BItemCSV = new ToolStripButton();
         private readonly SaveFileDialog SaveDialog = new SaveFileDialog();
@@ -35,8 +38,12 @@ namespace Torlafen.CardFiles
                 new TextColumn("", 180), new TextColumn("", 120), new TextColumn("", 120), new TextColumn("", 200), new TextColumn("", 200)
             });
             UsersList.TableModel = new TableModel();
+            BItemAdd.Click += (s, e) => ShowEditForm(-1);
+            BItemMod.Click += (s, e) => { if (UsersList.SelectedItems.Length > 0) ShowEditForm(((BaseUsersReadEx)UsersList.SelectedItems[0].Tag).IdDbUser.Value); };
             BItemRefresh.Click += (s, e) => RefreshContent();
             BItemCSV.Click += (s, e) => ExportCsv();
+            Bar.Items.Add(BItemAdd);
+            Bar.Items.Add(BItemMod);
             Bar.Items.Add(BItemRefresh);
             Bar.Items.Add(BItemCSV);
             SaveDialog.Filter = "CSV (*.csv)|*.csv";
@@ -49,6 +56,8 @@ namespace Torlafen.CardFiles
         {
             if (LC.Localizer == null)
                 return;
+            BItemAdd.Text = LC.Localizer["CardFiles.AddTitle"];
+            BItemMod.Text = LC.Localizer["CardFiles.ModTitle"];
             BItemRefresh.Text = LC.Localizer["Common.Refresh"];
             BItemCSV.Text = LC.Localizer["StdReports.BItemCsvTitle"];
         }
@@ -108,6 +117,42 @@ namespace Torlafen.CardFiles
 
         public override void RefreshContent(ERefreshReason reason, RefreshArgs param)
         {
+        }
+
+        /// <summary>
+        /// The user editor on a new user (-1) or the given one, with the web API's permissions; after
+        /// a save the list is read again and shows the saved user.
+        /// </summary>
+        private void ShowEditForm(int idDbUser)
+        {
+            using (FEditUser edit = new FEditUser())
+            {
+                edit.InitContent(new Users.BradeZaWebPermissionService(), true);
+                edit.IdDbUser = idDbUser;
+                if (edit.ShowDialog() != DialogResult.OK)
+                    return;
+                RefreshContent();
+                SelectUser(u => u.IdDbUser.Value == edit.IdDbUser);
+            }
+        }
+
+        /// <summary>Goto: Index names a worker, whose user is selected.</summary>
+        public override void FormMessageProc(Form sender, FormMessageArgs args)
+        {
+            base.FormMessageProc(sender, args);
+            if (args.MessageType == EFormMessageType.Goto)
+                SelectUser(u => !u.IdUser.IsNull && u.IdUser.Value == (int)args.Index);
+        }
+
+        private void SelectUser(Predicate<BaseUsersReadEx> which)
+        {
+            foreach (Row r in UsersList.TableModel.Rows)
+                if (which((BaseUsersReadEx)r.Tag))
+                {
+                    UsersList.TableModel.Selections.SelectCell(r.Index, 0);
+                    UsersList.EnsureVisible(r.Index, 0);
+                    return;
+                }
         }
 
         private void ExportCsv()

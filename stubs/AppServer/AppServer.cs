@@ -4,6 +4,7 @@ using System.IO;
 using FentaTo.Communication;
 using FentaTo.Log;
 using Shared.Communication3;
+using Torlafen.DataTypes;
 using Torlafen.SrvTools;
 using TorlafenServer;
 using Cli = Torlafen.CliSrvComm;
@@ -18,9 +19,10 @@ namespace AppServerStandIn
     /// links answer HelloNew: the licence key is checked by the server's own LicenceMngr (placeholder
     /// PublicKey: every licence is refused). Behind that check each request the client's code waits
     /// on gets its reply; card-file and device-change notices are handed on to the other authorized
-    /// clients of the same database; an uploaded memory card is written into the folder. What only
-    /// real devices give (live parameters, frames, the SMS gateway's confirmations) goes out only when
-    /// a caller hands it to PushToClients or PushToDiagnostics.
+    /// clients of the same database; users are made and changed by the server's own database manager
+    /// (createDBUser, modDBUser) over the SQL settings given; an uploaded memory card is written into
+    /// the folder. What only real devices give (live parameters, frames, the SMS gateway's
+    /// confirmations) goes out only when a caller hands it to PushToClients or PushToDiagnostics.
     /// </summary>
     public class AppServer
     {
@@ -40,6 +42,7 @@ namespace AppServerStandIn
         readonly SrvMgr mCli, mDiag, mMmc;
         readonly string mFolder;
         readonly ILicenceMngr mLicences = new LicenceMngr();
+        readonly UserProcedures mUsers = new UserProcedures();
         readonly List<Link> mLinks = new List<Link>();
         /// <summary>
         /// Databases whose clients are past the licence check. Nothing here fills it: no licence passes
@@ -72,6 +75,23 @@ namespace AppServerStandIn
                 foreach (Link link in mLinks)
                     if (link.MmcFile != null)
                         link.MmcFile.Close();
+        }
+
+        /// <summary>
+        /// The SQL settings the users' procedures run over, as the server's DatabaseMgr takes them
+        /// (SrvAddr, ConnLogin, ConnPass; the password base64, as PsswdSupport.Decrypt reads it).
+        /// </summary>
+        public void SetSql(string address, string login, string password)
+        {
+            mUsers.SetConfig(4000, address);
+            mUsers.SetConfig(4001, login);
+            mUsers.SetConfig(4002, password);
+        }
+
+        /// <summary>Reads them as the server does: DatabaseMgr's settings in GaltavanColectorCfg.xml beside the program.</summary>
+        public void ReadSqlSettings()
+        {
+            mUsers.Reconfigure();
         }
 
         /// <summary>Sends a message of the devices' side to every authorized client link.</summary>
@@ -183,11 +203,22 @@ namespace AppServerStandIn
                 if (known)
                     HandOn(link, msg);
             }
-            // Users are made by the server's database manager (createDBUser), which is not here.
+            // Users are made and changed by the server's database manager, in the client's database;
+            // its status and the procedure's return code go back as the server's ClientMsgSrv sends them.
             else if (msg is MSG_AddUserPacket)
-                link.Client.AddToSendingQueue(new MSG_AddUserReply { Status = AddUserStatus.SrvInternalError, S_ErrorString = "No database manager." });
+            {
+                var add = (MSG_AddUserPacket)msg;
+                UserDbData user = mUsers.Run(Msg.ADD_USER, new UserDbData { Login = add.S_Login, UserName = add.S_UserName, Password = add.S_Password,
+                    UserRights = (EUserRightLevel)add.S_UserRights, IdUser = add.S_IdUser == 0 ? (int?)null : add.S_IdUser, Grants = add.S_Grants, BaseName = link.BaseName });
+                link.Client.AddToSendingQueue(new MSG_AddUserReply { S_Status = user.Status, S_DBErrorCode = user.DBErrorCode, S_ErrorString = user.ErrorString, S_IdDbUser = user.IdDbUser });
+            }
             else if (msg is MSG_ModUserPacket)
-                link.Client.AddToSendingQueue(new MSG_ModUserReply { Status = ModUserStatus.SrvInternalError, S_ErrorString = "No database manager." });
+            {
+                var mod = (MSG_ModUserPacket)msg;
+                UserDbData user = mUsers.Run(Msg.MOD_USER, new UserDbData { Login = mod.S_Login, UserName = mod.S_UserName, Password = mod.S_Password,
+                    UserRights = (EUserRightLevel)mod.S_UserRights, IdDbUser = mod.S_IdDbUser, Grants = mod.S_Grants, BaseName = link.BaseName });
+                link.Client.AddToSendingQueue(new MSG_ModUserReply { S_Status = user.Status, S_DBErrorCode = user.DBErrorCode, S_ErrorString = user.ErrorString });
+            }
             // Notices and SMS are taken for the server's notice processor; the gateway's confirmation
             // comes later, from the device side.
             else if (msg is MSG_NewNotice2Req)

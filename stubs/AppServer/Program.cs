@@ -7,7 +7,8 @@ namespace AppServerStandIn
     /// mono AppServer.exe CLIENTPORT DIAGPORT MMCPORT FOLDER: the application server's client,
     /// diagnostics and memory-card links of the client's protocol (Galtavan.cfg's Server Port,
     /// DiagPort and MMCPort, 9876 3690 4567 when not given), uploaded memory cards written into
-    /// FOLDER. Prints "listening ..." when ready and runs until Ctrl+C or killed.
+    /// FOLDER, users made over the SQL settings of the server's GaltavanColectorCfg.xml beside it.
+    /// Prints "listening ..." when ready and runs until Ctrl+C or killed.
     /// </summary>
     public static class Program
     {
@@ -18,6 +19,7 @@ namespace AppServerStandIn
             int mmc = args.Length > 2 ? int.Parse(args[2]) : 4567;
             string folder = args.Length > 3 ? args[3] : "MMC";
             AppServer srv = new AppServer(cli, diag, mmc, folder);
+            srv.ReadSqlSettings();
             srv.Start();
             Console.WriteLine("listening " + cli + " " + diag + " " + mmc);
             ManualResetEvent stop = new ManualResetEvent(false);

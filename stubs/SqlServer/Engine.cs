@@ -147,6 +147,7 @@ namespace SqlServerStandIn
             {
                 Exec(c, "CREATE TABLE IF NOT EXISTS sys_databases (name NVARCHAR(128) COLLATE NOCASE PRIMARY KEY, database_id INT)");
                 Exec(c, "CREATE TABLE IF NOT EXISTS sys_logins (name NVARCHAR(128) COLLATE NOCASE PRIMARY KEY, password NVARCHAR(128))");
+                Exec(c, "CREATE VIEW IF NOT EXISTS sys_sql_logins AS SELECT name FROM sys_logins");
                 Exec(c, "CREATE TABLE IF NOT EXISTS __procs (name TEXT COLLATE NOCASE PRIMARY KEY, params TEXT, body TEXT)");
                 Exec(c, TypedTable);
                 Exec(c, "INSERT OR IGNORE INTO sys_databases (name, database_id) VALUES ('master', 1)");
@@ -186,6 +187,8 @@ namespace SqlServerStandIn
                     return list;
                 }
         }
+
+        public bool LoginExists(string user) { return Logins().Any(n => string.Equals(n, user, StringComparison.OrdinalIgnoreCase)); }
 
         List<string> Logins()
         {
@@ -602,6 +605,7 @@ namespace SqlServerStandIn
         {
             string db = ProcDatabase(name);
             name = Translator.ProcName(name);
+            if (SystemProc(name, args)) { outs = new Vars(); return 0; }
             Proc p = FindProc(name, db);
             var vars = new Vars();
             for (int i = 0; i < args.Count; i++)
@@ -633,6 +637,42 @@ namespace SqlServerStandIn
             finally { ProcDb = oldDb; }
             outs = vars;
             return status;
+        }
+
+        static readonly Dictionary<string, string[]> SystemProcs = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase)
+        {
+            ["sp_addlogin"] = new[] { "@loginame", "@passwd", "@defdb" },
+            ["sp_password"] = new[] { "@old", "@new", "@loginame" },
+            ["sp_grantdbaccess"] = new[] { "@loginame", "@name_in_db" },
+            ["sp_addrolemember"] = new[] { "@rolename", "@membername" },
+        };
+
+        /// <summary>
+        /// The system procedures that keep logins, as SQL Server runs them (arguments by name or by
+        /// position): sp_addlogin makes a login, sp_password sets an existing login's password;
+        /// sp_grantdbaccess and sp_addrolemember are taken as CREATE USER and ALTER ROLE are (no
+        /// permissions are kept). False for any other procedure.
+        /// </summary>
+        bool SystemProc(string name, List<KeyValuePair<string, object>> args)
+        {
+            string[] names;
+            if (!SystemProcs.TryGetValue(name, out names)) return false;
+            var v = new Vars();
+            for (int i = 0; i < args.Count; i++) v[string.IsNullOrEmpty(args[i].Key) ? names[i] : args[i].Key] = args[i].Value;
+            object login;
+            v.TryGetValue("@loginame", out login);
+            bool exists = login is string l && mCatalog.LoginExists(l);
+            if (name.Equals("sp_addlogin", StringComparison.OrdinalIgnoreCase))
+            {
+                if (exists) throw new SqlError(15025, "The server principal '" + login + "' already exists.");
+                mCatalog.CreateLogin((string)login, v.TryGetValue("@passwd", out var pw) ? pw as string ?? "" : "");
+            }
+            else if (name.Equals("sp_password", StringComparison.OrdinalIgnoreCase))
+            {
+                if (!exists) throw new SqlError(15151, "Cannot alter the login '" + login + "', because it does not exist or you do not have permission.");
+                mCatalog.CreateLogin((string)login, v.TryGetValue("@new", out var pw) ? pw as string ?? "" : "");
+            }
+            return true;
         }
 
         /// <summary>The database a three-part procedure name names, when it is another than the

@@ -237,6 +237,7 @@ namespace SqlServerStandIn
                     args.Add(new KeyValuePair<string, object>(pname, v));
                     if (isOut && p.Count == 1 && p[0].Kind == TokKind.Var) outMap.Add(new KeyValuePair<int, string>(args.Count - 1, p[0].Text));
                 }
+            if (SystemProc(name, args)) return;
             Proc proc = FindProc(name, ProcDatabase(fullName));
             Vars outs;
             int st = RunProc(fullName, args, w, out outs);

@@ -1,9 +1,10 @@
 // Stands in for the BradeZa web API server (BradeZaWebAPIsrv) that WebApiLibrary (part 041) calls:
 // POST {name} with a JSON request, reply {ErrorCode, ErrorDescription, Status, Result} as
 // BradeZaWebResponse<T> (parts 030/031). Users, their modules, rights, clients and properties,
-// e-toll balances, vehicle roaming risk, road-card costs, road cards and their approval tasks come
-// from a JSON data file; sessions, logged messages, CRM first-login dates, costs, approvals and
-// worker sessions change in memory.
+// e-toll balances, vehicle roaming risk, road-card costs, road cards and their approval tasks and the
+// permissions a database user may be given come from a JSON data file; sessions, logged messages,
+// CRM first-login dates, costs, approvals, worker sessions and the database users' permissions
+// change in memory.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,6 +34,8 @@ namespace WebApiServer
         /// <summary>First login date per "login/AppType", set by AddFirstLoginDateToCrm.</summary>
         public readonly Dictionary<string, DateTime> FirstLoginDates = new Dictionary<string, DateTime>();
         private readonly Dictionary<int, string> WorkerCodes = new Dictionary<int, string>();
+        /// <summary>Permission ids granted per "client/idDbUser", by UpdateUserPermissions.</summary>
+        private readonly Dictionary<string, HashSet<int>> UserPermissions = new Dictionary<string, HashSet<int>>();
 
         public WebApiServer(int port, string dataFile)
         {
@@ -199,6 +202,20 @@ namespace WebApiServer
                     if (!WorkerCodes.Remove((int?)req["WorkerId"] ?? 0))
                         return NoSession();
                     return Reply(Ok, HttpOk, null, new JObject());
+                case "GetAvailablePermissionsForUser":
+                    // The data file's PermissionsGroups, each permission ticked when the user holds it.
+                    HashSet<int> held = Held(client, req);
+                    JArray groups = (JArray)(Data["PermissionsGroups"] ?? new JArray()).DeepClone();
+                    foreach (JObject p in groups.SelectMany(g => g["Permissions"] ?? new JArray()).OfType<JObject>())
+                        p["IsGranted"] = held.Contains((int)p["Id"]);
+                    return Reply(Ok, HttpOk, null, new JObject { ["PermissionsGroups"] = groups });
+                case "UpdateUserPermissions":
+                    HashSet<int> permissions = Held(client, req);
+                    foreach (JToken p in req["PermissionsToAdd"] ?? new JArray())
+                        permissions.Add((int)p["Id"]);
+                    foreach (JToken p in req["PermissionsToRemove"] ?? new JArray())
+                        permissions.Remove((int)p["Id"]);
+                    return Reply(Ok, HttpOk, null, new JObject());
                 default:
                     return Reply(InvalidInputData, HttpNotFound, "Unknown function " + name, null);
             }
@@ -228,6 +245,15 @@ namespace WebApiServer
                 ["Properties"] = user["Properties"] ?? new JArray(),
                 ["PackageName"] = user["PackageName"],
             };
+        }
+
+        private HashSet<int> Held(string client, JObject req)
+        {
+            string key = client + "/" + ((int?)req["IdDbUser"] ?? 0);
+            HashSet<int> held;
+            if (!UserPermissions.TryGetValue(key, out held))
+                UserPermissions[key] = held = new HashSet<int>();
+            return held;
         }
 
         private JArray Costs(string client)

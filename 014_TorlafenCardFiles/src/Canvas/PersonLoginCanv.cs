@@ -157,10 +157,10 @@ namespace Torlafen.CardFiles.Canvas
 			// reads NoRights.
 			switch(AGS.Glob.User.UserLevel)
 			{
-					//Admin
+					//Admin (the top level is UserInfo's TopLevel, every grant and unit)
 				case EUserRightLevel.ServiceAdmin:
 				case EUserRightLevel.ClientAdmin:
-				case EUserRightLevel.SuperAdmin:
+				case EUserRightLevel.TopLevel:
 					SetupAllRights();
 					break;
 					//PowerUser

@@ -39,24 +39,29 @@ namespace Shared.Communication3
         DevFramesView = 3,
     }
 
+    /// <summary>
+    /// As ModUserStatus: DataBaseError, SqlError and SrvInternalError are the server's DatabaseMgr
+    /// statuses (1 the procedure's return code, 2 a SqlException, 4 another exception), sent as
+    /// they are; the other failures take the numbers left.
+    /// </summary>
     public enum AddUserStatus
     {
         Ok = 0,
-        ErrorPacket = 1,
-        PacketDataFail = 2,
-        DataBaseError = 3,
-        SqlError = 4,
-        SrvInternalError = 5,
+        ErrorPacket = 3,
+        PacketDataFail = 5,
+        DataBaseError = 1,
+        SqlError = 2,
+        SrvInternalError = 4,
     }
 
     public enum ModUserStatus
     {
         Ok = 0,
-        ErrorPacket = 1,
-        PacketDataFail = 2,
-        DataBaseError = 3,
-        SqlError = 4,
-        SrvInternalError = 5,
+        ErrorPacket = 3,
+        PacketDataFail = 5,
+        DataBaseError = 1,
+        SqlError = 2,
+        SrvInternalError = 4,
     }
 
     /// <summary>Error codes of the user stored procedure (createDBUser) returned in MSG_AddUserReply.</summary>

@@ -103,9 +103,11 @@ namespace Torlafen.CliSrvComm
 
     public enum CardFileMsgStatus { OK = 0, InvalidPacket = 1 }
 
-    public enum AddUserStatus { OK = 0, ErrorPacket = 1, PacketDataFail = 2, DataBaseError = 3, SqlError = 4, SrvInternalError = 5 }
-    public enum ModUserStatus { OK = 0, ErrorPacket = 1, PacketDataFail = 2, DataBaseError = 3, SqlError = 4, SrvInternalError = 5 }
-    public enum DelUserStatus { OK = 0, ErrorPacket = 1, PacketDataFail = 2, DataBaseError = 3, SqlError = 4, SrvInternalError = 5 }
+    // DataBaseError, SqlError and SrvInternalError are DatabaseMgr's UserDbData.Status (1 the procedure's
+    // return code, 2 a SqlException, 4 another exception), which ClientMsgSrv casts to these.
+    public enum AddUserStatus { OK = 0, ErrorPacket = 3, PacketDataFail = 5, DataBaseError = 1, SqlError = 2, SrvInternalError = 4 }
+    public enum ModUserStatus { OK = 0, ErrorPacket = 3, PacketDataFail = 5, DataBaseError = 1, SqlError = 2, SrvInternalError = 4 }
+    public enum DelUserStatus { OK = 0, ErrorPacket = 3, PacketDataFail = 5, DataBaseError = 1, SqlError = 2, SrvInternalError = 4 }
 
     /// <summary>Error codes of createDBUser.</summary>
     public enum AddUserDBErrorCodes

@@ -8,7 +8,8 @@ namespace Torlafen.Kernel
     public enum ERegisteredModules
     {
         modBaseForms = 1,
-        modCardFiles = 2,
+        // The module the card files' messages go to (FormMessageArgs.GetId(1500, form)).
+        modCardFiles = 1500,
         SpecCardsMod = 3,
         modConfigTool = 4,
         modTacho = 5,
