@@ -5,14 +5,21 @@ GO
 CREATE DATABASE [Ext_CommonData];
 GO
 CREATE LOGIN [torlafen] WITH PASSWORD = N'Torlafen#2024', DEFAULT_DATABASE = [Torlafen_Main], CHECK_POLICY = OFF;
+-- The installation's administrator, as the users editor finds it (prefix_galtavanadmin): its prefix
+-- is given to the logins of the users made when the licence names none.
+CREATE LOGIN [torlafen_galtavanadmin] WITH PASSWORD = N'Torlafen#2024', DEFAULT_DATABASE = [Torlafen_Main], CHECK_POLICY = OFF;
 GO
 USE [Torlafen_Main];
 CREATE USER [torlafen] FOR LOGIN [torlafen];
 ALTER ROLE [db_owner] ADD MEMBER [torlafen];
+CREATE USER [torlafen_galtavanadmin] FOR LOGIN [torlafen_galtavanadmin];
+ALTER ROLE [db_owner] ADD MEMBER [torlafen_galtavanadmin];
 GO
 USE [Ext_CommonData];
 CREATE USER [torlafen] FOR LOGIN [torlafen];
 ALTER ROLE [db_owner] ADD MEMBER [torlafen];
+CREATE USER [torlafen_galtavanadmin] FOR LOGIN [torlafen_galtavanadmin];
+ALTER ROLE [db_owner] ADD MEMBER [torlafen_galtavanadmin];
 GO
 USE [Ext_CommonData];
 CREATE TABLE [dbo].[GlobalConfig] (

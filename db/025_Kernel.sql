@@ -527,6 +527,7 @@ INSERT INTO [dbo].[Appointments] ([name]) VALUES (N'Administrator');
 INSERT INTO [dbo].[Persons] ([name], [lastName], [acronym], [idCountry]) VALUES (N'Admin', N'Torlafen', N'AT', 1);
 INSERT INTO [dbo].[WorkersNew] ([idUser], [archived], [idAppointment], [globalId], [idOwner]) VALUES (1, 0, 1, NULL, 1);
 INSERT INTO [dbo].[Users] ([idUser], [userName], [login], [rightLevel], [grants]) VALUES (1, N'Admin Torlafen', N'torlafen', 7, NULL);
+INSERT INTO [dbo].[Users] ([idUser], [userName], [login], [rightLevel], [grants]) VALUES (NULL, N'galtavanadmin', N'torlafen_galtavanadmin', 7, NULL);
 INSERT INTO [dbo].[RelUserOwner] ([idDbUser], [idOwner]) VALUES (1, 1);
 GO
 -- The table type of the id lists the code sends as table-valued parameters (TypeName dbo.IdsType).

@@ -26,13 +26,10 @@ namespace Torlafen.Tests.Client
         /// <summary>
         /// Logs in as the client runs it, the application server's stand-in given the SQL settings
         /// of the server's DatabaseMgr, and opens the users card (and others) as their menu items
-        /// do. The database holds its administrator's login as an installation names it
-        /// (prefix_galtavanadmin), whose prefix FEditUser gives a new login when the licence names
-        /// none; the users made go at the end.
+        /// do. The users made go at the end.
         /// </summary>
         void WithUsersCard(Action<FUsers, Func<string, Form>> act)
         {
-            Scalar("INSERT INTO Users (userName, login, rightLevel) VALUES ('galtavanadmin', 'torlafen_galtavanadmin', 7)");
             SetLicence(AllModules());
             using (var app = new AppServerFixture())
             using (new LoginWebApi(mSql, Path.Combine(RepoFiles.ClientDir, "..", "stubs", "WebApi", "webapi-data.json")))
@@ -55,7 +52,7 @@ namespace Torlafen.Tests.Client
                     if (AGS.CliConn != null)
                         AGS.CliConn.Stop();
                     AGS.CliConn = null;
-                    Scalar("DELETE FROM Users WHERE idDbUser > 1");
+                    Scalar("DELETE FROM Users WHERE login = 'torlafen_jan'");
                 }
         }
 
@@ -137,7 +134,7 @@ namespace Torlafen.Tests.Client
                     var login = Get<PersonLoginCanv>(e, "LoginCanv");
                     login.SecTextBoxPass.Text = login.SecTextBoxRepPass.Text = "Haslo#2024";
                     empty = Save(e);
-                    // The administrator's login: createDBUser answers that the user exists (AUUserExists).
+                    // The installation administrator's login: createDBUser answers that the login exists.
                     login.TextBoxLogin.Text = "galtavanadmin";
                     taken = Save(e);
                     open = e.Visible;
@@ -148,7 +145,7 @@ namespace Torlafen.Tests.Client
                 Assert.Equal(2, empty.Count);
                 Assert.Contains(LC.Localizer["Messages.NullLogin"], empty[1]);
                 Assert.Equal(2, taken.Count);
-                Assert.Contains(LC.Localizer["Messages.AUUserExists"], taken[1]);
+                Assert.Contains(LC.Localizer["Messages.AULoginExists"], taken[1]);
             });
         }
     }
