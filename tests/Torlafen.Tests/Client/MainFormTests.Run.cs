@@ -86,41 +86,36 @@ namespace Torlafen.Tests.Client
             return messages;
         }
 
-        [Fact]
-        public void LoginAsTheClientRunsIt_OpensTheMainWindowWithEveryLicensedModulesMenuAndNoErrorMessage()
+        /// <summary>Opens a registered window as its menu item does (MainForm.RunFromFormInfo).</summary>
+        static Form Open(MainForm main, string name)
+        {
+            FormInfo info = AGS.GetFormByName(name);
+            return (Form)typeof(MainForm).GetMethod("RunFromFormInfo", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(FormInfo), typeof(IModulePlugin) }, null)
+                .Invoke(main, new object[] { info, AGS.Glob.ModuleList[(ERegisteredModules)info.IdModule] });
+        }
+
+        /// <summary>
+        /// With every module licensed, against the application server's and the web API's stand-ins:
+        /// before (what the login reads), the login as the client runs it with no message, then act;
+        /// at the end the user's log-off (its windows closed, their modules let them go, the menus and
+        /// reports emptied) and the link to the application server stopped.
+        /// </summary>
+        void LoggedIn(Action<MainForm, AppServerFixture> act, Action<AppServerFixture> before = null)
         {
             SetLicence(AllModules());
             using (var app = new AppServerFixture())
             using (new LoginWebApi(mSql, Path.Combine(RepoFiles.ClientDir, "..", "stubs", "WebApi", "webapi-data.json")))
+            using (var main = new MainForm())
                 try
                 {
-                    using (var main = new MainForm())
-                    {
-                        try
-                        {
-                            Assert.Empty(LogInAsTheClientRunsIt(main, app));
-                            Assert.Equal(SqlServerFixture.Login, AGS.Glob.User.Login);
-                            Assert.True(Field<ButtonItem>(main, "BMnuLogout").Enabled);
-                            // Every form of a licensed module that MainForm's InsertFromList places in a menu (by
-                            // its type; InsertConfigForm places none) is there: the user's rights let all through. The
-                            // e-TOLL list (Status) stands in its own panel, never in a menu (InsertMenuItem).
-                            FormInfo[] inMenus = MenuForms(main).ToArray();
-                            var placed = new[] { EFormType.Cardfiles, EFormType.Maps, EFormType.Reports, EFormType.Tools,
-                                EFormType.Status, EFormType.Service, EFormType.Analisys, EFormType.Tacho, EFormType.RoadCards };
-                            Assert.Equal(19, AGS.Glob.ModuleList.Count);
-                            foreach (IModulePlugin module in AGS.Glob.ModuleList.Values)
-                                foreach (FormInfo form in module.Forms.Where(f => f.MenuItemName != "" && placed.Contains(f.FormType) && f.UniqName != "ETollBalanceCardsList"))
-                                    Assert.True(inMenus.Contains(form), form.UniqName + " of " + module.UniqName + " is in no menu");
-                        }
-                        finally
-                        {
-                            // The user's log-off: its windows closed, their modules let them go, the menus and reports emptied.
-                            Invoke(main, "Logoff");
-                        }
-                    }
+                    if (before != null)
+                        before(app);
+                    Assert.Empty(LogInAsTheClientRunsIt(main, app));
+                    act(main, app);
                 }
                 finally
                 {
+                    Invoke(main, "Logoff");
                     if (AGS.CliConn != null)
                         AGS.CliConn.Stop();
                     AGS.CliConn = null;
@@ -128,58 +123,58 @@ namespace Torlafen.Tests.Client
         }
 
         [Fact]
+        public void LoginAsTheClientRunsIt_OpensTheMainWindowWithEveryLicensedModulesMenuAndNoErrorMessage()
+        {
+            LoggedIn((main, app) =>
+            {
+                Assert.Equal(SqlServerFixture.Login, AGS.Glob.User.Login);
+                Assert.True(Field<ButtonItem>(main, "BMnuLogout").Enabled);
+                // Every form of a licensed module that MainForm's InsertFromList places in a menu (by
+                // its type; InsertConfigForm places none) is there: the user's rights let all through. The
+                // e-TOLL list (Status) stands in its own panel, never in a menu (InsertMenuItem).
+                FormInfo[] inMenus = MenuForms(main).ToArray();
+                var placed = new[] { EFormType.Cardfiles, EFormType.Maps, EFormType.Reports, EFormType.Tools,
+                    EFormType.Status, EFormType.Service, EFormType.Analisys, EFormType.Tacho, EFormType.RoadCards };
+                Assert.Equal(19, AGS.Glob.ModuleList.Count);
+                foreach (IModulePlugin module in AGS.Glob.ModuleList.Values)
+                    foreach (FormInfo form in module.Forms.Where(f => f.MenuItemName != "" && placed.Contains(f.FormType) && f.UniqName != "ETollBalanceCardsList"))
+                        Assert.True(inMenus.Contains(form), form.UniqName + " of " + module.UniqName + " is in no menu");
+            });
+        }
+
+        [Fact]
         public void AfterALoginAndALogout_TheUserLogWindowListsThatSessionWithItsTimesAndVersion()
         {
-            SetLicence(AllModules());
             DateTime start = DateTime.Now;
-            using (var app = new AppServerFixture())
-            using (new LoginWebApi(mSql, Path.Combine(RepoFiles.ClientDir, "..", "stubs", "WebApi", "webapi-data.json")))
-                try
+            LoggedIn((main, app) =>
+            {
+                Invoke(main, "Logoff");
+                // Logged in again from the System menu, the user log opened from the Tools menu.
+                Assert.Empty(LogInAsTheClientRunsIt(main, app, Field<ButtonItem>(main, "BMnuLogin").RaiseClick));
+                string[][] rows = null;
+                using (WhenShown<Torlafen.ConfigTools.FormUserLog>(log =>
                 {
-                    // The login after the first takes the SQL and application servers the seeded server configuration names:
-                    // here the stand-ins (LoginWebApi puts the row back).
-                    Scalar("UPDATE [Ext_CommonData].[dbo].[GlobalConfig] SET config = REPLACE(REPLACE(CAST(config AS NVARCHAR(MAX)), '<DBAddress>127.0.0.1<', '<DBAddress>"
-                        + mSql.DataSource + "<'), '<Port>9876<', '<Port>" + app.ClientPort + "<') WHERE idConfigType = 1");
-                    using (var main = new MainForm())
-                    {
-                        try
-                        {
-                            Assert.Empty(LogInAsTheClientRunsIt(main, app));
-                            Invoke(main, "Logoff");
-                            // Logged in again from the System menu, the user log opened from the Tools menu.
-                            Assert.Empty(LogInAsTheClientRunsIt(main, app, Field<ButtonItem>(main, "BMnuLogin").RaiseClick));
-                            string[][] rows = null;
-                            using (WhenShown<Torlafen.ConfigTools.FormUserLog>(log =>
-                            {
-                                Get<Torlafen.CommonComp.ComboWorkers>(log, "CBoxWorkers").SelectedID = AGS.Glob.User.IdUser;
-                                Get<DevComponents.Editors.DateTimeAdv.DateTimeInput>(log, "DateTimeFrom").Value = start;
-                                Get<DevComponents.Editors.DateTimeAdv.DateTimeInput>(log, "DateTimeTo").Value = DateTime.Now.AddMinutes(1);
-                                Get<Button>(log, "BtnGet").PerformClick();
-                                rows = Get<Torlafen.CommonComp.BrwsTable>(log, "Table").TableModel.Rows.Cast<global::XPTable.Models.Row>()
-                                    .Select(r => r.Cells.Cast<global::XPTable.Models.Cell>().Select(c => c.Text).ToArray()).ToArray();
-                                log.Close();
-                            }))
-                                Field<ButtonItem>(main, "BMnuTools").SubItems.Cast<BaseItem>().Single(i => (i.Tag as FormInfo)?.UniqName == "FormUserLog").RaiseClick();
-                            // The session logged out, the one open now (no logout yet), the total.
-                            Assert.Equal(3, rows.Length);
-                            DateTime login = DateTime.Parse(rows[0][3]), logout = DateTime.Parse(rows[0][4]);
-                            Assert.InRange(login, start.AddSeconds(-1), logout);
-                            Assert.InRange(DateTime.Parse(rows[1][3]), logout, DateTime.Now);
-                            Assert.Equal(Application.ProductVersion, rows[0][6]);
-                            Assert.Equal("", rows[1][4]);
-                        }
-                        finally
-                        {
-                            Invoke(main, "Logoff");
-                        }
-                    }
-                }
-                finally
-                {
-                    if (AGS.CliConn != null)
-                        AGS.CliConn.Stop();
-                    AGS.CliConn = null;
-                }
+                    Get<Torlafen.CommonComp.ComboWorkers>(log, "CBoxWorkers").SelectedID = AGS.Glob.User.IdUser;
+                    Get<DevComponents.Editors.DateTimeAdv.DateTimeInput>(log, "DateTimeFrom").Value = start;
+                    Get<DevComponents.Editors.DateTimeAdv.DateTimeInput>(log, "DateTimeTo").Value = DateTime.Now.AddMinutes(1);
+                    Get<Button>(log, "BtnGet").PerformClick();
+                    rows = Get<Torlafen.CommonComp.BrwsTable>(log, "Table").TableModel.Rows.Cast<global::XPTable.Models.Row>()
+                        .Select(r => r.Cells.Cast<global::XPTable.Models.Cell>().Select(c => c.Text).ToArray()).ToArray();
+                    log.Close();
+                }))
+                    Field<ButtonItem>(main, "BMnuTools").SubItems.Cast<BaseItem>().Single(i => (i.Tag as FormInfo)?.UniqName == "FormUserLog").RaiseClick();
+                // The session logged out, the one open now (no logout yet), the total.
+                Assert.Equal(3, rows.Length);
+                DateTime login = DateTime.Parse(rows[0][3]), logout = DateTime.Parse(rows[0][4]);
+                Assert.InRange(login, start.AddSeconds(-1), logout);
+                Assert.InRange(DateTime.Parse(rows[1][3]), logout, DateTime.Now);
+                Assert.Equal(Application.ProductVersion, rows[0][6]);
+                Assert.Equal("", rows[1][4]);
+            },
+            // The login after the first takes the SQL and application servers the seeded server configuration names:
+            // here the stand-ins (LoginWebApi puts the row back).
+            app => Scalar("UPDATE [Ext_CommonData].[dbo].[GlobalConfig] SET config = REPLACE(REPLACE(CAST(config AS NVARCHAR(MAX)), '<DBAddress>127.0.0.1<', '<DBAddress>"
+                + mSql.DataSource + "<'), '<Port>9876<', '<Port>" + app.ClientPort + "<') WHERE idConfigType = 1"));
         }
 
         static T Find<T>(Control parent) where T : Control
@@ -196,139 +191,96 @@ namespace Torlafen.Tests.Client
         [Fact]
         public void AVehicleAddedInTheCardsDefaultView_IsListedInTheCardAndInAnEventsReportThatShowsItsEvents()
         {
-            SetLicence(AllModules());
-            using (var app = new AppServerFixture())
-            using (new LoginWebApi(mSql, Path.Combine(RepoFiles.ClientDir, "..", "stubs", "WebApi", "webapi-data.json")))
+            LoggedIn((main, app) =>
+            {
+                var card = (Torlafen.CardFiles.FCardCars)Open(main, "FCardCars");
+                Assert.Same(Get<DevComponents.DotNetBar.SuperTabItem>(card, "TabItemNew"), Get<DevComponents.DotNetBar.SuperTabControl>(card, "TabControl1").SelectedTab);
+                using (WhenShown<Torlafen.CardFiles.FWizCars>(w =>
+                {
+                    var names = Get<Torlafen.CardFiles.VehicleNameCanv>(w, "NameCanv");
+                    names.TextBoxName.Text = "KR 4545";
+                    names.TextBoxNrEw.Text = "G-4545";
+                    Invoke(w, "BtnOk_Click", w, EventArgs.Empty);
+                }))
+                    Get<ButtonItem>(card, "BINewAddWiz").RaiseClick();
+                int mo = Convert.ToInt32(Scalar("SELECT idMeasureObject FROM MeasureObjects WHERE name = 'KR 4545'"));
+                Assert.Contains(Get<DataGridView>(card, "Grid").Rows.Cast<DataGridViewRow>().Select(r => r.Tag).OfType<Torlafen.Devices.BaseVehicleEx>(),
+                    v => v.IdMeasureObject.Value == mo);
+                card.Close();
+
+                // Two stops the vehicle's device reported on a day.
+                int stop = Convert.ToInt32(Scalar("INSERT INTO AggregationValues (name) VALUES ('Postój'); SELECT CAST(SCOPE_IDENTITY() AS INT)"));
+                foreach (string[] ev in new[] { new[] { "07:30", "08:20" }, new[] { "11:00", "11:10" } })
+                    Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter) VALUES (" + stop + ", 1); " +
+                        "INSERT INTO Events (idMeasureObject, idEventCondition, start, stop) VALUES (" + mo +
+                        ", CAST(SCOPE_IDENTITY() AS INT), '2033-05-04 " + ev[0] + "', '2033-05-04 " + ev[1] + "'); SELECT 1");
+                var report = (Torlafen.Reports.FBaseDockReport)Open(main, "RSZDA_PO");
                 try
                 {
-                    using (var main = new MainForm())
-                    {
-                        Assert.Empty(LogInAsTheClientRunsIt(main, app));
-                        MethodInfo run = typeof(MainForm).GetMethod("RunFromFormInfo", BindingFlags.Instance | BindingFlags.NonPublic,
-                            null, new[] { typeof(FormInfo), typeof(IModulePlugin) }, null);
-                        Func<string, Form> open = name =>
-                        {
-                            FormInfo info = AGS.GetFormByName(name);
-                            return (Form)run.Invoke(main, new object[] { info, AGS.Glob.ModuleList[(ERegisteredModules)info.IdModule] });
-                        };
-
-                        var card = (Torlafen.CardFiles.FCardCars)open("FCardCars");
-                        Assert.Same(Get<DevComponents.DotNetBar.SuperTabItem>(card, "TabItemNew"), Get<DevComponents.DotNetBar.SuperTabControl>(card, "TabControl1").SelectedTab);
-                        using (WhenShown<Torlafen.CardFiles.FWizCars>(w =>
-                        {
-                            var names = Get<Torlafen.CardFiles.VehicleNameCanv>(w, "NameCanv");
-                            names.TextBoxName.Text = "KR 4545";
-                            names.TextBoxNrEw.Text = "G-4545";
-                            Invoke(w, "BtnOk_Click", w, EventArgs.Empty);
-                        }))
-                            Get<ButtonItem>(card, "BINewAddWiz").RaiseClick();
-                        int mo = Convert.ToInt32(Scalar("SELECT idMeasureObject FROM MeasureObjects WHERE name = 'KR 4545'"));
-                        Assert.Contains(Get<DataGridView>(card, "Grid").Rows.Cast<DataGridViewRow>().Select(r => r.Tag).OfType<Torlafen.Devices.BaseVehicleEx>(),
-                            v => v.IdMeasureObject.Value == mo);
-                        card.Close();
-
-                        // Two stops the vehicle's device reported on a day.
-                        int stop = Convert.ToInt32(Scalar("INSERT INTO AggregationValues (name) VALUES ('Postój'); SELECT CAST(SCOPE_IDENTITY() AS INT)"));
-                        foreach (string[] ev in new[] { new[] { "07:30", "08:20" }, new[] { "11:00", "11:10" } })
-                            Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter) VALUES (" + stop + ", 1); " +
-                                "INSERT INTO Events (idMeasureObject, idEventCondition, start, stop) VALUES (" + mo +
-                                ", CAST(SCOPE_IDENTITY() AS INT), '2033-05-04 " + ev[0] + "', '2033-05-04 " + ev[1] + "'); SELECT 1");
-                        var report = (Torlafen.Reports.FBaseDockReport)open("RSZDA_PO");
-                        try
-                        {
-                            var panel = Find<Torlafen.Reports.RszdaPoParams>(report);
-                            var vehicles = Get<Torlafen.CommonComp.MObjectList>(panel, "ObjectList");
-                            Assert.True(vehicles.ExistOnList(mo));
-                            vehicles.SelectedVehicle = mo;
-                            var parameters = (Torlafen.Reports.RszdaPoParamsObj)panel.Parameters;
-                            Assert.Equal(mo, parameters.MOID);
-                            parameters.DateStart = new DateTime(2033, 5, 4, 0, 0, 0);
-                            parameters.DateStop = new DateTime(2033, 5, 5, 0, 0, 0);
-                            report.ActRepData.DataSet.Parameters = parameters;
-                            Assert.True(report.ReadData());
-                            Assert.Equal(new[] { 3000, 600 }, report.ActRepData.DataSet.EntryTable.Rows.Cast<System.Data.DataRow>()
-                                .Select(r => Convert.ToInt32(r["EventTime"])).ToArray());
-                        }
-                        finally
-                        {
-                            report.Close();
-                            Invoke(main, "Logoff");
-                        }
-                    }
+                    var panel = Find<Torlafen.Reports.RszdaPoParams>(report);
+                    var vehicles = Get<Torlafen.CommonComp.MObjectList>(panel, "ObjectList");
+                    Assert.True(vehicles.ExistOnList(mo));
+                    vehicles.SelectedVehicle = mo;
+                    var parameters = (Torlafen.Reports.RszdaPoParamsObj)panel.Parameters;
+                    Assert.Equal(mo, parameters.MOID);
+                    parameters.DateStart = new DateTime(2033, 5, 4, 0, 0, 0);
+                    parameters.DateStop = new DateTime(2033, 5, 5, 0, 0, 0);
+                    report.ActRepData.DataSet.Parameters = parameters;
+                    Assert.True(report.ReadData());
+                    Assert.Equal(new[] { 3000, 600 }, report.ActRepData.DataSet.EntryTable.Rows.Cast<System.Data.DataRow>()
+                        .Select(r => Convert.ToInt32(r["EventTime"])).ToArray());
                 }
                 finally
                 {
-                    if (AGS.CliConn != null)
-                        AGS.CliConn.Stop();
-                    AGS.CliConn = null;
+                    report.Close();
                 }
+            });
         }
 
         [Fact]
         public void AVehicleRenamedInAnotherClientsCard_ShowsRenamedInThisClientsOpenCard()
         {
-            SetLicence(AllModules());
-            using (var app = new AppServerFixture())
-            using (new LoginWebApi(mSql, Path.Combine(RepoFiles.ClientDir, "..", "stubs", "WebApi", "webapi-data.json")))
+            LoggedIn((main, app) =>
             {
-                ClientConn2 other = null;
+                int mo = Torlafen.Tests.CardFiles.VehicleCardTests.AddInWizard("KR 5353", "G-5353");
+                // This client's card in the view its refresh reloads: the unit's vehicles.
+                AGS.Config.PutValue("/Main/CardFiles/OldViewCars", true);
+                var card = (Torlafen.CardFiles.FCardCars)Open(main, "FCardCars");
+                Func<string> shown = () => Get<Torlafen.CommonComp.MObjectList>(card, "VehiclesList").GetMOList().Single(m => m.IdMO == mo).MOName;
+                Assert.Equal("KR 5353", shown());
+
+                // The other client of the database (its link, its token) renames the vehicle in its card.
+                ClientConn2 mine = AGS.CliConn;
+                long token = AGS.ApplicationToken;
+                ClientConn2 other = app.Connect();
                 try
                 {
-                    using (var main = new MainForm())
+                    using (var theirs = new Torlafen.CardFiles.FCardCars())
                     {
-                        Assert.Empty(LogInAsTheClientRunsIt(main, app));
-                        try
+                        theirs.InitContent();
+                        Get<Torlafen.CommonComp.MObjectList>(theirs, "VehiclesList").SelectedVehicle = mo;
+                        using (WhenShown<Torlafen.CardFiles.FEditCars>(e =>
                         {
-                            int mo = Torlafen.Tests.CardFiles.VehicleCardTests.AddInWizard("KR 5353", "G-5353");
-                            // This client's card in the view its refresh reloads: the unit's vehicles.
-                            AGS.Config.PutValue("/Main/CardFiles/OldViewCars", true);
-                            FormInfo info = AGS.GetFormByName("FCardCars");
-                            var card = (Torlafen.CardFiles.FCardCars)typeof(MainForm).GetMethod("RunFromFormInfo", BindingFlags.Instance | BindingFlags.NonPublic,
-                                null, new[] { typeof(FormInfo), typeof(IModulePlugin) }, null).Invoke(main, new object[] { info, AGS.Glob.ModuleList[(ERegisteredModules)info.IdModule] });
-                            Func<string> shown = () => Get<Torlafen.CommonComp.MObjectList>(card, "VehiclesList").GetMOList().Single(m => m.IdMO == mo).MOName;
-                            Assert.Equal("KR 5353", shown());
-
-                            // The other client of the database (its link, its token) renames the vehicle in its card.
-                            ClientConn2 mine = AGS.CliConn;
-                            long token = AGS.ApplicationToken;
-                            other = app.Connect();
-                            using (var theirs = new Torlafen.CardFiles.FCardCars())
-                            {
-                                theirs.InitContent();
-                                Get<Torlafen.CommonComp.MObjectList>(theirs, "VehiclesList").SelectedVehicle = mo;
-                                using (WhenShown<Torlafen.CardFiles.FEditCars>(e =>
-                                {
-                                    AGS.CliConn = other;
-                                    AGS.ApplicationToken = token + 1;
-                                    Get<Torlafen.CardFiles.VehicleNameCanv>(e, "NameCanv").TextBoxName.Text = "KR 5353B";
-                                    Invoke(e, "saveCancelLogo1_ClickSave", e, EventArgs.Empty);
-                                    AGS.CliConn = mine;
-                                    AGS.ApplicationToken = token;
-                                }))
-                                    Invoke(theirs, "LogoButtons_ClickMod", theirs, EventArgs.Empty);
-                            }
-                            PumpUntil(() => shown() == "KR 5353B");
-                            Assert.Equal("KR 5353B", shown());
-                            // System > Config closed with OK refreshes the windows with no arguments: the open card takes it.
-                            using (WhenShown<Torlafen.ConfigTools.FormConfig>(f => Get<Torlafen.CommonComp.OkCancelLogo>(f, "LogoButtons").ButtonOK.PerformClick()))
-                                Field<ButtonItem>(main, "BMnuConfig").RaiseClick();
-                        }
-                        finally
-                        {
-                            // The log-off: its windows closed, the menus and reports emptied.
-                            Invoke(main, "Logoff");
-                        }
+                            AGS.CliConn = other;
+                            AGS.ApplicationToken = token + 1;
+                            Get<Torlafen.CardFiles.VehicleNameCanv>(e, "NameCanv").TextBoxName.Text = "KR 5353B";
+                            Invoke(e, "saveCancelLogo1_ClickSave", e, EventArgs.Empty);
+                            AGS.CliConn = mine;
+                            AGS.ApplicationToken = token;
+                        }))
+                            Invoke(theirs, "LogoButtons_ClickMod", theirs, EventArgs.Empty);
                     }
+                    PumpUntil(() => shown() == "KR 5353B");
                 }
                 finally
                 {
-                    if (other != null)
-                        other.Stop();
-                    if (AGS.CliConn != null)
-                        AGS.CliConn.Stop();
-                    AGS.CliConn = null;
+                    other.Stop();
                 }
-            }
+                Assert.Equal("KR 5353B", shown());
+                // System > Config closed with OK refreshes the windows with no arguments: the open card takes it.
+                using (WhenShown<Torlafen.ConfigTools.FormConfig>(f => Get<Torlafen.CommonComp.OkCancelLogo>(f, "LogoButtons").ButtonOK.PerformClick()))
+                    Field<ButtonItem>(main, "BMnuConfig").RaiseClick();
+            });
         }
     }
 }

@@ -44,48 +44,31 @@ namespace Torlafen.Tests.Client
             int port = FreePort();
             Type serverType = Assembly.LoadFrom(UpdateServerExe()).GetType("UpdateServer.UpdateServer");
             using (var server = (IDisposable)Activator.CreateInstance(serverType, port, Path.Combine(mDataDir, "published")))
-            using (var app = new AppServerFixture())
-            using (new LoginWebApi(mSql, Path.Combine(RepoFiles.ClientDir, "..", "stubs", "WebApi", "webapi-data.json")))
-                try
+            {
+                serverType.GetMethod("Start").Invoke(server, null);
+                LoggedIn((main, app) =>
                 {
-                    serverType.GetMethod("Start").Invoke(server, null);
-                    // The seeded server configuration names the update server at the README's port; here the stand-in's (LoginWebApi puts the row back).
-                    Scalar("UPDATE [Ext_CommonData].[dbo].[GlobalConfig] SET config = REPLACE(CAST(config AS NVARCHAR(MAX)), '127.0.0.1:8091', '127.0.0.1:" + port + "') WHERE idConfigType = 1");
-                    using (var main = new MainForm())
-                    {
-                        try
-                        {
-                            Assert.Empty(LogInAsTheClientRunsIt(main, app));
-                            object process = typeof(MainForm).GetField("UpdateProcess", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
-                            Func<bool> begun = () => (bool)process.GetType().GetProperty("ProcessBegun").GetValue(process);
-                            // The login's own check found it: the download runs in the background, the list's signature does not
-                            // verify, so it ends with an error, the process is dropped and no file of the list is fetched.
-                            PumpUntil(() => !begun());
-                            Assert.False(begun());
-                            string updateDir = Path.Combine(AGS.ApplicationDataPath, "Update");
-                            Assert.True(File.Exists(Path.Combine(updateDir, "security.xml")));
-                            Assert.False(File.Exists(Path.Combine(updateDir, "Torlafen.dll")));
+                    object process = typeof(MainForm).GetField("UpdateProcess", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+                    Func<bool> begun = () => (bool)process.GetType().GetProperty("ProcessBegun").GetValue(process);
+                    // The login's own check found it: the download runs in the background, the list's signature does not
+                    // verify, so it ends with an error, the process is dropped and no file of the list is fetched.
+                    PumpUntil(() => !begun());
+                    Assert.False(begun());
+                    string updateDir = Path.Combine(AGS.ApplicationDataPath, "Update");
+                    Assert.True(File.Exists(Path.Combine(updateDir, "security.xml")));
+                    Assert.False(File.Exists(Path.Combine(updateDir, "Torlafen.dll")));
 
-                            string shown = null;
-                            using (WhenShown<FormMessage>(b => { shown = b.LabelMessage.Text; b.Close(); }))
-                                Field<ButtonItem>(main, "BMnuUpdateCheck").RaiseClick();
-                            Assert.Contains(string.Format(LC.Localizer["TorlafenClient.UpdateAvailable"], version), shown);
-                            object check = Get<object>(process, "UpdateCheck");
-                            Assert.Equal(version, ((UpdateInformation)check.GetType().GetProperty("VersionAvailableInfo").GetValue(check)).Version);
-                            PumpUntil(() => !begun());
-                        }
-                        finally
-                        {
-                            Invoke(main, "Logoff");
-                        }
-                    }
-                }
-                finally
-                {
-                    if (AGS.CliConn != null)
-                        AGS.CliConn.Stop();
-                    AGS.CliConn = null;
-                }
+                    string shown = null;
+                    using (WhenShown<FormMessage>(b => { shown = b.LabelMessage.Text; b.Close(); }))
+                        Field<ButtonItem>(main, "BMnuUpdateCheck").RaiseClick();
+                    Assert.Contains(string.Format(LC.Localizer["TorlafenClient.UpdateAvailable"], version), shown);
+                    object check = Get<object>(process, "UpdateCheck");
+                    Assert.Equal(version, ((UpdateInformation)check.GetType().GetProperty("VersionAvailableInfo").GetValue(check)).Version);
+                    PumpUntil(() => !begun());
+                },
+                // The seeded server configuration names the update server at the README's port; here the stand-in's (LoginWebApi puts the row back).
+                app => Scalar("UPDATE [Ext_CommonData].[dbo].[GlobalConfig] SET config = REPLACE(CAST(config AS NVARCHAR(MAX)), '127.0.0.1:8091', '127.0.0.1:" + port + "') WHERE idConfigType = 1"));
+            }
         }
 
         [Fact]

@@ -30,30 +30,15 @@ namespace Torlafen.Tests.Client
         /// </summary>
         void WithUsersCard(Action<FUsers, Func<string, Form>> act)
         {
-            SetLicence(AllModules());
-            using (var app = new AppServerFixture())
-            using (new LoginWebApi(mSql, Path.Combine(RepoFiles.ClientDir, "..", "stubs", "WebApi", "webapi-data.json")))
-            using (var main = new MainForm())
-                try
-                {
-                    app.Server.SetSql(mSql.DataSource, SqlServerFixture.Login, FentaTo.PsswdSupport.Encrypt(SqlServerFixture.Password));
-                    Assert.Empty(LogInAsTheClientRunsIt(main, app));
-                    MethodInfo run = typeof(MainForm).GetMethod("RunFromFormInfo", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(FormInfo), typeof(IModulePlugin) }, null);
-                    Func<string, Form> open = name =>
-                    {
-                        FormInfo info = AGS.GetFormByName(name);
-                        return (Form)run.Invoke(main, new object[] { info, AGS.Glob.ModuleList[(ERegisteredModules)info.IdModule] });
-                    };
-                    act((FUsers)open("FUsers"), open);
-                }
-                finally
-                {
-                    Invoke(main, "Logoff");
-                    if (AGS.CliConn != null)
-                        AGS.CliConn.Stop();
-                    AGS.CliConn = null;
-                    Scalar("DELETE FROM Users WHERE login = 'torlafen_jan'");
-                }
+            try
+            {
+                LoggedIn((main, app) => act((FUsers)Open(main, "FUsers"), name => Open(main, name)),
+                    app => app.Server.SetSql(mSql.DataSource, SqlServerFixture.Login, FentaTo.PsswdSupport.Encrypt(SqlServerFixture.Password)));
+            }
+            finally
+            {
+                Scalar("DELETE FROM Users WHERE login = 'torlafen_jan'");
+            }
         }
 
         /// <summary>Runs the editor's save, answering Yes to each message it shows; gives their texts.</summary>
