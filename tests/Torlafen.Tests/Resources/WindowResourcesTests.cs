@@ -17,6 +17,9 @@ namespace Torlafen.Tests.Resources
         public WindowResourcesTests(ITestOutputHelper output)
         {
             mOutput = output;
+            // As Program.Main before any window: the localizer, which the modules' registrations (MInf) read
+            // once for the whole process.
+            Torlafen.LangTools.LC.Localizer = new Torlafen.LangTools.TorlafenLocalizer(System.IO.Path.Combine(Torlafen.Tests.Kernel.RepoFiles.ClientDir, "lng"), "Polish");
         }
 
         /// <summary>
