@@ -204,7 +204,9 @@ namespace Torlafen.Tests.CardFiles
             Assert.True(AGS.Glob.User.ReadUserData());
             try
             {
-                // The module's page of the configuration window.
+                // The module's page of the configuration window, made as a new client's (the module keeps it for the
+                // process: other test classes' configuration windows read its settings row in their own databases).
+                typeof(ModuleRoadCardInfo).GetField("mConfigCanvas", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(MInf.ModRoadCardInfo, null);
                 var page = (RoadCardCfgCanv)Assert.Single(MInf.ModRoadCardInfo.ConfigCanvas);
                 page.InitContent();
                 Assert.True(page.Enabled);
