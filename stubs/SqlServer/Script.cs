@@ -237,12 +237,12 @@ namespace SqlServerStandIn
                     args.Add(new KeyValuePair<string, object>(pname, v));
                     if (isOut && p.Count == 1 && p[0].Kind == TokKind.Var) outMap.Add(new KeyValuePair<int, string>(args.Count - 1, p[0].Text));
                 }
-            if (SystemProc(name, args)) return;
-            Proc proc = FindProc(name, ProcDatabase(fullName));
             Vars outs;
             int st = RunProc(fullName, args, w, out outs);
+            // A positional output argument takes the name of the procedure's parameter.
+            Proc proc = null;
             foreach (var o in outMap)
-                vars[o.Value] = outs[args[o.Key].Key ?? proc.Params[o.Key].Name];
+                vars[o.Value] = outs[args[o.Key].Key ?? (proc = proc ?? FindProc(name, ProcDatabase(fullName))).Params[o.Key].Name];
             if (retVar != null) vars[retVar] = (long)st;
         }
 
