@@ -119,6 +119,7 @@ namespace Torlafen.UserReports
 			base.AddColumn(new DoubleColumn(LC.Localizer["UserReports.ColAvgUsedFuelDystrPH"], 80), "AvgUsedFuelDystrPH", false, "F2").Alignment = ColumnAlignment.Center;
 			ReportElements.SetTableStyle(BrwsTable);
 			TableView.ContextMenuStrip = this.ContextPopMenu;
+			TableView.IndexNames.Add("IdMeasureObject");
 			SetReportTitle();
 			ClearContent();
 			InitBrwsTableColumnsHints();

@@ -386,18 +386,14 @@ namespace Torlafen.Tests.Analysis
             FBaseDockReport form = FromModule("AV_FUEL_PO");
             try
             {
-                Generate(form, new AvFuelPoParamsObj
+                form.ParamPanel.Parameters = new AvFuelPoParamsObj
                 {
-                    DateStart = new DateTime(2026, 8, 14, 0, 0, 0, DateTimeKind.Utc), DateStop = new DateTime(2026, 8, 15, 0, 0, 0, DateTimeKind.Utc), MOID = mo, VehicleName = "WE 1016"
-                });
-                // The rows the window's table loads (in its own worker): the two refuels and the sums.
-                var table = form.ActRepData.BrwsTable;
-                for (int i = 0; i < 200 && table.TableModel.Rows.Count < 3; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(25);
-                }
-                var rows = table.TableModel.Rows.Cast<global::XPTable.Models.Row>().Select(r => r.Cells.Cast<global::XPTable.Models.Cell>().Select(c => c.Data).ToArray()).ToArray();
+                    DateStart = new DateTime(2026, 8, 14, 0, 0, 0, DateTimeKind.Utc), DateStop = new DateTime(2026, 8, 15, 0, 0, 0, DateTimeKind.Utc), MOID = mo
+                };
+                // Generated twice in the window from its toolbar: the same rows, the two refuels and the sums.
+                string[] first = Torlafen.Tests.Reports.EventReportsTests.GenerateFromToolbar(form);
+                Assert.Equal(first, Torlafen.Tests.Reports.EventReportsTests.GenerateFromToolbar(form));
+                var rows = form.ActRepData.BrwsTable.TableModel.Rows.Cast<global::XPTable.Models.Row>().Select(r => r.Cells.Cast<global::XPTable.Models.Cell>().Select(c => c.Data).ToArray()).ToArray();
                 Assert.Equal(3, rows.Length);
                 // 240 for 40 l, 500 km and 2 h of work since the first refuel: 6 a litre, 8 l/100 km, 20 l/h.
                 Assert.Equal(new object[] { 40d, 6d, 240d }, new[] { rows[1][2], rows[1][5], rows[1][6] }.Select(v => (object)Convert.ToDouble(v)).ToArray());

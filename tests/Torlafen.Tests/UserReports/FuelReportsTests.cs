@@ -212,7 +212,12 @@ namespace Torlafen.Tests.UserReports
             var form = Open("RZZPMT_PO");
             try
             {
-                Generate(form, new RzzpmtPoParamsObj { DateStart = day, DateStop = day.AddDays(3), VehicleIds = new List<int> { car } });
+                form.ParamPanel.Parameters = new RzzpmtPoParamsObj { DateStart = day, DateStop = day.AddDays(3), VehicleIds = new List<int> { car }, AllCars = true };
+                // Generated from the toolbar: the table lists the vehicle's row and the sums, and Generate is enabled again.
+                string[] shown = Torlafen.Tests.Reports.EventReportsTests.GenerateFromToolbar(form);
+                Assert.Equal(2, shown.Length);
+                Assert.StartsWith("ZM 1|75|78|-3|", shown[0]);
+                Assert.True(((DevComponents.DotNetBar.ButtonItem)typeof(Torlafen.Reports.FBaseDockReport).GetField("BItemGenerate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form)).Enabled);
                 DataRow row = Assert.Single(form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>());
                 Assert.Equal("ZM 1", ((string)row["MOName"]).Trim());
                 Assert.Equal(75.0, (double)row["FuelSum"], 3);

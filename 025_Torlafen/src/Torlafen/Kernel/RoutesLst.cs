@@ -29,11 +29,12 @@ namespace Torlafen.Kernel
         }
 
         /// <summary>
-        /// Reads the vehicle's events of the aggregate that overlap the period, in time order. A
-        /// database error is logged and leaves the list as read so far.
+        /// Reads the vehicle's events of the aggregate that overlap the period, in time order, in
+        /// place of what the list held. A database error is logged and leaves the list as read so far.
         /// </summary>
         public void LoadList(int idMO, DateTime start, DateTime stop, SystemAgregation aggregation)
         {
+            Clear();
             SqlStmt stmt = null;
             try
             {
