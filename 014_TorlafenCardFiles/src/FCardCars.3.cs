@@ -473,7 +473,7 @@ namespace Torlafen.CardFiles
             }
 
             // Changes from another application token, or any tag change, reload the unit tree and
-            // vehicle list.
+            // vehicle list, and the grid when its view is shown.
             if (param.Token != AGS.ApplicationToken || param.CardFile == DataTypes.CardFiles.Tags)
             {
                 // The selected id is saved before reloading because refreshing the list can change
@@ -481,6 +481,8 @@ namespace Torlafen.CardFiles
                 int it = ActIndex;
                 CBTreeUnits.RefreshTree(mActUnit.Index);
                 FillLViewVehicle();
+                if (TabControl1.SelectedTab == TabItemNew)
+                    FillVehiclesList();
                 VehiclesList.SelectedVehicle = it;
             }
         }

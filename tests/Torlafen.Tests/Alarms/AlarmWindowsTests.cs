@@ -182,6 +182,8 @@ namespace Torlafen.Tests.Alarms
         {
             int mo = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 4701', 1, 1)");
             int mo2 = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 4703', 1, 1)");
+            // As Program.InitLocalizer: a missing text throws.
+            LC.Localizer.ActionOnEntryNotFound = TorlafenLocalizer.OnErrorActions.Throw;
             LoggedIn();
             var form = Open<FAlarms>("FAlarms");
             try

@@ -243,10 +243,10 @@ namespace Torlafen.Tests.Client
             LoggedIn((main, app) =>
             {
                 int mo = Torlafen.Tests.CardFiles.VehicleCardTests.AddInWizard("KR 5353", "G-5353");
-                // This client's card in the view its refresh reloads: the unit's vehicles.
-                AGS.Config.PutValue("/Main/CardFiles/OldViewCars", true);
+                // This client's card in its default view: the grid of the vehicles.
                 var card = (Torlafen.CardFiles.FCardCars)Open(main, "FCardCars");
-                Func<string> shown = () => Get<Torlafen.CommonComp.MObjectList>(card, "VehiclesList").GetMOList().Single(m => m.IdMO == mo).MOName;
+                Func<string> shown = () => Get<DataGridView>(card, "Grid").Rows.Cast<DataGridViewRow>().Select(r => r.Tag)
+                    .OfType<Torlafen.Devices.BaseVehicleEx>().Single(v => v.IdMeasureObject.Value == mo).UniqName;
                 Assert.Equal("KR 5353", shown());
 
                 // The other client of the database (its link, its token) renames the vehicle in its card.

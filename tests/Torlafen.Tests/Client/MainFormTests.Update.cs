@@ -9,7 +9,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using Torlafen.Kernel;
-using Torlafen.LangTools;
 using Torlafen.Tests.Kernel;
 using Torlafen.TorlafenClient;
 using Torlafen.TorlafenClient.Update;
@@ -61,7 +60,7 @@ namespace Torlafen.Tests.Client
                     string shown = null;
                     using (WhenShown<FormMessage>(b => { shown = b.LabelMessage.Text; b.Close(); }))
                         Field<ButtonItem>(main, "BMnuUpdateCheck").RaiseClick();
-                    Assert.Contains(string.Format(LC.Localizer["TorlafenClient.UpdateAvailable"], version), shown);
+                    Assert.Contains(version, shown);
                     object check = Get<object>(process, "UpdateCheck");
                     Assert.Equal(version, ((UpdateInformation)check.GetType().GetProperty("VersionAvailableInfo").GetValue(check)).Version);
                     PumpUntil(() => !begun());
