@@ -60,6 +60,11 @@ namespace Torlafen.CardFiles
             BItemMod.Text = LC.Localizer["CardFiles.ModTitle"];
             BItemRefresh.Text = LC.Localizer["Common.Refresh"];
             BItemCSV.Text = LC.Localizer["StdReports.BItemCsvTitle"];
+            UsersList.ColumnModel.Columns[0].Text = LC.Localizer["CardFiles.LabelFullName"];
+            UsersList.ColumnModel.Columns[1].Text = LC.Localizer["TorlafenClient.Login"];
+            UsersList.ColumnModel.Columns[2].Text = LC.Localizer["CardFiles.LabelRLevel"];
+            UsersList.ColumnModel.Columns[3].Text = LC.Localizer["CardFiles.ECTabGrants"];
+            UsersList.ColumnModel.Columns[4].Text = LC.Localizer["CardFiles.ECTabOrgUnits"];
         }
 
         #region IFormPlugin Members

@@ -2,11 +2,13 @@
 // POST {name} with a JSON request, reply {ErrorCode, ErrorDescription, Status, Result} as
 // BradeZaWebResponse<T> (parts 030/031). Users, their modules, rights, clients and properties,
 // e-toll balances, vehicle roaming risk, road-card costs, road cards and their approval tasks and the
-// permissions a database user may be given come from a JSON data file; sessions, logged messages,
+// permissions a database user may be given come from a JSON data file (a login it doesn't list signs in
+// as its database's user when it signs in to that SQL database); sessions, logged messages,
 // CRM first-login dates, costs, approvals, worker sessions and the database users' permissions
 // change in memory.
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -223,15 +225,26 @@ namespace WebApiServer
 
         /// <summary>
         /// The user whose login and password match; DB / DatabaseName, when sent, must be the
-        /// user's database.
+        /// user's database. A login the data file doesn't list that signs in with its password to
+        /// the request's database on the request's Server (a user made in the program) is the data
+        /// file's user of that database under its own login.
         /// </summary>
         private JObject FindUser(JObject req)
         {
-            string db = (string)req["DB"] ?? (string)req["DatabaseName"];
-            return Data["Users"].OfType<JObject>().FirstOrDefault(u =>
-                string.Equals((string)u["Login"], (string)req["Login"], StringComparison.OrdinalIgnoreCase) &&
-                (string)u["Password"] == (string)req["Password"] &&
-                (string.IsNullOrEmpty(db) || string.Equals((string)u["Db"], db, StringComparison.OrdinalIgnoreCase)));
+            string db = (string)req["DB"] ?? (string)req["DatabaseName"], server = (string)req["Server"];
+            Func<JObject, bool> named = u => string.Equals((string)u["Login"], (string)req["Login"], StringComparison.OrdinalIgnoreCase);
+            Func<JObject, bool> ofDb = u => string.IsNullOrEmpty(db) || string.Equals((string)u["Db"], db, StringComparison.OrdinalIgnoreCase);
+            JObject[] users = Data["Users"].OfType<JObject>().ToArray();
+            JObject user = users.FirstOrDefault(u => named(u) && (string)u["Password"] == (string)req["Password"] && ofDb(u));
+            JObject like = users.Any(named) || string.IsNullOrEmpty(server) || string.IsNullOrEmpty(db) ? null : users.FirstOrDefault(ofDb);
+            if (like == null)
+                return user;
+            var login = new SqlConnectionStringBuilder { DataSource = server, InitialCatalog = db, UserID = (string)req["Login"], Password = (string)req["Password"], Pooling = false, ConnectTimeout = 5 };
+            try { using (var c = new SqlConnection(login.ConnectionString)) c.Open(); }
+            catch (SqlException) { return null; }
+            user = (JObject)like.DeepClone();
+            user["Login"] = req["Login"];
+            return user;
         }
 
         /// <summary>BradeZaUserPermissionsDto of a user (TokenDto without the session id).</summary>

@@ -45,9 +45,10 @@ namespace Torlafen.Tests.Client
         /// worker (ConfigureMapService checks the document against the placeholder key), so the login
         /// runs without maps, as /Main/LoadMaps allows. The tests' working folder holds what the build
         /// copies beside the client (Galtavan.cfg, lng, poi). Gives the texts of the message boxes shown.
-        /// A later login is begun by logIn (the System menu's Login item) instead.
+        /// A later login is begun by logIn (the System menu's Login item) instead, with the given login.
         /// </summary>
-        List<string> LogInAsTheClientRunsIt(MainForm main, AppServerFixture app, Action logIn = null)
+        List<string> LogInAsTheClientRunsIt(MainForm main, AppServerFixture app, Action logIn = null,
+            string login = SqlServerFixture.Login, string password = SqlServerFixture.Password)
         {
             app.AuthorizeBehindLicence();
             AGS.Config.PutValue("/Main/Server/DBAddress", mSql.DataSource);
@@ -63,8 +64,8 @@ namespace Torlafen.Tests.Client
             var messages = new List<string>();
             using (WhenShown<FormLogin>(f =>
             {
-                Get<TextBox>(f, "TextBoxLogin").Text = SqlServerFixture.Login;
-                f.SecurePassword = AGS.EncryptString(SqlServerFixture.Password);
+                Get<TextBox>(f, "TextBoxLogin").Text = login;
+                f.SecurePassword = AGS.EncryptString(password);
                 Get<Torlafen.CommonComp.OkCancelLogo>(f, "LogoButtons").ButtonOK.PerformClick();
             }))
             // Where an archive of the database is found (another test makes one), the current database is kept.
@@ -170,11 +171,17 @@ namespace Torlafen.Tests.Client
                 Assert.InRange(DateTime.Parse(rows[1][3]), logout, DateTime.Now);
                 Assert.Equal(Application.ProductVersion, rows[0][6]);
                 Assert.Equal("", rows[1][4]);
-            },
-            // The login after the first takes the SQL and application servers the seeded server configuration names:
-            // here the stand-ins (LoginWebApi puts the row back).
-            app => Scalar("UPDATE [Ext_CommonData].[dbo].[GlobalConfig] SET config = REPLACE(REPLACE(CAST(config AS NVARCHAR(MAX)), '<DBAddress>127.0.0.1<', '<DBAddress>"
-                + mSql.DataSource + "<'), '<Port>9876<', '<Port>" + app.ClientPort + "<') WHERE idConfigType = 1"));
+            }, SeededServersAreTheStandIns);
+        }
+
+        /// <summary>
+        /// The login after the first takes the SQL and application servers the seeded server configuration names:
+        /// here the stand-ins (LoginWebApi puts the row back).
+        /// </summary>
+        void SeededServersAreTheStandIns(AppServerFixture app)
+        {
+            Scalar("UPDATE [Ext_CommonData].[dbo].[GlobalConfig] SET config = REPLACE(REPLACE(CAST(config AS NVARCHAR(MAX)), '<DBAddress>127.0.0.1<', '<DBAddress>"
+                + mSql.DataSource + "<'), '<Port>9876<', '<Port>" + app.ClientPort + "<') WHERE idConfigType = 1");
         }
 
         static T Find<T>(Control parent) where T : Control

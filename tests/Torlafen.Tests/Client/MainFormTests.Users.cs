@@ -20,20 +20,24 @@ namespace Torlafen.Tests.Client
 {
     // The users card (FUsers, opened as its menu item opens it after the client's login) and its
     // editor FEditUser, against the application server's stand-in, which makes and changes users
-    // with the database's createDBUser / modDBUser as the server's DatabaseMgr runs them.
+    // with the database's createDBUser / modDBUser as the server's DatabaseMgr runs them; the
+    // organisation units card as the seeded administrator opens it.
     public partial class MainFormTests
     {
         /// <summary>
         /// Logs in as the client runs it, the application server's stand-in given the SQL settings
-        /// of the server's DatabaseMgr, and opens the users card (and others) as their menu items
-        /// do. The users made go at the end.
+        /// of the server's DatabaseMgr (a later login finds the stand-ins), and opens the users card
+        /// as its menu item does. The users made go at the end.
         /// </summary>
-        void WithUsersCard(Action<FUsers, Func<string, Form>> act)
+        void WithUsersCard(Action<FUsers, MainForm, AppServerFixture> act)
         {
             try
             {
-                LoggedIn((main, app) => act((FUsers)Open(main, "FUsers"), name => Open(main, name)),
-                    app => app.Server.SetSql(mSql.DataSource, SqlServerFixture.Login, FentaTo.PsswdSupport.Encrypt(SqlServerFixture.Password)));
+                LoggedIn((main, app) => act((FUsers)Open(main, "FUsers"), main, app), app =>
+                {
+                    app.Server.SetSql(mSql.DataSource, SqlServerFixture.Login, FentaTo.PsswdSupport.Encrypt(SqlServerFixture.Password));
+                    SeededServersAreTheStandIns(app);
+                });
             }
             finally
             {
@@ -62,11 +66,13 @@ namespace Torlafen.Tests.Client
         }
 
         [Fact]
-        public void AUserAddedInTheUsersCard_IsListedLogsInWithItsOwnLoginAndHasItsLevelChanged()
+        public void AUserAddedInTheUsersCard_IsListedHasItsLevelChangedAndSignsInWithItsOwnLogin()
         {
-            WithUsersCard((card, open) =>
+            WithUsersCard((card, main, app) =>
             {
                 var list = Get<Table>(card, "UsersList");
+                Assert.Equal(new[] { "CardFiles.LabelFullName", "TorlafenClient.Login", "CardFiles.LabelRLevel", "CardFiles.ECTabGrants", "CardFiles.ECTabOrgUnits" }
+                    .Select(k => LC.Localizer[k]), list.ColumnModel.Columns.Cast<Column>().Select(c => c.Text));
                 List<string> asked = null;
                 using (WhenShown<FEditUser>(e =>
                 {
@@ -92,25 +98,23 @@ namespace Torlafen.Tests.Client
                 Assert.Equal(LC.Localizer["TorlafenClient.AppUser"], list.SelectedItems.Single().Cells[2].Text);
 
                 // The workers card's user item selects the user of its worker: the seeded administrator's.
-                var workers = (FPersonals)open("FPersonals");
+                var workers = (FPersonals)Open(main, "FPersonals");
                 Get<Torlafen.CommonComp.ComboTreeUnits>(workers, "CBTreeUnits").SelectedUnitId = 1;
                 Get<Torlafen.CommonComp.WorkerList>(workers, "WorkerList").SelectedWorker = 1;
                 Invoke(workers, "BItemGoTo_Click", workers, EventArgs.Empty);
                 Assert.Equal("torlafen", list.SelectedItems.Single().Cells[1].Text);
 
-                // Its own login, as FormConnect's first step signs in.
-                using (var connect = NewConnect("Haslo#2024"))
-                {
-                    connect.Login = "torlafen_jan";
-                    Assert.True((bool)Invoke(connect, "ConnectToSql"), connect.ErrorMesssage);
-                }
+                // The administrator logged off, the user signs in with its own login (SQL, application server, web API).
+                Invoke(main, "Logoff");
+                Assert.Empty(LogInAsTheClientRunsIt(main, app, Field<DevComponents.DotNetBar.ButtonItem>(main, "BMnuLogin").RaiseClick, "torlafen_jan", "Haslo#2024"));
+                Assert.Equal("torlafen_jan", AGS.Glob.User.Login);
             });
         }
 
         [Fact]
         public void TheUserEditorRefusesANewUserWithoutALoginOrWithATakenOne_WithItsMessages()
         {
-            WithUsersCard((card, _) =>
+            WithUsersCard((card, main, app) =>
             {
                 List<string> empty = null, taken = null;
                 bool open = false;
@@ -131,6 +135,27 @@ namespace Torlafen.Tests.Client
                 Assert.Contains(LC.Localizer["Messages.NullLogin"], empty[1]);
                 Assert.Equal(2, taken.Count);
                 Assert.Contains(LC.Localizer["Messages.AULoginExists"], taken[1]);
+            });
+        }
+
+        [Fact]
+        public void TheSeededAdministratorAddsAUnitInTheOrganisationUnitsCard()
+        {
+            LoggedIn((main, app) =>
+            {
+                var card = (FormOrgUnit)Open(main, "FormOrgUnit");
+                PumpUntil(() => Get<Torlafen.CommonComp.TreeControls.FilteredOrganizationUnitsTreeView>(card, "AdvTreeJO").SelectGroup(1));
+                var add = Get<DevComponents.DotNetBar.ButtonItem>(card, "BItemAdd");
+                Assert.True(add.Enabled);
+                using (WhenShown<FormWizardJedOrg>(w =>
+                {
+                    Get<TextBox>(w, "TextBoxNazwaJO").Text = "Oddzial Radom";
+                    Invoke(w, "WizardJO_FinishButtonClick", w, new System.ComponentModel.CancelEventArgs());
+                }))
+                    add.RaiseClick();
+                int id = Convert.ToInt32(Scalar("SELECT idOwner FROM Owners WHERE RTRIM(name) = 'Oddzial Radom' AND idOwnerParent = 1"));
+                Scalar("EXEC delOwner " + id + "; SELECT 1");
+                Assert.True(id > 0);
             });
         }
     }

@@ -2,14 +2,15 @@ namespace Torlafen.DataTypes
 {
     /// <summary>
     /// User right levels. The classes UserInfo grants by take the numbers Users.rightLevel stores
-    /// (Department 1 ... TopLevel 7, as UserInfo names them); the other names are numbered alphabetically.
+    /// (Department 1 ... TopLevel 7, as UserInfo names them); the administrator's names (Admin, ADMIN,
+    /// Administrator) are TopLevel, the installation's administrator; the other names are numbered alphabetically.
     /// </summary>
     public enum EUserRightLevel
     {
         Brak = 0,
-        Admin = 1,
+        Admin = TopLevel,
         ADMIN = Admin,
-        Administrator = 2,
+        Administrator = TopLevel,
         AdvUsers = 4,
         Analyze = 4,
         AppUser = 5,
