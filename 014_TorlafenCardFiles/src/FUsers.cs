@@ -167,7 +167,10 @@ namespace Torlafen.CardFiles
             new EksportUsers().SaveToFile(new int[0], SaveDialog.FileName, ';', new List<int>());
         }
 
-        /// <summary>The right level as the login canvas names it; other levels by their name.</summary>
+        /// <summary>
+        /// The right level as the login canvas names it; other levels by their name, the top level
+        /// (whose number the administrator's names share) as TopLevel.
+        /// </summary>
         public static string GetRightLevel(int level)
         {
             string key;
@@ -179,6 +182,7 @@ namespace Torlafen.CardFiles
                 case EUserRightLevel.ClientAdmin: key = "ClientAdmin"; break;
                 case EUserRightLevel.ServiceUser: key = "ServiceUser"; break;
                 case EUserRightLevel.ServiceAdmin: key = "ServiceAdmin"; break;
+                case EUserRightLevel.TopLevel: return nameof(EUserRightLevel.TopLevel);
                 default: return ((EUserRightLevel)level).ToString();
             }
             return LC.Localizer != null ? LC.Localizer["TorlafenClient." + key] : key;
