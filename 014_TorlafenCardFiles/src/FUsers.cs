@@ -60,6 +60,11 @@ namespace Torlafen.CardFiles
             BItemMod.Text = LC.Localizer["CardFiles.ModTitle"];
             BItemRefresh.Text = LC.Localizer["Common.Refresh"];
             BItemCSV.Text = LC.Localizer["StdReports.BItemCsvTitle"];
+            UsersList.ColumnModel.Columns[0].Text = LC.Localizer["CardFiles.LabelFullName"];
+            UsersList.ColumnModel.Columns[1].Text = LC.Localizer["TorlafenClient.Login"];
+            UsersList.ColumnModel.Columns[2].Text = LC.Localizer["CardFiles.LabelRLevel"];
+            UsersList.ColumnModel.Columns[3].Text = LC.Localizer["CardFiles.ECTabGrants"];
+            UsersList.ColumnModel.Columns[4].Text = LC.Localizer["CardFiles.ECTabOrgUnits"];
         }
 
         #region IFormPlugin Members
@@ -162,7 +167,10 @@ namespace Torlafen.CardFiles
             new EksportUsers().SaveToFile(new int[0], SaveDialog.FileName, ';', new List<int>());
         }
 
-        /// <summary>The right level as the login canvas names it; other levels by their name.</summary>
+        /// <summary>
+        /// The right level as the login canvas names it; other levels by their name, the top level
+        /// (whose number the administrator's names share) as TopLevel.
+        /// </summary>
         public static string GetRightLevel(int level)
         {
             string key;
@@ -174,6 +182,7 @@ namespace Torlafen.CardFiles
                 case EUserRightLevel.ClientAdmin: key = "ClientAdmin"; break;
                 case EUserRightLevel.ServiceUser: key = "ServiceUser"; break;
                 case EUserRightLevel.ServiceAdmin: key = "ServiceAdmin"; break;
+                case EUserRightLevel.TopLevel: return nameof(EUserRightLevel.TopLevel);
                 default: return ((EUserRightLevel)level).ToString();
             }
             return LC.Localizer != null ? LC.Localizer["TorlafenClient." + key] : key;
