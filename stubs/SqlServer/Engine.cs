@@ -110,6 +110,11 @@ namespace SqlServerStandIn
             // A number counts days from 1900-01-01, as SQL Server converts numbers to datetime.
             return new DateTime(1900, 1, 1).AddDays(ToDouble(v));
         }
+        /// <summary>A date's text in the one form a parameter has (TSQL_DATETIME compares by it); other text as it is.</summary>
+        public static string Canonical(string s)
+        {
+            return System.DateTime.TryParseExact(s.Trim(), DateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out var dt) ? Format(dt) : s;
+        }
         public static bool LooksLikeDate(string s)
         {
             return s.Length >= 16 && s.Length <= 27 && s[4] == '-' && s[7] == '-' && s[10] == ' ' && s[13] == ':'

@@ -549,7 +549,7 @@ namespace SqlServerStandIn
                 for (int c = 0; sel != null && c < n; c++)
                     if (sel[c].Count > 0 && sel[c][sel[c].Count - 1].IsName && string.Equals(sel[c][sel[c].Count - 1].Text, res.Columns[c].Name, StringComparison.OrdinalIgnoreCase))
                         res.Columns[c].Name = sel[c][sel[c].Count - 1].Text;
-                SqlType[] derived = decl.Contains(null) ? Derived(sql, n) : null;
+                SqlType[] derived = decl.Contains(null) ? Derived(sql, n, vars) : null;
                 for (int c = 0; c < n; c++) res.Columns[c].Type = decl[c] ?? derived?[c] ?? Infer(res.Rows, c, exprs[c]);
                 return res;
             }
@@ -564,8 +564,9 @@ namespace SqlServerStandIn
         /// too but makes a real a float; SUM and AVG of a decimal are decimal, of a real or float float, of an int int;
         /// DATEDIFF is an int; arithmetic
         /// with a real, float, money or decimal operand has the highest of its operands' types; a column
-        /// or subquery has the declared type SQLite finds for it in the same FROM.</summary>
-        SqlType[] Derived(string sql, int n)
+        /// or subquery has the declared type SQLite finds for it in the same FROM, else a subquery the type
+        /// of what it selects; a concatenation is text; a variable has its value's type.</summary>
+        SqlType[] Derived(string sql, int n, Vars vars = null)
         {
             string head, tail;
             var items = SelectItems(sql, n, out head, out tail);
@@ -577,7 +578,8 @@ namespace SqlServerStandIn
                 // an alias: AS name, or a name after a bracket or a name
                 if (e.Count > 2 && e[e.Count - 2].Is("AS")) e = e.Take(e.Count - 2).ToList();
                 else if (e.Count > 1 && e[e.Count - 1].IsName && !e[e.Count - 1].Is("END") && (e[e.Count - 2].Text == ")" || e[e.Count - 2].IsName)) e = e.Take(e.Count - 1).ToList();
-                res[c] = TypeOf(e, head, tail);
+                res[c] = e.Count == 1 && e[0].Kind == TokKind.Var && vars != null && vars.TryGetValue(e[0].Text, out var v) && v != null
+                    ? Infer(new List<object[]> { new[] { v } }, 0, null) : TypeOf(e, head, tail);
             }
             return res;
         }
@@ -622,6 +624,7 @@ namespace SqlServerStandIn
             while (e.Count > 2 && e[0].Text == "(" && !e[1].Is("SELECT") && Translator.FindClose(e, 0) == e.Count - 1) e = e.Skip(1).Take(e.Count - 2).ToList();
             if (e.Count == 0) return null;
             if (e[0].Is("CASE") && CaseEnd(e, 0) == e.Count - 1) return CaseType(e, head, tail);
+            if (Translator.SplitTop(e, "||").Count > 1) return new SqlType { Kind = SqlKind.NVarChar, Max = true };
             // arithmetic: the operands between + - * / % outside brackets (a sign is no operator)
             var ops = new List<List<Tok>> { new List<Tok>() };
             int depth = 0;
@@ -690,6 +693,8 @@ namespace SqlServerStandIn
             int rc = raw.sqlite3_prepare_v2(mConn.Handle, head + " SELECT " + string.Join(" ", e.Select(x => x.Sql())) + " " + tail, out sqlite3_stmt stmt, out string rest);
             try { decl = rc == raw.SQLITE_OK && stmt != null ? SqlType.FromDecl(raw.sqlite3_column_decltype(stmt, 0).utf8_to_string()) : null; }
             finally { if (stmt != null) raw.sqlite3_finalize(stmt); }
+            if (decl == null && e.Count > 2 && e[0].Text == "(" && e[1].Is("SELECT") && Translator.FindClose(e, 0) == e.Count - 1)
+                return Derived(string.Join(" ", e.Skip(1).Take(e.Count - 2).Select(x => x.Sql())), 1)?[0];
             return decl ?? CteColumnType(e, head);
         }
 

@@ -208,7 +208,7 @@ namespace SqlServerStandIn
             if (packetSize >= 512 && packetSize <= 32767) mPacketSize = packetSize;
             mEngine = new Engine(mCatalog, database);
             w.EnvChange(1, database, "master");
-            w.EnvChangeBytes(7, new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }, new byte[0]);
+            w.EnvChangeBytes(7, TokenWriter.Collation, new byte[0]);
             w.EnvChange(4, mPacketSize.ToString(), "4096");
             // LOGINACK
             var ack = new TokenWriter();
@@ -370,7 +370,7 @@ namespace SqlServerStandIn
                     if (max == 0xFFFF) b = Plp();
                     else { int len = U16(); b = len == 0xFFFF ? null : Bytes(len); }
                     if (b == null) return null;
-                    return wide ? Encoding.Unicode.GetString(b) : Encoding.Latin1.GetString(b);
+                    return wide ? Encoding.Unicode.GetString(b) : TokenWriter.Ansi.GetString(b);
                 }
             case 0xA5: case 0xAD:
                 {
@@ -385,7 +385,7 @@ namespace SqlServerStandIn
                     int len = I32();
                     if (len == -1) return null;
                     byte[] b = Bytes(len);
-                    return t == 0x22 ? b : t == 0x63 ? Encoding.Unicode.GetString(b) : (object)Encoding.Latin1.GetString(b);
+                    return t == 0x22 ? b : t == 0x63 ? Encoding.Unicode.GetString(b) : (object)TokenWriter.Ansi.GetString(b);
                 }
             case 0xF1:
                 {
@@ -497,7 +497,9 @@ namespace SqlServerStandIn
             U8(0xE3); U16((ushort)b.Length); Raw(b);
         }
 
-        static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
+        /// <summary>Polish_CI_AS, as the product's database has: non-Unicode text in code page 1250.</summary>
+        public static readonly byte[] Collation = { 0x15, 0x04, 0xD0, 0x00, 0x00 };
+        public static readonly Encoding Ansi = CodePagesEncodingProvider.Instance.GetEncoding(1250);
 
         /// <summary>TYPE_INFO of a column or returned parameter.</summary>
         public void TypeInfo(SqlType t)

@@ -749,7 +749,7 @@ namespace SqlServerStandIn
         }
 
         /// <summary>CREATE TABLE in SQLite's form: declared types kept (they say what a column
-        /// returns), text compared without case, IDENTITY as an autoincrement key.</summary>
+        /// returns), text compared without case, dates as instants, IDENTITY as an autoincrement key.</summary>
         public static string CreateTable(List<Tok> words, Engine engine)
         {
             int open = words.FindIndex(x => x.Text == "(");
@@ -806,7 +806,9 @@ namespace SqlServerStandIn
                 else
                 {
                     bool text = ty.Contains("CHAR") || ty.Contains("TEXT") || ty.StartsWith("UNIQUEIDENTIFIER") || ty.StartsWith("SYSNAME");
-                    cols.Add("[" + col + "] " + ty + (text ? " COLLATE NOCASE" : "") + (restSql.Length > 0 ? " " + restSql : ""));
+                    // a date and time compares as its instant, whatever text wrote it
+                    string collate = text ? " COLLATE NOCASE" : SqlType.FromDecl(ty)?.Kind == SqlKind.DateTime ? " COLLATE TSQL_DATETIME" : "";
+                    cols.Add("[" + col + "] " + ty + collate + (restSql.Length > 0 ? " " + restSql : ""));
                 }
             }
             if (identity != null && pkCols != null && pkCols.Equals(identity, StringComparison.OrdinalIgnoreCase))
@@ -831,6 +833,7 @@ namespace SqlServerStandIn
             c.CreateFunction("GETDATE", () => Values.Format(DateTime.Now));
             c.CreateFunction("SYSDATETIME", () => Values.Format(DateTime.Now));
             c.CreateFunction("GETUTCDATE", () => Values.Format(DateTime.UtcNow));
+            c.CreateCollation("TSQL_DATETIME", (a, b) => string.CompareOrdinal(Values.Canonical(a), Values.Canonical(b)));
             c.CreateFunction("NEWID", () => Guid.NewGuid().ToString().ToUpperInvariant());
             c.CreateFunction("DATEADD", (string part, object n, object d) => d == null || n == null ? null : Values.Format(DateAdd(part, Values.ToDouble(n), Values.ToDateTime(d).Value)));
             c.CreateFunction("DATEDIFF", (string part, object a, object b) => a == null || b == null ? (object)null : DateDiff(part, Values.ToDateTime(a).Value, Values.ToDateTime(b).Value));

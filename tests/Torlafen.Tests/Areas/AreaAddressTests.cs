@@ -13,20 +13,20 @@ namespace Torlafen.Tests.Areas
 {
     /// <summary>
     /// An area made from an address (FNewAddressArea), its address and name dialogs answered as they
-    /// show.
+    /// show; its description (non-Unicode text) keeps its Polish letters.
     /// </summary>
     public partial class AreaWizardTests
     {
         [Fact]
-        public void AreaFromAnAddressIsACircleAroundTheFoundPlace_SavedUnderItsNameWithTheOtherTag()
+        public void AreaFromAnAddressIsACircleAroundTheFoundPlace_SavedUnderItsNameAndDescriptionWithTheOtherTag()
         {
             using (var form = new FNewAddressArea(false))
             {
                 form.Show();
                 WhenShown<FormFindAddress>(find =>
                 {
-                    Field<TextBox>(find, "TBoxCity").Text = "Kraków";
-                    Field<TextBox>(find, "TBoxStreet").Text = "Rynek Główny";
+                    Field<TextBox>(find, "TBoxCity").Text = "Gdańsk";
+                    Field<TextBox>(find, "TBoxStreet").Text = "Długa";
                     Field<TextBox>(find, "TBoxStreetNr").Text = "1";
                     Call(find, "BtnOK_Click", null, EventArgs.Empty);
                 });
@@ -45,10 +45,11 @@ namespace Torlafen.Tests.Areas
                 Assert.Equal(DialogResult.OK, form.DialogResult);
 
                 int id = form.Area.IdArea.Value;
-                Assert.Equal("Kraków Rynek Główny", ((string)Scalar("SELECT name FROM Areas WHERE idArea = @id", id)).Trim());
+                Assert.Equal("Gdańsk Długa", ((string)Scalar("SELECT name FROM Areas WHERE idArea = @id", id)).Trim());
+                Assert.Equal("Gdańsk Długa 1", new BaseArea(id).GetMapObject(FentaTo.CacheRefreshType.Refresh).CarDesc);
                 Assert.Equal((int)AreaTypes.AddressArea, Convert.ToInt32(Scalar("SELECT idAreaType FROM Areas WHERE idArea = @id", id)));
                 Assert.Equal(2, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM AreaPoints WHERE idArea = @id", id)));
-                Assert.Equal(50.0617, form.Area.PointList[0].Latitude, 2);
+                Assert.Equal(54.349, form.Area.PointList[0].Latitude, 2);
                 Assert.Equal("Inne", ((string)Scalar("SELECT t.name FROM RelTagsAreas r JOIN AreaTags t ON t.idAreaTag = r.idAreaTag WHERE r.idArea = @id", id)).Trim());
             }
         }

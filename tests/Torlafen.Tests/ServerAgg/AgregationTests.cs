@@ -252,6 +252,42 @@ namespace Torlafen.Tests.ServerAgg
             }
         }
 
+        /// <summary>
+        /// The vehicle's fixes written as DatabaseMgr writes them (GetQueryLocation: the time a literal
+        /// to the second): the event's start position is the fix at its start, which GetLocation reads
+        /// with the start as a parameter, not the first fix after it.
+        /// </summary>
+        [Fact]
+        public void EventStartPosition_IsTheFixAtItsStart_WrittenWithALiteralTime()
+        {
+            DateTime t0 = new DateTime(2026, 12, 14, 15, 15, 1);
+            int[] ids = Seed(ParamTypes.Temperature, "ValuesTemperature", t0, new List<double> { 20, 20, 90, 95, 92, 20, 20 });
+            int gps = Insert("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('GPS', @p0, @p1)", (int)ParamTypes.Location, ids[1]);
+            try
+            {
+                for (int i = 0; i < 7; i++)
+                    Exec("INSERT INTO ValuesLocation (idParameter, time, latitude, longitude) VALUES (@p0, '" + t0.AddMinutes(i).ToString("yyyy-MM-dd HH:mm:ss") + "', @p1, 21.0)", gps, 52.0 + i / 100.0);
+                int cond = Insert("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (@p0, @p1, @p2, @p3, 80, 0)",
+                    (int)SystemAgregation.Amount, ids[2], (byte)BoolSign.GT, t0.AddMinutes(-1));
+                string located = "SELECT l.latitudeStart, l.locationStartTime FROM EventsLocation l JOIN Events e ON e.idEvent = l.idEvent WHERE e.idEventCondition = " + cond;
+                RunAgregation("1", "0", () => Count("SELECT COUNT(*) FROM (" + located + ") x") > 0);
+
+                using (var conn = Open())
+                using (var dr = new SqlCommand(located, conn).ExecuteReader())
+                {
+                    Assert.True(dr.Read());
+                    Assert.Equal(52.02, dr.GetDouble(0), 6);
+                    Assert.True(dr.IsDBNull(1));
+                }
+            }
+            finally
+            {
+                Exec("DELETE FROM EventsLocation WHERE idEvent IN (SELECT e.idEvent FROM Events e JOIN EventConditions c ON c.idEventCondition = e.idEventCondition WHERE c.idParameter = @p0); "
+                    + "DELETE FROM ValuesLocation WHERE idParameter = @p1; DELETE FROM Parameters WHERE idParameter = @p1", ids[2], gps);
+                CleanEvents(ids);
+            }
+        }
+
         void CleanEvents(int[] ids)
         {
             Exec("DELETE FROM EventsParameters WHERE idEvent IN (SELECT e.idEvent FROM Events e JOIN EventConditions c ON c.idEventCondition = e.idEventCondition WHERE c.idParameter = @p0); "

@@ -193,6 +193,31 @@ namespace Torlafen.Tests.UserReports
             }
         }
 
+        /// <summary>RZPUR reads each day's fuel (fuelUsage, its day as WrkDay) into one table: a day with
+        /// no fuel level gives no row, and the days after it are read into the same table.</summary>
+        [Fact]
+        public void RzpUrOverTwoVehicles_OneWithADayWithoutAFuelLevel_GivesEachVehiclesFuel()
+        {
+            var day = new DateTime(2034, 9, 4);
+            int first = AddVehicle("UR 2"), second = AddVehicle("UR 3");
+            AddFuelLevels(first, day.AddHours(6), 70.0, day.AddHours(20), 61.0, day.AddDays(1).AddHours(20), 55.0);
+            AddFuelLevels(second, day.AddDays(1).AddHours(6), 50.0, day.AddDays(1).AddHours(20), 44.0);
+
+            var form = Open("RZPUR");
+            try
+            {
+                Generate(form, new RzpUrParamsObj { DateStart = day, DateStop = day.AddDays(2), MOList = new List<int> { first, second }, SummaryRep = true });
+                DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().ToArray();
+                Assert.Equal(new[] { "UR 2", "UR 3" }, rows.Take(2).Select(r => (string)r["MoName"]).ToArray());
+                Assert.Equal(new[] { 15.0, 6.0 }, rows.Take(2).Select(r => Math.Round((double)r["FuelUsage"], 3)).ToArray());
+            }
+            finally
+            {
+                Torlafen.UserReports.MInf.ModInfo.RemoveForm(((Torlafen.Plugins.IFormPlugin)form).Info);
+                form.Dispose();
+            }
+        }
+
         [Fact]
         public void RzzpmtPoSetsTheSensorsRefuellingsAgainstTheBookedOnes_WithTheFuelAndDistanceBetween()
         {

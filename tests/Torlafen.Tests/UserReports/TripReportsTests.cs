@@ -173,6 +173,34 @@ namespace Torlafen.Tests.UserReports
             }
         }
 
+        /// <summary>The window's data set keeps the columns of what it read first: an empty period's
+        /// (reversed) result gives the operator's column the type of the name it selects.</summary>
+        [Fact]
+        public void SyletecR2GeneratedAfterAnEmptyPeriodInTheSameWindow_GivesTheOperator()
+        {
+            int car = AddVehicle("SY 5", "SY-5");
+            int person = Scalar("INSERT INTO Persons (name, lastName) VALUES ('Anna', 'Nowak'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            Exec("INSERT INTO VehicleOperators (idVehicle, idUser) VALUES (@p0, @p1)", car, person);
+            var day = new DateTime(2034, 5, 2);
+            AddTrip(car, day.AddHours(10), day.AddHours(11), 30.0, 80f);
+
+            var form = Open("SYLETEC_R2");
+            try
+            {
+                Generate(form, new SyletecR2ParamsObj { DateStart = day.AddDays(1), DateStop = day, VehicleIds = new List<int> { car } });
+                Assert.Empty(form.ActRepData.DataSet.ResultTable.Rows);
+                Generate(form, new SyletecR2ParamsObj { DateStart = day, DateStop = day.AddDays(1), VehicleIds = new List<int> { car } });
+                DataRow row = Assert.Single(form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>());
+                Assert.Equal("Nowak Anna", (string)row["Worker"]);
+                Assert.Equal(30.0, (double)row["RouteLen"], 3);
+            }
+            finally
+            {
+                Torlafen.UserReports.MInf.ModInfo.RemoveForm(((Torlafen.Plugins.IFormPlugin)form).Info);
+                form.Dispose();
+            }
+        }
+
         [Fact]
         public void SyletecR3ListsTheTrips_ATripCutByThePeriodStartsAtTheFirstFixInIt()
         {
