@@ -8,6 +8,8 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null; then
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mono-complete xvfb >/dev/null
 fi
 export MONO_IOMAP=all
+# Mono's file dialogs open in the desktop folder and refuse a typed path while it is missing.
+mkdir -p "$HOME/Desktop"
 dotnet build Torlafen.slnx -nologo -v:minimal
 # Each test is listed as it ends. A test that runs for 10 minutes is taken as hung: the test host is
 # stopped and the test named. Then the other tests run once more, and the hung one alone after them:
