@@ -661,7 +661,7 @@ namespace Torlafen.UserReports
             // Summary rows show a fixed label instead of a vehicle or unit name.
             if (RowType == ERowType.SummaryNode)
                 return "Razem";
-            if (RowType == ERowType.Data)
+            if (RowType == ERowType.Standard)
                 return MOName;
             return "";
         }}

@@ -748,13 +748,13 @@ namespace Torlafen.UserReports
                 // already be present in the list.
                 switch (item.RowType)
                 {
-                    case ERowType.rtReportRow:
+                    case ERowType.Standard:
                         FillCarRow(item);
                         break;
                     case ERowType.rtEmpty:
                         FillEmptyRow(item);
                         break;
-                    case ERowType.rtSummaryRow:
+                    case ERowType.SummaryNode:
                         FillSumRow(item);
                         break;
                 }

@@ -367,14 +367,14 @@ namespace Torlafen.UserReports
 				// Row types not listed here add no row.
 				switch (item.RowType)
 				{
-				case ERowType.Data:
+				case ERowType.Day:
 					FillDataRow(item);
 					break;
-				case ERowType.CarName:
-				case ERowType.Unit:
+				case ERowType.CarTitle:
+				case ERowType.TotalSumm:
 					FillCarRow(item);
 					break;
-				case ERowType.Empty:
+				case ERowType.EmptyRow:
 					FillEmptyRow(item);
 					break;
 				case ERowType.Info:

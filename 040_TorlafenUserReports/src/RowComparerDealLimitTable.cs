@@ -8,7 +8,7 @@ namespace Torlafen.UserReports
 {
     /// <summary>
     /// Compares DataGridView rows of the deal-limit table for a custom sort; only rows whose Tag is
-    /// a DealLimitItemRow of type DataRow are ordered by value.
+    /// a DealLimitItemRow of type Standard are ordered by value.
     /// </summary>
     public class RowComparerDealLimitTable : System.Collections.IComparer
     {
@@ -59,8 +59,8 @@ namespace Torlafen.UserReports
             if (Ri1.RowType == ERowType.ReportSummary) return -1;
             if (Ri2.RowType == ERowType.ReportSummary) return -1;
 
-            if (Ri1.RowType != ERowType.DataRow) return -1;
-            if (Ri2.RowType != ERowType.DataRow) return -1;
+            if (Ri1.RowType != ERowType.Standard) return -1;
+            if (Ri2.RowType != ERowType.Standard) return -1;
 
             if (Ri1.RowType != Ri2.RowType) return -1;
 

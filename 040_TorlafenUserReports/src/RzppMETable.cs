@@ -495,22 +495,22 @@ namespace Torlafen.UserReports
             {
                 switch (item.RowType)
                 {                   
-                    case ERowType.Data:
+                    case ERowType.Body:
                         FillDataRow(item);
                         break;
-                    case ERowType.DaySummary:
+                    case ERowType.Summary:
                         FillSumRow(item);
                         break;
-                    case ERowType.Group:
+                    case ERowType.MoName:
                         FillCarRow(item);
                         break;
-                    case ERowType.EmptyRow:
+                    case ERowType.Empty:
                         FillEmptyRow(item);
                         break;
                     case ERowType.InfoRow:
                         FillInfoRow(item);
                         break;
-                    case ERowType.GroupSummary:
+                    case ERowType.MainSummary:
                         FillMainSummaryRow(item);
                         break;
                     
@@ -758,10 +758,10 @@ namespace Torlafen.UserReports
                     return -1;
 
                 //wiersze puste, infowiersze i główne podsumowania nie podlegają sortowaniu
-                if (ix.RowType == ERowType.EmptyRow) return -1;
-                if (iy.RowType == ERowType.EmptyRow) return -1;
-                if (ix.RowType == ERowType.DaySummary) return -1;
-                if (iy.RowType == ERowType.DaySummary) return -1;
+                if (ix.RowType == ERowType.Empty) return -1;
+                if (iy.RowType == ERowType.Empty) return -1;
+                if (ix.RowType == ERowType.Summary) return -1;
+                if (iy.RowType == ERowType.Summary) return -1;
                 if (ix.RowType == ERowType.InfoRow) return -1;
                 if (iy.RowType == ERowType.InfoRow) return -1;
 
@@ -769,7 +769,7 @@ namespace Torlafen.UserReports
                 if (ix.RowType != iy.RowType) return -1;
 
                 //sprawdza czy dane w wierszu odpowiadają danym w grupie
-                if (ix.RowType == ERowType.Data && iy.RowType == ERowType.Data && ix.Group != iy.Group) return -1;
+                if (ix.RowType == ERowType.Body && iy.RowType == ERowType.Body && ix.Group != iy.Group) return -1;
 
                 // The comparer's result is negated, so the order shown is the reverse of what
                 // RowComparer reports for the glyph direction it was given.
@@ -816,7 +816,7 @@ namespace Torlafen.UserReports
                 // Only vehicle-day data rows open a detailed report, because those are the rows
                 // that carry a Date and a Group; summary, info, empty and vehicle-group rows are
                 // ignored.
-                if (row != null && row.RowType == ERowType.Data)
+                if (row != null && row.RowType == ERowType.Body)
                 {
                     FormInfo info = ((ToolStripItem)sender).Tag as FormInfo;
                     if (info != null)
@@ -940,10 +940,10 @@ namespace Torlafen.UserReports
                 {
                     switch (row.RowType)
                     {
-                        case ERowType.GroupSummary:
-                        case ERowType.DaySummary:
+                        case ERowType.MainSummary:
+                        case ERowType.Summary:
                             break;
-                        case ERowType.Group:
+                        case ERowType.MoName:
                             // Vehicle group rows draw their background without the location cell's
                             // content, so the location text is not shown in those rows.
                             e.PaintBackground(e.CellBounds, false);
@@ -951,7 +951,7 @@ namespace Torlafen.UserReports
                                 e.PaintContent(e.CellBounds);
                             e.Handled = true;
                             break;
-                        case ERowType.EmptyRow:
+                        case ERowType.Empty:
                             // Empty rows drop their right and bottom borders, so a run of them
                             // looks like one blank gap between groups.
                             e.AdvancedBorderStyle.Right = DataGridViewAdvancedCellBorderStyle.None;

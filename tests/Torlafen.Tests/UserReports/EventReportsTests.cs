@@ -160,43 +160,40 @@ namespace Torlafen.Tests.UserReports
             }
         }
 
+        /// <summary>RZPP_ME generated from its toolbar for two vehicles: the grid shows each vehicle's
+        /// sums, a gap, then each vehicle's caption over its days' engine and effective work, its sum
+        /// and a gap.</summary>
         [Fact]
-        public void RzppMeGivesEachDaysEngineAndEffectiveWork_AndSumsThem()
+        public void RzppMeShowsEachDaysEngineAndEffectiveWork_AndEachVehiclesSums()
         {
             var day = new DateTime(2034, 9, 4);
-            int car = AddVehicle("ME 1");
+            int car = AddVehicle("ME 1"), second = AddVehicle("ME 2");
             // A vehicle with a work-on-object aggregate (2) works by it; effective work is 3.
             int engine = AddCondition(car, (int)SystemAgregation.MoveObject);
             int effective = AddCondition(car, (int)SystemAgregation.ApparatOpt);
             AddEventOf(engine, car, day.AddHours(7), day.AddHours(9));
             AddEventOf(engine, car, day.AddHours(10), day.AddHours(11));
             AddEventOf(effective, car, day.AddHours(7.5), day.AddHours(8.5));
+            int engine2 = AddCondition(second, (int)SystemAgregation.MoveObject);
+            AddEventOf(engine2, second, day.AddDays(1).AddHours(6), day.AddDays(1).AddHours(8));
 
             var form = Open("RZPP_ME");
             try
             {
-                Generate(form, new RzppMEParamsObj { DateStart = day, DateStop = day.AddDays(2), MOList = new List<int> { car } });
-                DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().ToArray();
-                Assert.Equal(new[] { ERowType.MainSummary, ERowType.Empty, ERowType.MoName, ERowType.Body, ERowType.Body, ERowType.Summary, ERowType.Empty },
-                    rows.Select(r => (ERowType)(int)r["RowType"]).ToArray());
-                Assert.Equal("ME 1", (string)rows[0]["RowName"]);
-                DataRow first = rows[3];
-                Assert.Equal("2034-09-04", (string)first["Date"]);
-                Assert.Equal(((int?)(7 * 3600)).TimeSpanFormat(), (string)first["Start"]);
-                Assert.Equal(((int?)(11 * 3600)).TimeSpanFormat(), (string)first["Stop"]);
-                Assert.Equal(((int?)(4 * 3600)).TimeSpanFormat(), (string)first["OperationTime"]);
-                Assert.Equal(((int?)(3 * 3600)).TimeSpanFormat(), (string)first["EngineTime"]);
-                Assert.Equal(((int?)3600).TimeSpanFormat(), (string)first["StopTime"]);
-                Assert.Equal(((int?)3600).TimeSpanFormat(), (string)first["EffectiveEngineTime"]);
-                Assert.Equal(((int?)7200).TimeSpanFormat(), (string)first["IdleTime"]);
-                Assert.Equal(33.33f.ToString("F2") + "%", (string)first["WorkEffective"]);
-                Assert.Equal(25f.ToString("F2") + "%", (string)first["Usage"]);
-                Assert.Equal("", (string)rows[4]["EngineTime"]);
-                foreach (DataRow sum in new[] { rows[0], rows[5] })
-                {
-                    Assert.Equal(((int?)(3 * 3600)).TimeSpanFormat(), (string)sum["EngineTime"]);
-                    Assert.Equal(25f.ToString("F2") + "%", (string)sum["Usage"]);
-                }
+                form.ParamPanel.Parameters = new RzppMEParamsObj { DateStart = day, DateStop = day.AddDays(2), MOList = new List<int> { car, second } };
+                string[] shown = GenerateGridFromToolbar(form);
+                string[][] cells = shown.Select(r => r.Split('|')).ToArray();
+                // The vehicles' sums, a gap, then for each vehicle its unit's caption, its two days, its sum and a gap.
+                Assert.Equal(new[] { "ME 1", "ME 2", "", "Torlafen", "ME 1", "ME 1", "Razem", "", "Torlafen", "ME 2", "ME 2", "Razem", "" }, cells.Select(c => c[0]).ToArray());
+                Func<int, string> t = s => ((int?)s).TimeSpanFormat();
+                // Operation, engine, stop, effective and idle time, work effective and usage.
+                string first = string.Join("|", t(4 * 3600), t(3 * 3600), t(3600), t(3600), t(7200), 33.33f.ToString("F2") + "%", 25f.ToString("F2") + "%", "");
+                string other = string.Join("|", t(7200), t(7200), "", "", "", "", "", "");
+                Assert.Equal(new[] { "ME 1||||||" + first, "ME 2||||||" + other, "Razem||||||" + first, "Razem||||||" + other }, new[] { shown[0], shown[1], shown[6], shown[11] });
+                Assert.Equal("2034-09-04", cells[4][2]);
+                Assert.Equal(string.Join("|", t(7 * 3600), t(11 * 3600), first), string.Join("|", cells[4].Skip(4)));
+                Assert.Equal(string.Join("|", t(6 * 3600), t(8 * 3600), other), string.Join("|", cells[10].Skip(4)));
+                Assert.Equal("", cells[5][7]);
             }
             finally
             {

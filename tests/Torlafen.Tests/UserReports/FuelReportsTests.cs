@@ -99,12 +99,14 @@ namespace Torlafen.Tests.UserReports
             }
         }
 
+        /// <summary>PRDM1 generated from its toolbar for two vehicles, totals and days: the grid shows each
+        /// vehicle's total against the norms, a gap, and each vehicle's caption over its days.</summary>
         [Fact]
-        public void Prdm1SetsEachDaysFuelAndWorkAgainstTheNorms_AndSumsThem()
+        public void Prdm1ShowsEachVehiclesFuelAndWorkAgainstTheNorms_TotalAndDayByDay()
         {
             var day = new DateTime(2034, 8, 14);
-            int car = AddVehicle("PR 1");
-            Exec("INSERT INTO MOVehicles (idMeasureObject, combustion) VALUES (@p0, 8.0)", car);
+            int car = AddVehicle("PR 1"), second = AddVehicle("PR 2");
+            Exec("INSERT INTO MOVehicles (idMeasureObject, combustion, fuelCalc) VALUES (@p0, 8.0, 1), (@p1, 10.0, 1)", car, second);
             // Ignition (1) gives the distance, motion (2) the working time, engine work (3) the
             // time not idle.
             AddEvent(car, (int)SystemAgregation.Ignition, day.AddHours(8), day.AddHours(10), 100.0);
@@ -113,33 +115,33 @@ namespace Torlafen.Tests.UserReports
             AddEvent(car, (int)SystemAgregation.Ignition, day.AddDays(1).AddHours(9), day.AddDays(1).AddHours(10), 50.0);
             AddEvent(car, (int)SystemAgregation.MotionStatus, day.AddDays(1).AddHours(9), day.AddDays(1).AddHours(10));
             AddFuelLevels(car, day.AddHours(6), 60.0, day.AddHours(20), 52.0, day.AddDays(1).AddHours(20), 45.0);
+            AddEvent(second, (int)SystemAgregation.Ignition, day.AddHours(8), day.AddHours(9), 50.0);
+            AddEvent(second, (int)SystemAgregation.MotionStatus, day.AddHours(8), day.AddHours(9));
+            AddFuelLevels(second, day.AddHours(6), 40.0, day.AddHours(20), 35.0);
 
             var form = Open("PRDM1");
             try
             {
-                Generate(form, new Prdm1ParamsObj
+                form.ParamPanel.Parameters = new Prdm1ParamsObj
                 {
-                    DateStart = day, DateStop = day.AddDays(2), MOList = new List<int> { car },
+                    DateStart = day, DateStop = day.AddDays(2), MOList = new List<int> { car, second },
                     ReportSumamry = true, ReportDays = true, DayTimeNormeHouer = 8
-                });
-                DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().ToArray();
-                Assert.Equal(new[] { ERowType.TotalSumm, ERowType.EmptyRow, ERowType.CarTitle, ERowType.Day, ERowType.Day },
-                    rows.Select(r => (ERowType)(int)r["RowType"]).ToArray());
-                DataRow total = rows[0];
-                Assert.Equal("PR 1", (string)total["RowName"]);
-                Assert.Equal(8.0, (double)total["Combustion"]);
-                Assert.Equal(15.0, (double)total["FuelUsage"], 3);
-                Assert.Equal(12.0, (double)total["FuelUsageNorm"], 3);
-                Assert.Equal(3.0, (double)total["FuelDiff"], 3);
-                Assert.Equal(25.0, (double)total["FuelDiffPercent"], 3);
-                Assert.Equal(10.0, (double)total["CombustionReal"], 3);
-                Assert.Equal(AGS.TimeSpanFormat(16 * 3600, true, false), (string)total["TimeNorm"]);
-                Assert.Equal(AGS.TimeSpanFormat(3 * 3600, true, false), (string)total["TimeReal"]);
-                Assert.Equal("-" + AGS.TimeSpanFormat(13 * 3600, true, false), (string)total["TimeDiff"]);
-                Assert.Equal(AGS.TimeSpanFormat(5400, true, false), (string)total["TimeWorkIdle"]);
-                Assert.Equal(new[] { 8.0, 7.0 }, rows.Skip(3).Select(r => (double)r["FuelUsage"]).ToArray());
-                Assert.Equal(new[] { 8.0, 14.0 }, rows.Skip(3).Select(r => (double)r["CombustionReal"]).ToArray());
-                Assert.Equal(AGS.TimeSpanFormat(1800, true, false), (string)rows[3]["TimeWorkIdle"]);
+                };
+                string[] shown = GenerateGridFromToolbar(form);
+                string[][] cells = shown.Select(r => r.Split('|')).ToArray();
+                string mon = day.ToString("ddd dd.MM"), tue = day.AddDays(1).ToString("ddd dd.MM");
+                Assert.Equal(new[] { "PR 1", "PR 2", "", "PR 1", mon, tue, "PR 2", mon, tue }, cells.Select(c => c[0]).ToArray());
+                Func<double, string> f = v => v.ToString("F1");
+                Func<int, string> t = s => AGS.TimeSpanFormat(s, true, false);
+                // Each vehicle's total, then the same as the caption over its days: the norm and the
+                // l/100 km, fuel used, by the norm, the difference in l and %, the time's norm, the
+                // working time, the difference in time and %, the idle time.
+                Assert.Equal(string.Join("|", "PR 1", "", f(8), "", f(10), f(15), f(12), f(3), f(25), t(16 * 3600), t(3 * 3600), "-" + t(13 * 3600), f(-81.2), t(5400)), shown[0]);
+                Assert.Equal(string.Join("|", "PR 2", "", f(10), "", f(10), f(5), f(5), f(0), f(0), t(16 * 3600), t(3600), "-" + t(15 * 3600), f(-93.8), t(3600)), shown[1]);
+                Assert.Equal(new[] { shown[0], shown[1] }, new[] { shown[3], shown[6] });
+                Assert.Equal(new[] { f(8), f(14), f(10), "" }, new[] { 4, 5, 7, 8 }.Select(i => cells[i][4]).ToArray());
+                Assert.Equal(new[] { f(8), f(7), f(5), f(0) }, new[] { 4, 5, 7, 8 }.Select(i => cells[i][5]).ToArray());
+                Assert.Equal(t(1800), cells[4][13]);
             }
             finally
             {

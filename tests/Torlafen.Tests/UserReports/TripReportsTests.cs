@@ -233,33 +233,40 @@ namespace Torlafen.Tests.UserReports
             }
         }
 
+        /// <summary>DEALLIMIT generated from its toolbar for two leased vehicles: the grid shows each
+        /// vehicle's distance since its leasing began against its limit, and the sum of their costs.</summary>
         [Fact]
-        public void DealLimitSetsTheDistanceSinceTheLeasingBeganAgainstItsLimit()
+        public void DealLimitShowsEachVehiclesDistanceAgainstItsLeasingLimit_AndTheSumOfTheCosts()
         {
             DateTime dealStart = DateTime.UtcNow.Date.AddDays(-100);
-            int car = AddVehicle("DL 1", "DL-1");
-            // Leased for 36 months, 2000 km a month.
-            Exec("INSERT INTO MOVehicles (idMeasureObject, LeasingDateStart, LeasingPeriod, LeasingDistanceLimit) VALUES (@p0, @p1, 36, 2000)", car, dealStart);
+            int car = AddVehicle("DL 1", "DL-1"), second = AddVehicle("DL 2", "DL-2");
+            // Leased for 36 months, 2000 km a month (the second for 24 months, 1000 km), paying 0.25
+            // a kilometre over the limit and 0.10 back under it.
+            Exec("INSERT INTO MOVehicles (idMeasureObject, LeasingDateStart, LeasingPeriod, LeasingDistanceLimit, LeasingPaymentPer1km, LeasingBackPaymentPer1km) " +
+                "VALUES (@p0, @p2, 36, 2000, 25, 10), (@p1, @p2, 24, 1000, 25, 10)", car, second, dealStart);
             AddTrip(car, dealStart.AddDays(-10), dealStart.AddDays(-10).AddHours(8), 500.0, 90f);
             AddTrip(car, DateTime.UtcNow.AddDays(-5), DateTime.UtcNow.AddDays(-5).AddHours(30), 3000.0, 90f);
+            AddTrip(second, DateTime.UtcNow.AddDays(-5), DateTime.UtcNow.AddDays(-5).AddHours(30), 4000.0, 90f);
 
             var form = Open("DEALLIMIT");
             try
             {
-                Generate(form, new DealLimitParamsObj { DateStart = DateTime.UtcNow, DateStop = DateTime.UtcNow, MOList = new List<int> { car }, SwapVehicles = false });
+                form.ParamPanel.Parameters = new DealLimitParamsObj { DateStart = DateTime.UtcNow, DateStop = DateTime.UtcNow, MOList = new List<int> { car, second }, SwapVehicles = false };
+                string[] shown = GenerateGridFromToolbar(form);
+                // Each vehicle: its unit, the leasing's start, end and months, the limit in all and a
+                // month, the odometer and the kilometres left to the limit.
+                Func<double, string> f = v => v.ToString("F1");
+                string start = dealStart.ToString("yyyy-MM-dd");
+                Assert.StartsWith(string.Join("|", "DL 1", "", "", "", "", "Torlafen", "", "", start, dealStart.AddMonths(36).ToString("yyyy-MM-dd"), "36", f(72000), f(2000), f(3500), f(69000), ""), shown[0]);
+                Assert.StartsWith(string.Join("|", "DL 2", "", "", "", "", "Torlafen", "", "", start, dealStart.AddMonths(24).ToString("yyyy-MM-dd"), "24", f(24000), f(1000), f(4000), f(20000), ""), shown[1]);
+                // The sum of the costs of both under "Razem".
                 DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().ToArray();
-                // The vehicle and the sum.
-                Assert.Equal(2, rows.Length);
-                DataRow row = rows[0];
-                Assert.Equal("DL 1", ((string)row["MOName"]).Trim());
-                Assert.Equal(dealStart.ToString("yyyy-MM-dd"), (string)row["DealDateStart"]);
-                Assert.Equal(dealStart.AddMonths(36).ToString("yyyy-MM-dd"), (string)row["DealDateStop"]);
-                Assert.Equal(72000, (int)row["KilometersLimit"]);
-                Assert.Equal(3500.0, (double)row["ActualOdometer"], 3);
-                Assert.Equal(3000.0, (double)row["DistanceFromDealStart"], 3);
-                Assert.Equal(69000.0, (double)row["DistanceToLimitEnd"], 3);
+                Assert.Equal(3, shown.Length);
+                Assert.Equal(string.Join("|", new[] { "Razem" }.Concat(Enumerable.Repeat("", 20)).Concat(new[] { f((double)rows[2]["CostLimit"]), f(0) }).Concat(Enumerable.Repeat("", 9))), shown[2]);
+                Assert.Equal((double)rows[0]["CostLimit"] + (double)rows[1]["CostLimit"], (double)rows[2]["CostLimit"], 3);
+                Assert.Equal(3000.0, (double)rows[0]["DistanceFromDealStart"], 3);
                 double perMonth = 3000.0 / (DateTime.UtcNow - dealStart).TotalDays * 30;
-                Assert.InRange((double)row["AvgDistancePerMonth"], perMonth - 0.2, perMonth + 0.2);
+                Assert.InRange((double)rows[0]["AvgDistancePerMonth"], perMonth - 0.2, perMonth + 0.2);
             }
             finally
             {
