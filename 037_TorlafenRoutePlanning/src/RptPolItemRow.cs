@@ -62,17 +62,17 @@ namespace Torlafen.RoutePlanning
             get
             {
 
-                if (RowType == ERowType.Node)
+                if (RowType == ERowType.rowSum)
                     return MoName;
                 else if (RowType == ERowType.ColHead)
                     return "";
-                else if (RowType == ERowType.Total)
+                else if (RowType == ERowType.rowGroupSum)
                     return "Razem";
-                else if (RowType == ERowType.Detail)
+                else if (RowType == ERowType.rowHeader)
                     return String.Format("{0} {1}", MoName, OwnerName);
                 else if (RowType == ERowType.AxisTmp)
                     return "";
-                else if (RowType == ERowType.DateDay)
+                else if (RowType == ERowType.rowData)
                 {
                     if (!RouteDateStart.HasValue)
                         return "";
@@ -234,7 +234,7 @@ namespace Torlafen.RoutePlanning
             if( RouteName.ToLower().Contains( "plan tr" ) )
                 RouteName = " ";
 
-            if(RowType == ERowType.Total)
+            if(RowType == ERowType.rowGroupSum)
                 RouteName = " ";
 
             //~~~~~~~~~~~~~~~~~ kilometery

@@ -626,10 +626,10 @@ namespace Torlafen.RoutePlanning
                 {
                     if (r != null)
                     {
-                        if (r.RowType == ERowType.PlanData)
+                        if (r.RowType == ERowType.rowSum)
                         {
-                            // When a plan row has no map parameters, the grid jumps to the info
-                            // row of the same vehicle instead of opening a form.
+                            // When a vehicle's total row has no map parameters, the grid jumps to
+                            // the header row of the same vehicle instead of opening a form.
                             int i = FindCar(r);
                             if (i < 0) return;
 
@@ -648,7 +648,7 @@ namespace Torlafen.RoutePlanning
         }
 
         /// <summary>
-        /// Returns the grid index of the InfoC row that has the same IdMo as r, or -1 when there is
+        /// Returns the grid index of the header row that has the same IdMo as r, or -1 when there is
         /// none. Rows whose Tag is not an RptPolItemRow are skipped.
         /// </summary>
         private int FindCar(RptPolItemRow r)
@@ -660,7 +660,7 @@ namespace Torlafen.RoutePlanning
                 RptPolItemRow o = row.Tag as RptPolItemRow;
                 if (o != null)
                 {
-                    if (r.IdMo == o.IdMo && o.RowType == ERowType.InfoC) return row.Index;
+                    if (r.IdMo == o.IdMo && o.RowType == ERowType.rowHeader) return row.Index;
                 }
             }
 
@@ -760,11 +760,11 @@ namespace Torlafen.RoutePlanning
             {
                 switch (item.RowType)
                 {
-                    case ERowType.Data:     FillDataRow(item); break;
-                    case ERowType.PlanData: FillCarRow(item); break;
-                    case ERowType.EmptyRow: FillEmptyRow(item); break;
-                    case ERowType.SumRow:   FillSumRow(item); break;
-                    case ERowType.InfoC:    FillInfoRow(item); break;
+                    case ERowType.rowData:      FillDataRow(item); break;
+                    case ERowType.rowSum:       FillCarRow(item); break;
+                    case ERowType.rowEmptyLine: FillEmptyRow(item); break;
+                    case ERowType.rowGroupSum:  FillSumRow(item); break;
+                    case ERowType.rowHeader:    FillInfoRow(item); break;
                 }
             }
             Grid.ResumeLayout();
@@ -944,7 +944,7 @@ namespace Torlafen.RoutePlanning
             {
                 // Only Data rows carry the route, vehicle and schedule ids that are read with
                 // .Value below. Any other row type gives null, so no form is opened.
-                if (row == null || row.RowType != ERowType.Data) return null;
+                if (row == null || row.RowType != ERowType.rowData) return null;
                 return new RrtPoMapData()
                 {
                     VisitPoints     = row.VisitPoints,
@@ -962,7 +962,7 @@ namespace Torlafen.RoutePlanning
             }
             if (symbol == "RRT_TR")
             {
-                if (row == null || row.RowType != ERowType.Data) return null;
+                if (row == null || row.RowType != ERowType.rowData) return null;
                 return new RrtTrParamsObj()
                 {
                     MOID = row.IdMo.Value,
@@ -979,7 +979,7 @@ namespace Torlafen.RoutePlanning
             }
             if (symbol == "RSRP_PO")
             {
-                if (row == null || row.RowType != ERowType.Data) return null;
+                if (row == null || row.RowType != ERowType.rowData) return null;
 
                 RsrpPoParamsObj param = new RsrpPoParamsObj();
                 param.MOID        = row.IdMo.Value;
@@ -1000,7 +1000,7 @@ namespace Torlafen.RoutePlanning
             }
             if (symbol == "FormClientAreasMap")
             {
-                if (row == null || row.RowType != ERowType.Data) return null;
+                if (row == null || row.RowType != ERowType.rowData) return null;
                 //Pobranie listy IDAreas z bazy danych
                 List<int> list = GetAreasID(row.IdRoutePlanner.Value);
                 // A null list means the database read failed, and the error has already been
@@ -1147,12 +1147,12 @@ namespace Torlafen.RoutePlanning
                 RptPolItemRow row = Grid.Rows[e.RowIndex].Tag as RptPolItemRow;
                 if (row != null)
                 {
-                    if (row.RowType == ERowType.InfoC)
+                    if (row.RowType == ERowType.rowHeader)
                     {
                         e.AdvancedBorderStyle.Right = DataGridViewAdvancedCellBorderStyle.None;
                         e.AdvancedBorderStyle.Left = DataGridViewAdvancedCellBorderStyle.None;
                     }
-                    if (row.RowType == ERowType.EmptyRow)
+                    if (row.RowType == ERowType.rowEmptyLine)
                     {
                         e.AdvancedBorderStyle.Right = DataGridViewAdvancedCellBorderStyle.None;
                         e.AdvancedBorderStyle.Left  = DataGridViewAdvancedCellBorderStyle.None;
@@ -1196,7 +1196,7 @@ namespace Torlafen.RoutePlanning
                 RptPolItemRow r = Grid.SelectedRows[0].Tag as RptPolItemRow;
                 if (r != null)
                 {
-                    if (r.RowType == ERowType.Data)
+                    if (r.RowType == ERowType.rowData)
                     {
                         StringBuilder sb = new StringBuilder();
                         sb.AppendFormat("IdMO:{0}   IdRoutePlanner:{1}   IdRoutePlannerSchedule:{2} ", r.IdMo, r.IdRoutePlanner, r.IdRoutePlannerSchedule);

@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
 using Torlafen.Plugins;
@@ -215,57 +217,66 @@ namespace Torlafen.Tests.RoutePlanning
             }
         }
 
-        /// <summary>RPT_POL: the executed routes of the chosen vehicles, one data row a route, with
-        /// a total for each vehicle and for its unit.</summary>
+        /// <summary>RPT_POL generated from its toolbar for two vehicles: the grid shows the unit's
+        /// vehicle totals, then each vehicle's header, its executed routes (one row a route) and its
+        /// total, and Generate is enabled again.</summary>
         [Fact]
-        public void RptPolListsTheRoutesOfTheVehiclesWithTheirTotals()
+        public void RptPolShowsTheRoutesOfEachVehicleUnderItsHeaderWithTheTotals()
         {
             DateTime start = new DateTime(2033, 5, 16, 7, 0, 0);
-            int mo = Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('KR 3703', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
             int contr = Scalar("INSERT INTO Contractors (nameP1, city) VALUES ('Odbiorca', 'Krakow'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
-            int[] routes = new int[2];
-            for (int day = 0; day < 2; day++)
+            var mos = new System.Collections.Generic.List<int>();
+            // KR 3703A drives two days, KR 3703B the first one.
+            for (int v = 0; v < 2; v++)
             {
-                int schedule;
-                int route = routes[day] = RoutePlanningWindowsTests.AddRoute(mSql.ConnectionString(), mo, start.AddDays(day), out schedule);
-                int p1 = Point(route, 0, Area("Sklep G"), 0f, DBNull.Value, false);
-                int p2 = Point(route, 1, Area("Sklep H"), 10000f, DBNull.Value, false);
-                // An order taken outside the plan (type 4), without a value (see RRT_PO).
-                Scalar("INSERT INTO DeliveryDocuments (idContractor, number, idOrderType, idRoutePlannerPoint) VALUES (@p0, 'Z/1', 4, @p1); SELECT 0", contr, p2);
-                int exec = Scalar("INSERT INTO RoutePlannerExecutions (idRoutePlannersSchedule, routeLen) VALUES (@p0, 12); SELECT CAST(SCOPE_IDENTITY() AS INT)", schedule);
-                Visit(exec, p1, start.AddDays(day).AddHours(1), start.AddDays(day).AddHours(1.25), 900, true);
-                Visit(exec, p2, start.AddDays(day).AddHours(2), start.AddDays(day).AddHours(2.5), 1800 * (1 - day), day == 0);
+                int mo = Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES (@p0, 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)", "KR 3703" + "AB"[v]);
+                mos.Add(mo);
+                for (int day = 0; day < 2 - v; day++)
+                {
+                    int schedule;
+                    int route = RoutePlanningWindowsTests.AddRoute(mSql.ConnectionString(), mo, start.AddDays(day), out schedule);
+                    int p1 = Point(route, 0, Area("Sklep G"), 0f, DBNull.Value, false);
+                    int p2 = Point(route, 1, Area("Sklep H"), 10000f, DBNull.Value, false);
+                    // An order taken outside the plan (type 4), without a value (see RRT_PO).
+                    Scalar("INSERT INTO DeliveryDocuments (idContractor, number, idOrderType, idRoutePlannerPoint) VALUES (@p0, 'Z/1', 4, @p1); SELECT 0", contr, p2);
+                    int exec = Scalar("INSERT INTO RoutePlannerExecutions (idRoutePlannersSchedule, routeLen) VALUES (@p0, 12); SELECT CAST(SCOPE_IDENTITY() AS INT)", schedule);
+                    Visit(exec, p1, start.AddDays(day).AddHours(1), start.AddDays(day).AddHours(1.25), 900, true);
+                    Visit(exec, p2, start.AddDays(day).AddHours(2), start.AddDays(day).AddHours(2.5), 1800 * (1 - day), day == 0);
+                }
             }
 
             FBaseDockReport form = Open("RPT_POL");
             try
             {
-                Assert.IsType<RptPolDataSet>(form.ActRepData.DataSet);
-                form.ActRepData.DataSet.Parameters = new RptPolParamsObj { DateStart = start.Date, DateStop = start.Date.AddDays(7), MOList = new System.Collections.Generic.List<int> { mo } };
-                Assert.True(form.ReadData());
-                Assert.True(form.Recalculate());
+                form.ParamPanel.Parameters = new RptPolParamsObj { DateStart = start.Date, DateStop = start.Date.AddDays(7), MOList = mos };
+                var generate = (DevComponents.DotNetBar.ButtonItem)typeof(FBaseDockReport).GetField("BItemGenerate", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                generate.RaiseClick();
+                for (int i = 0; i < 400 && form.ActRepData.OnGenerate; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(25);
+                }
+                Assert.False(form.ActRepData.OnGenerate);
+                Assert.True(generate.Enabled);
 
-                DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().ToArray();
-                DataRow[] data = rows.Where(r => (int)r["RowType"] == (int)ERowType.rowData).ToArray();
-                Assert.Equal(routes, data.Select(r => (int)r["IdRoutePlanner"]).ToArray());
-                Assert.Equal(new[] { 2, 1 }, data.Select(r => (int)r["Visited"]).ToArray());
-                Assert.Equal(new[] { 0, 1 }, data.Select(r => (int)r["NotVisited"]).ToArray());
-                // Stop times: 15 and 30 minutes the first day, 15 minutes the second.
-                Assert.Equal(new[] { 900, 900 }, data.Select(r => (int)r["MinTime"]).ToArray());
-                Assert.Equal(new[] { 1800, 900 }, data.Select(r => (int)r["MaxTime"]).ToArray());
-                Assert.Equal(new[] { 1350, 900 }, data.Select(r => (int)r["AvgTime"]).ToArray());
-                Assert.All(data, r => Assert.Equal(10.0, (double)r["PlanDistance"], 3));
-                Assert.All(data, r => Assert.Equal(20.0, (double)r["DiffPercent"], 3));
-                Assert.All(data, r => Assert.Equal(1, r["OrdersOutPlan"]));
-                Assert.Equal(start.AddHours(1).ToLocalTime().ToString("HH:mm:ss"), data[0]["FirstPointTime"]);
-                Assert.Equal(start.AddHours(2.5).ToLocalTime().ToString("HH:mm:ss"), data[0]["LastPointTime"]);
-
-                // The vehicle's total (in the top section, by unit) adds both routes up.
-                DataRow sum = rows.Single(r => (int)r["RowType"] == (int)ERowType.rowSum);
-                Assert.Equal(mo, sum["IdMeasureObject"]);
-                Assert.Equal(4, sum["PlanPointsCnt"]);
-                Assert.Equal(3, sum["Visited"]);
-                Assert.Equal(2, sum["OrdersCnt"]);
+                DataGridViewRow[] grid = ((RptPolTable)form.ActRepData.TableView).GridTable.Rows.Cast<DataGridViewRow>().ToArray();
+                string[] shown = grid.Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Take(5).Select(c => Convert.ToString(c.Value).Trim()))).ToArray();
+                string d0 = start.ToLocalTime().ToString("yyyy-MM-dd ddd"), d1 = start.AddDays(1).ToLocalTime().ToString("yyyy-MM-dd ddd");
+                // Date or caption | route | planned, visited and missed points. On top the unit's
+                // vehicles with their totals, then each vehicle's routes under its header.
+                Assert.Equal(new[]
+                {
+                    "Torlafen||||", "KR 3703A||4|3|1", "KR 3703B||2|2|0", "Razem||6|5|1", "Wszystkie jednostki||||", "Razem||6|5|1",
+                    "||||", "KR 3703A Torlafen||||", d0 + "|Plan TR|2|2|0", d1 + "|Plan TR|2|1|1", "Razem||4|3|1",
+                    "||||", "KR 3703B Torlafen||||", d0 + "|Plan TR|2|2|0", "Razem||2|2|0"
+                }, shown);
+                // The first route: its first arrival, average stop (15 and 30 minutes), 20 % more
+                // driven than planned and its order outside the plan.
+                DataGridViewRow route0 = grid[8];
+                Assert.Equal(start.AddHours(1).ToLocalTime().ToString("HH:mm:ss"), route0.Cells[5].Value);
+                Assert.Equal(AGS.TimeSpanFormat(1350, true), route0.Cells[7].Value);
+                Assert.Equal(20.0, (double)route0.Cells[14].Value, 3);
+                Assert.Equal(new object[] { 1, 2 }, new[] { route0.Cells[17].Value, grid[1].Cells[17].Value });
             }
             finally
             {
