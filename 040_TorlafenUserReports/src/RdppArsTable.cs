@@ -123,6 +123,7 @@ namespace Torlafen.UserReports
 			base.AddColumn(new TimeSpanColumn(LC.Localizer["UserReports.ColRestBreak"], 70), "RestBreak", false).Alignment = ColumnAlignment.Center;
 			ReportElements.SetTableStyle(BrwsTable);
 			TableView.ContextMenuStrip = this.ContextPopMenu;
+			TableView.IndexNames.Add("WrkDay");
 			SetReportTitle();
 			ClearContent();
 			InitBrwsTableColumnsHints();

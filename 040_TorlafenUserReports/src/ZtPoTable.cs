@@ -131,6 +131,7 @@ namespace Torlafen.UserReports
       AddColumn(new TextColumn(LC.Localizer["UserReports.ColDriver"], 120), "WorkeName");
       ReportElements.SetTableStyle(BrwsTable);
       TableView.ContextMenuStrip = this.ContextPopMenu;
+      TableView.IndexNames.Add("IdMeasureObject");
 
       ReportTitle = LC.Localizer["StdReports.ZtPo_Title"];
       this.TableView.ColumnModel.HeaderHeight = 42;

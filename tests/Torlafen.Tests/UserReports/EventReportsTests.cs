@@ -135,24 +135,29 @@ namespace Torlafen.Tests.UserReports
             }
         }
 
+        /// <summary>RDPP_ARS generated from its toolbar for one of two vehicles: a row a day (the day
+        /// without work only its week and date), then the sums row (no column of it sums), and Generate
+        /// enabled again.</summary>
         [Fact]
-        public void RdppArsGivesEachDaysWorkAndTheRestOfTheDayAsBreak()
+        public void RdppArsShowsEachDaysWorkAndTheRestOfTheDayAsBreak()
         {
             int idMO;
             DateTime day = AddWorkDays(out idMO);
+            AddEvent(AddVehicle("KR 8301"), 1, day.AddHours(6), day.AddHours(20));
+            AGS.CacheMgr.RefreshCache(Torlafen.DataTypes.CardFiles.CFR_MeasureObject);
             var form = Open("RDPP_ARS");
             try
             {
-                form.ActRepData.DataSet.Parameters = new RdppArsParamsObj { MOID = idMO, DateStart = day, DateStop = day.AddDays(2).AddHours(12) };
-                Assert.True(form.ReadData());
-                Assert.True(form.Recalculate());
-                DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().ToArray();
-                Assert.Equal(new[] { day, day.AddDays(1), day.AddDays(2) }, rows.Select(r => (DateTime)r["WrkDay"]).ToArray());
-                Assert.Equal(7202, (int)rows[0]["WorkTime"]);
-                Assert.Equal(86400 - 7202, (int)rows[0]["BreakTime"]);
-                Assert.True(DBNull.Value.Equals(rows[1]["WorkTime"]));
-                Assert.Equal(day.AddDays(2).AddHours(9), (DateTime)rows[2]["StartTime"]);
-                Assert.Equal(601, (int)rows[2]["WorkTime"]);
+                form.ParamPanel.Parameters = new RdppArsParamsObj { MOID = idMO, DateStart = day, DateStop = day.AddDays(2).AddHours(12) };
+                string[][] shown = Torlafen.Tests.Reports.EventReportsTests.GenerateFromToolbar(form).Select(r => r.Split('|')).ToArray();
+                Assert.True(((DevComponents.DotNetBar.ButtonItem)typeof(FBaseDockReport).GetField("BItemGenerate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form)).Enabled);
+                Assert.Equal(4, shown.Length);
+                Assert.Equal(new[] { day, day.AddDays(1), day.AddDays(2) }.Select(d => Convert.ToString(d)), shown.Take(3).Select(c => c[1]));
+                // Start, stop, work (each event one second more: both its end seconds) and the rest of the day.
+                Assert.Equal(new[] { Convert.ToString(day.AddHours(7)), Convert.ToString(day.AddHours(11)), "7202", (86400 - 7202).ToString() }, shown[0].Skip(8).Take(4));
+                Assert.Equal("", shown[1][10]);
+                Assert.Equal(new[] { Convert.ToString(day.AddDays(2).AddHours(9)), Convert.ToString(day.AddDays(2).AddHours(9).AddMinutes(10)), "601", (86400 - 601).ToString() }, shown[2].Skip(8).Take(4));
+                Assert.All(shown[3], c => Assert.Equal("", c.Trim()));
             }
             finally
             {

@@ -205,42 +205,44 @@ namespace Torlafen.Tests.UserReports
             }
         }
 
+        /// <summary>ZT_PO generated from its toolbar for two vehicles: the table shows the rows its data
+        /// set made, and Generate is enabled again.</summary>
         [Fact]
-        public void ZtPoListsEachDaysStartsStopsAndRefuellings_AndSumsTheDay()
+        public void ZtPoShowsEachDaysStartsStopsAndRefuellings_AndSumsTheDay()
         {
             var day = new DateTime(2034, 8, 21);
             int car = AddVehicle("ZT 1");
             int routes = AddCondition(car, 1);
             int first = AddEventOf(routes, car, day.AddHours(8), day.AddHours(9), 40.0);
             int second = AddEventOf(routes, car, day.AddHours(10), day.AddHours(11), 20.0);
-            foreach (int ev in new[] { first, second })
+            int other = AddVehicle("ZT 2");
+            int third = AddEventOf(AddCondition(other, 1), other, day.AddHours(12), day.AddHours(14), 70.0);
+            foreach (int ev in new[] { first, second, third })
                 Exec("INSERT INTO EventsLocation (idEvent, latitudeStart, longitudeStart, latitudeStop, longitudeStop) VALUES (@p0, 52.2297, 21.0122, 50.0617, 19.9373)", ev);
             int fg = AddFuelLevels(car, day.AddHours(6), 30.0);
             int change = Scalar("INSERT INTO FuelChanges (idMeasureObject, idFuelAgregation, accepted, latitude, longitude) VALUES (@p0, @p1, 1, 50.0617, 19.9373); SELECT CAST(SCOPE_IDENTITY() AS INT)", car, fg);
             Exec("INSERT INTO FuelChangeDesc (idFuelChange, start, stop, changeVal, best) VALUES (@p0, @p1, @p2, 50.0, 1)", change, day.AddHours(9.5), day.AddHours(9.6));
+            AGS.CacheMgr.RefreshCache(Torlafen.DataTypes.CardFiles.CFR_MeasureObject);
 
             var form = Open("ZT_PO");
             try
             {
-                Generate(form, new ZtPoParamsObj { DateStart = day, DateStop = day.AddDays(1), MOList = new List<int> { car } });
-                DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().ToArray();
-                string[] names = rows.Select(r => (string)r["EventName"]).ToArray();
-                Assert.Equal(new[] { "", "Pojazd uruchomiony", "Pojazd zatrzymany", "Tankowanie", "Pojazd uruchomiony", "Pojazd zatrzymany", "Uruchomienia pojazdu: 2" },
-                    names.Where((n, i) => i != 1).ToArray());
-                Assert.Equal(day.ToString("dddd").ToUpper(), names[1]);
-                Assert.Equal(3600, (int)rows[3]["RouteTime"]);
-                Assert.Equal(3600, (int)rows[3]["StopTime"]);
-                Assert.Equal(40.0, (double)rows[3]["Distance"], 3);
-                Assert.Equal(50.0, (double)rows[4]["FuelTank"], 3);
-                Assert.Contains("Warszawa", (string)rows[2]["Location"]);
-                Assert.Contains("Kraków", (string)rows[3]["Location"]);
-                Assert.Contains("Kraków", (string)rows[4]["Location"]);
-                DataRow sum = rows[7];
-                Assert.Equal(7200, (int)sum["RouteTime"]);
-                Assert.Equal(86400 - 7200, (int)sum["StopTime"]);
-                Assert.Equal(60.0, (double)sum["Distance"], 3);
-                Assert.Equal(50.0, (double)sum["FuelTank"], 3);
-                Assert.Equal(TimeSpan.FromHours(3).ToString(), (string)sum["EventTime"]);
+                form.ParamPanel.Parameters = new ZtPoParamsObj { DateStart = day, DateStop = day.AddDays(1), MOList = new List<int> { car, other }, AllCars = true };
+                string[][] shown = Torlafen.Tests.Reports.EventReportsTests.GenerateFromToolbar(form).Select(r => r.Split('|')).ToArray();
+                Assert.True(((DevComponents.DotNetBar.ButtonItem)typeof(FBaseDockReport).GetField("BItemGenerate", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Enabled);
+                // Each vehicle's blank line, its day, starts, stops and refuelling, and the day's sum.
+                string dayName = day.ToString("dddd").ToUpper();
+                Assert.Equal(new[] { "", dayName, "Pojazd uruchomiony", "Pojazd zatrzymany", "Tankowanie", "Pojazd uruchomiony", "Pojazd zatrzymany", "Uruchomienia pojazdu: 2",
+                                     "", dayName, "Pojazd uruchomiony", "Pojazd zatrzymany", "Uruchomienia pojazdu: 1" }, shown.Select(c => c[1]));
+                Assert.Equal(form.ActRepData.DataSet.ResultTable.Rows.Count, shown.Length);
+                // The columns from the route time on: route, stop, fuel used, in the tank, distance, odometer, driver.
+                Assert.Equal(new[] { "3600", "3600", "0", "", "40", "", "" }, shown[3].Skip(4));
+                Assert.Equal("50", shown[4][7]);
+                Assert.Contains("Warszawa", shown[2][3]);
+                Assert.Contains("Kraków", shown[3][3]);
+                Assert.Contains("Kraków", shown[4][3]);
+                Assert.Equal(new[] { "ZT 1", TimeSpan.FromHours(3).ToString(), "", "7200", (86400 - 7200).ToString(), "0", "50", "60" }, shown[7].Take(9).Where((c, i) => i != 1).Select(c => c.Trim()));
+                Assert.Equal(new[] { "ZT 2", TimeSpan.FromHours(2).ToString(), "", "7200", (86400 - 7200).ToString(), "0", "0", "70" }, shown[12].Take(9).Where((c, i) => i != 1).Select(c => c.Trim()));
             }
             finally
             {
