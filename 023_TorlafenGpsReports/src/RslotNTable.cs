@@ -44,6 +44,7 @@ namespace Torlafen.GpsReports
             AddColumn(new TimeSpanColumn(LC.Localizer["StdReports.ColStopTime"], 60), "StopTime", true).Alignment = ColumnAlignment.Right;
             AddColumn(new DoubleColumn(LC.Localizer["StdReports.ColAvgSpeed"], 90), "AvgSpeed", "F1").Alignment = ColumnAlignment.Right;
             AddColumn(new DoubleColumn(LC.Localizer["StdReports.ColMaxSpeed"], 90), "MaxSpeed", "F1").Alignment = ColumnAlignment.Right;
+            TableView.IndexNames.Add("IdEvent");
         }
 
         protected override string MainName { get { return mParams != null ? mParams.TrailerName : ""; } }

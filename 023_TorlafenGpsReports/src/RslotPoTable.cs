@@ -52,6 +52,7 @@ namespace Torlafen.GpsReports
             AddColumn(new DoubleColumn(LC.Localizer["StdReports.ColCounter"], 80), RslotPoDataSet.Columns.Odometer, "F1").Alignment = ColumnAlignment.Right;
             AddColumn(new TextColumn(LC.Localizer["StdReports.ColOtherParams"], 120), RslotPoDataSet.Columns.OtherParams);
             AddColumn(new TextColumn(LC.Localizer["StdReports.ColNote"], 120), RslotPoDataSet.Columns.Note);
+            TableView.IndexNames.Add("IdEvent");
         }
 
         protected override string MainName { get { return mParams != null ? (mType == RslotPoForm.RSLOT_POType.Vehicle ? mParams.VehicleName : mParams.WorkerName) : ""; } }

@@ -273,69 +273,92 @@ namespace Torlafen.Tests.GpsReports
             finally { Close(form); }
         }
 
+        /// <summary>Generates from the window's toolbar, as the user does; the rows its table shows, Generate enabled again.</summary>
+        static string[][] GenerateShown(FBaseDockReport form)
+        {
+            string[] rows = Torlafen.Tests.Reports.EventReportsTests.GenerateFromToolbar(form);
+            Assert.True(((DevComponents.DotNetBar.ButtonItem)typeof(FBaseDockReport).GetField("BItemGenerate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form)).Enabled);
+            return rows.Select(r => r.Split('|')).ToArray();
+        }
+
+        /// <summary>RSLOT_N for a trailer pulled by two vehicles, chosen in its panel and generated from its toolbar.</summary>
         [Fact]
-        public void TrailerTripsAreTheRoutesOfTheVehiclesThatPulledIt()
+        public void TrailerTripsShowTheRoutesOfTheVehiclesThatPulledIt()
         {
             var t0 = new DateTime(2034, 3, 5, 8, 0, 0);
-            int mo = AddVehicle("KR 1006", 1);
-            int param = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Naczepa', 1, " + mo + ")");
-            int trailer = 9106;
-            Scalar("INSERT INTO ValuesRFID (idParameter, startTime, stopTime, idObject, idTable) VALUES (" + param + ", '" + T(t0) + "', '" + T(t0.AddHours(3)) + "', " + trailer + ", 69)");
-            AddEvent(mo, 1, t0.AddHours(-1), t0.AddHours(1), 100, new[] { 50.0, 19.0 }, new[] { 50.5, 19.5 });    // hitched on the way
-            AddEvent(mo, 1, t0.AddHours(1.5), t0.AddHours(2), 40, new[] { 50.5, 19.5 }, new[] { 50.6, 19.6 });
-            AddEvent(mo, 1, t0.AddHours(4), t0.AddHours(5), 40);                                                   // unhitched
+            int mo1 = AddVehicle("KR 1006", 1), mo2 = AddVehicle("KR 1016", 1);
+            int trailer = Scalar("INSERT INTO Trailers (name, idOwner, archived) VALUES ('N 1', 1, 0)");
+            foreach (var hitch in new[] { new[] { mo1, 0, 3 }, new[] { mo2, 3, 6 } })
+            {
+                int param = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Naczepa', 1, " + hitch[0] + ")");
+                Scalar("INSERT INTO ValuesRFID (idParameter, startTime, stopTime, idObject, idTable) VALUES (" + param + ", '" + T(t0.AddHours(hitch[1])) + "', '" + T(t0.AddHours(hitch[2])) + "', " + trailer + ", 69)");
+            }
+            AddEvent(mo1, 1, t0.AddHours(-1), t0.AddHours(1), 100, new[] { 50.0, 19.0 }, new[] { 50.5, 19.5 });    // hitched on the way
+            AddEvent(mo1, 1, t0.AddHours(1.5), t0.AddHours(2), 40, new[] { 50.5, 19.5 }, new[] { 50.6, 19.6 });
+            AddEvent(mo1, 1, t0.AddHours(4), t0.AddHours(5), 40);                                                   // unhitched
+            AddEvent(mo2, 1, t0.AddHours(4), t0.AddHours(5), 70);
 
             var form = Open("RSLOT_N");
             try
             {
-                DataRow[] rows = Generate(form, new RslotNParamsObj { TrailerID = trailer, TrailerName = "N 1", DateStart = t0.AddHours(-2), DateStop = t0.AddHours(6) });
-                Assert.Equal(2, rows.Length);
-                Assert.Equal("KR 1006", rows[0]["MoName"]);
+                form.ParamPanel.Parameters = new RslotNParamsObj { TrailerID = trailer, DateStart = t0.AddHours(-2), DateStop = t0.AddHours(6) };
+                string[][] rows = GenerateShown(form);
+                Assert.Equal(form.ActRepData.DataSet.ResultTable.Rows.Count + 1, rows.Length);    // and the sums
+                Assert.Equal(new[] { "KR 1006", "KR 1006", "KR 1016" }, rows.Take(3).Select(r => r[0]));
                 // The first route counts from the hitching on, by the share of its time.
-                Assert.Equal(t0, (DateTime)rows[0]["RouteStart"]);
-                Assert.Equal(3600, (int)rows[0]["RouteTime"]);
-                Assert.Equal(50.0, (double)rows[0]["Distance"], 3);
-                Assert.Equal(1800, (int)rows[0]["StopTime"]);
-                Assert.Equal(40.0, (double)rows[1]["Distance"], 3);
+                Assert.Equal(new[] { "50", "40", "70", "160" }, rows.Select(r => r[5]));
+                Assert.Equal(new[] { "3600", "1800", "3600", "9000" }, rows.Select(r => r[6]));
             }
             finally { Close(form); }
         }
 
+        /// <summary>RSLOT_PO for each of two vehicles and RSLOT_WO for their driver, chosen in the panels and generated from the toolbars.</summary>
         [Fact]
-        public void DetailedRoutesByVehicleNameTheDriversAndByWorkerTheVehicles()
+        public void DetailedRoutesShowTheVehiclesDriversAndTheWorkersVehicles()
         {
             var t0 = new DateTime(2034, 3, 6, 8, 0, 0);
-            int mo = AddVehicle("KR 1007", 1);
-            int param = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('GPS', 1, " + mo + ")");
-            int cond = Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter, start) VALUES (1, " + param + ", '2020-01-01')");
-            foreach (var r in new[] { new[] { 0, 60, 50 }, new[] { 90, 120, 30 } })
-                Scalar("INSERT INTO Events (idMeasureObject, idEventCondition, start, stop, distance, maxSpeed) VALUES (" + mo + ", " + cond + ", '" +
-                    T(t0.AddMinutes(r[0])) + "', '" + T(t0.AddMinutes(r[1])) + "', " + r[2] + ", 80)");
+            // Vehicles as the panel's list shows them: of the vehicle type.
+            int mo1 = Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('KR 1007', " + (int)MOTypes.Vehicle + ", 1)");
+            int mo2 = Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('KR 1017', " + (int)MOTypes.Vehicle + ", 1)");
             // A worker as its card saves it, with the acronym the workers cache reads.
             int worker = Scalar("INSERT INTO Persons (name, lastName, acronym) VALUES ('Jan', 'Trasowy', 'JT')");
             Scalar("INSERT INTO WorkersNew (idUser, archived, idAppointment, idOwner) VALUES (" + worker + ", 0, 1, 1)");
-            // The worker's card read by the vehicle during the second route only.
-            Scalar("INSERT INTO ValuesRFID (idParameter, startTime, stopTime, value, idObject, idTable) VALUES (" + param + ", '" +
-                T(t0.AddMinutes(85)) + "', '" + T(t0.AddMinutes(125)) + "', 4711, " + worker + ", 6)");
+            foreach (var r in new[] { new[] { mo1, 0, 60, 50 }, new[] { mo1, 90, 120, 30 }, new[] { mo2, 150, 170, 20 } })
+            {
+                int param = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('GPS', 1, " + r[0] + ")");
+                int cond = Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter, start) VALUES (1, " + param + ", '2020-01-01')");
+                Scalar("INSERT INTO Events (idMeasureObject, idEventCondition, start, stop, distance, maxSpeed) VALUES (" + r[0] + ", " + cond + ", '" +
+                    T(t0.AddMinutes(r[1])) + "', '" + T(t0.AddMinutes(r[2])) + "', " + r[3] + ", 80)");
+                // The worker's card read by the vehicle during its second and third routes.
+                if (r[1] > 0)
+                    Scalar("INSERT INTO ValuesRFID (idParameter, startTime, stopTime, value, idObject, idTable) VALUES (" + param + ", '" +
+                        T(t0.AddMinutes(r[1] - 5)) + "', '" + T(t0.AddMinutes(r[2] + 5)) + "', 4711, " + worker + ", 6)");
+            }
 
             var byVehicle = Open("RSLOT_PO");
             try
             {
-                DataRow[] rows = Generate(byVehicle, new RslotPoParamsObj { MOID = mo, VehicleName = "KR 1007", DateStart = t0, DateStop = t0.AddHours(3) });
-                Assert.Equal(new[] { 50.0, 30.0 }, rows.Select(r => (double)r[RslotPoDataSet.Columns.Distance]).ToArray());
-                Assert.Equal(1800, (int)rows[0][RslotPoDataSet.Columns.ParkingTime]);
-                Assert.Equal(DBNull.Value, rows[0][RslotPoDataSet.Columns.WorkerOrCarName]);    // no card read
-                Assert.Contains("Trasowy", (string)rows[1][RslotPoDataSet.Columns.WorkerOrCarName]);
-                Assert.Equal(80.0 * 60 / 90, (double)rows[1][RslotPoDataSet.Columns.AverageSpeedSummary], 3);
+                byVehicle.ParamPanel.Parameters = new RslotPoParamsObj { MOID = mo1, DateStart = t0, DateStop = t0.AddHours(3) };
+                string[][] rows = GenerateShown(byVehicle);
+                Assert.Equal(byVehicle.ActRepData.DataSet.ResultTable.Rows.Count + 1, rows.Length);    // and the sums
+                Assert.Equal(new[] { "50", "30", "80" }, rows.Select(r => r[5]));
+                Assert.Equal("1800", rows[0][7]);    // the stop after the first route
+                Assert.Equal("", rows[0][0]);    // no card read
+                Assert.Contains("Trasowy", rows[1][0]);
+
+                byVehicle.ParamPanel.Parameters = new RslotPoParamsObj { MOID = mo2, DateStart = t0, DateStop = t0.AddHours(3) };
+                rows = GenerateShown(byVehicle);
+                Assert.Equal(new[] { "20", "20" }, rows.Select(r => r[5]));
             }
             finally { Close(byVehicle); }
 
             var byWorker = Open("RSLOT_WO");
             try
             {
-                DataRow row = Generate(byWorker, new RslotPoParamsObj { WorkerID = worker, WorkerName = "Trasowy Jan", DateStart = t0, DateStop = t0.AddHours(3) }).Single();
-                Assert.Equal("KR 1007", row[RslotPoDataSet.Columns.WorkerOrCarName]);
-                Assert.Equal(30.0, (double)row[RslotPoDataSet.Columns.Distance]);
+                byWorker.ParamPanel.Parameters = new RslotPoParamsObj { WorkerID = worker, DateStart = t0, DateStop = t0.AddHours(3) };
+                string[][] rows = GenerateShown(byWorker);
+                Assert.Equal(new[] { "KR 1007", "KR 1017" }, rows.Take(2).Select(r => r[0]));
+                Assert.Equal(new[] { "30", "20", "50" }, rows.Select(r => r[5]));
             }
             finally
             {
