@@ -499,13 +499,13 @@ namespace Torlafen.UserReports
           case ERowType.Data:
             FillDataRow(item);
             break;
-          case ERowType.Sum:
+          case ERowType.Summary:
             FillSumRow(item);
             break;
           case ERowType.Group:
             FillCarRow(item);
             break;
-          case ERowType.Support:
+          case ERowType.Empty:
             FillEmptyRow(item);
             break;
           case ERowType.Info:
@@ -937,7 +937,7 @@ namespace Torlafen.UserReports
       {
         // Data and sum rows keep the grid's default painting.
         case ERowType.Data:
-        case ERowType.Sum:
+        case ERowType.Summary:
           return;
         case ERowType.Group:
           e.PaintBackground(e.CellBounds, false);
@@ -950,8 +950,8 @@ namespace Torlafen.UserReports
           }
           e.Handled = true;
           break;
-        case ERowType.Support:
-          // Support rows drop their right and bottom borders and paint only the background, which
+        case ERowType.Empty:
+          // Empty rows drop their right and bottom borders and paint only the background, which
           // shows them as an empty separator band.
           e.AdvancedBorderStyle.Right = DataGridViewAdvancedCellBorderStyle.None;
           e.AdvancedBorderStyle.Bottom = DataGridViewAdvancedCellBorderStyle.None;

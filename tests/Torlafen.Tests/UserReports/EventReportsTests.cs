@@ -206,35 +206,37 @@ namespace Torlafen.Tests.UserReports
             }
         }
 
+        /// <summary>LORDALIN generated from its toolbar for two vehicles: the grid shows each vehicle's
+        /// caption, its days' work against the norm, its sum and a gap.</summary>
         [Fact]
-        public void LordalinGivesEachDaysWorkAndTheNormsTimeLeft_AndSumsThem()
+        public void LordalinShowsEachDaysWorkAndTheNormsTimeLeft_AndEachVehiclesSum()
         {
             var day = new DateTime(2034, 9, 11);
-            int car = AddVehicle("LD 1");
+            int car = AddVehicle("LD 1"), second = AddVehicle("LD 2");
             // A vehicle with a work aggregate (2) works by it; effective work is 3.
             int work = AddCondition(car, (int)SystemAgregation.Work);
             AddEventOf(work, car, day.AddHours(7), day.AddHours(9));
             AddEventOf(work, car, day.AddHours(10), day.AddHours(11));
             AddEvent(car, (int)SystemAgregation.Effective, day.AddHours(7.5), day.AddHours(8.5));
+            int work2 = AddCondition(second, (int)SystemAgregation.Work);
+            AddEventOf(work2, second, day.AddDays(1).AddHours(6), day.AddDays(1).AddHours(8));
 
             var form = Open("LORDALIN");
             try
             {
-                Generate(form, new LordalinParamsObj { DateStart = day, DateStop = day.AddDays(2), MOList = new List<int> { car }, WorkNormHouers = 8 });
-                DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().ToArray();
-                Assert.Equal(new[] { ERowType.Group, ERowType.Data, ERowType.Data, ERowType.Summary, ERowType.Empty },
-                    rows.Select(r => (ERowType)(int)r["RowType"]).ToArray());
-                DataRow first = rows[1];
-                Assert.Equal("2034-09-11", (string)first["Date"]);
-                Assert.Equal(((int?)(4 * 3600)).TimeSpanFormat(), (string)first["OperationTime"]);
-                Assert.Equal(((int?)(3 * 3600)).TimeSpanFormat(), (string)first["EngineTime"]);
-                Assert.Equal(((int?)3600).TimeSpanFormat(), (string)first["StopTime"]);
-                Assert.Equal(((int?)7200).TimeSpanFormat(), (string)first["IdleTime"]);
-                Assert.Equal(33.33f.ToString("F2") + "%", (string)first["WorkEffective"]);
-                Assert.Equal(((int?)(5 * 3600)).TimeSpanFormat(), (string)first["DayStopTime"]);
-                Assert.Equal(62.5f.ToString("F2") + "%", (string)first["DayStopTimePercent"]);
-                Assert.Equal("", (string)rows[2]["EngineTime"]);
-                Assert.Equal(((int?)(3 * 3600)).TimeSpanFormat(), (string)rows[3]["EngineTime"]);
+                form.ParamPanel.Parameters = new LordalinParamsObj { DateStart = day, DateStop = day.AddDays(2), MOList = new List<int> { car, second }, WorkNormHouers = 8 };
+                string[] shown = GenerateGridFromToolbar(form);
+                string[][] cells = shown.Select(r => r.Split('|')).ToArray();
+                // For each vehicle its unit's caption, its two days, its sum and a gap.
+                Assert.Equal(new[] { "Torlafen", "LD 1", "LD 1", "Razem", "", "Torlafen", "LD 2", "LD 2", "Razem", "" }, cells.Select(c => c[0]).ToArray());
+                Assert.Equal(new[] { "2034-09-11", "2034-09-12" }, new[] { cells[1][3], cells[2][3] });
+                Func<int, string> t = s => ((int?)s).TimeSpanFormat();
+                // Operation, engine, stop, effective and idle time, work effective, the day's time left to the norm.
+                string first = string.Join("|", t(4 * 3600), t(3 * 3600), t(3600), t(3600), t(7200), 33.33f.ToString("F2") + "%", t(5 * 3600));
+                Assert.Equal(string.Join("|", t(7 * 3600), t(11 * 3600), first), string.Join("|", cells[1].Skip(5).Take(9)));
+                Assert.Equal(first, string.Join("|", cells[3].Skip(7).Take(7)));
+                Assert.Equal(string.Join("|", t(7200), t(7200), "", "", "", "", t(6 * 3600)), string.Join("|", cells[8].Skip(7).Take(7)));
+                Assert.All(cells[2].Skip(5), c => Assert.Equal("", c));
             }
             finally
             {
