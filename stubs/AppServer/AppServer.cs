@@ -18,8 +18,9 @@ namespace AppServerStandIn
     /// speaks the older CliSrvComm protocol. Each link answers MSG_AuthorizationReq as the server's
     /// links answer HelloNew: the licence key is checked by the server's own LicenceMngr (placeholder
     /// PublicKey: every licence is refused). Behind that check each request the client's code waits
-    /// on gets its reply; card-file and device-change notices are handed on to the other authorized
-    /// clients of the same database; users are made and changed by the server's own database manager
+    /// on gets its reply; card-file notices are handed on to the authorized clients of the same
+    /// database (the sender too, as the server's ClientMsgSrv does), device changes to the others;
+    /// users are made and changed by the server's own database manager
     /// (createDBUser, modDBUser) over the SQL settings given; an uploaded memory card is written into
     /// the folder. What only real devices give (live parameters, frames, the SMS gateway's
     /// confirmations) goes out only when a caller hands it to PushToClients or PushToDiagnostics.
@@ -231,11 +232,11 @@ namespace AppServerStandIn
             // wait for no reply; what they ask for comes from the devices.
         }
 
-        /// <summary>Hands a client's notice on to the other authorized clients of its database.</summary>
+        /// <summary>Hands a client's notice on to the authorized clients of its database (a device change not to its sender).</summary>
         void HandOn(Link from, MsgBase msg)
         {
             foreach (Link link in Authorized(Channel.Client))
-                if (link != from && string.Equals(link.BaseName, from.BaseName, StringComparison.OrdinalIgnoreCase))
+                if ((link != from || msg is MSG_CardFileMsgPacket) && string.Equals(link.BaseName, from.BaseName, StringComparison.OrdinalIgnoreCase))
                     link.Client.AddToSendingQueue(msg);
         }
 

@@ -181,6 +181,8 @@ namespace Torlafen.Tests.Alarms
         public void IgnitionAlarmIsAddedThroughTheWizardAndEditedInItsWindow()
         {
             int mo = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 4701', 1, 1)");
+            // A type the user added, as FAlarmType gives it its group's symbol.
+            int analogType = Insert("INSERT INTO AlarmTypes (name, typeGroup, symbol) VALUES ('Temperatura chłodni', @p0, 'Analog')", (int)ETypeGroup.Analog);
             int mo2 = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 4703', 1, 1)");
             // As Program.InitLocalizer: a missing text throws.
             LC.Localizer.ActionOnEntryNotFound = TorlafenLocalizer.OnErrorActions.Throw;
@@ -190,8 +192,8 @@ namespace Torlafen.Tests.Alarms
             {
                 form.SetGrants(EUserRightLevel.Admin);
                 Assert.True(form.InitContent());
-                // The wizard: the vehicle allowed, the seeded standard type "ignition on" picked,
-                // its period page (it has no parameters) finished.
+                // The wizard: the vehicle allowed, the user's analog type picked (its description shown),
+                // then the seeded standard type "ignition on", its period page (it has no parameters) finished.
                 WhenShown<FWizAddAlarm>(w =>
                 {
                     var wizard = Field<Wizard>(w, "WizardAlarms");
@@ -201,6 +203,8 @@ namespace Torlafen.Tests.Alarms
                     Click(objects, "OnBtnAllowClick");
                     wizard.NavigateNext();
                     var types = Field<Table>(w, "BrwsTable");
+                    types.TableModel.Selections.SelectCell(types.TableModel.Rows.Cast<Row>().Single(r => ((AlarmDef)r.Tag).IdAlarmType == analogType).Index, 0);
+                    Assert.Equal("Analog Desc", Field<GMarkupLabel>(w, "LabelMessage").Text);
                     Row ignition = types.TableModel.Rows.Cast<Row>().Single(r => ((AlarmDef)r.Tag).IdAlarmType == (int)EStandardAlarms.IGNITION_ON);
                     types.TableModel.Selections.SelectCell(ignition.Index, 0);
                     Assert.Equal(eWizardButtonState.True, wizard.SelectedPage.NextButtonEnabled);

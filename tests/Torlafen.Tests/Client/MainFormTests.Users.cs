@@ -139,12 +139,17 @@ namespace Torlafen.Tests.Client
         }
 
         [Fact]
-        public void TheSeededAdministratorAddsAUnitInTheOrganisationUnitsCard()
+        public void TheSeededAdministratorAddsAUnitInTheOrganisationUnitsCardAndDeletesIt_ItsOpenTreeFollows()
         {
             LoggedIn((main, app) =>
             {
                 var card = (FormOrgUnit)Open(main, "FormOrgUnit");
-                PumpUntil(() => Get<Torlafen.CommonComp.TreeControls.FilteredOrganizationUnitsTreeView>(card, "AdvTreeJO").SelectGroup(1));
+                var tree = Get<Torlafen.CommonComp.TreeControls.FilteredOrganizationUnitsTreeView>(card, "AdvTreeJO");
+                PumpUntil(() => tree.SelectGroup(1));
+                // The names the tree shows, at every level.
+                Func<TreeNodeCollection, IEnumerable<TreeNode>> nodes = null;
+                nodes = ns => ns.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(nodes(n.Nodes)));
+                Func<bool> shown = () => nodes(Find<TreeView>(tree).Nodes).Any(n => n.Text == "Oddzial Radom");
                 var add = Get<DevComponents.DotNetBar.ButtonItem>(card, "BItemAdd");
                 Assert.True(add.Enabled);
                 using (WhenShown<FormWizardJedOrg>(w =>
@@ -154,8 +159,17 @@ namespace Torlafen.Tests.Client
                 }))
                     add.RaiseClick();
                 int id = Convert.ToInt32(Scalar("SELECT idOwner FROM Owners WHERE RTRIM(name) = 'Oddzial Radom' AND idOwnerParent = 1"));
-                Scalar("EXEC delOwner " + id + "; SELECT 1");
-                Assert.True(id > 0);
+                // The server's echo of the card's own notice: the open tree shows the unit, selected in the card.
+                PumpUntil(() => shown() && card.ActIndex == id);
+                Assert.True(shown());
+                Assert.Equal(id, card.ActIndex);
+
+                // Deleted once confirmed: the tree drops it.
+                using (WhenShown<FormMessage>(m => m.DialogResult = DialogResult.Yes))
+                    Get<DevComponents.DotNetBar.ButtonItem>(card, "BItemDel").RaiseClick();
+                Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM Owners WHERE idOwner = " + id)));
+                PumpUntil(() => !shown());
+                Assert.False(shown());
             });
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using Shared.Communication3;
 using Torlafen.ClientConn;
@@ -66,7 +67,7 @@ namespace Torlafen.Tests.Kernel
         }
 
         [Fact]
-        public void CardFileChangePostedByOneClientReachesTheOtherClientsOfItsDatabase()
+        public void CardFileChangePostedByOneClientReachesTheClientsOfItsDatabaseTheSenderToo()
         {
             mApp.AuthorizeBehindLicence("Torlafen_Test");
             mApp.AuthorizeBehindLicence("Torlafen_Other");
@@ -75,10 +76,11 @@ namespace Torlafen.Tests.Kernel
             {
                 var got = new List<MSG_CardFileMsgPacket>();
                 var arrived = new ManualResetEventSlim();
-                ClientConn2.CardFilesChangeDelegate keep = p => { lock (got) got.Add(p); arrived.Set(); };
-                a.CardFilesChangeEvent += keep;
-                b.CardFilesChangeEvent += keep;
-                other.CardFilesChangeEvent += keep;
+                var to = new List<ClientConn2>();
+                Action<ClientConn2> keep = c => c.CardFilesChangeEvent += p => { lock (got) { got.Add(p); to.Add(c); } arrived.Set(); };
+                keep(a);
+                keep(b);
+                keep(other);
 
                 Assert.True(a.PostMsg(new MSG_CardFileMsgPacket(Torlafen.DataTypes.CardFiles.Areas, ModTypes.Add, 1234, 77), typeof(MSG_CardFileMsgReply)));
 
@@ -86,12 +88,16 @@ namespace Torlafen.Tests.Kernel
                 Thread.Sleep(300);
                 lock (got)
                 {
-                    // Only the other client of the database gets it: not the sender, not another database's.
-                    MSG_CardFileMsgPacket p = Assert.Single(got);
-                    Assert.Equal((int)Torlafen.DataTypes.CardFiles.Areas, p.S_CardFileID);
-                    Assert.Equal((int)ModTypes.Add, p.S_ModyfiType);
-                    Assert.Equal(1234, p.S_RecordID);
-                    Assert.Equal(77, p.S_Token);
+                    // The sender and the other client of the database get it, as the server's ClientMsgSrv
+                    // sends it: not another database's.
+                    Assert.Equal(new[] { a, b }, to.OrderBy(c => c == a ? 0 : 1));
+                    Assert.All(got, p =>
+                    {
+                        Assert.Equal((int)Torlafen.DataTypes.CardFiles.Areas, p.S_CardFileID);
+                        Assert.Equal((int)ModTypes.Add, p.S_ModyfiType);
+                        Assert.Equal(1234, p.S_RecordID);
+                        Assert.Equal(77, p.S_Token);
+                    });
                 }
             }
             finally
