@@ -185,21 +185,21 @@ namespace Torlafen.Reports
         {
             get
             {
-                if (RowType == ERowType.TitleLevel0)
+                if (RowType == ERowType.RowWorker)
                     return AGS.GetWorkerNameFromCache(EWorkerNameFormat.FirstLast, IdWo);
                 else if (RowType == ERowType.Cars)
                     return "";
-                else if (RowType == ERowType.TitleLevel3SUM)
+                else if (RowType == ERowType.RowWorkerTotal)
                     return "Razem";
-                else if (RowType == ERowType.Total)
+                else if (RowType == ERowType.RowDepart)
                     return  AGS.GetWorkerNameFromCache(EWorkerNameFormat.FirstLast, IdWo);
                 else if (RowType == ERowType.TitleLevel1)
                     return "";
                 else if (RowType == ERowType.WoSmry)
                     return "";
-                else if (RowType == ERowType.TitleLevel3)
+                else if (RowType == ERowType.RowHeader2)
                     return "Pracownicy";
-                else if (RowType == ERowType.TitleLevel2)
+                else if (RowType == ERowType.RowWorkerDay)
                     return Day.ToLocalTime().ToString("yyy-MM-dd");
                 else
                     return "";
@@ -209,7 +209,7 @@ namespace Torlafen.Reports
         {
             get
             {
-                if (RowType == ERowType.TitleLevel0)
+                if (RowType == ERowType.RowWorker)
                     return IdMoList.Count.ToString();
                 else if (RowType == ERowType.Cars)
                     return "";
@@ -221,9 +221,9 @@ namespace Torlafen.Reports
                     return "";
                 else if (RowType == ERowType.WoSmry)
                     return "";
-                else if (RowType == ERowType.TitleLevel3)
+                else if (RowType == ERowType.RowHeader2)
                     return "Pojazdy";
-                else if (RowType == ERowType.TitleLevel2)
+                else if (RowType == ERowType.RowWorkerDay)
                     return CarsNames;
                 else
                     return "";
@@ -396,7 +396,7 @@ namespace Torlafen.Reports
             int dc2 = (it.DecelCnt.HasValue ? it.DecelCnt.Value : 0);
             this.DecelCnt = dc1 + dc2;
 
-            this.RowType = ERowType.TitleLevel3SUM;
+            this.RowType = ERowType.RowWorkerTotal;
         }
 
         /// <summary>

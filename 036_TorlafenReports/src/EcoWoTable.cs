@@ -694,31 +694,31 @@ namespace Torlafen.Reports
             {
                 switch (item.RowType)
                 {
-                    case ERowType.Data:
+                    case ERowType.RowWorkerDay:
                         FillDataRow(item);
                         break;
 
-                    case ERowType.Car:
+                    case ERowType.RowWorker:
                         FillCarRow(item);
                         break;
 
-                    case ERowType.Empty:
+                    case ERowType.EmptyRow:
                         FillEmptyRow(item);
                         break;
 
-                    case ERowType.Sum:
+                    case ERowType.RowWorkerTotal:
                         FillSumRow(item);
                         break;
 
-                    case ERowType.Info:
+                    case ERowType.RowDepart:
                         FillInfoRow(item);
                         break;
 
-                    case ERowType.Header1:
+                    case ERowType.RowHeader:
                         FillHeader1Row(item);
                         break;
 
-                    case ERowType.Header2:
+                    case ERowType.RowHeader2:
                         FillHeader2Row(item);
                         break;
                 }
@@ -1365,7 +1365,7 @@ namespace Torlafen.Reports
         private void Grid_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
             EcoWoItemRow item = Grid.Rows[e.RowIndex].Tag as EcoWoItemRow;
-            if (item == null || item.RowType != ERowType.Header2)
+            if (item == null || item.RowType != ERowType.RowHeader2)
                 return;
             // The designer sets ColumnHeadersVisible to false, so the real column headers are
             // never shown. A click on a Header2 row stands in for a header click. Clicks on any
@@ -1398,7 +1398,7 @@ namespace Torlafen.Reports
             {
                 // Empty rows lose their vertical borders in every column, so they read as a blank
                 // gap between groups.
-                case ERowType.Empty:
+                case ERowType.EmptyRow:
                     e.AdvancedBorderStyle.Right = DataGridViewAdvancedCellBorderStyle.None;
                     e.AdvancedBorderStyle.Left = DataGridViewAdvancedCellBorderStyle.None;
                     break;
@@ -1416,7 +1416,7 @@ namespace Torlafen.Reports
             foreach (DataGridViewRow row in grid.Rows)
             {
                 EcoWoItemRow item = row.Tag as EcoWoItemRow;
-                if (item == null || item.RowType != ERowType.Header1)
+                if (item == null || item.RowType != ERowType.RowHeader)
                     continue;
 
                 StringFormat format = new StringFormat();
@@ -1518,7 +1518,7 @@ namespace Torlafen.Reports
 
         private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)
         {
-            // The report item is enabled only for Data rows. If the selected row has no
+            // The report item is enabled only for day rows. If the selected row has no
             // EcoWoItemRow tag, the item keeps its previous Enabled state.
             if (Grid.SelectedRows.Count <= 0)
             {
@@ -1529,7 +1529,7 @@ namespace Torlafen.Reports
             EcoWoItemRow item = Grid.SelectedRows[0].Tag as EcoWoItemRow;
             if (item == null)
                 return;
-            if (item.RowType != ERowType.Data)
+            if (item.RowType != ERowType.RowWorkerDay)
             {
                 MIRep1.Enabled = false;
                 return;

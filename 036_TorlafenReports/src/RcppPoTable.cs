@@ -88,6 +88,7 @@ namespace Torlafen.Reports
 			col.Alignment = ColumnAlignment.Right;
 
 			ReportElements.SetTableStyle(this.BrwsTable);
+			TableView.IndexNames.Add("idUser");
 			SetReportTitle();
 			ClearContent();
 			InitBrwsTableColumnsHints();

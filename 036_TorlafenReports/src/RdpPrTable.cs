@@ -104,6 +104,7 @@ namespace Torlafen.Reports
 			col.Alignment = ColumnAlignment.Center;
 
 			ReportElements.SetTableStyle(this.BrwsTable);
+			TableView.IndexNames.Add("WrkDay");
 			SetReportTitle();
 			ClearContent();
 			InitBrwsTableColumnsHints();

@@ -237,15 +237,15 @@ namespace Torlafen.Reports
             {
                 switch (item.RowType)
                 {
-                    // Unknown rows are drawn as vehicle title rows. Row types not listed here get
+                    // Car rows are drawn as vehicle title rows. Row types not listed here get
                     // no grid row.
-                    case ERowType.Unknown:
+                    case ERowType.Car:
                         FillCarRow(item);
                         break;
                     case ERowType.AreaData:
                         FillDataRow(item);
                         break;
-                    case ERowType.WorkerVehicle:
+                    case ERowType.Worker:
                         FillWorkerRow(item);
                         break;
                 }

@@ -54,7 +54,7 @@ namespace Torlafen.Reports
 				return -1;
 
 			// Headers, sums and captions keep their place.
-			if (itemRow1.RowType != ERowType.Data || itemRow2.RowType != ERowType.Data)
+			if (itemRow1.RowType != ERowType.WoDailySummaryItem || itemRow2.RowType != ERowType.WoDailySummaryItem)
 				return -1;
 
 			switch (mCol.Name)

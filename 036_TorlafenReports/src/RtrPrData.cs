@@ -29,7 +29,7 @@ namespace Torlafen.Reports
 		public int? StopsTimeSum;
 
 		/// <summary>
-		/// Employee and BottomSum rows return the precomputed StopsTimeSum. Other rows take the
+		/// WorkerSummary and Summary rows return the precomputed StopsTimeSum. Other rows take the
 		/// work span minus RoutesTime, in seconds, or null if either bound is missing. Example:
 		/// 08:00–16:00 is 28800 s; with RoutesTime 20000 the result is 8800.
 		/// </summary>
@@ -37,8 +37,8 @@ namespace Torlafen.Reports
 		{
 			get
 			{
-				if ((RowType == ERowType.Employee) ||
-					(RowType == ERowType.BottomSum))
+				if ((RowType == ERowType.WorkerSummary) ||
+					(RowType == ERowType.Summary))
 					return StopsTimeSum;
 
 				int? Time = null;
@@ -80,16 +80,16 @@ namespace Torlafen.Reports
 		{
 			get
 			{
-				if (RowType == ERowType.Employee)
+				if (RowType == ERowType.WorkerSummary)
 					return this.WorkerName;
 
-				if (RowType == ERowType.Vehicle)
+				if (RowType == ERowType.Data)
 					return this.VehicleName;
 
-				if (RowType == ERowType.BottomSum)
+				if (RowType == ERowType.Summary)
 					return "Razem";
 
-				if (RowType == ERowType.VehicleGroup)
+				if (RowType == ERowType.WorkerInfo)
 					return this.WorkerName;
 
 				return "";

@@ -184,19 +184,19 @@ namespace Torlafen.Reports
             {
                 switch (item.RowType)
                 {
-                    case ERowType.Car:
+                    case ERowType.Data:
                         FillCarRow(item);
                         break;
                     case ERowType.Empty:
                         FillEmptyRow(item);
                         break;
-                    case ERowType.TrackerGroup:
+                    case ERowType.WorkerSummary:
                         FillWorkerRow(item);
                         break;
-                    case ERowType.Sum:
+                    case ERowType.Summary:
                         FillSumRow(item);
                         break;
-                    case ERowType.Info:
+                    case ERowType.WorkerInfo:
                         FillInfoRow(item);
                         break;
                 }
@@ -207,7 +207,7 @@ namespace Torlafen.Reports
         }
 
         /// <summary>
-        /// WorkStart and WorkStop must have values on Car, TrackerGroup and Sum rows, or .Value
+        /// WorkStart and WorkStop must have values on Data, WorkerSummary and Summary rows, or .Value
         /// throws. A null StopsTime only leaves its cell blank.
         /// </summary>
         private void FillCarRow(RtrPrData item)
@@ -242,7 +242,7 @@ namespace Torlafen.Reports
         }
 
         /// <summary>
-        /// TrackerGroup rows are the only rows ranked by GetPointsDict when a column is sorted.
+        /// WorkerSummary rows are the only rows ranked by GetPointsDict when a column is sorted.
         /// </summary>
         private void FillWorkerRow(RtrPrData item)
         {
@@ -275,7 +275,7 @@ namespace Torlafen.Reports
         }
 
         /// <summary>
-        /// Sum rows leave ColOwnerName empty.
+        /// Summary rows leave ColOwnerName empty.
         /// </summary>
         private void FillSumRow(RtrPrData item)
         {
@@ -308,7 +308,7 @@ namespace Torlafen.Reports
         }
 
         /// <summary>
-        /// Info rows fill only the name and owner columns. The smaller bold font sets them apart
+        /// WorkerInfo rows fill only the name and owner columns. The smaller bold font sets them apart
         /// from the data rows.
         /// </summary>
         private void FillInfoRow(RtrPrData item)
@@ -332,7 +332,7 @@ namespace Torlafen.Reports
 
         /// <summary>
         /// Index -1 means no row is selected and is passed through to the base. For a selected row,
-        /// only Car rows give parameters. Empty, group, sum and info rows return null. The index
+        /// only Data rows give parameters. Empty, group, sum and info rows return null. The index
         /// must be a boxed int, or the cast throws.
         /// </summary>
         public override IReportParameters GetParameters(string symbol, object index)
@@ -343,7 +343,7 @@ namespace Torlafen.Reports
                 info = Grid.Rows[(int)index].Tag as RtrPrData;
                 if (info == null)
                     return null;
-                if (info.RowType != ERowType.Car)
+                if (info.RowType != ERowType.Data)
                     return null;
             }
             return base.GetParameters(symbol, index);
@@ -398,7 +398,7 @@ namespace Torlafen.Reports
             Grid.AllowUserToAddRows = false;
         }
         /// <summary>
-        /// Builds a rank for every TrackerGroup row, keyed by IdWorker, in ascending order of the
+        /// Builds a rank for every WorkerSummary row, keyed by IdWorker, in ascending order of the
         /// clicked column. The rank is handed to RowComparerRtrPrTable. Other row types get no
         /// entry. Two group rows with the same IdWorker make Dictionary.Add throw.
         /// </summary>
@@ -410,7 +410,7 @@ namespace Torlafen.Reports
                 RtrPrData data = row.Tag as RtrPrData;
                 if (data != null)
                 {
-                    if (data.RowType == ERowType.TrackerGroup)
+                    if (data.RowType == ERowType.WorkerSummary)
                         list.Add(data.Copy());
                 }
             }
@@ -497,9 +497,9 @@ namespace Torlafen.Reports
             RtrPrData data = Grid.Rows[e.RowIndex].Tag as RtrPrData;
             if (data != null)
             {
-                // With no right border, Empty and Info rows read as one band across the row. Empty
+                // With no right border, Empty and WorkerInfo rows read as one band across the row. Empty
                 // rows also drop the bottom border, so they show as a gap.
-                if (data.RowType == ERowType.Empty || data.RowType == ERowType.Info)
+                if (data.RowType == ERowType.Empty || data.RowType == ERowType.WorkerInfo)
                     e.AdvancedBorderStyle.Right = DataGridViewAdvancedCellBorderStyle.None;
                 if (data.RowType == ERowType.Empty)
                     e.AdvancedBorderStyle.Bottom = DataGridViewAdvancedCellBorderStyle.None;

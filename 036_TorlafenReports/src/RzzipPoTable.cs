@@ -80,6 +80,7 @@ namespace Torlafen.Reports
             BrwsTable = TableView;
             Header = RzzipPoHead;
             ReportElements.SetTableStyle(BrwsTable);
+            TableView.IndexNames.Add("time");
             ReportTitle = LC.Localizer["StdReports.RZZIP_PO_Label"];
             ClearContent();
             return true;

@@ -591,7 +591,7 @@ namespace Torlafen.Reports
             FormInfo finfo = tag.FormInfo;
             if (finfo != null)
             {
-                // Parameters are built before the access check. A non-Activity selection ends
+                // Parameters are built before the access check. A non-day selection ends
                 // silently here, without the privilege message.
                 object par = GetParameters(finfo.UniqName, ind, tag.SpecialParams);
                 if (par == null)
@@ -665,19 +665,19 @@ namespace Torlafen.Reports
             {
                 switch (p.RowType)
                 {
-                    case ERowType.Activity:
+                    case ERowType.Row:
                         FillDataRow(p);
                         break;
-                    case ERowType.Vehicle:
+                    case ERowType.MoRow:
                         FillCarRow(p);
                         break;
-                    case ERowType.Empty:
+                    case ERowType.Line:
                         FillEmptyRow(p);
                         break;
-                    case ERowType.SumRow:
+                    case ERowType.Sum:
                         FillSumRow(p);
                         break;
-                    case ERowType.InfoRow:
+                    case ERowType.MoHeader:
                         FillInfoRow(p);
                         break;
                     case ERowType.Header1:
@@ -1185,9 +1185,9 @@ namespace Torlafen.Reports
                 return null;
             if (symbol == "RSLOT_PO")
             {
-                // Only Activity rows produce parameters. For any other row type the caller gets
+                // Only day rows produce parameters. For any other row type the caller gets
                 // null and MenuItem_Click returns without opening a form.
-                if (row == null || row.RowType != ERowType.Activity)
+                if (row == null || row.RowType != ERowType.Row)
                     return null;
                 RslotPoParamsObj par = new RslotPoParamsObj();
                 // The range covers the whole local day of row.Day, from 00:00:00 to 23:59:59,
@@ -1205,7 +1205,7 @@ namespace Torlafen.Reports
         private void Grid_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             // Double-click on any cell acts like choosing the first menu item. It opens a report
-            // only when the selected row is an Activity row and MIRep1 was set up by SetItemMenu.
+            // only when the selected row is a day row and MIRep1 was set up by SetItemMenu.
             this.MenuItem_Click(MIRep1, null);
         }
 
@@ -1279,7 +1279,7 @@ namespace Torlafen.Reports
                     switch (row.RowType)
                     {
                         // Spacer rows lose their vertical borders in every column.
-                        case ERowType.Empty:
+                        case ERowType.Line:
                             e.AdvancedBorderStyle.Right = DataGridViewAdvancedCellBorderStyle.None;
                             e.AdvancedBorderStyle.Left = DataGridViewAdvancedCellBorderStyle.None;
                             break;
@@ -1395,7 +1395,7 @@ namespace Torlafen.Reports
 
         private void contextMenuStrip1_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // MIRep1 is enabled only when the selected row is an Activity row. If the selected row
+            // MIRep1 is enabled only when the selected row is a day row. If the selected row
             // carries no SafePoItemRow, the method returns early and the item keeps its previous
             // Enabled state.
             bool empty = this.Grid.Rows.Count == 0;
@@ -1411,7 +1411,7 @@ namespace Torlafen.Reports
                     SafePoItemRow item = Grid.SelectedRows[0].Tag as SafePoItemRow;
                     if (item == null)
                         return;
-                    if (item.RowType != ERowType.Activity)
+                    if (item.RowType != ERowType.Row)
                         empty = true;
                 }
             }

@@ -136,21 +136,21 @@ namespace Torlafen.Reports
     {
       get
       {          
-        if (RowType == ERowType.EMO)
+        if (RowType == ERowType.MoSummaryItemA)
           return WorkerName;
         if (RowType == ERowType.EHeader)
           return "";
-        if (RowType == ERowType.ETotalSum)
+        if (RowType == ERowType.MoWoSummaryItemSumma)
           return "Razem";
-        if (RowType == ERowType.ESum)
+        if (RowType == ERowType.MoWoCaption)
           return WorkerName;
         if (RowType == ERowType.ETotalGroupDescr)
           return "";
         if (RowType == ERowType.ERaport)
           return "";
-        if (RowType == ERowType.ETotalHeader)
+        if (RowType == ERowType.MoSummaryHeader)
           return "Pracownicy";
-        if (RowType == ERowType.EShift)
+        if (RowType == ERowType.WoDailySummaryItem)
           return Day.ToLocalTime().ToString("yyy-MM-dd");
         return "";
       }
@@ -169,7 +169,7 @@ namespace Torlafen.Reports
     {
       get
       {          
-        if (RowType == ERowType.EMO)
+        if (RowType == ERowType.MoSummaryItemA)
           return IdMoList.Count.ToString();
         if (RowType == ERowType.EHeader)
           return "";
@@ -181,9 +181,9 @@ namespace Torlafen.Reports
           return "";
         if (RowType == ERowType.ERaport)
           return "";
-        if (RowType == ERowType.ETotalHeader)
+        if (RowType == ERowType.MoSummaryHeader)
           return "Pojazdy";
-        if (RowType == ERowType.EShift)
+        if (RowType == ERowType.WoDailySummaryItem)
           return CarsNames;
         return "";
       }
@@ -360,7 +360,7 @@ namespace Torlafen.Reports
           IdMoList.Add(idMo);
       }
       // Any row that has been summed into becomes a total row.
-      RowType = ERowType.ETotalSum;
+      RowType = ERowType.MoWoSummaryItemSumma;
     }
     
     #region IComparable Members

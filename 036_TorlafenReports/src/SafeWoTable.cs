@@ -521,7 +521,7 @@ namespace Torlafen.Reports
             if (fInfo != null)
             {
 
-                // Parameters are built before the access check. A null result, such as a non-Data
+                // Parameters are built before the access check. A null result, such as a non-day
                 // row, ends the click silently without the access message.
                 object prms = GetParameters(fInfo.UniqName, selIndex, extTag.SpecialParams);
 
@@ -591,25 +591,25 @@ namespace Torlafen.Reports
             {
                 switch(it.RowType)
                 {
-                    case ERowType.Data:
+                    case ERowType.WoDailySummaryItem:
                         FillDataRow(it);
                         break; 
-                    case ERowType.CarSum: 
+                    case ERowType.MoSummaryItemA: 
                         FillCarRow(it); 
                         break; 
-                    case ERowType.Empty: 
+                    case ERowType.MoWoDivider: 
                         FillEmptyRow(it); 
                         break; 
-                    case ERowType.Sum: 
+                    case ERowType.MoWoSummaryItemSumma: 
                         FillSumRow(it); 
                         break; 
-                    case ERowType.Info: 
+                    case ERowType.MoWoCaption: 
                         FillInfoRow(it); 
                         break;  
-                    case ERowType.Header1: 
+                    case ERowType.MoCaption: 
                         FillHeader1Row(it); 
                         break; 
-                    case ERowType.Header2:
+                    case ERowType.MoSummaryHeader:
                         FillHeader2Row(it);
                         break; 
                 }
@@ -1067,11 +1067,11 @@ namespace Torlafen.Reports
             if (r == null)
                 return null; 
 
-            // Only the "RTR_PR" report gets parameters, and only from a Data row. Every other
+            // Only the "RTR_PR" report gets parameters, and only from a day row. Every other
             // symbol or row type returns null, and the caller then does nothing.
             if (symbol == "RTR_PR")
             {
-                if (r == null || r.RowType != ERowType.Data)
+                if (r == null || r.RowType != ERowType.WoDailySummaryItem)
                     return null;
                 RtrPrParamsObj res = new RtrPrParamsObj();
                 // For the row's day D, the range runs from D 00:00:00 to D 23:59:59 in local time.
@@ -1093,7 +1093,7 @@ namespace Torlafen.Reports
         private void Grid_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             // A double-click acts like choosing the first menu item, whether or not that item is
-            // enabled. GetParameters returning null for non-Data rows is what keeps other rows
+            // enabled. GetParameters returning null for non-day rows is what keeps other rows
             // from opening anything.
             MenuItem_Click(MIRep1, null); 
         }
@@ -1148,7 +1148,7 @@ namespace Torlafen.Reports
 
             // Column headers are hidden (ColumnHeadersVisible is false), so a Header2 row stands
             // in for them. A click on any of its cells sorts by that cell's column.
-            if (it != null && it.RowType == ERowType.Header2)
+            if (it != null && it.RowType == ERowType.MoSummaryHeader)
             {
                 Grid_ColumnHeaderMouseClick(sender, e);
             }
@@ -1177,7 +1177,7 @@ namespace Torlafen.Reports
                     {
                         // Empty rows act as spacers, so they lose their side borders in every
                         // column.
-                        case ERowType.Empty:
+                        case ERowType.MoWoDivider:
                             e.AdvancedBorderStyle.Right = DataGridViewAdvancedCellBorderStyle.None;
                             e.AdvancedBorderStyle.Left = DataGridViewAdvancedCellBorderStyle.None;
                         break; 
@@ -1197,7 +1197,7 @@ namespace Torlafen.Reports
             foreach (DataGridViewRow r in iGrid.Rows)
             {
                 SafeWoItemRow row = r.Tag as SafeWoItemRow; 
-                if (row != null && row.RowType == ERowType.Header1)
+                if (row != null && row.RowType == ERowType.MoCaption)
                 {
                     StringFormat f = new StringFormat();
                     f.Alignment = StringAlignment.Center;
@@ -1303,7 +1303,7 @@ namespace Torlafen.Reports
 
         private void contextMenuStrip1_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // The first menu item is enabled only when the selected row is a Data row, which is
+            // The first menu item is enabled only when the selected row is a day row, which is
             // the only kind GetParameters builds parameters for.
             if (Grid.SelectedRows.Count <= 0)
             {
@@ -1313,7 +1313,7 @@ namespace Torlafen.Reports
             SafeWoItemRow it = Grid.SelectedRows[0].Tag as SafeWoItemRow;
             if (it == null)
                 return;
-            if (it.RowType != ERowType.Data)
+            if (it.RowType != ERowType.WoDailySummaryItem)
             {
                 MIRep1.Enabled = false;
                 return;

@@ -532,22 +532,21 @@ namespace Torlafen.Reports
 			});
 			this.Grid.PerformLayout();
 			this.Grid.Rows.Clear();
-			// Rows are added in list order. Types not listed here, such as MONITORING_OBJECT,
-			// produce no grid row.
+			// Rows are added in list order. Types not listed here produce no grid row.
 			foreach (SpeedDItemRow speedDItemRow in list)
 			{
 				switch (speedDItemRow.RowType)
 				{
-				case ERowType.CAR:
+				case ERowType.MeasObj:
 					this.FillCarRow(speedDItemRow);
 					break;
-				case ERowType.INFO:
+				case ERowType.InfoCol:
 					this.FillInfoRow(speedDItemRow);
 					break;
-				case ERowType.EMPTY:
+				case ERowType.EmptyRow:
 					this.FillEmptyRow(speedDItemRow);
 					break;
-				case ERowType.WORKER:
+				case ERowType.WorkDetail:
 					this.FillWorkerRow(speedDItemRow);
 					break;
 				case ERowType.SUM:
@@ -693,7 +692,7 @@ namespace Torlafen.Reports
 				return base.GetParameters(symbol, index);
 			}
 			// Row tags are the SpeedDItemRow objects set by the Fill methods. Only
-			// MONITORING_OBJECT rows yield parameters, and any other row returns null, which makes
+			// MeasObj rows yield parameters, and any other row returns null, which makes
 			// MenuItem_Click stop silently.
 			SpeedDItemRow speedDItemRow = this.Grid.Rows[(int)index].Tag as SpeedDItemRow;
 			if (speedDItemRow == null)
@@ -702,7 +701,7 @@ namespace Torlafen.Reports
 			}
 			if (symbol == "RSLOT_PO")
 			{
-				if (speedDItemRow == null || speedDItemRow.RowType != ERowType.MONITORING_OBJECT)
+				if (speedDItemRow == null || speedDItemRow.RowType != ERowType.MeasObj)
 				{
 					return null;
 				}
@@ -721,7 +720,7 @@ namespace Torlafen.Reports
 				{
 					return null;
 				}
-				if (speedDItemRow == null || speedDItemRow.RowType != ERowType.MONITORING_OBJECT)
+				if (speedDItemRow == null || speedDItemRow.RowType != ERowType.MeasObj)
 				{
 					return null;
 				}
@@ -819,12 +818,12 @@ namespace Torlafen.Reports
 				SpeedDItemRow speedDItemRow = this.Grid.Rows[e.RowIndex].Tag as SpeedDItemRow;
 				if (speedDItemRow != null)
 				{
-					if (speedDItemRow.RowType == ERowType.INFO)
+					if (speedDItemRow.RowType == ERowType.InfoCol)
 					{
 						e.AdvancedBorderStyle.Right = DataGridViewAdvancedCellBorderStyle.None;
 						e.AdvancedBorderStyle.Left = DataGridViewAdvancedCellBorderStyle.None;
 					}
-					if (speedDItemRow.RowType == ERowType.EMPTY)
+					if (speedDItemRow.RowType == ERowType.EmptyRow)
 					{
 						e.AdvancedBorderStyle.Right = DataGridViewAdvancedCellBorderStyle.None;
 						e.AdvancedBorderStyle.Left = DataGridViewAdvancedCellBorderStyle.None;

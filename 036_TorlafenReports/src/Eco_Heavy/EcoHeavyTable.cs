@@ -211,7 +211,7 @@ namespace Torlafen.Reports.Eco_Heavy
 
             this.grid.Rows.Clear();
             
-            // Rows of any type other than Emp and Data are not added.
+            // Rows of any type other than Emp and Vehicle are not added.
             foreach (var item in list)
             {
                 switch (item.RowType)
@@ -219,7 +219,7 @@ namespace Torlafen.Reports.Eco_Heavy
                     case ERowType.Emp:
                         FillEmptyRow(item);
                         break;
-                    case ERowType.Data:
+                    case ERowType.Vehicle:
                         FillDataRow(item);
                         break;
                 }
@@ -305,7 +305,7 @@ namespace Torlafen.Reports.Eco_Heavy
             for (int i = 0; i < this.grid.Rows.Count; i++)
             {
                 EcoHeavyRow rowTag = this.grid.Rows[i].Tag as EcoHeavyRow;
-                if (rowTag != null && rowTag.RowType == ERowType.Data)
+                if (rowTag != null && rowTag.RowType == ERowType.Vehicle)
                 {
                     summaryRow.Distance += rowTag.Distance;
                     summaryRow.DrivingTime += rowTag.DrivingTime;

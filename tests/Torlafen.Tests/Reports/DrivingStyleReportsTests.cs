@@ -134,40 +134,67 @@ namespace Torlafen.Tests.Reports
         }
 
         /// <summary>
-        /// The day row of SAFE_PO and SAFE_WO: 60 km in 2 routes and 2 hours; per 100 km 5 turns
-        /// (rated 75 of 100), 10 brakings (50) and 5 speedings (83.3): 0.4*75 + 0.4*50 + 0.2*83.3.
+        /// The figures SAFE_PO and SAFE_WO show for km driven in routes of AddDrivenRoutes: minimum 70,
+        /// rating 67 (0.4*75 + 0.4*50 + 0.2*83.3), 30 km/h (max 110), 30 km a route, per 100 km 5 turns
+        /// (rated 75), 10 brakings (50) and 5 speedings (83).
         /// </summary>
-        static void AssertSafeDay(DataRow day, string turns, string brakings, string speedings)
+        static string SafeFigures(double km, int routes)
         {
-            Assert.Equal(60.0, (double)day["RoutesLen"], 6);
-            Assert.Equal(2, day["RoutesCount"]);
-            Assert.Equal(30.0, (double)day["AvgSpeed"], 6);
-            Assert.Equal(110.0, (double)day["MaxSpeed"], 6);
-            Assert.Equal(new[] { 5.0, 10.0, 5.0 }, new[] { Convert.ToDouble(day[turns]), Convert.ToDouble(day[brakings]), Convert.ToDouble(day[speedings]) });
-            Assert.Equal(new[] { 75.0, 50.0 }, new[] { (double)day["TurnsRating"], (double)day["BrakingRating"] });
-            Assert.Equal(250 / 3.0, (double)day["SpeedLimitRaiting"], 6);
-            Assert.Equal(30 + 20 + 50 / 3.0, (double)day["Rating"], 6);
+            return string.Format("70|67|{0}|{1}|30|30|110|75|{2:F1}|50|{3:F1}|83|{2:F1}", km, routes, 5.0, 10.0);
         }
 
-        /// <summary>SAFE_PO: the routes of a vehicle's day summed and rated.</summary>
+        /// <summary>
+        /// Generates from the toolbar as EventReportsTests.GenerateFromToolbar does, for a window whose
+        /// table is a grid: the cells of each row the grid shows, joined by "|"; Generate is enabled again.
+        /// </summary>
+        internal static string[] GenerateGridFromToolbar(FBaseDockReport form)
+        {
+            var button = (DevComponents.DotNetBar.ButtonItem)typeof(FBaseDockReport).GetField("BItemGenerate", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            button.RaiseClick();
+            Assert.True(form.ActRepData.OnGenerate);
+            for (int i = 0; i < 400 && form.ActRepData.OnGenerate; i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(25);
+            }
+            Assert.False(form.ActRepData.OnGenerate);
+            Assert.True(button.Enabled);
+            var grid = (System.Windows.Forms.DataGridView)form.ActRepData.TableView.Controls.Cast<System.Windows.Forms.Control>()
+                .First(c => c is System.Windows.Forms.DataGridView);
+            return grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>()
+                .Select(r => string.Join("|", r.Cells.Cast<System.Windows.Forms.DataGridViewCell>().Select(c => Convert.ToString(c.Value)))).ToArray();
+        }
+
+        /// <summary>SAFE_PO: two vehicles' days rated, under each vehicle's caption, with its sum, and the vehicles summed above.</summary>
         [Fact]
         public void SafeDrivingOfVehiclesRatesEachDay()
         {
-            int[] ids = AddDrivenRoutes("KR 3901", "Bezpieczny", "2036-03-01");
+            int[] first = AddDrivenRoutes("KR 3901", "Bezpieczny", "2036-03-01");
+            int[] second = AddDrivenRoutes("KR 3911", "Rozwazny", "2036-03-01");
 
             FBaseDockReport form = Open("SAFE_PO");
             try
             {
-                DataRow[] rows = Generate(form, new SafePoParamsObj
+                form.ParamPanel.Parameters = new SafePoParamsObj
                 {
                     DateStart = Day("2036-03-01"),
                     DateStop = Day("2036-03-02"),
-                    MOList = new List<int> { ids[0] },
-                    SummaryRep = false,
-                    DailyRep = true
-                });
-                Assert.Equal("KR 3901", rows.Single(r => (int)r["RowType"] == (int)ERowType.MoHeader)["RowName"]);
-                AssertSafeDay(rows.Single(r => (int)r["RowType"] == (int)ERowType.Row), "TurnsCnt100km", "BrakingCnt100km", "SpeedLimitCnt100km");
+                    MOList = new List<int> { first[0], second[0] },
+                    AllCars = true
+                };
+                string[] shown = GenerateGridFromToolbar(form);
+
+                // The headers, each vehicle's line and their sum, then each vehicle's caption, day and sum.
+                Assert.Equal(14, shown.Length);
+                Assert.StartsWith("|||Statystyki|", shown[0]);
+                Assert.StartsWith("Pojazdy|Minimalna ocena|", shown[1]);
+                Assert.Equal("Razem|" + SafeFigures(120, 4), shown[4]);
+                foreach (string mo in new[] { "KR 3901", "KR 3911" })
+                {
+                    int caption = Array.FindIndex(shown, r => r.StartsWith(mo + "|Minimalna ocena|"));
+                    Assert.Contains(mo + "|" + SafeFigures(60, 2), shown.Take(4));
+                    Assert.Equal(new[] { "2036-03-01|" + SafeFigures(60, 2), "Razem|" + SafeFigures(60, 2) }, shown.Skip(caption + 1).Take(2));
+                }
             }
             finally
             {
@@ -175,24 +202,37 @@ namespace Torlafen.Tests.Reports
             }
         }
 
-        /// <summary>SAFE_WO: the same routes booked to the driver whose card the vehicle read.</summary>
+        /// <summary>SAFE_WO: the same routes booked to the drivers whose cards the vehicles read.</summary>
         [Fact]
         public void SafeDrivingOfWorkersRatesTheRoutesTheyDrove()
         {
-            int[] ids = AddDrivenRoutes("KR 3902", "Ostrozny", "2036-03-02");
+            int[] first = AddDrivenRoutes("KR 3902", "Ostrozny", "2036-03-02");
+            int[] second = AddDrivenRoutes("KR 3912", "Uwazny", "2036-03-02");
 
             FBaseDockReport form = Open("SAFE_WO");
             try
             {
-                DataRow[] rows = Generate(form, new SafeWoParamsObj
+                form.ParamPanel.Parameters = new SafeWoParamsObj
                 {
                     DateStart = Day("2036-03-02"),
                     DateStop = Day("2036-03-03"),
-                    WorkersList = new List<int> { ids[1] },
-                    SummaryRep = false,
+                    WorkersList = new List<int> { first[1], second[1] },
+                    SummaryRep = true,
                     DailyRep = true
-                });
-                AssertSafeDay(rows.Single(r => (int)r["RowType"] == (int)ERowType.WoDailySummaryItem), "TurnsCnt", "BrakingCnt", "SpeedLimitCnt");
+                };
+                string[] shown = GenerateGridFromToolbar(form);
+
+                // The headers, each driver's line and their sum, then each driver's caption, day (with the vehicle) and sum.
+                Assert.Equal(14, shown.Length);
+                Assert.StartsWith("||||Statystyki|", shown[0]);
+                Assert.StartsWith("Pracownicy|Pojazdy|Minimalna ocena|", shown[1]);
+                Assert.Equal("Razem|2|" + SafeFigures(120, 4), shown[4]);
+                foreach (string[] wo in new[] { new[] { "Jan Ostrozny", "KR 3902" }, new[] { "Jan Uwazny", "KR 3912" } })
+                {
+                    int caption = Array.FindIndex(shown, r => r.StartsWith(wo[0] + "|Pojazdy|"));
+                    Assert.Contains(wo[0] + "|1|" + SafeFigures(60, 2), shown.Take(4));
+                    Assert.Equal(new[] { "2036-03-02|(1)  " + wo[1] + ",   |" + SafeFigures(60, 2), "Razem|1|" + SafeFigures(60, 2) }, shown.Skip(caption + 1).Take(2));
+                }
             }
             finally
             {
@@ -200,28 +240,39 @@ namespace Torlafen.Tests.Reports
             }
         }
 
-        /// <summary>ECO_WO: a driver's routes of the day with their eco statistics (6 km of 60 over 120 km/h).</summary>
+        /// <summary>ECO_WO: the drivers' routes of the day with their eco statistics (6 km of 60 over 120 km/h).</summary>
         [Fact]
         public void EcoDrivingOfWorkersSumsTheRoutesTheyDrove()
         {
-            int[] ids = AddDrivenRoutes("KR 3903", "Oszczedny", "2036-03-03");
+            int[] first = AddDrivenRoutes("KR 3903", "Oszczedny", "2036-03-03");
+            int[] second = AddDrivenRoutes("KR 3913", "Gospodarny", "2036-03-03");
 
             FBaseDockReport form = Open("ECO_WO");
             try
             {
-                DataRow[] rows = Generate(form, new EcoWoParamsObj
+                form.ParamPanel.Parameters = new EcoWoParamsObj
                 {
                     DateStart = Day("2036-03-03"),
                     DateStop = Day("2036-03-04"),
-                    WorkersList = new List<int> { ids[1] },
-                    SummaryRep = false,
+                    WorkersList = new List<int> { first[1], second[1] },
+                    SummaryRep = true,
                     DailyRep = true
-                });
-                DataRow day = rows.Single(r => (int)r["RowType"] == (int)ERowType.RowWorkerDay);
-                Assert.Equal(60.0, (double)day["RoutesLen"], 6);
-                Assert.Equal(2, day["RoutesCount"]);
-                Assert.Equal(30.0, (double)day["AvgSpeed"], 6);
-                Assert.Equal(10.0, (double)day["Speed120Len100"], 6);
+                };
+                string[] shown = GenerateGridFromToolbar(form);
+
+                // Rating 73, 4000 energy per km (rated 80), 0.12 g (60), 0.18 g (50), 10 km per 100 over 120 km/h (83).
+                Func<int, int, string> eco = (km, routes) =>
+                    string.Format("70|73|{0}|{1}|30|30|110|80|4000|60|{2:F3}|50|{3:F3}|83|{4:F1}", km, routes, 0.12, 0.18, 10.0);
+                Assert.Equal(14, shown.Length);
+                Assert.StartsWith("|||Statystyki|", shown[0]);
+                Assert.StartsWith("Pracownicy|Minimalna ocena|", shown[1]);
+                Assert.Equal("Razem|" + eco(120, 4), shown[4]);
+                foreach (string wo in new[] { "Jan Oszczedny", "Jan Gospodarny" })
+                {
+                    int caption = Array.FindIndex(shown, r => r.StartsWith(wo + "|Minimalna ocena|"));
+                    Assert.Contains(wo + "|" + eco(60, 2), shown.Take(4));
+                    Assert.Equal(new[] { "2036-03-03|" + eco(60, 2), "Razem|" + eco(60, 2) }, shown.Skip(caption + 1).Take(2));
+                }
             }
             finally
             {
@@ -264,36 +315,36 @@ namespace Torlafen.Tests.Reports
 
         /// <summary>
         /// SPEED_D by drivers: the vehicles a driver's card was read in (GetMOsByWorkers), their
-        /// routes summed for the driver and, broken down, for each vehicle he drove.
+        /// routes summed for each driver and, broken down, for each vehicle he drove.
         /// </summary>
         [Fact]
         public void SpeedExcessOfDriversIsSummedAndBrokenDownByVehicle()
         {
-            int[] ids = AddDrivenRoutes("KR 3907", "Predki", "2036-03-07");
+            int[] first = AddDrivenRoutes("KR 3907", "Predki", "2036-03-07");
+            int[] second = AddDrivenRoutes("KR 3917", "Zwawy", "2036-03-07");
 
             FBaseDockReport form = Open("SPEED_D");
             try
             {
                 Assert.IsType<SpeedDParams>(form.ParamPanel);
-                DataRow[] rows = Generate(form, new SpeedDParamsObj
+                form.ParamPanel.Parameters = new SpeedDParamsObj
                 {
                     DateStart = Day("2036-03-07"),
                     DateStop = Day("2036-03-08"),
                     RepType = SpeedPPRepType.Workers,
                     SpeedRouteLimit = RouteLimit.Over20kmh,
-                    WOList = new List<int> { ids[1] },
+                    WOList = new List<int> { first[1], second[1] },
                     SummaryRep = true,
                     DailyRep = true
-                });
-                // The driver's sum, an empty row, the breakdown's caption and the driver in KR 3907.
-                Assert.Equal(4, rows.Length);
-                foreach (DataRow r in new[] { rows[0], rows[3] })
-                {
-                    Assert.Equal(new object[] { 7200, 60.0, 90.0, 3.0, 180, 4.0, 110.0, 1, 3 },
-                        new[] { r["WorkTime"], r["RoutesLen"], r["SpeedLimit"], r["OSLimitCnt"], r["OSLTime"], r["OSLLen"],
-                            r["MaxSpeed"], r["NoBulidAreaCnt"], r["BulidAreaCnt"] });
-                }
-                Assert.Equal("KR 3907", ((string)rows[3]["Col2Name"]).Trim());
+                };
+                string[] shown = GenerateGridFromToolbar(form);
+
+                // Each driver's sum, an empty row, the breakdown's caption and each driver in his vehicle.
+                string figures = string.Format("Torlafen|2:00:00|{0:F1}|90|3|0:03:00|{1:F1}||{2:F1}|3|{3:F1}|1|{4:F1}", 60.0, 4.0, 110.0, 0.8, 1.5);
+                Assert.Equal(6, shown.Length);
+                Assert.Equal(new[] { "Predki Jan||" + figures, "Zwawy Jan||" + figures }, shown.Take(2).OrderBy(r => r));
+                Assert.Equal(new[] { "||||||||||||||", "Rozbicie na pojazdy||||||||||||||" }, shown.Skip(2).Take(2));
+                Assert.Equal(new[] { "Predki Jan|KR 3907|" + figures, "Zwawy Jan|KR 3917|" + figures }, shown.Skip(4).OrderBy(r => r));
             }
             finally
             {
@@ -301,37 +352,34 @@ namespace Torlafen.Tests.Reports
             }
         }
 
-        /// <summary>Eco_Heavy: a vehicle's routes give its distance, driving time and mean speed; a shorter vehicle than asked is left out.</summary>
+        /// <summary>Eco_Heavy: the vehicles' routes give their distance, driving time and mean speed; a vehicle shorter than asked is left out.</summary>
         [Fact]
         public void HeavyVehiclesEcoDrivingSumsTheRoutesAboveTheMinimumLength()
         {
-            int[] ids = AddDrivenRoutes("KR 3905", "Ciezki", "2036-03-05");
+            int[] first = AddDrivenRoutes("KR 3905", "Ciezki", "2036-03-05");
+            int[] second = AddDrivenRoutes("KR 3915", "Masywny", "2036-03-05");
             int[] shortOne = AddDrivenRoutes("KR 3906", "Lekki", "2036-03-06");
 
             FBaseDockReport form = Open("Eco_Heavy");
             try
             {
-                form.ActRepData.DataSet.Parameters = new EcoHeavyParamsObj
+                form.ParamPanel.Parameters = new EcoHeavyParamsObj
                 {
                     DateStart = Day("2036-03-05"),
                     DateStop = Day("2036-03-06", 10),
                     ReportForObjects = true,
-                    ObjectIds = new List<int> { ids[0], shortOne[0] },
-                    MinimumRouteLength = 50
+                    AllCars = true,
+                    ObjectIds = new List<int> { first[0], second[0], shortOne[0] }
                 };
-                Assert.True(form.ReadData());
-                Assert.True(form.Recalculate());
+                ((System.Windows.Forms.NumericUpDown)form.ParamPanel.GetType().GetField("numericMinRouteLength", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .GetValue(form.ParamPanel)).Value = 50;
+                string[] shown = GenerateGridFromToolbar(form);
 
-                var list = (List<EcoHeavyRow>)form.ActRepData.DataSet.GetType().GetProperty("ResultList", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .GetValue(form.ActRepData.DataSet);
-                // KR 3906 drove 40 km before 10:00 of its day: under the 50 asked for.
-                EcoHeavyRow row = list.Single();
-                Assert.Equal("KR 3905", row.Name.Trim());
-                Assert.Equal(60.0, row.Distance, 6);
-                Assert.Equal(TimeSpan.FromHours(2), row.DrivingTime);
-                Assert.Equal(30.0, row.AverageSpeed, 6);
-                Assert.Equal(110.0, row.MaxSpeed);
-                Assert.Equal(1, row.Ordinal);
+                // KR 3906 drove 40 km before 10:00 of its day: under the 50 asked for. The other two
+                // drove 60 km in 2 hours (30 km/h, max 110) and are summed under them.
+                string figures = string.Format("{0:F1}|{1:F1}|2:00:00|{2:F2}|{3:F1}|{4:F1}||0:00:00||||", 100.0, 60.0, 0.0, 30.0, 110.0);
+                Assert.Equal(new[] { "1|KR 3905|" + figures, "2|KR 3915|" + figures,
+                    string.Format("|Razem||{0:F1}|4:00:00|{1:F2}|{2:F1}||0:00:00|||||", 120.0, 0.0, 30.0) }, shown);
             }
             finally
             {

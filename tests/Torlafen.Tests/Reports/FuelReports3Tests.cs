@@ -10,12 +10,45 @@ using Xunit;
 namespace Torlafen.Tests.Reports
 {
     /// <summary>
-    /// The refuellings of the fleet by fuel (LPG_FL) and the cost centres of locked road cards
-    /// (RMPK_PO), opened from the module and generated as the window's worker does, with the
-    /// helpers and the state after login of FuelAndShiftReportsTests.
+    /// The refuellings of the fleet by fuel (LPG_FL), the cost centres of locked road cards
+    /// (RMPK_PO) and a vehicle's fuel readings (RZZIP_PO), opened from the module and generated as
+    /// the window's worker does, with the helpers and the state after login of FuelAndShiftReportsTests.
     /// </summary>
     public partial class FuelAndShiftReportsTests
     {
+        /// <summary>
+        /// RZZIP_PO generated from its toolbar for a vehicle's fuel parameter: every reading of the
+        /// period once, in time order (the period is read in two-hour pieces).
+        /// </summary>
+        [Fact]
+        public void FuelValuesOfAVehicleAreListedInTimeOrderOverThePeriod()
+        {
+            int mo = AddVehicle("KR 9360", 1);
+            int fuel = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Paliwo', " + (int)Torlafen.DataTypes.ParamTypes.Fuel + ", " + mo + "); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            Scalar("INSERT INTO ValuesFuel (idParameter, time, value) VALUES (" + fuel + ", '2033-05-01 07:30', 80), (" + fuel + ", '2033-05-01 08:15', 72.5), (" +
+                fuel + ", '2033-05-01 10:10', 60), (" + fuel + ", '2033-05-01 12:30', 55); SELECT 1");
+
+            FBaseDockReport form = Open("RZZIP_PO");
+            try
+            {
+                form.ParamPanel.Parameters = new RzzipPoParamsObj
+                {
+                    DateStart = Utc("2033-05-01 08:00"),
+                    DateStop = Utc("2033-05-01 12:00"),
+                    ParamList = new List<ParameterObj> { new ParameterObj { Index = fuel, IdMObject = mo, ParamType = Torlafen.DataTypes.ParamTypes.Fuel } }
+                };
+                // The time, the fuel level and the fuel parameter's own column (after a generation
+                // this window enables New, not Generate: RzzipPoForm.StopGenerate).
+                string[] shown = EventReportsTests.GenerateFromToolbar(form);
+                Assert.Equal(new[] { 72.5.ToString(), "60" }, shown.Select(r => r.Split('|')[1]));
+                Assert.Equal(Utc("2033-05-01 08:15"), form.ActRepData.DataSet.ChartTable.Rows[0]["time"]);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         /// <summary>
         /// LPG_FL: a petrol and a gas refuelling of a vehicle, each on a row of its own under its
         /// fuel (gas first), summed for the vehicle and in the summary of vehicles.

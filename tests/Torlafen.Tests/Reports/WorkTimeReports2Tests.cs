@@ -230,7 +230,7 @@ namespace Torlafen.Tests.Reports
             return worker;
         }
 
-        /// <summary>RCPP_PO: a vehicle's route time by the drivers whose cards it read; a route without a driver is left out.</summary>
+        /// <summary>RCPP_PO generated from its toolbar: the vehicle's route time by the drivers whose cards it read, with their sums.</summary>
         [Fact]
         public void RouteTimeOfAVehicleIsSummedByDriver()
         {
@@ -238,24 +238,22 @@ namespace Torlafen.Tests.Reports
             int mo = AddVehicle("KR 3715", 1);
             AddWorkDay(mo, day);
             AddDriver(mo, "Jan", "Kierowca", day.AddHours(8), day.AddHours(11));
+            AddDriver(mo, "Adam", "Zmiennik", day.AddHours(12.5), day.AddHours(14.5));
 
             FBaseDockReport form = Open("RCPP_PO");
             try
             {
-                form.ActRepData.DataSet.Parameters = new RcppPoParamsObj
+                form.ParamPanel.Parameters = new RcppPoParamsObj
                 {
                     DateStart = day.ToUniversalTime(),
                     DateStop = day.AddDays(1).ToUniversalTime(),
                     MOID = mo
                 };
-                Assert.True(form.ReadData());
-                Assert.True(form.Recalculate());
+                string[] shown = EventReportsTests.GenerateFromToolbar(form);
+                Assert.True(GenerateEnabled(form));
 
-                DataRow entry = form.ActRepData.DataSet.EntryTable.Rows.Cast<DataRow>().Single();
-                Assert.Contains("Kierowca", (string)entry["WorkerName"]);
-                Assert.Equal(7200, entry["RouteTime"]);
-                Assert.Equal(100.0, (double)entry["Distance"], 3);
-                Assert.Equal(2f, form.ActRepData.DataSet.ChartTable.Rows.Cast<DataRow>().Single()["RouteTime"]);
+                // Each driver's routes (seconds, km) and the sums under them.
+                Assert.Equal(new[] { "Jan Kierowca|7200|100", "Adam Zmiennik|3600|25", " |10800|125" }, shown);
             }
             finally
             {

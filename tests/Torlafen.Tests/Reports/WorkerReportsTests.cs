@@ -93,40 +93,40 @@ namespace Torlafen.Tests.Reports
             }
         }
 
-        /// <summary>RTR_PR: a worker's routes on a vehicle joined into one row, with the worker's and the report's totals.</summary>
+        /// <summary>RTR_PR generated from its toolbar: each worker's routes on a vehicle joined into one row, with the workers' and the report's totals.</summary>
         [Fact]
         public void RoutesOfWorkersAreSummedByVehicle()
         {
             var day = new DateTime(2033, 8, 9);
             int mo = AddVehicle("KR 3720", 1);
+            int other = AddVehicle("KR 3730", 1);
             AddWorkDay(mo, day);
+            AddWorkDay(other, day);
             int worker = AddDriver(mo, "Olga", "Trasowa", day.AddHours(8), day.AddHours(15));
+            int second = AddDriver(other, "Iga", "Drogowa", day.AddHours(8), day.AddHours(15));
 
             FBaseDockReport form = Open("RTR_PR");
             try
             {
-                form.ActRepData.DataSet.Parameters = new RtrPrParamsObj
+                form.ParamPanel.Parameters = new RtrPrParamsObj
                 {
                     DateStart = day.ToUniversalTime(),
                     DateStop = day.AddDays(1).ToUniversalTime(),
-                    WorkersList = new List<int> { worker },
+                    WorkersList = new List<int> { worker, second },
                     AllProffesions = true,
                     RepType = RtrPrParamsObj.RtrPrRepType.Workers | RtrPrParamsObj.RtrPrRepType.Cars
                 };
-                Assert.True(form.ReadData());
-                Assert.True(form.Recalculate());
-
-                RtrPrData[] rows = ((RtrPrDataSet)form.ActRepData.DataSet).MainList.ToArray();
-                RtrPrData data = rows.Single(r => r.RowType == ERowType.Data);
-                Assert.Equal("KR 3720", data.VehicleName);
-                Assert.Equal(2, data.RoutesCount);
-                Assert.Equal(10800, data.RoutesTime);
-                Assert.Equal(125.0, data.Distance, 3);
-                Assert.Equal(day.AddHours(8.5), data.WorkStart.Value.ToLocalTime());
-                Assert.Equal(day.AddHours(14), data.WorkStop.Value.ToLocalTime());
-                RtrPrData total = rows.Last(r => r.RowType == ERowType.Summary);
-                Assert.Equal(1, total.VehiclesCount);
-                Assert.Equal(10800, total.RoutesTime);
+                // Each worker's line and their total, then each worker's caption, vehicle (routes of
+                // 08:30-14:00, 2:30 stopped) and total. Work start and stop follow, in local time.
+                string[] shown = DrivingStyleReportsTests.GenerateGridFromToolbar(form).Select(r => string.Join("|", r.Split('|').Take(7))).ToArray();
+                Assert.Equal(11, shown.Length);
+                Assert.Equal(new[] { "Iga Drogowa|Torlafen|1|125|2:30:00|2|3:00:00", "Olga Trasowa|Torlafen|1|125|2:30:00|2|3:00:00" }, shown.Take(2).OrderBy(r => r));
+                Assert.Equal(new[] { "Razem||2|250|5:00:00|4|6:00:00", "||||||" }, shown.Skip(2).Take(2));
+                foreach (string[] wo in new[] { new[] { "Olga Trasowa", "KR 3720" }, new[] { "Iga Drogowa", "KR 3730" } })
+                {
+                    int caption = Array.IndexOf(shown, wo[0] + "|Torlafen|||||");
+                    Assert.Equal(new[] { wo[1] + "|Torlafen|1|125|2:30:00|2|3:00:00", "Razem||1|125|2:30:00|2|3:00:00" }, shown.Skip(caption + 1).Take(2));
+                }
             }
             finally
             {
@@ -134,37 +134,42 @@ namespace Torlafen.Tests.Reports
             }
         }
 
-        /// <summary>RDP_PR: a worker's day from the first route to the last, with the effective work inside the routes.</summary>
+        /// <summary>RDP_PR generated from its toolbar: a worker's days from the first route to the last, with the effective work inside the routes.</summary>
         [Fact]
         public void WorkOfAWorkerIsSummedByDay()
         {
             var day = new DateTime(2033, 8, 10);
             int mo = AddVehicle("KR 3721", 1);
             AddWorkDay(mo, day);
-            int worker = AddDriver(mo, "Anna", "Dzienna", day.AddHours(8), day.AddHours(15));
+            AddWorkDay(mo, day.AddDays(1));
+            int worker = AddDriver(mo, "Anna", "Dzienna", day.AddHours(8), day.AddDays(1).AddHours(15));
 
             FBaseDockReport form = Open("RDP_PR");
             try
             {
-                form.ActRepData.DataSet.Parameters = new RdpPrParamsObj
+                form.ParamPanel.Parameters = new RdpPrParamsObj
                 {
                     DateStart = day.ToUniversalTime(),
-                    DateStop = day.AddHours(23).ToUniversalTime(),
+                    DateStop = day.AddDays(1).AddHours(23).ToUniversalTime(),
                     WorkerID = worker,
                     WorkerName = "Dzienna Anna",
                     IdOwner = 1
                 };
-                Assert.True(form.ReadData());
-                Assert.True(form.Recalculate());
+                string[] shown = EventReportsTests.GenerateFromToolbar(form);
+                Assert.True(GenerateEnabled(form));
 
-                DataRow row = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().Single();
-                Assert.Equal(day, row["WrkDay"]);
-                Assert.Equal(19800, row["WorkerTime"]);
-                Assert.Equal(10800, row["RouteTime"]);
-                Assert.Equal(125.0, (double)row["Distance"], 3);
-                Assert.Equal(5400, row["EffectTime"]);
-                Assert.Equal(0.5, (double)row["EffectWork"], 6);
-                Assert.Equal(1, row["MOCnt"]);
+                // Each day (08:30 to 14:00: 5:30 of work, 3 hours and 125 km of routes, 1.5 hours of
+                // effective work, half the routes' time, 1 vehicle), then the sums.
+                string[][] cells = shown.Select(r => r.Split('|')).ToArray();
+                Assert.Equal(3, cells.Length);
+                for (int i = 0; i < 2; i++)
+                {
+                    string d = day.AddDays(i).ToString("MM-dd");
+                    Assert.Equal(new[] { d + " 08:30:00", d + " 14:00:00", "19800", "10800", "125" }, cells[i].Skip(1).Take(5));
+                    Assert.Equal(new[] { "5400", 0.5.ToString(), "1" }, cells[i].Skip(7).Take(3));
+                }
+                Assert.Equal(new[] { "39600", "21600", "250" }, cells[2].Skip(3).Take(3));
+                Assert.Equal(new[] { "10800", 0.5.ToString() }, cells[2].Skip(7).Take(2));
             }
             finally
             {

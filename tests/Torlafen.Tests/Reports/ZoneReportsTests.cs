@@ -217,32 +217,34 @@ namespace Torlafen.Tests.Reports
         }
 
         /// <summary>
-        /// ROK_POO: a vehicle's visits grouped by day and area: first entry, last departure, the time
-        /// in the area and the part of it not driven.
+        /// ROK_POO generated from its toolbar: each vehicle's visits grouped by day and area under the
+        /// vehicle's caption: first entry, last departure, the time in the area and the part of it not driven.
         /// </summary>
         [Fact]
         public void VisitsOfAVehicleAreGroupedByDayAndArea()
         {
             int[] ids = AddVisits("KR 3804", "2036-02-06");
+            int[] other = AddVisits("KR 3814", "2036-02-06");
 
             FBaseDockReport form = Open("ROK_POO");
             try
             {
-                DataRow[] rows = Generate(form, new RokPooParamsObj
+                form.ParamPanel.Parameters = new RokPooParamsObj
                 {
                     DateStart = new DateTime(2036, 2, 6, 0, 0, 0, DateTimeKind.Utc),
                     DateStop = new DateTime(2036, 2, 7, 0, 0, 0, DateTimeKind.Utc),
                     ReportType = RokPooReportType.Vehicles,
-                    VehiclesList = new List<int> { ids[0] },
-                    AreaList = new List<int> { ids[1], ids[2] }
-                });
-
-                Assert.Equal(3, rows.Length);
-                Assert.Equal("KR 3804", rows[0]["AreaName"]);
-                DataRow a = rows.Single(r => (string)r["AreaName"] == "Baza KR 3804");
-                Assert.Equal(new object[] { "4:30:00", "1:30:00", "1:00:00" }, new[] { a["DiffTime"], a["VisitDate"], a["StopDate"] });
+                    VehiclesList = new List<int> { ids[0], other[0] },
+                    WorkersList = new List<int>(),
+                    AreaList = new List<int> { ids[1], ids[2], other[1], other[2] },
+                    ShowVisited = true
+                };
+                // Each vehicle's caption, then its areas: the time in the area, between the visits and not driven.
+                string[] shown = DrivingStyleReportsTests.GenerateGridFromToolbar(form).Select(r => { string[] c = r.Split('|'); return c[0] + "|" + string.Join("|", c.Skip(5)); }).ToArray();
+                Assert.Equal(new[] { "KR 3804|||", "Baza KR 3804 |4:30:00|1:30:00|1:00:00", "Klient KR 3804 |1:05:00|0:25:00|0:25:00",
+                    "KR 3814|||", "Baza KR 3814 |4:30:00|1:30:00|1:00:00", "Klient KR 3814 |1:05:00|0:25:00|0:25:00" }, shown);
+                DataRow a = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().First(r => (string)r["AreaName"] == "Baza KR 3804");
                 Assert.Equal(new DateTime(2036, 2, 6, 10, 0, 0, DateTimeKind.Utc).ToLocalTime(), a["FirstEntryDate"]);
-                Assert.Equal("Klient KR 3804", rows[2]["AreaName"]);
             }
             finally
             {
