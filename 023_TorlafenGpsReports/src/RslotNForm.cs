@@ -47,7 +47,7 @@ namespace Torlafen.GpsReports
             Localize();
 
             this.ButtonsMask = (EToolbarItems.Print | EToolbarItems.PrintPreview | EToolbarItems.ExportToHTML | EToolbarItems.ExportToRtf
-                                      | EToolbarItems.ExportToText | EToolbarItems.ExportToCsv | EToolbarItems.EmailHTML | EToolbarItems.OpenFileDb | EToolbarItems.Generate | EToolbarItems.Cancel);
+                                      | EToolbarItems.ExportToText | EToolbarItems.ExportToCsv | EToolbarItems.EmailHTML | EToolbarItems.OpenFileDb);
         }
 
         public override bool InitContent()

@@ -143,28 +143,6 @@ namespace Torlafen.Tests.Reports
             return string.Format("70|67|{0}|{1}|30|30|110|75|{2:F1}|50|{3:F1}|83|{2:F1}", km, routes, 5.0, 10.0);
         }
 
-        /// <summary>
-        /// Generates from the toolbar as EventReportsTests.GenerateFromToolbar does, for a window whose
-        /// table is a grid: the cells of each row the grid shows, joined by "|"; Generate is enabled again.
-        /// </summary>
-        internal static string[] GenerateGridFromToolbar(FBaseDockReport form)
-        {
-            var button = (DevComponents.DotNetBar.ButtonItem)typeof(FBaseDockReport).GetField("BItemGenerate", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-            button.RaiseClick();
-            Assert.True(form.ActRepData.OnGenerate);
-            for (int i = 0; i < 400 && form.ActRepData.OnGenerate; i++)
-            {
-                System.Windows.Forms.Application.DoEvents();
-                System.Threading.Thread.Sleep(25);
-            }
-            Assert.False(form.ActRepData.OnGenerate);
-            Assert.True(button.Enabled);
-            var grid = (System.Windows.Forms.DataGridView)form.ActRepData.TableView.Controls.Cast<System.Windows.Forms.Control>()
-                .First(c => c is System.Windows.Forms.DataGridView);
-            return grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>()
-                .Select(r => string.Join("|", r.Cells.Cast<System.Windows.Forms.DataGridViewCell>().Select(c => Convert.ToString(c.Value)))).ToArray();
-        }
-
         /// <summary>SAFE_PO: two vehicles' days rated, under each vehicle's caption, with its sum, and the vehicles summed above.</summary>
         [Fact]
         public void SafeDrivingOfVehiclesRatesEachDay()
@@ -182,7 +160,7 @@ namespace Torlafen.Tests.Reports
                     MOList = new List<int> { first[0], second[0] },
                     AllCars = true
                 };
-                string[] shown = GenerateGridFromToolbar(form);
+                string[] shown = EventReportsTests.GenerateGridFromToolbar(form);
 
                 // The headers, each vehicle's line and their sum, then each vehicle's caption, day and sum.
                 Assert.Equal(14, shown.Length);
@@ -220,7 +198,7 @@ namespace Torlafen.Tests.Reports
                     SummaryRep = true,
                     DailyRep = true
                 };
-                string[] shown = GenerateGridFromToolbar(form);
+                string[] shown = EventReportsTests.GenerateGridFromToolbar(form);
 
                 // The headers, each driver's line and their sum, then each driver's caption, day (with the vehicle) and sum.
                 Assert.Equal(14, shown.Length);
@@ -258,7 +236,7 @@ namespace Torlafen.Tests.Reports
                     SummaryRep = true,
                     DailyRep = true
                 };
-                string[] shown = GenerateGridFromToolbar(form);
+                string[] shown = EventReportsTests.GenerateGridFromToolbar(form);
 
                 // Rating 73, 4000 energy per km (rated 80), 0.12 g (60), 0.18 g (50), 10 km per 100 over 120 km/h (83).
                 Func<int, int, string> eco = (km, routes) =>
@@ -337,7 +315,7 @@ namespace Torlafen.Tests.Reports
                     SummaryRep = true,
                     DailyRep = true
                 };
-                string[] shown = GenerateGridFromToolbar(form);
+                string[] shown = EventReportsTests.GenerateGridFromToolbar(form);
 
                 // Each driver's sum, an empty row, the breakdown's caption and each driver in his vehicle.
                 string figures = string.Format("Torlafen|2:00:00|{0:F1}|90|3|0:03:00|{1:F1}||{2:F1}|3|{3:F1}|1|{4:F1}", 60.0, 4.0, 110.0, 0.8, 1.5);
@@ -373,7 +351,7 @@ namespace Torlafen.Tests.Reports
                 };
                 ((System.Windows.Forms.NumericUpDown)form.ParamPanel.GetType().GetField("numericMinRouteLength", BindingFlags.Instance | BindingFlags.NonPublic)
                     .GetValue(form.ParamPanel)).Value = 50;
-                string[] shown = GenerateGridFromToolbar(form);
+                string[] shown = EventReportsTests.GenerateGridFromToolbar(form);
 
                 // KR 3906 drove 40 km before 10:00 of its day: under the 50 asked for. The other two
                 // drove 60 km in 2 hours (30 km/h, max 110) and are summed under them.

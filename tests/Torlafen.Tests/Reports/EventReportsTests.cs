@@ -132,19 +132,50 @@ namespace Torlafen.Tests.Reports
         /// </summary>
         internal static string[] GenerateFromToolbar(FBaseDockReport form)
         {
-            var button = (DevComponents.DotNetBar.ButtonItem)typeof(FBaseDockReport).GetField("BItemGenerate", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-            Assert.True(button.Visible);
-            button.RaiseClick();
+            ClickGenerate(form);
+            return form.ActRepData.BrwsTable.TableModel.Rows.Cast<global::XPTable.Models.Row>()
+                .Select(r => string.Join("|", r.Cells.Cast<global::XPTable.Models.Cell>().Select(c => Convert.ToString(c.Data ?? c.Text)))).ToArray();
+        }
+
+        /// <summary>As GenerateFromToolbar, for a window whose table is a grid: each row's cells as
+        /// the grid shows them; Generate is enabled again.</summary>
+        internal static string[] GenerateGridFromToolbar(FBaseDockReport form)
+        {
+            ClickGenerate(form);
+            Assert.True(GenerateEnabled(form));
+            var grid = form.ActRepData.TableView.Controls.OfType<DataGridView>().First();
+            return grid.Rows.Cast<DataGridViewRow>()
+                .Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)))).ToArray();
+        }
+
+        static void ClickGenerate(FBaseDockReport form)
+        {
+            var button = GenerateButton(form);
+            // A window whose toolbar shows no Generate (its mask names none) generates by the main form's F5.
+            if (button.Visible)
+                button.RaiseClick();
+            else
+                form.GenerateReport(form, EventArgs.Empty);
             Assert.True(form.ActRepData.OnGenerate);
-            var load = (BackgroundWorker)typeof(BrwsTableDs).GetField("Worker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form.ActRepData.BrwsTable);
-            for (int i = 0; i < 400 && (form.ActRepData.OnGenerate || load.IsBusy); i++)
+            var table = form.ActRepData.BrwsTable;
+            var load = table == null ? null : (BackgroundWorker)typeof(BrwsTableDs).GetField("Worker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(table);
+            for (int i = 0; i < 400 && (form.ActRepData.OnGenerate || (load != null && load.IsBusy)); i++)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(25);
             }
             Assert.False(form.ActRepData.OnGenerate);
-            return form.ActRepData.BrwsTable.TableModel.Rows.Cast<global::XPTable.Models.Row>()
-                .Select(r => string.Join("|", r.Cells.Cast<global::XPTable.Models.Cell>().Select(c => Convert.ToString(c.Data ?? c.Text)))).ToArray();
+        }
+
+        static DevComponents.DotNetBar.ButtonItem GenerateButton(FBaseDockReport form)
+        {
+            return (DevComponents.DotNetBar.ButtonItem)typeof(FBaseDockReport).GetField("BItemGenerate", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        /// <summary>Whether the window's Generate button is enabled (again, after a generation).</summary>
+        internal static bool GenerateEnabled(FBaseDockReport form)
+        {
+            return GenerateButton(form).Enabled;
         }
 
         /// <summary>RZZDA_PO generated twice from its toolbar for the vehicle chosen in its panel: the same row both times.</summary>

@@ -98,12 +98,6 @@ namespace Torlafen.Tests.Reports
             form.Dispose();
         }
 
-        /// <summary>Whether the window's Generate button is enabled (again, after a generation).</summary>
-        static bool GenerateEnabled(FBaseDockReport form)
-        {
-            return ((DevComponents.DotNetBar.ButtonItem)typeof(FBaseDockReport).GetField("BItemGenerate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form)).Enabled;
-        }
-
         int AddVehicle(string name, int idOwner)
         {
             int mo = Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('" + name + "', 1, " + idOwner + "); SELECT CAST(SCOPE_IDENTITY() AS INT)");

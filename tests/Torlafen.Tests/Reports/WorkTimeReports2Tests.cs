@@ -250,7 +250,7 @@ namespace Torlafen.Tests.Reports
                     MOID = mo
                 };
                 string[] shown = EventReportsTests.GenerateFromToolbar(form);
-                Assert.True(GenerateEnabled(form));
+                Assert.True(EventReportsTests.GenerateEnabled(form));
 
                 // Each driver's routes (seconds, km) and the sums under them.
                 Assert.Equal(new[] { "Jan Kierowca|7200|100", "Adam Zmiennik|3600|25", " |10800|125" }, shown);

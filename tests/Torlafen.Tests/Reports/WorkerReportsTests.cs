@@ -118,14 +118,14 @@ namespace Torlafen.Tests.Reports
                 };
                 // Each worker's line and their total, then each worker's caption, vehicle (routes of
                 // 08:30-14:00, 2:30 stopped) and total. Work start and stop follow, in local time.
-                string[] shown = DrivingStyleReportsTests.GenerateGridFromToolbar(form).Select(r => string.Join("|", r.Split('|').Take(7))).ToArray();
+                string[] shown = EventReportsTests.GenerateGridFromToolbar(form).Select(r => string.Join("|", r.Split('|').Take(7))).ToArray();
                 Assert.Equal(11, shown.Length);
-                Assert.Equal(new[] { "Iga Drogowa|Torlafen|1|125|2:30:00|2|3:00:00", "Olga Trasowa|Torlafen|1|125|2:30:00|2|3:00:00" }, shown.Take(2).OrderBy(r => r));
-                Assert.Equal(new[] { "Razem||2|250|5:00:00|4|6:00:00", "||||||" }, shown.Skip(2).Take(2));
+                Assert.Equal(new[] { "Iga Drogowa|Torlafen|1|125.0|2:30:00|2|3:00:00", "Olga Trasowa|Torlafen|1|125.0|2:30:00|2|3:00:00" }, shown.Take(2).OrderBy(r => r));
+                Assert.Equal(new[] { "Razem||2|250.0|5:00:00|4|6:00:00", "||||||" }, shown.Skip(2).Take(2));
                 foreach (string[] wo in new[] { new[] { "Olga Trasowa", "KR 3720" }, new[] { "Iga Drogowa", "KR 3730" } })
                 {
                     int caption = Array.IndexOf(shown, wo[0] + "|Torlafen|||||");
-                    Assert.Equal(new[] { wo[1] + "|Torlafen|1|125|2:30:00|2|3:00:00", "Razem||1|125|2:30:00|2|3:00:00" }, shown.Skip(caption + 1).Take(2));
+                    Assert.Equal(new[] { wo[1] + "|Torlafen|1|125.0|2:30:00|2|3:00:00", "Razem||1|125.0|2:30:00|2|3:00:00" }, shown.Skip(caption + 1).Take(2));
                 }
             }
             finally
@@ -156,7 +156,7 @@ namespace Torlafen.Tests.Reports
                     IdOwner = 1
                 };
                 string[] shown = EventReportsTests.GenerateFromToolbar(form);
-                Assert.True(GenerateEnabled(form));
+                Assert.True(EventReportsTests.GenerateEnabled(form));
 
                 // Each day (08:30 to 14:00: 5:30 of work, 3 hours and 125 km of routes, 1.5 hours of
                 // effective work, half the routes' time, 1 vehicle), then the sums.

@@ -240,7 +240,7 @@ namespace Torlafen.Tests.Reports
                     ShowVisited = true
                 };
                 // Each vehicle's caption, then its areas: the time in the area, between the visits and not driven.
-                string[] shown = DrivingStyleReportsTests.GenerateGridFromToolbar(form).Select(r => { string[] c = r.Split('|'); return c[0] + "|" + string.Join("|", c.Skip(5)); }).ToArray();
+                string[] shown = EventReportsTests.GenerateGridFromToolbar(form).Select(r => { string[] c = r.Split('|'); return c[0] + "|" + string.Join("|", c.Skip(5)); }).ToArray();
                 Assert.Equal(new[] { "KR 3804|||", "Baza KR 3804 |4:30:00|1:30:00|1:00:00", "Klient KR 3804 |1:05:00|0:25:00|0:25:00",
                     "KR 3814|||", "Baza KR 3814 |4:30:00|1:30:00|1:00:00", "Klient KR 3814 |1:05:00|0:25:00|0:25:00" }, shown);
                 DataRow a = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().First(r => (string)r["AreaName"] == "Baza KR 3804");

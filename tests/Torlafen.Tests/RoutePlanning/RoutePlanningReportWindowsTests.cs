@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Torlafen.Kernel;
 using Torlafen.LangTools;
@@ -249,15 +248,7 @@ namespace Torlafen.Tests.RoutePlanning
             try
             {
                 form.ParamPanel.Parameters = new RptPolParamsObj { DateStart = start.Date, DateStop = start.Date.AddDays(7), MOList = mos };
-                var generate = (DevComponents.DotNetBar.ButtonItem)typeof(FBaseDockReport).GetField("BItemGenerate", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-                generate.RaiseClick();
-                for (int i = 0; i < 400 && form.ActRepData.OnGenerate; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(25);
-                }
-                Assert.False(form.ActRepData.OnGenerate);
-                Assert.True(generate.Enabled);
+                Torlafen.Tests.Reports.EventReportsTests.GenerateGridFromToolbar(form);
 
                 DataGridViewRow[] grid = ((RptPolTable)form.ActRepData.TableView).GridTable.Rows.Cast<DataGridViewRow>().ToArray();
                 string[] shown = grid.Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Take(5).Select(c => Convert.ToString(c.Value).Trim()))).ToArray();

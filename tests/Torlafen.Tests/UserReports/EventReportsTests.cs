@@ -150,7 +150,7 @@ namespace Torlafen.Tests.UserReports
             {
                 form.ParamPanel.Parameters = new RdppArsParamsObj { MOID = idMO, DateStart = day, DateStop = day.AddDays(2).AddHours(12) };
                 string[][] shown = Torlafen.Tests.Reports.EventReportsTests.GenerateFromToolbar(form).Select(r => r.Split('|')).ToArray();
-                Assert.True(((DevComponents.DotNetBar.ButtonItem)typeof(FBaseDockReport).GetField("BItemGenerate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form)).Enabled);
+                Assert.True(Torlafen.Tests.Reports.EventReportsTests.GenerateEnabled(form));
                 Assert.Equal(4, shown.Length);
                 Assert.Equal(new[] { day, day.AddDays(1), day.AddDays(2) }.Select(d => Convert.ToString(d)), shown.Take(3).Select(c => c[1]));
                 // Start, stop, work (each event one second more: both its end seconds) and the rest of the day.
@@ -186,7 +186,7 @@ namespace Torlafen.Tests.UserReports
             try
             {
                 form.ParamPanel.Parameters = new RzppMEParamsObj { DateStart = day, DateStop = day.AddDays(2), MOList = new List<int> { car, second } };
-                string[] shown = GenerateGridFromToolbar(form);
+                string[] shown = Torlafen.Tests.Reports.EventReportsTests.GenerateGridFromToolbar(form);
                 string[][] cells = shown.Select(r => r.Split('|')).ToArray();
                 // The vehicles' sums, a gap, then for each vehicle its unit's caption, its two days, its sum and a gap.
                 Assert.Equal(new[] { "ME 1", "ME 2", "", "Torlafen", "ME 1", "ME 1", "Razem", "", "Torlafen", "ME 2", "ME 2", "Razem", "" }, cells.Select(c => c[0]).ToArray());
@@ -225,7 +225,7 @@ namespace Torlafen.Tests.UserReports
             try
             {
                 form.ParamPanel.Parameters = new LordalinParamsObj { DateStart = day, DateStop = day.AddDays(2), MOList = new List<int> { car, second }, WorkNormHouers = 8 };
-                string[] shown = GenerateGridFromToolbar(form);
+                string[] shown = Torlafen.Tests.Reports.EventReportsTests.GenerateGridFromToolbar(form);
                 string[][] cells = shown.Select(r => r.Split('|')).ToArray();
                 // For each vehicle its unit's caption, its two days, its sum and a gap.
                 Assert.Equal(new[] { "Torlafen", "LD 1", "LD 1", "Razem", "", "Torlafen", "LD 2", "LD 2", "Razem", "" }, cells.Select(c => c[0]).ToArray());

@@ -127,7 +127,7 @@ namespace Torlafen.Tests.UserReports
                     DateStart = day, DateStop = day.AddDays(2), MOList = new List<int> { car, second },
                     ReportSumamry = true, ReportDays = true, DayTimeNormeHouer = 8
                 };
-                string[] shown = GenerateGridFromToolbar(form);
+                string[] shown = Torlafen.Tests.Reports.EventReportsTests.GenerateGridFromToolbar(form);
                 string[][] cells = shown.Select(r => r.Split('|')).ToArray();
                 string mon = day.ToString("ddd dd.MM"), tue = day.AddDays(1).ToString("ddd dd.MM");
                 Assert.Equal(new[] { "PR 1", "PR 2", "", "PR 1", mon, tue, "PR 2", mon, tue }, cells.Select(c => c[0]).ToArray());
@@ -244,7 +244,7 @@ namespace Torlafen.Tests.UserReports
                 string[] shown = Torlafen.Tests.Reports.EventReportsTests.GenerateFromToolbar(form);
                 Assert.Equal(2, shown.Length);
                 Assert.StartsWith("ZM 1|75|78|-3|", shown[0]);
-                Assert.True(((DevComponents.DotNetBar.ButtonItem)typeof(Torlafen.Reports.FBaseDockReport).GetField("BItemGenerate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form)).Enabled);
+                Assert.True(Torlafen.Tests.Reports.EventReportsTests.GenerateEnabled(form));
                 DataRow row = Assert.Single(form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>());
                 Assert.Equal("ZM 1", ((string)row["MOName"]).Trim());
                 Assert.Equal(75.0, (double)row["FuelSum"], 3);

@@ -229,7 +229,7 @@ namespace Torlafen.Tests.UserReports
             {
                 form.ParamPanel.Parameters = new ZtPoParamsObj { DateStart = day, DateStop = day.AddDays(1), MOList = new List<int> { car, other }, AllCars = true };
                 string[][] shown = Torlafen.Tests.Reports.EventReportsTests.GenerateFromToolbar(form).Select(r => r.Split('|')).ToArray();
-                Assert.True(((DevComponents.DotNetBar.ButtonItem)typeof(FBaseDockReport).GetField("BItemGenerate", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Enabled);
+                Assert.True(Torlafen.Tests.Reports.EventReportsTests.GenerateEnabled(form));
                 // Each vehicle's blank line, its day, starts, stops and refuelling, and the day's sum.
                 string dayName = day.ToString("dddd").ToUpper();
                 Assert.Equal(new[] { "", dayName, "Pojazd uruchomiony", "Pojazd zatrzymany", "Tankowanie", "Pojazd uruchomiony", "Pojazd zatrzymany", "Uruchomienia pojazdu: 2",

@@ -252,7 +252,7 @@ namespace Torlafen.Tests.UserReports
             try
             {
                 form.ParamPanel.Parameters = new DealLimitParamsObj { DateStart = DateTime.UtcNow, DateStop = DateTime.UtcNow, MOList = new List<int> { car, second }, SwapVehicles = false };
-                string[] shown = GenerateGridFromToolbar(form);
+                string[] shown = Torlafen.Tests.Reports.EventReportsTests.GenerateGridFromToolbar(form);
                 // Each vehicle: its unit, the leasing's start, end and months, the limit in all and a
                 // month, the odometer and the kilometres left to the limit.
                 Func<double, string> f = v => v.ToString("F1");

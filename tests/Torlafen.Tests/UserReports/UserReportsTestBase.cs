@@ -74,26 +74,6 @@ namespace Torlafen.Tests.UserReports
             Assert.True(form.Recalculate());
         }
 
-        /// <summary>
-        /// Generates from the toolbar as Reports.EventReportsTests.GenerateFromToolbar, for a window
-        /// whose table is a grid: the rows the grid shows, their cells as shown joined by '|', once
-        /// Generate is enabled again.
-        /// </summary>
-        internal static string[] GenerateGridFromToolbar(FBaseDockReport form)
-        {
-            var button = (DevComponents.DotNetBar.ButtonItem)typeof(FBaseDockReport).GetField("BItemGenerate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
-            button.RaiseClick();
-            Assert.True(form.ActRepData.OnGenerate);
-            for (int i = 0; i < 400 && form.ActRepData.OnGenerate; i++)
-            {
-                System.Windows.Forms.Application.DoEvents();
-                System.Threading.Thread.Sleep(25);
-            }
-            Assert.True(button.Enabled);
-            return form.ActRepData.TableView.GridTable.Rows.Cast<System.Windows.Forms.DataGridViewRow>()
-                .Select(r => string.Join("|", r.Cells.Cast<System.Windows.Forms.DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)))).ToArray();
-        }
-
         protected object ScalarObj(string sql, params object[] values)
         {
             using (var c = new SqlConnection(mSql.ConnectionString()))
