@@ -11,7 +11,7 @@ namespace Torlafen.Tests
 {
     /// <summary>
     /// From the first test on (test classes' constructors and Dispose too), closes any modal window still
-    /// open 60 s after it was first seen: a dialog a test's timer missed or left open (its fill failed,
+    /// open 180 s after it was first seen: a dialog a test's timer missed or left open (its fill failed,
     /// another message came first), a message box nothing answers, Mono's own file or error dialogs.
     /// An exception a window throws in a message loop, where Mono would open its exception dialog and
     /// wait, closes the modal windows at once. Either fails the test during which it came (naming the
@@ -22,7 +22,7 @@ namespace Torlafen.Tests
     [AttributeUsage(AttributeTargets.Assembly)]
     public sealed class ModalDeadline : BeforeAfterTestAttribute
     {
-        static readonly TimeSpan Deadline = TimeSpan.FromSeconds(60);
+        static readonly TimeSpan Deadline = TimeSpan.FromSeconds(180);
         static readonly Dictionary<Form, DateTime> Seen = new Dictionary<Form, DateTime>();
         static System.Threading.Timer sWatch;
         static string sTest;

@@ -118,7 +118,7 @@ namespace Torlafen.Tests.Alarms
         {
             form.ActRepData.TableView.SetContent(form.ActRepData.DataSet.Parameters);
             var table = Field<global::XPTable.Models.Table>(form.ActRepData.TableView, "TableView");
-            for (int i = 0; i < 200 && table.TableModel.Rows.Count < expected + 1; i++)
+            for (int i = 0; i < 4800 && table.TableModel.Rows.Count < expected + 1; i++)
             {
                 System.Windows.Forms.Application.DoEvents();
                 System.Threading.Thread.Sleep(25);

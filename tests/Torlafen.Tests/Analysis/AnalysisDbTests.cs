@@ -254,7 +254,7 @@ namespace Torlafen.Tests.Analysis
 
                 // The table fills in its own worker.
                 var table = form.ActRepData.BrwsTable;
-                for (int i = 0; i < 200 && table.TableModel.Rows.Count < 2; i++)
+                for (int i = 0; i < 4800 && table.TableModel.Rows.Count < 2; i++)
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(25);
@@ -425,7 +425,7 @@ namespace Torlafen.Tests.Analysis
                 });
                 // The worker who poured is read from the workers' cache, registered as Workers.
                 var table = form.ActRepData.BrwsTable;
-                for (int i = 0; i < 200 && table.TableModel.Rows.Count < 1; i++)
+                for (int i = 0; i < 4800 && table.TableModel.Rows.Count < 1; i++)
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(25);

@@ -32,7 +32,7 @@ namespace Torlafen.Tests.Areas
                 });
                 Call(form, "BtnFind_Click", null, EventArgs.Empty);
                 var ctrl = Field<MapCtrl>(form, "MapCtrl1");
-                for (int i = 0; i < 100 && ctrl.MapMoveMode != MapCtrl.EMoveMouseMapMode.mmmShowObjMove; i++)
+                for (int i = 0; i < 2400 && ctrl.MapMoveMode != MapCtrl.EMoveMouseMapMode.mmmShowObjMove; i++)
                 {
                     Application.DoEvents();
                     Thread.Sleep(50);

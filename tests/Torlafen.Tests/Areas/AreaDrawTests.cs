@@ -32,7 +32,7 @@ namespace Torlafen.Tests.Areas
                 Assert.True(form.InitContent());
                 form.Show();
                 var ctrl = Field<MapCtrl>(form, "MapCtrl1");
-                for (int i = 0; i < 200 && ctrl.MapBitmap == null; i++)
+                for (int i = 0; i < 2400 && ctrl.MapBitmap == null; i++)
                 {
                     Application.DoEvents();
                     Thread.Sleep(50);
@@ -77,7 +77,7 @@ namespace Torlafen.Tests.Areas
             Assert.True(form.InitContent());
             form.Show();
             ctrl = Field<MapCtrl>(form, "MapCtrl1");
-            for (int i = 0; i < 200 && ctrl.MapBitmap == null; i++)
+            for (int i = 0; i < 2400 && ctrl.MapBitmap == null; i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(50);

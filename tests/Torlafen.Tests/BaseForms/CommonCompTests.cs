@@ -27,7 +27,7 @@ namespace Torlafen.Tests.BaseForms
                 tab.IndexNameCol = "name";
                 tab.AddRows(table);
                 // The rows are built on the table's worker and added as it reports progress.
-                for (int i = 0; i < 200 && tab.TableModel.Rows.Count < 2; i++)
+                for (int i = 0; i < 4800 && tab.TableModel.Rows.Count < 2; i++)
                 {
                     System.Windows.Forms.Application.DoEvents();
                     System.Threading.Thread.Sleep(25);

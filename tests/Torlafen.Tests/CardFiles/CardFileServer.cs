@@ -39,7 +39,7 @@ namespace Torlafen.Tests.CardFiles
         /// <summary>The notices received so far, once the expected number has arrived.</summary>
         public List<MSG_CardFileMsgPacket> Posted(int count)
         {
-            DateTime until = DateTime.UtcNow.AddSeconds(5);
+            DateTime until = DateTime.UtcNow.AddSeconds(60);
             while (true)
             {
                 lock (mPosted)

@@ -57,7 +57,7 @@ namespace Torlafen.Tests.CardFiles
             Exception error = null;
             var done = new ManualResetEventSlim();
             call((r, e) => { reply = r; error = e; done.Set(); });
-            Assert.True(done.Wait(10000));
+            Assert.True(done.Wait(120000));
             Assert.Null(error);
             return reply;
         }

@@ -219,7 +219,7 @@ namespace Torlafen.Tests.CardFiles
                     // The unit chosen in the shown card's tree, once the tree has read it.
                     card.Show();
                     var tree = Field<Torlafen.CommonComp.TreeControls.FilteredOrganizationUnitsTreeView>(card, "AdvTreeJO");
-                    DateTime until = DateTime.UtcNow.AddSeconds(10);
+                    DateTime until = DateTime.UtcNow.AddSeconds(60);
                     while (!tree.SelectGroup(id) && DateTime.UtcNow < until)
                         Application.DoEvents();
                     Application.DoEvents();

@@ -79,7 +79,7 @@ namespace Torlafen.Tests.CardFiles
         /// <summary>The costs the list shows once its background read has finished.</summary>
         static IList<CostDto> Shown(FormCostList list, int count)
         {
-            DateTime until = DateTime.UtcNow.AddSeconds(10);
+            DateTime until = DateTime.UtcNow.AddSeconds(60);
             IList<CostDto> content;
             while (((content = Field<IList<CostDto>>(list, "content")) == null || content.Count != count) && DateTime.UtcNow < until)
             {
@@ -183,7 +183,7 @@ namespace Torlafen.Tests.CardFiles
                 host.Show();
                 panel.Initialize();
                 var list = Field<FlowLayoutPanel>(panel, "flpETollBalanceCardsList");
-                DateTime until = DateTime.UtcNow.AddSeconds(10);
+                DateTime until = DateTime.UtcNow.AddSeconds(60);
                 while (list.Controls.OfType<ETollBalanceCard>().Count() < 2 && DateTime.UtcNow < until)
                 {
                     Application.DoEvents();

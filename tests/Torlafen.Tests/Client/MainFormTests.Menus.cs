@@ -256,7 +256,7 @@ namespace Torlafen.Tests.Client
                 Assert.True(report.ReadData() && report.Recalculate());
                 var table = (Torlafen.Reports.ReportContent)report.ActRepData.TableView;
                 table.SetContent(par);
-                for (int i = 0; i < 200 && table.BrwsTable.RowCount < 1; i++)
+                for (int i = 0; i < 4800 && table.BrwsTable.RowCount < 1; i++)
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(25);

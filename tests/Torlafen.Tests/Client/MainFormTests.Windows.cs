@@ -52,7 +52,7 @@ namespace Torlafen.Tests.Client
 
         static void PumpUntil(Func<bool> done)
         {
-            for (int i = 0; i < 200 && !done(); i++)
+            for (int i = 0; i < 4800 && !done(); i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(25);

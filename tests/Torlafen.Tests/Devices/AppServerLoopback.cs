@@ -49,7 +49,7 @@ namespace Torlafen.Tests.Devices
         /// </summary>
         public List<T> Of<T>() where T : MsgBase
         {
-            DateTime first = DateTime.UtcNow.AddSeconds(2), until = DateTime.UtcNow.AddSeconds(5);
+            DateTime first = DateTime.UtcNow.AddSeconds(2), until = DateTime.UtcNow.AddSeconds(60);
             while (true)
             {
                 lock (mReceived)

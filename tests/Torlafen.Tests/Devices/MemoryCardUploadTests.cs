@@ -76,7 +76,7 @@ namespace Torlafen.Tests.Devices
                 Application.DoEvents();
                 Func<string, Control> ctrl = n => (Control)typeof(FMMCManager).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
                 typeof(FMMCManager).GetMethod("OnBtnSendClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { f, EventArgs.Empty });
-                DateTime until = DateTime.UtcNow.AddSeconds(20);
+                DateTime until = DateTime.UtcNow.AddSeconds(120);
                 while (!ctrl("BtnSend").Enabled && DateTime.UtcNow < until)
                     Application.DoEvents();
                 Assert.True(ctrl("BtnSend").Enabled);

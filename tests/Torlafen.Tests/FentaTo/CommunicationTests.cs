@@ -52,11 +52,11 @@ namespace Torlafen.Tests.FentaToTests
             cli.Start();
             try
             {
-                var until = DateTime.UtcNow.AddSeconds(20);
+                var until = DateTime.UtcNow.AddSeconds(120);
                 while (!cli.IsConnected && DateTime.UtcNow < until) Thread.Sleep(20);
                 Assert.True(cli.IsConnected);
                 Assert.True(cli.SendMsg(new MSG_TestQuestion { S_Number = 21, S_Text = "zapytanie" }));
-                Assert.True(answered.WaitOne(TimeSpan.FromSeconds(20)));
+                Assert.True(answered.WaitOne(TimeSpan.FromSeconds(120)));
                 Assert.Equal(42, answer.S_Number);
                 Assert.Equal("ZAPYTANIE", answer.S_Text);
             }

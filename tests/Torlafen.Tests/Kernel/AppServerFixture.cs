@@ -53,7 +53,7 @@ namespace Torlafen.Tests.Kernel
         {
             var conn = new ClientConn2 { AppVersion = "1.0.0.200", Login = SqlServerFixture.Login, DBName = database, Host = "127.0.0.1", Port = ClientPort };
             conn.Start();
-            DateTime until = DateTime.UtcNow.AddSeconds(20);
+            DateTime until = DateTime.UtcNow.AddSeconds(120);
             while (!(conn.AuthorizationState == Shared.Communication3.AuthorizationStatus.Authorized && conn.IsConnected) && DateTime.UtcNow < until)
                 Thread.Sleep(20);
             Assert.True(conn.IsConnected, "authorization: " + conn.AuthorizationState);

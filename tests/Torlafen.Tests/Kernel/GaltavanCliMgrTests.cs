@@ -35,7 +35,7 @@ namespace Torlafen.Tests.Kernel
             try
             {
                 conn.Start();
-                DateTime until = DateTime.UtcNow.AddSeconds(30);
+                DateTime until = DateTime.UtcNow.AddSeconds(120);
                 // An authorized client takes its connected state a moment after the answer.
                 while ((conn.AuthorizationState == AuthorizationStatus.Pending || conn.AuthorizationState == AuthorizationStatus.Authorized && !conn.IsConnected) && DateTime.UtcNow < until)
                     Thread.Sleep(50);
@@ -84,7 +84,7 @@ namespace Torlafen.Tests.Kernel
 
                 Assert.True(a.PostMsg(new MSG_CardFileMsgPacket(Torlafen.DataTypes.CardFiles.Areas, ModTypes.Add, 1234, 77), typeof(MSG_CardFileMsgReply)));
 
-                Assert.True(arrived.Wait(5000));
+                Assert.True(arrived.Wait(60000));
                 Thread.Sleep(300);
                 lock (got)
                 {

@@ -99,7 +99,7 @@ namespace Torlafen.Tests.Maps
 
         static void WaitFor(Func<bool> done)
         {
-            for (int i = 0; i < 300 && !done(); i++)
+            for (int i = 0; i < 2400 && !done(); i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(50);

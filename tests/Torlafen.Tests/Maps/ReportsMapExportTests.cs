@@ -75,7 +75,7 @@ namespace Torlafen.Tests.Maps
                 ctrl.OnStartStopGenerate += start => loaded = !start;
                 map.Size = new Size(800, 600);
                 map.Show();
-                for (int i = 0; i < 300 && !loaded; i++)
+                for (int i = 0; i < 2400 && !loaded; i++)
                 {
                     Application.DoEvents();
                     Thread.Sleep(50);

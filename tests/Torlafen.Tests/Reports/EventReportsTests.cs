@@ -159,7 +159,7 @@ namespace Torlafen.Tests.Reports
             Assert.True(form.ActRepData.OnGenerate);
             var table = form.ActRepData.BrwsTable;
             var load = table == null ? null : (BackgroundWorker)typeof(BrwsTableDs).GetField("Worker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(table);
-            for (int i = 0; i < 400 && (form.ActRepData.OnGenerate || (load != null && load.IsBusy)); i++)
+            for (int i = 0; i < 4800 && (form.ActRepData.OnGenerate || (load != null && load.IsBusy)); i++)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(25);

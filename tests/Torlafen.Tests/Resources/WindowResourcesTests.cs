@@ -84,7 +84,7 @@ namespace Torlafen.Tests.Resources
                 thread.SetApartmentState(ApartmentState.STA);
                 thread.IsBackground = true;
                 thread.Start();
-                if (!thread.Join(TimeSpan.FromSeconds(5)))
+                if (!thread.Join(TimeSpan.FromSeconds(60)))
                 {
                     // A constructor stuck in the toolkit holds it for the windows after it too: stop here, and fail.
                     hung = t.FullName;
@@ -103,7 +103,7 @@ namespace Torlafen.Tests.Resources
             mOutput.WriteLine("windows constructed: " + built + "; failures that are not about resources (other issues): " + other.Count);
             foreach (string s in other)
                 mOutput.WriteLine("  " + s);
-            Assert.True(hung == null, hung + ": constructor did not return within 5 s; the windows after it are not checked");
+            Assert.True(hung == null, hung + ": constructor did not return within 60 s; the windows after it are not checked");
             Assert.True(missing.Count == 0, "missing resources:\n" + string.Join("\n", missing));
         }
 

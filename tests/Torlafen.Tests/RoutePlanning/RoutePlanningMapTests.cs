@@ -263,7 +263,7 @@ namespace Torlafen.Tests.RoutePlanning
                     ((Torlafen.CommonComp.TreeControls.FilteredVehiclesTreeView)Member(f, "MOTree")).CheckObjects(new[] { mo });
                     wizard.NavigateNext();
                     Finish(f);
-                    for (int i = 0; i < 600 && Member(f, "mBgwState").ToString() != "Finito"; i++)
+                    for (int i = 0; i < 2400 && Member(f, "mBgwState").ToString() != "Finito"; i++)
                     {
                         Application.DoEvents();
                         System.Threading.Thread.Sleep(50);

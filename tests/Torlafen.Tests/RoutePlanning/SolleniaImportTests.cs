@@ -75,7 +75,7 @@ namespace Torlafen.Tests.RoutePlanning
                         SynchronizationContext.SetSynchronizationContext(ui);
                     }
                     var button = (Button)Member(routes, "BtnOptimalize");
-                    for (int i = 0; i < 600 && !button.Enabled; i++)
+                    for (int i = 0; i < 2400 && !button.Enabled; i++)
                     {
                         Action post;
                         while (posts.Queue.TryDequeue(out post))

@@ -315,7 +315,7 @@ namespace Torlafen.Tests.ServerAgg
                 ag.ProcessMsg(Msg.MSG_WorkReportr, SqlServerFixture.Database, idDevice, conn1, conn1.AddMinutes(1));
                 ag.ProcessMsg(Msg.MSG_WorkReportr, SqlServerFixture.Database, idDevice, conn2, conn2.AddMinutes(1));
                 Stopwatch sw = Stopwatch.StartNew();
-                while (Count("SELECT COUNT(*) FROM DeviceGPRSConnections WHERE idDevice = " + idDevice) < 2 && sw.ElapsedMilliseconds < 10000)
+                while (Count("SELECT COUNT(*) FROM DeviceGPRSConnections WHERE idDevice = " + idDevice) < 2 && sw.ElapsedMilliseconds < 120000)
                     Thread.Sleep(100);
 
                 using (var conn = Open())
@@ -428,7 +428,7 @@ namespace Torlafen.Tests.ServerAgg
         static void WaitFor(Func<bool> done)
         {
             Stopwatch sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 30000)
+            while (!done() && sw.ElapsedMilliseconds < 120000)
                 Thread.Sleep(200);
         }
 

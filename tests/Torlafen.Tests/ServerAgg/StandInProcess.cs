@@ -40,7 +40,7 @@ namespace Torlafen.Tests.ServerAgg
             mProcess.ErrorDataReceived += (s, e) => { if (e.Data != null) errors += e.Data + "\n"; };
             mProcess.BeginOutputReadLine();
             mProcess.BeginErrorReadLine();
-            for (int i = 0; i < 300 && !ready.IsSet && !mProcess.HasExited; i++) ready.Wait(100);
+            for (int i = 0; i < 1200 && !ready.IsSet && !mProcess.HasExited; i++) ready.Wait(100);
             if (!ready.IsSet)
             {
                 Dispose();

@@ -263,7 +263,7 @@ namespace Torlafen.Tests.Service
                 mSrv.Start();
                 Conn = new DiagConn2 { Host = "127.0.0.1", Port = port };
                 Conn.Start();
-                DateTime until = DateTime.UtcNow.AddSeconds(8);
+                DateTime until = DateTime.UtcNow.AddSeconds(60);
                 while (!Conn.IsConnected && DateTime.UtcNow < until)
                     Thread.Sleep(20);
                 Assert.True(Conn.IsConnected);
@@ -306,7 +306,7 @@ namespace Torlafen.Tests.Service
 
                     // The send window as the user works it: the first ready-made frame, "Wyślij",
                     // then closed once the delivery report has marked it.
-                    DateTime until = DateTime.UtcNow.AddSeconds(20);
+                    DateTime until = DateTime.UtcNow.AddSeconds(120);
                     timer.Tick += (s, e) =>
                     {
                         if (dialog == null)

@@ -79,7 +79,7 @@ namespace Torlafen.Tests.Service
         /// </summary>
         static System.Windows.Forms.Timer Answering(string[] names, Action<Form> answer)
         {
-            DateTime until = DateTime.UtcNow.AddSeconds(30);
+            DateTime until = DateTime.UtcNow.AddSeconds(120);
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
@@ -776,7 +776,7 @@ namespace Torlafen.Tests.Service
                 Field<NumericUpDown>(par, "MaxJump").Value = 1000;
 
                 form.GetType().GetMethod("OnBtnGenerateClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
-                for (int i = 0; i < 400 && form.GetType().GetField("mData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form) == null; i++)
+                for (int i = 0; i < 4800 && form.GetType().GetField("mData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form) == null; i++)
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(25);

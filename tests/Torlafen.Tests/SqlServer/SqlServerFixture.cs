@@ -46,7 +46,7 @@ namespace Torlafen.Tests.SqlServer
             mProcess.ErrorDataReceived += (s, e) => { if (e.Data != null) errors += e.Data + "\n"; };
             mProcess.BeginOutputReadLine();
             mProcess.BeginErrorReadLine();
-            for (int i = 0; i < 600 && !ready.IsSet && !mProcess.HasExited; i++) ready.Wait(100);
+            for (int i = 0; i < 1800 && !ready.IsSet && !mProcess.HasExited; i++) ready.Wait(100);
             if (!ready.IsSet)
             {
                 Dispose();

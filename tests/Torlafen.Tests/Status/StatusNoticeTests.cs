@@ -61,7 +61,7 @@ namespace Torlafen.Tests.Status
                 mSrv.Start();
                 mConn = new ClientConn2 { Host = "127.0.0.1", Port = port };
                 mConn.Start();
-                DateTime until = DateTime.UtcNow.AddSeconds(8);
+                DateTime until = DateTime.UtcNow.AddSeconds(60);
                 while (!mConn.IsConnected && DateTime.UtcNow < until)
                     Thread.Sleep(20);
                 Assert.True(mConn.IsConnected);

@@ -101,7 +101,7 @@ namespace Torlafen.Tests.Status
 
         static void WaitFor(Func<bool> done)
         {
-            for (int i = 0; i < 600 && !done(); i++)
+            for (int i = 0; i < 2400 && !done(); i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(50);

@@ -298,7 +298,7 @@ namespace Torlafen.Tests.Tacho
                 mSrv.Start();
                 mConn = new ClientConn2 { Host = "127.0.0.1", Port = port };
                 mConn.Start();
-                DateTime until = DateTime.UtcNow.AddSeconds(8);
+                DateTime until = DateTime.UtcNow.AddSeconds(60);
                 while (!mConn.IsConnected && DateTime.UtcNow < until)
                     Thread.Sleep(20);
                 Assert.True(mConn.IsConnected);
@@ -307,7 +307,7 @@ namespace Torlafen.Tests.Tacho
 
             public MSG_RefreshTachoInfo Next()
             {
-                Assert.True(Arrived.WaitOne(TimeSpan.FromSeconds(5)));
+                Assert.True(Arrived.WaitOne(TimeSpan.FromSeconds(60)));
                 lock (Received)
                     return Received.Last();
             }

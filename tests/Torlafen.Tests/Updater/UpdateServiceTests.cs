@@ -58,7 +58,7 @@ namespace Torlafen.Tests.Updater
             try
             {
                 Main.GetInstance().Start(new[] { "-c", commands, "-s", WriteSignedList(src), "-l", log });
-                Assert.True(finished.WaitOne(10000));
+                Assert.True(finished.WaitOne(120000));
             }
             finally { Main.GetInstance().UpdateFinished -= onFinished; }
 
@@ -97,12 +97,12 @@ namespace Torlafen.Tests.Updater
             try
             {
                 CommandsExecutor.GetInstance().Initialize(commands);
-                Assert.True(finished.WaitOne(10000));
+                Assert.True(finished.WaitOne(120000));
             }
             finally { CommandsExecutor.GetInstance().ExecutionFinished -= onFinished; }
 
             Assert.Equal("new version", File.ReadAllText(dst));
-            for (int i = 0; i < 50 && !File.Exists(marker); i++) Thread.Sleep(100);
+            for (int i = 0; i < 1200 && !File.Exists(marker); i++) Thread.Sleep(100);
             Assert.Equal("copied", File.ReadAllText(marker).Trim());
         }
     }

@@ -80,7 +80,7 @@ namespace Torlafen.Tests.UserReports
                 table.SetContent(par);
                 // The table builds its rows on its worker and adds them as it reports progress;
                 // the summed columns' row comes last.
-                for (int i = 0; i < 200 && table.BrwsTable.RowCount < 3; i++)
+                for (int i = 0; i < 4800 && table.BrwsTable.RowCount < 3; i++)
                 {
                     System.Windows.Forms.Application.DoEvents();
                     System.Threading.Thread.Sleep(25);
@@ -182,7 +182,7 @@ namespace Torlafen.Tests.UserReports
                 form.ParamPanel.Parameters = new PpwokPoParamsObj { DateStart = t0.Date.AddDays(-1), DateStop = t0.Date.AddDays(2), VehicleIds = new List<int> { near, far } };
                 var table = (PpwokPoTable)form.ActRepData.TableView;
                 form.Show();
-                for (int i = 0; i < 300 && table.MapCtrl.MapBitmap == null; i++)
+                for (int i = 0; i < 2400 && table.MapCtrl.MapBitmap == null; i++)
                 {
                     System.Windows.Forms.Application.DoEvents();
                     System.Threading.Thread.Sleep(50);

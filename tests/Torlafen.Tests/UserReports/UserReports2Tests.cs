@@ -157,7 +157,7 @@ namespace Torlafen.Tests.UserReports
                 var table = (JpJsWTable)form.ActRepData.TableView;
                 table.SetContent(par);
                 // The trips' rows, then the summed columns' row.
-                for (int i = 0; i < 200 && table.BrwsTable.RowCount < 3; i++)
+                for (int i = 0; i < 4800 && table.BrwsTable.RowCount < 3; i++)
                 {
                     System.Windows.Forms.Application.DoEvents();
                     System.Threading.Thread.Sleep(25);

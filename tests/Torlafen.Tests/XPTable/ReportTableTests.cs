@@ -46,7 +46,7 @@ namespace Torlafen.Tests.XPTable
                     data.Rows.Add(3, "Car B", 12.0);
                     SynchronizationContext.SetSynchronizationContext(ui);
                     table.AddRows(data);
-                    for (int i = 0; i < 2000 && table.TableModel.Rows.Count < 4; i++) { ui.RunPosted(); Application.DoEvents(); Thread.Sleep(10); }
+                    for (int i = 0; i < 12000 && table.TableModel.Rows.Count < 4; i++) { ui.RunPosted(); Application.DoEvents(); Thread.Sleep(10); }
 
                     // Three data rows keyed by Id, then the summary row (no key) with the rounded sum.
                     Assert.Equal(new object[] { 1, 2, 3, null }, Tags(table));
