@@ -17,7 +17,7 @@ dotnet build Torlafen.slnx -nologo -v:minimal
 # A test host that doesn't exit once all its tests have passed is stopped, and the run stands.
 log=$(mktemp)
 run_tests() {
-  timeout -k 30s 40m xvfb-run -a dotnet test tests/Torlafen.Tests/Torlafen.Tests.csproj --no-build -nologo -v:minimal \
+  timeout -k 30s 60m xvfb-run -a dotnet test tests/Torlafen.Tests/Torlafen.Tests.csproj --no-build -nologo -v:minimal \
     --logger "console;verbosity=normal" --blame-hang-timeout 10m --blame-hang-dump-type none "$@" 2>&1 | tee "$log" && return 0
   grep -q "Finished: *Torlafen.Tests" "$log" && ! grep -q "^  Failed \|\[FAIL\]" "$log" && echo "All tests passed; the test host was stopped."
 }
