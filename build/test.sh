@@ -22,7 +22,8 @@ run_tests() {
   grep -q "Finished: *Torlafen.Tests" "$log" && ! grep -q "^  Failed \|\[FAIL\]" "$log" && echo "All tests passed; the test host was stopped."
 }
 if ! run_tests; then
-  grep -q "inactivity time" "$log" || exit 1
+  # The failed tests are named again at the end, where a cut log still shows them.
+  grep -q "inactivity time" "$log" || { echo "Failed:"; grep "^  Failed " "$log"; exit 1; }
   hung=$(grep -A1 "The test running when the crash occurred" "$log" | tail -1 | sed 's/^[[:space:]]*//; s/[[:space:]]*$//')
   [ -n "$hung" ] || exit 1
   failed=$(grep "^  Failed \|\[FAIL\]" "$log" || true)
