@@ -80,8 +80,7 @@ namespace Torlafen.Tests.UserReports
                 table.SetContent(par);
                 // The table builds its rows on its worker and adds them as it reports progress;
                 // the summed columns' row comes last.
-                var load = (System.ComponentModel.BackgroundWorker)typeof(BrwsTableDs).GetField("Worker", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(table.BrwsTable);
-                for (int i = 0; i < 4800 && (table.BrwsTable.RowCount < 3 || load.IsBusy); i++)
+                for (int i = 0; i < 4800 && table.BrwsTable.RowCount < 3; i++)
                 {
                     System.Windows.Forms.Application.DoEvents();
                     System.Threading.Thread.Sleep(25);
