@@ -693,6 +693,10 @@ namespace SqlServerStandIn
             int rc = raw.sqlite3_prepare_v2(mConn.Handle, head + " SELECT " + string.Join(" ", e.Select(x => x.Sql())) + " " + tail, out sqlite3_stmt stmt, out string rest);
             try { decl = rc == raw.SQLITE_OK && stmt != null ? SqlType.FromDecl(raw.sqlite3_column_decltype(stmt, 0).utf8_to_string()) : null; }
             finally { if (stmt != null) raw.sqlite3_finalize(stmt); }
+            // a correlated subquery's WHERE names the outer query's tables: its column is typed by its FROM alone
+            int where = rc != raw.SQLITE_OK && tail != null ? tail.IndexOf(" WHERE ", StringComparison.OrdinalIgnoreCase) : -1;
+            if (where > 0 && tail.IndexOf('(', 0, where) < 0)
+                return TypeOf(e, head, tail.Substring(0, where));
             if (decl == null && e.Count > 2 && e[0].Text == "(" && e[1].Is("SELECT") && Translator.FindClose(e, 0) == e.Count - 1)
                 return Derived(string.Join(" ", e.Skip(1).Take(e.Count - 2).Select(x => x.Sql())), 1)?[0];
             return decl ?? CteColumnType(e, head);
