@@ -413,7 +413,8 @@ namespace Torlafen.Alarms
             mAlarmObjects.AddRange(src.AlarmObjects);
             mReceivers.Clear();
             mReceivers.AddRange(src.Receivers);
-            // IdAlarmType, TypeGroup and Day are not copied; they keep this instance's values.
+            // IdAlarmType and TypeGroup are not copied; they keep this instance's values.
+            mDay = src.Day;
             mShift = src.Shift;
             mShiftPeriod = src.ShiftPeriod;
             mStart = src.Start;
