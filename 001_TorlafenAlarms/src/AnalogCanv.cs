@@ -258,7 +258,12 @@ namespace Torlafen.Alarms
 
             LoadObjects();
 
-            if (ForManyObjects)
+            if (!ForManyObjects)
+            {
+                ForManyObjects = IsForManyObjects();
+                SwitchOptionsForManyObjects();
+            }
+            else
             {
                 // The selected type is remembered across the refill. If it is no longer listed,
                 // nothing stays selected.
@@ -495,6 +500,9 @@ namespace Torlafen.Alarms
         private void SetupObjectParams()
         {
             CBoxParams.Items.Clear();
+
+            if (VehiclesIds.Count == 0)
+                return;
 
             if (!(AGS.CacheMgr.GetCache(CardFiles.Parameters, CacheRefreshType.Background) is ParametersCache cache))
                 return;
