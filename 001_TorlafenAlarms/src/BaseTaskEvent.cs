@@ -98,7 +98,7 @@ namespace Torlafen.Alarms
                         this.StopTime = qStmt.GetDateTime(3);
                     }
                     this.ExpireTime = qStmt.GetDateTime(4);
-                    this.Info = qStmt.GetString(5);
+                    this.Info = qStmt.IsNull(5) ? "" : qStmt.GetString(5);
                     this.State = qStmt.GetInt8(6);
                     this.Name = qStmt.GetString(7);
                     this.MsgType = qStmt.GetInt8(8);
