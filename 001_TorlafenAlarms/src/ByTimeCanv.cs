@@ -75,7 +75,7 @@ namespace Torlafen.Alarms
             TBoxName.Text = al.EventName;
             // MaxValue means no first event; dates below MinDate keep the default, since the
             // picker rejects out-of-range values.
-            if (al.FirstEvent!=DateTime.MaxValue && al.FirstEvent >= DtFirstAlarm.MinDate)
+            if (al.FirstEvent!=DateTime.MaxValue && al.FirstEvent.ToLocalTime() >= DtFirstAlarm.MinDate)
             {
                     // Stored in UTC and shown in local time, matching ToUniversalTime in
                     // ReadAlarmOptions.
