@@ -60,7 +60,7 @@ namespace Torlafen.Alarms
         public void InitContent()
         { 
             // Item order must follow the ETypeGroup byte values. The edit branch subtracts 1, and
-            // OnOkClick adds 2 because in add mode the Standard item at index 0 is removed.
+            // OnOkClick adds 1 back, or 2 in add mode, where the Standard item at index 0 is removed.
             CBoxGroups.Items.Add(LC.Localizer["AlarmMod.StandardAlarm"]);
             CBoxGroups.Items.Add(LC.Localizer["AlarmMod.AnalogAlarm"]);
             CBoxGroups.Items.Add(LC.Localizer["AlarmMod.BinaryAlarm"]);
@@ -105,10 +105,11 @@ namespace Torlafen.Alarms
 
             // A new object is built, so the one passed in stays unchanged if the dialog is
             // cancelled. Callers read the result back through AlarmDef.
+            ETypeGroup group=(ETypeGroup)((byte)CBoxGroups.SelectedIndex + (mAlarmDef!=null ? 1 : 2));
             mAlarmDef=new AlarmDef();
             mAlarmDef.Name=TBoxName.Text.Trim();
             // In add mode, index 0 is Analog, so choosing Binary (index 1) gives group 3.
-            mAlarmDef.TypeGroup=(ETypeGroup)((byte)CBoxGroups.SelectedIndex + 2);
+            mAlarmDef.TypeGroup=group;
             mAlarmDef.Symbol=GetSymbol(mAlarmDef.TypeGroup);
 
             // Setting DialogResult closes the modal dialog. The early returns above keep it open
