@@ -413,7 +413,7 @@ namespace Torlafen.Alarms
                         alarm = FEdit.Result;
                         row.Tag = alarm;
                         ModAlarm(row, alarm);
-                        AlarmObjectsTree.SetContent(alarm.AlarmObjects, true);
+                        AlarmObjectsTree.SetContent(alarm.AlarmObjects, alarm.Archived == EArchived.Fresh && alarm.TypeGroup == ETypeGroup.Standard);
 
                         AGS.CliConn.PostMsg(new MSG_CardFileMsgPacket(CardFiles.AlarmDef, ModTypes.Mod, ActIndex, AGS.ApplicationToken), typeof(MSG_CardFileMsgReply));
                     }
