@@ -109,7 +109,9 @@ namespace Torlafen.Alarms
                     {
                         // Cancel puts the selection back on the old row and keeps its unsaved
                         // edits in the grid.
+                        mChanged = false;
                         BrwsTable.TableModel.Selections.SelectCell(e.OldSelectedIndicies[0], 1);
+                        mChanged = true;
                         return;
                     }
                     // "No" discards the edits: the flag is cleared, and the grid is reloaded from
