@@ -272,7 +272,8 @@ namespace Torlafen.Alarms
                     // The alarm and its parameter control are rebuilt only when the type changes,
                     // so parameters already entered survive going Back and Next again with the
                     // same type.
-                    if (this.mResult == null || this.mResult.IdAlarmType != this.GetAlarmType())
+                    if (this.mResult == null || this.mResult.IdAlarmType != this.GetAlarmType()
+                        || this.mResult.TypeGroup != (this.BrwsTable.SelectedItems[0].Tag as AlarmDef).TypeGroup)
                     {
                         this.SetAlarmParams();
                     }
@@ -386,6 +387,7 @@ namespace Torlafen.Alarms
                 // reports that no definition is selected.
                 if (defs == null || defs.Count == 0)
                 {
+                    this.BrwsTable.EndUpdate();
                     return;
                 }
                 foreach (AlarmDef def in defs)
@@ -459,6 +461,7 @@ namespace Torlafen.Alarms
                 this.mParams = null;
             }
 
+            this.DelaysCanv.Visible = false;
             this.AlarmPeriod.SetAlarmOptions(this.mResult);
             this.DelaysCanv.SetAlarmOptions(this.mResult);
         }
