@@ -137,6 +137,13 @@ namespace Torlafen.Alarms
                 return;
             }
             
+            // The data page is checked before the current task is closed.
+            if (ChBoxNewTask.Checked && !TaskCanv.CheckData(new BaseTaskEventAdd()))
+            {
+                e.Cancel = true;
+                return;
+            }
+
             BaseTaskEventEdit taskEdit = new BaseTaskEventEdit();
             // The time of day is dropped and the local date is then converted to UTC. If closing
             // fails, the dialog stays open and no follow-up task is created.
