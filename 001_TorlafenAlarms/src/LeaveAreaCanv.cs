@@ -57,7 +57,7 @@ namespace Torlafen.Alarms
         {
             StdAlarmLeaveArea glAlarm = alarm as StdAlarmLeaveArea;
             this.AreasTreeView.SelectedAreaId = glAlarm.IdArea;
-            this.NuMeasCnt.Value = Convert.ToDecimal(glAlarm.MeasCnt);
+            this.NuMeasCnt.Value = Math.Max(this.NuMeasCnt.Minimum, Math.Min(this.NuMeasCnt.Maximum, Convert.ToDecimal(glAlarm.MeasCnt)));
         }
 
         public bool ReadAlarmOptions(Alarms alarm)
