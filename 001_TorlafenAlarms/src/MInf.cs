@@ -188,6 +188,7 @@ namespace Torlafen.Alarms
 			{
 				return cc;
 			}
+			mActiveForms.Remove(formInfo.UniqName);
 			if (formInfo.UniqName == "FAlarms")
 			{
 				FAlarms ff = new FAlarms();
