@@ -123,6 +123,8 @@ namespace Torlafen.Alarms
 
 				mTmpTable.Load(st.Execute());
 				RowsFetched = mTmpTable.Rows.Count;
+				st.Close();
+				st.Commit();
 
 				st = new SqlStmt(AGS.SqlConn);
 				st.InitQuery();
@@ -134,8 +136,8 @@ namespace Torlafen.Alarms
 				st.Append(" WHERE a.idMeasureObject = @idMeasureObject ");
 				st.Append("   AND a.StopTime IS NOT NULL ");
 				// The indexes are inserted as text, not as a parameter; with no alarms selected
-				// the list is empty.
-				st.AppendFormat(" AND d.idAlarmType IN ({0}) ", alNum);
+				// the list holds only NULL, which matches no row.
+				st.AppendFormat(" AND d.idAlarmType IN ({0}) ", alNum.Length > 0 ? alNum : "NULL");
 				st.Append("   AND a.StartTime < @stop ");
 				st.Append("   AND a.StopTime > @start ");
 				// Sorted by start time; the totals below do not rely on the order.
