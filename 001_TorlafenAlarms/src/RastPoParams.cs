@@ -132,7 +132,7 @@ namespace Torlafen.Alarms
         /// </summary>
         public override void SetContent(IReportParameters par)
         {
-            if (par == null)
+            if (!(par is RastPoParamsObj))
                 return;
             base.SetContent(par);
             
