@@ -44,7 +44,7 @@ namespace Torlafen.Alarms
       SqlStmt statement = null;
       string alarmList = "";
 
-      // With no alarm types selected the list stays empty and the IN clause has nothing in it.
+      // With no alarm types selected the list stays empty and the IN clause gets NULL, matching nothing.
       if (mParam.Alarms != null && mParam.Alarms.Count > 0)
       {
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
@@ -72,8 +72,8 @@ namespace Torlafen.Alarms
         statement.Append(" WHERE (a.StartTime < @stop AND a.StartTime > @start) ");
         // Alarms still open have a null StopTime; DATEDIFF then gives null and SUM ignores them.
         statement.Append("   AND (a.StopTime > @start OR a.StopTime IS NULL) ");
-        statement.AppendFormat(" AND d.idAlarmType IN ({0}) ", alarmList);
-        statement.AppendFormat("  AND mo.idMeasureObject IN ({0}) ", idvlist);
+        statement.AppendFormat(" AND d.idAlarmType IN ({0}) ", alarmList.Length > 0 ? alarmList : "NULL");
+        statement.AppendFormat("  AND mo.idMeasureObject IN ({0}) ", string.IsNullOrEmpty(idvlist) ? "NULL" : idvlist);
         statement.Append(" GROUP BY mo.idMeasureObject, mo.name ");
         statement.Append(" ORDER BY mo.name ");
         statement.AddParameter("@start", SqlDbType.DateTime, mParam.DateStart);
