@@ -174,7 +174,7 @@ namespace Torlafen.Alarms
                     {
                         if(((AlarmReceiver)row.Tag).IdReceiver == value)
                         {
-                            TableModel.Selections.SelectCell(row.Index, 1);
+                            TableModel.Selections.SelectCell(row.Index, 0);
                         }
                     }
                 }
