@@ -39,8 +39,8 @@ namespace Torlafen.Alarms
         }
 
         /// <summary>
-        /// Only checks that the XML parses. LoadBaseOptions is not called, so the base options
-        /// written by ParamsToXml are not read back here.
+        /// Checks that the XML parses and reads back the base options
+        /// written by ParamsToXml.
         /// </summary>
         public override bool ParamsFromXml(string xml)
         {
@@ -50,6 +50,7 @@ namespace Torlafen.Alarms
             if (root == null)
                 return false;
 
+            LoadBaseOptions(root);
             return true;
         }
     }
