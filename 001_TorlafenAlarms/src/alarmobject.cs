@@ -36,7 +36,7 @@ namespace Torlafen.Alarms
 		
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return unchecked((IdOwner * 397 ^ IdMeasureObject) * 397 ^ Relation.GetHashCode());
 		}
 	}
 }
