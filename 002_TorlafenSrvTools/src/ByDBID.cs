@@ -18,10 +18,9 @@ namespace Torlafen.SrvTools
 
         public override bool Equals(object obj)
         {
-            // The cast throws for objects of another type, and a null argument throws on field
-            // access.
-            ByDBID b = (ByDBID)obj;
-            if (b.DatabaseID == DatabaseID && b.IDinDB == IDinDB)
+            // Objects of another type and a null argument are not equal.
+            ByDBID b = obj as ByDBID;
+            if (b != null && b.DatabaseID == DatabaseID && b.IDinDB == IDinDB)
                 return true;
             else
                 return false;
