@@ -184,9 +184,9 @@ namespace Torlafen.SrvTools
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             xmlDoc.LoadXml(xml);            
-            // Starting from the whole document, bestNode is never null, so the undated-block
-            // branch never changes it.
-            XmlNode bestNode = xmlDoc;
+            // bestNode stays null until a block is chosen; the first undated block is taken unless
+            // a dated block replaces it.
+            XmlNode bestNode = null;
             DateTime bestDate = DateTime.MinValue;
 
             // wyszukanie właściwego bloku danych (najpóźniejszy dokument)
@@ -213,6 +213,8 @@ namespace Torlafen.SrvTools
                     }
                 }
             }
+            if (bestNode == null)
+                bestNode = nodes.Count > 0 ? nodes[0] : xmlDoc;
             // odczyt danych
             nodes = bestNode.SelectNodes("descendant::point");
             if(nodes.Count <= 0)
