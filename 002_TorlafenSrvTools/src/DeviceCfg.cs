@@ -604,7 +604,7 @@ namespace Torlafen.SrvTools
 
 		/// <summary>
 		/// Averages all but the newest item; e.g. 4, 6, 8, 20 gives (4+6+8)/3 = 6. With fewer than
-		/// two items it divides by zero.
+		/// two items it returns the newest item, or zero for an empty queue.
 		/// </summary>
 		private double GetQueueMidium(Queue<double> queue)
 		{
@@ -620,6 +620,8 @@ namespace Torlafen.SrvTools
 					break;
 				cnt++;
 			}
+			if (cnt == 0)
+				return val;
 			return sum / cnt;
 		}
 
