@@ -492,7 +492,7 @@ namespace Torlafen.SrvTools
                             // true for that period after it drops to false. A true value clears
                             // the timer. For example, with a 30 s period, false readings are sent
                             // as true until 30 s after the first false.
-                            if (this.BinaryKeepingPeriod != TimeSpan.Zero)
+                            if (this.BinaryKeepingPeriod != TimeSpan.Zero && (SType != SensorTypes.Movement || InIndex < 0))
                             {
                                 if (val)
                                     this.BinaryKeepingTime = DateTime.MinValue;
