@@ -69,6 +69,7 @@ namespace Torlafen.Analisys
       public override bool ReadData()
       {
          mDynStat.Clear();
+         mFuelTable.Clear();
          // The vehicle ids are written straight into the IN lists of the first and third queries
          // rather than passed as parameters, so only integers are allowed through.
          string voStr = SafeIdList( mParam.GetVehiclesIDCommaString() );
