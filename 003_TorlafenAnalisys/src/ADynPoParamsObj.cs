@@ -31,13 +31,14 @@ namespace Torlafen.Analisys
         }
 
         /// <summary>
-        /// Copies the dates and takes a snapshot of the vehicle list. RapName and CalculationType
-        /// are not copied, so the copy's CalculationType is the enum default.
+        /// Copies the dates and the calculation type and takes a snapshot of the vehicle list.
+        /// RapName is not copied.
         /// </summary>
         public ADynPoParamsObj(ADynPoParamsObj obj)
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mCalculationType = obj.mCalculationType;
             VehicleIds = obj.VehicleIds.ToList();
         }
 
