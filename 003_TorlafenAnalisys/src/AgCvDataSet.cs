@@ -32,7 +32,7 @@ namespace Torlafen.Analisys
         }
 
         /// <summary>
-        /// One vehicle. Its Routes stay ordered by start time because AddRoute only appends. Tanks
+        /// One vehicle. Its Routes stay ordered by start time because AddRoute inserts in order. Tanks
         /// is appended in load order and has to be sorted by SortData.
         /// </summary>
         private class MOData
@@ -49,17 +49,16 @@ namespace Torlafen.Analisys
             }
 
             /// <summary>
-            /// Drops any route that starts before the last kept route stops, so overlapping or
-            /// out-of-order rows are lost rather than inserted. GetMinDate and the edge scaling in
-            /// the filters both rely on this order.
+            /// Inserts the route at its start-time position and drops it only when it overlaps a
+            /// kept route. GetMinDate and the edge scaling in the filters both rely on this order.
             /// </summary>
             public void AddRoute(MORoute r)
             {
-                if (Routes.Count == 0)
-                    Routes.Add(r); //pierwszy element pasuje jak wziął
-                else
-                    if (r.Start >= Routes[Routes.Count - 1].Stop) //ostatni element zawsze mniejszy od najmłodszego !!!
-                        Routes.Add(r);
+                int i = Routes.Count;
+                while (i > 0 && Routes[i - 1].Start > r.Start)
+                    i--;
+                if ((i == 0 || r.Start >= Routes[i - 1].Stop) && (i == Routes.Count || r.Stop <= Routes[i].Start))
+                    Routes.Insert(i, r);
             }
         }
 
@@ -240,9 +239,8 @@ namespace Torlafen.Analisys
             }
             catch (Exception ex)
             {
-                // If the SqlStmt constructor throws, stmt is still null here, and this Close call
-                // would itself throw.
-                stmt.Close(); //jak są jakieś błędy jednak zamykanie obowiązkowe
+                // If the SqlStmt constructor throws, stmt is still null here, so Close is skipped.
+                if (stmt != null) stmt.Close(); //jak są jakieś błędy jednak zamykanie obowiązkowe
                 Logs.Log(Logs.LogLevel.Error, ex);
                 ret = false;
             }
@@ -294,7 +292,7 @@ namespace Torlafen.Analisys
             }
             catch (Exception ex)
             {
-                stmt.Close();
+                if (stmt != null) stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 ret = false;
             }
@@ -373,12 +371,13 @@ namespace Torlafen.Analisys
                     if (md.IDMeasureObject == mo.Index)
                     {
                         od.Vehicles.RemoveAt(i);
+                        md.IDOwner = mo.IdOwner;
                         return md;
                     }
                 }
             }
-            // A new object carries the owner from the cache. An existing one keeps its stored
-            // IDOwner and is not updated here.
+            // A new object carries the owner from the cache. An existing one has its IDOwner
+            // updated from the cache above.
             return new MOData() { IDMeasureObject = mo.Index, IDOwner = mo.IdOwner };
         }
         /// <summary>
@@ -893,9 +892,9 @@ namespace Torlafen.Analisys
         private List<FilteredData.StatObject> CreaDays(DateTime from, DateTime to)
         {
             from = from.Date;
-            // Whole days from midnight of the first day. The cast truncates, so a partial last day
-            // gets no bucket, and a span under 24 h still gets one day.
-            int count = (int)(to - from).TotalHours / 24;
+            // Days from midnight of the first day. A partial last day gets its own bucket, and a
+            // span under 24 h still gets one day.
+            int count = (int)Math.Ceiling((to - from).TotalHours / 24);
             if (count == 0)
                 count = 1;
             List<FilteredData.StatObject> l = new List<FilteredData.StatObject>();
