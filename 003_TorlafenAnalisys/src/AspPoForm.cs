@@ -41,6 +41,7 @@ namespace Torlafen.Analisys
 
             // The toolbar buttons this report supports; EnableButtons calls later pick from these.
             ButtonsMask = EToolbarItems.ttbNew | EToolbarItems.ttbSelectAll
+                | EToolbarItems.ttbAdd | EToolbarItems.ttbClear | EToolbarItems.ttbExportPrint
                 | EToolbarItems.ttbTable | EToolbarItems.ttbChart | EToolbarItems.ttbPrintDirect
                 | EToolbarItems.ttbPageSetup | EToolbarItems.ttbXLS | EToolbarItems.ttbDOC;
         }
