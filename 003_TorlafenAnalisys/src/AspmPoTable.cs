@@ -221,8 +221,11 @@ namespace Torlafen.Analisys
 
             ApPoHead.ClearContent();
 
-           _PointsLayer.Clear();
-           MapControl.MapRefresh();
+           if (_PointsLayer != null)
+           {
+               _PointsLayer.Clear();
+               MapControl.MapRefresh();
+           }
            // The slider rewinds and the timer stops, so playback cannot keep selecting rows that
            // have been cleared.
            TrackAnim.Value = 0;
@@ -258,10 +261,13 @@ namespace Torlafen.Analisys
 
         /// <summary>
         /// Puts the map point of every row that has one (rows without a position have no "point")
-        /// on the points layer as one Points object, blue until its row is selected.
+        /// on the points layer as one Points object, blue until its row is selected. Without the
+        /// maps module there is no layer and nothing is drawn.
         /// </summary>
         private void AddMapPoints()
         {
+            if (_PointsLayer == null)
+                return;
             Points points = new Points();
             points.Visible = true;
             points.DescVisible = false;
@@ -576,6 +582,8 @@ namespace Torlafen.Analisys
        {
            // The old row's point returns to blue and the new one turns red. Only single-row
            // selections are handled on either side.
+           if (_PointsLayer == null)
+               return;
            _PointsLayer.ClearOnTop();
            if (e.OldSelectedIndicies.Length == 1)
            {
