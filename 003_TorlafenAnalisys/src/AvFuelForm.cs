@@ -183,9 +183,9 @@ namespace Torlafen.Analisys
             {
             FAddRefuel addRefuel = new FAddRefuel();
             // The vehicle is optional: with no selection the dialog opens without an
-            // IdMeasureObject. mAvFuelTable is only set once a report document exists, so it and
-            // mAvFuelParams must be assigned before this handler runs.
-            if (mAvFuelTable.SelectedVehicle != null)
+            // IdMeasureObject. mAvFuelTable is only set once a report document exists, so it may be
+            // null here; mAvFuelParams must be assigned before this handler runs.
+            if (mAvFuelTable != null && mAvFuelTable.SelectedVehicle != null)
                 addRefuel.IdMeasureObject = (int)mAvFuelTable.SelectedVehicle;
             // The manual refuel is limited to the date range currently chosen in the parameter
             // panel.
