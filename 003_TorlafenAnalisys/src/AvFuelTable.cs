@@ -68,10 +68,10 @@ namespace Torlafen.Analisys
                 DataGridViewRow rowx = (DataGridViewRow)x;
                 DataGridViewRow rowy = (DataGridViewRow)y;
                 int compareResult = 0;
-                // Rows with a null Tag, such as the totals row, answer -1 before the direction
-                // modifier is applied, so reversing the order does not move them the other way.
+                // Rows with a null Tag, such as the totals row, always sort after vehicle rows,
+                // before the direction modifier is applied, so reversing the order does not move them.
                 if (rowx.Tag == null)
-                    return -1;
+                    return rowy.Tag == null ? 0 : 1;
                 if (rowy.Tag == null)
                     return -1;    
                 #region switch (mCol.Name)
