@@ -276,7 +276,7 @@ namespace Torlafen.Analisys
                     resRow["idEType"] = i.IdEType;
                     resRow["ExpenseType"] = i.ExpenseType;
                     resRow["TagName"] = i.ExpenseTagName;
-                    resRow["Quantity"] = i.Quantity;
+                    resRow["Quantity"] = i.Quantity.HasValue ? (object)i.Quantity.Value : DBNull.Value;
                     // A null cost is written as DBNull.
                     resRow["Cost"] = i.Cost.HasValue ? (object)i.Cost.Value : DBNull.Value;
                     resRow["ExpenseName"] = i.ExtraParams.ExpenseName;
