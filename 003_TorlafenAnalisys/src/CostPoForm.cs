@@ -30,11 +30,11 @@ namespace Torlafen.Analisys
         }
 
         /// <summary>
-        /// Throws if no report has been created yet, since the table is set only in
+        /// Does nothing if no report has been created yet, since the table is set only in
         /// CreateNewDocument.
         /// </summary>
         private void BItemAddCost_Click(object sender, EventArgs e) =>
-            mCostPoTable.MIAdd_Click(sender, e);
+            mCostPoTable?.MIAdd_Click(sender, e);
 
         public override bool InitContent()
         {
