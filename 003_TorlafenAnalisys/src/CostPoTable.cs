@@ -324,8 +324,8 @@ namespace Torlafen.Analisys
         }
 
         /// <summary>
-        /// Orders grid rows by the clicked column: costs as numbers, shares grouped by vehicle,
-        /// every other column as text.
+        /// Orders grid rows by the clicked column: costs as numbers, dates by the expense date,
+        /// shares grouped by vehicle, every other column as text.
         /// </summary>
         public class RowComparerCostPo : System.Collections.IComparer
         {
@@ -374,6 +374,9 @@ namespace Torlafen.Analisys
 
                 switch (colName)
                 {
+                    case "ColumnDate":
+                        CompareResult = ((CostItem) DataGridViewRow1.Tag).Date.CompareTo(((CostItem) DataGridViewRow2.Tag).Date);
+                        break;
                     case "ColumnCost":
                         // A cell whose value is not a boxed double fails the cast and the pair is
                         // treated as equal.
@@ -613,11 +616,11 @@ namespace Torlafen.Analisys
                 costItem = t.Tag as CostItem;
                 if (costItem != null)
                 {
-                    // Rows are removed from the grid only; the vehicle lists in ExpensesDict are
-                    // not changed here.
+                    // Rows are removed from the grid and from their vehicle's list in ExpensesDict.
                     if (BaseExpenses.DelExpens(costItem.IdExpense))
                     {
                         delRow++;
+                        costItem.CarItemsList.Remove(costItem);
                         Grid.Rows.Remove(t);
                     }
                     else
@@ -625,6 +628,7 @@ namespace Torlafen.Analisys
                 }
             }
 
+            RefreshProgress();
             TorlafenMessageBox.Show(string.Format(LC.Localizer["Analisys.DelInformation"], delRow),
                 LC.Localizer["Messages.Info"], MessageBoxButtons.OK, MessageBoxIconA.Information);
 
