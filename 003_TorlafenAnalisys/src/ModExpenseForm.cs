@@ -97,8 +97,8 @@ namespace Torlafen.Analisys
 			{
 				case FMExpenseTypes.Tankowanie:
 					// New entries get an empty fuel canvas; an edited entry passes its ExtraParams
-					// as fuel parameters.
-					CanvFuelEx canv = new CanvFuelEx(mItem != null ? (Torlafen.Utils.CommonClasses.Expences.FuelExpenceParams)mItem.ExtraParams : null);
+					// when they are fuel parameters.
+					CanvFuelEx canv = new CanvFuelEx(mItem != null ? mItem.ExtraParams as Torlafen.Utils.CommonClasses.Expences.FuelExpenceParams : null);
 					this.Controls.Add(canv);
 					canv.Dock = DockStyle.Bottom;
 					canv.BringToFront();
