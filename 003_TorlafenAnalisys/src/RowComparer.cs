@@ -36,10 +36,11 @@ namespace Torlafen.Analisys
 
             int CompareResult = 0;
 
-            // A row without a Tag is returned as smaller before the direction is applied, so
-            // descending order does not flip it.
+            // A row without a Tag (a summary row) sorts after the rows with one before the
+            // direction is applied, so descending order does not flip it; two summary rows keep
+            // their order by the tag of their first cell (1 totals, 2 shares).
             if (DataGridViewRow1.Tag == null)
-                return -1;
+                return DataGridViewRow2.Tag == null ? Convert.ToInt32(DataGridViewRow1.Cells[0].Tag).CompareTo(Convert.ToInt32(DataGridViewRow2.Cells[0].Tag)) : 1;
 
             if (DataGridViewRow2.Tag == null)
                 return -1;
