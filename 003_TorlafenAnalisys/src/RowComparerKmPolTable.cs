@@ -38,9 +38,9 @@ namespace Torlafen.Analisys
             DataGridViewRow DataGridViewRow2 = (DataGridViewRow)y;
 
             if (DataGridViewRow1.Tag == null)
-                return -1;
+                return DataGridViewRow2.Tag == null ? 0 : -1;
             if (DataGridViewRow2.Tag == null)
-                return -1;
+                return 1;
             
             KmPolItemRow ir1 = DataGridViewRow1.Tag as KmPolItemRow;
             KmPolItemRow ir2 = DataGridViewRow2.Tag as KmPolItemRow;
@@ -50,16 +50,10 @@ namespace Torlafen.Analisys
             if (ir2 == null)
                 return -1;
 
-            // Only pairs where both rows are Total rows reach the column comparison; every other
-            // pair returns -1.
-            if (ir1.RowType != ERowType.Total)
-                return -1;
-
-            if (ir2.RowType != ERowType.Total)
-                return -1;
-
+            // Rows of one type (the day rows) are compared by the column; the totals row
+            // (SumRow) sorts after the day rows before the direction is applied.
             if (ir1.RowType != ir2.RowType)
-                return -1;
+                return ir1.RowType == ERowType.SumRow ? 1 : -1;
 
             string colName = mCol.Name;
 
