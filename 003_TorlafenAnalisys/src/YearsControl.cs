@@ -101,8 +101,13 @@ namespace Torlafen.Analisys
             btnbrush.Dispose();
             selbrush.Dispose();
             f.Dispose();
+            pFrame.Dispose();
+            g.Dispose();
 
+            Image oldImage = PictureBox1.Image;
             PictureBox1.Image = bmp;
+            if (oldImage != null)
+                oldImage.Dispose();
         }
 
         private PointF LabelPosition(YearBtnData yb, Font font, Graphics g)
