@@ -20,8 +20,8 @@ namespace Torlafen.ASAgregation
 
         public override int GetHashCode()
         {
-            // Hashes by object reference, so equal keys can get different hash codes.
-            return base.GetHashCode();
+            // Hashes by database name, so equal keys get equal hash codes.
+            return mBaseName == null ? 0 : mBaseName.GetHashCode();
         }
 
         public string BaseName
