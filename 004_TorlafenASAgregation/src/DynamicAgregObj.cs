@@ -133,7 +133,11 @@ namespace Torlafen.ASAgregation
             bool res = true;
             // Unfinished routes are retried before querying for new ones.
             if (mNewRoutes.Count > 0) {
-                mStats = mNewRoutes[0];
+                RouteStatistics queued = mNewRoutes[0];
+                ClearRoute();
+                mStats.IdRoute = queued.IdRoute;
+                mStats.Start = queued.Start;
+                mStats.Stop = queued.Stop;
                 return res;
             }
 
