@@ -13,8 +13,10 @@ namespace Torlafen.ASAgregation
 
         public override bool Equals(object obj)
         {
-            // Casts directly, so comparing with another type throws instead of returning false.
-            DynamicAgregObjIndex x = (DynamicAgregObjIndex)obj;
+            // Objects of another type, or null, compare unequal.
+            DynamicAgregObjIndex x = obj as DynamicAgregObjIndex;
+            if (x == null)
+                return false;
             return (this.BaseName == x.BaseName && this.Index == x.Index);
         }
         public override int  GetHashCode()
