@@ -84,7 +84,7 @@ namespace Torlafen.ASAgregation
 			DateTime nowUTC = DateTime.UtcNow.AddDays(1);
 			if (nowUTC > mNextCut && mAgregObj.Count > 0 && nowUTC.Day == 1 && (nowUTC.Month - 1) % 3 == 0)
 			{
-				CutAggregation(nowUTC.ToLocalTime().Date);
+				CutAggregation(new DateTime(nowUTC.Year, nowUTC.Month, 1, 0, 0, 0, DateTimeKind.Local));
 				// Blocks repeat cuts for 80 days, shorter than one quarter but longer than the
 				// single day the date check holds.
 				mNextCut = DateTime.UtcNow.AddDays(80);
