@@ -83,6 +83,7 @@ namespace Torlafen.ASAgregation
                 li.StopLevel = StopVal;
                 li.PointsWidthMove = mMoveCnt;
                 li.Measures = mMeasures;
+                mMoveCnt = 0;
 
                 mMeasures = new List<FuelMeasure>();
                 return li;
