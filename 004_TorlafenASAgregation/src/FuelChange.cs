@@ -367,7 +367,7 @@ namespace Torlafen.ASAgregation
     {
       if (lines.Count < 2) return;
       float maxVal = 0;
-      // If every line has a zero level change, maxPos stays -1 and lines[maxPos] throws.
+      // If every line has a zero level change, maxPos stays -1 and the lines are left untouched.
       int maxPos = -1;
       for (int i = 0; i < lines.Count; i++)
       {
@@ -378,6 +378,7 @@ namespace Torlafen.ASAgregation
           maxPos = i;
         }
       }
+      if (maxPos < 0) return;
       FuelLineInfo max = lines[maxPos];
       float min_R, max_R;
       if (max.StopLevel > max.StartLevel)
@@ -466,9 +467,9 @@ namespace Torlafen.ASAgregation
           break;
         }
       }
+      // If no measure has exactly the start stamp, pos stays -1 and the result is 0.
+      if (pos < 0) return 0;
       ShortAverage avgStart = new ShortAverage(mConfig.MainParameters.LevelSize);
-      // If no measure has exactly the start stamp, pos stays -1 and neither loop runs, so the
-      // result is 0.
       for (int i = pos; i >= 0; i--)
       {
         if (!mMeasures[i].Move || withMove)
