@@ -12,7 +12,7 @@ namespace Torlafen.ASAgregation
       if (b2 < a1 || a2 > b1) return 0;
       else if (a2 < a1)
       {
-        return b2 - a1;
+        return (b2 > b1 ? b1 : b2) - a1;
       }
       else
       {
