@@ -348,10 +348,11 @@ namespace Torlafen.ASAgregation
                             DateTime arrive = reader.GetDateTime(2);
                             DateTime depart = reader.GetDateTime(3);
                             RoutePlannerItinerary itinerary = new RoutePlannerItinerary(number, arrive, depart);
-                            // Rows are loaded as already saved and unvisited with zero stop time,
-                            // so only later changes are written back.
+                            // Rows are loaded as already saved with their stored visited flag, so
+                            // only later changes are written back. The stop time starts at zero:
+                            // GetSummary counts the execution's segments again from its start.
                             itinerary.StopTime = 0;
-                            itinerary.Visited = false;
+                            itinerary.Visited = reader.GetBoolean(5);
                             itinerary.Saved = true;
                             execution.AddItinerary(idPoint, itinerary);
                         }
@@ -568,6 +569,7 @@ namespace Torlafen.ASAgregation
                 return true;
 
             SqlTransaction trans = null;
+            List<RoutePlannerExecution> added = new List<RoutePlannerExecution>();
             try
             {
                 trans = mConnection.BeginTrans();
@@ -581,8 +583,11 @@ namespace Torlafen.ASAgregation
                             {
                                 trans.Rollback();
                                 trans = null;
+                                foreach (RoutePlannerExecution ae in added)
+                                    ae.IdExecution = 0;
                                 return false;
                             }
+                            added.Add(execution);
                         }
                     }
                 }
@@ -593,7 +598,11 @@ namespace Torlafen.ASAgregation
             {
                 LogMgr.Log(LogMgr.LogLevel.Error, ex);
                 if (trans != null)
+                {
                     trans.Rollback();
+                    foreach (RoutePlannerExecution ae in added)
+                        ae.IdExecution = 0;
+                }
                 return false;
             }
             return true;
@@ -660,6 +669,14 @@ namespace Torlafen.ASAgregation
                 }
                 trans.Commit();
                 trans = null;
+                foreach (RoutePlannerSchedule schedule in mRoutes)
+                {
+                    foreach (RoutePlannerExecution execution in schedule.Executions)
+                    {
+                        if (execution.Changed)
+                            MarkSaved(execution);
+                    }
+                }
             }
             catch (Exception ex)
             {
@@ -732,10 +749,7 @@ namespace Torlafen.ASAgregation
                             addItinerary.Parameters["@stopTime"].Value = itinerary.StopTime;
                             addItinerary.Parameters["@visited"].Value = itinerary.Visited;
                             addItinerary.ExecuteNonQuery();
-                            // The flags are set after each row executes. On a rollback they stay
-                            // set for rows the database did not keep.
-                            itinerary.Saved = true;
-                            itinerary.Changed = false;
+                            // The flags are set by the caller once the transaction commits.
                         }
                         else if (itinerary.Changed)
                         {
@@ -744,12 +758,9 @@ namespace Torlafen.ASAgregation
                             modItinerary.Parameters["@stopTime"].Value = itinerary.StopTime;
                             modItinerary.Parameters["@visited"].Value = itinerary.Visited;
                             modItinerary.ExecuteNonQuery();
-                            itinerary.Changed = false;
                         }
                     }
                 }
-                // Cleared only when every itinerary row has been written.
-                re.Changed = false;
             }
             catch (Exception ex)
             {
@@ -757,6 +768,20 @@ namespace Torlafen.ASAgregation
                 return false;
             }
             return true;
+        }
+
+        private void MarkSaved(RoutePlannerExecution re)
+        {
+            foreach (RoutePlannerPoint point in re.Points)
+            {
+                foreach (RoutePlannerItinerary itinerary in point.Itinerary)
+                {
+                    itinerary.Saved = true;
+                    itinerary.Changed = false;
+                }
+            }
+            // Cleared only when every itinerary row has been committed.
+            re.Changed = false;
         }
 
         private bool IsAnythingToSave()
