@@ -79,6 +79,8 @@ namespace Torlafen.ASAgregation
                 mChanged = true;
                 return;
             }
+            if (stop <= mPlanStart)
+                return;
             // A segment crossing PlanStop keeps only its share before the stop: 10 km over 600 s
             // with 150 s inside the window adds 2.5 km. A segment crossing PlanStart keeps its
             // share after the start instead; one spanning both edges is cut only at PlanStop.
