@@ -230,6 +230,7 @@ namespace Torlafen.ASAlerts
         private void GetNewObjects()
         {
             List<string> lst = GetDBList();
+            if (lst == null) return;
             foreach (string item in lst)
             {
                 // Keys are upper-cased names, so the same database is never added twice.
