@@ -143,7 +143,11 @@ namespace Torlafen.ASAlerts
         }
         private void StopAlertsObj()
         {
-            mAlertBlock.Dispose();
+            if (mAlertBlock != null)
+            {
+                mAlertBlock.Dispose();
+                mAlertBlock = null;
+            }
         }
         /// <summary>
         /// recalculate module and submodules states
