@@ -58,6 +58,8 @@ namespace Torlafen.ASAlerts
                         // if the subtype of the desired parameter is known (defined in configuration)
                         // and it differs from the subtype of this value, discard it
                         if (mIdParamSubtype != 0 && m.IdSubtype(v.IdParameter) != mIdParamSubtype) continue;
+                        // a value already matched by the exact parameter ID is kept
+                        if (val != null && val.IdParameter == mIdParameter) continue;
                         // When two values of the configured type match, the pick is ambiguous, so
                         // both are dropped and the message is treated as carrying no value.
                         if (val == null)
