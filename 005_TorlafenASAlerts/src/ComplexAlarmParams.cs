@@ -62,11 +62,13 @@ namespace Torlafen.ASAlerts
             }
 
             int testCnt = 0;
+            HashSet<AlarmPart> testedParts = new HashSet<AlarmPart>();
+            HashSet<AlarmPart> alarmParts = new HashSet<AlarmPart>();
             List<ParamValueBase> ctrVals = new List<ParamValueBase>();
             foreach (ParamValueBase val in m.Values)
 			{
             	// Each value is matched to the first part it is similar to. testCnt counts the
-            	// matched values, not the distinct parts.
+            	// distinct parts that matched a value.
             	foreach (AlarmPart ap in mParts)
             	{
             		if (ap.IsSimilar(val.IdParameter, val.Type, m.IdSubtype(val.IdParameter)))
@@ -77,17 +79,18 @@ namespace Torlafen.ASAlerts
                             ctrVals.Add(val);
                         else if (val is DoubleValue && ap.TestAlarm((DoubleValue)val))
                             ctrVals.Add(val);
-            			testCnt++;
+            			if (ctrVals.Contains(val)) alarmParts.Add(ap);
+            			if (testedParts.Add(ap)) testCnt++;
                         break;
             		}
             	}	
 			}
 			
-			// When the count of matched values differs from the number of parts, the message is
+			// When the count of matched parts differs from the number of parts, the message is
 			// incomplete and the alarm state is left unchanged.
 			if (testCnt != mParts.Count) return mAlertStart != null;
 			
-			if (ctrVals.Count == mParts.Count)
+			if (alarmParts.Count == mParts.Count)
 			{
 				mCnt++;
         		
