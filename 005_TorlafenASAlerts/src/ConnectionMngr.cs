@@ -41,9 +41,10 @@ namespace Torlafen.ASAlerts
             {
                 LogMgr.Log(Torlafen.SrvTools.LogMgr.LogLevel.Error, "Agregation: Unable to open connection.");
                 mConnection = null;
+                throw;
             }
-            // Returns null when opening fails, so the command and transaction helpers would throw
-            // on a null reference.
+            // When opening fails, the original error is rethrown to the command and transaction
+            // helpers.
             return mConnection;
         }
 
