@@ -69,10 +69,13 @@ namespace Torlafen.ASAlerts
                     // Example: start_from 10, period 500, reading 1234 gives (1224 / 500) = 2, so
                     // 10 + 2 * 500 = 1010; the next alert needs 1510.
                     mLastAlert = (int)dstCn.Value;
-                    // Division by zero follows if period is zero and an alert fires; SetParams
+                    // With a zero period the raw reading is kept; SetParams
                     // does not enforce a positive period.
-                    mLastAlert = (mLastAlert - mStartFrom) / mPeriod;
-                    mLastAlert = mStartFrom + mLastAlert * mPeriod;
+                    if (mPeriod != 0)
+                    {
+                        mLastAlert = (mLastAlert - mStartFrom) / mPeriod;
+                        mLastAlert = mStartFrom + mLastAlert * mPeriod;
+                    }
 
                     mAlertStart = dstCn.Time;
 
