@@ -176,6 +176,7 @@ namespace Torlafen.ASAlerts
                 {
                     // not in area yet
                     mActive = true;
+                    mIn = true;
                     return false;
                 }
             }
