@@ -48,7 +48,7 @@ namespace Torlafen.ASAlerts
             // не выдаются
             if (wrkTm.Value > mLastAlert)
             {
-                if (wrkTm.Value >= mStartFrom && (mLastAlert == 0 || (wrkTm.Value >= mLastAlert + mPeriod)))
+                if (wrkTm.Value >= mStartFrom && (mLastAlert < mStartFrom || (wrkTm.Value >= mLastAlert + mPeriod)))
                 {
                     ParamState ps = new ParamState();
                     ps.Time = wrkTm.Time;
@@ -68,8 +68,11 @@ namespace Torlafen.ASAlerts
                     // Snapped to the period boundary: start_from 0, period 600, value 1350 gives
                     // 1350 / 600 = 1, so 600; the next alert needs 1200.
                     mLastAlert = (int)wrkTm.Value;
-                    mLastAlert = (mLastAlert - mStartFrom) / mPeriod;
-                    mLastAlert = mStartFrom + mLastAlert * mPeriod;
+                    if (mPeriod > 0)
+                    {
+                        mLastAlert = (mLastAlert - mStartFrom) / mPeriod;
+                        mLastAlert = mStartFrom + mLastAlert * mPeriod;
+                    }
 
                     mAlertStart = wrkTm.Time;
 
