@@ -256,6 +256,7 @@ namespace Torlafen.ASClientMsgProcessor
 			{
                 mStatus = Status.WaitingForEnd;
 				packS.Status = CardFileMsgStatus.InvalidPacket;
+				return packS;
 			}
 			
 			ExternalPacket extPacket = new ExternalPacket(this, packR);
