@@ -192,6 +192,7 @@ namespace Torlafen.ASDataArchiving
         throw new ArgumentException("DateTime range is incorect.");
 
       FrameCollection coll = new FrameCollection();
+      Dictionary<DateTime, Int64> files = new Dictionary<DateTime, Int64>();
 
       foreach (var item in mIndex)
       {
@@ -201,9 +202,16 @@ namespace Torlafen.ASDataArchiving
         {
           //uzysk pakietow ze wszystkich plikow
           foreach (var data in item.Value)
-            LoadFrames(ref coll, data.FileDate, data.FileStartPos, rangeFrom, rangeTo);
+          {
+            Int64 pos;
+            if (!files.TryGetValue(data.FileDate, out pos) || data.FileStartPos < pos)
+              files[data.FileDate] = data.FileStartPos;
+          }
         }
       }
+
+      foreach (var f in files)
+        LoadFrames(ref coll, f.Key, f.Value, rangeFrom, rangeTo);
 
       return coll;
     }
