@@ -120,6 +120,9 @@ namespace Torlafen.ASDataArchiving
         {
             VT300Frame f = (VT300Frame)frame;
 
+            if (f.Data == null)
+                return false;
+
             VT300Location loc = null;
             if (f.FrameCommand == (UInt16)CSrvCommands.SC_LOGGER || f.FrameCommand == (UInt16)CSrvCommands.SC_VT300_HOME)
                 loc = ((VT300Logger)f.Data).Location;
