@@ -48,7 +48,7 @@ namespace Torlafen.SrvTools
         {
             Insert = 0,
             Update,
-            // The archive packet DeviceG626 queues beside its data packet: handed on, not stored.
+            // The archive packet DeviceG626 and DeviceGosafePersonal queue beside their data packet: handed on, not stored.
             INSERT_PARAMTABLE,
             STORE = Insert, UpdateDeviceInfo = Update
         }

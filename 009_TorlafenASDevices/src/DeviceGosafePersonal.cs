@@ -71,7 +71,10 @@ namespace Torlafen.ASDevices
                 gpDevInfo.MinRecordTime = (DateTime)devConfig.LastRecordTime;
 
             // processing data
-            FramesReceived(frames, gpDevInfo, devConfig, false);
+            if (gpDevInfo.InitComplete)
+                FramesReceived(frames, gpDevInfo, devConfig, false);
+            else
+                InitFramesReceived(frames, gpDevInfo, devConfig);
         }
 
         /// <summary>
@@ -127,6 +130,7 @@ namespace Torlafen.ASDevices
             if(dataPacket.PDPList.Count > 0)
             {
                 DBData.AddDataToQueue(dataPacket);
+                DBData.AddDataToQueue(archPacket);
             }
 
             // The last frame is used even if it was rejected above, so LastRecordTime can come
