@@ -97,13 +97,13 @@ namespace Torlafen.ASDevices
 
                         // Measurements more than 30 minutes ahead of the current UTC time are
                         // skipped and do not update the last alarm state.
-                        if (dataPack.Time > DateTime.Now.ToUniversalTime() + TimeSpan.FromMinutes(30))
+                        if (dataPack != null && dataPack.Time > DateTime.Now.ToUniversalTime() + TimeSpan.FromMinutes(30))
                         {
                             continue;
                         }
                         // Measurements older than 200 days are skipped in the same way. For
                         // example, a record dated 201 days ago is never queued.
-                        if (dataPack.Time < DateTime.Now.ToUniversalTime() - TimeSpan.FromDays(200))
+                        if (dataPack != null && dataPack.Time < DateTime.Now.ToUniversalTime() - TimeSpan.FromDays(200))
                         {
                             continue;
                         }
