@@ -128,18 +128,18 @@ namespace Torlafen.ASDevices
 
             // Locations more than 30 minutes in the future or more than 200 days old are dropped
             // and leave the device state unchanged.
-            if (dataPack.Time > DateTime.Now.ToUniversalTime() + TimeSpan.FromMinutes(30))
+            if (dataPack != null && dataPack.Time > DateTime.Now.ToUniversalTime() + TimeSpan.FromMinutes(30))
             {
                 return;
             }
-            if (dataPack.Time < DateTime.Now.ToUniversalTime() - TimeSpan.FromDays(200))
+            if (dataPack != null && dataPack.Time < DateTime.Now.ToUniversalTime() - TimeSpan.FromDays(200))
             {
                 return;
             }
 
             // Records older than the last accepted one are dropped, so the stored time only moves
             // forward. Frames within one call are compared against each other in the same way.
-            if (dataPack.Time < devInfo.LastRecordTime)
+            if (dataPack != null && dataPack.Time < devInfo.LastRecordTime)
             {
                 // just ignore it ...
                 return;
