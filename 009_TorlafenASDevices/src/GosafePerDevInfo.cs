@@ -48,7 +48,7 @@ namespace Torlafen.ASDevices
         {
             // If no progress is made within 60 seconds, a pending S36 request is reissued for the
             // next block. Any other stalled step is treated as an error.
-            if (ProgressStart > DateTime.MinValue && DateTime.Now - ProgressStart > ProgressTimeout)
+            if (!InitComplete && ProgressStart > DateTime.MinValue && DateTime.Now - ProgressStart > ProgressTimeout)
             {
                 if (Progress == InitProgress.S36Sended)
                     GetFlashData(false);
