@@ -87,10 +87,16 @@ namespace Torlafen.ASDevices
 				FStream = new FileStream(FInfo.FullName, FileMode.Open);
 				byte[] hBuff= new byte[HeaderBytesCount];
 				if(FStream.Read(hBuff, 0, HeaderBytesCount) != HeaderBytesCount) 
+				{
+					FStream.Close();
 					return false;
+				}
 				MMCHeader.SetHeaderBuff(hBuff);
 				if(!MMCHeader.Parse()) 
+				{
+					FStream.Close();
 					return false;
+				}
 				FStream.Seek(MMCHeader.StartPosition, SeekOrigin.Begin);
 				StreamPosConfirmed= FStream.Position;
 				SerialNumber= BaseMMCHeader.GetSerialNumber(GetSerialNumber());
@@ -136,6 +142,8 @@ namespace Torlafen.ASDevices
 			catch(Exception ex)
 			{
 				string message= ex.Message;
+				if(FStream != null)
+					FStream.Close();
 				return false;
 			}
 			FileCorupted= false;
@@ -202,6 +210,7 @@ namespace Torlafen.ASDevices
 			else
 			{
 				ConfirmationFailedCount= 0;
+				StreamPosConfirmed= FStream.Position;
 				MaxRecordTimeConfirmed= MaxRecordTime;
 				EndOfFileReachedConfirmed= EndOfFileReached;
 				FirstOmittedRecordsConfirmed= FirstOmittedRecords;
