@@ -25,6 +25,10 @@ namespace Torlafen.ASDevices
 				{
 					TCPClient.Client.Shutdown(SocketShutdown.Both);
 					TCPClient.GetStream().Close();
+				}
+				catch { }
+				try
+				{
 					TCPClient.Close();
 				}
 				catch { }
@@ -45,6 +49,10 @@ namespace Torlafen.ASDevices
 				try
 				{
 					TCPClient.GetStream().Close();
+				}
+				catch { }
+				try
+				{
 					TCPClient.Close();
 				}
 				catch { }
