@@ -63,13 +63,13 @@ namespace Torlafen.SMS
             int start = 9+offset;
             // A null from GetString means the terminator was not found yet, so the caller should
             // wait for more bytes.
-            mClientID = GetString(buff, ref start, count);
+            mClientID = GetString(buff, ref start, offset + count);
             if (mClientID == null)
                 return 0;
-            mNumber = GetString(buff, ref start, count);
+            mNumber = GetString(buff, ref start, offset + count);
             if (mNumber == null)
                 return 0;
-            mMessage = GetString(buff, ref start, count);
+            mMessage = GetString(buff, ref start, offset + count);
             if (mMessage == null)
                 return 0;
             // All three strings are required, so an empty one rejects the frame even though it is
@@ -175,7 +175,7 @@ namespace Torlafen.SMS
             mState = (SMSState)buff[start];
             start++;
 
-            mClientID = GetString(buff, ref start, count);
+            mClientID = GetString(buff, ref start, offset + count);
             if (mClientID == null)
                 return 0;
 
