@@ -236,6 +236,7 @@ namespace Torlafen.ASMMCCollector
 			reply.Status = AuthorizationStatus.Authorized;
 			mStatus = Status.Authorized;
 			mBaseName = pack.DBName;
+			mLogin = pack.Login;
 
 			return reply;
 		}
