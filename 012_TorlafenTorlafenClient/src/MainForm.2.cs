@@ -528,7 +528,7 @@ private void fcomm_OnFormMessage ( Form sender, FormMessageArgs args )
   // The owning module is derived from the target form id, and the matching FormInfo is then run,
   // which creates the form when OnlyExistingForms is false.
   ERegisteredModules module = (ERegisteredModules)args.GetIdModule( args.FormTarget );
-  IModulePlugin m = AGS.Glob.ModuleList[module];
+  IModulePlugin m = AGS.Glob.ModuleList.ContainsKey(module) ? AGS.Glob.ModuleList[module] : null;
 
   if ( m == null )
     return;
@@ -569,6 +569,9 @@ private void fcomm_OnFormMessage ( Form sender, FormMessageArgs args )
 			}
 
 			panoram.Show (content.DockPanel, DockState.DockBottom);
+			if (panoram is IFormInitialize) {
+				((IFormInitialize)panoram).InitContent ();
+			}
 			panoram.Update ();
 		}
 
