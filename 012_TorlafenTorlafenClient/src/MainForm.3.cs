@@ -154,10 +154,11 @@ namespace Torlafen.TorlafenClient
         #region MnuExit_Click
 		private void MnuExit_Click(object sender, EventArgs e)
 		{
-		  	// Close raises FormClosing, where the user may cancel. Application.Exit is still
-		  	// called afterwards, so the Exit menu always asks the application to quit.
+		  	// Close raises FormClosing, where the user may cancel. Application.Exit is called
+		  	// afterwards only when the form has really closed.
 		  	Close();
-            Application.Exit();
+            if (IsDisposed)
+                Application.Exit();
 		}
 		#endregion
 		
