@@ -87,7 +87,7 @@ namespace Torlafen.TorlafenClient
             Logs.Log(Logs.LogLevel.Information, "OS Version: {0}", AGS.OperationSystemVersion);
 
             // Version 6.1 is Windows 7. If the version could not be determined,
-            // OperationSystemVersion may stay null and this call would throw.
+            // OperationSystemVersion's getter gives Environment.OSVersion instead.
             if (IsWindows7OrGreater())
             {
                 AddTlsIfSupported(SecurityProtocolType.Tls, "Tls 1.0");
