@@ -252,7 +252,7 @@ namespace Torlafen.TorlafenClient
             cnnStr.Password = AGS.DecryptString(mPassword);
             cnnStr.IntegratedSecurity = false;
             cnnStr.Encrypt = AGS.Config.Server.SqlConnectionEncrypt;
-            cnnStr.TrustServerCertificate = AGS.Config.Server.SqlConnectionEncrypt;
+            cnnStr.TrustServerCertificate = false;
             cnnStr.WorkstationID = AGS.WorkstationID;
 
             System.Data.SqlClient.SqlDataReader rdr = null;
