@@ -162,9 +162,17 @@ namespace Torlafen.TorlafenClient.Update.HttpUpdate
                 // Cancelling leaves e.Result false and FilesToUpdateList partial; DownloadEnd
                 // reports cancellation.
                 if (Worker.CancellationPending)
+                {
+                    e.Cancel = true;
                     return;
+                }
                 DownloadFile(fileInfo);
                 Worker.ReportProgress((int) (ProgressValue += perFileProgress));
+            }
+            if (Worker.CancellationPending)
+            {
+                e.Cancel = true;
+                return;
             }
             ProgressValue = 100;
             e.Result = true;
@@ -271,7 +279,7 @@ namespace Torlafen.TorlafenClient.Update.HttpUpdate
             var document = new XmlDocument();
             document.XmlResolver = null;
             document.Load(detailsFile);
-            var filesNode = document.SelectSingleNode("//FILES");
+            var filesNode = document.SelectSingleNode("/*/FILES");
             if (filesNode == null)
                 throw new Exception("Security file is corrupted, no files section.");
             var signNode = document.SelectSingleNode("//SIGN");
