@@ -101,11 +101,12 @@ namespace Torlafen.TorlafenClient.Update.HttpUpdate
         }
 
         /// <summary>
-        /// Returns without waiting for the delete to finish.
+        /// Waits for the delete command to finish.
         /// </summary>
         private void RemoveService(ServiceController service)
         {
             string fullcommandline = "/C sc delete " + service.ServiceName;
+            service.Close();
             Process proc = new Process();
             ProcessStartInfo psi = new ProcessStartInfo
             {
@@ -115,6 +116,7 @@ namespace Torlafen.TorlafenClient.Update.HttpUpdate
             };
             proc.StartInfo = psi;
             proc.Start();
+            proc.WaitForExit();
         }
 
         private void StartReloadApplication()
