@@ -40,9 +40,11 @@ namespace Torlafen.TorlafenClient.Update
     public class UdpateCommandsList : List<UpdateCommand>
     {
         /// <summary>
-        /// No parameterless constructor, so XmlSerializer can write this list but cannot create it
+        /// The parameterless constructor lets XmlSerializer write this list and create it
         /// when reading.
         /// </summary>
+        public UdpateCommandsList() {}
+
         public UdpateCommandsList(IEnumerable<UpdateCommand> collection) : base(collection) {}
     }
 
