@@ -24,7 +24,7 @@ namespace Torlafen.TorlafenClient.Update
         /// </summary>
         public string GetFullPath(string directory)
         {
-            var relPath = RelPath;
+            var relPath = RelPath ?? string.Empty;
             if (relPath.StartsWith("\\"))
                 relPath = relPath.Substring(1);
 
