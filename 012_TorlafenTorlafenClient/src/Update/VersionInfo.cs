@@ -116,7 +116,7 @@ namespace Torlafen.TorlafenClient.Update
                 return true;
             if (ReferenceEquals(obj2, null))
                 return false;
-            return obj1.Build <= obj2.Build;
+            return obj1.CompareTo(obj2) >= 0;
         }
 
         public static bool operator >=(VersionInfo obj1, VersionInfo obj2)
@@ -127,7 +127,7 @@ namespace Torlafen.TorlafenClient.Update
                 return false;
             if (ReferenceEquals(obj2, null))
                 return true;
-            return obj1.Build > obj2.Build;
+            return obj1.CompareTo(obj2) <= 0;
         }
         #endregion
     }
