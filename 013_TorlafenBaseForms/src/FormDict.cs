@@ -30,6 +30,8 @@ namespace Torlafen.BaseForms
 
         private bool mEditMode;
 
+        private int mEditId;
+
         private FormDictType FormType = FormDictType.StandardForm;
 
         /// <summary>
@@ -277,6 +279,7 @@ namespace Torlafen.BaseForms
                     {
                         return;
                     }
+                    mEditId = (int)ListViewDict.SelectedItems[0].Tag;
                     TextBoxNew.Text = ListViewDict.SelectedItems[0].SubItems[1].Text.Trim();
                     TextBoxNew.Focus();
 
@@ -401,15 +404,15 @@ namespace Torlafen.BaseForms
                 return;
             }
 
-            // ModValue uses the Tag of the row selected now. This is the row chosen for editing,
-            // since any click in the list would have left edit mode.
+            // ModValue uses the Tag of the row chosen for editing, stored when editing started,
+            // so a later change of selection does not redirect it.
             if (mEditMode)
             {
                 if (ListViewDict.SelectedItems.Count < 1)
                 {
                     return;
                 }
-                int id = (int)ListViewDict.SelectedItems[0].Tag;
+                int id = mEditId;
 
                 if (mHelper.ModValue(id, value))
                 {
