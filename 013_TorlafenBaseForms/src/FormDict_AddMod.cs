@@ -158,6 +158,7 @@ namespace Torlafen.BaseForms
             TmTacho.Interval = 3000;
             TmTacho.Tick += new EventHandler(TmTacho_Tick);
             TmTacho.Start();
+            VisibleChanged += (s, e) => TmTacho.Enabled = Visible;
         }
 
         /// <summary>
@@ -238,6 +239,8 @@ namespace Torlafen.BaseForms
         {
             if (disposing && components != null)
                 components.Dispose();
+            if (disposing && TmTacho != null)
+                TmTacho.Dispose();
             base.Dispose(disposing);
         }
 
