@@ -16,10 +16,9 @@ namespace Torlafen.BaseForms
     public class FormNoPermission : CFBaseForm, ILocalizable, IFormPlugin, IFormInitialize
     {
         /// <summary>
-        /// Static, so Info is shared by every instance. Setting it on one form changes it for all
-        /// of them.
+        /// Per instance, so each form keeps its own Info.
         /// </summary>
-        private static Torlafen.Plugins.FormInfo mFormInfo;
+        private Torlafen.Plugins.FormInfo mFormInfo;
         private IContainer components;
         private LabelX labelX1;
         private PictureBox pictureBox1;
