@@ -55,6 +55,7 @@ namespace Torlafen.BaseForms
 			// Without the expense tags cache the list is left unchanged.
 			if (expenseTagsCache == null) return;
 
+			list.Items.Clear();
 			int i = 1;
 
 			//Обходим все элементы кэша для заполнения списка
