@@ -67,6 +67,7 @@ namespace Torlafen.CardFiles.Canvas
 		{
 			updatedIdentifiers.Clear();
 			newIdentifiers.Clear();
+			deletedIdentifiers.Clear();
 			for (int i = 0; i < IdentifiersDisplayControl.Controls.Count; i++)
 			{
 				if (IdentifiersDisplayControl.Controls[i] is TextBoxX)
