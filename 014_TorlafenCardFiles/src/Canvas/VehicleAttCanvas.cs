@@ -50,8 +50,12 @@ namespace Torlafen.CardFiles.Canvas
     {
       if (v != null)
       {
-        // When v is null, IdMO keeps its previous value, which is -1 if no vehicle was set yet.
+        // When v is null, IdMO is reset to -1 so no vehicle is selected.
         this.IdMO = v.IdMeasureObject.Value;
+      }
+      else
+      {
+        this.IdMO = -1;
       }
       RefreshAttList();
     }
@@ -268,9 +272,10 @@ namespace Torlafen.CardFiles.Canvas
 
         if (tmp != null)
         {
-          FileStream attFile = new FileStream(f, FileMode.Create);
-          attFile.Write(tmp, 0, tmp.Length);
-          attFile.Close();
+          using (FileStream attFile = new FileStream(f, FileMode.Create))
+          {
+            attFile.Write(tmp, 0, tmp.Length);
+          }
           bOK = true;
         }
         else
@@ -287,6 +292,20 @@ namespace Torlafen.CardFiles.Canvas
       {
         q.Close();
         Logs.Log(Logs.LogLevel.Error, ex);
+        return false;
+      }
+      catch (IOException ex)
+      {
+        Logs.Log(Logs.LogLevel.Error, ex);
+        TorlafenMessageBox.Show(ex.Message, LC.Localizer["Messages.Error"],
+              MessageBoxButtons.OK, MessageBoxIconA.Warning);
+        return false;
+      }
+      catch (UnauthorizedAccessException ex)
+      {
+        Logs.Log(Logs.LogLevel.Error, ex);
+        TorlafenMessageBox.Show(ex.Message, LC.Localizer["Messages.Error"],
+              MessageBoxButtons.OK, MessageBoxIconA.Warning);
         return false;
       }
       finally
