@@ -89,9 +89,9 @@ namespace Torlafen.CardFiles.Cars
                     {
                         if (item.TagValue == ad.IdAggregateValue.GetValueOrDefault())
                         {
-                            // The cell holds the whole ObjectItem, not its TagValue, so the
+                            // The cell holds the TagValue, matching the column's ValueMember; the
                             // AditionalDevices getter accepts either an ObjectItem or an int.
-                            comboCell.Value = item;
+                            comboCell.Value = item.TagValue;
                             break;
                         }
                     }
