@@ -36,9 +36,9 @@ namespace Torlafen.CardFiles.Cars
             // again while it is busy.
             if(mStartImoprt)
             {
-            ImportSummaryPage.NextButtonEnabled = DevComponents.DotNetBar.eWizardButtonState.True;
-            ImportSummaryPage.BackButtonEnabled = DevComponents.DotNetBar.eWizardButtonState.True;
-                   ImportSummaryPage.FinishButtonEnabled = DevComponents.DotNetBar.eWizardButtonState.True;
+            ImportSummaryPage.NextButtonEnabled = DevComponents.DotNetBar.eWizardButtonState.False;
+            ImportSummaryPage.BackButtonEnabled = DevComponents.DotNetBar.eWizardButtonState.False;
+                   ImportSummaryPage.FinishButtonEnabled = DevComponents.DotNetBar.eWizardButtonState.False;
             RichTextBox1.Clear();
             BGWorker1.RunWorkerAsync(ImportPreviewCanv.ImportList);
             mStartImoprt = false;
@@ -250,12 +250,25 @@ namespace Torlafen.CardFiles.Cars
         private void BGWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             ImportSummaryPage.NextButtonEnabled = eWizardButtonState.True;
+            ImportSummaryPage.BackButtonEnabled = eWizardButtonState.True;
             ImportSummaryPage.FinishButtonEnabled = eWizardButtonState.Auto;
+            if (e.Error != null)
+            {
+                RichTextBox1.AppendText(string.Format("\r\nBłąd importu: {0}", e.Error.Message));
+                RichTextBox1.SelectionStart = RichTextBox1.Text.Length;
+                RichTextBox1.ScrollToCaret();
+            }
 
         }
 
         private void WizardImport_CancelButtonClick(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            if (BGWorker1.IsBusy)
+            {
+                BGWorker1.CancelAsync();
+                e.Cancel = true;
+                return;
+            }
             Close();
         }
 
