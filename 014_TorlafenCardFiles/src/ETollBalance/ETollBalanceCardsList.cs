@@ -116,12 +116,12 @@ namespace Torlafen.CardFiles.ETollBalance
         }
 
         /// <summary>
-        /// Raised on a thread-pool thread, not the UI thread; RunBackgroundWorker skips the tick if
-        /// the previous load is still busy.
+        /// Raised on a thread-pool thread, not the UI thread, so the start is passed to the UI
+        /// thread; RunBackgroundWorker skips the tick if the previous load is still busy.
         /// </summary>
         private void ElapsedEvent(object source, ElapsedEventArgs e)
         {
-            RunBackgroundWorker();
+            BeginInvoke(new MethodInvoker(RunBackgroundWorker));
         }
 
         /// <summary>
@@ -175,6 +175,7 @@ namespace Torlafen.CardFiles.ETollBalance
             MethodInvoker invoker = new MethodInvoker(() =>
             {
                 flpETollBalanceCardsList.Controls.Clear();
+                RemoveInformationCards();
                 GetInfoTextLines(out string infoTextLine1, out string infoTextLine2);
                 var card = new ETollBalanceInformationStateCard(infoTextLine1, infoTextLine2);
                 this.Controls.Add(card);
@@ -183,6 +184,15 @@ namespace Torlafen.CardFiles.ETollBalance
                 card.Left = CalculateCardPosition(card.Width);
             });
             flpETollBalanceCardsList.Invoke(invoker);
+        }
+
+        private void RemoveInformationCards()
+        {
+            foreach (var oldCard in this.Controls.OfType<ETollBalanceInformationStateCard>().ToList())
+            {
+                this.Controls.Remove(oldCard);
+                oldCard.Dispose();
+            }
         }
 
         private void GetInfoTextLines(out string infoTextLine1, out string infoTextLine2)
@@ -201,6 +211,7 @@ namespace Torlafen.CardFiles.ETollBalance
         {
             MethodInvoker invoker = new MethodInvoker(() =>
             {
+                RemoveInformationCards();
                 // The list panel alternates card, separator, card, so card i sits at index i*2 and
                 // N cards take 2N-1 controls.
                 int currentCardsNumber = flpETollBalanceCardsList.Controls.OfType<ETollBalanceCard>().Count();
@@ -357,6 +368,11 @@ namespace Torlafen.CardFiles.ETollBalance
                 {
                     EnableControls(false);
                     Status = ETollBalanceStatus.EnabledButNoData;
+                }
+                else
+                {
+                    Status = ETollBalanceStatus.Enabled;
+                    EnableControls(true);
                 }
                 UpdateETollBalanceList(balances);
             }
