@@ -22,10 +22,10 @@ namespace Torlafen.CardFiles.ETollBalance
         {
             string dataBaseName = AGS.CurrentDBName;
             // "Torlafen_Firma" becomes "Firma"; otherwise the second '_' segment is taken ("X_Firma_2"
-            // gives "Firma"), and a name without '_' throws.
+            // gives "Firma"), and a name without '_' is used as is.
             if (dataBaseName.IndexOf("Torlafen_")==0) 
                 dataBaseName = dataBaseName.Substring("Torlafen_".Length);
-            else
+            else if (dataBaseName.IndexOf('_') >= 0)
                 dataBaseName = dataBaseName.Split('_')[1];
 
             // The link text is the recipient address, so changing it redirects the activation
