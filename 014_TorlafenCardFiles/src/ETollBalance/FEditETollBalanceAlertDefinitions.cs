@@ -160,9 +160,9 @@ namespace Torlafen.CardFiles.ETollBalance
         {
             txtAlertAmount.Text = alert.AlertAmount.ToString();
             adlAlertDetailList.LoadData(new BindingList<ETollBalanceAlertReceiver>(alert.ETollBalanceAlertReceivers));
+            cbETollBalance.SelectedItem = alert.IdETollBalance != null ? alert.IdETollBalance : null;
             EnableControls(true);
             RefreshWorkerList();
-            cbETollBalance.SelectedItem = alert.IdETollBalance != null ? alert.IdETollBalance : null;
             cbWorker.SelectedItem = null;
         }
 
@@ -431,6 +431,10 @@ namespace Torlafen.CardFiles.ETollBalance
                 if (CurrentAlert.AlertAmount != amount)
                 {
                     CurrentAlert.AlertAmount = amount;
+                    if (!CurrentAlert.IsUpdated)
+                    {
+                        SetAsUpdatedAndEnableSaveButton();
+                    }
                     alAlertList.LoadDataAndSelectItem(Alerts.IndexOf(CurrentAlert));
                 }
             }
@@ -549,6 +553,7 @@ namespace Torlafen.CardFiles.ETollBalance
             txtAlertAmount.TextAlign = HorizontalAlignment.Right;
             txtAlertAmount.KeyPress += txtAlertAmount_KeyPress;
             txtAlertAmount.KeyUp += txtAlertAmount_KeyUp;
+            txtAlertAmount.TextChanged += (s, ev) => txtAlertAmount_KeyUp(s, null);
             // 
             // lblSendTo
             // 
