@@ -479,7 +479,14 @@ namespace Torlafen.CardFiles
                 // The selected id is saved before reloading because refreshing the list can change
                 // ActIndex; it is restored afterwards.
                 int it = ActIndex;
-                CBTreeUnits.RefreshTree(mActUnit.Index);
+                if (mActUnit != null)
+                {
+                    CBTreeUnits.RefreshTree(mActUnit.Index);
+                }
+                else
+                {
+                    CBTreeUnits.RefreshTree();
+                }
                 FillLViewVehicle();
                 if (TabControl1.SelectedTab == TabItemNew)
                     FillVehiclesList();
