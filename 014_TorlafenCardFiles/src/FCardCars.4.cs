@@ -540,8 +540,8 @@ namespace Torlafen.CardFiles
             // Buttons that act on a row are enabled only if a row is still selected after the
             // reset above.
             EnableButtonsNewView(Grid.SelectedRows.Count > 0);
-            // After every reload the current vehicle index is reset to 0.
-            ActIndex = 0;
+            // After every reload the current vehicle index is reset to -1, meaning none selected.
+            ActIndex = -1;
 
             SetNotify(Plugins.EContentNotifyType.NewList);
         }
