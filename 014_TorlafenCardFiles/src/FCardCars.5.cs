@@ -313,6 +313,8 @@ namespace Torlafen.CardFiles
       // data row opens the vehicle for editing.
       if (e.RowIndex < 0)
       {        
+        if (e.ColumnIndex < 0)
+          return;
         var id = Grid.Columns[e.ColumnIndex].DisplayIndex;
         this.FindInColShow(e.ColumnIndex);
         return;
