@@ -141,7 +141,7 @@ namespace Torlafen.CardFiles
     {
       // While the column search box has no text, it follows the mouse from column to column. Once
       // text is typed, it stays on its column.
-      if (mColumnIndex != e.ColumnIndex)
+      if (mColumnIndex != e.ColumnIndex && e.ColumnIndex >= 0)
         if (FindInCol.FindText.Length == 0)
         {
           mColumnIndex = e.ColumnIndex;
