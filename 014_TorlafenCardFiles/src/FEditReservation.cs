@@ -134,6 +134,7 @@ namespace Torlafen.CardFiles {
         }
 
         private void ButtonWorkers_Click(object sender, EventArgs e) {
+            if (!BaseVehicleReservation.AccesToSelWorker()) return;
             FPersonChoice f = new FPersonChoice ();
             // The worker is changed only when the chooser returns OK; cancelling keeps the current
             // selection.
