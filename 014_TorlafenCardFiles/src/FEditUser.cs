@@ -453,6 +453,7 @@ namespace Torlafen.CardFiles
                 {
                     RefreshGrants(AGS.Glob.User.GetUserDefGrants(LoginCanv.UserRightLevel));
                     mLastUserLevel = LoginCanv.UserRightLevel;
+                    LoginCanv.UserRightChanged = false;
                 }
             }
             //uprawnienia formularzy
@@ -638,7 +639,10 @@ namespace Torlafen.CardFiles
 
         private void SaveWebAPIPermissions()
         {
-            BradeZaWebPermissionService.SetPermissionsForUser(GridPermissionsFromAPI.GetPermissionsFromUI(mIdDbUser));
+            if (BradeZaWebPermissionService != null)
+            {
+                BradeZaWebPermissionService.SetPermissionsForUser(GridPermissionsFromAPI.GetPermissionsFromUI(mIdDbUser));
+            }
         }
 
         private bool SaveRelUser()
@@ -1201,7 +1205,7 @@ namespace Torlafen.CardFiles
                     var response = AGS.CliConn.SendMsg(new MSG_AddUserPacket(user.Login.Value, user.UserName.Value,
                                                 user.Password.Value, (EUserRightLevel)((ushort)user.RightLevel.Value),
                                                 user.IdUser.IsNull ? (int?)null : user.IdUser.Value, (int)user.Grants), typeof(MSG_AddUserReply)) as MSG_AddUserReply;
-                    if (response.RequestAccepted())
+                    if (response != null && response.RequestAccepted())
                     {
                         // Tells other clients the user card file changed. It is posted without
                         // waiting for a reply.
@@ -1211,7 +1215,7 @@ namespace Torlafen.CardFiles
                         mIdDbUser = response.S_IdDbUser;
                         return true;
                     }
-                    else
+                    else if (response != null)
                     {
                         switch (response.Status)
                         {
@@ -1240,6 +1244,13 @@ namespace Torlafen.CardFiles
                                                     MessageBoxButtons.OK, MessageBoxIconA.Stop);
                                 break;
                         }
+                    }
+                    else
+                    {
+                        Logs.Log(Logs.LogLevel.FatalError, "MSG_AddUserReply is null. SendMsg(new Shared.Communication3.MSG_AddUserPacket)  returned null");
+                        TorlafenMessageBox.Show(LC.Localizer["Messages.SendDataError"],
+                                                    LC.Localizer["Messages.Error"],
+                                                    MessageBoxButtons.OK, MessageBoxIconA.Stop);
                     }
                 }
                 catch (System.TimeoutException tex)
