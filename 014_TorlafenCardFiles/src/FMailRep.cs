@@ -580,6 +580,7 @@ namespace Torlafen.CardFiles
 			this.BItemHelp.ItemAlignment = DevComponents.DotNetBar.eItemAlignment.Far;
 			this.BItemHelp.Name = "BItemHelp";
 			this.BItemHelp.Text = "BItemHelp";
+			this.BItemHelp.Click += new System.EventHandler(this.BItemHelp_Click);
 			// 
 			// controlContainerItem1
 			// 
