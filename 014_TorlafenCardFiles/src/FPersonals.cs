@@ -392,8 +392,9 @@ namespace Torlafen.CardFiles
       if (param.CardFile != DataTypes.CardFiles.OrgUnits)
         return;
       this.CBTreeUnits.RefreshTree();
-      // Assumes a unit is selected; with mActUnit null this throws.
-      this.CBTreeUnits.SelectedUnitId = this.mActUnit.Index;
+      // The current unit is reselected only when one is active.
+      if (this.mActUnit != null)
+        this.CBTreeUnits.SelectedUnitId = this.mActUnit.Index;
       this.FillWorkersList();
       this.WorkerList.SelectedWorker = this.ActIndex;
     }
@@ -486,6 +487,8 @@ namespace Torlafen.CardFiles
     /// </summary>
     private void LogoButtons_ClickAdd(object sender, EventArgs e)
     {
+      if (this.mActUnit == null)
+        return;
       FWizPerson fwizPerson = new FWizPerson();
       fwizPerson.InitContent();
       fwizPerson.ActOrgUnit = this.mActUnit.Index;
