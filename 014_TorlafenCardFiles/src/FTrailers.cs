@@ -497,6 +497,9 @@ namespace Torlafen.CardFiles
         private void StripMenuCar_Click(object sender, EventArgs e)
         {
             // The owner sent is the currently selected unit.
+            if (mActUnit == null)
+                return;
+
             MsgSelectCar msg = new MsgSelectCar()
             {
                 Owner = mActUnit.Index
