@@ -577,6 +577,7 @@ namespace Torlafen.CardFiles
             this.WizardPageIndentifiers});
       this.WizardPerson.NextButtonClick += new System.ComponentModel.CancelEventHandler(this.WizardPerson_NextButtonClick);
       this.WizardPerson.FinishButtonClick += new System.ComponentModel.CancelEventHandler(this.WizardPerson_FinishButtonClick);
+      this.WizardPerson.CancelButtonClick += new System.ComponentModel.CancelEventHandler(this.WizardPerson_CancelButtonClick);
       this.WizardPerson.HelpButtonClick += new System.ComponentModel.CancelEventHandler(this.WizardPerson_HelpButtonClick);
       this.WizardPerson.WizardPageChanging += new DevComponents.DotNetBar.WizardCancelPageChangeEventHandler(this.WizardPerson_WizardPageChanging);
       // 
