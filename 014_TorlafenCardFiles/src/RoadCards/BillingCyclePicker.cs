@@ -26,7 +26,7 @@ namespace Torlafen.CardFiles.RoadCards
             get => year;
             set {
                 if (year != value) {
-                    year = value;
+                    year = yearTmp = value;
                     LabelYear.Text = year.ToString();
                     OnSelectionChanged();
                 }
@@ -57,7 +57,8 @@ namespace Torlafen.CardFiles.RoadCards
                 // A null value is ignored and the selection stays as it was.
                 if (value != null) {
                     if (value.Month != month || value.Year != year) {
-                        year = value.Year;
+                        year = yearTmp = value.Year;
+                        LabelYear.Text = year.ToString();
                         month = value.Month;
                         OnSelectionChanged();
                     }
