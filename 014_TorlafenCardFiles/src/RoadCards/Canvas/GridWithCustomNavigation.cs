@@ -103,10 +103,10 @@ namespace Torlafen.CardFiles.RoadCards.Canvas
 
     private void IncrementValueForTimeSpanCell()
     {
-      if ( CurrentCell != null && CurrentCell.ValueType == typeof(TimeSpan) )
+      if ( CurrentCell != null && CurrentCell.ValueType == typeof(TimeSpan) && CurrentCell.Value is TimeSpan )
       {
-        // The cast assumes the value is not null. A cell with a TimeSpan type but a null value
-        // throws here.
+        // The cast relies on the check above. A cell with a TimeSpan type but no value is
+        // skipped.
         var value = (TimeSpan) CurrentCell.Value;
         CurrentCell.Value = value.Add(TimeSpan.FromMinutes(1));
         // The edit is ended and restarted so the editing control shows the new value, with its
@@ -118,7 +118,7 @@ namespace Torlafen.CardFiles.RoadCards.Canvas
 
     private void DecrementValueForTimeSpanCell()
     {
-      if (CurrentCell != null && CurrentCell.ValueType == typeof(TimeSpan) && CurrentCell != null && CurrentCell.ValueType == typeof(TimeSpan))
+      if (CurrentCell != null && CurrentCell.ValueType == typeof(TimeSpan) && CurrentCell.Value is TimeSpan)
       {
         var value = (TimeSpan) CurrentCell.Value;
         // Values under one minute are left alone, so decrementing never goes below zero.
