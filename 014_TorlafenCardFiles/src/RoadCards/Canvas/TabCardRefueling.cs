@@ -49,6 +49,8 @@ namespace Torlafen.CardFiles.RoadCards.Canvas
         #region Properties
 
         private RoadCardDetailsDto RoadCard { get; set; }
+
+        private bool IsReadOnly { get; set; }
         
         private DateTime? DateFrom => RoadCard?.DateFrom;
 
@@ -108,6 +110,7 @@ namespace Torlafen.CardFiles.RoadCards.Canvas
             ClearRows();
 
             RoadCard = roadCardDetails;
+            IsReadOnly = isReadOnly;
             
             AddRows(RoadCard.Refuels);
 
@@ -299,6 +302,7 @@ namespace Torlafen.CardFiles.RoadCards.Canvas
             RoadCard.Refuels.Remove(refueling);
             var row = FindRowForRefueling(refueling);
             Grid.Rows.Remove(row);
+            OnFuelAmountChanged();
         }
 
         #endregion
@@ -342,7 +346,7 @@ namespace Torlafen.CardFiles.RoadCards.Canvas
         /// </summary>
         private bool IsButtonEditAndDeleteEnabled()
         {
-            return SelectedRefueling != null &&
+            return !IsReadOnly && SelectedRefueling != null &&
                             (RoadCard.Status == CardStatus.Planned ||
                             RoadCard.Status == CardStatus.InProgress ||
                             RoadCard.Status == CardStatus.WaitingForApprove);
@@ -357,7 +361,7 @@ namespace Torlafen.CardFiles.RoadCards.Canvas
         public event EventHandler FuelAmountChanged;
 
         /// <summary>
-        /// Raised after an add, and after an edit only when the litres changed.
+        /// Raised after an add or a delete, and after an edit only when the litres changed.
         /// </summary>
         private void OnFuelAmountChanged()
         {
