@@ -233,10 +233,10 @@ namespace Torlafen.CardFiles.RoadCards.RoadCardExport
             var roadCard = GetRoadCardById(idRoadCard);
             var table = DataSet.Notes;
             table.Clear();
-            // Unlike the other sections, this one does not check IsCompleted or whether the
-            // returned details are null before reading Comments.
+            // Unlike the other sections, this one does not check IsCompleted. When the returned
+            // details are null, the notes row is added with no comments.
             RoadCardDetailsViewModel roadCardDetails = RoadCardDetailsProvider.GetRoadCardDetails(roadCard);
-            table.AddNotesRow(roadCardDetails.Comments);
+            table.AddNotesRow(roadCardDetails?.Comments);
             return new List<RoadCardDataSource> { new RoadCardDataSource("Notes", table) };
         }
 
