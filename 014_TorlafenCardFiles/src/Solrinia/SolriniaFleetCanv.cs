@@ -368,7 +368,10 @@ namespace Torlafen.CardFiles.Solrinia
             // The vehicle filter is lower-cased and applies from the first character. A null text
             // clears it.
             FindVehicleText = txt == null ? "" : txt.ToLower();
-            ShowVehicles(VehiclesList);
+            if (VehiclesList != null)
+            {
+                ShowVehicles(VehiclesList);
+            }
 
         }
 
