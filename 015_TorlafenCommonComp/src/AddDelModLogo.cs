@@ -73,6 +73,7 @@ namespace Torlafen.CommonComp
 		/// </summary>
 		private Point	mOldButtAddLocation;
 		private bool	mOnlyHelp;
+		private bool	mShowHelp = true;
 
 		private System.ComponentModel.IContainer components;
 		private DevComponents.DotNetBar.ButtonX ButtonHelp;
@@ -181,13 +182,15 @@ namespace Torlafen.CommonComp
 		]
 		public bool ShowHelp
 		{
-			get	{	return ButtonHelp.Visible;	
+			get	{	return mShowHelp;	
 				}
 			// Hiding help moves Add, Mod and Del one slot right so no gap is left at the right
 			// edge, and showing help moves them back. With the designer positions Add 219, Mod
 			// 300, Del 381 and Help 462, hiding gives Add 300, Mod 381, Del 462.
 			set	{	ButtonHelp.Visible = value;
-					if (ButtonHelp.Visible) 
+					if (value == mShowHelp) return;
+					mShowHelp = value;
+					if (mShowHelp) 
 					{
 						ButtonDel.Location = ButtonMod.Location;
 						ButtonMod.Location = ButtonAdd.Location;
@@ -310,7 +313,7 @@ namespace Torlafen.CommonComp
 			this.ButtonMod.Name = "ButtonDel";
 			this.ButtonMod.Size = new System.Drawing.Size(75, 23);
 			this.ButtonMod.TabIndex = 1;
-			this.ButtonMod.Text = "&Usuń";
+			this.ButtonMod.Text = "&Edytuj";
 			this.ButtonMod.Click += new System.EventHandler(this.onButtonClickModZ);
 			// 
 			// ButtonDel
@@ -323,7 +326,7 @@ namespace Torlafen.CommonComp
 			this.ButtonDel.Name = "ButtonMod";
 			this.ButtonDel.Size = new System.Drawing.Size(75, 23);
 			this.ButtonDel.TabIndex = 2;
-			this.ButtonDel.Text = "&Edytuj";
+			this.ButtonDel.Text = "&Usuń";
 			this.ButtonDel.Click += new System.EventHandler(this.onButtonClickDelZ);
 			// 
 			// ButtonAdd
