@@ -156,6 +156,7 @@ namespace Torlafen.CommonComp
                 // and selection change, and it stays disabled while read-only.
                 this.BtnAdd.Enabled = !this.mReadOnly;
                 this.BtnRemove.Enabled = !this.mReadOnly;
+                this.APropertyGrid.Enabled = !this.mReadOnly;
             }
         }
 
