@@ -31,6 +31,7 @@ namespace Torlafen.CommonComp
 		#endregion
 
 		private TreeUnitsHelper				mHelper;
+		private bool						mShowCheckBoxes;
 		private DevComponents.AdvTree.NodeConnector nodeConnector1;
 		private System.ComponentModel.IContainer components;
 
@@ -44,9 +45,9 @@ namespace Torlafen.CommonComp
 		]
 		public bool ShowCheckBoxes
 		{
-			// Until RefreshTree creates the helper, reads return false and writes are dropped.
-			get {return mHelper != null && mHelper.CheckBoxes;}
-			set {if (mHelper != null) mHelper.CheckBoxes = value;}
+			// Until RefreshTree creates the helper, the value is kept and applied when it is created.
+			get {return mHelper != null ? mHelper.CheckBoxes : mShowCheckBoxes;}
+			set {mShowCheckBoxes = value; if (mHelper != null) mHelper.CheckBoxes = value;}
 		}
 		#endregion
 
@@ -86,6 +87,7 @@ namespace Torlafen.CommonComp
 		{
 			mHelper = new TreeUnitsHelper();
 			mHelper.AdvTree = this;
+			mHelper.CheckBoxes = mShowCheckBoxes;
 			ImageList = mHelper.UnitImages;
 		}
 
