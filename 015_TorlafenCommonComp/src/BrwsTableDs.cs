@@ -527,7 +527,7 @@ namespace Torlafen.CommonComp
                             cells[i] = new Cell(CalculateSum(i));
                         }
                     }
-                    catch (ArithmeticException aex)
+                    catch (Exception aex)
                     {
                         cells[i] = new Cell(" ");
                         Logs.Log(Logs.LogLevel.Error, aex);
@@ -827,7 +827,7 @@ namespace Torlafen.CommonComp
                 Worker.ReportProgress(1, rows);
                 // Cancellation is checked only after a batch is reported, so at most one more
                 // batch of up to 1000 rows reaches the grid after CancelAsync.
-                if (Worker.CancellationPending) break;
+                if (Worker.CancellationPending) { e.Cancel = true; break; }
             }
         }
 
@@ -932,6 +932,9 @@ namespace Torlafen.CommonComp
             // later loads and summaries see the data as shown.
             string so = e.Column.SortOrder == SortOrder.Ascending ? "ASC" : "DESC";
             if (!mColumns.ContainsKey(e.Index)) return;
+            // While the worker is reading mTable it is left as is; the sort run after the load
+            // completes rebuilds it.
+            if (Worker.IsBusy) return;
             if (mTable != null && mTable.Rows.Count > 0)
             {
                 DataView view = mTable.DefaultView;
