@@ -127,8 +127,8 @@ namespace Torlafen.CommonComp
           foreach (Object o in Items)
           {
             ExpenseTagObj obj = o as ExpenseTagObj;
-            // value.Value throws if a null is assigned while the list has items.
-            if ((obj != null) && (obj.TagValue == value.Value))
+            // A null value matches no item.
+            if ((obj != null) && value.HasValue && (obj.TagValue == value.Value))
             {
               SelectedItem = obj;
               break;
