@@ -214,8 +214,8 @@ namespace Torlafen.CommonComp
         Node nd;
         Cell cell;
 
-        // Nodes filled here have no Tag, so SelectedIdForm returns -1 and SelectedSymbol the "all
-        // reports" label for them.
+        // Nodes filled here are tagged with their FormInfo, so SelectedIdForm and SelectedSymbol
+        // report the selected form.
         foreach (FormInfo form in Torlafen.Kernel.AGS.Reports.AllReports.Values)
         {
           nd = new Node();
@@ -224,6 +224,7 @@ namespace Torlafen.CommonComp
           nd.Cells.Add(cell);
           nd.Text = form.UniqName;
           cell.Text = form.MenuItemName;
+          nd.Tag = form;
         }
 
         // The name column is sorted after filling, so the nodes are no longer in the order they
@@ -238,7 +239,8 @@ namespace Torlafen.CommonComp
       /// </summary>
       public void RefreshCombo()
       {
-        // Nodes are not cleared first, so calling this again adds every node a second time.
+        // Nodes are cleared first, so calling this again rebuilds the list.
+        Nodes.Clear();
         Node nd = new Node();
         Cell cell = new Cell();
         Nodes.Add(nd);
