@@ -95,8 +95,8 @@ namespace Torlafen.CommonComp
                 return null;
             }
             // The lookup compares Index rather than reference, so an equal target from another
-            // cache load still gets selected. Assigning null throws when there are items, because
-            // value.Index is read.
+            // cache load still gets selected. Assigning null matches no item and keeps the
+            // selection.
             set
             {
                 if (DesignMode)
@@ -110,7 +110,7 @@ namespace Torlafen.CommonComp
                         DictRouteTargetObj target = o as DictRouteTargetObj;
                         if (target != null)
                         {
-                            if (target.Index == value.Index)
+                            if (value != null && target.Index == value.Index)
                             {
                                 SelectedItem = o;
                                 return;
