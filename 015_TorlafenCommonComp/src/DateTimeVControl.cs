@@ -16,7 +16,9 @@ namespace Torlafen.CommonComp
 
         private bool mShowTime = true;
         private bool mClose;
+        private bool mCloseStop;
         private DateTime mTime;
+        private DateTime mTimeStop;
 
         #region Constructors
         public DateTimeVControl()
@@ -315,7 +317,7 @@ namespace Torlafen.CommonComp
         {
             // Only the calendar's Today button text is replaced; all other keys keep the library's
             // text.
-            if (e.Key == DevComponents.DotNetBar.LocalizationKeys.MonthCalendarTodayButtonText)
+            if (e.Key == DevComponents.DotNetBar.LocalizationKeys.MonthCalendarTodayButtonText && LC.Localizer != null)
             {
                 e.LocalizedValue = LC.Localizer["Common.Today"];
                 e.Handled = true;
@@ -360,8 +362,8 @@ namespace Torlafen.CommonComp
             if (this.mClose)
             {
                 // Keeps the date picked in the calendar but restores the hour, minute and second
-                // captured when the popup closed, so milliseconds become zero. mTime is shared by
-                // both inputs and holds the time from whichever popup closed last.
+                // captured when the popup closed, so milliseconds become zero. The stop input
+                // keeps its own time and flag.
                 this.DtStart.Value = new DateTime(this.DtStart.Value.Year, this.DtStart.Value.Month, this.DtStart.Value.Day, this.mTime.Hour, this.mTime.Minute, this.mTime.Second);
                 this.mClose = false;
             }
@@ -369,16 +371,16 @@ namespace Torlafen.CommonComp
 
         private void DtStop_PopupClose(object sender, EventArgs e)
         {
-            this.mTime = this.DtStop.Value;
-            this.mClose = true;
+            this.mTimeStop = this.DtStop.Value;
+            this.mCloseStop = true;
         }
 
         private void DtStop_ValueChanged(object sender, EventArgs e)
         {
-            if (this.mClose)
+            if (this.mCloseStop)
             {
-                this.DtStop.Value = new DateTime(this.DtStop.Value.Year, this.DtStop.Value.Month, this.DtStop.Value.Day, this.mTime.Hour, this.mTime.Minute, this.mTime.Second);
-                this.mClose = false;
+                this.DtStop.Value = new DateTime(this.DtStop.Value.Year, this.DtStop.Value.Month, this.DtStop.Value.Day, this.mTimeStop.Hour, this.mTimeStop.Minute, this.mTimeStop.Second);
+                this.mCloseStop = false;
             }
         }
 
