@@ -50,7 +50,7 @@ namespace Torlafen.CommonComp
                     }
                     else
                     {
-                        return ((BaseItem)groupItem).AccessibleObject;
+                        return ((BaseItem)Control.Groups[index]).AccessibleObject;
                     }
                 }
                 return null;
