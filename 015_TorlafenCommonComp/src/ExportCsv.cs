@@ -230,7 +230,7 @@ namespace Torlafen.CommonComp
                             {
                                 if (cell.Text != null)
                                 {
-                                    writeString = "\"" + cell.Text + "\"";
+                                    writeString = "\"" + cell.Text.Replace("\"", "\"\"") + "\"";
                                 }
                             }
 
@@ -471,7 +471,7 @@ namespace Torlafen.CommonComp
                 // The lazy match with (.|\n) removes one tag at a time, including tags that span
                 // line breaks.
                 s = System.Text.RegularExpressions.Regex.Replace((string)obj, "<(.|\\n)*?>", string.Empty);
-                return s = "\"" + s + "\"";
+                return s = "\"" + s.Replace("\"", "\"\"") + "\"";
             }
 
             else if (obj is DateTime)
