@@ -91,15 +91,22 @@ namespace Torlafen.CommonComp
         }
 
         /// <summary>
-        /// Only the subtrees under hidden top-level nodes are reattached. The list under rootNode
-        /// is left as it is.
+        /// Hidden top-level nodes are added after the shown ones and the list under rootNode is
+        /// emptied, then every subtree in the tree is reattached.
         /// </summary>
         public void RestoreAll()
         {
+            if (tree == null) return;
+
             List<TreeNode> hidden;
             if (hidNodes.TryGetValue(rootNode, out hidden) && hidden != null)
-                foreach (TreeNode node in hidden)
-                    RestoreDescendant(node);
+            {
+                nodes.AddRange(hidden.ToArray());
+                hidden.Clear();
+            }
+
+            foreach (TreeNode node in nodes)
+                RestoreDescendant(node);
         }
 
         /// <summary>
