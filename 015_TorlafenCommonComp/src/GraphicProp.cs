@@ -65,7 +65,7 @@ namespace Torlafen.CommonComp
 				// Drops two characters per pass until the text fits or one character or less
 				// remains, so 10 characters become 8, then 6.
 				output = output.Substring(0, output.Length - 2);
-				sizeF = g.MeasureString(output,font);
+				sizeF = g.MeasureString(output + "...",font);
 			}
 			
 			if (output.Length == word.Length) return word;
