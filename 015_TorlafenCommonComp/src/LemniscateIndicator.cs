@@ -24,6 +24,11 @@ namespace Torlafen.CommonComp
             {
                 components.Dispose();
             }
+            if (disposing && (this.mTimer != null))
+            {
+                this.mTimer.Stop();
+                this.mTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
         #endregion
