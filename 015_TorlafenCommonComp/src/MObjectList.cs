@@ -370,7 +370,7 @@ namespace Torlafen.CommonComp {
 		/// <summary>
 		/// Indices outside the image list fall back to image 0. An IdMOType of 9, for instance,
 		/// exceeds the six images loaded and shows image 0. GetImageRed, GetImageGreen and
-		/// GetImageRedReverse index the list directly and have no such fallback.
+		/// GetImageRedReverse use the same fallback for the object type image.
 		/// </summary>
 		private Image GetImage(int p) {
 			if ((p + 1) <= ImageListVehicles.Images.Count) {
@@ -398,10 +398,10 @@ namespace Torlafen.CommonComp {
 				if (RedCar(idMO)) {
 					return ImageListVehicles.Images[4];
 				} else {
-					return ImageListVehicles.Images[p];
+					return GetImage(p);
 				}
 			} else {
-				return ImageListVehicles.Images[p];
+				return GetImage(p);
 			}
 		}
 
@@ -410,10 +410,10 @@ namespace Torlafen.CommonComp {
 				if (RedCar(idMO)) {
 					return ImageListVehicles.Images[5];
 				} else {
-					return ImageListVehicles.Images[p];
+					return GetImage(p);
 				}
 			} else {
-				return ImageListVehicles.Images[p];
+				return GetImage(p);
 			}
 		}
 
@@ -424,7 +424,7 @@ namespace Torlafen.CommonComp {
 		private Image GetImageRedReverse(int p, int idMO) {
 			if ((this.mRedCars != null) && (mRedCars.Count > 0)) {
 				if (RedCar(idMO)) {
-					return ImageListVehicles.Images[p];
+					return GetImage(p);
 				} else {
 					return ImageListVehicles.Images[4];
 				}
@@ -719,15 +719,16 @@ namespace Torlafen.CommonComp {
 				}
 				i++;
 			}
-			// A list with a single row is cleared whatever id was given, and this is the only path
-			// here that also empties mBuffor. A row removed by RemoveAt stays in mBuffor and comes
-			// back on the next Filter.
-			if (TableModel.Rows.Count == 1) {
+			// A list whose single row matches the id is cleared, and this is the only path
+			// here that also empties mBuffor. A row removed by RemoveAt is also taken out of
+			// mBuffor, so it does not come back on the next Filter.
+			if ((TableModel.Rows.Count == 1) && (i == 0)) {
 				TableModel.Clear();
 				mBuffor.Clear();
 				return;
 			}
 			if (TableModel.Rows.Count > i) {
+				mBuffor.Remove(TableModel.Rows[i]);
 				TableModel.Rows.RemoveAt(i);
 			}
 		}
