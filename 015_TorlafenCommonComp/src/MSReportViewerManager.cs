@@ -534,6 +534,7 @@ namespace Torlafen.CommonComp
             //Show dialog for print
             if (printDialog.ShowDialog() == DialogResult.OK)
             {
+                printDialog.PrinterSettings.DefaultPageSettings.Landscape = head.Landscape;
                 printDocument.DefaultPageSettings = printDialog.PrinterSettings.DefaultPageSettings;
                 printDocument.PrinterSettings = printDialog.PrinterSettings;
                 if (!printDocument.PrinterSettings.IsValid)
