@@ -93,13 +93,14 @@ namespace Torlafen.CommonComp
     		bool dontPassItOn = true;
     		
     		// Covers top-row and keypad digits, keypad Decimal and Subtract, comma and the main
-    		// minus key. The main-keyboard period key is not listed. Only Shift alone rejects a
+    		// minus key, and the main-keyboard period key. Only Shift alone rejects a
     		// key; Ctrl or Alt combinations still count as numbers.
     		bool isNumber 	= ((e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9 
 								|| e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9
 								|| e.KeyCode == Keys.Decimal
 								|| e.KeyCode == Keys.Subtract
 								|| e.KeyCode == Keys.Oemcomma
+								|| e.KeyCode == Keys.OemPeriod
 								|| e.KeyCode == Keys.OemMinus
 								) && (e.Modifiers != Keys.Shift));
 			bool isSelectAll 	= (e.KeyCode == Keys.A && e.Modifiers == Keys.Control);
