@@ -66,16 +66,16 @@ namespace Torlafen.CommonComp
             if (string.IsNullOrEmpty(Name))
             {
                 // With no name, EmptyText is drawn in grey italics as a placeholder.
-                graphics.DrawString(EmptyText, fontTitle1, new SolidBrush(Color.FromArgb(0xff, 0xa0, 0xa0, 0xa0)), new PointF(5.0f, cellBounds.Y + margin));
+                graphics.DrawString(EmptyText, fontTitle1, new SolidBrush(Color.FromArgb(0xff, 0xa0, 0xa0, 0xa0)), new PointF(cellBounds.X + 5.0f, cellBounds.Y + margin));
             }
             else
             {
-                graphics.DrawString(Name, fontTitle, Brushes.Black, new PointF(5.0f, cellBounds.Y + margin));
+                graphics.DrawString(Name, fontTitle, Brushes.Black, new PointF(cellBounds.X + 5.0f, cellBounds.Y + margin));
             }
 
             // 40 pixels of the cell width are kept free to the right of the description.
             graphics.DrawString(GraphicProp.CutTheWord(Desc, cellBounds.Width - 40, graphics, font),
-                                font, new SolidBrush(DescColor), new PointF(5.0f, cellBounds.Y + margin + size.Height));
+                                font, new SolidBrush(DescColor), new PointF(cellBounds.X + 5.0f, cellBounds.Y + margin + size.Height));
 		}
     }
 }
