@@ -97,7 +97,7 @@ namespace Torlafen.CommonComp
             {
                 // Any failure here is ignored, so the report still loads with the viewer's default
                 // toolbar texts.
-                RepPreviewRV.Messages = new CCustomMessageClass();
+                if (LC.Localizer != null) RepPreviewRV.Messages = new CCustomMessageClass();
             }
             catch { }
             switch (mViewType)
