@@ -334,8 +334,8 @@ namespace Torlafen.CommonComp
         }
 
         /// <summary>
-        /// i is the cell's position in the row, not its logical column, so spans in later cells are
-        /// not taken into account here.
+        /// i is the cell's position in the row. A cell covered by a span keeps its own empty place,
+        /// and removing it narrows that span.
         /// </summary>
         private static void RemoveColumnsNewSchema(XmlNode table, string name, XmlNamespaceManager nsmgr, int[] cols)
         {
@@ -359,12 +359,13 @@ namespace Torlafen.CommonComp
                         // next is dropped and its span shrinks by one.
                         if (i == 0 && colSpanNode != null)
                         {
-                            if (cells.ChildNodes.Count > 1)
+                            // Covered cells removed before it have already narrowed the span.
+                            int origLength = int.Parse(colSpanNode.InnerText);
+                            if (cells.ChildNodes.Count > 1 && origLength > 1)
                             {
                                 XmlNode el_cell2 = cells.ChildNodes[i + 1];
                                 cells.RemoveChild(el_cell2); // hide this cell and reduce its length
 
-                                int origLength = int.Parse(colSpanNode.InnerText);
                                 colSpanNode.InnerText = (origLength - 1).ToString();
                             }
                             else
@@ -374,6 +375,17 @@ namespace Torlafen.CommonComp
                         }
                         else
                         {
+                            // A cell covered by a span to its left narrows that span by one.
+                            for (int k = i - 1; k >= 0; k--)
+                            {
+                                XmlNode contents = cells.ChildNodes[k].SelectSingleNode("rp:CellContents", nsmgr);
+                                if (contents == null)
+                                    continue;
+                                XmlNode span = contents.SelectSingleNode("rp:ColSpan", nsmgr);
+                                if (span != null && k + int.Parse(span.InnerText) > i)
+                                    span.InnerText = (int.Parse(span.InnerText) - 1).ToString();
+                                break;
+                            }
                             cells.RemoveChild(el_cell);
                         }
                         col++;
@@ -386,8 +398,8 @@ namespace Torlafen.CommonComp
         }
 
         /// <summary>
-        /// A ColSpan larger than the number of cells left in its row is cut to that number. For
-        /// example, 5 becomes 3 in a row of 3 cells.
+        /// A ColSpan larger than the number of cells from it to the end of its row is cut to that
+        /// number. For example, 5 becomes 3 for the first cell in a row of 3 cells.
         /// </summary>
         private static void ChangeColSpan(XmlNode table, string name, XmlNamespaceManager nsmgr)
         {
@@ -406,9 +418,9 @@ namespace Torlafen.CommonComp
                     if (colSpanNode != null)
                     {
                         int col = Convert.ToInt32(colSpanNode.InnerText, new CultureInfo("en-US"));
-                        if (col > cellsCount)
+                        if (col > cellsCount - i)
                         {
-                            col = cellsCount;
+                            col = cellsCount - i;
                             colSpanNode.InnerText = col.ToString();
                         }
                     }
