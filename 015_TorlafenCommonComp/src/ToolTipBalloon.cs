@@ -40,6 +40,8 @@ namespace Torlafen.CommonComp
         {
             container.Add(this);
             InitializeComponent();
+            //remember the default tip pos
+            mDefaultTipOffset = 32;
         }
 
         /// <summary>
@@ -51,6 +53,8 @@ namespace Torlafen.CommonComp
         /// <param name="desc">treść okienka</param>
 		public void ShowMe(Control control, int x, int y, string desc)
 		{
+			// An empty desc keeps the text NewsHtml gave.
+			if (!string.IsNullOrEmpty(desc)) this.LabelX.Text = desc;
 			// Location must be set before Show so the balloon opens at the computed point.
 			Location = SetTipSide(control, x, y);
 			Show(false);
