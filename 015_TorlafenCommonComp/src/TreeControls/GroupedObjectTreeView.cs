@@ -757,8 +757,9 @@ namespace Torlafen.CommonComp.TreeControls
                     // is reattached. This keeps AfterSelect from firing on a node while it is
                     // being moved.
                     bool selected = item.ObjectNode.IsSelected;
-                    TreeItem newParent = null;
-                    if (GroupsItems.TryGetValue(obj.PatentId.Value, out newParent)) //change parent group
+                    // An object left with no parent goes to the root, where the setup puts such objects.
+                    TreeItem newParent = obj.PatentId == null ? Root : null;
+                    if (newParent != null || GroupsItems.TryGetValue(obj.PatentId.Value, out newParent)) //change parent group
                     {
                         if (selected)   //for avoiding of recursion del node errors
                             TreeControl.SelectedNode = null; 
@@ -878,13 +879,15 @@ namespace Torlafen.CommonComp.TreeControls
                     OnRemoveGroup(idGroup); // remove item from tree
                     return;
                 }
-                // The group is moved only when its parent group is on the tree. Otherwise it is
-                // removed.
-                if (item.ParentItem.Id != group.PatentId)
+                // The group is moved when its parent group is on the tree, or to the root when it
+                // has no parent. A root group whose parent is not in the collection stays there.
+                // Otherwise it is removed.
+                bool keptAtRoot = group.PatentId != null && item.ParentItem.Id == null && !Groups.Objects.Any(x => x.Id == group.PatentId.Value);
+                if (item.ParentItem.Id != group.PatentId && !keptAtRoot)
                 {
                     bool selected = item.ObjectNode.IsSelected; 
-                    TreeItem newParent = null;
-                    if (GroupsItems.TryGetValue(group.PatentId.Value, out newParent)) //change parent group
+                    TreeItem newParent = group.PatentId == null ? Root : null;
+                    if (newParent != null || GroupsItems.TryGetValue(group.PatentId.Value, out newParent)) //change parent group
                     {
                         if (selected)    //for avoiding of recursion del node errors
                             TreeControl.SelectedNode = null;
@@ -930,6 +933,10 @@ namespace Torlafen.CommonComp.TreeControls
             TreeItem item;
             if (GroupsItems.TryGetValue(idObject, out item))
             {
+                foreach (int id in GroupsItems.Where(x => IsDescendantOf(x.Value, item)).Select(x => x.Key).ToList())
+                    GroupsItems.Remove(id);
+                foreach (int id in ObjectsItems.Where(x => IsDescendantOf(x.Value, item)).Select(x => x.Key).ToList())
+                    ObjectsItems.Remove(id);
                 RemoveItem(item);
                 GroupsItems.Remove(idObject);
                 var handler = ItemRemoved;
@@ -939,6 +946,17 @@ namespace Torlafen.CommonComp.TreeControls
         }
 
         private delegate void RefreshDelegate(int idObject);
+
+        private bool IsDescendantOf(TreeItem item, TreeItem ancestor)
+        {
+            // The items are walked, not their nodes, as a filtered-out item has no node in the tree.
+            for (TreeItem parent = item.ParentItem; parent != null; parent = parent.ParentItem)
+            {
+                if (parent == ancestor)
+                    return true;
+            }
+            return false;
+        }
 
         private void RemoveItem(TreeItem item)
         {
