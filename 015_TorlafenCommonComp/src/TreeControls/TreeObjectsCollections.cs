@@ -124,9 +124,9 @@ namespace Torlafen.CommonComp.TreeControls
         public Image ArchivedObjectIcon { get; private set; }
 
         /// <summary>
-        /// Exposes the live list unlocked, so enumerating it during a refresh can throw.
+        /// Returns a snapshot of the list taken under the lock.
         /// </summary>
-        public IEnumerable<ITreeObject> Objects { get { return ObjectsList; } }
+        public IEnumerable<ITreeObject> Objects { get { lock (Locker) return ObjectsList.ToArray(); } }
 
         public event EventHandler<TreeObjectCollectionEventArgs> ObjectAdded;
         public event EventHandler<TreeObjectCollectionEventArgs> ObjectUpdated;
