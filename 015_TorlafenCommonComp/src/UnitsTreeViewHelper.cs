@@ -80,6 +80,7 @@ namespace Torlafen.CommonComp
             if (AGS.Glob.User.UserLevel == EUserRightLevel.No_Rights) return;
             mNodeBuffor.Clear();
             mAdvTree.BeginUpdate();
+            mAdvTree.Nodes.Clear();
             // The user level picks the scope: User gets only the own unit, EndOfGroup the own unit
             // with its subtree, Group every accessible subtree, and any other level everything.
             if (AGS.Glob.User.UserLevel == EUserRightLevel.User) InsertOne(AGS.Glob.User.IdOwner);
@@ -106,7 +107,7 @@ namespace Torlafen.CommonComp
         public TreeNode SelectItem(SqlInt32 idUnit)
         {
 
-            if (idUnit < 0) return null;
+            if (idUnit.IsNull || idUnit.Value < 0) return null;
             if (mNodeBuffor.ContainsKey(idUnit.Value))
             {
                 TreeNode node = mNodeBuffor[(int)idUnit];
@@ -122,7 +123,7 @@ namespace Torlafen.CommonComp
         /// <param name="idUnit"></param>
         public void CheckItem(SqlInt32 idUnit, bool isChecked)
         {
-            if (idUnit < 0) return;
+            if (idUnit.IsNull || idUnit.Value < 0) return;
             if (mNodeBuffor.ContainsKey(idUnit.Value))
             {
                 TreeNode node = mNodeBuffor[(int)idUnit];
@@ -149,7 +150,7 @@ namespace Torlafen.CommonComp
         /// <returns></returns>
         public bool IsCheckedItem(SqlInt32 idUnit)
         {
-            if (idUnit < 0) return false;
+            if (idUnit.IsNull || idUnit.Value < 0) return false;
             if (mNodeBuffor.ContainsKey(idUnit.Value))
             {
                 return (mNodeBuffor[(int)idUnit].Checked);
@@ -207,7 +208,7 @@ namespace Torlafen.CommonComp
         /// <returns></returns>
         public Int32[] CheckedItems()
         {
-            return CheckedItemsList().ToArray();
+            return (CheckedItemsList() ?? new List<Int32>()).ToArray();
         }
 
         private int CheckedCount
