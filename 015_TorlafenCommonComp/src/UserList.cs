@@ -309,8 +309,8 @@ namespace Torlafen.CommonComp
         }
 
         /// <summary>
-        /// An empty mask restores every buffered row. The row text is lowercased before the test
-        /// but the mask is compared as given, so a mask with capital letters matches no letters.
+        /// An empty mask restores every buffered row. The row text and the mask are both
+        /// lowercased before the test, so the match ignores letter case.
         /// </summary>
         public void Filter(string mask) {
             BeginUpdate();
@@ -320,7 +320,7 @@ namespace Torlafen.CommonComp
                 foreach (Row trow in mBuffor) {
                     // Splitting "<p wrap='none'><b>jan</b><br/>..." gives ["<p wrap='none'>",
                     // "jan", "<br/>..."], so piece [1] is the login.
-                    if (trow.Cells[1].Text.ToLower().Split(new string[]{"<b>", "</b>"}, StringSplitOptions.RemoveEmptyEntries)[1].Contains(mask)) {
+                    if (trow.Cells[1].Text.ToLower().Split(new string[]{"<b>", "</b>"}, StringSplitOptions.RemoveEmptyEntries)[1].Contains(mask.ToLower())) {
                         TableModel.Rows.Add(trow);
                     }
                 }
