@@ -212,6 +212,12 @@ namespace Torlafen.CommonComp
             return string.Join(", ", CheckedTags());
         }
 
+        /// <summary>Names of all the items, joined by ", ".</summary>
+        public string AllTags2()
+        {
+            return string.Join(", ", mList.Items.Cast<ListViewItem>().Select(l => l.Text).ToArray());
+        }
+
         /// <summary>Every item's value and whether it is checked.</summary>
         public Dictionary<int, bool> GetAllItems()
         {

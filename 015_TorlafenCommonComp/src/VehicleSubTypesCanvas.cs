@@ -41,7 +41,7 @@ namespace Torlafen.CommonComp
                 if (CheckedAll == false)
                     return this.TagListView.CheckedTags2();
                 else
-                    return string.Join(", ", this.TagListView.GetAllItems().Keys.Select(x => x.ToString()).ToArray());
+                    return this.TagListView.AllTags2();
             }
         }
         #endregion
