@@ -50,7 +50,7 @@ namespace Torlafen.CommonComp
                 if (CheckedAll == false)
                     return this.TagList.CheckedTags2();
                 else
-                    return string.Join(", ", this.TagList.GetAllItems().Keys.Select(x => x.ToString()).ToArray());
+                    return this.TagList.AllTags2();
             }
         }
         #endregion
