@@ -37,7 +37,8 @@ namespace Torlafen.CommonComp
             XmlNodeList list  = root.ChildNodes;          
             foreach (XmlNode child in list)
             {
-                if (child.Attributes["Name"] != null &&
+                if (child.Attributes != null &&
+                    child.Attributes["Name"] != null &&
                     child.Attributes["TypCtrl"] != null )
                 {
                     CtrlInfo ci = new CtrlInfo();
@@ -272,7 +273,8 @@ namespace Torlafen.CommonComp
                     // Poszukujemy 'Schema' o odpowiedniej nazwie i typie.
                     foreach (XmlNode schema in schemaType)
                     {
-                        if (schema.Attributes["name"] != null &&
+                        if (schema.Attributes != null &&
+                            schema.Attributes["name"] != null &&
                             schema.Attributes["name"].Value == name )
                         {
                             // Zwracamy odpowiednia definicje kontrolek.
