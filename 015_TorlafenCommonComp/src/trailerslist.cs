@@ -342,7 +342,7 @@ namespace Torlafen.CommonComp
                     // Splitting "<p ...><b>Name</b><br/>..." on the bold tags gives the prefix,
                     // the name and the rest, so element 1 is the name.
                     string[] nt = row.Cells[1].Text.ToLower().Split(new string[] { "<b>", "</b>" }, StringSplitOptions.RemoveEmptyEntries);
-                    if (nt[1].Contains(mask))
+                    if (nt[1].Contains(mask.ToLower()))
                         TableModel.Rows.Add(row);
                 }
             }
