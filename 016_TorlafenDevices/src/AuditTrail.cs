@@ -103,9 +103,9 @@ namespace Torlafen.Devices
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.CommandText = "addAuditTrail";
                 cmd.Parameters.Add("@IdUser", SqlDbType.Int).Value = (IdUser.HasValue ? (object)IdUser.Value : DBNull.Value);
-                // A null IdMeasureObject is passed as a null parameter value rather than DBNull,
-                // unlike IdUser.
-                cmd.Parameters.Add("@IdMeasureObject", SqlDbType.Int).Value = IdMeasureObject;
+                // A null IdMeasureObject is passed as DBNull,
+                // like IdUser.
+                cmd.Parameters.Add("@IdMeasureObject", SqlDbType.Int).Value = (IdMeasureObject.HasValue ? (object)IdMeasureObject.Value : DBNull.Value);
                 cmd.Parameters.Add("@Date", SqlDbType.DateTime).Value = Date;
                 cmd.Parameters.Add("@MachineName", SqlDbType.NChar).Value = MachineName;
                 cmd.Parameters.Add("@WorkerName", SqlDbType.NChar).Value = WorkerName;
