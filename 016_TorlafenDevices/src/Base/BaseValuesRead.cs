@@ -32,7 +32,7 @@ namespace Torlafen.Devices.Base
 			DateStart = dateStart;
 			DateStop = dateStop;
 
-			// This sets IdParameter and IdMO. If no row matches, they keep their earlier values.
+			// This sets IdParameter and IdMO. If no row matches, they are set to null.
 			if (!GetIdParameter(idSensor, paramType))
 				return false;
 
@@ -126,6 +126,11 @@ namespace Torlafen.Devices.Base
 				{
 					IdParameter = sts.GetSqlInt32(0);
 					IdMO = sts.GetSqlInt32(1);
+				}
+				else
+				{
+					IdParameter = System.Data.SqlTypes.SqlInt32.Null;
+					IdMO = System.Data.SqlTypes.SqlInt32.Null;
 				}
 				sts.Close();
 			}
