@@ -352,6 +352,7 @@ namespace Torlafen.Devices
                             }
                             dataReader.Close();
                             dataReader.Dispose();
+                            if (!isCompundSensor) break;
                         }  // end of foreach cs
 
                         // Saved like a plain sensor, but only when every sub-sensor resolved to
