@@ -385,11 +385,11 @@ namespace Torlafen.Devices
             //DEF E-Toll
             bool? hasETollData = HasETollData();
             //DEF E-Toll
-            if (!hasParams.HasValue && !hasETollData.HasValue)
+            if ((!hasParams.HasValue || !hasETollData.HasValue) && hasParams != true && hasETollData != true)
                 return success;
 
-            // Archiving is chosen when either check found rows; an error from one check is treated
-            // as "no data" here, so a single successful positive check is enough to archive.
+            // Archiving is chosen when either check found rows; a single positive check is enough to
+            // archive, even when the other check failed.
             if ((hasParams.HasValue && hasParams.Value) || (hasETollData.HasValue && hasETollData.Value) ) // kvuli pripadnym detailnim datum v karte //DEF E-Toll
             {//potvrzovaci hlaska archivace
                 if (TorlafenMessageBox.Show(LC.Localizer["CardFiles.ConfirmVehArchive"], LC.Localizer["Messages.Question"], MessageBoxButtons.YesNo, MessageBoxIconA.Question) == DialogResult.Yes)
