@@ -394,17 +394,19 @@ namespace Torlafen.Devices
 
         /// <summary>
         /// Climbs the parent chain recursively. For A→B→C, where C has no parent, asking for A
-        /// returns B's name. A root unit itself returns an empty string. Both the unit and its
-        /// parent must be in the cache, because their Parent is read without a null check.
+        /// returns B's name. A root unit itself returns an empty string. A unit or parent missing
+        /// from the cache also returns an empty string.
         /// </summary>
         private static string GetMainOrgUnit(OrgUnitCache ouc, int id)
         {
             if (ouc == null) return "";
 
             OrgUnitObj o = ouc.TryGetItem(id);
+            if (o == null) return "";
             if (o.Parent.HasValue)
             {
                 OrgUnitObj parentO = ouc.TryGetItem(o.Parent.Value);
+                if (parentO == null) return "";
                 if (!parentO.Parent.HasValue) return o.Name;
                 else return GetMainOrgUnit(ouc, o.Parent.Value);
             }
