@@ -117,8 +117,9 @@ namespace Torlafen.Devices
       mFileName = calibRec.FileName;
 
       // Logged readings are searched only when the data file named in the record is found in the
-      // calibration directory. Otherwise only the start picker and the points are filled.
-      if (File.Exists(fullFileName))
+      // calibration directory and the first point has a time. Otherwise only the start picker and
+      // the points are filled.
+      if (File.Exists(fullFileName) && calibRec.RecList.Count > 0 && calibRec.RecList[0].PointTime.HasValue)
         {
         DateTime start = calibRec.RecList[0].PointTime.Value;
         start = start.AddHours(-1);
@@ -981,13 +982,17 @@ namespace Torlafen.Devices
           levelInfo.Stamp = DateTime.FromOADate(xValue);
 
           // The row is removed, which lets RowsRemoved drop the matching level and chart point.
-          // The point is then reinserted at its sorted position.
+          // The point is then reinserted at its sorted position, keeping its output value.
           GridCalibLin.SelectedRows[0].Cells[0].Value = yValue;
+          object outVal = GridCalibLin.SelectedRows[0].Cells[1].Value;
 
           GridCalibLin.Rows.Remove(GridCalibLin.SelectedRows[0]);
 
           // mamy nowy pkt wstawiamy go w odpowiednie miejsce
           InsertNewDataPoint(xValue, yValue);
+
+          if (GridCalibLin.SelectedRows.Count > 0)
+            GridCalibLin.SelectedRows[0].Cells[1].Value = outVal;
           }
         }
       }
@@ -995,6 +1000,9 @@ namespace Torlafen.Devices
     //-----------------------------------------------------------------------------------
     private void MI_Add_Click(object sender, EventArgs e)
       {
+      if (mInfo is null)
+        mInfo = new FuelCalibrationInfo();
+
       InsertNewDataPoint(mX, mY);
       }
 
