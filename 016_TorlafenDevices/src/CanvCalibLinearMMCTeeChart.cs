@@ -84,7 +84,7 @@ namespace Torlafen.Devices
                 dt = dt.Minute > 30 ?
                     dt.AddMinutes(60 - dt.Minute) : dt.AddMinutes(-dt.Minute);
 
-                DateTime stop = calibActual.RecList[calibActual.RecList.Count - 1].PointTime.Value; ;
+                DateTime stop = calibActual.RecList[calibActual.RecList.Count - 1].PointTime.Value.ToUniversalTime(); ;
                 // The search ends two hours after the last record.
                 stop = stop.AddHours(2);
                 FuelCalibrationInfo inf;
