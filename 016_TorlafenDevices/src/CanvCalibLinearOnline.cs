@@ -70,14 +70,16 @@ namespace Torlafen.Devices
             // grid.
             mInfo = new FuelCalibrationInfo();            
             // The read window runs from one hour before the first record to two hours after the
-            // last. Both of these records must carry a PointTime.
-            DateTime dt = oneCalib.RecList[0].PointTime.Value;
+            // last. Only records that carry a PointTime count; without any, the current time is used.
+            CalLinOneRec firstRec = oneCalib.RecList.Find(delegate(CalLinOneRec r) { return r.PointTime != null; });
+            CalLinOneRec lastRec = oneCalib.RecList.FindLast(delegate(CalLinOneRec r) { return r.PointTime != null; });
+            DateTime dt = firstRec != null ? firstRec.PointTime.Value : DateTime.Now;
             dt = dt.AddHours(-1);
             // Rounds the start to the nearest full hour and keeps the seconds. Example: a first
             // point at 10:45 gives 09:45, which rounds up to 10:00. A first point at 10:20 gives
             // 09:20, which rounds down to 09:00.
             dt = dt.Minute > 30 ? dt.AddMinutes(60 - dt.Minute) : dt.AddMinutes(-dt.Minute);
-            DateTime et = oneCalib.RecList[oneCalib.RecList.Count - 1].PointTime.Value;
+            DateTime et = lastRec != null ? lastRec.PointTime.Value : DateTime.Now;
             et = et.AddHours(2);
             FuelCalibrationInfo info;
             try
@@ -825,8 +827,10 @@ namespace Torlafen.Devices
                 fli.Average = (float)yValue;
                 fli.Stamp = DateTime.FromOADate(xValue);
                 GridCalibLin.SelectedRows[0].Cells[0].Value = yValue;
+                object outVal = GridCalibLin.SelectedRows[0].Cells[1].Value;
                 GridCalibLin.Rows.Remove(GridCalibLin.SelectedRows[0]);
                 InsertNewDataPoint(xValue, yValue);
+                GridCalibLin.SelectedRows[0].Cells[1].Value = outVal;
             }
         }
         #endregion
