@@ -120,7 +120,7 @@ namespace Torlafen.Devices
 
             DateTime stamp, endStmp;
 
-            if (actualCalib.RecList.Count > 0)
+            if (actualCalib.RecList.Count > 0 && actualCalib.RecList[0].PointTime.HasValue)
             {
                 // The read window starts one hour before the first stored point, rounded to the
                 // nearest full hour. For example, 10:45 becomes 09:45 and then 10:00, while 10:20
@@ -136,8 +136,8 @@ namespace Torlafen.Devices
             }
             else
             {
-                // With no stored points, the window runs from one hour before the calibration date
-                // to one hour after it.
+                // With no stored points, or no point time on the first one, the window runs from one
+                // hour before the calibration date to one hour after it.
                 stamp = actualCalib.CalibDate.Value.AddHours(-1);
                 endStmp = stamp.AddHours(2);
             }
@@ -160,7 +160,7 @@ namespace Torlafen.Devices
             
             // The picker moves to the rounded window start only after the read succeeded. On
             // failure it keeps the value set at the top.
-            DtStart.Value = stamp;
+            DtStart.Value = stamp.ToLocalTime();
               
             // Only the measured curve comes from detection. The levels shown below come from the
             // stored calibration rows, not from the detected ones.
@@ -1191,6 +1191,10 @@ namespace Torlafen.Devices
             mInfo = new FuelCalibrationInfo();
             // With no measures, the chart shows only the imported points and no measured curve.
             mInfo.Measures.Clear();
+
+            mClearingGrid = true;
+            GridCalibLin.Rows.Clear();
+            mClearingGrid = false;
             
             // Imported rows carry no point time, so they are spaced five minutes apart starting at
             // the current UTC time.
