@@ -46,6 +46,7 @@ namespace Torlafen.Devices
 				return;
 			TBoxMultipler.Text = mo.Multipler.ToString();
 			TBoxOffset.Text = mo.Offset.ToString();
+			mChangesExist = false;
 		}
 
 		public void Localize()
