@@ -48,6 +48,7 @@ namespace Torlafen.Devices
 				return;
 			TBoxB.Text = mo.B.ToString();
 			TBoxR0.Text = mo.R.ToString();
+			mChangesExist = false;
 		}
 
 		public void Localize()
