@@ -46,6 +46,7 @@ namespace Torlafen.Devices
 				RBVoltage12.Checked = true;
 			if (vc.Level == EInstallationVLevel.V24)
 				RBVoltage24.Checked = true;
+			mChangesExist = false;
 		}
 
 		public void Localize()
