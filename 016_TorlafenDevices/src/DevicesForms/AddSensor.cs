@@ -61,16 +61,18 @@ namespace Torlafen.Devices.DevicesForms
 		}
 		private void SensorTypeChanged(object sender, EventArgs e)
 		{ // can we wait for next step or can we finish here
-			// A type with a predefined connection forces Next on; any other type forces Finish on.
-			if (PredefinedInputs.ContainsKey(SensorTypePageContent.SensorType))
+			// The type page's buttons are set, also for the type chosen by Initialize while the
+			// welcome page shows. A type without a predefined connection forces Next on and Finish
+			// off, so its input is chosen on a later page; a predefined type forces Finish on.
+			if (!PredefinedInputs.ContainsKey(SensorTypePageContent.SensorType))
 			{
-				Wizard.SelectedPage.NextButtonEnabled = eWizardButtonState.True;
-				Wizard.SelectedPage.FinishButtonEnabled = eWizardButtonState.Auto;
+				SesnsorTypePage.NextButtonEnabled = eWizardButtonState.True;
+				SesnsorTypePage.FinishButtonEnabled = eWizardButtonState.False;
 			}
 			else
 			{
-				Wizard.SelectedPage.NextButtonEnabled = eWizardButtonState.Auto;
-				Wizard.SelectedPage.FinishButtonEnabled = eWizardButtonState.True;
+				SesnsorTypePage.NextButtonEnabled = eWizardButtonState.Auto;
+				SesnsorTypePage.FinishButtonEnabled = eWizardButtonState.True;
 			}
 		}
 		#endregion
