@@ -199,9 +199,9 @@ namespace Torlafen.Devices.DevicesForms
                 if (tmp.GetType().Name.ToLower() == "radiobutton")
                 {
                     RadioButton rbtn = tmp as RadioButton;
-                    // Entry n-1 of the list belongs to the radio whose Tag is n. Null or empty
+                    // Entry n-1 of the list belongs to the radio at position n. Null or empty
                     // entries set no tooltip.
-                    var i = (int) rbtn.Tag;
+                    var i = (int) rbtn.Tag - mStartIndex + 1;
                     if (tlList.Count >= i)
                     {
                         var tip = tlList[i - 1];
