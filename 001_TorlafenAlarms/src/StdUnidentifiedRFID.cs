@@ -33,13 +33,15 @@ namespace Torlafen.Alarms
         }
 
         /// <summary>
-        /// Base options are never loaded here; the method only checks that the XML has a data root.
+        /// Checks that the XML has a data root and reads back the base options written by ParamsToXml.
         /// </summary>
         public override bool ParamsFromXml(string xml)
         {
             if (xml == "") return false;
             XmlNode rootNode = GetDataRoot(xml);
-            return rootNode != null;
+            if (rootNode == null) return false;
+            LoadBaseOptions(rootNode);
+            return true;
         }
     }
 }
