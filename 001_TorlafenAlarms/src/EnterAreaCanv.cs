@@ -60,9 +60,9 @@ namespace Torlafen.Alarms
                 AreasTreeView.SelectedTagId = a.IdAreaTag;
             }
 
-            // The designer sets Minimum to 1, so a MeasCnt below 1 or above Maximum makes
-            // NumericUpDown throw here.
-            NuMeasCnt.Value = Convert.ToDecimal(a.MeasCnt);
+            // The designer sets Minimum to 1; a MeasCnt below 1 or above Maximum is shown at the
+            // nearest bound, as NumericUpDown throws for a value outside its range.
+            NuMeasCnt.Value = Math.Max(NuMeasCnt.Minimum, Math.Min(NuMeasCnt.Maximum, Convert.ToDecimal(a.MeasCnt)));
         }
         
         public bool ReadAlarmOptions(Alarms alarm)
