@@ -83,6 +83,25 @@ namespace Torlafen.Tests.Alarms
         }
 
         [Fact]
+        public void CrashAlarmsTimeOptionsAreReadBackAsSaved()
+        {
+            // The standard crash type, as the wizard lists the stored types.
+            Scalar("SET IDENTITY_INSERT [dbo].[AlarmTypes] ON; INSERT INTO AlarmTypes (idAlarmType, name, typeGroup, symbol) VALUES (" + (int)EStandardAlarms.Crash + ", 'Wypadek', " + (int)ETypeGroup.Standard + ", 'CRASH'); SET IDENTITY_INSERT [dbo].[AlarmTypes] OFF");
+            // A crash alarm has no parameters page: its period page sets the hours and days.
+            var crash = new StdAlarmCrash { Start = new DateTime(2000, 1, 1, 7, 0, 0), Stop = new DateTime(2000, 1, 1, 15, 0, 0), Weekends = false };
+            var add = new BaseAlarmDefinitionSave { IdAlarmType = (int)EStandardAlarms.Crash, Params = crash.ParamsToXml(), AlarmObjects = new List<AlarmObject>() };
+            Assert.True(add.Save());
+
+            Torlafen.Alarms.Alarms read = new BaseAlarmDefinitionRead().ReadAlarms().Single(a => a.IdAlarmDef == add.IdAlarmDef.Value);
+            Assert.IsType<StdAlarmCrash>(read);
+            Assert.Equal(new TimeSpan(7, 0, 0), read.Start.TimeOfDay);
+            Assert.Equal(new TimeSpan(15, 0, 0), read.Stop.TimeOfDay);
+            Assert.True(read.WorkDays);
+            Assert.False(read.Weekends);
+            Assert.True(new BaseAlarmDefinitionDel(add.IdAlarmDef.Value).Save());
+        }
+
+        [Fact]
         public void TaskReminderSettingIsSavedAndRead()
         {
             using (var page = new AlarmAndTaskCfg())
