@@ -276,6 +276,42 @@ namespace Torlafen.Tests.Alarms
         }
 
         [Fact]
+        public void AnalogAlarmOfAnArchivedVehicleOpensInItsEditWindowWithNoParameterOffered()
+        {
+            int type = Insert("INSERT INTO AlarmTypes (name, typeGroup, symbol) VALUES ('Temperatura silnika', @p0, 'TEMP')", (int)ETypeGroup.Analog);
+            int mo = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 4704', 1, 1)");
+            int temp = Insert("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Temperatura', @p0, @p1)", (int)ParamTypes.ENGINE_COOLANTTMP, mo);
+            var analog = new AnalogAlarm(type) { IdParameter = temp, ControlValue = EAnalogValueControl.Max, MaxValue = 95 };
+            var def = new BaseAlarmDefinitionSave { IdAlarmType = type, Params = analog.ParamsToXml(), AlarmObjects = new List<AlarmObject> { new AlarmObject(-1, mo, EAlarmRelation.Allow) } };
+            Assert.True(def.Save());
+            int id = def.IdAlarmDef.Value;
+            // The alarm's one vehicle is archived afterwards.
+            Scalar("UPDATE MeasureObjects SET archived = 1 WHERE idMeasureObject = @p0", mo);
+            LoggedIn();
+            var form = Open<FAlarms>("FAlarms");
+            try
+            {
+                form.SetGrants(EUserRightLevel.Admin);
+                Assert.True(form.InitContent());
+                var alarms = Field<Table>(form, "AlarmList");
+                alarms.TableModel.Selections.SelectCell(alarms.TableModel.Rows.Cast<Row>().Single(r => ((Torlafen.Alarms.Alarms)r.Tag).IdAlarmDef == id).Index, 0);
+                int offered = -1;
+                WhenShown<Form>(e =>
+                {
+                    Control analogPage = All(e).Single(c => c.GetType().Name == "AnalogCanv");
+                    offered = Field<ComboBox>(analogPage, "CBoxParams").Items.Count;
+                });
+                Click(form, "OnBtnItemModClick");
+                // An archived vehicle takes no part in the alarm, so none of its parameters is offered.
+                Assert.Equal(0, offered);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
         public void ReceiverIsAddedChangedAndRemovedAndEachChangeIsPostedToTheApplicationServer()
         {
             int type = Insert("INSERT INTO AlarmTypes (name, typeGroup, symbol) VALUES ('Temperatura skrzyni', @p0, 'TEMP')", (int)ETypeGroup.Analog);
