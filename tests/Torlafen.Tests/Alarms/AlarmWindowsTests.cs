@@ -473,6 +473,44 @@ namespace Torlafen.Tests.Alarms
         }
 
         [Fact]
+        public void OverdueTaskWhoseNextOneWouldBeDueInThePastIsNotClosedWithoutIt()
+        {
+            int type = Insert("INSERT INTO TaskTypes (name, remindBefore, period) VALUES ('Przegląd gaśnic', 0, 2592000)");
+            int mo = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 7303', 1, 1)");
+            DateTime today = DateTime.Now.Date;
+            // Due 40 days ago: the next one, a 30-day period after it, would be due 10 days ago.
+            int task = Insert("INSERT INTO MObjectTaskEvents (idTaskType, idUser, idMeasureObject, expireTime, state, msgType) VALUES (@p0, 1, @p1, @p2, 1, 0)", type, mo, today.AddDays(-40).ToUniversalTime());
+            LoggedIn();
+            var form = Open<FTaskEvents>("FTaskEvents");
+            try
+            {
+                form.SetGrants(EUserRightLevel.Admin);
+                Assert.True(form.InitContent());
+                Field<ComboTreeUnits>(form, "CBTreeUnits").SelectedUnitId = 1;
+                Field<MObjectList>(form, "VehiclesList").SelectedVehicle = mo;
+                Field<Table>(form, "TasksList").TableModel.Selections.SelectCell(0, 1);
+                // Closed with its next one (the box is ticked): the next one's date is refused and
+                // the wizard stays open.
+                bool stayed = false;
+                WhenShown<FWizEndTask>(d =>
+                {
+                    Assert.True(Field<CheckBox>(d, "ChBoxNewTask").Checked);
+                    Finish(Field<Wizard>(d, "WizardTasks"));
+                    stayed = d.Visible && d.DialogResult == DialogResult.None;
+                    d.DialogResult = DialogResult.Cancel;
+                });
+                Click(form, "BItemCloseTask_Click");
+                Assert.True(stayed);
+                Assert.Equal((int)ETaskEventState.New, Convert.ToInt32(Scalar("SELECT state FROM MObjectTaskEvents WHERE idTaskEvent = @p0", task)));
+                Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM MObjectTaskEvents WHERE idMeasureObject = @p0", mo)));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
         public void TasksShowByStateOverdueOnesRedAndATaskWithoutWorkerIsRefused()
         {
             int type = Insert("INSERT INTO TaskTypes (name, remindBefore, period) VALUES ('Legalizacja tachografu', 0, 0)");
