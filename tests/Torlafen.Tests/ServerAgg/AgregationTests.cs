@@ -402,6 +402,77 @@ namespace Torlafen.Tests.ServerAgg
             }
         }
 
+        /// <summary>
+        /// The route block started again while an execution of a planned route runs: the visit of
+        /// its point (area A) it stored before, visited after 600 s stopped, keeps its visited flag
+        /// when a later drive in the area is counted, and its stop time is counted once: 600 s
+        /// before the first drive and 120 s between the two.
+        /// </summary>
+        [Fact]
+        public void RouteExecutionResumedAfterARestart_KeepsTheStoredVisitOfItsPoint()
+        {
+            DateTime now = DateTime.UtcNow;
+            DateTime planStart = new DateTime(now.Year, now.Month, now.Day, now.Hour, 0, 0).AddHours(-4);
+            DateTime arrive = planStart.AddMinutes(30), depart = planStart.AddMinutes(50);
+            int[] ids = Seed(ParamTypes.ptAreaDetector, "ValuesTemperature", planStart, new List<double>());
+            int route = 0;
+            try
+            {
+                int area = Insert("INSERT INTO Areas (name, idAreaType, tolerance) VALUES (@p0, 1, 0)", "AG-AREA");
+                route = Insert("INSERT INTO RoutePlanners (name, archive) VALUES (@p0, 0)", "AG-ROUTE");
+                int point = Insert("INSERT INTO RoutePlannerPoints (idRoutePlanner, pointOrder, idArea, idVisitCondition) VALUES (@p0, 1, @p1, @p2)",
+                    route, area, (int)VisitAreaConditions.vfsAll);
+                int schedule = Insert("INSERT INTO RoutePlannersSchedule (idRoutePlanner, idMO, startTime, stopTime) VALUES (@p0, @p1, @p2, @p3)",
+                    route, ids[1], planStart, planStart.AddHours(2));
+                int cond = Insert("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (4, @p0, 6, @p1, 0, 0)",
+                    ids[2], planStart.AddDays(-1));
+                int evt = Insert("INSERT INTO Events (idMeasureObject, idEventCondition, start, stop) VALUES (@p0, @p1, @p2, @p3)", ids[1], cond, arrive, depart);
+                Exec("INSERT INTO EventsAreas (idEvent, idArea, flag) VALUES (@p0, @p1, 0)", evt, area);
+                // Two drives (route events, aggregation 1) in the area: 5 km, then 3 km after 2 minutes.
+                int drive = Insert("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (1, @p0, 6, @p1, 0, 0)",
+                    ids[2], planStart.AddDays(-1));
+                Exec("INSERT INTO Events (idMeasureObject, idEventCondition, start, stop, distance) VALUES (@p0, @p1, @p2, @p3, 5)",
+                    ids[1], drive, arrive.AddMinutes(10), arrive.AddMinutes(15));
+                Exec("INSERT INTO Events (idMeasureObject, idEventCondition, start, stop, distance) VALUES (@p0, @p1, @p2, @p3, 3)",
+                    ids[1], drive, arrive.AddMinutes(17), arrive.AddMinutes(19));
+                // What the block stored before it stopped, when the first drive alone was written.
+                int exec = Insert("INSERT INTO RoutePlannerExecutions (idRoutePlannersSchedule, startTime, stopTime, stops, stopsTime, routeLen, ready) VALUES (@p0, @p1, @p2, 0, 0, 5, 0)",
+                    schedule, arrive, depart);
+                Exec("INSERT INTO RoutePlannerItinerary (idRoutePlannerExecution, idRoutePlannerPoint, itineraryNo, arriveTime, departTime, stopTime, visited) VALUES (@p0, @p1, 1, @p2, @p3, 600, 1)",
+                    exec, point, arrive, depart);
+
+                Agregation ag = StartAgregation("0", "0", "1");
+                try
+                {
+                    WaitFor(() => Count("SELECT COUNT(*) FROM RoutePlannerExecutions WHERE routeLen > 5 AND idRoutePlannerExecution = " + exec) > 0);
+                }
+                finally
+                {
+                    ag.Stop();
+                }
+
+                Assert.Equal(1, Count("SELECT COUNT(*) FROM RoutePlannerExecutions WHERE stops = 1 AND stopsTime = 120 AND routeLen = 8 AND idRoutePlannerExecution = " + exec));
+                using (var conn = Open())
+                using (var dr = new SqlCommand("SELECT stopTime, visited FROM RoutePlannerItinerary WHERE idRoutePlannerExecution = " + exec, conn).ExecuteReader())
+                {
+                    Assert.True(dr.Read());
+                    Assert.Equal(720, dr.GetInt32(0));
+                    Assert.True(dr.GetBoolean(1));
+                    Assert.False(dr.Read());
+                }
+            }
+            finally
+            {
+                Exec("DELETE FROM RoutePlannerItinerary WHERE idRoutePlannerExecution IN (SELECT e.idRoutePlannerExecution FROM RoutePlannerExecutions e"
+                    + " JOIN RoutePlannersSchedule s ON s.idRoutePlannersSchedule = e.idRoutePlannersSchedule WHERE s.idRoutePlanner = @p0); "
+                    + "DELETE FROM RoutePlannerExecutions WHERE idRoutePlannersSchedule IN (SELECT idRoutePlannersSchedule FROM RoutePlannersSchedule WHERE idRoutePlanner = @p0); "
+                    + "DELETE FROM RoutePlannersSchedule WHERE idRoutePlanner = @p0; DELETE FROM RoutePlannerPoints WHERE idRoutePlanner = @p0; "
+                    + "DELETE FROM RoutePlanners WHERE idRoutePlanner = @p0; DELETE FROM Areas WHERE name = 'AG-AREA'; "
+                    + "DELETE FROM EventsAreas WHERE idEvent IN (SELECT e.idEvent FROM Events e JOIN EventConditions c ON c.idEventCondition = e.idEventCondition WHERE c.idParameter = @p1)", route, ids[2]);
+                CleanEvents(ids);
+            }
+        }
+
         /// <summary>Starts Agregation with the event and fuel blocks as given and stops it once done holds (at most 30 s).</summary>
         void RunAgregation(string eventBlockOn, string fuelBlockOn, Func<bool> done)
         {
