@@ -82,12 +82,12 @@ namespace Torlafen.SrvTools
 
 		/// <summary>
 		/// Two configs are equal when both the database id and the id in that database match; the
-		/// serial number is ignored. The cast throws if obj is not a DeviceCfg.
+		/// serial number is ignored. Objects of another type, or null, are not equal.
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			var dc = (DeviceCfg)obj;
-			if (dc.DatabaseInfo.ID == DatabaseInfo.ID && dc.IDinDB == IDinDB)
+			var dc = obj as DeviceCfg;
+			if (dc != null && dc.DatabaseInfo.ID == DatabaseInfo.ID && dc.IDinDB == IDinDB)
 				return true;
 			return false;
 		}
