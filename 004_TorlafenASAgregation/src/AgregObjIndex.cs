@@ -14,8 +14,9 @@ namespace Torlafen.ASAgregation
 
         public override bool Equals(object obj)
         {
-            // Casts without a check, so comparing with another type throws InvalidCastException.
-            return mBaseName == ((AgregObjIndex)obj).BaseName;
+            // Objects of another type, or null, compare unequal.
+            AgregObjIndex x = obj as AgregObjIndex;
+            return x != null && mBaseName == x.BaseName;
         }
 
         public override int GetHashCode()
