@@ -17,10 +17,9 @@ namespace Torlafen.ASAgregation
 
         public override bool Equals(object obj)
         {
-            // A direct cast, so comparing against null or another type throws instead of returning
-            // false.
-            EventObjIndex ind = (EventObjIndex)obj;
-            return (ind.BaseName == BaseName && ind.Index == Index);
+            // Objects of another type, or null, compare unequal.
+            EventObjIndex ind = obj as EventObjIndex;
+            return (ind != null && ind.BaseName == BaseName && ind.Index == Index);
         }
 
         public override int GetHashCode()
