@@ -18,10 +18,10 @@ namespace Torlafen.ASAgregation
 
         public override bool Equals(object obj)
         {
-            RouteObjIndex other = (RouteObjIndex)obj;
-            // Equal only when the database name and both ids match; the cast throws for other
-            // types.
-            return BaseName == other.BaseName && IdMO == other.IdMO && IdParameter == other.IdParameter;
+            RouteObjIndex other = obj as RouteObjIndex;
+            // Equal only when the database name and both ids match; objects of another type, or
+            // null, compare unequal.
+            return other != null && BaseName == other.BaseName && IdMO == other.IdMO && IdParameter == other.IdParameter;
         }
 
         public override int GetHashCode()
