@@ -19,9 +19,10 @@ namespace Torlafen.ASAgregation
 
         public override bool Equals(object obj)
         {
-            // Equality needs both the base name and the index to match.
-            FuelObjIndex other = (FuelObjIndex)obj;
-            return BaseName == other.BaseName && Index == other.Index;
+            // Equality needs both the base name and the index to match; objects of another type,
+            // or null, compare unequal.
+            FuelObjIndex other = obj as FuelObjIndex;
+            return other != null && BaseName == other.BaseName && Index == other.Index;
         }
 
         /// <summary>
