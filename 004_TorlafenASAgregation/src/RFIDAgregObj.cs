@@ -251,10 +251,9 @@ namespace Torlafen.ASAgregation
 
 		public override bool Equals(object obj)
 		{
-			// Throws InvalidCastException when obj is not an RFIDObjIndex, and
-			// NullReferenceException when it is null.
-			RFIDObjIndex o = (RFIDObjIndex)obj;
-			return (this.BaseName == o.BaseName && this.Index == o.Index);
+			// Objects of another type, or null, compare unequal.
+			RFIDObjIndex o = obj as RFIDObjIndex;
+			return (o != null && this.BaseName == o.BaseName && this.Index == o.Index);
 		}
 		public override int GetHashCode()
 		{
