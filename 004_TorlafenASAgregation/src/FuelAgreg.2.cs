@@ -95,7 +95,7 @@ namespace Torlafen.ASAgregation
             DateTime now = DateTime.UtcNow.AddDays(1);
             //execute only on first day of each third month
             if ( now > mNextCut && mAgregObj.Count > 0 && now.Day == 1 && ((now.Month-1) % 3 == 0 ) ) {
-                CutAggregation(now.ToLocalTime().Date);
+                CutAggregation(new DateTime(now.Year, now.Month, 1, 0, 0, 0, DateTimeKind.Local));
                 // The 80-day guard stops a second cut within the same quarter while still allowing
                 // the next one.
                 mNextCut = DateTime.UtcNow.AddDays(80);
