@@ -60,6 +60,8 @@ namespace Torlafen.ASAlerts
                         // if the subtype of the desired parameter is known (defined in configuration)
                         // and it differs from the subtype of this value, discard it
                         if (mIdParamSubtype != 0 && m.IdSubtype(v.IdParameter) != mIdParamSubtype) continue;
+                        // a value already matched by the exact parameter ID is kept
+                        if (val != null && val.IdParameter == mIdParameter) continue;
             			// Two type matches are ambiguous, so both are dropped and the message
             			// counts as having no value.
             			if (val == null)
