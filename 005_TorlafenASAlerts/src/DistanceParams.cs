@@ -46,7 +46,7 @@ namespace Torlafen.ASAlerts
             // не выдаются
             if (dstCn.Value > mLastAlert)
             {
-                if (dstCn.Value >= mStartFrom && (mLastAlert == 0 || (dstCn.Value >= mLastAlert + mPeriod)))
+                if (dstCn.Value >= mStartFrom && (mLastAlert < mStartFrom || (dstCn.Value >= mLastAlert + mPeriod)))
                 {
                     ParamState ps = new ParamState();
                     if (mIdParameter != 0)
