@@ -364,6 +364,15 @@ namespace Torlafen.ASDataArchiving
 
     #region ----------------------- Static Protected ---------------------------
 
+    //Sprawdza czy numer seryjny jest pojedynczym elementem sciezki
+    protected static bool IsSafeSerialNo(string serialNo)
+    {
+      if (String.IsNullOrEmpty(serialNo))
+        return true;
+      return serialNo.IndexOfAny(Path.GetInvalidFileNameChars()) < 0
+        && !serialNo.Contains("..");
+    }
+
     /// <summary>
     /// Dodaje numer seryjny urządzenia do listy tych w repozytorium.
     /// </summary>

@@ -36,6 +36,8 @@ namespace Torlafen.ASDataArchiving
         throw new ArgumentException("FilterType value is incorect");
 
       // Must match the prefix from GetPathWidthPrefix, or reads find no files.
+      if (!IsSafeSerialNo(filter.SerialNo))
+        throw new ArgumentException("SerialNo value is incorect");
       string pathWithPrefix = String.Format("{0}\\Gosafe\\{1}\\Gosafe",
         reponsitoryPath, filter.SerialNo);
       return GetDevData(pathWithPrefix, DeviceType.Gosafe, filter.RangeFrom, filter.RangeTo);
@@ -64,6 +66,8 @@ namespace Torlafen.ASDataArchiving
     protected override string GetPathWidthPrefix(string reponsitory, string serialNo)
     {
       // The device directory is created here as a side effect of computing the path.
+      if (!IsSafeSerialNo(serialNo))
+        throw new ArgumentException("SerialNo value is incorect");
       String path = String.Format("{0}\\Gosafe\\{1}", reponsitory, serialNo);
       if (!Directory.Exists(path))
       {

@@ -37,6 +37,8 @@ namespace Torlafen.ASDataArchiving
         throw new ArgumentException("FilterType value is incorect");
 
       // Must build the same prefix as GetPathWidthPrefix or stored files will not be found.
+      if (!IsSafeSerialNo(filter.SerialNo))
+        throw new ArgumentException("SerialNo value is incorect");
       String pathWithPrefix = String.Format("{0}\\Inventia\\{1}\\Inv",
           reponsitoryPath, filter.SerialNo);
       return GetDevData(pathWithPrefix, DeviceType.Inventia, filter.RangeFrom, filter.RangeTo);
@@ -71,6 +73,8 @@ namespace Torlafen.ASDataArchiving
     //Generuje sciezke do plików archiwów
     protected override string GetPathWidthPrefix(string reponsitory, string serialNo)
     {
+      if (!IsSafeSerialNo(serialNo))
+        throw new ArgumentException("SerialNo value is incorect");
       String path = String.Format("{0}\\Inventia\\{1}", reponsitory, serialNo);
       // Building the prefix creates the device directory, even for read-only streams.
       if (!Directory.Exists(path))

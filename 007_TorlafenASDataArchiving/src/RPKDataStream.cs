@@ -92,14 +92,5 @@ namespace Torlafen.ASDataArchiving
       }
       return false;
     }
-
-    //Sprawdza czy numer seryjny jest pojedynczym elementem sciezki
-    private static bool IsSafeSerialNo(string serialNo)
-    {
-      if (String.IsNullOrEmpty(serialNo))
-        return true;
-      return serialNo.IndexOfAny(Path.GetInvalidFileNameChars()) < 0
-        && !serialNo.Contains("..");
-    }
   }
 }
