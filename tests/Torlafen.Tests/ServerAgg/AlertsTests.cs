@@ -95,6 +95,35 @@ namespace Torlafen.Tests.ServerAgg
         }
 
         /// <summary>
+        /// A work-time counter alarm from 0 every 600 engine minutes: readings under the first
+        /// period raise nothing, the one past it raises the one alarm.
+        /// </summary>
+        [Fact]
+        public void WorkTimeCounterFromZero_AlarmsOncePerPeriod()
+        {
+            List<int> ids = SeedVehicleAlarm((int)EStandardAlarms.WorkTimeCounter, ETypeGroup.Standard, p =>
+                "<Params><Param Key=\"desc\" Value=\"Przeglad\" /><Param Key=\"start_from\" Value=\"0\" /><Param Key=\"period\" Value=\"600\" /></Params>");
+            AlertsMngr am = null;
+            try
+            {
+                am = StartAlertsMngr();
+                DateTime t = WholeSecond(DateTime.UtcNow.AddMinutes(-10));
+                foreach (double minutes in new double[] { 100, 200, 700 })
+                {
+                    t = t.AddMinutes(1);
+                    am.ProcessMsg(Msg.WorkTimeChange, new WorkTime { DBName = SqlServerFixture.Database, IdMO = ids[1], IdAgg = 2, Value = minutes, Time = t });
+                }
+                Assert.True(WaitForAlarmAt(ids[3], t));
+                Assert.Equal(new List<DateTime> { t }, AlarmStarts(ids[3]));
+            }
+            finally
+            {
+                if (am != null) am.Stop();
+                CleanVehicleAlarm(ids);
+            }
+        }
+
+        /// <summary>
         /// An owner, its vehicle with a temperature parameter, a person to tell by e-mail and SMS
         /// (msgType 3), an analog alarm type and a definition over 80 for that vehicle. Returns the
         /// ids: owner, vehicle, parameter, person, definition, alarm type.
@@ -165,6 +194,105 @@ namespace Torlafen.Tests.ServerAgg
                 + "</GaltavanColector>";
             // Where ModuleBase.Reconfigure reads it: XmlDocument.Load takes its "\\" as a URI's "/".
             File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GaltavanColectorCfg.xml"), xml);
+        }
+
+        /// <summary>
+        /// An owner and its vehicle with a parameter of each type given, an alarm type (its id given
+        /// for a standard type) and a definition of it for the vehicle (its params made from the
+        /// parameters' ids), told to no one. Returns the ids: owner, vehicle, type, definition, then
+        /// the parameters'. Writes the alert module's settings.
+        /// </summary>
+        List<int> SeedVehicleAlarm(int? idType, ETypeGroup group, Func<List<int>, string> pars, params ParamTypes[] types)
+        {
+            WriteConfig(Torlafen.SMS.CommType.UDP, FreeUdpPort(), FreeUdpPort());
+            using (var conn = new SqlConnection(mSql.ConnectionString()))
+            {
+                conn.Open();
+                Func<string, object[], int> ins = (sql, args) =>
+                {
+                    var cmd = new SqlCommand(sql + "; SELECT CAST(SCOPE_IDENTITY() AS INT)", conn);
+                    for (int i = 0; i < args.Length; i++) cmd.Parameters.AddWithValue("@p" + i, args[i]);
+                    return Convert.ToInt32(cmd.ExecuteScalar());
+                };
+                int owner = ins("INSERT INTO Owners (name) VALUES (@p0)", new object[] { "AL-OWNER" });
+                int mo = ins("INSERT INTO MeasureObjects (name, type, idOwner) VALUES (@p0, 1, @p1)", new object[] { "AL-TRUCK-2", owner });
+                List<int> par = types.Select(pt => ins("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES (@p0, @p1, @p2)",
+                    new object[] { pt.ToString(), (int)pt, mo })).ToList();
+                int type;
+                if (idType.HasValue)
+                {
+                    var cmd = new SqlCommand("SET IDENTITY_INSERT AlarmTypes ON; INSERT INTO AlarmTypes (idAlarmType, name, typeGroup) VALUES (@id, @name, @g); SET IDENTITY_INSERT AlarmTypes OFF", conn);
+                    cmd.Parameters.AddWithValue("@id", idType.Value);
+                    cmd.Parameters.AddWithValue("@name", "Counter");
+                    cmd.Parameters.AddWithValue("@g", (byte)group);
+                    cmd.ExecuteNonQuery();
+                    type = idType.Value;
+                }
+                else
+                    type = ins("INSERT INTO AlarmTypes (name, typeGroup) VALUES (@p0, @p1)", new object[] { "Overheat under pressure", (byte)group });
+                int def = ins("INSERT INTO AlarmDefinitions (idAlarmType, params) VALUES (@p0, @p1)", new object[] { type, pars(par) });
+                ins("INSERT INTO RelAlarmDefinitions (idAlarmDef, idMeasureObject) VALUES (@p0, @p1)", new object[] { def, mo });
+                return new List<int> { owner, mo, type, def }.Concat(par).ToList();
+            }
+        }
+
+        void CleanVehicleAlarm(List<int> ids)
+        {
+            using (var conn = new SqlConnection(mSql.ConnectionString()))
+            {
+                conn.Open();
+                var cmd = new SqlCommand(
+                    "DELETE FROM AlarmParameters WHERE idAlarm IN (SELECT idAlarm FROM Alarms WHERE idAlarmDef = @def); " +
+                    "DELETE FROM AlarmLocation WHERE idAlarm IN (SELECT idAlarm FROM Alarms WHERE idAlarmDef = @def); " +
+                    "DELETE FROM Alarms WHERE idAlarmDef = @def; DELETE FROM RelAlarmDefinitions WHERE idAlarmDef = @def; " +
+                    "DELETE FROM AlarmDefinitions WHERE idAlarmDef = @def; DELETE FROM AlarmTypes WHERE idAlarmType = @type; " +
+                    "DELETE FROM Parameters WHERE idMeasureObject = @mo; DELETE FROM MeasureObjects WHERE idMeasureObject = @mo; " +
+                    "DELETE FROM Owners WHERE idOwner = @owner", conn);
+                cmd.Parameters.AddWithValue("@owner", ids[0]);
+                cmd.Parameters.AddWithValue("@mo", ids[1]);
+                cmd.Parameters.AddWithValue("@type", ids[2]);
+                cmd.Parameters.AddWithValue("@def", ids[3]);
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        static AlertsMngr StartAlertsMngr()
+        {
+            AlertsMngr am = (AlertsMngr)Program.CreateModules(new MsgRouter(), new LicenceMngr()).Single(m => m is AlertsMngr);
+            am.Reconfigure();
+            am.Start();
+            return am;
+        }
+
+        /// <summary>The start times of the definition's alarms, in order.</summary>
+        List<DateTime> AlarmStarts(int idAlarmDef)
+        {
+            var starts = new List<DateTime>();
+            using (var conn = new SqlConnection(mSql.ConnectionString()))
+            {
+                conn.Open();
+                var cmd = new SqlCommand("SELECT StartTime FROM Alarms WHERE idAlarmDef = @d ORDER BY StartTime", conn);
+                cmd.Parameters.AddWithValue("@d", idAlarmDef);
+                using (SqlDataReader r = cmd.ExecuteReader())
+                    while (r.Read())
+                        starts.Add(r.GetDateTime(0));
+            }
+            return starts;
+        }
+
+        bool WaitForAlarmAt(int idAlarmDef, DateTime start)
+        {
+            for (int i = 0; i < 150; i++)
+            {
+                if (AlarmStarts(idAlarmDef).Contains(start)) return true;
+                Thread.Sleep(100);
+            }
+            return false;
+        }
+
+        static DateTime WholeSecond(DateTime t)
+        {
+            return new DateTime(t.Ticks / TimeSpan.TicksPerSecond * TimeSpan.TicksPerSecond, t.Kind);
         }
 
         static string WaitForFile(string dir, string pattern)
