@@ -123,6 +123,27 @@ namespace Torlafen.Tests.ServerAgg
             }
         }
 
+        /// <summary>A distance counter alarm whose settings name no period: reaching start_from raises it.</summary>
+        [Fact]
+        public void DistanceCounterWithoutPeriod_ReachingItsStart_RaisesTheAlarm()
+        {
+            List<int> ids = SeedVehicleAlarm((int)EStandardAlarms.DistanceCounter, ETypeGroup.Standard, p =>
+                "<Params><Param Key=\"desc\" Value=\"Wymiana oleju\" /><Param Key=\"start_from\" Value=\"15000\" /></Params>", ParamTypes.DISTANCE);
+            AlertsMngr am = null;
+            try
+            {
+                am = StartAlertsMngr();
+                DateTime t = WholeSecond(DateTime.UtcNow.AddMinutes(-1));
+                am.ProcessMsg(Msg.DistanceChange, new DistanceCounter { DBName = SqlServerFixture.Database, IdMO = ids[1], Value = 15200, Time = t });
+                Assert.True(WaitForAlarmAt(ids[3], t));
+            }
+            finally
+            {
+                if (am != null) am.Stop();
+                CleanVehicleAlarm(ids);
+            }
+        }
+
         /// <summary>
         /// An owner, its vehicle with a temperature parameter, a person to tell by e-mail and SMS
         /// (msgType 3), an analog alarm type and a definition over 80 for that vehicle. Returns the
