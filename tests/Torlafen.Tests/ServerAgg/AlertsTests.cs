@@ -145,6 +145,48 @@ namespace Torlafen.Tests.ServerAgg
         }
 
         /// <summary>
+        /// A complex alarm of two parts (any temperature over 80, the pressure parameter over 8)
+        /// rises in the first message that has both parts in alarm: not while the pressure is
+        /// missing or normal, however many temperatures are over their limit.
+        /// </summary>
+        [Fact]
+        public void ComplexAlarm_RisesOnlyWithEveryPartInAlarm()
+        {
+            List<int> ids = SeedVehicleAlarm(null, ETypeGroup.COMPLEX, p =>
+                "<Params><Param Key=\"grace_period\" Value=\"1\" /><Param Key=\"alarm_items\" Value=\"\">"
+                + "<Item type=\"Analog\" id_parameter=\"0\" id_param_type=\"" + (int)ParamTypes.TEMPERATURE + "\" control_value=\"Max\" max_value=\"80\" />"
+                + "<Item type=\"Analog\" id_parameter=\"" + p[2] + "\" control_value=\"Max\" max_value=\"8\" /></Param></Params>",
+                ParamTypes.TEMPERATURE, ParamTypes.TEMPERATURE, ParamTypes.PRESSURE);
+            AlertsMngr am = null;
+            try
+            {
+                am = StartAlertsMngr();
+                DateTime t = WholeSecond(DateTime.UtcNow.AddMinutes(-10));
+                // Both temperatures over 80: with no pressure, with a normal pressure, then with a high one.
+                foreach (double? pressure in new double?[] { null, 5, 9 })
+                {
+                    t = t.AddMinutes(1);
+                    var values = new List<MOParamsDataChangeMsgPacket.ParamData>();
+                    for (int i = 0; i < 3; i++)
+                    {
+                        if (i == 2 && pressure == null) continue;
+                        var pd = new MOParamsDataChangeMsgPacket.ParamData();
+                        pd.SetParam(ids[4 + i], i == 2 ? ParamTypes.PRESSURE : ParamTypes.TEMPERATURE, i == 2 ? pressure.Value : 91.5 + i);
+                        values.Add(pd);
+                    }
+                    am.ProcessMsg(Msg.ParamsChanged, SqlServerFixture.Database, values, t);
+                }
+                Assert.True(WaitForAlarmAt(ids[3], t));
+                Assert.Equal(new List<DateTime> { t }, AlarmStarts(ids[3]));
+            }
+            finally
+            {
+                if (am != null) am.Stop();
+                CleanVehicleAlarm(ids);
+            }
+        }
+
+        /// <summary>
         /// An owner, its vehicle with a temperature parameter, a person to tell by e-mail and SMS
         /// (msgType 3), an analog alarm type and a definition over 80 for that vehicle. Returns the
         /// ids: owner, vehicle, parameter, person, definition, alarm type.
