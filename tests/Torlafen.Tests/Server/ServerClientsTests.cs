@@ -159,6 +159,72 @@ namespace Torlafen.Tests.Server
             }
         }
 
+        /// <summary>
+        /// Two Gosafe frames of two record days land in one data file, which the archive's index
+        /// holds under both days: a request over both days gets each frame once.
+        /// </summary>
+        [Fact]
+        public void DiagnosticClient_GetsEachArchivedFrameOnce_OverTwoRecordDays()
+        {
+            int port = FreePort();
+            string repo = Path.Combine(Path.GetTempPath(), "diagrepo-" + Guid.NewGuid().ToString("N"));
+            WriteConfig("3000", port.ToString(), "5000", repo);
+            MsgRouter router = new MsgRouter();
+            DataArchiving arch = new DataArchiving(router);
+            DiagSrv diag = new DiagSrv(router, new LicenceMngr());
+            foreach (ModuleBase m in new ModuleBase[] { arch, diag })
+            {
+                router.Register(m);
+                m.Reconfigure();
+                m.Start();
+            }
+            try
+            {
+                // The frame of the test above (recorded 13.12.26), and the same recorded a day later.
+                byte[] day1 =
+                {
+                    0x24, 0x97, 0x12, 0x34, 0x56, 0x78, 0x10, 0x11, 0x12, 0x13, 0x12, 0x26,
+                    0x52, 0x13, 0x12, 0x34, 0x05, 0x02, 0x10, 0x15, 0x67, 0x87, 0x01, 0x02, 0x70,
+                    0x00, 0x20, 0x00, 0x00, 0x00, 0x00, 0x01
+                };
+                byte[] day2 = (byte[])day1.Clone();
+                day2[9] = 0x14;
+                MemoryStream expected = new MemoryStream();
+                System.Collections.Generic.List<GosafeFrame> frames = new System.Collections.Generic.List<GosafeFrame>();
+                foreach (byte[] bin in new[] { day1, day2 })
+                {
+                    System.Collections.Generic.List<GosafeFrame> f;
+                    Assert.Equal(1, new GosafeFrameMgr().ParseData(bin, bin.Length, out f));
+                    router.SendToModuleType(ModuleType.DataArchiving, Msg.SAVE_FRAME, f[0]);
+                    f[0].ToStream(expected);
+                    frames.Add(f[0]);
+                }
+
+                using (PacketLink d = new PacketLink(port))
+                {
+                    d.KeyExchange();
+                    AuthorizeBehindLicence(diag, 1, NetPacketMngrBase.Status.cWork);
+
+                    d.Send(new GetDevDataPacket
+                    {
+                        Filter = new DevDataFilter
+                        {
+                            DevType = DeviceType.Gosafe, FilterType = DevDataFilter.FilterBy.SerialNo, SerialNo = "9712345678",
+                            RangeFrom = frames[0].Record.RTCDate.AddHours(-1), RangeTo = frames[1].Record.RTCDate.AddHours(1)
+                        }
+                    });
+                    Assert.True(d.Receive<GetDevDataReply>().Accepted);
+                    Assert.Equal(expected.ToArray(), d.Receive<DeviceFramesPacket>().Data);
+                }
+            }
+            finally
+            {
+                diag.Stop();
+                arch.Stop();
+                try { Directory.Delete(repo, true); } catch (IOException) { }
+            }
+        }
+
         [Fact]
         public void RecalcAggreg_WithoutAggregationUserOrModule_IsRefused()
         {
