@@ -110,7 +110,7 @@ namespace Torlafen.TorlafenClient
     {
       // The company card list is refreshed only when the Tacho module is registered and its
       // TACHO_1 form already exists. FormFactory then returns that existing form.
-      IModulePlugin plugin = AGS.Glob.ModuleList[ERegisteredModules.Tacho];
+      IModulePlugin plugin = AGS.Glob.ModuleList.ContainsKey(ERegisteredModules.Tacho) ? AGS.Glob.ModuleList[ERegisteredModules.Tacho] : null;
       if (plugin == null)
         return;
       FormInfo fi = AGS.GetFormByName("TACHO_1");
