@@ -231,7 +231,7 @@ namespace Torlafen.TorlafenClient.Update.HttpUpdate
             // RelPath already ends with a separator, so it is joined to Name without one.
             var fileUrl = string.Format("{0}/{1}{2}",
                                         VersionAvailableInfo.UpdateUrl,
-                                        fileInfo.RelPath.Replace('\\', '/'),
+                                        (fileInfo.RelPath ?? string.Empty).Replace('\\', '/'),
                                         fileInfo.Name);
             Logs.Log(LogLevel.Trace, "Try to download file {0}", fileUrl);
             
