@@ -129,6 +129,32 @@ namespace Torlafen.Tests.BaseForms
         }
 
         [Fact]
+        public void EditSavesTheRowChosenForEditingWhenTheSelectionHasMoved()
+        {
+            Scalar("INSERT INTO DictCarBody (name) VALUES ('Izoterma'); INSERT INTO DictCarBody (name) VALUES ('Plandeka'); SELECT 1");
+            try
+            {
+                using (var f = OpenDict(new CarBodyHelper()))
+                {
+                    var list = Field<ListView>(f, "ListViewDict");
+                    var box = Field<TextBox>(f, "TextBoxNew");
+                    list.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text.Trim() == "Izoterma").Selected = true;
+                    Call(f, "MnuItemMod_Click");
+                    // The selection moves to the next row, as the arrow keys move it, while the name is typed.
+                    list.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text.Trim() == "Plandeka").Selected = true;
+                    box.Text = "Izoterma XL";
+                    Call(f, "ButtonAdd_Click");
+                    Assert.Equal(new[] { "Izoterma XL", "Plandeka" }, Rows(list).OrderBy(x => x).ToArray());
+                    Assert.Equal(1, Scalar("SELECT COUNT(*) FROM DictCarBody WHERE name = 'Plandeka'"));
+                }
+            }
+            finally
+            {
+                Scalar("DELETE FROM DictCarBody; SELECT 1");
+            }
+        }
+
+        [Fact]
         public void WorkerListFillsFromTheDatabaseAndFilters()
         {
             Scalar("INSERT INTO Persons (name, lastName, acronym) VALUES ('Jan', 'Kowalski', 'JK'); " +
