@@ -166,5 +166,24 @@ namespace Torlafen.Tests.Client
                 form.Close();
             }
         }
+
+        [Fact]
+        public void FormMessageToAWindowOfAModuleNotLoadedIsSkipped()
+        {
+            SetLicence(Torlafen.Maps.MInf.ModInfo.ModuleGroup);
+            // Maps licensed but switched off in the configuration.
+            AGS.Config.PutValue("/Main/LoadMaps", false);
+            using (var main = new MainForm())
+            {
+                MainForm.LoadModules();
+                Assert.False(AGS.Glob.ModuleList.ContainsKey(ERegisteredModules.modMaps));
+                FormInfo mainMap = Torlafen.Maps.MInf.ModInfo.Forms.First(f => f.UniqName == "FormMainMap");
+
+                // A window's message to the main map, as RunFromFormInfo hands its OnFormMessage to the main window.
+                typeof(MainForm).GetMethod("fcomm_OnFormMessage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main,
+                    new object[] { main, new FormMessageArgs(0, EFormMessageType.FormOpen, 0, mainMap.IdForm) });
+                Assert.Empty(Field<WeifenLuo.WinFormsUI.Docking.DockPanel>(main, "MainDockPanel").Contents);
+            }
+        }
     }
 }
