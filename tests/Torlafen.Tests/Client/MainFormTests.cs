@@ -185,5 +185,31 @@ namespace Torlafen.Tests.Client
                 Assert.Empty(Field<WeifenLuo.WinFormsUI.Docking.DockPanel>(main, "MainDockPanel").Contents);
             }
         }
+
+        [Fact]
+        public void CompanyCardDeletedWithoutTheTachoModuleLeavesTheClientRunning()
+        {
+            SetLicence(Torlafen.Maps.MInf.ModInfo.ModuleGroup);
+            using (var c = new SqlConnection(mSql.ConnectionString()))
+            {
+                c.Open();
+                new SqlCommand("INSERT INTO TachoCompanyCards (name, serialNumber) VALUES (N'Firma', '1000200030004000')", c).ExecuteNonQuery();
+            }
+            using (var main = new MainForm())
+            {
+                MainForm.LoadModules();
+                Assert.False(AGS.Glob.ModuleList.ContainsKey(ERegisteredModules.modTacho));
+                // Card files > Dictionaries > company cards: the card deleted from the list's menu.
+                using (WhenShown<Torlafen.BaseForms.FormDict>(f =>
+                {
+                    var list = (ListView)typeof(Torlafen.BaseForms.FormDict).GetField("ListViewDict", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                    list.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == "Firma").Selected = true;
+                    typeof(Torlafen.BaseForms.FormDict).GetMethod("MnuItemDel_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { f, EventArgs.Empty });
+                    f.Close();
+                }))
+                    Field<ButtonItem>(main, "BMnuTachoCompanyCards").RaiseClick();
+                Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM TachoCompanyCards WHERE name = N'Firma'")));
+            }
+        }
     }
 }
