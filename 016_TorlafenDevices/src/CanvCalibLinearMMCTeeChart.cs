@@ -73,7 +73,7 @@ namespace Torlafen.Devices
                     "\\" + calibActual.FileName;
             mFileName = calibActual.FileName;
             DateTime dt;
-            if (File.Exists(path))
+            if (File.Exists(path) && calibActual.RecList.Count > 0 && calibActual.RecList[0].PointTime.HasValue)
             {
                 dt = calibActual.RecList[0].PointTime.Value.ToUniversalTime();
                 dt = dt.AddHours(-1);
