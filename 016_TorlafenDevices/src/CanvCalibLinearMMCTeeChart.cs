@@ -98,7 +98,7 @@ namespace Torlafen.Devices
                         LC.Localizer["Messages.Error"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                     return;
                 }
-                this.DtStart.Value = dt;
+                this.DtStart.Value = dt.ToLocalTime();
                 // Measurements are shown only on success. Levels from the stored records are added
                 // either way.
                 if (inf.Error == CalibrationError.Ok)
