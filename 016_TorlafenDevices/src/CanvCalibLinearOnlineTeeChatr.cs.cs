@@ -131,7 +131,7 @@ namespace Torlafen.Devices
                                              stamp.AddMinutes(-stamp.Minute);
 
                 // The window ends two hours after the last stored point.
-                endStmp = actualCalib.RecList[actualCalib.RecList.Count - 1].PointTime.Value;
+                endStmp = actualCalib.RecList[actualCalib.RecList.Count - 1].PointTime.Value.ToUniversalTime();
                 endStmp = endStmp.AddHours(2);
             }
             else
