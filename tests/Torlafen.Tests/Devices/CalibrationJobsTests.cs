@@ -189,5 +189,39 @@ namespace Torlafen.Tests.Devices
             Assert.Equal("0,5", node.SelectSingleNode("data/multipler/@value").Value);
             Assert.Equal("-2", node.SelectSingleNode("data/offset/@value").Value);
         }
+
+        /// <summary>
+        /// A stored multiplier/offset calibration, opened again and saved without an edit, stays
+        /// one entry: filling the page's boxes from it is no change.
+        /// </summary>
+        [Fact]
+        public void MultiplierOffsetCalibrationSavedAgainUneditedAddsNoEntry()
+        {
+            int id = AddDevice(mSql, "351000000000351", DeviceType.Teltonika2021, SensorTypes.Fuel, 3, "<sensor><params/></sensor>");
+            FListDevices f = OpenList();
+            try
+            {
+                BaseSensor sensor = ShowSensor(f, id);
+                using (Answer<SetCalibration>(d =>
+                {
+                    Field<ComboBox>(d, "CalibrationTypeCombo").SelectedIndex = 1;
+                    Field<TextBox>(Field<Control>(d, "ActiveCanvas"), "TBoxMultipler").Text = "2";
+                    Field<TextBox>(Field<Control>(d, "ActiveCanvas"), "TBoxOffset").Text = "-2";
+                }, "saveCancelLogo1"))
+                    Click(f, "CMItemCalibSen_Click");
+                ShowSensor(f, id);
+                using (Answer<SetCalibration>(d => Field<ComboBox>(d, "CalibrationTypeCombo").SelectedIndex = 1, "saveCancelLogo1"))
+                    Click(f, "CMItemCalibSen_Click");
+
+                var calib = new XmlDocument();
+                calib.LoadXml(Convert.ToString(Scalar(mSql, "SELECT calibration FROM SensorsConfig WHERE idSensor = " + sensor.IdSensor.Value)));
+                XmlNode data = Assert.Single(calib.SelectNodes("calibrations/calibration/data").Cast<XmlNode>());
+                Assert.Equal("2", data.SelectSingleNode("multipler/@value").Value);
+            }
+            finally
+            {
+                Close(f);
+            }
+        }
     }
 }
