@@ -324,6 +324,52 @@ namespace Torlafen.Tests.Devices
             }
         }
 
+        /// <summary>
+        /// A type without a predefined input (fuel, on a Teltonika 2021) is not saved from the type
+        /// page: its Finish is off there, as its input is chosen on the next page.
+        /// </summary>
+        [Fact]
+        public void SensorOfATypeWithoutAPredefinedInputIsNotSavedFromTheTypePage()
+        {
+            int id = AddDevice(mSql, "351000000000369", DeviceType.Teltonika2021, SensorTypes.Fuel, 3, "<sensor><params/></sensor>");
+            FListDevices f = OpenList();
+            try
+            {
+                ShowSensor(f, id);
+                bool finishOn = true;
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    Form wiz = Application.OpenForms.Cast<Form>().FirstOrDefault(d => d.Visible && d.GetType().Name == "AddSensor");
+                    if (wiz == null)
+                        return;
+                    timer.Stop();
+                    var wizard = Field<DevComponents.DotNetBar.Wizard>(wiz, "Wizard");
+                    wizard.NavigateNext();
+                    object page = Field<object>(wiz, "SensorTypePageContent");
+                    Field<ComboBox>(page, "CBType").SelectedItem = SensorTypes.Fuel;
+                    Field<TextBox>(page, "TBName").Text = "Tank";
+                    Button finish = Field<Button>(wizard, "finishButton");
+                    finishOn = finish.Enabled;
+                    finish.PerformClick();
+                    wiz.Close();
+                };
+                using (timer)
+                {
+                    timer.Start();
+                    Click(f, "CMItemAddSen_Click");
+                }
+                Assert.False(finishOn);
+                var dev = new BaseDevicesRead();
+                dev.Read(id);
+                Assert.DoesNotContain(dev.SensorsList, x => x.PlaceName == "Tank");
+            }
+            finally
+            {
+                Close(f);
+            }
+        }
+
         [Fact]
         public void BinaryCalibrationIsSavedAndAnnounced()
         {
