@@ -131,6 +131,7 @@ namespace Torlafen.Devices
             }
             else
             {
+                mActiveForms.Remove(formInfo.UniqName);
                 // Every branch follows the same steps: mark the info as open, register the form,
                 // then hook FormClosed so the entry is removed again.
                 if (formInfo.UniqName == "FListDevices")
