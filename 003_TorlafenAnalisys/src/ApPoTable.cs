@@ -659,10 +659,13 @@ namespace Torlafen.Analisys
 			RecalcDescColumnSize();
 			RecalcEventColumnSize();
 
-			foreach (Layer layer in MapCtrl1.LayersLst)
-				layer.Clear();
-			
-			MapCtrl1.MapRefresh();
+			// Without the maps module there is no map and no layer to clear.
+			if (MapCtrl1 != null)
+			{
+				foreach (Layer layer in MapCtrl1.LayersLst)
+					layer.Clear();
+				MapCtrl1.MapRefresh();
+			}
 		    
 			// Resetting the areas view state keeps it in step with the now empty "Areas" layer.
 			mVisibleAreas.Clear();
@@ -717,10 +720,12 @@ namespace Torlafen.Analisys
 		/// <summary>
 		/// Draws every event of the report on its layer; the filter buttons then only show or hide
 		/// layers. Areas are drawn on demand (areas view or a selected enter/leave event), and
-		/// stops as the parking marks of the routes.
+		/// stops as the parking marks of the routes. Without the maps module nothing is drawn.
 		/// </summary>
 		private void CreateLayers(List<VehicleEvent> list)
 		{
+			if (MapCtrl1 == null)
+				return;
 			foreach(VehicleEvent ev in list)
 			{
 				switch(ev.Type)
@@ -1012,6 +1017,8 @@ namespace Torlafen.Analisys
 		}
 		private void ShowObjectOnMap(VehicleEvent ev)
 		{
+			if (MapCtrl1 == null)
+				return;
 			if(ev is StopEvent)
 			{
 				StopEvent ste = ev as StopEvent;
@@ -1166,7 +1173,7 @@ namespace Torlafen.Analisys
                 SetupDesc(vev);
                 // The selected route is drawn red, above the other routes and 3 wide. Only colour
                 // and OnTop are reset on deselect.
-                if (vev.Type == EventType.Route)
+                if (vev.Type == EventType.Route && vev.MapObject != null)
                 {
                     vev.MapObject.Color = Color.Red;
                     vev.MapObject.OnTop = true;
@@ -1220,6 +1227,12 @@ namespace Torlafen.Analisys
 			SetupList(mReportData.Events);
 			RecalcDescColumnSize();
 			RecalcEventColumnSize();
+			// Without the maps module only the list is filtered.
+			if (MapCtrl1 == null)
+			{
+				SelectEvent(selEvt);
+				return;
+			}
 
 			DevComponents.DotNetBar.ButtonItem item = sender as DevComponents.DotNetBar.ButtonItem;
 			EventType et = (EventType)item.Tag;
