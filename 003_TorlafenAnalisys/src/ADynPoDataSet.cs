@@ -206,12 +206,12 @@ namespace Torlafen.Analisys
          }
          catch ( SqlException x )
          {
-            stmt.Close();
+            if ( stmt != null ) stmt.Close();
             // If the rollback itself throws, only that error is logged and shown, and the original
             // SqlException is not reported.
             try
             {
-               stmt.Rollback();
+               if ( stmt != null ) stmt.Rollback();
             }
             catch ( Exception dx )
             {
