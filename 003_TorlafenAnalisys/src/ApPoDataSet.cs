@@ -314,7 +314,7 @@ namespace Torlafen.Analisys
 			}
 			catch (SqlException ex)
 			{
-				stmt.Close();
+				if (stmt != null) stmt.Close();
 				Logs.Log(LogLevel.Error, ex);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
 			}
@@ -419,7 +419,7 @@ namespace Torlafen.Analisys
 			}
 			catch (SqlException ex)
 			{
-				stmt.Close();
+				if (stmt != null) stmt.Close();
 				Logs.Log(LogLevel.Error, ex);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
 			}
@@ -505,7 +505,7 @@ namespace Torlafen.Analisys
 			}
 			catch (SqlException ex)
 			{
-				stmt.Close();
+				if (stmt != null) stmt.Close();
 				Logs.Log(LogLevel.Error, ex);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
 			}
@@ -627,7 +627,7 @@ namespace Torlafen.Analisys
 			}
 			catch (SqlException ex)
 			{
-				stmt.Close();
+				if (stmt != null) stmt.Close();
 				Logs.Log(LogLevel.Error, ex);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
 			}
@@ -751,7 +751,7 @@ namespace Torlafen.Analisys
 			}
 			catch (SqlException ex)
 			{
-				stmt.Close();
+				if (stmt != null) stmt.Close();
 				Logs.Log(LogLevel.Error, ex);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
 				return false;
@@ -845,7 +845,7 @@ namespace Torlafen.Analisys
 			}
 			catch (SqlException ex)
 			{
-				stmt.Close();
+				if (stmt != null) stmt.Close();
 				Logs.Log(LogLevel.Error, ex);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
 			}
