@@ -199,7 +199,7 @@ namespace Torlafen.Analisys
             }
             catch (SqlException e)
             {
-                stmt.Close();
+                if (stmt != null) { stmt.Close(); }
                 Logs.Log(Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message,
                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -370,7 +370,7 @@ namespace Torlafen.Analisys
             }
             catch (SqlException e)
             {
-                stmt.Close();
+                if (stmt != null) { stmt.Close(); }
                 Logs.Log(Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message,
                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
