@@ -229,7 +229,8 @@ namespace Torlafen.Analisys
 			}
 			catch (SqlException e)
 			{
-				s.Close();
+				if (s != null)
+					s.Close();
 				Logs.Log(Logs.LogLevel.Error, e);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 				return false;
