@@ -117,7 +117,7 @@ namespace Torlafen.Analisys
 			catch (System.Data.SqlClient.SqlException e)
 			{
 				// stmt is also closed again in finally, so Close runs twice on this path.
-				stmt.Close();
+				if(stmt != null) stmt.Close();
 				Logs.Log(Logs.LogLevel.FatalError, e);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
 				return false;
