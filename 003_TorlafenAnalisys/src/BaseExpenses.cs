@@ -81,13 +81,13 @@ namespace Torlafen.Analisys
       }
       catch (SqlException ex)
       {
-        stmt.Close();
+        if (stmt != null) stmt.Close();
         Logs.Log(Logs.LogLevel.Error, ex);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"],
             MessageBoxButtons.OK, MessageBoxIconA.Error);
         try
         {
-          stmt.Rollback();
+          if (stmt != null) stmt.Rollback();
         }
         catch (Exception eRoll)
         {
@@ -129,13 +129,13 @@ namespace Torlafen.Analisys
       }
       catch (SqlException ex)
       {
-        stmt.Close();
+        if (stmt != null) stmt.Close();
         Logs.Log(Logs.LogLevel.Error, ex);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"],
             MessageBoxButtons.OK, MessageBoxIconA.Error);
         try
         {
-          stmt.Rollback();
+          if (stmt != null) stmt.Rollback();
         }
         catch (Exception eRoll)
         {
@@ -212,13 +212,13 @@ namespace Torlafen.Analisys
       }
       catch (SqlException ex)
       {
-        stmt.Close();
+        if (stmt != null) stmt.Close();
         Logs.Log(Logs.LogLevel.Error, ex);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"],
             MessageBoxButtons.OK, MessageBoxIconA.Error);
         try
         {
-          stmt.Rollback();
+          if (stmt != null) stmt.Rollback();
         }
         catch (Exception eRoll)
         {
@@ -261,7 +261,7 @@ namespace Torlafen.Analisys
       }
       catch (SqlException ex)
       {
-        cnnt.Close();
+        if (cnnt != null) cnnt.Close();
         Logs.Log(Logs.LogLevel.Error, ex);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"],
             MessageBoxButtons.OK, MessageBoxIconA.Error);
