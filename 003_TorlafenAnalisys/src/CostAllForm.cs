@@ -256,9 +256,10 @@ using CardFiles = Torlafen.DataTypes.CardFiles;
             catch (System.Data.SqlClient.SqlException ex)
             {
                 // Close is called here and again in finally; this relies on Close tolerating a
-                // second call. If the SqlStmt constructor itself threw, DB is still null at this
-                // point.
-                DB.Close();
+                // second call. If the SqlStmt constructor itself threw, DB is still null, so
+                // nothing is closed.
+                if (DB != null)
+                    DB.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"],
                                                                           MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -324,7 +325,8 @@ using CardFiles = Torlafen.DataTypes.CardFiles;
             // SQL Errors
             catch (System.Data.SqlClient.SqlException ex)
             {
-                DB.Close();
+                if (DB != null)
+                    DB.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"],
                                                                           MessageBoxButtons.OK, MessageBoxIconA.Error);
