@@ -124,7 +124,7 @@ namespace Torlafen.Analisys
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null) stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"],
                     System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIconA.Error);
