@@ -107,7 +107,7 @@ namespace Torlafen.Analisys
             }
             catch (SqlException e)
             {
-                st.Close();
+                if (st != null) { st.Close(); }
                 Logs.Log(Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message,
                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -160,7 +160,7 @@ namespace Torlafen.Analisys
             }
             catch (SqlException e)
             {
-                st.Close();
+                if (st != null) { st.Close(); }
                 Logs.Log(Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message,
                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
