@@ -229,37 +229,50 @@ namespace Torlafen.Tests.Analysis
             }
         }
 
+        // A vehicle with a position and two fuel readings on the day.
+        int Readings(string name, DateTime day, out int fuel)
+        {
+            int mo = Vehicle(name);
+            Parameter(mo, ParamTypes.GPS_POSITION);
+            fuel = Parameter(mo, ParamTypes.Fuel_Level);
+            AGS.CacheMgr.RefreshCache(Torlafen.DataTypes.CardFiles.Parameters);
+            string d = day.ToString("yyyy-MM-dd ");
+            Scalar("INSERT INTO ValuesGPS (idMeasureObject, time, longitude, latitude, speed) VALUES (" + mo + ", '" + d + "08:00', 21.01, 52.22, 40); " +
+                   "INSERT INTO ValuesFuel (idParameter, time, value) VALUES (" + fuel + ", '" + d + "08:00', 62); " +
+                   "INSERT INTO ValuesFuel (idParameter, time, value) VALUES (" + fuel + ", '" + d + "08:30', 60); SELECT 1");
+            return mo;
+        }
+
+        // Those readings generated in ASPM_PO: its two rows, which the table fills in its own worker.
+        void GenerateReadings(FBaseDockReport form, int mo, int fuel, string name, DateTime day)
+        {
+            var prm = new AspPoParamsObj
+            {
+                DateStart = day, DateStop = day.AddDays(1),
+                MOID = mo, VehicleName = name, ParamList = new List<ParameterObjExt> { ParamExt(fuel, mo, ParamTypes.Fuel_Level) }
+            };
+            prm.InitializeParamsLst();
+            Generate(form, prm);
+            var table = form.ActRepData.BrwsTable;
+            for (int i = 0; i < 4800 && table.TableModel.Rows.Count < 2; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(25);
+            }
+            Assert.Equal(2, table.TableModel.Rows.Count);
+        }
+
         [Fact]
         public void VehicleAnalysisListsTheReadingsWithTheirPositionAndExportsThemToCsv()
         {
-            int mo = Vehicle("WE 1012");
-            Parameter(mo, ParamTypes.GPS_POSITION);
-            int fuel = Parameter(mo, ParamTypes.Fuel_Level);
-            AGS.CacheMgr.RefreshCache(Torlafen.DataTypes.CardFiles.Parameters);
-            Scalar("INSERT INTO ValuesGPS (idMeasureObject, time, longitude, latitude, speed) VALUES (" + mo + ", '2026-08-05 08:00', 21.01, 52.22, 40); " +
-                   "INSERT INTO ValuesFuel (idParameter, time, value) VALUES (" + fuel + ", '2026-08-05 08:00', 62); " +
-                   "INSERT INTO ValuesFuel (idParameter, time, value) VALUES (" + fuel + ", '2026-08-05 08:30', 60); SELECT 1");
+            var day = new DateTime(2026, 8, 5, 0, 0, 0, DateTimeKind.Utc);
+            int fuel, mo = Readings("WE 1012", day, out fuel);
             var maps = new MapSession();
             FBaseDockReport form = FromModule("ASPM_PO");
             string csv = Path.Combine(mCfgFile, "aspm.csv");
             try
             {
-                var prm = new AspPoParamsObj
-                {
-                    DateStart = new DateTime(2026, 8, 5, 0, 0, 0, DateTimeKind.Utc), DateStop = new DateTime(2026, 8, 6, 0, 0, 0, DateTimeKind.Utc),
-                    MOID = mo, VehicleName = "WE 1012", ParamList = new List<ParameterObjExt> { ParamExt(fuel, mo, ParamTypes.Fuel_Level) }
-                };
-                prm.InitializeParamsLst();
-                Generate(form, prm);
-
-                // The table fills in its own worker.
-                var table = form.ActRepData.BrwsTable;
-                for (int i = 0; i < 4800 && table.TableModel.Rows.Count < 2; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(25);
-                }
-                Assert.Equal(2, table.TableModel.Rows.Count);
+                GenerateReadings(form, mo, fuel, "WE 1012", day);
                 Assert.IsType<Torlafen.MapControl.PointInfo>(form.ActRepData.DataSet.ResultTable.Rows[0]["point"]);
 
                 // What the window's CSV export writes once its file dialog is answered.
@@ -305,6 +318,55 @@ namespace Torlafen.Tests.Analysis
             {
                 Close(form);
                 maps.Dispose();
+            }
+        }
+
+        // Without the maps module (a licence without maps) the windows have no map: the readings
+        // and the events are still listed and can be selected.
+        [Fact]
+        public void VehicleAnalysisAndEventsWithoutTheMapsModuleListTheirRows()
+        {
+            Assert.False(AGS.IsMapsModuleLoaded);
+            var day = new DateTime(2026, 8, 20, 0, 0, 0, DateTimeKind.Utc);
+            int fuel, mo = Readings("WE 1021", day, out fuel);
+            FBaseDockReport form = FromModule("ASPM_PO");
+            try
+            {
+                GenerateReadings(form, mo, fuel, "WE 1021", day);
+                var table = form.ActRepData.BrwsTable;
+                table.TableModel.Selections.SelectCell(1, 1);
+                Assert.Equal(1, table.SelectedItems.Length);
+            }
+            finally
+            {
+                Close(form);
+            }
+
+            Route(mo, "2026-08-20 07:00", "2026-08-20 08:00", 42.5);
+            Route(mo, "2026-08-20 10:00", "2026-08-20 10:30", 12);
+            form = FromModule("AP_PO");
+            try
+            {
+                Generate(form, new ApPoParamsObj
+                {
+                    DateStart = new DateTime(2026, 8, 20, 0, 0, 0, DateTimeKind.Utc), DateStop = new DateTime(2026, 8, 21, 0, 0, 0, DateTimeKind.Utc),
+                    MOID = mo, VehicleName = "WE 1021"
+                });
+                var events = Field<global::XPTable.Models.Table>(form.ActRepData.TableView, "EventTable");
+                Assert.Equal(3, events.TableModel.Rows.Count);
+                // The first route selected shows its details.
+                events.TableModel.Selections.SelectCell(0, 1);
+                Assert.NotEqual(0, Field<global::XPTable.Models.Table>(form.ActRepData.TableView, "DescTable").TableModel.Rows.Count);
+                // The routes filter unchecked leaves the stop between them.
+                var routes = Field<DevComponents.DotNetBar.ButtonItem>(form.ActRepData.TableView, "BItemRoutes");
+                routes.Checked = false;
+                form.ActRepData.TableView.GetType().GetMethod("OnBItemFilterClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(form.ActRepData.TableView, new object[] { routes, EventArgs.Empty });
+                Assert.Equal(1, events.TableModel.Rows.Count);
+            }
+            finally
+            {
+                Close(form);
             }
         }
 
