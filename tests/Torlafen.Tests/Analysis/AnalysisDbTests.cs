@@ -650,6 +650,39 @@ namespace Torlafen.Tests.Analysis
             }
         }
 
+        // A route read after a later one (the query has no order) and the routes of a last day the
+        // period ends in count as well.
+        [Fact]
+        public void AgcvWindowCountsARouteReadAfterALaterOneAndThePeriodsLastPartialDay()
+        {
+            int mo = Vehicle("WE 1023");
+            int cond = Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter) VALUES (1, 0); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            Scalar("INSERT INTO Events (idMeasureObject, idEventCondition, start, stop, distance) VALUES (" + mo + ", " + cond + ", '2026-07-09 10:00', '2026-07-09 12:00', 40); " +
+                   "INSERT INTO Events (idMeasureObject, idEventCondition, start, stop, distance) VALUES (" + mo + ", " + cond + ", '2026-07-09 07:00', '2026-07-09 08:00', 20); " +
+                   "INSERT INTO Events (idMeasureObject, idEventCondition, start, stop, distance) VALUES (" + mo + ", " + cond + ", '2026-07-10 08:00', '2026-07-10 09:00', 30); SELECT 1");
+            AgCvDataSet.FreeInstance();
+            try
+            {
+                using (var form = new AGCVForm())
+                {
+                    form.Info = new FormInfo(9500, 9503, "AGCVForm", EFormType.FormFromFileSystem, EGrantObjType.Plugin, "", "", "", EDialogType.None, null);
+                    form.Show();
+                    Field<DateTimePicker>(form, "DtFrom").Value = new DateTime(2026, 7, 9, 0, 0, 0, DateTimeKind.Utc).ToLocalTime();
+                    Field<DateTimePicker>(form, "DtTo").Value = new DateTime(2026, 7, 10, 12, 0, 0, DateTimeKind.Utc).ToLocalTime();
+                    Field<Button>(form, "BApply").PerformClick();
+
+                    var stat = (FilteredData.VehicleStatObject)Field<ListView>(form, "LvVehicles").Items.Cast<ListViewItem>()
+                        .Single(i => ((FilteredData.VehicleStatObject)i.Tag).IDVehicle == mo).Tag;
+                    Assert.Equal(90f, stat.RouteLength, 3);
+                    Assert.Equal(4f, stat.RouteTime, 3);
+                }
+            }
+            finally
+            {
+                AgCvDataSet.FreeInstance();
+            }
+        }
+
         // RwfPoDataSet reads its vehicle columns by name as the query spells them (mo.Combustion); the
         // stand-in names a plain column as db/025 declares it (combustion).
         [Fact]
