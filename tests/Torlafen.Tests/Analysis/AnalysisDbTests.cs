@@ -592,6 +592,42 @@ namespace Torlafen.Tests.Analysis
         }
 
         [Fact]
+        public void ExpenseChangedToARefuelInItsWindowIsSavedAsARefuel()
+        {
+            int mo = Vehicle("WE 1024");
+            Assert.True(BaseExpenses.AddExpense(new CostItem { IdVehicle = mo, IdEType = 2, Date = new DateTime(2026, 4, 10, 10, 0, 0, DateTimeKind.Utc), Quantity = 45, Cost = 270 }));
+            int id = Scalar("SELECT MAX(idExpense) FROM FMVehicleExpenses WHERE idVehicle = " + mo);
+            FBaseDockReport form = FromModule("COST_PO");
+            var timer = new Timer { Interval = 100 };
+            try
+            {
+                Generate(form, new CostPoParamsObj { DateStart = new DateTime(2026, 4, 1), DateStop = new DateTime(2026, 4, 30), MOList = new List<int> { mo }, ExpenseTypesList = new List<int> { 1, 2 } });
+                Field<DataGridView>(form.ActRepData.TableView, "Grid").Rows[0].Selected = true;
+                // The service expense turned into a refuel of the first fuel type, then OK.
+                timer.Tick += (s, e) =>
+                {
+                    var dlg = Application.OpenForms.OfType<ModExpenseForm>().FirstOrDefault();
+                    if (dlg == null)
+                        return;
+                    timer.Stop();
+                    Field<ComboExpenseTypes>(dlg, "comboExpenseTypes1").SelectedType = BradeZaWebApi.Application.Shared.VehicleExpenses.FMExpenseTypes.Tankowanie;
+                    Field<ComboBox>(Field<CanvFuelEx>(dlg, "mCanvasEx"), "CBFuelType").SelectedIndex = 0;
+                    Field<OkCancelLogo>(dlg, "okCancelLogo1").ButtonOK.PerformClick();
+                };
+                timer.Start();
+                form.ActRepData.TableView.GetType().GetMethod("MIEdit_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form.ActRepData.TableView, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(1, Scalar("SELECT idEType FROM FMVehicleExpenses WHERE idExpense = " + id));
+                Assert.Equal(45d, Convert.ToDouble(Query("SELECT value FROM FMVehicleExpenses WHERE idExpense = " + id)), 3);
+            }
+            finally
+            {
+                timer.Dispose();
+                Close(form);
+            }
+        }
+
+        [Fact]
         public void FuelConsumptionSumsTheRefuelsAndTheRoutesOfEachVehicle()
         {
             int mo = Vehicle("WE 1002");
