@@ -112,7 +112,9 @@ namespace Torlafen.CardFiles.RoadCards.Canvas
     {
       if ( DataGridView.EditingControl != null )
       {
-        var panel = GetEditingPanel();
+        // The panel holding the control, wherever PositionEditingPanel moved it. Mono has no
+        // editing panel: its control sits in the grid itself, which must not be reparented.
+        var panel = DataGridView.EditingControl.Parent as Panel;
         if ( panel != null )
         {
           panel.Parent = DataGridView;
