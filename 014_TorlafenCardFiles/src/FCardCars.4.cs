@@ -121,6 +121,9 @@ namespace Torlafen.CardFiles
 
         private void LogoButtons_ClickAdd(object sender, EventArgs e)
         {
+            // Add stays enabled with no unit selected, which gives the wizard no unit.
+            if (mActUnit == null)
+                return;
             var wiz = new FWizCars();
             wiz.InitContent();
             wiz.ActOrgUnit = mActUnit.Index;
