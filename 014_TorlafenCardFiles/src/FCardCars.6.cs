@@ -722,7 +722,7 @@ namespace Torlafen.CardFiles
     private void Grid_SelectionChanged(object sender, EventArgs e)
     {
       if (((DataGridView)Grid).SelectedRows.Count <= 0)
-        base.ActIndex = 0;
+        base.ActIndex = -1;
       else
       {
         BaseVehicleEx objCurrentVehicle = ((DataGridView) Grid).SelectedRows[0].Tag as BaseVehicleEx;
