@@ -176,6 +176,38 @@ namespace Torlafen.Tests.CardFiles
         }
 
         [Fact]
+        public void TheColumnSearchBoxStaysOnItsColumnOverTheGridsRowAndCornerHeaders()
+        {
+            AddInWizard("KR 7103", "G-7103");
+            bool isNew;
+            FormInfo info = Torlafen.CardFiles.MInf.ModInfo.Forms.Single(f => f.UniqName == "FCardCars");
+            var card = (FCardCars)Torlafen.CardFiles.MInf.ModInfo.FormFactory(info, out isNew);
+            try
+            {
+                Assert.True(card.InitContent());
+                var grid = (DataGridView)Field(card, "Grid");
+                var findInCol = Field(card, "FindInCol");
+                Func<int> column = () => (int)findInCol.GetType().GetProperty("ColumnIndex").GetValue(findInCol);
+                // The grid's events as .NET raises them (Mono's raises no mouse moves over headers):
+                // the empty search box follows the mouse over the cells of column 1, then the mouse
+                // moves on over the row headers (column -1).
+                Call(card, "Grid_CellMouseMove", grid, new DataGridViewCellMouseEventArgs(1, 0, 5, 5, new MouseEventArgs(MouseButtons.None, 0, 5, 5, 0)));
+                Assert.Equal(1, column());
+                Call(card, "Grid_CellMouseMove", grid, new DataGridViewCellMouseEventArgs(-1, 0, 5, 5, new MouseEventArgs(MouseButtons.None, 0, 5, 5, 0)));
+                Assert.Equal(1, column());
+                // A double click on the top-left corner header opens no column's search.
+                Call(card, "Grid_CellDoubleClick", grid, new DataGridViewCellEventArgs(-1, -1));
+                Assert.Equal(1, column());
+            }
+            finally
+            {
+                card.Close();
+                Torlafen.CardFiles.MInf.ModInfo.RemoveForm(info);
+                card.Dispose();
+            }
+        }
+
+        [Fact]
         public void TheEditorSavesTheNameAndDriversAndTheListShowsTheDrivers()
         {
             int id = AddInWizard("KR 7002", "G-7002");
