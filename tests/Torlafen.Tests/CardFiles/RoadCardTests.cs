@@ -172,6 +172,33 @@ namespace Torlafen.Tests.CardFiles
         }
 
         [Fact]
+        public void AMonthClickedAfterTheCycleWasSetKeepsTheCyclesYear()
+        {
+            bool isNew;
+            FormInfo info = MInf.ModRoadCardInfo.Forms.Single(f => f.UniqName == "FormRoadCards");
+            var cards = (FormRoadCards)MInf.ModRoadCardInfo.FormFactory(info, out isNew);
+            try
+            {
+                Assert.True(cards.InitContent());
+                var picker = Field<BillingCyclePicker>(cards, "CyclePicker");
+                picker.Cycle = new BillingCycleDto { Month = 3, Year = 2020 };
+                // The user clicks April.
+                var april = Field<TableLayoutPanel>(picker, "MonthTable").Controls.Cast<Control>()
+                    .Single(b => (int)b.GetType().GetProperty("Month").GetValue(b) == 4);
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(april, new object[] { EventArgs.Empty });
+                Assert.Equal(new[] { 4, 2020 }, new[] { picker.Cycle.Month, picker.Cycle.Year });
+                Assert.Equal("2020", Field<Label>(picker, "LabelYear").Text);
+                // No card of April 2020: the April 2026 card is not listed.
+                Assert.Empty(Field<ListView>(cards, "ListCards").Items);
+            }
+            finally
+            {
+                MInf.ModRoadCardInfo.RemoveForm(info);
+                cards.Dispose();
+            }
+        }
+
+        [Fact]
         public void TheETollPanelShowsACardForEachBalanceOfTheClient()
         {
             // As MainForm.LoadETollBalanceCardsList hosts it in its navigation panel.
