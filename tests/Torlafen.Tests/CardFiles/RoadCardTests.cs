@@ -225,6 +225,44 @@ namespace Torlafen.Tests.CardFiles
         }
 
         [Fact]
+        public void TheETollPanelShowsTheBalancesOfARefreshThatFollowsOneWithNone()
+        {
+            // The client's balances are read as none first, then as the two of the data file.
+            var clients = (Newtonsoft.Json.Linq.JObject)Field<Newtonsoft.Json.Linq.JObject>(Server, "Data")["ETollBalances"];
+            var balances = clients["FLEET"];
+            clients["FLEET"] = new Newtonsoft.Json.Linq.JArray();
+            using (var host = new Form())
+            {
+                var panel = new ETollBalanceCardsList();
+                host.Controls.Add(panel);
+                panel.Dock = DockStyle.Fill;
+                host.Show();
+                var list = Field<FlowLayoutPanel>(panel, "flpETollBalanceCardsList");
+                Func<Func<bool>, bool> until = done =>
+                {
+                    DateTime end = DateTime.UtcNow.AddSeconds(60);
+                    while (!done() && DateTime.UtcNow < end)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(20);
+                    }
+                    return done();
+                };
+                panel.Initialize();
+                Assert.True(until(() => panel.Controls.OfType<ETollBalanceInformationStateCard>().Any()));
+                Assert.False(list.Visible);
+
+                // The navigation item selected again starts the next read at once.
+                clients["FLEET"] = balances;
+                panel.EtollBalanceTimerActivate(true);
+                Assert.True(until(() => list.Controls.OfType<ETollBalanceCard>().Count() == 2));
+                Assert.True(list.Visible);
+                Assert.Empty(panel.Controls.OfType<ETollBalanceInformationStateCard>());
+                panel.EtollBalanceTimerActivate(false);
+            }
+        }
+
+        [Fact]
         public void TheSettingsPageSavesTheAutoFillLimitsOnlyWithOneAboveZero()
         {
             AGS.Glob.User = new UserInfo(SqlServerFixture.Login, SqlServerFixture.Password);
