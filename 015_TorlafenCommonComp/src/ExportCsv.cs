@@ -222,7 +222,7 @@ namespace Torlafen.CommonComp
                                     // quoted. With no text the field stays empty.
                                     if (cell.Text != null)
                                     {
-                                        writeString = "\"" + cell.Text + "\"";
+                                        writeString = "\"" + cell.Text.Replace("\"", "\"\"") + "\"";
                                     }
                                 }
                             }
@@ -337,7 +337,7 @@ namespace Torlafen.CommonComp
                                 {
                                     if (cell.Text != null)
                                     {
-                                        writeString = "\"" + cell.Text + "\"";
+                                        writeString = "\"" + cell.Text.Replace("\"", "\"\"") + "\"";
                                     }
                                 }
                             }
@@ -347,7 +347,7 @@ namespace Torlafen.CommonComp
                                 // through to the DataTable.
                                 if (!string.IsNullOrEmpty(cell.Text))
                                 {
-                                    writeString = "\"" + cell.Text + "\"";
+                                    writeString = "\"" + cell.Text.Replace("\"", "\"\"") + "\"";
                                 }
                                 else
                                 {
@@ -430,7 +430,7 @@ namespace Torlafen.CommonComp
                                 {
                                     if (subItem.Text != null)
                                     {
-                                        writeString = "\"" + subItem.Text + "\"";
+                                        writeString = "\"" + subItem.Text.Replace("\"", "\"\"") + "\"";
                                     }
                                 }
                             }
@@ -438,7 +438,7 @@ namespace Torlafen.CommonComp
                             {
                                 if (subItem.Text != null)
                                 {
-                                    writeString = "\"" + subItem.Text + "\"";
+                                    writeString = "\"" + subItem.Text.Replace("\"", "\"\"") + "\"";
                                 }
                             }
 
@@ -501,7 +501,7 @@ namespace Torlafen.CommonComp
 
             // CRLF line breaks inside a header become spaces so the header row stays on one line.
             // A null header writes nothing, which leaves just the separators.
-            streamWriter.Write("\"" + header.Replace("\r\n", " ") + "\"");
+            streamWriter.Write("\"" + header.Replace("\r\n", " ").Replace("\"", "\"\"") + "\"");
         }
 
         // guarantees UTF-8 BOM encoding
