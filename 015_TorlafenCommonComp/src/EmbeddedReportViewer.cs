@@ -31,9 +31,9 @@ namespace Torlafen.CommonComp
             // add custom message strings here
             try
             {
-                // If custom message strings cannot be set, the viewer keeps its default strings
-                // and the report is still shown.
-                RepPreviewRV.Messages = new CCustomMessageClass();
+                // If custom message strings cannot be set, or no localizer gives them, the viewer
+                // keeps its default strings and the report is still shown.
+                if (Torlafen.LangTools.LC.Localizer != null) RepPreviewRV.Messages = new CCustomMessageClass();
             }
             catch { }
 
