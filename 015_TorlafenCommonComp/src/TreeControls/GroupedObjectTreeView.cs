@@ -622,13 +622,13 @@ namespace Torlafen.CommonComp.TreeControls
         {
             if (obj.Archived && !ShowArchived)
                 return null;
-            TreeItem parent;
             // Objects whose parent group is not on the tree are not shown and get no entry in
-            // ObjectsItems.
-            if (GroupsItems.TryGetValue(obj.PatentId.Value, out parent))
+            // ObjectsItems. An object with no parent goes to the root, as AddSpecialObjects puts it.
+            TreeItem parent = obj.PatentId == null ? Root : null;
+            if (parent != null || GroupsItems.TryGetValue(obj.PatentId.Value, out parent))
             {
                 var item = parent.AddItem(obj, obj.Archived ? IndexesOfIcons[ItemsIcons.ArchivedObject] : IndexesOfIcons[ItemsIcons.ActiveObject],
-                                                obj.Archived ? ArchivedForeColor : this.TreeControl.ForeColor, false);
+                                                parent == Root ? SpecialObjectsForeColor : obj.Archived ? ArchivedForeColor : this.TreeControl.ForeColor, false);
                 ObjectsItems.Add(obj.Id, item);
                 return item;
             }
