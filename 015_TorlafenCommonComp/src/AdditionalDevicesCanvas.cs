@@ -43,7 +43,7 @@ namespace Torlafen.CommonComp
         }
 
         /// <summary>
-        /// In the "all" case this joins the item keys with ", " rather than using CheckedTags2.
+        /// In the "all" case this joins every item's name with ", " rather than the checked ones.
         /// </summary>
         [Browsable(false)]
         public string SelectedTagsNames
@@ -53,7 +53,7 @@ namespace Torlafen.CommonComp
                 if(CheckedAll == false)
                     return this.TagList.CheckedTags2();
                 else
-                    return string.Join(", ", this.TagList.GetAllItems().Keys.Select(x => x.ToString()).ToArray());
+                    return this.TagList.AllTags2();
             }
         }
         #endregion
