@@ -491,8 +491,7 @@ WHERE  idDevice NOT IN (SELECT DISTINCT idDevice FROM ViewMObjectDevices) " );
 			BeginUpdate();
 			TableModel.Clear();
 
-			// The mask is compared as given, but the cell text is lowercased, so an uppercase mask
-			// matches nothing.
+			// The cell text and the mask are both lowercased, so the match ignores letter case.
 			if( mask.Length > 0 )
 			{
 				foreach( Row row in mBuffor )
@@ -501,7 +500,7 @@ WHERE  idDevice NOT IN (SELECT DISTINCT idDevice FROM ViewMObjectDevices) " );
 					// serial, rest]. Which segment col picks depends on the markup: rows from
 					// RefreshListSpecial have no prefix, so the same col lands on a different
 					// part. A col outside the segments throws.
-					if( row.Cells[1].Text.ToLower().Split( new[] { "<b>", "</b>" }, StringSplitOptions.RemoveEmptyEntries )[col].Contains( mask ) )
+					if( row.Cells[1].Text.ToLower().Split( new[] { "<b>", "</b>" }, StringSplitOptions.RemoveEmptyEntries )[col].Contains( mask.ToLower() ) )
 					{
 						TableModel.Rows.Add( row );
 					}
