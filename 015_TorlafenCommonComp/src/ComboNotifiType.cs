@@ -126,8 +126,8 @@ namespace Torlafen.CommonComp
                     foreach (object item in this.Items)
                     {
                         CliNotifiObj obj = item as CliNotifiObj;
-                        // Reading value.Value throws when null is passed and the list has items.
-                        if ((obj != null) && (obj.Type == value.Value))
+                        // A null value matches no item.
+                        if ((obj != null) && value.HasValue && (obj.Type == value.Value))
                         {
                             this.SelectedItem = item;
                             break;
