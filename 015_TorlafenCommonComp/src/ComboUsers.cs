@@ -28,7 +28,7 @@ namespace Torlafen.CommonComp
 		
 
 		/// <summary>
-		/// Appends to Items without clearing them first, so a second call lists every user twice.
+		/// Items are cleared first, so calling this again rebuilds the list.
 		/// </summary>
 		public void RefreshCombo(bool admin)
 		{
@@ -38,6 +38,7 @@ namespace Torlafen.CommonComp
 			if (workersCache == null) 	return;
 			UserCache usersCache = (UserCache)Kernel.AGS.CacheMgr.GetCache(Torlafen.DataTypes.CardFiles.Users);
 			if (usersCache == null) return;
+			this.Items.Clear();
 
 			//uzupelnienie combo
 			foreach (UserCacheObj user in usersCache.Items)
