@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using Torlafen.CommonComp;
 using Xunit;
 
@@ -19,6 +20,7 @@ namespace Torlafen.Tests.BaseForms
             table.Columns.Add("km", typeof(int));
             table.Rows.Add("WX 1234", 120);
             table.Rows.Add("WX 5678", 80);
+            table.Rows.Add("Volvo \"FH\"", 40);
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
             using (var tab = new BrwsTableDs())
             {
@@ -27,7 +29,7 @@ namespace Torlafen.Tests.BaseForms
                 tab.IndexNameCol = "name";
                 tab.AddRows(table);
                 // The rows are built on the table's worker and added as it reports progress.
-                for (int i = 0; i < 4800 && tab.TableModel.Rows.Count < 2; i++)
+                for (int i = 0; i < 4800 && tab.TableModel.Rows.Count < 3; i++)
                 {
                     System.Windows.Forms.Application.DoEvents();
                     System.Threading.Thread.Sleep(25);
@@ -37,10 +39,12 @@ namespace Torlafen.Tests.BaseForms
             try
             {
                 string[] lines = File.ReadAllLines(path);
-                Assert.Equal(3, lines.Length);
+                Assert.Equal(4, lines.Length);
                 Assert.Contains("Vehicle", lines[0]);
                 Assert.Contains("WX 1234", lines[1]);
                 Assert.Contains("120", lines[1]);
+                // A quote in a name is doubled inside its quoted field.
+                Assert.Equal("\"Volvo \"\"FH\"\"\";40", lines[3]);
             }
             finally
             {
