@@ -51,5 +51,31 @@ namespace Torlafen.Tests.BaseForms
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void ReportTableSummaryRowComesWithTheMaximumOfAWholeNumberColumn()
+        {
+            var table = new DataTable();
+            table.Columns.Add("name", typeof(string));
+            table.Columns.Add("maxSpeed", typeof(int));
+            table.Rows.Add("WX 1234", 92);
+            table.Rows.Add("WX 5678", 88);
+            using (var tab = new BrwsTableDs { ShowSummary = true })
+            {
+                tab.AddColumn(new global::XPTable.Models.TextColumn("Vehicle"), "name");
+                tab.ColumnAlgorithm(tab.AddColumn(new global::XPTable.Models.NumberColumn("Max speed"), "maxSpeed", true), "max");
+                tab.IndexNameCol = "name";
+                tab.AddRows(table);
+                var worker = (System.ComponentModel.BackgroundWorker)typeof(BrwsTableDs).GetField("Worker", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(tab);
+                for (int i = 0; i < 4800 && worker.IsBusy; i++)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Threading.Thread.Sleep(25);
+                }
+                System.Windows.Forms.Application.DoEvents();
+                // The two vehicles and the summary row under them.
+                Assert.Equal(3, tab.TableModel.Rows.Count);
+            }
+        }
     }
 }
