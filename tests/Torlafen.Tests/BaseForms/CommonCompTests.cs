@@ -77,5 +77,43 @@ namespace Torlafen.Tests.BaseForms
                 Assert.Equal(3, tab.TableModel.Rows.Count);
             }
         }
+
+        [Fact]
+        public void HiddenColumnsLeaveTheOtherHeadersOverTheirColumns()
+        {
+            const string Ns = "http://schemas.microsoft.com/sqlserver/reporting/2008/01/reportdefinition";
+            string cell = "<TablixCell><CellContents><Textbox Name=\"{0}\"><Value>{0}</Value></Textbox>{1}</CellContents></TablixCell>";
+            string span = "<ColSpan>2</ColSpan>";
+            string rdl = "<Report xmlns=\"" + Ns + "\"><Body><ReportItems><Tablix Name=\"Table1\"><TablixBody><TablixColumns>" +
+                string.Concat(Enumerable.Repeat("<TablixColumn><Width>2cm</Width></TablixColumn>", 5)) + "</TablixColumns><TablixRows>" +
+                "<TablixRow><Height>0.6cm</Height><TablixCells>" + string.Format(cell, "Vehicle", span) + "<TablixCell />" +
+                string.Format(cell, "Period", span) + "<TablixCell />" + string.Format(cell, "Sum", "") + "</TablixCells></TablixRow>" +
+                "<TablixRow><Height>0.6cm</Height><TablixCells>" + string.Concat(new[] { "A", "B", "C", "D", "E" }.Select(v => string.Format(cell, v, ""))) +
+                "</TablixCells></TablixRow></TablixRows></TablixBody><TablixColumnHierarchy><TablixMembers>" +
+                string.Concat(Enumerable.Repeat("<TablixMember />", 5)) + "</TablixMembers></TablixColumnHierarchy></Tablix></ReportItems></Body></Report>";
+            string template = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".rdlc");
+            string result = template + ".out";
+            File.WriteAllText(template, rdl);
+            try
+            {
+                // The user hides the vehicle's two columns and the period's second one.
+                Assert.True(ReportTemplColumnMngr.RemoveColumns(template, result, new[] { 0, 1, 3 }, false));
+                var doc = new System.Xml.XmlDocument();
+                doc.Load(result);
+                var ns = new System.Xml.XmlNamespaceManager(doc.NameTable);
+                ns.AddNamespace("rp", Ns);
+                string[] rows = doc.SelectNodes("//rp:TablixRow", ns).Cast<System.Xml.XmlNode>().Select(r => string.Join("|",
+                    r.SelectNodes("rp:TablixCells/rp:TablixCell", ns).Cast<System.Xml.XmlNode>().Select(c =>
+                        (c.SelectSingleNode("rp:CellContents/rp:Textbox/rp:Value", ns)?.InnerText ?? "") +
+                        (c.SelectSingleNode("rp:CellContents/rp:ColSpan", ns) != null ? "*" + c.SelectSingleNode("rp:CellContents/rp:ColSpan", ns).InnerText : "")))).ToArray();
+                // The period's header over its one column left, the sum's over its own.
+                Assert.Equal(new[] { "Period*1|Sum", "C|E" }, rows);
+            }
+            finally
+            {
+                File.Delete(template);
+                File.Delete(result);
+            }
+        }
     }
 }
