@@ -115,5 +115,35 @@ namespace Torlafen.Tests.BaseForms
                 File.Delete(result);
             }
         }
+
+        sealed class Unit : Torlafen.CommonComp.TreeControls.ITreeObject
+        {
+            public int Id { get; set; }
+            public int? PatentId { get; set; }
+            public string DisplayName { get; set; }
+            public bool Archived { get; set; }
+        }
+
+        [Fact]
+        public void UnitMovedToTheTopStaysOnTheTreeWithItsUnits()
+        {
+            // The tree's own collection of units, as TreeObjectsCollectionFactory makes it.
+            Type collection = typeof(BrwsTableDs).Assembly.GetType("Torlafen.CommonComp.TreeControls.TreeObjectsCollection");
+            Func<Unit[], Torlafen.CommonComp.TreeControls.ITreeObjectsCollection> make = units =>
+                (Torlafen.CommonComp.TreeControls.ITreeObjectsCollection)Activator.CreateInstance(collection, units.Cast<Torlafen.CommonComp.TreeControls.ITreeObject>(), null, null);
+            var groups = make(new[] { new Unit { Id = 1, DisplayName = "Firm" }, new Unit { Id = 2, PatentId = 1, DisplayName = "North" }, new Unit { Id = 3, PatentId = 2, DisplayName = "Depot" } });
+            using (var form = new System.Windows.Forms.Form())
+            using (var tree = new Torlafen.CommonComp.TreeControls.GroupedObjectTreeView { Dock = System.Windows.Forms.DockStyle.Fill })
+            {
+                form.Controls.Add(tree);
+                form.Show();
+                tree.SetData(groups, make(new Unit[0]));
+                // A server notice: North is made a top unit.
+                collection.GetMethod("UpdateObject").Invoke(groups, new object[] { new Unit { Id = 2, DisplayName = "North" } });
+                var nodes = ((System.Windows.Forms.TreeView)typeof(Torlafen.CommonComp.TreeControls.GroupedObjectTreeView).GetField("TreeControl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(tree)).Nodes;
+                Assert.Equal(new[] { "Firm", "North" }, nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text).OrderBy(t => t).ToArray());
+                Assert.Equal("Depot", nodes.Cast<System.Windows.Forms.TreeNode>().Single(n => n.Text == "North").Nodes[0].Text);
+            }
+        }
     }
 }
