@@ -50,14 +50,16 @@ namespace Torlafen.Tests.CardFiles
             Torlafen.Kernel.AGS.SqlConnMgr.CloseAll();
         }
 
-        /// <summary>Runs one asynchronous call and waits for its callback.</summary>
+        /// <summary>Runs one asynchronous call and waits for its callback, which comes on this thread (the window's) by its messages.</summary>
         private static T Wait<T>(Action<Action<T, Exception>> call) where T : class
         {
             T reply = null;
             Exception error = null;
             var done = new ManualResetEventSlim();
             call((r, e) => { reply = r; error = e; done.Set(); });
-            Assert.True(done.Wait(120000));
+            for (int i = 0; i < 12000 && !done.Wait(10); i++)
+                System.Windows.Forms.Application.DoEvents();
+            Assert.True(done.IsSet);
             Assert.Null(error);
             return reply;
         }
