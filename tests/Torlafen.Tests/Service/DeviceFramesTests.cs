@@ -299,8 +299,10 @@ namespace Torlafen.Tests.Service
                 {
                     Assert.True(form.InitContent());
                     var content = Field<FRMDevicesInfoContent>(form, "mContent");
-                    content.GetType().GetMethod("RefreshTimer_Tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(content, new object[] { null, EventArgs.Empty });
+                    // The list comes after the request's reply; the window's refresh timer shows it.
                     var table = Field<global::XPTable.Models.Table>(content, "DeviceTable");
+                    for (DateTime shown = DateTime.UtcNow.AddSeconds(60); table.TableModel.Rows.Count == 0 && DateTime.UtcNow < shown; Thread.Sleep(20))
+                        Application.DoEvents();
                     Assert.Equal(1, table.TableModel.Rows.Count);
                     table.TableModel.Selections.SelectCell(0, 0);
 
