@@ -18,11 +18,8 @@ namespace Torlafen.Tests.Resources
         {
             mOutput = output;
             // As Program.Main before any window: the localizer, which the modules' registrations (MInf) read
-            // once for the whole process, and WinForms' marshalling on the UI thread (the tests'), where Mono
-            // keeps one control for the process: made first on a thread of the windows below, which ends, it
-            // would take every later BeginInvoke and background worker's completion to no message loop.
+            // once for the whole process.
             Torlafen.LangTools.LC.Localizer = new Torlafen.LangTools.TorlafenLocalizer(System.IO.Path.Combine(Torlafen.Tests.Kernel.RepoFiles.ClientDir, "lng"), "Polish");
-            new WindowsFormsSynchronizationContext();
         }
 
         /// <summary>
