@@ -137,6 +137,31 @@ namespace Torlafen.Tests.Devices
             return timer;
         }
 
+        /// <summary>The device list's Add sensor in the simple wizard (AddSensor): the type page filled
+        /// with the type and name, then what <paramref name="finish"/> does with the window and its wizard.</summary>
+        static void AddInWizard(FListDevices f, SensorTypes type, string name, Action<Form, DevComponents.DotNetBar.Wizard> finish)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form wiz = Application.OpenForms.Cast<Form>().FirstOrDefault(d => d.Visible && d.GetType().Name == "AddSensor");
+                if (wiz == null)
+                    return;
+                timer.Stop();
+                var wizard = Field<DevComponents.DotNetBar.Wizard>(wiz, "Wizard");
+                wizard.NavigateNext();
+                object page = Field<object>(wiz, "SensorTypePageContent");
+                Field<ComboBox>(page, "CBType").SelectedItem = type;
+                Field<TextBox>(page, "TBName").Text = name;
+                finish(wiz, wizard);
+            };
+            using (timer)
+            {
+                timer.Start();
+                Click(f, "CMItemAddSen_Click");
+            }
+        }
+
         internal static void Close(FListDevices f)
         {
             MInf.ModInfo.RemoveForm(f.Info);
@@ -289,24 +314,8 @@ namespace Torlafen.Tests.Devices
             {
                 ShowSensor(f, id);
                 // Teltonika 2021 devices get the simple wizard (AddSensor): the type page, then Save.
-                var timer = new Timer { Interval = 100 };
-                timer.Tick += (s, e) =>
-                {
-                    Form wiz = Application.OpenForms.Cast<Form>().FirstOrDefault(d => d.Visible && d.GetType().Name == "AddSensor");
-                    if (wiz == null)
-                        return;
-                    timer.Stop();
-                    Field<DevComponents.DotNetBar.Wizard>(wiz, "Wizard").NavigateNext();
-                    object page = Field<object>(wiz, "SensorTypePageContent");
-                    Field<ComboBox>(page, "CBType").SelectedItem = SensorTypes.Ignition;
-                    Field<TextBox>(page, "TBName").Text = "Ignition";
-                    wiz.GetType().GetMethod("Wizard_FinishButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wiz, new object[] { wiz, new System.ComponentModel.CancelEventArgs() });
-                };
-                using (timer)
-                {
-                    timer.Start();
-                    Click(f, "CMItemAddSen_Click");
-                }
+                AddInWizard(f, SensorTypes.Ignition, "Ignition", (wiz, wizard) =>
+                    wiz.GetType().GetMethod("Wizard_FinishButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wiz, new object[] { wiz, new System.ComponentModel.CancelEventArgs() }));
                 var dev = new BaseDevicesRead();
                 dev.Read(id);
                 BaseSensor added = Assert.Single(dev.SensorsList, x => x.PlaceName == "Ignition");
@@ -337,28 +346,13 @@ namespace Torlafen.Tests.Devices
             {
                 ShowSensor(f, id);
                 bool finishOn = true;
-                var timer = new Timer { Interval = 100 };
-                timer.Tick += (s, e) =>
+                AddInWizard(f, SensorTypes.Fuel, "Tank", (wiz, wizard) =>
                 {
-                    Form wiz = Application.OpenForms.Cast<Form>().FirstOrDefault(d => d.Visible && d.GetType().Name == "AddSensor");
-                    if (wiz == null)
-                        return;
-                    timer.Stop();
-                    var wizard = Field<DevComponents.DotNetBar.Wizard>(wiz, "Wizard");
-                    wizard.NavigateNext();
-                    object page = Field<object>(wiz, "SensorTypePageContent");
-                    Field<ComboBox>(page, "CBType").SelectedItem = SensorTypes.Fuel;
-                    Field<TextBox>(page, "TBName").Text = "Tank";
                     Button finish = Field<Button>(wizard, "finishButton");
                     finishOn = finish.Enabled;
                     finish.PerformClick();
                     wiz.Close();
-                };
-                using (timer)
-                {
-                    timer.Start();
-                    Click(f, "CMItemAddSen_Click");
-                }
+                });
                 Assert.False(finishOn);
                 var dev = new BaseDevicesRead();
                 dev.Read(id);

@@ -100,38 +100,57 @@ namespace Torlafen.Tests.Server
             }
         }
 
+        /// <summary>A Gosafe frame as DeviceGosafe hands it to the archive.</summary>
+        static readonly byte[] GosafeBin =
+        {
+            0x24, 0x97, 0x12, 0x34, 0x56, 0x78, 0x10, 0x11, 0x12, 0x13, 0x12, 0x26,
+            0x52, 0x13, 0x12, 0x34, 0x05, 0x02, 0x10, 0x15, 0x67, 0x87, 0x01, 0x02, 0x70,
+            0x00, 0x20, 0x00, 0x00, 0x00, 0x00, 0x01
+        };
+
+        /// <summary>The archive and the diagnostics service on one router, with a repository folder of their own.</summary>
+        sealed class ArchiveAndDiag : IDisposable
+        {
+            public readonly int Port = FreePort();
+            public readonly MsgRouter Router = new MsgRouter();
+            public readonly DiagSrv Diag;
+            readonly DataArchiving mArch;
+            readonly string mRepo = Path.Combine(Path.GetTempPath(), "diagrepo-" + Guid.NewGuid().ToString("N"));
+
+            public ArchiveAndDiag()
+            {
+                WriteConfig("3000", Port.ToString(), "5000", mRepo);
+                mArch = new DataArchiving(Router);
+                Diag = new DiagSrv(Router, new LicenceMngr());
+                foreach (ModuleBase m in new ModuleBase[] { mArch, Diag })
+                {
+                    Router.Register(m);
+                    m.Reconfigure();
+                    m.Start();
+                }
+            }
+
+            public void Dispose()
+            {
+                Diag.Stop();
+                mArch.Stop();
+                try { Directory.Delete(mRepo, true); } catch (IOException) { }
+            }
+        }
+
         [Fact]
         public void DiagnosticClient_GetsTheArchivedFramesOfADevice()
         {
-            int port = FreePort();
-            string repo = Path.Combine(Path.GetTempPath(), "diagrepo-" + Guid.NewGuid().ToString("N"));
-            WriteConfig("3000", port.ToString(), "5000", repo);
-            MsgRouter router = new MsgRouter();
-            DataArchiving arch = new DataArchiving(router);
-            DiagSrv diag = new DiagSrv(router, new LicenceMngr());
-            foreach (ModuleBase m in new ModuleBase[] { arch, diag })
+            using (var srv = new ArchiveAndDiag())
             {
-                router.Register(m);
-                m.Reconfigure();
-                m.Start();
-            }
-            try
-            {
-                // A Gosafe frame as DeviceGosafe hands it to the archive.
-                byte[] bin =
-                {
-                    0x24, 0x97, 0x12, 0x34, 0x56, 0x78, 0x10, 0x11, 0x12, 0x13, 0x12, 0x26,
-                    0x52, 0x13, 0x12, 0x34, 0x05, 0x02, 0x10, 0x15, 0x67, 0x87, 0x01, 0x02, 0x70,
-                    0x00, 0x20, 0x00, 0x00, 0x00, 0x00, 0x01
-                };
                 System.Collections.Generic.List<GosafeFrame> frames;
-                Assert.Equal(1, new GosafeFrameMgr().ParseData(bin, bin.Length, out frames));
-                router.SendToModuleType(ModuleType.DataArchiving, Msg.SAVE_FRAME, frames[0]);
+                Assert.Equal(1, new GosafeFrameMgr().ParseData(GosafeBin, GosafeBin.Length, out frames));
+                srv.Router.SendToModuleType(ModuleType.DataArchiving, Msg.SAVE_FRAME, frames[0]);
 
-                using (PacketLink d = new PacketLink(port))
+                using (PacketLink d = new PacketLink(srv.Port))
                 {
                     d.KeyExchange();
-                    AuthorizeBehindLicence(diag, 1, NetPacketMngrBase.Status.cWork);
+                    AuthorizeBehindLicence(srv.Diag, 1, NetPacketMngrBase.Status.cWork);
 
                     DateTime at = frames[0].Record.RTCDate;
                     d.Send(new GetDevDataPacket
@@ -151,12 +170,6 @@ namespace Torlafen.Tests.Server
                     Assert.Equal(expected.ToArray(), got.Data);
                 }
             }
-            finally
-            {
-                diag.Stop();
-                arch.Stop();
-                try { Directory.Delete(repo, true); } catch (IOException) { }
-            }
         }
 
         /// <summary>
@@ -166,44 +179,26 @@ namespace Torlafen.Tests.Server
         [Fact]
         public void DiagnosticClient_GetsEachArchivedFrameOnce_OverTwoRecordDays()
         {
-            int port = FreePort();
-            string repo = Path.Combine(Path.GetTempPath(), "diagrepo-" + Guid.NewGuid().ToString("N"));
-            WriteConfig("3000", port.ToString(), "5000", repo);
-            MsgRouter router = new MsgRouter();
-            DataArchiving arch = new DataArchiving(router);
-            DiagSrv diag = new DiagSrv(router, new LicenceMngr());
-            foreach (ModuleBase m in new ModuleBase[] { arch, diag })
-            {
-                router.Register(m);
-                m.Reconfigure();
-                m.Start();
-            }
-            try
+            using (var srv = new ArchiveAndDiag())
             {
                 // The frame of the test above (recorded 13.12.26), and the same recorded a day later.
-                byte[] day1 =
-                {
-                    0x24, 0x97, 0x12, 0x34, 0x56, 0x78, 0x10, 0x11, 0x12, 0x13, 0x12, 0x26,
-                    0x52, 0x13, 0x12, 0x34, 0x05, 0x02, 0x10, 0x15, 0x67, 0x87, 0x01, 0x02, 0x70,
-                    0x00, 0x20, 0x00, 0x00, 0x00, 0x00, 0x01
-                };
-                byte[] day2 = (byte[])day1.Clone();
+                byte[] day2 = (byte[])GosafeBin.Clone();
                 day2[9] = 0x14;
                 MemoryStream expected = new MemoryStream();
                 System.Collections.Generic.List<GosafeFrame> frames = new System.Collections.Generic.List<GosafeFrame>();
-                foreach (byte[] bin in new[] { day1, day2 })
+                foreach (byte[] bin in new[] { GosafeBin, day2 })
                 {
                     System.Collections.Generic.List<GosafeFrame> f;
                     Assert.Equal(1, new GosafeFrameMgr().ParseData(bin, bin.Length, out f));
-                    router.SendToModuleType(ModuleType.DataArchiving, Msg.SAVE_FRAME, f[0]);
+                    srv.Router.SendToModuleType(ModuleType.DataArchiving, Msg.SAVE_FRAME, f[0]);
                     f[0].ToStream(expected);
                     frames.Add(f[0]);
                 }
 
-                using (PacketLink d = new PacketLink(port))
+                using (PacketLink d = new PacketLink(srv.Port))
                 {
                     d.KeyExchange();
-                    AuthorizeBehindLicence(diag, 1, NetPacketMngrBase.Status.cWork);
+                    AuthorizeBehindLicence(srv.Diag, 1, NetPacketMngrBase.Status.cWork);
 
                     d.Send(new GetDevDataPacket
                     {
@@ -216,12 +211,6 @@ namespace Torlafen.Tests.Server
                     Assert.True(d.Receive<GetDevDataReply>().Accepted);
                     Assert.Equal(expected.ToArray(), d.Receive<DeviceFramesPacket>().Data);
                 }
-            }
-            finally
-            {
-                diag.Stop();
-                arch.Stop();
-                try { Directory.Delete(repo, true); } catch (IOException) { }
             }
         }
 
