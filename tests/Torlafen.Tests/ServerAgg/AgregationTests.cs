@@ -351,28 +351,11 @@ namespace Torlafen.Tests.ServerAgg
             int route = 0;
             try
             {
-                int area = Insert("INSERT INTO Areas (name, idAreaType, tolerance) VALUES (@p0, 1, 0)", "AG-AREA");
-                route = Insert("INSERT INTO RoutePlanners (name, archive) VALUES (@p0, 0)", "AG-ROUTE");
-                int point = Insert("INSERT INTO RoutePlannerPoints (idRoutePlanner, pointOrder, idArea, idVisitCondition) VALUES (@p0, 1, @p1, @p2)",
-                    route, area, (int)VisitAreaConditions.vfsAll);
-                int schedule = Insert("INSERT INTO RoutePlannersSchedule (idRoutePlanner, idMO, startTime, stopTime) VALUES (@p0, @p1, @p2, @p3)",
-                    route, ids[1], planStart, planStart.AddHours(2));
-                // The area event as the event block writes it: in-area condition (aggregation 4, sign 6, value 0).
-                int cond = Insert("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (4, @p0, 6, @p1, 0, 0)",
-                    ids[2], planStart.AddDays(-1));
-                int evt = Insert("INSERT INTO Events (idMeasureObject, idEventCondition, start, stop) VALUES (@p0, @p1, @p2, @p3)", ids[1], cond, arrive, depart);
-                Exec("INSERT INTO EventsAreas (idEvent, idArea, flag) VALUES (@p0, @p1, 0)", evt, area);
+                int point, schedule;
+                SeedPlannedVisit(ids, planStart, arrive, depart, out route, out point, out schedule);
 
-                Agregation ag = StartAgregation("0", "0", "1");
-                try
-                {
-                    WaitFor(() => Count("SELECT COUNT(*) FROM RoutePlannerItinerary i JOIN RoutePlannerExecutions e ON e.idRoutePlannerExecution = i.idRoutePlannerExecution"
-                        + " WHERE e.idRoutePlannersSchedule = " + schedule) > 0);
-                }
-                finally
-                {
-                    ag.Stop();
-                }
+                RunAgregation("0", "0", () => Count("SELECT COUNT(*) FROM RoutePlannerItinerary i JOIN RoutePlannerExecutions e ON e.idRoutePlannerExecution = i.idRoutePlannerExecution"
+                    + " WHERE e.idRoutePlannersSchedule = " + schedule) > 0, "1");
 
                 using (var conn = Open())
                 using (var dr = new SqlCommand("SELECT i.idRoutePlannerPoint, i.itineraryNo, i.arriveTime, i.departTime, i.visited, e.startTime, e.stopTime"
@@ -392,13 +375,7 @@ namespace Torlafen.Tests.ServerAgg
             }
             finally
             {
-                Exec("DELETE FROM RoutePlannerItinerary WHERE idRoutePlannerExecution IN (SELECT e.idRoutePlannerExecution FROM RoutePlannerExecutions e"
-                    + " JOIN RoutePlannersSchedule s ON s.idRoutePlannersSchedule = e.idRoutePlannersSchedule WHERE s.idRoutePlanner = @p0); "
-                    + "DELETE FROM RoutePlannerExecutions WHERE idRoutePlannersSchedule IN (SELECT idRoutePlannersSchedule FROM RoutePlannersSchedule WHERE idRoutePlanner = @p0); "
-                    + "DELETE FROM RoutePlannersSchedule WHERE idRoutePlanner = @p0; DELETE FROM RoutePlannerPoints WHERE idRoutePlanner = @p0; "
-                    + "DELETE FROM RoutePlanners WHERE idRoutePlanner = @p0; DELETE FROM Areas WHERE name = 'AG-AREA'; "
-                    + "DELETE FROM EventsAreas WHERE idEvent IN (SELECT e.idEvent FROM Events e JOIN EventConditions c ON c.idEventCondition = e.idEventCondition WHERE c.idParameter = @p1)", route, ids[2]);
-                CleanEvents(ids);
+                CleanPlannedVisit(route, ids);
             }
         }
 
@@ -418,16 +395,8 @@ namespace Torlafen.Tests.ServerAgg
             int route = 0;
             try
             {
-                int area = Insert("INSERT INTO Areas (name, idAreaType, tolerance) VALUES (@p0, 1, 0)", "AG-AREA");
-                route = Insert("INSERT INTO RoutePlanners (name, archive) VALUES (@p0, 0)", "AG-ROUTE");
-                int point = Insert("INSERT INTO RoutePlannerPoints (idRoutePlanner, pointOrder, idArea, idVisitCondition) VALUES (@p0, 1, @p1, @p2)",
-                    route, area, (int)VisitAreaConditions.vfsAll);
-                int schedule = Insert("INSERT INTO RoutePlannersSchedule (idRoutePlanner, idMO, startTime, stopTime) VALUES (@p0, @p1, @p2, @p3)",
-                    route, ids[1], planStart, planStart.AddHours(2));
-                int cond = Insert("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (4, @p0, 6, @p1, 0, 0)",
-                    ids[2], planStart.AddDays(-1));
-                int evt = Insert("INSERT INTO Events (idMeasureObject, idEventCondition, start, stop) VALUES (@p0, @p1, @p2, @p3)", ids[1], cond, arrive, depart);
-                Exec("INSERT INTO EventsAreas (idEvent, idArea, flag) VALUES (@p0, @p1, 0)", evt, area);
+                int point, schedule;
+                SeedPlannedVisit(ids, planStart, arrive, depart, out route, out point, out schedule);
                 // Two drives (route events, aggregation 1) in the area: 5 km, then 3 km after 2 minutes.
                 int drive = Insert("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (1, @p0, 6, @p1, 0, 0)",
                     ids[2], planStart.AddDays(-1));
@@ -441,15 +410,7 @@ namespace Torlafen.Tests.ServerAgg
                 Exec("INSERT INTO RoutePlannerItinerary (idRoutePlannerExecution, idRoutePlannerPoint, itineraryNo, arriveTime, departTime, stopTime, visited) VALUES (@p0, @p1, 1, @p2, @p3, 600, 1)",
                     exec, point, arrive, depart);
 
-                Agregation ag = StartAgregation("0", "0", "1");
-                try
-                {
-                    WaitFor(() => Count("SELECT COUNT(*) FROM RoutePlannerExecutions WHERE routeLen > 5 AND idRoutePlannerExecution = " + exec) > 0);
-                }
-                finally
-                {
-                    ag.Stop();
-                }
+                RunAgregation("0", "0", () => Count("SELECT COUNT(*) FROM RoutePlannerExecutions WHERE routeLen > 5 AND idRoutePlannerExecution = " + exec) > 0, "1");
 
                 Assert.Equal(1, Count("SELECT COUNT(*) FROM RoutePlannerExecutions WHERE stops = 1 AND stopsTime = 120 AND routeLen = 8 AND idRoutePlannerExecution = " + exec));
                 using (var conn = Open())
@@ -463,20 +424,44 @@ namespace Torlafen.Tests.ServerAgg
             }
             finally
             {
-                Exec("DELETE FROM RoutePlannerItinerary WHERE idRoutePlannerExecution IN (SELECT e.idRoutePlannerExecution FROM RoutePlannerExecutions e"
-                    + " JOIN RoutePlannersSchedule s ON s.idRoutePlannersSchedule = e.idRoutePlannersSchedule WHERE s.idRoutePlanner = @p0); "
-                    + "DELETE FROM RoutePlannerExecutions WHERE idRoutePlannersSchedule IN (SELECT idRoutePlannersSchedule FROM RoutePlannersSchedule WHERE idRoutePlanner = @p0); "
-                    + "DELETE FROM RoutePlannersSchedule WHERE idRoutePlanner = @p0; DELETE FROM RoutePlannerPoints WHERE idRoutePlanner = @p0; "
-                    + "DELETE FROM RoutePlanners WHERE idRoutePlanner = @p0; DELETE FROM Areas WHERE name = 'AG-AREA'; "
-                    + "DELETE FROM EventsAreas WHERE idEvent IN (SELECT e.idEvent FROM Events e JOIN EventConditions c ON c.idEventCondition = e.idEventCondition WHERE c.idParameter = @p1)", route, ids[2]);
-                CleanEvents(ids);
+                CleanPlannedVisit(route, ids);
             }
         }
 
-        /// <summary>Starts Agregation with the event and fuel blocks as given and stops it once done holds (at most 30 s).</summary>
-        void RunAgregation(string eventBlockOn, string fuelBlockOn, Func<bool> done)
+        /// <summary>
+        /// A planned route of one point (area A) with the vehicle of ids scheduled on it for 2 h from
+        /// planStart, and the area event of its area detector in A from arrive to depart, as the event
+        /// block writes it: in-area condition (aggregation 4, sign 6, value 0).
+        /// </summary>
+        void SeedPlannedVisit(int[] ids, DateTime planStart, DateTime arrive, DateTime depart, out int route, out int point, out int schedule)
         {
-            Agregation ag = StartAgregation(eventBlockOn, fuelBlockOn);
+            int area = Insert("INSERT INTO Areas (name, idAreaType, tolerance) VALUES (@p0, 1, 0)", "AG-AREA");
+            route = Insert("INSERT INTO RoutePlanners (name, archive) VALUES (@p0, 0)", "AG-ROUTE");
+            point = Insert("INSERT INTO RoutePlannerPoints (idRoutePlanner, pointOrder, idArea, idVisitCondition) VALUES (@p0, 1, @p1, @p2)",
+                route, area, (int)VisitAreaConditions.vfsAll);
+            schedule = Insert("INSERT INTO RoutePlannersSchedule (idRoutePlanner, idMO, startTime, stopTime) VALUES (@p0, @p1, @p2, @p3)",
+                route, ids[1], planStart, planStart.AddHours(2));
+            int cond = Insert("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (4, @p0, 6, @p1, 0, 0)",
+                ids[2], planStart.AddDays(-1));
+            int evt = Insert("INSERT INTO Events (idMeasureObject, idEventCondition, start, stop) VALUES (@p0, @p1, @p2, @p3)", ids[1], cond, arrive, depart);
+            Exec("INSERT INTO EventsAreas (idEvent, idArea, flag) VALUES (@p0, @p1, 0)", evt, area);
+        }
+
+        void CleanPlannedVisit(int route, int[] ids)
+        {
+            Exec("DELETE FROM RoutePlannerItinerary WHERE idRoutePlannerExecution IN (SELECT e.idRoutePlannerExecution FROM RoutePlannerExecutions e"
+                + " JOIN RoutePlannersSchedule s ON s.idRoutePlannersSchedule = e.idRoutePlannersSchedule WHERE s.idRoutePlanner = @p0); "
+                + "DELETE FROM RoutePlannerExecutions WHERE idRoutePlannersSchedule IN (SELECT idRoutePlannersSchedule FROM RoutePlannersSchedule WHERE idRoutePlanner = @p0); "
+                + "DELETE FROM RoutePlannersSchedule WHERE idRoutePlanner = @p0; DELETE FROM RoutePlannerPoints WHERE idRoutePlanner = @p0; "
+                + "DELETE FROM RoutePlanners WHERE idRoutePlanner = @p0; DELETE FROM Areas WHERE name = 'AG-AREA'; "
+                + "DELETE FROM EventsAreas WHERE idEvent IN (SELECT e.idEvent FROM Events e JOIN EventConditions c ON c.idEventCondition = e.idEventCondition WHERE c.idParameter = @p1)", route, ids[2]);
+            CleanEvents(ids);
+        }
+
+        /// <summary>Starts Agregation with the event, fuel and route blocks as given and stops it once done holds (at most 2 minutes).</summary>
+        void RunAgregation(string eventBlockOn, string fuelBlockOn, Func<bool> done, string routeBlockOn = "0")
+        {
+            Agregation ag = StartAgregation(eventBlockOn, fuelBlockOn, routeBlockOn);
             try
             {
                 WaitFor(done);
