@@ -57,7 +57,7 @@ namespace Torlafen.Devices.DevicesForms
         }
 
         [Description("Domyślna ilość bajtów w buforze danych telemetrycznych")]
-        [DefaultValue(1)]
+        [DefaultValue(0)]
         public int DefLength
         {
             get { return mDefLen; }
@@ -243,7 +243,7 @@ namespace Torlafen.Devices.DevicesForms
             // lewo
             for (int k = idx; k > maxX; k--)
             {
-                if ((k - 1 <= 0) || (!Btns[k - 1].Enabled))
+                if ((k - 1 < 0) || (!Btns[k - 1].Enabled))
                 {
                     break;
                 }
@@ -287,7 +287,7 @@ namespace Torlafen.Devices.DevicesForms
             // lewo
             for (int k = idx; k > maxX; k--)
             {
-                if ((k - 1 <= 0) || (!Btns[k - 1].Enabled))
+                if ((k - 1 < 0) || (!Btns[k - 1].Enabled))
                 {
                     break;
                 }
