@@ -335,7 +335,10 @@ namespace Torlafen.Devices
           List<BaseSensor> l = null;
           // Sensors for the type and version key are appended to whatever dat.SensorsList already
           // holds.
-          DefaultDevices.MainDict.TryGetValue(kind, out l);
+          if (!DefaultDevices.MainDict.TryGetValue(kind, out l) || l == null)
+          {
+                return;
+          }
           foreach (BaseSensor sd in l)
           {
                 dat.SensorsList.Add(sd);
