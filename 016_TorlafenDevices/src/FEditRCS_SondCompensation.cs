@@ -277,16 +277,16 @@ namespace Torlafen.Devices
       /// <summary>
       /// Both attributes are always deleted first so that a cleared field does not leave its old
       /// value behind. For example, with a stored coefficient of 1.2 and offset of 3, clearing the
-      /// offset saves only the coefficient. If both fields are null, an empty string is returned
-      /// instead of XML.
+      /// offset saves only the coefficient. If both fields are null, the XML is returned without
+      /// either attribute.
       /// </summary>
       public string GetConnInfo(double? cc, double? co)
       {
-        if (cc == null && co == null)
-          return "";
-
         DelAttribute("compensationCoefficient");
         DelAttribute("compensationOffset");
+
+        if (cc == null && co == null)
+          return Doc.OuterXml;
 
         if (cc != null)
           AddAttribute("compensationCoefficient", cc.Value);
