@@ -346,10 +346,14 @@ namespace Torlafen.Devices
 
 			public string GetTempFilterString(int? minVal, int? maxVal)
 			{
-				// With both limits off the result is an empty string and the document is left as
-				// it was.
+				// With both limits off both attributes are removed and the rest of the document is
+				// returned.
 				if (!minVal.HasValue && !maxVal.HasValue)
-					return "";
+				{
+					DelAttribute("minOutputValue");
+					DelAttribute("maxOutputValue");
+					return Doc.OuterXml;
+				}
 
 				// Both attributes are removed first so that a limit switched off disappears from
 				// the XML and one switched on is never written twice.
