@@ -652,6 +652,7 @@ namespace Torlafen.Devices
             // The ids are captured before deleting because the refresh below clears the selection.
             // The notification and the vehicle delete need the old values.
             int idDel = DevicesList.SelectedDevice;
+            int devTypeDel = DevicesList.SelectedDevType;
             int idMObj = DevicesList.SelectedMObj.IsNull ? -1 : DevicesList.SelectedMObj.Value;
 
             if (idDel < 0)
@@ -701,11 +702,11 @@ namespace Torlafen.Devices
             if (ContentNotify != null)
                 ContentNotify(this, new ContentNotifyArgs(ActIndex, EContentNotifyType.StartContentNotify, ObjectCount));
 
-            // The selection was reset by the refresh, so the device id is sent from idDel. The
-            // type and selected-device arguments are read after the refresh.
+            // The selection was reset by the refresh, so the device id and type are sent from the
+            // values captured before the delete.
             SendSensorChangeNotifications(
-                (DeviceType)DevicesList.SelectedDevType, 
-                DevicesList.SelectedDevice, 
+                (DeviceType)devTypeDel, 
+                idDel, 
                 CardFiles.ctDevice, 
                 ModTypes.MT_Delete, 
                 idDel
@@ -1425,8 +1426,7 @@ namespace Torlafen.Devices
                 {
                     List<BaseParameter> lstCar = GetParamsFromDB(s);
                     // When GetParamsFromDB fails with an SQL error it returns null. If the user
-                    // then answers Yes and the sensor has allowed calibration types, the loop over
-                    // lstCar reaches a null list.
+                    // then answers Yes, the parameter loop below is skipped for this sensor.
                     if (lstCar == null || lstCar.Count <= 0)
                     {
                         if (TorlafenMessageBox.Show(string.Format(LC.Localizer["Devices.MsgSensorNoConnectParam"], s.PlaceName),
@@ -1437,7 +1437,7 @@ namespace Torlafen.Devices
                     }
 
                     List<ParamTypes> authPar = AuthorizedCalibsPar(mBaseDevRead, s);
-                    if (authPar != null && authPar.Count > 0)
+                    if (authPar != null && authPar.Count > 0 && lstCar != null)
                     {
                         XmlCalibration xmlCalib = new XmlCalibration(s.Calibration);
                         List<ParamTypes> calPar = xmlCalib.GetCalibsParTypes();
