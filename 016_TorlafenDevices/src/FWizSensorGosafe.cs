@@ -626,7 +626,8 @@ namespace Torlafen.Devices
         {
             // Selecting a type overwrites the name box with the type's text, discarding any name
             // typed before.
-            this.TextBoxSenNazwa.Text = this.CBoxSensorType.SelectedItem.ToString();
+            if (this.CBoxSensorType.SelectedItem != null)
+                this.TextBoxSenNazwa.Text = this.CBoxSensorType.SelectedItem.ToString();
             #region NextButtonEnabled
             // Odblokowanie NEXT, jeżeli wybrano jakiś szablon
             if (this.CBoxSensorType.SelectedItem != null)
