@@ -278,7 +278,8 @@ namespace Torlafen.Devices
              }
           
             //Czujnikz analogowe zewnętrzne (tylko GoSaveTK)
-            if (dat.Kind == Kinds.Extension && !BaseSensor.SensorIsBinary((SensorTypes)dat.TypeGlobalID.Value))
+            if (dat.Kind == Kinds.Extension && !BaseSensor.SensorIsBinary((SensorTypes)dat.TypeGlobalID.Value)
+                && dat.TypeGlobalID.Value != (int)SensorTypes.iBut)
             {
                 int aiN = this.EntriesAnalog.InNr;
                 if (aiN == 0)//nie ma wyboru wejscia czujnika
@@ -290,8 +291,8 @@ namespace Torlafen.Devices
                 dat.DevInIndex = aiN;
             }
 
-            //Czujnik RFID jest tylko wew. (tylko GoSaveTK)
-            if (dat.Kind == Kinds.Internal && dat.TypeGlobalID.Value == (int)SensorTypes.iBut)
+            //Czujnik RFID jest tylko zew. (tylko GoSaveTK)
+            if (dat.Kind == Kinds.Extension && dat.TypeGlobalID.Value == (int)SensorTypes.iBut)
             {
                 int aiN = this.EntriesRFID.InNr;
                 if (aiN == 0)//nie ma wyboru wejscia czujnika
