@@ -271,7 +271,15 @@ namespace Torlafen.Devices
 
 				//W przypadku ogólnego CBS przypisz odpowiednie parametry
 				if (CBoxSensorType.GetSelectedGlobalID() == (int)SensorTypes.CBS)
+				{
+					if (comboBinaryAction1.SelectedIndex == -1)
+					{
+						TorlafenMessageBox.Show(LC.Localizer["Devices.MsgErrSenType"],
+							LC.Localizer["Messages.Warning"], MessageBoxButtons.OK, MessageBoxIconA.Exclamation);
+						return false;
+					}
 					dat.Params = new XmlSensorParams().GetParamsXmlCBS(comboBinaryAction1.SelectedIndex + 1);
+				}
 			}
 
 			//Połączenie
