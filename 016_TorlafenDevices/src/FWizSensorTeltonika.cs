@@ -332,13 +332,13 @@ namespace Torlafen.Devices
                 // Picking CAN entry 1 stores DevInIndex 5, and entry 10 stores 14. This matches
                 // the names built for inputs 5 to 14 in the constructor and the "- 4" applied in
                 // DisableBusyInTeltonika.
-                Int32 InNr = EntriesCAN.InNr + 4;
+                Int32 InNr = EntriesCAN.InNr;
                 if (InNr == 0)
                 {
                     TorlafenMessageBox.Show(LC.Localizer["Devices.MsgErrSenIn"], LC.Localizer["Messages.Warning"], MessageBoxButtons.OK, MessageBoxIconA.Warn);
                     return false;
                 }
-                dat.DevInIndex = InNr;
+                dat.DevInIndex = InNr + 4;
 
             }
             else
@@ -646,7 +646,7 @@ namespace Torlafen.Devices
                 }
                 if (e.OldPage == this.WizardPageWelcome)
                 {
-                    e.NewPage.NextButtonEnabled = eWizardButtonState.False;
+                    e.NewPage.NextButtonEnabled = eWizardButtonState.True;
                     e.NewPage.FinishButtonEnabled = eWizardButtonState.True;
                 }
                 // Leaving the type page replaces the wizard's sequential next page with the page
@@ -794,11 +794,11 @@ namespace Torlafen.Devices
             }
             if (this.SensorsList.Nodes.Count > 1)
             {
-                WizPageCompSensors.FinishButtonEnabled= eWizardButtonState.False;
+                WizPageCompSensors.FinishButtonEnabled= eWizardButtonState.True;
             }
             else
             {
-                WizPageCompSensors.FinishButtonEnabled = eWizardButtonState.True;
+                WizPageCompSensors.FinishButtonEnabled = eWizardButtonState.False;
             }
         }
 
