@@ -318,7 +318,12 @@ namespace Torlafen.Devices
                 // Rodzaj czujnika zlozonego wybrano "Suma binarna" - zapis wybranej operacji binarnej
                 if (CBoxSensorType.GetSelectedGlobalID() == (int)SensorTypes.SumaBinarnaVT3xx)
                 {
-                    // With no operation selected, SelectedIndex is -1, so 0 is passed.
+                    // With no operation selected, SelectedIndex is -1 and the user is asked to pick one.
+                    if (comboBinaryAction1.SelectedIndex == -1)
+                    {
+                        TorlafenMessageBox.Show(LC.Localizer[@"Devices.MsgErrSenType"], LC.Localizer["Messages.Warning"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
+                        return false;
+                    }
                     dat.Params = new XmlSensorParams().GetParamsXmlCBS(comboBinaryAction1.SelectedIndex + 1);
                 }
             }
