@@ -779,11 +779,11 @@ namespace Torlafen.Devices
             List<int> lContiTempInID = new List<int>();
             List<int> lContiPresInID = new List<int>();
 
-            // Internal sensors block only RFID and acceleration slots. External sensors block
+            // RFID and acceleration sensors block their own slots. Other external sensors block
             // binary or analog slots, split by SensorIsBinary.
             foreach (BaseSensor item in mDevice.SensorsList)
             {
-                if (item.Kind == Kinds.Internal) // Dla wszystkich czujników wewnętrznych zbieramy wejścia
+                if (item.Kind == Kinds.Internal || item.Kind == Kinds.Extension) // Zbieramy wejścia RFID i przyspieszenia
                 {
                     if (item.TypeGlobalID == (int)SensorTypes.RFIDIdentifier)
                     {
@@ -800,14 +800,16 @@ namespace Torlafen.Devices
                 {
                     if (BaseSensor.SensorIsBinary((SensorTypes)item.TypeGlobalID.Value))
                         lBinInIDBusy.Add(item.DevInIndex);
-                    else
+                    else if (item.TypeGlobalID != (int)SensorTypes.RFIDIdentifier && item.TypeGlobalID != (int)SensorTypes.WektorPrzyspieszeniaVer1)
                     {
                         int i = item.DevInIndex;
-                        // Stored indices 101..103 go back to list positions 39..41, the reverse of
-                        // the +62 shift in CheckData. Any other stored index is disabled at its
-                        // raw value.
+                        // Stored indices 101..103 go back to list positions 39..41 and 104 and
+                        // above go back by 49, the reverse of the shifts in CheckData. Any other
+                        // stored index is disabled at its raw value.
                         if ((i >= 101) && (i <= 103))
                             i = i - 62;
+                        else if (i >= 104)
+                            i = i - 49;
 
                         lInIDBusy.Add(i);
 
