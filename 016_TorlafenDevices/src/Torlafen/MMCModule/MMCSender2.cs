@@ -97,11 +97,14 @@ namespace Torlafen.MMCModule
         }
 
         /// <summary>
-        /// Delete mode: each file is removed once the server has accepted it. This overload does
-        /// not check for a run already in progress.
+        /// Delete mode: each file is removed once the server has accepted it. Throws if a run is
+        /// already going.
         /// </summary>
         public void StartSendFiles(string srvAddr, int port, string repositoryPath, bool compress)
         {
+            if (!mTerminated)
+                throw new ProcessAlredyStartedException();
+
             #region control parameters
             if (srvAddr == "" || repositoryPath == "")
                 throw new ArgumentException("Server IP address or repository path are not valid.");
