@@ -952,10 +952,10 @@ namespace Torlafen.MMCModule
                         }
                         else
                         {
-                            if (mFirstRecord.Value > recTime)
+                            if (mFirstRecord.Value > recTime && mOldestRecordPosition == HeaderLen)
                             {
                                 // Records are assumed to be in time order except where the ring
-                                // wrapped; the last record older than the first one seen marks
+                                // wrapped; the first record older than the first one seen marks
                                 // where the oldest data begins on the card. The position is
                                 // absolute on the device, so it includes the 1024-byte header.
                                 mOldestRecordPosition = filePos + offset;
