@@ -53,7 +53,7 @@ namespace Torlafen.Devices
 
             // Without chExist, a parameter absent from the stored configuration yields null rather
             // than the placeholder node.
-            if (!chExist && !Finded)
+            if (!chExist && !cb.Finded)
             {
                 return null;
             }
