@@ -79,8 +79,7 @@ namespace Torlafen.Devices
                 XmlNode volateNode = mLocalRoot.OwnerDocument.CreateElement("b");
 
                 XmlAttribute value = mLocalRoot.OwnerDocument.CreateAttribute("value");
-                // B is written with the fixed number format, but R just below is written with
-                // ToString, which follows the current culture.
+                // B and R are both written with the fixed number format.
                 value.Value = oneCalib.B.HasValue ? oneCalib.B.Value.ToString(AGS.Nfi) : "";
                 volateNode.Attributes.Append(value);
                 calibNode.AppendChild(volateNode);
@@ -88,7 +87,7 @@ namespace Torlafen.Devices
                 XmlNode resNode = mLocalRoot.OwnerDocument.CreateElement("r0");
 
                 XmlAttribute res = mLocalRoot.OwnerDocument.CreateAttribute("value");
-                res.Value = oneCalib.R.ToString();
+                res.Value = Convert.ToString(oneCalib.R, AGS.Nfi);
                 resNode.Attributes.Append(res);
                 calibNode.AppendChild(resNode);
 
@@ -157,16 +156,15 @@ namespace Torlafen.Devices
 
                 XmlNode newVoltage = Root.OwnerDocument.CreateElement("b");
                 XmlAttribute value = Root.OwnerDocument.CreateAttribute("value");
-                // B is written with the culture-dependent ToString here, unlike GetLocalRootNode,
-                // which uses AGS.Nfi.
-                value.Value = bc.B.ToString();
+                // B is written with AGS.Nfi here, as in GetLocalRootNode.
+                value.Value = bc.B.HasValue ? bc.B.Value.ToString(AGS.Nfi) : "";
                 newVoltage.Attributes.Append(value);
                 newpoints.AppendChild(newVoltage);
 
 
                 XmlNode newWH = Root.OwnerDocument.CreateElement("r0");
                 XmlAttribute wh = Root.OwnerDocument.CreateAttribute("value");
-                wh.Value = bc.R.ToString();
+                wh.Value = Convert.ToString(bc.R, AGS.Nfi);
                 newWH.Attributes.Append(wh);
                 newpoints.AppendChild(newWH);
 
