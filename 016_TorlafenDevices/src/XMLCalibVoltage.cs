@@ -112,14 +112,14 @@ namespace Torlafen.Devices
         }
 
         /// <summary>
-        /// Reads the "data" children of Root rather than of the local root, and adds them to the
-        /// list already filled by the constructor, so records can be counted twice. The node
-        /// argument is not used.
+        /// Reads the "data" children of the passed node, and the list is refilled from them
+        /// alone.
         /// </summary>
         public XmlNode ConvertCalibVoltage(XmlNode node)
         {
             string childXPath = "data";
-            foreach (XmlNode nlCalibChild in Root.SelectNodes(childXPath))
+            mCalibsList = new List<VoltageOneCalib>();
+            foreach (XmlNode nlCalibChild in node.SelectNodes(childXPath))
             {
                 VoltageOneCalib child = new VoltageOneCalib(nlCalibChild);
                 mCalibsList.Add(child);
