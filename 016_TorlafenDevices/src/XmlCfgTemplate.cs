@@ -92,7 +92,7 @@ namespace Torlafen.Devices
             dev.GlobalTypeID = GetID(RootDevice, "globalTypeID");
             // The device type is mandatory: without it the user is warned and no device is
             // returned at all.
-            if (dev.GlobalTypeID == SqlInt32.Null)
+            if (dev.GlobalTypeID.IsNull)
             {
                 ReadErrorMsg();
                 return null;
