@@ -390,10 +390,11 @@ namespace Torlafen.Devices
             }
             else
             {
-                // An existing param without a value or noDataValue attribute makes the indexer
-                // return null and throws here.
-                node.Attributes["value"].Value = value.ToString();
-                node.Attributes["noDataValue"].Value = defaultValue == null ? null : defaultValue.Value.ToString();
+                // An existing param without a value or noDataValue attribute gets the missing
+                // attribute created here.
+                XmlElement element = (XmlElement)node;
+                element.SetAttribute("value", value.ToString());
+                element.SetAttribute("noDataValue", defaultValue == null ? null : defaultValue.Value.ToString());
             }
         }//ModNoDataSensor
     }//XmlSensorParams
