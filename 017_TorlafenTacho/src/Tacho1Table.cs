@@ -1354,6 +1354,13 @@ namespace Torlafen.Tacho
 				Logs.Log(Logs.LogLevel.Error, ex);
 				return;
 			}
+			catch(IOException ex)
+			{
+				stmt.Close();
+				Logs.Log(Logs.LogLevel.Error, ex);
+				TorlafenMessageBox.Show(ex.Message, LC.Localizer["Messages.Error"], MessageBoxButtons.OK, MessageBoxIconA.Error);
+				return;
+			}
 			finally
 			{
 				if(stmt != null) stmt.Close();
