@@ -76,7 +76,7 @@ namespace Torlafen.Tacho
                 // matches the number of rows loaded into FileList for that worker.
                 stmt.Append(
                     @" SELECT tvs.idWorker, tvs.lastLoadDate, tvs.nextLoadDate, tvs.status, 
-          (select count(*) from TachoDriverFiles t where t.idWorker = tvs.idWorker AND (t.dateFrom BETWEEN @start and @stop OR t.dateFrom is null OR t.dateTo BETWEEN @start AND @STOP)) as cnt,
+          (select count(*) from TachoDriverFiles t where t.idWorker = tvs.idWorker AND (t.dateFrom BETWEEN @start and @stop OR t.dateFrom is null OR t.dateTo BETWEEN @start AND @STOP OR (t.dateFrom < @start AND t.dateTo > @stop))) as cnt,
           tvs.autoDownload, tvs.downloadedBytesCount, tvs.rfid ");
                 stmt.Append(" FROM TachoDriverStatus tvs ");
                 // The ids are formatted straight into the SQL text rather than passed as
@@ -120,8 +120,8 @@ namespace Torlafen.Tacho
                 stmt.AppendFormat("   WHERE t.idWorker IN ({0}) ", str);
                 // A file is kept when its start or end falls inside the period, or when it has no
                 // start date at all; a file spanning the whole period with both dates outside is
-                // not matched.
-                stmt.Append("   AND (t.dateFrom BETWEEN @start and @stop  OR t.dateFrom is null OR t.dateTo BETWEEN @start AND @STOP) ");
+                // matched as well.
+                stmt.Append("   AND (t.dateFrom BETWEEN @start and @stop  OR t.dateFrom is null OR t.dateTo BETWEEN @start AND @STOP OR (t.dateFrom < @start AND t.dateTo > @stop)) ");
                 stmt.Append(" order by t.idWorker, t.loadDate ");
                 stmt.AddParameter("@start", SqlDbType.DateTime, mParam.DateStart);
                 stmt.AddParameter("@stop", SqlDbType.DateTime, mParam.DateStop);
