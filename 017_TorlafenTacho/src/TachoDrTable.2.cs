@@ -1085,9 +1085,9 @@ namespace Torlafen.Tacho
 
                 if (b != null)
                 {
-                    // CreateNew refuses to overwrite a file that already exists at the chosen
-                    // path.
-                    FileStream fs = new FileStream(f, FileMode.CreateNew);
+                    // Create overwrites a file that already exists at the chosen path, since
+                    // the dialog has already asked the user to confirm.
+                    FileStream fs = new FileStream(f, FileMode.Create);
                     fs.Write(b, 0, b.Length);
                     fs.Close();
                 }
