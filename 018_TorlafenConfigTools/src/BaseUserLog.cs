@@ -151,7 +151,9 @@ namespace Torlafen.ConfigTools
         stmt.AddParameter("@start",    SqlDbType.DateTime, start);
         stmt.AddParameter("@stop",     SqlDbType.DateTime, stop);
         stmt.PrepareQuery();
-        mDataTable.Load(stmt.Execute(CommandBehavior.Default));
+        var reader = stmt.Execute(CommandBehavior.Default);
+        mDataTable.Reset();
+        mDataTable.Load(reader);
         stmt.Close();
         
         // Kept after the load so the properties describe the data now in the table.
