@@ -66,6 +66,11 @@ namespace Torlafen.ConfigTools
         private void ButtonAdd_Click(object sender, EventArgs e) {
             // Only GrantLevelCB items are ever added to this combo, so the cast matches any
             // selected item.
+            if (ComboBoxModType.SelectedItem == null) {
+                TorlafenMessageBox.Show(LC.Localizer["Messages.TextBoxError"] + LC.Localizer["Common.LabelType"],
+                    LC.Localizer["Messages.Error"], MessageBoxButtons.OK, MessageBoxIconA.Error);
+                return;
+            }
             EGrantLevel grantLevel = ((GrantLevelCB)ComboBoxModType.SelectedItem).GrantLevel;
             // sprawdzamy poprawność danych
             UInt16 idObject;
