@@ -690,14 +690,15 @@ namespace Torlafen.Service
                                 dtStop = mParams.DateStop;
                             least = new DeviceErrorInfo(dtStart, dtStop);
                             ed.PowerFail.Add(least);
-                            // The sum grows only when an interval is opened. The length added is
-                            // the clipped length at that moment.
+                            // The sum grows when an interval is opened and again when it is
+                            // extended. The length added is the clipped length at that moment.
                             ed.SummPowerFail += (dtStop - dtStart);
                         }
                         else
                         {
                             if (dtStop > mParams.DateStop)
                                 dtStop = mParams.DateStop;
+                            ed.SummPowerFail += (dtStop - least.Stop);
                             least.Stop = dtStop;
                         }
                     }
