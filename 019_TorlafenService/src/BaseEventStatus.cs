@@ -27,9 +27,8 @@ namespace Torlafen.Service
                 qry.Append("SELECT offFlag FROM EventConditions WHERE idEventCondition = @idEventCondition");
                 qry.AddParameter("@idEventCondition", SqlDbType.Int, idAgg);
                 qry.PrepareQuery();
-                // The cast to bool throws if no row matches, and that exception is not a
-                // SqlException so it is not caught here.
-                flag = (bool)qry.ExecuteScalar();
+                // If no row matches or offFlag is NULL, flag stays null.
+                flag = qry.ExecuteScalar() as bool?;
                 qry.Close();
             }
             catch (SqlException ex)
