@@ -28,7 +28,7 @@ namespace Torlafen.Service
                 lStmt.AddParameter("@idFuelAgregation", SqlDbType.Int, idAgg);
 
                 lStmt.PrepareQuery();
-                lResult = (bool)lStmt.ExecuteScalar();
+                lResult = lStmt.ExecuteScalar() as bool?;
                 lStmt.Close();
             }
             catch (SqlException ex)
