@@ -89,7 +89,8 @@ namespace Torlafen.Service.Devices
 			InitDeviceTypes();
 
             RefreshTimer.Start();
-			AGS.DiagConn.GetDeviceInfoList();
+			if (AGS.DiagConn != null)
+				AGS.DiagConn.GetDeviceInfoList();
 			return true;
 		}
 
