@@ -187,6 +187,7 @@ namespace Torlafen.Service.Devices
             {
                 case DataTypes.DeviceType.GT300:
                 case DataTypes.DeviceType.GT300F:
+                case DataTypes.DeviceType.GT300XF:
                 case DataTypes.DeviceType.TK10X:
                     // Encoding.ASCII replaces every non-ASCII character with '?'.
                     return UTF8Encoding.ASCII.GetBytes(data);
