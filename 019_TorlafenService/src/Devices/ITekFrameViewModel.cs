@@ -225,9 +225,9 @@ namespace Torlafen.Service.Devices
                 }
             }
 
-            // Add throws if the last index is already green, which happens when a parameter's
-            // InBuffIndex is the final byte.
-            parsedBytes.Add(((ITekFrame)fr.FrameData).Buffer.Length - 1, Color.Blue);
+            // The last index is set to blue even when it is already green, which happens when a
+            // parameter's InBuffIndex is the final byte.
+            parsedBytes[((ITekFrame)fr.FrameData).Buffer.Length - 1] = Color.Blue;
 
             return parsedBytes;
         }
