@@ -486,6 +486,7 @@ namespace Torlafen.Service
                 MD.AGS.CliConn.PostMsg(new Shared.Communication3.MSG_CardFileMsgPacket(MDat.CardFiles.EventsCondition,
                     MDat.ModTypes.ModElement, agg.IdEventCondition.Value, MD.AGS.ApplicationToken), typeof(Shared.Communication3.MSG_CardFileMsgReply));
                 CBoxAggregations.Items.Remove(agg);
+                ((Service.AggregValueParams)this.CBoxAggregValue.SelectedItem).Aggregations.Remove(agg);
                 // After a delete the first remaining rule is selected; with none left the details
                 // are cleared by hand, since clearing the selection does not go through
                 // OnAggregationChanged here.
@@ -661,12 +662,15 @@ namespace Torlafen.Service
                     break;
                 default:
                     // A change of organisational units or companies rebuilds the unit tree,
-                    // keeping the current unit. SelectedUnit must not be null here.
+                    // keeping the current unit when one is selected.
                     if ((param.CardFile == MDat.CardFiles.OrgUnits) ||
                         (param.CardFile == MDat.CardFiles.MOCompanies))
                     {
                         var item = CBTreeUnits.SelectedUnit;
-                        CBTreeUnits.RefreshTree(item.Index);
+                        if (item == null)
+                            CBTreeUnits.RefreshTree();
+                        else
+                            CBTreeUnits.RefreshTree(item.Index);
                     }
                     else if ((param.CardFile == MDat.CardFiles.EventsCondition) &&
                         (param.Token != MD.AGS.ApplicationToken))
