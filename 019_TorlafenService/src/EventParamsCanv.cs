@@ -202,9 +202,9 @@ namespace Torlafen.Service
                 return false;
             }
 
-            // Visible reads false whenever the panel itself is not shown. In that case the text
-            // box is parsed instead.
-            if (CBoxThreshold.Visible)
+            // Visible reads false whenever the panel itself is not shown, so the threshold control
+            // is chosen from the mode and the parameter type, as OnParameterChange does.
+            if (mParams.IdAggregationValue == 4 || param.IdParamType == ParamTypes.ParameterArea || param.IsBinary)
             {
                 if (CBoxThreshold.SelectedIndex == -1)
                 {
