@@ -575,7 +575,7 @@ namespace Torlafen.Service
                             AreaObj zObj = aCache.TryGetItem(decimal.ToInt32(value));
                             if (zObj != null)
                             {
-                                return param.Name;
+                                return zObj.Name;
                             }
                             return value.ToString();
                         }
