@@ -90,6 +90,8 @@ namespace Torlafen.Service
                 typeof(ListViewTextSort), 
                 //Pojazd
                 typeof(ListViewTextSort),
+                //Średni czas pomiaru
+                typeof(ListViewDoubleSort),
                 //Ilość rozłączeń
                 typeof(ListViewInt32Sort),
                 //Przerwa rozłączeń
