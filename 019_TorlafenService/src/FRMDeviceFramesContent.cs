@@ -572,8 +572,8 @@ namespace Torlafen.Service
 			{
 				cmpOptions = new FrameParameterCompareOptions
 				{
-					FirstParamFullKey = new ParameterFullKey(((ParamViewInfo)CBE_Diff_P1.SelectedItem).ParameterInfo.ParamKey),
-					SecondParamFullKey = new ParameterFullKey(((ParamViewInfo)CBE_Diff_P2.SelectedItem).ParameterInfo.ParamKey),
+					FirstParamFullKey = new ParameterFullKey(((ParamViewInfo)CBE_Diff_P1.SelectedItem).ParameterInfo.ParamKey, ((ParamViewInfo)CBE_Diff_P1.SelectedItem).ParameterInfo.Bitmask),
+					SecondParamFullKey = new ParameterFullKey(((ParamViewInfo)CBE_Diff_P2.SelectedItem).ParameterInfo.ParamKey, ((ParamViewInfo)CBE_Diff_P2.SelectedItem).ParameterInfo.Bitmask),
 					MaxDifference = II_Diff_MinD.Value
 				};
 			}
@@ -1069,10 +1069,14 @@ namespace Torlafen.Service
 					if (frame.Parameters.TryGetValue(pvInfo, out var par))
 					{
 
-						// Values containing the separator are quoted. Only parameters found in a
-						// frame are written to its row.
+						// Values containing the separator are quoted. A parameter missing from a
+						// frame leaves an empty field in its row.
 						string quote = par.Value.Contains(";") ? "\"" : string.Empty;
 						row += quote + par.Value + quote + ";";
+					}
+					else
+					{
+						row += ";";
 					}
 				}
 				listRows.Add(row.TrimEnd(';'));
