@@ -428,7 +428,7 @@ namespace Torlafen.Service
         CBoxAggregations.SelectedIndex = 0;
       }
 
-      EnableButtons(true);
+      EnableCtrls(true);
     }
 
     /// <summary>
@@ -631,7 +631,7 @@ namespace Torlafen.Service
           break;
       }
 
-      EnableButtons(true);
+      EnableCtrls(true);
     }
 
     #region przyciski prawa strona
@@ -1244,7 +1244,14 @@ namespace Torlafen.Service
                 param.CardFile == CardFiles.crdFuelParams)
             {
               OrgUnitObj actUnit1 = CBTreeUnits.SelectedUnit;
-              CBTreeUnits.RefreshTree(actUnit1.Index);
+              if (actUnit1 != null)
+              {
+                CBTreeUnits.RefreshTree(actUnit1.Index);
+              }
+              else
+              {
+                CBTreeUnits.RefreshTree();
+              }
             }
             // info od innych stacji o zmianie
             else if (param.CardFile == CardFiles.crdFuelAggregations)
