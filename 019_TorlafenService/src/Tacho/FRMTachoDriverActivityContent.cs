@@ -168,10 +168,11 @@ namespace Torlafen.Service.Tacho
       }
       catch (Exception ex)
       {
-        stmt.Close();
+        if (null != stmt)
+          stmt.Close();
         // If the rollback also fails, only the rollback error is logged and shown.
         try
-        { stmt.Rollback(); }
+        { if (null != stmt) stmt.Rollback(); }
         catch (Exception ex1)
         {
           Logs.Log(Logs.LogLevel.Error, ex1);
