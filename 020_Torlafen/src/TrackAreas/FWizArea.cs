@@ -321,6 +321,11 @@ namespace Torlafen.TrackAreas
 		{
 			area.Name = TBoxName.Text.Trim();
 			area.Info = TBoxDesc.Text.Trim();
+			if (area.Name.Length <= 0 || area.Info.Length <= 0)
+			{
+				TorlafenMessageBox.Show(LC.Localizer["TrackAreas.FeelRequiredFields"], LC.Localizer["Messages.Error"], MessageBoxButtons.OK, MessageBoxIconA.Hand);
+				return false;
+			}
 			if (!double.TryParse(TBoxTolerance.Text.Trim(), out var w))
 			{
 				TorlafenMessageBox.Show(LC.Localizer["Messages.msgErrAreaTolerance"], LC.Localizer["Messages.Warning"], MessageBoxButtons.OK, MessageBoxIconA.Exclamation);
