@@ -765,6 +765,19 @@ namespace Torlafen.TrackAreas
                     BtnPrew.Enabled = false;
                 else
                     BtnPrew.Enabled = true;
+                // Read-only users keep the add, edit, delete, archive and tag items locked.
+                if (!mAccessGranted)
+                {
+                    BtnAreaDel.Enabled = false;
+                    BtnAreaEdit.Enabled = false;
+                    BtnAreaEditorCircle.Enabled = false;
+                    BtnAreaEditorPolygon.Enabled = false;
+                    BtnAreaEditorPolyline.Enabled = false;
+                    BtnTagsWindow.Enabled = false;
+                    BtnAreaToArch.Enabled = false;
+                    BtnWizArea.Enabled = false;
+                    BtnAreaCreator.Enabled = false;
+                }
             }
             if (AreasTree.ShowArchived)
                 DisableArchived();
