@@ -164,7 +164,10 @@ namespace Torlafen.MapControl
       if (((idUnit < 0)))
         return;
       BaseArea ba = new BaseArea(idUnit.Value);
-      CheckArea(ba);
+      if (isChecked)
+        CheckArea(ba);
+      else
+        UncheckArea(ba);
     }
 
     /// <summary>
@@ -944,8 +947,7 @@ namespace Torlafen.MapControl
     }
 
     /// <summary>
-    /// Returns true if any copy of the area under a tag was checked. The checked state of a root
-    /// node is not reported.
+    /// Returns true if any copy of the area, under a tag or at the root, was checked.
     /// </summary>
     public bool DelAreaFromTree(BaseArea area)
     {
@@ -973,7 +975,11 @@ namespace Torlafen.MapControl
 
         if (ba != null)
           if (ba.IdArea.Value == area.IdArea.Value)
+          {
+            if (nd.Checked)
+              isChecked = true;
             mAdvTree.Nodes.Remove(nd);
+          }
       }
       this.mListBaseAreas.Remove(area);
       return isChecked;
