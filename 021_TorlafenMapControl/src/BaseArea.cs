@@ -273,6 +273,22 @@ namespace Torlafen.MapControl{
 				}
 				return false;
 			}
+			catch (Exception)
+			{
+				if (stmt != null)
+				{
+					stmt.Close();
+					try
+					{
+						stmt.Rollback();
+					}
+					catch (Exception e)
+					{
+						Logs.Log(Logs.LogLevel.Error, e);
+					}
+				}
+				throw;
+			}
 
 			this.mDownLoaded = true;
 			return true;
@@ -363,6 +379,22 @@ namespace Torlafen.MapControl{
 					return SqlStmt.NullInt;
 				}
 				return SqlStmt.NullInt;
+			}
+			catch (Exception)
+			{
+				if (stmt != null)
+				{
+					stmt.Close();
+					try
+					{
+						stmt.Rollback();
+					}
+					catch (Exception e)
+					{
+						Logs.Log(Logs.LogLevel.Error, e);
+					}
+				}
+				throw;
 			}
 
 			this.mDownLoaded = true;
