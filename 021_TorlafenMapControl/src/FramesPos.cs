@@ -243,15 +243,15 @@ namespace Torlafen.MapControl
             Rectangle Ret = new Rectangle();
 
             // Union of the box with a 2*mOfset square around p; for example r=(0,0,30,30) and
-            // p=(40,10) give (0,-5,55,30).
+            // p=(40,10) give (0,-5,55,35).
             Ret.X = r.X < p.X - mOfset ? r.X : p.X - mOfset;
             Ret.Y = r.Y < p.Y - mOfset ? r.Y : p.Y - mOfset;
             int x = r.X + r.Width;
             int px = p.X + mOfset;
-            Ret.Width = x > px ? r.Width : px - r.X;
+            Ret.Width = (x > px ? x : px) - Ret.X;
             int y = r.Y + r.Height;
             int py = p.Y + mOfset;
-            Ret.Height = y > py ? r.Height : py - r.Y;
+            Ret.Height = (y > py ? y : py) - Ret.Y;
 
             return Ret;
         }
@@ -414,10 +414,10 @@ namespace Torlafen.MapControl
                     }
                 }
             }
-            int yp1 = pep.BP.Y + y;
+            int yp1 = pep.BP.Y - c;
             if (yp1 >= 0 && yp1 < mRows)
             {
-                for (; x >= (-c); x--)
+                for (x = c; x >= (-c); x--)
                 {
                     int xp1 = pep.BP.X + x;
                     if (xp1 >= 0 && xp1 < mCols)
@@ -427,10 +427,10 @@ namespace Torlafen.MapControl
                     }
                 }
             }
-            int xp2 = pep.BP.X + x;
+            int xp2 = pep.BP.X - c;
             if (xp2 >= 0 && xp2 < mCols)
             {
-                for (; y <= c; y++)
+                for (y = -c; y <= c; y++)
                 {
                     int yp = pep.BP.Y + y;
                     if (yp >= 0 && yp < mRows)
@@ -440,10 +440,10 @@ namespace Torlafen.MapControl
                     }
                 }
             }
-            int yp2 = pep.BP.Y + y;
+            int yp2 = pep.BP.Y + c;
             if (yp2 >= 0 && yp2 < mRows)
             {
-                for (; x <= c; x++)
+                for (x = -c; x <= c; x++)
                 {
                     xp = pep.BP.X + x;
                     if (xp >= 0 && xp < mCols)
