@@ -1983,7 +1983,10 @@ namespace Torlafen.MapControl
             using (Graphics g = Graphics.FromImage(mMapa))
             {
                 if (mEmptyMap)
+                {
                     g.Clear(Color.White);
+                    LayersLst.ShowLayers(g, Coords);
+                }
                 if (AGS.ExternMDS != null)
                     DigitalObjects.DrawDigitMapNewQuery(mLastQuery.Query, g, Coords);
                 if (AGS.PoiDS != null)
