@@ -50,7 +50,7 @@ namespace Torlafen.MapControl
 
     private void AddColor(Color color)
     {
-      if (WithoutColor != color)
+      if (WithoutColor.ToArgb() != color.ToArgb())
         Palette.Add(color);
     }
 
