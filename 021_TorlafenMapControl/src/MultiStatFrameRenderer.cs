@@ -132,6 +132,7 @@ namespace Torlafen.MapControl
             Font f = new Font("Microsoft Sans Serif", 8, FontStyle.Regular);
             g.DrawString(mMapObj.Desc, f, b, p);
             p.Y += 14;
+            f.Dispose();
             f = new Font("Microsoft Sans Serif", 8, FontStyle.Bold);
             g.DrawString(mMapObj.Name, f, b, p);
             if (mMapObj.DescVisible)
@@ -150,6 +151,7 @@ namespace Torlafen.MapControl
                         foreach (MapObject mo in ppos.MapObjList)
                         {
                             // The selected member is drawn in bold so it stands out in the list.
+                            f.Dispose();
                             if (mo.Selected)
                             {
                                 f = new Font("Microsoft Sans Serif", 7, FontStyle.Bold);    
@@ -165,6 +167,7 @@ namespace Torlafen.MapControl
                     }
                     else
                     {
+                        f.Dispose();
                         f = new Font("Microsoft Sans Serif", 7, FontStyle.Regular);
                         g.DrawString(mMapObj.CarRefNr, f, b, p);
                     }
