@@ -181,7 +181,7 @@ namespace Torlafen.MapControl
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return unchecked((((XTile * 31 + YTile) * 31 + XPos) * 31 + YPos) * 31 + Zoom);
         }
 
         public override string ToString()
