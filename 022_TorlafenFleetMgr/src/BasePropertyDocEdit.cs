@@ -88,7 +88,7 @@ namespace Torlafen.FleetMgr
 		   			sqlStmt.AddParameter("@idPropertyDoc",SqlDbType.Int,IdPropertyDoc);  
 		   			sqlStmt.AddParameter("@idEquipment", SqlDbType.Int); 
 				    sqlStmt.PrepareQuery(); 	
-                    for(int i=0; i<IdEquipment.Length; i++) 
+                    for(int i=0; i<IdEquipmentCnt; i++) 
 					{
 						sqlStmt.SetValue("@idEquipment",IdEquipment[i]);
 						sqlStmt.ExecuteNonQuery(); 
