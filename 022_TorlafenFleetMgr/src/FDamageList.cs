@@ -34,7 +34,7 @@ namespace Torlafen.FleetMgr
         private OkCancelLogo okCancelLogo1;
 
         /// <summary>
-        /// Empty until OK is clicked. After that it holds one entry per grid row, in row order.
+        /// Empty until OK is clicked. After that it holds one entry per damage row, in row order.
         /// </summary>
         public string[] DescList
         {
@@ -90,6 +90,10 @@ namespace Torlafen.FleetMgr
             mDescStr = "";
             foreach (DataGridViewRow item in Grid.Rows)
             {
+                if (item.IsNewRow)
+                {
+                    continue;
+                }
                 string text = "";
                 // An untouched cell holds null and is stored as "".
                 if (item.Cells[1].Value != null)
