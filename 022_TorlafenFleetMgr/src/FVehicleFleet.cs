@@ -432,7 +432,10 @@ namespace Torlafen.FleetMgr
       if(param.Token != AGS.ApplicationToken || param.CardFile == CardFiles.Drivers)
       {
         int prevSelection = ActIndex;
-        CBTreeUnits.RefreshTree(mActUnit.Index);
+        if(mActUnit != null)
+          CBTreeUnits.RefreshTree(mActUnit.Index);
+        else
+          CBTreeUnits.RefreshTree();
         FillLViewVehicle();
         VehiclesList.SelectedVehicle = prevSelection;
       }
@@ -679,6 +682,8 @@ namespace Torlafen.FleetMgr
     {
       mActUnit = CBTreeUnits.SelectedUnit;
       FillLViewVehicle();
+      DocsList.TableModel.Clear();
+      mDocs.Clear();
       ClearContent();
     }
     
@@ -752,8 +757,8 @@ namespace Torlafen.FleetMgr
         && mActPair.DocOut != null && mActPair.DocIn == null;
       MnuNewDocOut.Enabled = ActIndex > 0;
       // A handover can be deleted from the menu only while it has no return document.
-      MnuDelDocOut.Enabled = mActPair != null && mActPair.DocOut != null && mActPair.DocIn == null;
-      MnuDelDocIn.Enabled = mActPair != null && mActPair.DocIn != null;
+      MnuDelDocOut.Enabled = mAccessGranted && mActPair != null && mActPair.DocOut != null && mActPair.DocIn == null;
+      MnuDelDocIn.Enabled = mAccessGranted && mActPair != null && mActPair.DocIn != null;
 
       MnuPrnDocOut.Enabled = mActPair != null && mActPair.DocOut != null;
       MnuPrnDocIn.Enabled = mActPair != null && mActPair.DocIn != null;
