@@ -58,11 +58,14 @@ namespace Torlafen.FleetMgr.Import
             // nothing selected the option stays allowed.
             if (CBoxFilters.SelectedIndex != -1)
                 isSet = ((ImportFilterSettings)CBoxFilters.SelectedItem).IdFilter >= 1000;
+            if (!isSet)
+                RBtnModExists.Checked = false;
 
             RBtnModExists.Enabled = ChBoxSaveFilter.Checked & isSet;
             RBtnSaveNew.Enabled = ChBoxSaveFilter.Checked;
-            // The profile list only matters when modifying, so it is enabled just for that choice.
-            CBoxFilters.Enabled = ChBoxSaveFilter.Checked && RBtnModExists.Checked;
+            // The profile list only matters when modifying, so it is enabled for that choice, or
+            // when the selected profile blocks it so that another one can be picked.
+            CBoxFilters.Enabled = ChBoxSaveFilter.Checked && (RBtnModExists.Checked || !isSet);
             TBoxName.Enabled = ChBoxSaveFilter.Checked;
         }
 
@@ -72,6 +75,7 @@ namespace Torlafen.FleetMgr.Import
                 return;
             ImportFilterSettings lst = (ImportFilterSettings)CBoxFilters.SelectedItem;
             TBoxName.Text = lst.Name;
+            OnSaveCheckChanged(sender, e);
         }
         #endregion
 
@@ -172,7 +176,7 @@ namespace Torlafen.FleetMgr.Import
                     }
                     // New names are compared trimmed and case-insensitively under the current
                     // culture. The modify branch does not check for duplicates.
-                    foreach (ImportFilterSettings lst in mFilters)
+                    foreach (ImportFilterSettings lst in mFilters ?? new List<ImportFilterSettings>())
                     {
                         if (lst.Name.Equals(TBoxName.Text.Trim(),StringComparison.CurrentCultureIgnoreCase))
                         {
