@@ -90,8 +90,8 @@ namespace Torlafen.FleetMgr
         }
 
         /// <summary>
-        /// Empties every table but keeps its columns. PrintDoc only appends rows and never clears
-        /// earlier ones.
+        /// Empties every table but keeps its columns. PrintDoc calls this before appending rows,
+        /// so earlier ones do not remain.
         /// </summary>
         public void Clear() 
         {
@@ -134,6 +134,7 @@ namespace Torlafen.FleetMgr
         /// </summary>
         public void PrintDoc(BasePropertyDoc doc, BaseVehicle veh)
         {
+            mDataSet.Clear();
             SetTables(doc,veh);
             // data row
             DataRow row = mDataSet.HeadTable.NewRow();
