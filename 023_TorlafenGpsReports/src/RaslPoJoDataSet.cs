@@ -78,6 +78,11 @@ namespace Torlafen.GpsReports
                 // empty; only the current counter is written.
                 if(!records[i].IsFromCAN)
                 {
+                    if (records[i].CounterValue.HasValue)
+                    {
+                        nrow["Counter"] = records[i].CounterValue.Value;
+                    }
+
                     if (records[i].SynchCounterValue.HasValue)
                     {
                         nrow["SyncCounterVal"] = records[i].SynchCounterValue.Value;
