@@ -315,9 +315,9 @@ namespace Torlafen.GpsReports
                             nrow["Distance"] = dist * ((int)nrow["RouteTime"] / (eventStop - eventStart).TotalSeconds);
                             if (((int)nrow["RouteTime"]) > 0)
                             {
-                                // The average speed uses the unscaled event distance over the
-                                // clipped time, not the scaled Distance column.
-                                nrow["AvgSpeed"] = (dist * 3600) / (int)nrow["RouteTime"];
+                                // The average speed uses the scaled Distance column over the
+                                // clipped time.
+                                nrow["AvgSpeed"] = ((double)nrow["Distance"] * 3600) / (int)nrow["RouteTime"];
                             }
                             else
                             {
