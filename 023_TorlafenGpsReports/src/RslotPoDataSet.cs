@@ -344,7 +344,8 @@ namespace Torlafen.GpsReports
                     break;
                 case RslotPoOtherParamType.Refueling:
                     var refuelings = GetRefuelingsToList();
-                    ShowRefuelingsInTable(refuelings);
+                    if (refuelings != null)
+                        ShowRefuelingsInTable(refuelings);
                     break;
                 default:
                     break;
@@ -553,7 +554,7 @@ namespace Torlafen.GpsReports
 
             // The day limit applies only for a database whose name contains this text. Both period
             // ends are moved forward to the limit, counted in UTC days back from now.
-            if (AGS.CurrentDBName.IndexOf("BrameBex", StringComparison.CurrentCultureIgnoreCase) > 0)
+            if (AGS.CurrentDBName.IndexOf("BrameBex", StringComparison.CurrentCultureIgnoreCase) >= 0)
             {
                 int days = GetLimitDays();
                 // A right level of 0, which is also what a missing row or a read error gives,
