@@ -99,17 +99,17 @@ namespace Torlafen.GpsReports
                 rowx["Latitude"] = rowy["LatitudeStop"];
                 rowx["Longitude"] = rowy["LongitudeStop"];               
                 // Uses the end point of the trip that starts the stop, and falls back to the next
-                // trip's end point when the first is missing or out of range. Points is appended
+                // trip's start point when the first is missing or out of range. Points is appended
                 // in the same order as the rows that have a valid position.
                 if (CorrectCoordinate(rowy["LatitudeStop"], rowy["LongitudeStop"]))
                 {
                     points.Add(new PositionPoint((double)rowy["LongitudeStop"],(double)rowy["LatitudeStop"]));
                 }            
-                else if (CorrectCoordinate(rownext["LatitudeStop"], rownext["LongitudeStop"]))
+                else if (CorrectCoordinate(rownext["LatitudeStart"], rownext["LongitudeStart"]))
                 {
-                    rowx["Latitude"] = rownext["LatitudeStop"];
-                    rowx["Longitude"] = rownext["LongitudeStop"];
-                    points.Add(new PositionPoint((double)rownext["LongitudeStop"],(double)rownext["LatitudeStop"]));
+                    rowx["Latitude"] = rownext["LatitudeStart"];
+                    rowx["Longitude"] = rownext["LongitudeStart"];
+                    points.Add(new PositionPoint((double)rownext["LongitudeStart"],(double)rownext["LatitudeStart"]));
                 }
                 // Stored in whole seconds, with the fraction cut off, e.g. 25.5 minutes gives
                 // 1530.
