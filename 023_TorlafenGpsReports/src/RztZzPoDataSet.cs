@@ -436,9 +436,8 @@ namespace Torlafen.GpsReports
                         evtRouteSegLen = (double)evtRoute["Distance"];
 
                     int evtRouteTime = (int)evtRoute["RouteTime"];
-                    // found is never reset between events of the same route. Once one event has
-                    // been clipped, every later event on that route takes the proportional
-                    // distance.
+                    // found is reset for each overlapping event, so only a clipped event takes the
+                    // proportional distance.
                     bool found = false;
 
                     foreach (DataRow evtRecord in otherEventsTable.Rows)
@@ -450,6 +449,7 @@ namespace Torlafen.GpsReports
 
                             if (evtRecordStart < evtRouteStop && evtRecordStop > evtRouteStart)
                             {
+                                found = false;
                                 // Clips the event to the route. For example, an event from 07:50
                                 // to 08:20 on a route from 08:00 to 09:00 becomes 08:00 to 08:20.
                                 if (evtRecordStart < evtRouteStart)
@@ -568,8 +568,8 @@ namespace Torlafen.GpsReports
             List<EventItem> newEvents = new List<EventItem>();
             foreach ( EventItem evRoute in events )
             {
-                // changed is set per span, not per event. After one event has been clipped, later
-                // events in the same span also take a share of the distance.
+                // changed is reset for each event, so only a clipped event takes a share of the
+                // span distance.
                 bool changed = false;
                 foreach ( DataRow evt in otherEventsTable.Rows )
                 {
@@ -583,6 +583,7 @@ namespace Torlafen.GpsReports
 
                     if ( evtRecord.Start < evRoute.Stop && evtRecord.Stop > evRoute.Start )
                     {
+                        changed = false;
                         if ( evt["Distance"] != DBNull.Value )
                             evtRecord.Len = (double)evt["Distance"];
                         else
