@@ -20,9 +20,9 @@ namespace BradeZa.Vehicle
             lock (Locker)
             {
                 // Age is measured against the requested time, not the clock. A request 5 min 1 s
-                // after the last load's time drops the cache. An earlier time gives a negative
-                // difference and keeps it.
-                if (time - CacheTime > TimeSpan.FromMinutes(5))
+                // after the last load's time drops the cache. An earlier time is measured by the
+                // size of the difference in the same way.
+                if ((time - CacheTime).Duration() > TimeSpan.FromMinutes(5))
                 {
                     MotoHoursByIDMO = null;
                 }
