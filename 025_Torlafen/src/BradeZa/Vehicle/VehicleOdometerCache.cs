@@ -42,7 +42,7 @@ namespace BradeZa.Vehicle
             {
                 // Age is measured against the requested time, not the clock: loaded for 10:00, a
                 // request for 10:04 is cached, one for 10:06 reloads.
-                if (time - CacheTime > TimeSpan.FromMinutes(5d))
+                if ((time - CacheTime).Duration() > TimeSpan.FromMinutes(5d))
                 {
                     OdometerByIDMO = null;
                 }
