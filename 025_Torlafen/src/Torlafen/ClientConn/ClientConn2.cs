@@ -147,6 +147,7 @@ public class ClientConn2 : GaltavanCliMgr
     /// </summary>
     private MsgBase Transaction(MsgBase msgRequest, Type responseMsgType)
     {
+        TransactionAutoEvent.Reset();
         // rejestrujemy oczekiwanie na wiadomość
         TransactionResponseType = responseMsgType;
         // The type is registered before sending, so a reply that arrives before WaitOne is still
