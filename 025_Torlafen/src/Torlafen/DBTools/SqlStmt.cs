@@ -61,12 +61,18 @@ namespace Torlafen.DBTools {
         }
 
         /// <summary>
-        /// This returns the connection to the pool but does not set disposed, so the object can
-        /// still run commands on a connection that another caller may already hold.
+        /// This rolls back an open transaction, returns the connection to the pool only once and
+        /// sets disposed, so the object cannot run further commands.
         /// </summary>
         public void Dispose() {
-            if (mConn != null) {
+            if (mConn != null && !disposed) {
+                if (mReader != null && !mReader.IsClosed) mReader.Close();
+                if (mTransactionOpen && mTranssact != null) {
+                    mTranssact.Rollback();
+                    mTransactionOpen = false;
+                }
                 AGS.SqlConnMgr.Unlock(mConn);
+                disposed = true;
             }
         }
 
@@ -744,7 +750,7 @@ namespace Torlafen.DBTools {
                 // Remove conection if connections limit is reached
                 int connLimit = 8, connIndex = connLimit - 2;
 
-                if (mConnections.Count >= connLimit && connIndex >= 0) {
+                if (mConnections.Count >= connLimit && connIndex >= 0 && !mConnections[connIndex].Used) {
                     if (mConnections[connIndex].Connection.State == ConnectionState.Open)
                         mConnections[connIndex].Connection.Close();
                     mConnections[connIndex].Used = false;
@@ -760,6 +766,7 @@ namespace Torlafen.DBTools {
 
                     conn.Open();
                     AddConnection(conn);
+                    Lock(conn);
                     return conn;
                 } else {
                     throw new Exception("SqlConnection limit is reached");
