@@ -75,8 +75,8 @@ namespace Torlafen.Kernel
         public int BevelLineWidth
         {
             get { return bevelLineWidth; }
-            // OnResize ignores its argument, so it is called directly with null to grow the
-            // control to the new minimum and repaint.
+            // OnResize skips base resize handling for a null argument, so it is called directly
+            // with null to grow the control to the new minimum and repaint.
             set
             {
                 bevelLineWidth = value;
@@ -223,6 +223,8 @@ namespace Torlafen.Kernel
         /// </summary>
         protected override void OnResize(EventArgs e)
         {
+            if (e != null)
+                base.OnResize(e);
 
             //check orientation to set line height or line width
             if (orientation == Orientation.Horizontal)
