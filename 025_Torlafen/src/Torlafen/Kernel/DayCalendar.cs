@@ -116,11 +116,17 @@ namespace Torlafen.Kernel
                 parentID = ou.Parent;
             }
 
-            // Seeds the result with the plugin holidays of the current year, taken from
-            // DateTime.Now rather than from the requested range. Later overrides replace these
-            // entries.
+            // Seeds the result with the plugin holidays of every year in the requested range.
+            // Later overrides replace these entries.
             Dictionary<DateTime, DayCalendarItem> dayDict = new Dictionary<DateTime,DayCalendarItem>();
-            dayDict = GetYearHolidays(DateTime.Now);
+            dayDict = GetYearHolidays(dayFrom);
+            for (int year = dayFrom.Year + 1; year <= dayTo.Year; year++)
+            {
+                foreach (KeyValuePair<DateTime, DayCalendarItem> h in GetYearHolidays(new DateTime(year, 1, 1)))
+                {
+                    dayDict[h.Key] = h.Value;
+                }
+            }
             // Later items in the list win because AddToDayDict overwrites earlier entries, so a
             // child unit or measured object overrides its ancestors for the same day.
             foreach (DCalItem item in inheritance)
