@@ -268,6 +268,7 @@ namespace Torlafen.Kernel
         {
             // Only one transaction can be in progress at a time, because the awaited type and the
             // reply are stored in single fields shared by all calls.
+            TransactionAutoEvent.Reset();
             TransactionResponseType = responseMsgType;
             TransactionResponseObject = null;
 
@@ -283,9 +284,8 @@ namespace Torlafen.Kernel
             }
 
             // Waits at most TransactionTimeOut (15 seconds by default). On timeout the type is
-            // cleared so a late reply goes to ProcessMessage's normal handling, but if it arrives
-            // before the clear, it sets the event and the next transaction may return at once with
-            // this stale reply.
+            // cleared so a late reply goes to ProcessMessage's normal handling; if it arrives
+            // before the clear, the event it sets is reset when the next transaction starts.
             if (TransactionAutoEvent.WaitOne(TransactionTimeOut, false))
             {
                 Logs.Log(Logs.LogLevel.Debug, "Received Trnsaction Msg. ResponseMsg={0}",
