@@ -254,7 +254,9 @@ namespace Torlafen.Kernel
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
+                stmt = null;
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, ex);
                 return false;
             }
