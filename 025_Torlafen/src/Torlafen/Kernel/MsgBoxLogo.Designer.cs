@@ -84,8 +84,8 @@ namespace Torlafen.Kernel
 			{
 		
 				Button1.Text = LC.Localizer["Common.Button_OK"];
-				Button2.Text = LC.Localizer["Common.Button_Cancel"];
-				Button3.Text = LC.Localizer["Common.Button_No"];
+				Button2.Text = LC.Localizer["Common.Button_OK"];
+				Button3.Text = LC.Localizer["Common.Button_Cancel"];
 			}
 		}
 
