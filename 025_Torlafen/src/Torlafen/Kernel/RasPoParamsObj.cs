@@ -42,6 +42,7 @@ namespace Torlafen.Kernel
         {
             this.mDateStart = obj.mDateStart;
             this.mDateStop = obj.mDateStop;
+            this.mRapName = obj.mRapName;
             this.mVehicleName = obj.mVehicleName;
             this.mMOID = obj.mMOID;
             this.mIdArea = obj.mIdArea;
