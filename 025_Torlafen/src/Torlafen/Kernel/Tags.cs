@@ -80,7 +80,8 @@ namespace Torlafen.Kernel
 
         public virtual int[] ToArray(int idObject)
         {
-            return ToList(idObject).ToArray(); 
+            List<int> lst = ToList(idObject);
+            return lst == null ? new int[0] : lst.ToArray();
         }
 
         /// <summary>
