@@ -53,11 +53,15 @@ namespace Torlafen.Kernel
             obj.Index = rd.GetInt32(0);
             obj.Name = rd.GetString(2);
             obj.IdOwner = rd.GetInt32(3);
-            // RFID is only assigned when the column is non-null. It is not reset to null, so an
-            // object reused across refreshes keeps its earlier RFID when the column becomes null.
+            // RFID is assigned when the column is non-null and reset to null otherwise, so an
+            // object reused across refreshes does not keep an earlier RFID.
             if (!rd.IsDBNull(4))
             {
                 obj.RFID = rd.GetInt64(4);
+            }
+            else
+            {
+                obj.RFID = null;
             }
             // A null archived value counts as not archived.
             if (!rd.IsDBNull(5))
