@@ -213,9 +213,8 @@ namespace Torlafen.Kernel
 
             if (mFormRights == null || !mFormRights.ContainsKey((int)form.IdObject))
             {
-                // The mask is cast to UInt16, so object types above 0xFFFF never match here, even
-                // though HasAccessToForm tests the full 32 bits.
-                if ((grants & (UInt16)form.ObjectType) == 0)
+                // The mask is tested over the full 32 bits, as in HasAccessToForm.
+                if ((grants & (UInt32)form.ObjectType) == 0)
                     return EObjectRights.Deny;
                 else
                     return EObjectRights.Access;
