@@ -208,6 +208,10 @@ namespace Torlafen.Kernel
                     this.OrgUnitsCnt = sqlQ.GetSqlInt32(9).Value;
                     this.Grants = !sqlQ.IsNull(10) ? ((uint)sqlQ.GetInt32(10)) : AGS.Glob.User.GetUserDefGrants((EUserRightLevel)this.RightLevel.Value);
                 }
+                else
+                {
+                    return false;
+                }
                 sqlQ.Reset();
                 sqlQ.InitQuery();
                 // Takes the nearest unit, lowest lvl, up the user's owner chain that has a logo.
