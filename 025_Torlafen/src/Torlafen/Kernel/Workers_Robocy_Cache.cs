@@ -311,9 +311,9 @@ namespace Torlafen.Kernel
                     var worker = TryGetItem(idWorker);
                     if (worker != null)
                     {
-                        // Cleared before reading so a failure part-way leaves this worker with
-                        // fewer cards, not duplicates.
-                        worker.Identifiers.Clear();
+                        // Read into a separate list first so a failure part-way leaves this worker
+                        // with its previous cards, not an empty or partial list.
+                        List<WorkerRfid> loaded = new List<WorkerRfid>();
 
                         cmd.Parameters["@idWorker"].Value = idWorker;
 
@@ -329,9 +329,13 @@ namespace Torlafen.Kernel
                                 rfid.ApplyDate = rd.GetDateTimeUtc(4);
                                 rfid.ExpireDate = rd.GetNullableDateTimeUtc(5);
 
-                                worker.Identifiers.Add(rfid);
+                                loaded.Add(rfid);
                             }
                         }
+
+                        worker.Identifiers.Clear();
+                        foreach (WorkerRfid item in loaded)
+                            worker.Identifiers.Add(item);
                     }
                 }
             }
