@@ -1403,15 +1403,15 @@ namespace Torlafen.MapCenter
         /// <summary>
         /// Pixel distance between two positions given as tile number plus position inside the tile,
         /// with 256-pixel tiles. Example: tiles 3 and 5 with positions 200 and 40 give (5-3-1)*256
-        /// + 40 + 256 - 200 = 352. The result is cast to ushort, so spans over 65535 pixels wrap.
+        /// + 40 + 256 - 200 = 352. Spans over 65535 pixels are capped at 65535 before the ushort cast.
         /// </summary>
         private MapImageSize CalcSize(Point leftTileNr, Point leftTilePos, Point rightTileNr, Point rightTilePos)
         {
             MapImageSize size = new MapImageSize();
-            size.Width = (ushort)((rightTileNr.X - leftTileNr.X - 1) * 256 +
-                                    rightTilePos.X + 256 - leftTilePos.X);
-            size.Height = (ushort)((rightTileNr.Y - leftTileNr.Y - 1) * 256 +
-                                    rightTilePos.Y + 256 - leftTilePos.Y);
+            size.Width = (ushort)Math.Min((rightTileNr.X - leftTileNr.X - 1) * 256 +
+                                    rightTilePos.X + 256 - leftTilePos.X, ushort.MaxValue);
+            size.Height = (ushort)Math.Min((rightTileNr.Y - leftTileNr.Y - 1) * 256 +
+                                    rightTilePos.Y + 256 - leftTilePos.Y, ushort.MaxValue);
 
             return size;
         }
@@ -1682,7 +1682,9 @@ namespace Torlafen.MapCenter
                     {
                         using (Stream data = response.GetResponseStream())
                         {
-                            Bitmap bmp = new Bitmap(data);
+                            Bitmap bmp;
+                            using (Bitmap src = new Bitmap(data))
+                                bmp = new Bitmap(src);
                             MapTile tile = new MapTile();
                             tile.Position = pl;
                             tile.MapImage = bmp;
