@@ -11,9 +11,9 @@ namespace Torlafen.MapCenter.Protocol
         /// </summary>
         public static string Sep2Local(string text)
         {
-            // The separator comes from the UI culture's currency format, while double.TryParse and
-            // ToString use CurrentCulture.
-            string sep = CultureInfo.CurrentUICulture.NumberFormat.CurrencyDecimalSeparator;
+            // The separator comes from CurrentCulture's number format, which double.TryParse and
+            // ToString also use.
+            string sep = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             string res = text;
             res = res.Replace(",", sep);
             res = res.Replace(".", sep);
@@ -25,7 +25,7 @@ namespace Torlafen.MapCenter.Protocol
         {
             // Tries the text with both separators mapped to the local one, then the raw text, then
             // dot-to-comma, then comma-to-dot, so input typed with either separator still parses.
-            // Every attempt uses the current culture, which the first call does not read the
+            // Every attempt uses the current culture, which the first call also reads the
             // separator from.
             if (double.TryParse(Sep2Local(text), out val))
                 return true;
