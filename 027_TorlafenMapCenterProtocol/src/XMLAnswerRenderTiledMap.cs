@@ -48,10 +48,9 @@ namespace Torlafen.MapCenter.Protocol
 		public override void Save( Torlafen.Utils.XMLDocSupport doc )
 		{
 			base.Save( doc );
-			// Both tile counts are written with an empty path, not under /TilesX and /TilesY, so
-			// Load does not read them back from where they are saved here.
-			doc.PutValue( "" , mTilesX );
-			doc.PutValue( "" , mTilesY );
+			// Both tile counts are written under /TilesX and /TilesY, where Load reads them back.
+			doc.PutValue( "/TilesX" , mTilesX );
+			doc.PutValue( "/TilesY" , mTilesY );
 			SaveBitmaps(doc);
 		}
 
