@@ -71,9 +71,9 @@ namespace Torlafen.MapCenter.Protocol
             if (Stats == null)
                 return false;
 
-            // Only CDATA is accepted. An empty Statistics element has no first child and throws
-            // here.
-            if (Stats.FirstChild.NodeType == XmlNodeType.CDATA)
+            // Only CDATA is accepted. An empty Statistics element has no first child and is
+            // rejected.
+            if (Stats.FirstChild != null && Stats.FirstChild.NodeType == XmlNodeType.CDATA)
             {
                 mStatistics = Stats.FirstChild.Value;
                 return true;
