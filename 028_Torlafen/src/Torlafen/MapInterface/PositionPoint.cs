@@ -45,7 +45,7 @@ namespace Torlafen.MapInterface
         /// <param name="lat">Szerokość - od -90 do 90</param>
         public void SetPosition(double lon, double lat)
         {
-            if (Math.Abs(lon) > 180 && Math.Abs(lat) > 90)
+            if (Math.Abs(lon) > 180 || Math.Abs(lat) > 90)
                 throw new Exception(string.Format("Position <Lon={0}, Lat={1}> invalid", lon, lat));
 
             // The values are stored as given, with no normalisation or wrapping.
