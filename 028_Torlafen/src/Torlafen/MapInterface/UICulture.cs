@@ -16,7 +16,7 @@ namespace Torlafen.MapInterface
         {
             // Zamieni znaki odpowiedzialne za przdzielanie części całkowitych i ułamkowych wartości zmniennoprzecinkowych
             // w zależności od kultury systemu Windows, w taki sposób aby nie było wynguków typu InvalidCastException
-            string currSep = System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.CurrencyDecimalSeparator;
+            string currSep = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             // Both "," and "." are mapped to the current separator, so a string with both
             // characters ends up with two separators.
             string ret = text;
