@@ -277,8 +277,8 @@ namespace Torlafen.Maps
       {
         if (!area.IdArea.IsNull)
         {
-          // An area whose id is already shown is not added again, so each id appears at most once.
-          if (Find(area.IdArea.Value))
+          // An area whose id is already in the list, shown or filtered out, is not added again, so each id appears at most once.
+          if (BufferIndexOf(area.IdArea.Value) >= 0)
             return; // Зона уже есть в списке не добаляем
         }
       }
@@ -325,7 +325,7 @@ namespace Torlafen.Maps
       {
         if (!area.IdArea.IsNull)
         {
-          if (!Find(area.IdArea.Value))
+          if (BufferIndexOf(area.IdArea.Value) < 0)
             return; // Зоны нет в таблице удалять не нужно
         }
       }
@@ -359,8 +359,23 @@ namespace Torlafen.Maps
           }
         }
       }
+      // Удаляем из буфера скрытую фильтром строку
+      int buf_index = BufferIndexOf(area_id);
+      if (buf_index >= 0)
+        mBuffor.RemoveAt(buf_index);
       this.EndUpdate();
       RecalcColumnSize();
+    }
+
+    private int BufferIndexOf(int idArea)
+    {
+      for (int i = 0; i < mBuffor.Count; i++)
+      {
+        BaseArea area = mBuffor[i].Tag as BaseArea;
+        if (area != null && area.IdArea.Value == idArea)
+          return i;
+      }
+      return -1;
     }
 
     public void ClearList()
