@@ -350,7 +350,7 @@ namespace Torlafen.Maps
                 ShowLayersInLV();
                 if (LayersLV.Items.Count > 0)
                 {
-                    Layer nLayer = LayersLV.Items[0].Tag as Layer;
+                    Layer nLayer = (LayersLV.SelectedItems.Count > 0 ? LayersLV.SelectedItems[0] : LayersLV.Items[0]).Tag as Layer;
                     if (nLayer != null)
                         ShowObjects(nLayer);
                 }
