@@ -46,6 +46,7 @@ namespace Torlafen.Maps
         private System.Windows.Forms.OpenFileDialog OpenFileDialog1;
         private System.Windows.Forms.CheckBox ChBoxUseAlternativeMap;
         private System.ComponentModel.IContainer components = null;
+        private static bool? alternativeMapOn;
 
         public MapsCfgCanv()
         {
@@ -160,6 +161,7 @@ namespace Torlafen.Maps
             // unchecked with the path controls disabled, so both states stay consistent.
             CHBDigitMapOn.Checked = digMapOn;
             TBPathDigitMap.Text = AGS.Config.GetValue("/Main/Maps/DigitMapFilePath", "");
+            ChBoxUseAlternativeMap.Checked = alternativeMapOn ?? AGS.Config.GetValue("/Main/Maps/UseAlternativeMap", false);
         }
 
         #endregion IConfigCanvas Members
@@ -584,6 +586,7 @@ namespace Torlafen.Maps
             if (MInf.ModInfo != null)
             {
                 MInf.ModInfo.SetUseAlternativeMap(mapOn);
+                alternativeMapOn = mapOn;
             }
         }
 
