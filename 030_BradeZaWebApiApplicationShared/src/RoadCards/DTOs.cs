@@ -122,10 +122,12 @@ namespace BradeZaWebApi.Application.Shared.RoadCards
                 if (FuelUsageCalc == null)
                     return null;
 
-                // This gives litres per 100 units of distance, so 45 l over 600 km gives 7.5. When
-                // MileageDiff is zero, the double division gives infinity or NaN rather than an
-                // exception, and neither is caught by the check below.
-                var value = FuelUsageCalc.Value / MileageDiff * 100;
+                // This gives litres per 100 units of distance, so 45 l over 600 km gives 7.5, or
+                // litres per hour for machine vehicles. A zero divisor returns null.
+                var divisor = Vehicle != null && !Vehicle.IsRoadVehicle ? MachineHoursWorked : MileageDiff / 100;
+                if (divisor == 0)
+                    return null;
+                var value = FuelUsageCalc.Value / divisor;
                 // A negative average, for example from a final mileage below the initial one, is
                 // returned as null.
                 if (value < 0)
@@ -539,8 +541,8 @@ namespace BradeZaWebApi.Application.Shared.RoadCards
         {
             var clone = MemberwiseClone() as ScheduleTaskDto;
             // MemberwiseClone shares the Driver reference, so a new driver is built to keep edits
-            // on the clone apart. This throws when Driver is null.
-            clone.Driver = new RoadCardDriverDto { FirstName = Driver.FirstName, LastName = Driver.LastName, PersonId = Driver.PersonId };
+            // on the clone apart. A missing driver stays missing.
+            clone.Driver = Driver == null ? null : new RoadCardDriverDto { FirstName = Driver.FirstName, LastName = Driver.LastName, PersonId = Driver.PersonId };
             return clone;
         }
     }
