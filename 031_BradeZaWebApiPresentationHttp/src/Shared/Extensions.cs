@@ -29,10 +29,8 @@ namespace BradeZaWebApi.Presentation.Http.Shared
                 return false;
             }
 
-            // Only the first element is compared directly; the rest are judged by the combined
-            // hash, so two lists with equal counts, equal first items and colliding hashes count
-            // as equal.
-            if (list1.Any() && !list1[0].Equals(list2[0]))
+            // Every element is compared in order; the combined hash is then checked as well.
+            if (!list1.SequenceEqual(list2))
             {
                 return false;
             }
