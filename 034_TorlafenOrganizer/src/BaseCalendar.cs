@@ -96,7 +96,7 @@ namespace Torlafen.Organizer
 
 			catch (SqlException Exception)
 			{
-				SqlStmt1.Close();
+				if (SqlStmt1 != null) SqlStmt1.Close();
 				Logs.Log(Logs.LogLevel.Error, Exception);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + Exception.Message,
 						LC.Localizer["Messages.SqlError"],
@@ -105,7 +105,7 @@ namespace Torlafen.Organizer
 				// instead of escaping the method; both paths return false.
 				try
 				{
-					SqlStmt1.Rollback();
+					if (SqlStmt1 != null) SqlStmt1.Rollback();
 				}
 				catch (Exception Exception2)
 				{
@@ -172,6 +172,14 @@ namespace Torlafen.Organizer
 				Logs.Log(Logs.LogLevel.Error, Exception);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + Exception.Message,
 						LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
+				try
+				{
+					SqlStmt1.Rollback();
+				}
+				catch (Exception Exception2)
+				{
+					Logs.Log(Logs.LogLevel.Error, Exception2);
+				}
 				// A read error returns false, the same value a save failure returns, so callers
 				// cannot tell "not found" from "failed" by the return value alone.
 				return false;
@@ -460,8 +468,9 @@ namespace Torlafen.Organizer
 					Result++;
 				}
 
-				// No Commit is called here, unlike the other read methods.
+				// Commit follows Close, as in the other read methods.
 				SqlStmt1.Close();
+				SqlStmt1.Commit();
 			}
 			catch (SqlException Exception)
 			{
@@ -508,11 +517,12 @@ namespace Torlafen.Organizer
 					}
 				}
 
-				// When every date already has an id, nothing is executed and 0 is returned, even
-				// though a transaction was begun.
+				// When every date already has an id, nothing is executed, the begun transaction is
+				// committed and 0 is returned.
 				if (Result == 0)
 				{
 					SqlStmt1.Close();
+					SqlStmt1.Commit();
 					return 0;
 				}
 
@@ -594,6 +604,7 @@ namespace Torlafen.Organizer
 				if (Result == 0)
 				{
 					SqlStmt1.Close();
+					SqlStmt1.Commit();
 					return 0;
 				}
 
