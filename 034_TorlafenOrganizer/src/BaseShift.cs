@@ -313,10 +313,20 @@ namespace Torlafen.Organizer
 			}
 			catch (Exception Exception)
 			{
+				if (SqlStmt1 != null) SqlStmt1.Close();
 				Logs.Log(Logs.LogLevel.Error, Exception);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + Exception.Message,
 						LC.Localizer["Messages.SqlError"],
 						MessageBoxButtons.OK, MessageBoxIconA.Error);
+				try
+				{
+					if (SqlStmt1 != null) SqlStmt1.Rollback();
+				}
+				catch (Exception Exception2)
+				{
+					Logs.Log(Logs.LogLevel.Error, Exception2);
+				}
+				return false;
 			}
 			return true;
 		}
