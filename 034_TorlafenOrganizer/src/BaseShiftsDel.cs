@@ -109,6 +109,7 @@ namespace Torlafen.Organizer
                        LC.Localizer["Messages.SqlError"],
                        MessageBoxButtons.OK,
                        MessageBoxIconA.Error);
+        return false;
       }
 
       return true;
