@@ -111,12 +111,26 @@ namespace Torlafen.Organizer
       }
       catch (Exception error)
       {
+        if (stmt != null)
+        {
+          stmt.Close();
+          try
+          {
+            stmt.Rollback();
+          }
+          catch (Exception eror)
+          {
+            Logs.Log(Logs.LogLevel.Error, eror);
+          }
+        }
+
         Logs.Log(Logs.LogLevel.Error, error);
 
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + error.Message,
                        LC.Localizer["Messages.SqlError"],
                        MessageBoxButtons.OK,
                        MessageBoxIconA.Error);
+        return false;
       }
 
       return true;
