@@ -500,7 +500,8 @@ namespace Torlafen.Organizer
             BaseShiftData s2, 
             BaseShiftData s3)
         {
-            InitializeComponent();
+            if (LabelStart1 == null)
+                InitializeComponent();
             Localize();
             ClearContent();
 
@@ -527,6 +528,24 @@ namespace Torlafen.Organizer
             }
             else
                 CBox1.Checked = false;
+
+            if (mShiftNo2 != null)
+            {
+                CBox2.Checked = true;
+                PickerStart2.Value = mShiftNo2.StartHour.Value.ToLocalTime();
+                PickerStop2.Value = mShiftNo2.StopHour.Value.ToLocalTime();
+            }
+            else
+                CBox2.Checked = false;
+
+            if (mShiftNo3 != null)
+            {
+                CBox3.Checked = true;
+                PickerStart3.Value = mShiftNo3.StartHour.Value.ToLocalTime();
+                PickerStop3.Value = mShiftNo3.StopHour.Value.ToLocalTime();
+            }
+            else
+                CBox3.Checked = false;
 
         }
         #endregion SetContent
@@ -581,11 +600,11 @@ namespace Torlafen.Organizer
             }
             // Pickers hold local time; the shift is stored in universal time.
             shift.StartHour = start.Value.ToUniversalTime();
-            shift.StopHour = stop.Value.ToUniversalTime();
+            shift.StopHour = start.Value.Date.Add(stop.Value.TimeOfDay).ToUniversalTime();
             // Start and stop are compared as times before any weekday offset is added. A stop at
             // or before the start is taken to fall on the next day, so equal times give a 24-hour
             // shift.
-            if (shift.StartHour >= shift.StopHour)
+            if (start.Value.TimeOfDay >= stop.Value.TimeOfDay)
                 shift.StopHour = shift.StopHour.AddDays((int)DayOfWeek + 1);
             else
                 shift.StopHour = shift.StopHour.AddDays((int)DayOfWeek);
