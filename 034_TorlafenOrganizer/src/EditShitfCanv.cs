@@ -250,10 +250,10 @@ namespace Torlafen.Organizer
       }
       DTPickerStop.Value  = shift.StopHour.ToLocalTime();
       DTPickerStart.Value = shift.StartHour.ToLocalTime();
-      DTPickerDuration.Value = new DateTime(2000, 1, 1, 7, 59, 59);
+      DTPickerDuration.Value = new DateTime(2000, 1, 1, 0, 0, 0).Add(shift.StopHour - shift.StartHour);
 
       // This divides by 60, the inverse of CheckData, so a stored 90 shows as 1.5.
-      TBoxBreaks.Text     = ((double)shift.Breaks / 60).ToString();
+      TBoxBreaks.Text     = shift.Breaks == SqlStmt.NullInt ? "" : ((double)shift.Breaks / 60).ToString();
     }
 
     public void SetDate(DateTime start, DateTime stop)
@@ -349,7 +349,8 @@ namespace Torlafen.Organizer
         }
       }
       else return false;
-      CBoxName.SelectedIndex = 0;
+      if (CBoxName.Items.Count > 0)
+        CBoxName.SelectedIndex = 0;
       DTPickerDuration.Value = new DateTime(2000, 1, 1, 7, 59, 59);
 
       return true;
