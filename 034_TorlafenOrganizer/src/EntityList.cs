@@ -403,8 +403,8 @@ namespace Torlafen.Organizer
 
         /// <summary>
         /// Rebuilds the visible rows from mBuffor, comparing the mask against the lowercased text
-        /// between &lt;b&gt; and &lt;/b&gt;. The mask is not lowercased here, so a mask with
-        /// capitals never matches. An empty mask restores every buffered row, and a null mask
+        /// between &lt;b&gt; and &lt;/b&gt;. The mask is lowercased too, so matching ignores
+        /// case. An empty mask restores every buffered row, and a null mask
         /// throws.
         /// </summary>
         public void Filter(string mask)
@@ -418,7 +418,7 @@ namespace Torlafen.Organizer
                     // After the split, element [1] is the bold name, because element [0] is the
                     // "<p ...>" prefix. A name that is empty after trimming leaves no such
                     // segment, and indexing it throws.
-                    if (row.Cells[1].Text.ToLower().Split(new string[] { "<b>", "</b>" }, StringSplitOptions.RemoveEmptyEntries)[1].Contains(mask))
+                    if (row.Cells[1].Text.ToLower().Split(new string[] { "<b>", "</b>" }, StringSplitOptions.RemoveEmptyEntries)[1].Contains(mask.ToLower()))
                     {
                         this.TableModel.Rows.Add(row);
                     }
