@@ -42,7 +42,7 @@ namespace Torlafen.Organizer
 		/// </summary>
 		public EntityTreeViewHelper()
 		{
-			// Order matters: AddTreeItem picks the image as (Int32)EntityType plus 4 for archived
+			// Order matters: AddTreeItem picks the image as (Int32)EntityType plus 5 for archived
 			// entries, so reordering or inserting images changes every node's icon.
 			mEntityImages = new ImageList();
 			mEntityImages.TransparentColor = Color.Transparent;
@@ -383,18 +383,19 @@ namespace Torlafen.Organizer
 		public void InsertAll()
 		{
 			RefreshCache();
+			TreeNode superRoot = null;
 			foreach (Entity entity in mEntityCache)
 			{
 				// Each entity with a negative owner starts its own top-level branch. With the
-				// super root enabled, each branch gets its own super root entry.
+				// super root enabled, all branches share one super root entry.
 				if (entity.IdOwner < 0)
 				{
 					TreeNode root;
 					if (mInsertSuperRoot)
 					{
 						// The super root has fixed id 1 and is never stored in mEntityCache.
-						root = AddTreeItem(new Entity(1, EntityTypes.SuperRoot, SqlStmt.NullInt, LC.Localizer["Organizer.AllCompany"], 0), null);
-						root = AddTreeItem(entity, root);
+						if (superRoot == null) { superRoot = AddTreeItem(new Entity(1, EntityTypes.SuperRoot, SqlStmt.NullInt, LC.Localizer["Organizer.AllCompany"], 0), null); }
+						root = AddTreeItem(entity, superRoot);
 					}
 					else
 					{
@@ -493,8 +494,8 @@ namespace Torlafen.Organizer
 			TreeNode dodany = new TreeNode();
 			dodany.Text				= obj.ToString();
 			// For example, a non-archived entity of type 2 uses image 2, and an archived one uses
-			// image 6.
-			dodany.ImageIndex		= (Int32)obj.EntityType + ((obj.IsArchived) ? 4 : 0);
+			// image 7.
+			dodany.ImageIndex		= (Int32)obj.EntityType + ((obj.IsArchived) ? 5 : 0);
 			dodany.SelectedImageIndex	= dodany.ImageIndex;
 			dodany.Tag				= obj;
 			mNodeBuffor.Add(obj.LongId, dodany);
