@@ -112,6 +112,7 @@ namespace Torlafen.Organizer
 						if (item.StartDate >= rangeStop) { continue; }
 						schlst.Add(item);
 						DateTime key = start0.Date;
+						if (item.StartDate.ToLocalTime().Date > key) { key = item.StartDate.ToLocalTime().Date; }
 						DateTime startUTC = item.StartHourLoc;
 						DateTime stopUTC = item.StopHourLoc;
 						while (key <= stop0.Date && key <= item.StopDate.ToLocalTime().Date)
@@ -295,7 +296,7 @@ namespace Torlafen.Organizer
 				// With no shifts, each local day from start to stop becomes one free entry, from
 				// the start time on the first day and from midnight on later days, up to the end
 				// of that day.
-				for (DateTime day = startLoc; endLoc.Date >= day.Date; day = day.AddDays(1))
+				for (DateTime day = startLoc; endLoc.Date >= day.Date; day = day.Date.AddDays(1))
 				{
 					DateTime enddd = day.GetEndOfDay();
 					ShiftData newFree = new ShiftData(day.ToUniversalTime(), enddd.ToUniversalTime(), 4, LC.Localizer["Common.FreeTime"], 0);
