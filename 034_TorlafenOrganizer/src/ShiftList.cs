@@ -157,8 +157,8 @@ namespace Torlafen.Organizer
           // Cell order must match the column order in AddColumns, not the order of the SELECT
           // list.
           row.Cells.AddRange(new XPTable.Models.Cell[] {
-                              new XPTable.Models.Cell(stmt.GetString(10)),    // name
-                              new XPTable.Models.Cell(stmt.GetInt32(11)),     // orderNumber
+                              new XPTable.Models.Cell(stmt.GetString(10, "")), // name
+                              new XPTable.Models.Cell(stmt.GetInt32(11, 0)),  // orderNumber
                               new XPTable.Models.Cell(stmt.GetDateTime(5)),   // startDate
                               new XPTable.Models.Cell(stmt.GetDateTime(6)),   // stopDate
                               new XPTable.Models.Cell(stmt.GetDateTime(2)),   // startHour
