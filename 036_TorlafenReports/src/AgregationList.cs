@@ -82,6 +82,8 @@ namespace Torlafen.Reports
 		// Metoda pomocnicza
 		private bool IsOnList(List<EventConditionObj> list, int p)
 		{
+			if(list == null)
+				return false;
 			foreach(EventConditionObj item in list)
 			{
 				if(item.IdAggregateValue == p)
