@@ -30,7 +30,7 @@ namespace Torlafen.Reports
             if (x == y) return 0; 
             // Only rows of the same sortable type are ordered by column; any pair that involves a
             // road-class, location, route-or-toll, total or vehicle row, or Route rows with
-            // different IdMo, returns -1 without looking at the column.
+            // different IdMo, is ordered by row type and then by IdMo without looking at the column.
             if (x.RowType == ERowType.RoadClass || y.RowType == ERowType.RoadClass
                 || x.RowType == ERowType.Location || y.RowType == ERowType.Location
                 || x.RowType == ERowType.RouteOrToll || y.RowType == ERowType.RouteOrToll
@@ -38,29 +38,33 @@ namespace Torlafen.Reports
                 || x.RowType == ERowType.Vehicle || y.RowType == ERowType.Vehicle
                 || x.RowType != y.RowType
                 || (x.RowType == ERowType.Route && y.RowType == ERowType.Route && x.IdMo != y.IdMo))
-                return -1;
+            {
+                if (x.RowType != y.RowType) return System.Collections.Comparer.Default.Compare(x.RowType, y.RowType);
+                if (x.RowType == ERowType.Route) return System.Collections.Comparer.Default.Compare(x.IdMo, y.IdMo);
+                return 0;
+            }
             int cmpResult = 0;
             switch (ColIndex)
             {
                 // A null name sorts before any non-null name.
-                case 0: cmpResult = x.RowName != null ? y.RowName != null ? x.RowName.CompareTo(y.RowName) : 1 : -1; break; //Nazwa
+                case 0: cmpResult = x.RowName != null ? y.RowName != null ? x.RowName.CompareTo(y.RowName) : 1 : y.RowName != null ? -1 : 0; break; //Nazwa
                 // A row whose value is missing sorts before any row that has one; the same rule
                 // holds for every nullable column below.
-                case 1: cmpResult = !x.MinRating.HasValue ? -1 : !y.MinRating.HasValue ? 1 : x.MinRating.Value.CompareTo(y.MinRating.Value); break; //Min wynik dla klasy drogi
-                case 2: cmpResult = !x.Rating.HasValue ? -1 : !y.Rating.HasValue ? 1 : x.Rating.Value.CompareTo(y.Rating.Value); break; //Wynik dla klasy drogi
+                case 1: cmpResult = !x.MinRating.HasValue ? (y.MinRating.HasValue ? -1 : 0) : !y.MinRating.HasValue ? 1 : x.MinRating.Value.CompareTo(y.MinRating.Value); break; //Min wynik dla klasy drogi
+                case 2: cmpResult = !x.Rating.HasValue ? (y.Rating.HasValue ? -1 : 0) : !y.Rating.HasValue ? 1 : x.Rating.Value.CompareTo(y.Rating.Value); break; //Wynik dla klasy drogi
                 case 3: cmpResult = x.RoutesLen.CompareTo(y.RoutesLen); break; //Dystans [km]
                 case 4: cmpResult = x.RoutesCount.CompareTo(y.RoutesCount); break; //Ilość tras
-                case 5: cmpResult = !x.AvgSpeed.HasValue ? -1 : !y.AvgSpeed.HasValue ? 1 : x.AvgSpeed.Value.CompareTo(y.AvgSpeed.Value); break; //Średnia prędkość
+                case 5: cmpResult = !x.AvgSpeed.HasValue ? (y.AvgSpeed.HasValue ? -1 : 0) : !y.AvgSpeed.HasValue ? 1 : x.AvgSpeed.Value.CompareTo(y.AvgSpeed.Value); break; //Średnia prędkość
                 case 6: cmpResult = x.AvgRouteLen.CompareTo(y.AvgRouteLen); break; //Średni dystans trasy
                 case 7: cmpResult = x.MaxSpeed.CompareTo(y.MaxSpeed); break; //Maksymalna prędkość [km/h]
-                case 8: cmpResult = !x.EnergySumRating.HasValue ? -1 : !y.EnergySumRating.HasValue ? 1 : x.EnergySumRating.Value.CompareTo(y.EnergySumRating.Value); break; //Wynik ekonomicznej jazdy
-                case 9: cmpResult = !x.EnergySum1km.HasValue ? -1 : !y.EnergySum1km.HasValue ? 1 : x.EnergySum1km.Value.CompareTo(y.EnergySum1km.Value); break; //Zużycie paliwa na 100 km
-                case 10: cmpResult = !x.AvgAccelRating.HasValue ? -1 : !y.AvgAccelRating.HasValue ? 1 : x.AvgAccelRating.Value.CompareTo(y.AvgAccelRating.Value); break; //Wynik przyspieszania
-                case 11: cmpResult = !x.AvgAccel.HasValue ? -1 : !y.AvgAccel.HasValue ? 1 : x.AvgAccel.Value.CompareTo(y.AvgAccel.Value); break; //Średnie przyspieszenie
-                case 12: cmpResult = !x.AvgDecelRating.HasValue ? -1 : !y.AvgDecelRating.HasValue ? 1 : x.AvgDecelRating.Value.CompareTo(y.AvgDecelRating.Value); break; //Wynik hamowania
-                case 13: cmpResult = !x.AvgDecel.HasValue ? -1 : !y.AvgDecel.HasValue ? 1 : x.AvgDecel.Value.CompareTo(y.AvgDecel.Value); break; //Średnie opóźnienie
-                case 14: cmpResult = !x.SpeedExceedingRating.HasValue ? -1 : !y.SpeedExceedingRating.HasValue ? 1 : x.SpeedExceedingRating.Value.CompareTo(y.SpeedExceedingRating.Value); break; //Wynik dla dobrej prędkości
-                case 15: cmpResult = !x.SpeedExceedingLen100.HasValue ? -1 : !y.SpeedExceedingLen100.HasValue ? 1 : x.SpeedExceedingLen100.Value.CompareTo(y.SpeedExceedingLen100.Value); break; //Jazda z prędkością powyżej [km/h]
+                case 8: cmpResult = !x.EnergySumRating.HasValue ? (y.EnergySumRating.HasValue ? -1 : 0) : !y.EnergySumRating.HasValue ? 1 : x.EnergySumRating.Value.CompareTo(y.EnergySumRating.Value); break; //Wynik ekonomicznej jazdy
+                case 9: cmpResult = !x.EnergySum1km.HasValue ? (y.EnergySum1km.HasValue ? -1 : 0) : !y.EnergySum1km.HasValue ? 1 : x.EnergySum1km.Value.CompareTo(y.EnergySum1km.Value); break; //Zużycie paliwa na 100 km
+                case 10: cmpResult = !x.AvgAccelRating.HasValue ? (y.AvgAccelRating.HasValue ? -1 : 0) : !y.AvgAccelRating.HasValue ? 1 : x.AvgAccelRating.Value.CompareTo(y.AvgAccelRating.Value); break; //Wynik przyspieszania
+                case 11: cmpResult = !x.AvgAccel.HasValue ? (y.AvgAccel.HasValue ? -1 : 0) : !y.AvgAccel.HasValue ? 1 : x.AvgAccel.Value.CompareTo(y.AvgAccel.Value); break; //Średnie przyspieszenie
+                case 12: cmpResult = !x.AvgDecelRating.HasValue ? (y.AvgDecelRating.HasValue ? -1 : 0) : !y.AvgDecelRating.HasValue ? 1 : x.AvgDecelRating.Value.CompareTo(y.AvgDecelRating.Value); break; //Wynik hamowania
+                case 13: cmpResult = !x.AvgDecel.HasValue ? (y.AvgDecel.HasValue ? -1 : 0) : !y.AvgDecel.HasValue ? 1 : x.AvgDecel.Value.CompareTo(y.AvgDecel.Value); break; //Średnie opóźnienie
+                case 14: cmpResult = !x.SpeedExceedingRating.HasValue ? (y.SpeedExceedingRating.HasValue ? -1 : 0) : !y.SpeedExceedingRating.HasValue ? 1 : x.SpeedExceedingRating.Value.CompareTo(y.SpeedExceedingRating.Value); break; //Wynik dla dobrej prędkości
+                case 15: cmpResult = !x.SpeedExceedingLen100.HasValue ? (y.SpeedExceedingLen100.HasValue ? -1 : 0) : !y.SpeedExceedingLen100.HasValue ? 1 : x.SpeedExceedingLen100.Value.CompareTo(y.SpeedExceedingLen100.Value); break; //Jazda z prędkością powyżej [km/h]
                 // An unknown column index leaves the order unchanged, whatever the direction.
                 default: return 0;
             }
