@@ -30,6 +30,7 @@ namespace Torlafen.Reports
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             // The list is copied so later edits to one object's vehicle list do not change the
             // other; a null list stays null.
             mMOList = obj.mMOList == null ? null : new List<int>(obj.mMOList);
