@@ -84,6 +84,7 @@ namespace Torlafen.Reports
             doc1.PutValuePL("/DateStop", mDateStop);
             doc1.PutValue("/RapName", mRapName);
             doc1.PutValue("/MOIDs", GetIdsMOStr(mWorkersList));
+            mRepType = (mDailyRep ? EcoWoRepType.Daily : EcoWoRepType.Empty) | (mSummaryRep ? EcoWoRepType.Summary : EcoWoRepType.Empty);
             doc1.PutValue("/RepType", (int)mRepType);
 
             // The base class writes its own settings into this same document, so Deserialize must
@@ -110,6 +111,8 @@ namespace Torlafen.Reports
             // The stored integer is cast back unchecked, so a value outside the defined flags is
             // kept as it is.
             mRepType = (EcoWoRepType)doc1.GetInt("/RepType");
+            mDailyRep = mRepType == EcoWoRepType.Empty || (mRepType & EcoWoRepType.Daily) != 0;
+            mSummaryRep = mRepType == EcoWoRepType.Empty || (mRepType & EcoWoRepType.Summary) != 0;
 
             base.DeserializeTTParamsObj(doc1);
         }
