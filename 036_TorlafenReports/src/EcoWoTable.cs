@@ -733,9 +733,11 @@ namespace Torlafen.Reports
 
         private void RefreshGridCsv()
         {
-            if (Grid == null || Grid.Rows.Count <= 0 || GridCSV == null || GridCSV.Columns.Count <= 0)
+            if (GridCSV == null || GridCSV.Columns.Count <= 0)
                 return;
             GridCSV.Rows.Clear();
+            if (Grid == null || Grid.Rows.Count <= 0)
+                return;
 
             foreach (DataGridViewRow row in Grid.Rows)
             {
