@@ -160,6 +160,8 @@ namespace Torlafen.Reports.Eco_Heavy
             this.explorerBar1.Controls.Add(this.panelReportType);            
             this.explorerBar1.Controls.Add(this.MOTree);
             this.explorerBar1.Controls.Add(this.panel8);
+            this.explorerBar1.Controls.Add(this.panelMinRouteLength);
+            this.explorerBar1.Controls.Add(this.panelDisplayMode);
             this.explorerBar1.Controls.Add(this.Tags);            
             this.explorerBar1.Controls.Add(this.panelProfessions);            
             this.explorerBar1.Cursor = System.Windows.Forms.Cursors.Default;
