@@ -181,6 +181,9 @@ namespace Torlafen.Reports {
         }
 
         private void Grid_CellDoubleClick(object sender, DataGridViewCellEventArgs e) {
+            if (e.RowIndex < 0) {
+                return;
+            }
             Grid.Rows.RemoveAt(e.RowIndex);
         }
         #endregion Private methods
