@@ -449,6 +449,14 @@ namespace Torlafen.Reports
         // Доставляет и расставляет строки "Данные по ТС" и "Итого" в общем списке
         public void AddExtRows()
         {
+            // Rows added by an earlier call are dropped so that only data rows are grouped again.
+            FuelAllPolData dataRows = new FuelAllPolData();
+            foreach (FuelDataItem row in mMainList)
+                if (row.RowType == ERowType.Data)
+                    dataRows.Add(row);
+            mMainList.Clear();
+            mMainList.AddRange(dataRows);
+
             // Sorting groups rows by department before totals are inserted; the order is defined
             // by FuelAllPolData.
             mMainList.Sort();
@@ -523,8 +531,8 @@ namespace Torlafen.Reports
 
             tmpList.Add(totalItem);
             // The department summary, followed by one grand total, is placed ahead of all detail
-            // rows. Calling AddExtRows twice without reloading would insert the extra rows again,
-            // because nothing removes earlier ones.
+            // rows. AddExtRows removes earlier extra rows first, so calling it again without
+            // reloading does not duplicate them.
             mMainList.InsertRange(0, tmpList);
         }
 
