@@ -594,7 +594,10 @@ namespace Torlafen.Reports
                         CorrectPB(ref tRoutes);
                         // The prepared statement is reused for every interval. GetInjectorsFuel
                         // only changes its parameter values and closes the reader between calls.
-                        LoadFuelInjectors(ref tRoutes, key, idParIF, stmt);
+                        if (tRoutes.ContainsKey(key))
+                        {
+                            LoadFuelInjectors(ref tRoutes, key, idParIF, stmt);
+                        }
 
                         // This also runs over all vehicles seen so far, not just the current key.
                         FillFuelInjectorsBetweenLPGTanks(tRoutes);
