@@ -56,8 +56,8 @@ namespace Torlafen.Reports {
       xml.PutValuePL("/DateStop", mDateStop);
       xml.PutValue("/RapName", mRapName);
       xml.PutValue("/MOIDs", GetIdsMOStr(mMOList));
-      // Only RepType is written here; SummaryRep and DailyRep are not part of the saved XML, so a
-      // restored object keeps its current values for them.
+      // SummaryRep and DailyRep are written as the Summary and Daily flags of RepType.
+      mRepType = (mDailyRep ? LpgFlRepType.Daily : LpgFlRepType.Empty) | (mSummaryRep ? LpgFlRepType.Summary : LpgFlRepType.Empty);
       xml.PutValue("/RepType", (int)mRepType );
       SerializeTTParamsObj(xml);
       return xml.DocumentRootXML;
@@ -82,6 +82,10 @@ namespace Torlafen.Reports {
       // RepType is a flags value: 3 means Daily and Summary together; any stored integer is cast
       // without checking.
       mRepType = (LpgFlRepType)doc.GetInt("/RepType");
+      if (mRepType != LpgFlRepType.Empty) {
+        mSummaryRep = (mRepType & LpgFlRepType.Summary) != 0;
+        mDailyRep = (mRepType & LpgFlRepType.Daily) != 0;
+      }
       DeserializeTTParamsObj(doc);
     }
 
