@@ -77,6 +77,8 @@ namespace Torlafen.Reports
             XMLd.PutValuePL("/DateStop", mDateStop);
             XMLd.PutValue("/RapName", mRapName);
             XMLd.PutValue("/MOIDs", GetIdsMOStr(mMOList));
+            mRepType = (mDailyRep ? LPGPolRepType.Daily : LPGPolRepType.Empty)
+                | (mSummaryRep ? LPGPolRepType.Summary : LPGPolRepType.Empty);
             XMLd.PutValue("/RepType", (int)mRepType);
             // Base-class settings go into the same document after this class's own nodes, and
             // Deserialize reads them back in the same order.
@@ -100,9 +102,12 @@ namespace Torlafen.Reports
             mRapName = XMLd.GetString("/RapName");
             string moIDsStr = XMLd.GetString("/MOIDs");
             mMOList = GetMoListFromStr(moIDsStr);
-            // Only RepType is persisted for the output choice; SummaryRep and DailyRep are not
-            // written by Serialize, so after a reload they keep their current values.
+            // Only RepType is persisted for the output choice; SummaryRep and DailyRep are
+            // rebuilt from it after a reload. An empty RepType (saved before it held the choice)
+            // gives both, as the defaults do.
             mRepType = (LPGPolRepType)XMLd.GetInt("/RepType");
+            mDailyRep = mRepType == LPGPolRepType.Empty || (mRepType & LPGPolRepType.Daily) != 0;
+            mSummaryRep = mRepType == LPGPolRepType.Empty || (mRepType & LPGPolRepType.Summary) != 0;
             DeserializeTTParamsObj(XMLd);
         }
 
