@@ -125,7 +125,7 @@ namespace Torlafen.Reports
                         return FuelTypesCo2.LPG;
 
                     case FuelTypes.CNG:
-                        return FuelTypesCo2.Petrol;
+                        return FuelTypesCo2.CNG;
 
                     default:
                         return FuelTypesCo2.Unknown;
