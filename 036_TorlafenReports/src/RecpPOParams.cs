@@ -121,6 +121,9 @@ namespace Torlafen.Reports
         return;
 
       VehiclesTree.CheckObjects(obj.VehicleIds);
+      ComboAggreg.SelectedID = obj.Aggreg;
+      RBSum.Checked = obj.Sum;
+      RBInter.Checked = !obj.Sum;
 
       // CheckedChanged fires only when the value changes, so the enabled state of the tag list
       // stays in step with the checkbox.
