@@ -108,7 +108,7 @@ namespace Torlafen.Reports
                 sqlStmt.Append(" SELECT MoName, idMeasureObject, ");
                 // CONVERT makes this a float division, so 5400 / 7200 gives 0.75 instead of the
                 // integer 0.
-                sqlStmt.Append("        WorkTime, WorkTimeEff, WorkTimeParam, RouteTime, WorkTimeEff / CONVERT(float, WorkTime) AS Effective ");
+                sqlStmt.Append("        WorkTime, WorkTimeEff, WorkTimeParam, RouteTime, WorkTimeEff / CONVERT(float, NULLIF(WorkTime, 0)) AS Effective ");
                 sqlStmt.Append("   FROM Res ");
                 // A vehicle with none of the four kinds of events in the period returns no row.
                 sqlStmt.Append("  WHERE RouteTime IS NOT NULL ");
