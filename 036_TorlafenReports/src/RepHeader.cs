@@ -399,6 +399,8 @@ namespace Torlafen.Reports
     {
       // panel2 sits inside the flow panel, so showing or hiding it changes the preferred height,
       // which is why the size is recomputed.
+      if (show)
+        flowLayoutPanel1.Visible = true;
       panel2.Visible = show;
       LabelMainName.Visible = show;
       LabelName.Visible = show;
