@@ -155,11 +155,13 @@ namespace Torlafen.Reports
 		/// <returns>Созданная колонка</returns>
 		public DataColumn AddColumn(DataTable dt, string name)
 		{
-			// Only creates the column; dt is not used, and the caller adds the column to a table.
-			return new DataColumn
+			// Creates the column and adds it to dt.
+			DataColumn dc = new DataColumn
 			{
 				ColumnName = name
 			};
+			dt.Columns.Add(dc);
+			return dc;
 		}
 
 		/// <summary>
