@@ -150,7 +150,7 @@ namespace Torlafen.Reports
             AddColumn(new NumberColumn(LC.Localizer["StdReports.ColDaysOcCnt"], 80), "DaysOcCnt", true).Alignment = ColumnAlignment.Right;
             AddColumn(new TimeSpanColumn(LC.Localizer["StdReports.ColDataAc"], 120), "DataAc", true).Alignment = ColumnAlignment.Right;
             AddColumn(new TimeSpanColumn(LC.Localizer["StdReports.ColDaysAcCnt"], 100), "DaysAcCnt", true).Alignment = ColumnAlignment.Right;
-            AddColumn(new TimeSpanColumn(LC.Localizer["StdReports.ColDriverName"], 100), "DriverName", true).Alignment = ColumnAlignment.Right;
+            AddColumn(new TextColumn(LC.Localizer["StdReports.ColDriverName"], 100), "DriverName");
 
             AddItemMenu("RFOCAC_PO", true);
             TableView.ContextMenuStrip = ContextPopMenu;
