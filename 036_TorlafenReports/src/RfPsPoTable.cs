@@ -155,8 +155,8 @@ namespace Torlafen.Reports
 			AddColumn(new XPTable.Models.NumberColumn(LC.Localizer["StdReports.ColKmDateRefresh"], 120), "KmDateRefresh", true).Alignment = XPTable.Models.ColumnAlignment.Right;
 			AddColumn(new XPTable.Models.NumberColumn(LC.Localizer["StdReports.ColKmActual"], 80), "KmActual", true).Alignment = XPTable.Models.ColumnAlignment.Right;
 			AddColumn(new XPTable.Models.TimeSpanColumn(LC.Localizer["StdReports.ColRevision"], 120), "Revision", true).Alignment = XPTable.Models.ColumnAlignment.Right;
-			AddColumn(new XPTable.Models.TimeSpanColumn(LC.Localizer["StdReports.ColKmToRevision"], 100), "KmToRevision", true).Alignment = XPTable.Models.ColumnAlignment.Right;
-			AddColumn(new XPTable.Models.TimeSpanColumn(LC.Localizer["StdReports.ColDriverName"], 100), "DriverName", true).Alignment = XPTable.Models.ColumnAlignment.Right;
+			AddColumn(new XPTable.Models.NumberColumn(LC.Localizer["StdReports.ColKmToRevision"], 100), "KmToRevision", true).Alignment = XPTable.Models.ColumnAlignment.Right;
+			AddColumn(new XPTable.Models.TextColumn(LC.Localizer["StdReports.ColDriverName"], 100), "DriverName");
 
 			AddItemMenu("RFPS_PO", true);
 			TableView.ContextMenuStrip = ContextPopMenu;
