@@ -532,6 +532,7 @@ namespace Torlafen.Reports
           Row["DMC"] = vehRow.DMC.HasValue ? vehRow.DMC : (object)DBNull.Value;
           Row["Capacity"] = vehRow.Capacity.HasValue ? vehRow.Capacity : (object)DBNull.Value;
           Row["SeatsNumber"] = vehRow.SeatsNumber.HasValue ? vehRow.SeatsNumber : (object)DBNull.Value;
+          Row["SATNumber"] = vehRow.SATNumber;
           Row["ControlingNumber"] = vehRow.ControlingNumber;
           Row["FKAccount"] = vehRow.FKAccount;
           Row["FirstRegistryDate"] = vehRow.FirstRegistryDate.HasValue ? vehRow.FirstRegistryDate : (object)DBNull.Value;
