@@ -555,6 +555,8 @@ namespace Torlafen.Reports
           continue;
 
         var vo = VehiclesCache.TryGetItem(vehicleID);
+        if (vo == null)
+          continue;
         result += " (" + vo.Name + ")";
       }
       item.Value.AreaVisitsClear();
