@@ -117,6 +117,8 @@ namespace Torlafen.Reports
             if (par == null) return;
             base.SetContent(par);
             RokPooParamsObj par1 = (par as RokPooParamsObj);
+            radioButtonCars.Checked = par1.ReportType == RokPooReportType.Vehicles;
+            radioButtonWorkers.Checked = par1.ReportType == RokPooReportType.Workers;
             MOTree.CheckObjects(par1.VehiclesList);
             WorkersTree.CheckObjects(par1.WorkersList);
             AreasTree1.CheckAreas(par1.AreaList);
