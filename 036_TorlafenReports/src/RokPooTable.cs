@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Torlafen.CommonComp;
 using Torlafen.Kernel;
@@ -343,7 +344,27 @@ namespace Torlafen.Reports
             // The data list is sorted rather than the grid rows, and the print table is rebuilt
             // after the sort so that printing follows the new order. The grid is then refilled
             // from the sorted list.
-            mReportData.MainList.Sort(new RokItemRowComparer(column.HeaderCell.SortGlyphDirection, e.ColumnIndex));
+            // Each run of adjacent area rows of one vehicle is sorted in place, so title rows
+            // stay above their own area rows; rows that compare equal keep their order.
+            List<RokPooItemRow> list = mReportData.MainList;
+            var comparer = new RokItemRowComparer(column.HeaderCell.SortGlyphDirection, e.ColumnIndex);
+            int start = 0;
+            while (start < list.Count)
+            {
+                int end = start;
+                if (list[start].RowType == ERowType.AreaData)
+                {
+                    while (end + 1 < list.Count && list[end + 1].RowType == ERowType.AreaData
+                        && list[end + 1].IdMeasureObject == list[start].IdMeasureObject)
+                    {
+                        end++;
+                    }
+                    List<RokPooItemRow> run = list.GetRange(start, end - start + 1).OrderBy(r => r, comparer).ToList();
+                    list.RemoveRange(start, run.Count);
+                    list.InsertRange(start, run);
+                }
+                start = end + 1;
+            }
             mReportData.RecalcPrintTable();
             ShowResult(mReportData.MainList, "");
         }
