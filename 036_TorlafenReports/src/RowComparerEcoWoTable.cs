@@ -31,49 +31,14 @@ namespace Torlafen.Reports
             DataGridViewRow row1 = (DataGridViewRow)x;
             DataGridViewRow row2 = (DataGridViewRow)y;
             int result = 0;
-            // Rows without a tag, or whose tag is not an EcoWoItemRow, always compare as -1
-            // whatever the argument order, so their order relative to other rows is left to how
-            // the sort handles that answer.
-            if (row1.Tag == null || row2.Tag == null)
-            {
-                return -1;
-            }
+            // Only the workers of the summary, or the days of one worker, are ranked by the
+            // column; every other row (headers, captions, totals, blank rows) keeps its place in
+            // the grid.
             EcoWoItemRow erow1 = row1.Tag as EcoWoItemRow;
             EcoWoItemRow erow2 = row2.Tag as EcoWoItemRow;
-            if (erow1 == null || erow2 == null)
-            { return -1; }
-            // Filter, group header and total rows on either side return -1 before any column is
-            // read, so they are never ordered by value.
-            if (erow1.RowType == ERowType.FilterCommon)
-                return -1;
-            if (erow2.RowType == ERowType.FilterCommon)
-                return -1;
-            if (erow1.RowType == ERowType.FilterGroup)
-                return -1;
-            if (erow2.RowType == ERowType.FilterGroup)
-                return -1;
-            if (erow1.RowType == ERowType.FilterVehicle)
-                return -1;
-            if (erow2.RowType == ERowType.FilterVehicle)
-                return -1;
-            if (erow1.RowType == ERowType.GroupHeader)
-                return -1;
-            if (erow2.RowType == ERowType.GroupHeader)
-                return -1;
-            if (erow1.RowType == ERowType.Total)
-                return -1;
-            if (erow2.RowType == ERowType.Total)
-                return -1;
-            // Rows of different types are not compared by value; only a Vehicle row against a
-            // Vehicle row, or waybill data against waybill data, reaches the column switch.
-            if (erow1.RowType != erow2.RowType)
-                return -1;
-            if (erow1.RowType == ERowType.WaybillData && erow2.RowType == ERowType.WaybillData)
-            {
-                // Waybill data rows are only ordered within the same IdWo; rows from different
-                // waybills return -1 here.
-                if (erow1.IdWo != erow2.IdWo) { return -1; }
-            }
+            if (erow1 == null || erow2 == null || erow1.RowType != erow2.RowType
+                || (erow1.RowType != ERowType.RowWorker && (erow1.RowType != ERowType.RowWorkerDay || erow1.IdWo != erow2.IdWo)))
+                return row1.Index.CompareTo(row2.Index);
             // The switch goes by column name, not index; numeric columns read the typed value from
             // the row tag rather than the cell text.
             string colName = mCol.Name;
@@ -93,10 +58,9 @@ namespace Torlafen.Reports
                         string str1 = row1.Cells[mColumnIndex].Value.ToString();
                         string str2 = row2.Cells[mColumnIndex].Value.ToString();
                         result = str1.CompareTo(str2);
-                        // Only a negative result returns early, and it skips the direction
-                        // multiplier, so this column sorts waybill rows the same way in both
-                        // directions when the first is smaller.
-                        if (result < 0) { return -1; }
+                        // Only a negative result returns early, with the direction multiplier
+                        // applied.
+                        if (result < 0) { return -1 * sortOrderModifier; }
                     }
                     break;
                 case "ColProgressRating":
@@ -217,8 +181,8 @@ namespace Torlafen.Reports
                     }
                     break;
             }
-            // The sign is flipped for descending order. The early returns above are not
-            // multiplied, so they keep their sign in both directions.
+            // The sign is flipped for descending order. The early returns above for row kinds and
+            // waybills are not multiplied, so they keep their sign in both directions.
             return result * sortOrderModifier;
         }
     }
