@@ -6,8 +6,8 @@ using Torlafen.Kernel;
 namespace Torlafen.Reports
 {
   /// <summary>
-  /// Orders fuel grid rows by one column while returning -1 for any pair involving an untagged, sum
-  /// or separator row, or rows of different types, so those rows are not ranked by column value.
+  /// Orders fuel grid rows by one column while ordering any pair involving an untagged, sum
+  /// or separator row, or rows of different types, by row index, so those rows are not ranked by column value.
   /// </summary>
   public class RowComparerFuelAllPolTable: IComparer
   {
@@ -33,30 +33,34 @@ namespace Torlafen.Reports
       int compareResult = 0;
 
       // Rows without a FuelDataItem tag, such as blank rows, are never ranked by value.
-      if (r1.Tag == null) return -1;
+      if (r1.Tag == null) return CompareUnranked(r1, r2);
 
-      if (r2.Tag == null) return -1;
+      if (r2.Tag == null) return CompareUnranked(r1, r2);
 
       FuelDataItem R1 = (r1.Tag) as FuelDataItem;
       FuelDataItem R2 = (r2.Tag) as FuelDataItem;
-      if (R1 == null) return -1;
-      if (R2 == null) return -1;
+      if (R1 == null) return CompareUnranked(r1, r2);
+      if (R2 == null) return CompareUnranked(r1, r2);
 
-      if (R1.RowType == ERowType.ShiftSum) return -1;
-      if (R2.RowType == ERowType.ShiftSum) return -1;
+      if (R1.RowType == ERowType.ShiftSum) return CompareUnranked(r1, r2);
+      if (R2.RowType == ERowType.ShiftSum) return CompareUnranked(r1, r2);
 
-      if (R1.RowType == ERowType.AllSum) return -1;
-      if (R2.RowType == ERowType.AllSum) return -1;
+      if (R1.RowType == ERowType.AllSum) return CompareUnranked(r1, r2);
+      if (R2.RowType == ERowType.AllSum) return CompareUnranked(r1, r2);
 
-      if (R1.RowType == ERowType.DayShiftsSeparator) return -1;
-      if (R2.RowType == ERowType.DayShiftsSeparator) return -1;
+      if (R1.RowType == ERowType.DayShiftsSeparator) return CompareUnranked(r1, r2);
+      if (R2.RowType == ERowType.DayShiftsSeparator) return CompareUnranked(r1, r2);
 
       // Rows are only ranked against rows of the same type, and MOGSum rows only against those
       // with the same owner.
-      if (R1.RowType != R2.RowType) return -1;
+      if (R1.RowType != R2.RowType) return CompareUnranked(r1, r2);
 
       if (R1.RowType == ERowType.MOGSum && R2.RowType == ERowType.MOGSum)
-        if (R1.IdOwner != R2.IdOwner) return -1;
+        if (R1.IdOwner != R2.IdOwner) return CompareUnranked(r1, r2);
+
+      // Only the department rows, and the vehicle rows of one department, are ranked by value;
+      // totals, separators and department captions keep their places.
+      if (R1.RowType != ERowType.Owner && (R1.RowType != ERowType.Data || R1.IdOwner != R2.IdOwner)) return CompareUnranked(r1, r2);
 
       string s = mCol.Name;
 
@@ -145,6 +149,11 @@ namespace Torlafen.Reports
     /// </summary>
     private static int sortOrderModifier = 1;
     private static int mColumnIndex = 0;
+
+    private static int CompareUnranked(DataGridViewRow r1, DataGridViewRow r2)
+    {
+      return r1.Index.CompareTo(r2.Index);
+    }
     private static DataGridViewColumn mCol = null;
   }
 }
