@@ -5,9 +5,8 @@ namespace Torlafen.Reports
     using System.Windows.Forms;
 
     /// <summary>
-    /// Orders rows of the LPG fuel grid by the clicked column. Any pair involving a row without an
-    /// LpgFlItemRow tag, a Sum, Empty or ProjectTotal row, rows of different types, or MoTotal rows
-    /// of different objects returns -1 before the column is read.
+    /// Orders rows of the LPG fuel grid by the clicked column: the vehicles of the summary among
+    /// themselves and each vehicle's rows among themselves; the other rows keep their places.
     /// </summary>
     public class RowComparerLpgFlTable : IComparer
     {
@@ -41,9 +40,17 @@ namespace Torlafen.Reports
             DataGridViewRow row = (DataGridViewRow) x;
             DataGridViewRow row3 = (DataGridViewRow) y;
             int num = 0;
-            // Returning -1 whichever argument is missing means Compare(a, b) and Compare(b, a) can
-            // both be -1, so the relative order of such rows is decided by the sort routine rather
-            // than by this method.
+            // Only the vehicles of the summary, or the refuellings of one vehicle, are ranked by the
+            // column; every other row (captions, totals, blank rows, and the summary's total, a
+            // Detail row without a tank time) keeps its place in the grid.
+            LpgFlItemRow t1 = row.Tag as LpgFlItemRow;
+            LpgFlItemRow t2 = row3.Tag as LpgFlItemRow;
+            if (t1 == null || t2 == null || t1.RowType != t2.RowType
+                || (t1.RowType != Torlafen.Kernel.ERowType.GroupHeader && (t1.RowType != Torlafen.Kernel.ERowType.Detail || t1.IdMo != t2.IdMo
+                    || t1.TankTime == default(DateTime) || t2.TankTime == default(DateTime))))
+            {
+                return row.Index.CompareTo(row3.Index);
+            }
             if (row.Tag == null)
             {
                 return -1;
@@ -88,13 +95,13 @@ namespace Torlafen.Reports
             }
             if (tag.RowType != row2.RowType)
             {
-                return -1;
+                return ((int) tag.RowType).CompareTo((int) row2.RowType);
             }
             // Totals of different objects stop here, so only totals of the same object ever reach
             // the column comparison.
             if (((tag.RowType == Torlafen.Kernel.ERowType.MoTotal) && (row2.RowType == Torlafen.Kernel.ERowType.MoTotal)) && (tag.IdMo != row2.IdMo))
             {
-                return -1;
+                return Comparer.Default.Compare(tag.IdMo, row2.IdMo);
             }
             string name = mCol.Name;
             switch (name)
