@@ -90,10 +90,10 @@ namespace Torlafen.Reports
                             xValue = DataGridViewRow1.Cells[mColumnIndex].Value.ToString();
                             yValue = DataGridViewRow2.Cells[mColumnIndex].Value.ToString();
                             CompareResult = xValue.CompareTo(yValue);
-                            // For DailyPosition rows a negative result returns -1 before the sort
-                            // direction is applied, so only results of zero or above are flipped
+                            // For DailyPosition rows a negative result returns early with the sort
+                            // direction applied, so results of either sign are flipped
                             // for descending order.
-                            if (CompareResult < 0) return -1;
+                            if (CompareResult < 0) return -sortOrderModifier;
                         }
                         break;
                     }
