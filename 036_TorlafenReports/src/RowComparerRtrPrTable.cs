@@ -7,8 +7,9 @@ using Torlafen.Kernel;
 namespace Torlafen.Reports
 {
     /// <summary>
-    /// Orders rows of the worker summary table by worker (in the order given by the dictionary),
-    /// then by row type within a worker, and only then by the clicked column.
+    /// Orders rows of the worker summary table: the summary of workers by the clicked column, the
+    /// workers' blocks in the order given by the dictionary, and a worker's vehicle rows by the
+    /// clicked column; other rows keep their places.
     /// </summary>
     public class RowComparerRtrPrTable : IComparer
     {
@@ -38,27 +39,26 @@ namespace Torlafen.Reports
             DataGridViewRow DataGridViewRow1 = (DataGridViewRow)x;
             DataGridViewRow DataGridViewRow2 = (DataGridViewRow)y;
             int CompareResult = 0;
-            if (DataGridViewRow1.Tag == null)
-                return -1;
-            if (DataGridViewRow2.Tag == null)
-                return -1;
+            // Rows that are not ranked against each other keep their places in the grid.
+            if (DataGridViewRow1.Tag == null || DataGridViewRow2.Tag == null)
+                return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
             RtrPrData t1 = DataGridViewRow1.Tag as RtrPrData;
             RtrPrData t2 = DataGridViewRow2.Tag as RtrPrData;
-            if (t1 == null)
-                return -1;
-            if (t2 == null)
-                return -1;
-            if (t1.RowType == ERowType.Summary && t2.RowType != ERowType.Summary)
-                return -1;
-            if (t1.RowType != ERowType.Summary && t2.RowType == ERowType.Summary)
-                return -1;
-            if (!t1.IdWorker.HasValue || !t2.IdWorker.HasValue)
-                return -1;
-            if (t1.IdWorker < 0 || t2.IdWorker < 0)
-                return -1;
+            if (t1 == null || t2 == null)
+                return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
+            // The summary of workers and its total (a Summary row without a worker) stand before
+            // the workers' blocks; the worker rows are ranked among themselves and the total
+            // stays after them.
+            bool top1 = t1.RowType == ERowType.WorkerSummary || !t1.IdWorker.HasValue;
+            bool top2 = t2.RowType == ERowType.WorkerSummary || !t2.IdWorker.HasValue;
+            if (top1 != top2)
+                return top1 ? -1 : 1;
+            if (top1 && (t1.RowType != ERowType.WorkerSummary || t2.RowType != ERowType.WorkerSummary))
+                return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
             // The dictionary maps worker id to display position, and every compared id must be a
-            // key. For example, {7→0, 3→1} puts worker 7 above worker 3 when ascending.
-            if (t1.IdWorker != t2.IdWorker)
+            // key. For example, {7→0, 3→1} puts the block of worker 7 above worker 3 when
+            // ascending. Without it the blocks keep their order.
+            if (!top1 && t1.IdWorker != t2.IdWorker)
                 if (mDict.Count != 0)
                 {
                     int ind1 = mDict[t1.IdWorker.Value];
@@ -68,24 +68,11 @@ namespace Torlafen.Reports
                     return CompareResult * sortOrderModifier;
                 }
                 else
-                    return -1;
-            // For the same worker, Fuel rows come first, then Meter, then other types, with Tary
-            // last. These results skip sortOrderModifier, so this order holds in both directions.
-            if (t1.IdWorker == t2.IdWorker)
-            {
-                if (t1.RowType == ERowType.Fuel)
-                    return -1;
-                if (t2.RowType == ERowType.Fuel)
-                    return 1;
-                if (t1.RowType == ERowType.Meter)
-                    return -1;
-                if (t2.RowType == ERowType.Meter)
-                    return 1;
-                if (t1.RowType == ERowType.Tary)
-                    return 1;
-                if (t2.RowType == ERowType.Tary)
-                    return -1;
-            }
+                    return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
+            // Within a worker's block only the vehicle rows are ranked; the empty row and the
+            // worker's name stay first and the worker's sum last.
+            if (!top1 && (t1.RowType != ERowType.Data || t2.RowType != ERowType.Data))
+                return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
             switch (mCol.Name)
             {
                 case "ColCar":
