@@ -110,7 +110,7 @@ namespace Torlafen.Reports
 						// positive result still falls through to the direction multiplier below.
 						if (CompareResult < 0)
 						{
-							return -1;
+							return CompareResult * sortOrderModifier;
 						}
 					}
 					break;
