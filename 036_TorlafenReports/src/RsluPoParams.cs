@@ -154,6 +154,7 @@ namespace Torlafen.Reports
 
             ChBoxMainTank.Checked = par1.MainTank;
             ChBoxOtherTank.Checked = par1.OtherTank;
+            CBoxShowOptions.SelectedIndex = (int)par1.ViewOptions;
         }
 
         [System.ComponentModel.Browsable(false)]
