@@ -140,8 +140,10 @@ namespace Torlafen.Reports
             // Rebuilds the print and export table from the active document's grid in its row
             // order, so printing and export follow the grid. Rows without an RtrPrData tag are
             // skipped.
-            DataGridViewX mtable = ((ReportContent)this.DocPanel.ActiveDocument).GridTable;
-            mRtrPrTable.ReportData.ResultTable.Clear();
+            ReportContent activeDoc = (ReportContent)this.DocPanel.ActiveDocument;
+            DataGridViewX mtable = activeDoc.GridTable;
+            RtrPrTable printTable = activeDoc as RtrPrTable ?? mRtrPrTable;
+            printTable.ReportData.ResultTable.Clear();
 
             foreach (DataGridViewRow row in mtable.Rows)
             {
@@ -150,7 +152,7 @@ namespace Torlafen.Reports
                 if (data == null)
                     continue;
 
-                DataRow nr = mRtrPrTable.ReportData.ResultTable.NewRow();
+                DataRow nr = printTable.ReportData.ResultTable.NewRow();
 
                 nr["RowType"] = (int) data.RowType;
 
@@ -176,7 +178,7 @@ namespace Torlafen.Reports
                     if (data.RowType == ERowType.WorkerInfo)
                         nr["OwnerName"] = data.OwnerName;
                 }
-                mRtrPrTable.ReportData.ResultTable.Rows.Add(nr);
+                printTable.ReportData.ResultTable.Rows.Add(nr);
             }
         }
 
@@ -189,8 +191,7 @@ namespace Torlafen.Reports
             itable.InitContent();
 
             rep.TableView = itable;
-            // mRtrPrTable always points to the most recently created table; filtering and
-            // RecalcPrintTable use it.
+            // mRtrPrTable always points to the most recently created table; filtering uses it.
             mRtrPrTable = itable;
             itable.Show(this.DocPanel);            
         }
