@@ -58,6 +58,7 @@ namespace Torlafen.Reports
         {
             this.mDateStart = obj.mDateStart;
             this.mDateStop = obj.mDateStop;
+            this.mRapName = obj.mRapName;
             // The lists are copied so the copy can be edited without changing the source; null
             // stays null.
             this.mWorkersList = obj.mWorkersList == null ? null : new List<int>(obj.mWorkersList);
