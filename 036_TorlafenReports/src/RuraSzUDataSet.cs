@@ -104,9 +104,9 @@ namespace Torlafen.Reports
         DataRow rrow = ResultTable.NewRow();
         int idForm = (int)nRow["IdForm"];
 
-        // An IdForm that belongs to no loaded standard or alarm report throws KeyNotFoundException
-        // here.
-        FormInfo finfo = mDict[idForm];
+        // An IdForm that belongs to no loaded standard or alarm report is skipped here.
+        FormInfo finfo;
+        if (!mDict.TryGetValue(idForm, out finfo)) continue;
 
         rrow["RepName"] = finfo.Title;
         rrow["RepSymbol"] = finfo.UniqName;
