@@ -128,11 +128,13 @@ namespace Torlafen.Reports
             {
                 DataRow newrow = ResultTable.NewRow();
                 int idform = (int)row["IdForm"];
-                // Every IdForm in the statistics must belong to a loaded Generic or Report form,
-                // or the indexer throws KeyNotFoundException.
-                FormInfo frm = mDict[idform];
-                newrow["RepName"] = frm.Title;
-                newrow["RepSymbol"] = frm.UniqName;
+                // An IdForm with no loaded Generic or Report form leaves the name and symbol empty.
+                FormInfo frm;
+                if (mDict.TryGetValue(idform, out frm))
+                {
+                    newrow["RepName"] = frm.Title;
+                    newrow["RepSymbol"] = frm.UniqName;
+                }
                 newrow["IdForm"] = row["IdForm"];
                 newrow["GenTime"] = row["GenTime"];
                 DateTime start = (DateTime)row["PeriodStart"];
