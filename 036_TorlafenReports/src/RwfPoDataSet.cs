@@ -156,6 +156,7 @@ namespace Torlafen.Reports
         private void LoadAggregationsForAdditionalDevices(List<RwfPoItemRow> vehicleRows)
         {
             MethodTimes.StartMeasure("Rwf:LoadAggregationsForAdditionalDevices");
+            AdditionalDeviceAggregations.Clear();
 
             SqlConnection conn = null;
             try
@@ -292,7 +293,7 @@ namespace Torlafen.Reports
                     if (!mParam.AllCars && mParam.TagsList != null && mParam.TagsList.Count > 0)
                     {
                         var sqltableTags = AutoRepParams.CreateDataTable(mParam.TagsList);
-                        cmd.CommandText += " AND mo.IdVehicleType IN (SELECT t.ObjectID FROM @tags t)";
+                        cmd.CommandText = cmd.CommandText.Replace("ORDER BY registrationNr", "AND mo.IdVehicleType IN (SELECT t.ObjectID FROM @tags t) ORDER BY registrationNr");
                         var pTags = cmd.Parameters.AddWithValue("@tags", sqltableTags);
                         pTags.SqlDbType = SqlDbType.Structured;
                         pTags.TypeName = "dbo.IDsType";
