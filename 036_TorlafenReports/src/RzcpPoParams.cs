@@ -129,6 +129,8 @@ namespace Torlafen.Reports
             }
 
             VehiclesTree.CheckObjects(pp.VehicleIds);
+            RBSum.Checked = pp.Sum;
+            RBInter.Checked = !pp.Sum;
             // This fires CheckAllTags_CheckedChanged, which keeps the tag list and mode buttons
             // enabled or disabled to match.
             CheckAllTags.Checked = pp.AllCars;
