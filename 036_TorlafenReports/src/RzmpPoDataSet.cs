@@ -531,6 +531,8 @@ namespace Torlafen.Reports
         {
             data = new RzmpPoData();
             data.Shift = new ShiftData(key.Shift);
+            data.StartRoutes = key.Shift.Start;
+            data.StopRoutes = key.Shift.Start;
 
             if (ef)
             {
