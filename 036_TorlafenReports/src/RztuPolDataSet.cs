@@ -200,6 +200,7 @@ namespace Torlafen.Reports
       {
         if (conn != null)
           SqlConnMgr.Unlock(conn);
+        ReleaseVehicle();
       }
       return true;
     }
@@ -504,6 +505,7 @@ namespace Torlafen.Reports
           }
         }
       }
+      ReleaseVehicle();
     }
 
     private double? GetLenFleetBT(DateTime start, DateTime stop, int idmo)
@@ -524,14 +526,18 @@ namespace Torlafen.Reports
     //  вычисление одометра
     // ----------------------------------------------------------------------
     private IVehicle Vehicle = null;
+    private SqlConnection VehicleConn = null;
 
     private double GetOdometer(int idVehicle, DateTime dt, RztuPolItem item = null)
     {
       // Only the last vehicle is cached, so lookups grouped by vehicle reuse it and alternating
-      // vehicles reload it each time.
+      // vehicles reload it each time. The cached vehicle reads its counters through its
+      // connection, which is unlocked when another vehicle replaces it or by ReleaseVehicle.
       if (Vehicle == null || Vehicle.VehicleId != idVehicle)
       {
-        BradeZa.IBradeZa bradeza = BradeZa.BradeZa.CreateInstance(AGS.SqlConn);
+        ReleaseVehicle();
+        VehicleConn = AGS.SqlConn;
+        BradeZa.IBradeZa bradeza = BradeZa.BradeZa.CreateInstance(VehicleConn);
         Vehicle = bradeza.GetVehicle(idVehicle);
       }
       // Engine hours take precedence, and the odometer is used only when no engine-hour value
@@ -551,6 +557,14 @@ namespace Torlafen.Reports
       if (!res.HasValue)
         return -1;
       return res.Value;
+    }
+
+    private void ReleaseVehicle()
+    {
+      if (VehicleConn != null)
+        SqlConnMgr.Unlock(VehicleConn);
+      VehicleConn = null;
+      Vehicle = null;
     }
 
     // ----------------------------------------------------------------------
@@ -656,6 +670,7 @@ namespace Torlafen.Reports
       {
         if (ss != null)
           ss.Close();
+        SqlConnMgr.Unlock(conn);
       }
       return true;
     }
@@ -929,6 +944,7 @@ namespace Torlafen.Reports
       {
         if (ss != null)
           ss.Close();
+        SqlConnMgr.Unlock(conn);
       }
     }
     // ----------------------------------------------------------------------
