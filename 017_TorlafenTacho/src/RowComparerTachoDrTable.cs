@@ -85,9 +85,9 @@ namespace Torlafen.Tacho
                         string item1 = DataGridViewRow1.Cells[mColumnIndex].Value.ToString();
                         string item2 = DataGridViewRow2.Cells[mColumnIndex].Value.ToString();
                         CompareResult = item1.CompareTo(item2);
-                        // if values are equal - return -1
+                        // if values are equal - keep the rows' order in either direction
                         if (CompareResult == 0)
-                            return -1;
+                            return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
                     }
                     catch (Exception)
                     {
