@@ -1030,7 +1030,7 @@ namespace Torlafen.Tacho
 
                 stmt.Append(" SELECT COUNT(*) FROM TachoDriverFiles  ");
                 stmt.AppendFormat("  WHERE idWorker = {0} AND dddFile is not null " +
-                    " AND (dateFrom BETWEEN @start and @stop OR dateTo BETWEEN @start AND @stop) ",
+                    " AND (dateFrom BETWEEN @start and @stop OR dateTo BETWEEN @start AND @stop OR (dateFrom < @start AND dateTo > @stop)) ",
                     idWorker);
 
                 stmt.AddParameter("@start", SqlDbType.DateTime, start);
@@ -1186,7 +1186,7 @@ namespace Torlafen.Tacho
                 stmt.InitQuery();
                 stmt.Append(" SELECT dddFile, filename FROM TachoDriverFiles  ");
                 stmt.AppendFormat("  WHERE idWorker = {0} AND dddFile is not null " +
-                    " AND (dateFrom BETWEEN @start and @stop OR dateTo BETWEEN @start AND @stop) ",
+                    " AND (dateFrom BETWEEN @start and @stop OR dateTo BETWEEN @start AND @stop OR (dateFrom < @start AND dateTo > @stop)) ",
                     item.IdWorker);
 
                 stmt.AddParameter("@start", SqlDbType.DateTime, mReportData.Parameters.DateStart);
