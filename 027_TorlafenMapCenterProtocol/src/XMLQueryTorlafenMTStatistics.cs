@@ -41,8 +41,8 @@ namespace Torlafen.MapCenter.Protocol
             if (Stats == null)
                 return false;
 
-            // Only CDATA is accepted; an empty element has no first child and throws here.
-            if (Stats.FirstChild.NodeType == XmlNodeType.CDATA)
+            // Only CDATA is accepted; an empty element has no first child and is rejected.
+            if (Stats.FirstChild != null && Stats.FirstChild.NodeType == XmlNodeType.CDATA)
             {
                 mStatistics = Stats.FirstChild.Value;
                 return true;
