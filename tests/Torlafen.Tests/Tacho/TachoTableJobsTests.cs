@@ -474,6 +474,28 @@ namespace Torlafen.Tests.Tacho
             }
         }
 
+        /// <summary>A card file read from before the period until after it belongs to the period's report.</summary>
+        [Fact]
+        public void DriverCardFileSpanningThePeriodIsCountedListedAndOfferedForSaving()
+        {
+            FBaseDockReport form = Open("Tacho_DR");
+            try
+            {
+                int worker = AddDriverWithCard(form, 7362, 73620001);
+                Scalar("INSERT INTO TachoDriverFiles (idWorker, fileName, loadDate, dateFrom, dateTo, dddFile) VALUES (@w, 'D7362.ddd', @l, @f, @t, @d); SELECT 1",
+                    "@w", worker, "@l", DateTime.UtcNow, "@f", DateTime.UtcNow.AddDays(-30), "@t", DateTime.UtcNow.AddDays(30), "@d", new byte[] { 0x76, 0x21 });
+                DataGridView grid = GenerateDrivers(form, worker);
+                Assert.Equal(1, grid.Rows[0].Cells[2].Value);
+                DataGridView files = Field<DataGridView>(form.ActRepData.TableView, "FileGrid");
+                Assert.Equal("D7362.ddd", files.Rows.Cast<DataGridViewRow>().Single().Cells[2].Value);
+                Assert.Equal(1, Call(form.ActRepData.TableView, "FilesCount", worker, DateTime.UtcNow.AddDays(-7), DateTime.UtcNow.AddDays(1)));
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         /// <summary>The driver window's refresh: a row takes the state stored for its worker and card only.</summary>
         [Fact]
         public void DriverCardReadByTheServerIsShownAtTheNextRefreshOfItsRow()
