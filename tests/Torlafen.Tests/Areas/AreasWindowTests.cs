@@ -84,6 +84,31 @@ namespace Torlafen.Tests.Areas
             }
         }
         [Fact]
+        public void ReadOnlyUserKeepsTheEditItemsLockedWhenTheMapIsDrawn()
+        {
+            FormInfo fi = MInf.ModInfo.Forms.Find(f => f.UniqName == "FormClientAreasMap");
+            bool isNew;
+            var form = (FormClientAreasMap)MInf.ModInfo.FormFactory(fi, out isNew);
+            try
+            {
+                Assert.True(form.SetGrants(EUserRightLevel.Browse));
+                Assert.True(form.InitContent());
+                // The map control reports the start and the end of drawing; the toolbar is locked meanwhile.
+                MethodInfo generate = typeof(FormClientAreasMap).GetMethod("MapCtrl1_OnStartStopGenerate", BindingFlags.NonPublic | BindingFlags.Instance);
+                generate.Invoke(form, new object[] { true });
+                generate.Invoke(form, new object[] { false });
+                Func<string, bool> enabled = name => ((DevComponents.DotNetBar.BaseItem)typeof(FormClientAreasMap).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Enabled;
+                Assert.True(enabled("BtnRefresh"));
+                foreach (string name in new[] { "BtnWizArea", "BtnAreaCreator", "BtnAreaEdit", "BtnAreaDel", "BtnAreaToArch", "BtnTagsWindow", "BtnAreaEditorPolygon" })
+                    Assert.False(enabled(name), name);
+            }
+            finally
+            {
+                form.Dispose();
+                MInf.ModInfo.RemoveForm(fi);
+            }
+        }
+        [Fact]
         public void AreasTreeGroupsAreasUnderTheirTagsAndTheFindBoxFiltersByName()
         {
             var tags = new TagsAreasHelper();
