@@ -156,9 +156,11 @@ namespace Torlafen.Tests.Areas
                 var namePage = Field<WizardPage>(wiz, "WizPageName");
                 wizard.NavigateNext();
                 Assert.Same(namePage, wizard.SelectedPage);
-                // No name: the wizard stays on the name page.
+                // No name: the wizard stays on the name page, and Finish, always shown, gives no area.
                 wizard.NavigateNext();
                 Assert.Same(namePage, wizard.SelectedPage);
+                Call(wiz, "WizardCars_FinishButtonClick", wizard, new CancelEventArgs());
+                Assert.NotEqual(DialogResult.OK, wiz.DialogResult);
 
                 Field<TextBox>(wiz, "TBoxName").Text = "Rynek";
                 Field<TextBox>(wiz, "TBoxDesc").Text = "Rynek w Krakowie";
