@@ -157,6 +157,14 @@ namespace Torlafen.Tests.MapCenter
         }
 
         [Fact]
+        public void ZoomForARoadOfTwentyFiveKilometres_FitsItInTheWindow()
+        {
+            // At zoom 18 the stretch is 67109 pixels wide; zoom 12 is the first where it fits.
+            List<PositionPoint> road = new List<PositionPoint> { P(19.0, 50.0), P(19.36, 49.999) };
+            Assert.Equal(12, Source.GetZoom(road, new MapImageSize(1600, 600)));
+        }
+
+        [Fact]
         public void SessionTheServerNoLongerKnows_IsOpenedAgainOnTheNextQuery()
         {
             List<PointToLocalize> query = new List<PointToLocalize> { new PointToLocalize { City = "Gdańsk" } };
