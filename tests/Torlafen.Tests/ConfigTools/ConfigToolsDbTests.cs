@@ -97,10 +97,13 @@ namespace Torlafen.Tests.ConfigTools
                 Assert.Equal("Module", list.Items[0].SubItems[1].Text);
 
                 var combo = Field<ComboBox>(f, "ComboBoxModType");
-                combo.SelectedIndex = 2;
                 Field<MaskedTextBox>(f, "TextBoxObjID").Text = "2501";
                 Field<TextBox>(f, "TextBoxUniqName").Text = "ModList";
                 Field<TextBox>(f, "TextBoxName").Text = "Module's list";
+                // The type list starts with nothing chosen: Add refuses the record.
+                Call(f, "ButtonAdd_Click");
+                Assert.Equal(1, list.Items.Count);
+                combo.SelectedIndex = 2;
                 Call(f, "ButtonAdd_Click");
 
                 Assert.Equal(2, list.Items.Count);
