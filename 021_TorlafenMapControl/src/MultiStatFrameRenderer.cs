@@ -81,6 +81,7 @@ namespace Torlafen.MapControl
             //Расширяем окно, если можно выводить сам номер
             if (mMapObj.DescVisible)
             {
+                f.Dispose();
                 f = new Font("Microsoft Sans Serif", 7, FontStyle.Bold);
                 String ss = String.Format("{0}", mMapObj.CarRefNr);
                 Size d2 = g.MeasureString(ss, f).ToSize();
