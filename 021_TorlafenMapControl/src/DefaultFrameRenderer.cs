@@ -145,6 +145,7 @@ namespace Torlafen.MapControl
             //Расширяем окно, если можно выводить сам номер
             if (mMapObj.DescVisible)
             {
+                f1.Dispose();
                 f1 = new Font("Microsoft Sans Serif", 7, FontStyle.Regular);
                 String tt = String.Format("{0}\n{1}", mMapObj.Name, mMapObj.Desc);
                 Size d4 = g.MeasureString(tt, f1).ToSize();
