@@ -753,9 +753,9 @@ namespace Torlafen.FleetMgr
     private void ContextMenuDocs_Opening(object sender, System.ComponentModel.CancelEventArgs e)
     {
       e.Cancel = !OpenMenu();
-      MnuNewDocIn.Enabled = ActIndex > 0 && mActPair != null
+      MnuNewDocIn.Enabled = mAccessGranted && ActIndex > 0 && mActPair != null
         && mActPair.DocOut != null && mActPair.DocIn == null;
-      MnuNewDocOut.Enabled = ActIndex > 0;
+      MnuNewDocOut.Enabled = mAccessGranted && ActIndex > 0;
       // A handover can be deleted from the menu only while it has no return document.
       MnuDelDocOut.Enabled = mAccessGranted && mActPair != null && mActPair.DocOut != null && mActPair.DocIn == null;
       MnuDelDocIn.Enabled = mAccessGranted && mActPair != null && mActPair.DocIn != null;
