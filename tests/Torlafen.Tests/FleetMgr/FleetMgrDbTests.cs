@@ -322,5 +322,46 @@ namespace Torlafen.Tests.FleetMgr
             Assert.True(new BasePropertyDocDel(id).Save());
             Assert.Equal(0, Scalar("SELECT COUNT(*) FROM FMRelPropDocEquip WHERE idPropertyDoc = " + id));
         }
+
+        [Fact]
+        public void HandOverWindowTakesANoticeBeforeAUnitIsChosen_AndOffersDocumentsOnlyWithFullRights()
+        {
+            var doc = new BasePropertyDocSave(EDocType.PD_Wydanie, AGS.Glob.User.IdUser, mVehicle, null)
+            {
+                DocNrTxt = "P/3", Place = "Baza", Date = DateTime.Now.ToUniversalTime(), IdWorker = AGS.Glob.User.IdUser,
+                IdEquipment = new int[0],
+            };
+            Assert.True(doc.Save());
+            Configuration config = AGS.Config;
+            AGS.Config = new Configuration();
+            try
+            {
+                using (var f = (FVehicleFleet)Open("FVehicleFleet"))
+                {
+                    // Another client's card-file notice while no unit is chosen.
+                    var units = Field<Torlafen.CommonComp.ComboTreeUnits>(f, "CBTreeUnits");
+                    units.SelectedUnit = null;
+                    f.RefreshContent(ERefreshReason.Data, new RefreshArgs(mVehicle, EFormMessageType.RefreshData,
+                        Torlafen.DataTypes.CardFiles.MeasureObjects, AGS.ApplicationToken + 1, Torlafen.DataTypes.ModTypes.Add));
+
+                    // The vehicle's hand-over, opened by a user whose rights on the window are not full.
+                    units.SelectedUnitId = 1;
+                    f.SetContent(mVehicle);
+                    f.GetType().GetField("mAccessGranted", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(f, false);
+                    var docs = Field<global::XPTable.Models.Table>(f, "DocsList");
+                    docs.TableModel.Selections.SelectCell(docs.TableModel.Rows.Cast<global::XPTable.Models.Row>()
+                        .Single(r => ((FVehicleFleet.DocsPair)r.Tag).DocOut.IdPropertyDoc.Value == doc.IdPropertyDoc.Value).Index, 0);
+                    Call(f, "ContextMenuDocs_Opening", f, new CancelEventArgs());
+                    Assert.True(Field<ToolStripMenuItem>(f, "MnuPrnDocOut").Enabled);
+                    Assert.False(Field<ToolStripMenuItem>(f, "MnuDelDocOut").Enabled);
+                    Assert.False(Field<ToolStripMenuItem>(f, "MnuNewDocIn").Enabled);
+                }
+            }
+            finally
+            {
+                AGS.Config = config;
+                new BasePropertyDocDel(doc.IdPropertyDoc.Value).Save();
+            }
+        }
     }
 }
