@@ -141,5 +141,29 @@ namespace Torlafen.Tests.Maps
             Assert.Equal("3090", Field<TextBox>(again, "PortTB").Text);
             Assert.Equal("127.0.0.1:3128", Field<TextBox>(again, "TBoxProxyAddress").Text);
         }
+
+        [Fact]
+        public void SettingsPageKeepsTheAlternativeMapTheMapSwitchedOn()
+        {
+            ModuleInfo mod = MInf.ModInfo;
+            // The map's alternative-map button: the choice is stored and handed to the module
+            // through the delegate MainForm registers at start.
+            AGS.Config.PutValue("/Main/Maps/UseAlternativeMap", true);
+            Assert.True(mod.InitModule());
+            MapsCfgCanv.SetAMODelegate();
+            Torlafen.MapControl.MapCtrl.DSetAlternativeMapOn(true);
+            try
+            {
+                MapsCfgCanv page = mod.ConfigCanvas.OfType<MapsCfgCanv>().Single();
+                page.SetContent();
+                Assert.True(page.GetContent());
+                var service = (MapCenterDataService)typeof(ModuleInfo).GetField("MapCenterDataService", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(mod);
+                Assert.True(service.UseAlternativeMap);
+            }
+            finally
+            {
+                Torlafen.MapControl.MapCtrl.DSetAlternativeMapOn(false);
+            }
+        }
     }
 }
