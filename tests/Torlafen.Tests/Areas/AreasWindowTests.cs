@@ -157,5 +157,35 @@ namespace Torlafen.Tests.Areas
                 MInf.ModInfo.RemoveForm(fi);
             }
         }
+
+        [Fact]
+        public void ATickedAreaStaysTickedWhenAnotherClientEditsIt()
+        {
+            BaseArea skwer = NewArea(AreaTypes.Circle, "Skwer", new LonLat(21.02, 52.23), new LonLat(21.03, 52.23));
+            int id = skwer.Save();
+            AGS.CacheMgr.GetCache(Torlafen.DataTypes.CardFiles.Areas, FentaTo.CacheRefreshType.Refresh);
+
+            FormInfo fi = MInf.ModInfo.Forms.Find(f => f.UniqName == "FormClientAreasMap");
+            bool isNew;
+            var form = (FormClientAreasMap)MInf.ModInfo.FormFactory(fi, out isNew);
+            try
+            {
+                Assert.True(form.InitContent());
+                var tree = (AreasTreeView)typeof(FormClientAreasMap).GetField("AreasTree", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                // The area has no tags, so it stands at the top; the user ticks it, then another client renames it.
+                tree.FindNode(id).Checked = true;
+                skwer.Name = "Skwer Nowy";
+                Assert.True(skwer.Mod());
+                form.RefreshContent(ERefreshReason.CardFileChanged, new RefreshArgs(id, EFormMessageType.RefreshData,
+                    Torlafen.DataTypes.CardFiles.Areas, AGS.ApplicationToken + 1, ModTypes.Mod));
+                Assert.Equal("Skwer Nowy", ((BaseArea)tree.FindNode(id).Tag).Name.Trim());
+                Assert.True(tree.FindNode(id).Checked);
+            }
+            finally
+            {
+                form.Dispose();
+                MInf.ModInfo.RemoveForm(fi);
+            }
+        }
     }
 }
