@@ -40,9 +40,8 @@ namespace Torlafen.Tests.DotNetBarWindows
 
                 // Lines beyond the notes give empty descriptions.
                 Assert.Equal(new[] { new[] { "Scratch", "left door" }, new[] { "Dent", "rear bumper" }, new[] { "Broken mirror", "" } }, shown);
-                // One description per damage row, in row order (the grid's empty row for new entries,
-                // which the dialog also reads, follows them).
-                Assert.Equal(new[] { "left door", "rear bumper", "cracked glass" }, form.DescList.Take(3));
+                // One description per damage row, in row order (not the grid's empty row for new entries).
+                Assert.Equal(new[] { "left door", "rear bumper", "cracked glass" }, form.DescList);
             }
         }
 
