@@ -478,6 +478,14 @@ namespace Torlafen.Organizer
 				Logs.Log(Logs.LogLevel.Error, Exception);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + Exception.Message,
 						LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
+				try
+				{
+					SqlStmt1.Rollback();
+				}
+				catch (Exception Exception2)
+				{
+					Logs.Log(Logs.LogLevel.Error, Exception2);
+				}
 				return -1;
 			}
 			finally
