@@ -103,6 +103,19 @@ namespace Torlafen.Organizer
       }
       catch (Exception error)
       {
+        if (stmt != null)
+        {
+          stmt.Close();
+          try
+          {
+            stmt.Rollback();
+          }
+          catch (Exception eror)
+          {
+            Logs.Log(Logs.LogLevel.Error, eror);
+          }
+        }
+
         Logs.Log(Logs.LogLevel.Error, error);
 
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + error.Message,
