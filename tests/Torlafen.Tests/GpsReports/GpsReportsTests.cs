@@ -244,6 +244,51 @@ namespace Torlafen.Tests.GpsReports
             finally { Close(form); }
         }
 
+        /// <summary>RZT_ZZ_PO by either logic: an event clipped by the route takes its share of the route, one inside it its own distance.</summary>
+        [Fact]
+        public void EventSummaryTakesTheOwnDistanceOfAnEventInsideTheRoute()
+        {
+            var t0 = new DateTime(2034, 3, 7, 8, 0, 0);
+            int mo = AddVehicle("KR 1008", 1);
+            AddEvent(mo, 1, t0, t0.AddHours(1), 60);
+            AddEvent(mo, 501, t0.AddMinutes(-10), t0.AddMinutes(5), 3);    // 5 of the route's 60 minutes: 5 km
+            AddEvent(mo, 501, t0.AddMinutes(10), t0.AddMinutes(20), 4);
+
+            var form = Open("RZT_ZZ_PO");
+            try
+            {
+                foreach (var logic in new[] { EEventLogic.Alternative, EEventLogic.Sum })
+                {
+                    form.ActRepData.DataSet.Clear();
+                    var par = new RztZzPoParamsObj
+                    {
+                        VehicleIds = new[] { mo }, DateStart = t0.AddHours(-1), DateStop = t0.AddHours(2), EventLogic = logic,
+                        Events = new List<EventConditionObj> { new EventConditionObj { IdAggregateValue = 501, AggregateName = "Door" } },
+                    };
+                    Assert.Equal(9.0, (double)Generate(form, par).Single()["RouteLenEvent"], 3);
+                }
+            }
+            finally { Close(form); }
+        }
+
+        [Fact]
+        public void AStopWithoutTheTripsEndPositionIsWhereTheNextTripStarts()
+        {
+            var t0 = new DateTime(2034, 3, 8, 8, 0, 0);
+            int mo = AddVehicle("KR 1009", 1);
+            AddEvent(mo, 1, t0, t0.AddHours(1), 50, new[] { 50.0, 19.0 }, new[] { 91.0, 19.1 });    // out of range
+            AddEvent(mo, 1, t0.AddHours(2), t0.AddHours(3), 30, new[] { 50.2, 19.2 }, new[] { 50.3, 19.3 });
+
+            var form = Open("RSLPO_PO");
+            try
+            {
+                DataRow row = Generate(form, new RslpoPoParamsObj { MOID = mo, VehicleName = "KR 1009", DateStart = t0, DateStop = t0.AddHours(4) }).Single();
+                Assert.Equal(50.2, (double)row["Latitude"], 6);
+                Assert.Equal(19.2, (double)row["Longitude"], 6);
+            }
+            finally { Close(form); }
+        }
+
         [Fact]
         public void StateAtAMomentShowsCounterSynchronisationAndLastPosition()
         {
@@ -269,6 +314,23 @@ namespace Torlafen.Tests.GpsReports
                 Assert.Equal(t0.AddMinutes(50), ((DateTime)row["LocationTime"]).ToUniversalTime());
                 Assert.Contains("50", (string)row["LocationText"]);
                 Assert.Equal(DBNull.Value, row["FuelValue"]);
+            }
+            finally { Close(form); }
+        }
+
+        [Fact]
+        public void StateAtAMomentShowsTheCounterOfAVehicleNeverSynchronised()
+        {
+            var t0 = new DateTime(2034, 3, 9, 8, 0, 0);
+            int mo = AddVehicle("KR 1010", 1);
+            AddEvent(mo, 1, t0, t0.AddHours(1), 70);
+
+            var form = Open("RASL_PO_JO");
+            try
+            {
+                DataRow row = Generate(form, new RaslPoJoParamsObj { VehicleIds = new[] { mo }, DateStart = t0, DateStop = t0.AddHours(1) }).Single();
+                Assert.Equal(70.0, Convert.ToDouble(row["Counter"]), 3);
+                Assert.Equal(DBNull.Value, row["SyncDistance"]);
             }
             finally { Close(form); }
         }
@@ -308,6 +370,8 @@ namespace Torlafen.Tests.GpsReports
                 // The first route counts from the hitching on, by the share of its time.
                 Assert.Equal(new[] { "50", "40", "70", "160" }, rows.Select(r => r[5]));
                 Assert.Equal(new[] { "3600", "1800", "3600", "9000" }, rows.Select(r => r[6]));
+                // Its average speed: the share of the distance over the time kept.
+                Assert.Equal("50", rows[0][8]);
             }
             finally { Close(form); }
         }

@@ -205,6 +205,18 @@ namespace Torlafen.Tests.Organizer
             var night = shifts.Single(s => s.Number == 3 && s.Start.ToLocalTime().Date == monday);
             Assert.Equal(monday.AddDays(1).AddHours(6), night.Stop.ToLocalTime());
         }
+
+        [Fact]
+        public void APeriodWithoutAPlanIsFreeTimeFromMidnightOnItsLaterDays()
+        {
+            // Before any plan begins.
+            var start = new DateTime(1999, 6, 7, 10, 0, 0);
+            AGS.CacheMgr.RefreshCache(Torlafen.DataTypes.CardFiles.OrgUnit);
+            var shifts = new ShiftCalculator().Calculate(start.ToUniversalTime(), start.AddDays(2).ToUniversalTime(), 1, null);
+
+            Assert.Equal(new[] { start, start.Date.AddDays(1), start.Date.AddDays(2) }, shifts.Select(s => s.Start.ToLocalTime()));
+        }
+
         [Fact]
         public void WizardRefusesOverlappingShiftsOfADay()
         {
