@@ -578,7 +578,7 @@ namespace Torlafen.Kernel
             {
                 // The stmt is also closed in finally, so on a SqlException it is closed twice.
                 // Only SqlException is caught; other exceptions propagate after finally runs.
-                stmt.Close();
+                if (stmt != null) stmt.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, ex);
                 return 0;
             }
