@@ -152,7 +152,7 @@ namespace Torlafen.Kernel
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null) stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
             }
             finally
@@ -217,7 +217,7 @@ namespace Torlafen.Kernel
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null) stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 return;
             }
