@@ -354,7 +354,7 @@ namespace Torlafen.Kernel
             }
             catch (SqlException e)
             {
-                stmt.Close();
+                if (stmt != null) stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, e);
                 return null;
             }
