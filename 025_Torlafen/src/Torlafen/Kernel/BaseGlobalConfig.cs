@@ -51,7 +51,7 @@ namespace Torlafen.Kernel
             }
             catch (SqlException exc)
             {
-                sqlQ.Close();
+                if (sqlQ != null) sqlQ.Close();
                 Logs.Log(Logs.LogLevel.Error, exc);
                 return false;
             }
@@ -92,7 +92,7 @@ namespace Torlafen.Kernel
             }
             catch (SqlException exc)
             {
-                sqlQ.Close();
+                if (sqlQ != null) sqlQ.Close();
                 Logs.Log(Logs.LogLevel.Error, exc);
                 return false;
             }
