@@ -210,7 +210,7 @@ namespace Torlafen.Kernel
             }
             catch (SqlException e)
             {
-                stmt.Close();
+                if (stmt != null) stmt.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, e);
                 return null;
             }
