@@ -157,7 +157,7 @@ namespace Torlafen.Kernel
             {
                 // The dictionary is left partly filled. The error is logged and shown, not
                 // rethrown.
-                stmt.Close();
+                if (stmt != null) stmt.Close();
                 Logs.Log(LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.DbReadError"] + ex.Message, LangTools.LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
             }
