@@ -312,7 +312,7 @@ namespace Torlafen.Kernel
             }
             catch (SqlException ex)
             {
-                conn.Close();
+                if (conn != null) conn.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, ex);
             }
             finally
