@@ -656,7 +656,7 @@ namespace Torlafen.Kernel
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null) stmt.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, ex);
             }
             catch (Exception ex)
