@@ -106,7 +106,7 @@ namespace Torlafen.Kernel
             }
             catch (SqlException exc)
             {
-                sqlQ.Close();
+                if (sqlQ != null) sqlQ.Close();
                 Logs.Log(Logs.LogLevel.Error, exc);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + exc.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return false;
