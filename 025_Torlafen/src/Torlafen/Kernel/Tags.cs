@@ -64,7 +64,7 @@ namespace Torlafen.Kernel
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null) stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 // SQL errors are logged and rethrown wrapped, so Refresh returns true only on
                 // success.
