@@ -612,7 +612,7 @@ namespace Torlafen.Kernel
             {
                 // qu is nulled only after a successful close, so on this path the finally block
                 // closes it a second time.
-                qu.Close();
+                if (qu != null) qu.Close();
                 Logs.Log(Logs.LogLevel.Error, exc);
             }
             finally
