@@ -99,7 +99,7 @@ namespace Torlafen.Kernel
             }
             catch (SqlException exc)
             {
-                sqlQ.Close();
+                if (sqlQ != null) sqlQ.Close();
                 Logs.Log(Logs.LogLevel.Error, exc);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + exc.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 nullable = null;
@@ -153,7 +153,7 @@ namespace Torlafen.Kernel
             }
             catch (SqlException exc)
             {
-                sqlQ.Close();
+                if (sqlQ != null) sqlQ.Close();
                 Logs.Log(Logs.LogLevel.Error, exc);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + exc.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return false;
@@ -325,7 +325,7 @@ namespace Torlafen.Kernel
             }
             catch (SqlException exc)
             {
-                sqlQ.Close();
+                if (sqlQ != null) sqlQ.Close();
                 // A failed rollback is only logged, so that the original error is still reported
                 // to the user.
                 try
