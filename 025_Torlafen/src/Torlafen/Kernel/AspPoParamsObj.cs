@@ -38,13 +38,14 @@ namespace Torlafen.Kernel
 
         /// <summary>
         /// Copy constructor. The parameter list is a new list that holds the same ParameterObjExt
-        /// objects, so changes to items are shared. RapName and FuelChangeInfo are not copied, and
+        /// objects, so changes to items are shared. FuelChangeInfo is not copied, and
         /// a null ParamList on the source throws.
         /// </summary>
         public AspPoParamsObj(AspPoParamsObj obj)
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             mVehicleName = obj.mVehicleName;
             mMOID = obj.mMOID;
             mParamList = new List<ParameterObjExt>(obj.mParamList);
