@@ -50,6 +50,7 @@ namespace Torlafen.Kernel
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             mMOList = new List<int>(obj.mMOList);
         }
 
