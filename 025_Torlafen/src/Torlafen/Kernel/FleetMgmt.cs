@@ -132,12 +132,13 @@ namespace Torlafen.Kernel
         }
 
         /// <summary>
-        /// Copy constructor. RapName is not copied.
+        /// Copy constructor.
         /// </summary>
         public AvFuelPoParamsObj(AvFuelPoParamsObj obj)
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             mVehicleName = obj.VehicleName;
             mMOID = obj.MOID;
         }
