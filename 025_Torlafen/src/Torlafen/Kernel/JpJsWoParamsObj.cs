@@ -79,6 +79,7 @@ namespace Torlafen.Kernel
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             mWorkersList = new List<int>(obj.mWorkersList);
             mRepType = obj.mRepType;
             mDays = obj.mDays;
