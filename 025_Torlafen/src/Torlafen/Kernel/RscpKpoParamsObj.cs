@@ -31,12 +31,13 @@ namespace Torlafen.Kernel
         }
 
         /// <summary>
-        /// All fields except RapName are copied, so the copy starts with a null report name.
+        /// All fields are copied, the report name included.
         /// </summary>
         public RscpKpoParamsObj(RscpKpoParamsObj obj)
         {
             this.mDateStart = obj.mDateStart;
             this.mDateStop = obj.mDateStop;
+            this.mRapName = obj.mRapName;
             this.mVehicleName = obj.mVehicleName;
             this.mAggName = obj.mAggName;
             this.mMOID = obj.mMOID;
