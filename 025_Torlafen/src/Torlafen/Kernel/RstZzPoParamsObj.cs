@@ -38,12 +38,12 @@ namespace Torlafen.Kernel
 
         /// <summary>
         /// Copies the events into a new list that holds the same objects, and keeps null as null.
-        /// RapName is not copied.
         /// </summary>
         public RstZzPoParamsObj(RstZzPoParamsObj obj)
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             mVehicleName = obj.mVehicleName;
             mMOID = obj.mMOID;
             mIdArea = obj.mIdArea;
