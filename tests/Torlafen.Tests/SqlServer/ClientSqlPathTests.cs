@@ -39,5 +39,33 @@ namespace Torlafen.Tests.SqlServer
                 AGS.SqlConnMgr.CloseAll();
             }
         }
+
+        [Fact]
+        public void TwoStatementsAtOnceRunOnTheirOwnConnections()
+        {
+            AGS.SqlConnMgr.ConnectionString = mServer.ConnectionString();
+            try
+            {
+                // A statement reading in a transaction, as KmRate.GetRates does, while a second one starts, the first
+                // time the pool is empty.
+                AGS.SqlConnMgr.CloseAll();
+                var first = new Torlafen.DBTools.SqlStmt(AGS.SqlConn);
+                first.Query = "SELECT 1";
+                first.PrepareQueryAndBeginTransaction();
+                first.Execute();
+                var second = new Torlafen.DBTools.SqlStmt(AGS.SqlConn);
+                second.Query = "SELECT 2";
+                Assert.Equal(2, Convert.ToInt32(second.ExecuteScalar()));
+                Assert.True(first.Read());
+                Assert.Equal(1, first.GetInt32(0));
+                first.Close();
+                first.Commit();
+                second.Close();
+            }
+            finally
+            {
+                AGS.SqlConnMgr.CloseAll();
+            }
+        }
     }
 }
