@@ -94,6 +94,22 @@ namespace Torlafen.Tests.Client
         }
 
         [Fact]
+        public void ALoginWithoutAUserRowAnswersWithTheUserDataErrorMessage()
+        {
+            SetLicence(Torlafen.Maps.MInf.ModInfo.ModuleGroup);
+            using (var main = new MainForm())
+            {
+                LogOn(main);
+                TorlafenMessageBox.NoShow = false;
+                string shown = null;
+                using (WhenShown<FormMessage>(b => { shown = b.LabelMessage.Text; b.Close(); }))
+                    Assert.False((bool)Invoke(main, "LoadUserData", "no-such-login", AGS.EncryptString(SqlServerFixture.Password)));
+                Assert.Contains(LC.Localizer["Messages.UserDataError"], shown);
+                Assert.Null(AGS.Glob.User);
+            }
+        }
+
+        [Fact]
         public void LoginUnderTheAllBasesLicenceListsTheDatabasesByNameAndGivesThePrefixBack()
         {
             var lic = new LicenseKey();
