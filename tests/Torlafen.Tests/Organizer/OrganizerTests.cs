@@ -218,6 +218,32 @@ namespace Torlafen.Tests.Organizer
         }
 
         [Fact]
+        public void ShiftCalculatorSkipsAPublicHolidayOfAnotherYear()
+        {
+            // The client's Plugins folder holds part 024's HolidaysPlugin.dll, built here from its source.
+            string dir = Path.Combine(Path.GetTempPath(), "organizer-plugins-" + Guid.NewGuid());
+            Directory.CreateDirectory(dir);
+            var options = new System.CodeDom.Compiler.CompilerParameters(new[] { "System.dll", typeof(Torlafen.PluginInterface.ITorlafenPlugin).Assembly.Location });
+            options.OutputAssembly = Path.Combine(dir, "HolidaysPlugin.dll");
+            string source = Path.Combine(RepoFiles.ClientDir, "..", "024_TorlafenHolidaysPlugin", "src", "HolidayPlugin.cs");
+            Assert.False(new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromFile(options, source).Errors.HasErrors);
+            AGS.Plugins.LoadPlugins(dir);
+            try
+            {
+                Assert.True(SavePlan(1, EntityTypes.OrgUnit, Shift(1, DayOfWeek.Wednesday, 6, 14)));
+                AGS.CacheMgr.RefreshCache(Torlafen.DataTypes.CardFiles.OrgUnit);
+                // Wednesday 1 May 2024, Labour Day, and the next Wednesday.
+                var may1 = new DateTime(2024, 5, 1);
+                var shifts = new ShiftCalculator().Calculate(may1.ToUniversalTime(), may1.AddDays(8).ToUniversalTime(), 1, null);
+                Assert.Equal(new[] { may1.AddDays(7).AddHours(6) }, shifts.Where(s => s.Number == 1).Select(s => s.Start.ToLocalTime()));
+            }
+            finally
+            {
+                AGS.Plugins.ClosePlugins();
+            }
+        }
+
+        [Fact]
         public void WizardRefusesOverlappingShiftsOfADay()
         {
             using (var wizard = new FWizShift())
