@@ -296,11 +296,12 @@ namespace Torlafen.Tests.Reports
         {
             int euro = Scalar("INSERT INTO DictEnvironmentalProtection (name) VALUES ('Euro 3727'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
             Scalar("INSERT INTO Co2Rate (idDictEnvironmentalProtection, idCo2FuelType, co2Rate) VALUES (" + euro + ", " + (int)FuelTypesCo2.Gasoline + ", 2.5), (" +
-                euro + ", " + (int)FuelTypesCo2.LPG + ", 1.5); SELECT 1");
+                euro + ", " + (int)FuelTypesCo2.LPG + ", 1.5), (" + euro + ", " + (int)FuelTypesCo2.CNG + ", 3.0); SELECT 1");
             int mo = AddVehicle("KR 3727", 1);
             Scalar("UPDATE MOVehicles SET IdEnvironmentalProtection = " + euro + " WHERE idMeasureObject = " + mo + "; SELECT 1");
-            // 1000 and 200 l of petrol (0.755 t/m3), 400 l of gas (0.84) and petrol of the month after.
-            foreach (string[] e in new[] { new[] { "2033-08-17", "1000", "Benzyna" }, new[] { "2033-08-18", "200", "Benzyna" }, new[] { "2033-08-18", "400", "LPG" }, new[] { "2033-09-02", "500", "Benzyna" } })
+            // 1000 and 200 l of petrol (0.755 t/m3), 400 l of gas (0.84), 500 of CNG (0.84, at its own rate) and petrol of the month after.
+            foreach (string[] e in new[] { new[] { "2033-08-17", "1000", "Benzyna" }, new[] { "2033-08-18", "200", "Benzyna" }, new[] { "2033-08-18", "400", "LPG" },
+                new[] { "2033-08-19", "500", "CNG" }, new[] { "2033-09-02", "500", "Benzyna" } })
                 Scalar("INSERT INTO FMVehicleExpenses (idVehicle, idEType, date, value, info) VALUES (" + mo + ", 1, '" + e[0] + " 10:00', " + e[1] +
                     ", '<ExtraExpenseParams><FuelType>" + e[2] + "</FuelType></ExtraExpenseParams>'); SELECT 1");
 
@@ -317,11 +318,13 @@ namespace Torlafen.Tests.Reports
                 Assert.True(form.Recalculate());
 
                 DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().Where(r => (string)r["EngineType"] == "Euro 3727").ToArray();
-                Assert.Equal(2, rows.Length);
+                Assert.Equal(3, rows.Length);
                 Assert.Equal(1.2 * 0.755, (double)rows[0]["FuelUsage"], 6);
                 Assert.Equal(1.2 * 0.755 * 2.5, (double)rows[0]["FeeAmount"], 6);
                 Assert.Equal(0.4 * 0.84, (double)rows[1]["FuelUsage"], 6);
                 Assert.Equal(0.4 * 0.84 * 1.5, (double)rows[1]["FeeAmount"], 6);
+                Assert.Equal(0.5 * 0.84, (double)rows[2]["FuelUsage"], 6);
+                Assert.Equal(0.5 * 0.84 * 3.0, (double)rows[2]["FeeAmount"], 6);
             }
             finally
             {
