@@ -105,6 +105,7 @@ namespace Torlafen.Tests.Reports
         public void LockedRoadCardsAreListedByCostCentre()
         {
             int mo = AddVehicle("KR 3730", 1), other = AddVehicle("KR 3731", 1);
+            Scalar("UPDATE MOVehicles SET SATNumber = N'SAT-3730' WHERE idMeasureObject = " + mo + "; SELECT 1");
             Scalar("INSERT INTO RoadCardCost (Number, CostCenterType) VALUES ('MPK-3730', 3), ('PSP-3730', 1); SELECT 1");
             int card = Scalar("INSERT INTO RoadCard (idMeasureObject, Type, Number, Status, DateFrom, DateTo, InitialFuelLevel, FinalFuelLevel, VehicleMeterUnit) VALUES (" +
                 mo + ", 0, 'KD/3730', 5, '2033-09-01 00:00', '2033-09-10 23:59', 40, 25, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
@@ -132,8 +133,8 @@ namespace Torlafen.Tests.Reports
 
                 DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().OrderBy(r => (string)r["CostCentreCode"]).ToArray();
                 Assert.Equal(new[] { "MPK-3730", "PSP-3730" }, rows.Select(r => (string)r["CostCentreCode"]).ToArray());
-                Assert.All(rows, r => Assert.Equal(new object[] { "KR 3730", "KD/3730", ERoadCardType.Monthly.ToLocalName(), 40.0, 240.75, 55.0 },
-                    new[] { r["RegistrationNr"], r["Number"], r["RoadCardType"], r["FuelAmount"], Math.Round((double)r["FuelCost"], 2), r["FuelUsed"] }));
+                Assert.All(rows, r => Assert.Equal(new object[] { "KR 3730", "SAT-3730", "KD/3730", ERoadCardType.Monthly.ToLocalName(), 40.0, 240.75, 55.0 },
+                    new[] { r["RegistrationNr"], r["SATNumber"], r["Number"], r["RoadCardType"], r["FuelAmount"], Math.Round((double)r["FuelCost"], 2), r["FuelUsed"] }));
                 Assert.Equal(new object[] { 150.0, TimeSpan.FromSeconds(5400), TimeSpan.FromSeconds(2700), "Jan Kowalski" },
                     new[] { rows[0]["TotalDistancePerCostCentreCode"], rows[0]["WorkTimePerCostCentreCode"], rows[0]["DriveTimePerCostCentreCode"], rows[0]["DriverPerCostCentreCode"] });
                 Assert.Equal(new object[] { 20.0, "Anna Nowak" }, new[] { rows[1]["TotalDistancePerCostCentreCode"], rows[1]["DriverPerCostCentreCode"] });
