@@ -107,6 +107,9 @@ namespace Torlafen.Tests.Reports
 
                 Field<DataGridViewX>(form, "Grid").Rows.Clear();
                 Call(form, "AddToList", new List<WorkerSearchObj> { new WorkerSearchObj { Obj = cache.GetItem(withMail), Name = "Mailowy Jan" } });
+                // A double-click on the column header removes no recipient (one on a row removes it).
+                Call(form, "Grid_CellDoubleClick", Field<DataGridViewX>(form, "Grid"), new DataGridViewCellEventArgs(0, -1));
+                Assert.Equal(1, Field<DataGridViewX>(form, "Grid").Rows.Count);
                 Call(form, "okCancelLogo1_ClickOk", form, EventArgs.Empty);
             }
 
