@@ -121,6 +121,8 @@ namespace Torlafen.Reports
                 return;
 
             this.VehiclesTree.CheckObjects(prms.VehicleIds);
+            this.RBSum.Checked = prms.Sum;
+            this.RBInter.Checked = !prms.Sum;
 
             // This can raise CheckedChanged, which re-enables or disables the tag controls to
             // match.
