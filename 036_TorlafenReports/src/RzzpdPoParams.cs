@@ -115,6 +115,8 @@ namespace Torlafen.Reports
                 return;
 
             VehiclesTree.CheckObjects(ptmp.VehicleIds);
+            RBSum.Checked = ptmp.Sum;
+            RBInter.Checked = !ptmp.Sum;
 
             // This raises CheckedChanged when the value changes, so the enabled state of the tag
             // controls follows the restored value.
