@@ -475,7 +475,8 @@ namespace Torlafen.Devices
 		private void CBoxSensorType_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// Choosing a type overwrites the name box with that type's text.
-			TextBoxSenNazwa.Text = CBoxSensorType.SelectedItem.ToString();
+			if(CBoxSensorType.SelectedItem != null)
+				TextBoxSenNazwa.Text = CBoxSensorType.SelectedItem.ToString();
 			if(CBoxSensorType.SelectedItem != null)
 			{
 				if(RBExtSens.Checked || RBComSens.Checked)
