@@ -631,7 +631,8 @@ namespace Torlafen.Devices
 		private void CBoxSensorType_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			// Picking a type overwrites any name already typed with the type's display text.
-			TextBoxSenNazwa.Text = CBoxSensorType.SelectedItem.ToString();
+			if (CBoxSensorType.SelectedItem != null)
+				TextBoxSenNazwa.Text = CBoxSensorType.SelectedItem.ToString();
 
 		}
 
