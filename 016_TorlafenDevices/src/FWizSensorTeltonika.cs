@@ -750,7 +750,8 @@ namespace Torlafen.Devices
         /// </summary>
         private void CBoxSensorType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            this.TextBoxSenNazwa.Text = this.CBoxSensorType.SelectedItem.ToString();
+            if (this.CBoxSensorType.SelectedItem != null)
+                this.TextBoxSenNazwa.Text = this.CBoxSensorType.SelectedItem.ToString();
             if (RBExtSens.Checked == true || RBComSens.Checked == true)
                 WizPageSenType.NextButtonEnabled = eWizardButtonState.False;
             if (RBIntSens.Checked == true)
