@@ -475,9 +475,9 @@ namespace Torlafen.Devices
             //Uzupelnienie list i zakresem prze wczesniej stworzonych obiektow
             foreach (BaseSensor sensor in this.mDevice.SensorsList)
             {
-                // Only internal iBut sensors occupy RFID inputs, and external sensors occupy
+                // iBut sensors occupy RFID inputs, and other external sensors occupy
                 // binary or analog inputs. Each input can be used only once.
-                if (sensor.Kind == Kinds.Internal && sensor.TypeGlobalID.Value == (int)SensorTypes.iBut) RFIDBusy.Add(sensor.DevInIndex);
+                if ((sensor.Kind == Kinds.Internal || sensor.Kind == Kinds.Extension) && sensor.TypeGlobalID.Value == (int)SensorTypes.iBut) RFIDBusy.Add(sensor.DevInIndex);
                 //Tylko wyjscia zewnetrzne (sama binarnosc idzie sie we/wy wewnetrznego)
                 if (sensor.Kind == Kinds.Extension )
                 {
@@ -485,7 +485,7 @@ namespace Torlafen.Devices
                     // page. An existing external sensor therefore blocks its input in the grid the
                     // user would pick from.
                     if (BaseSensor.SensorIsBinary((SensorTypes)sensor.TypeGlobalID.Value)) binaryBusy.Add(sensor.DevInIndex);
-                    else analogBusy.Add(sensor.DevInIndex);
+                    else if (sensor.TypeGlobalID.Value != (int)SensorTypes.iBut) analogBusy.Add(sensor.DevInIndex);
                 }
             }
 
