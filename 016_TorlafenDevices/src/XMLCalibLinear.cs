@@ -68,9 +68,9 @@ namespace Torlafen.Devices
             Root.ReplaceChild(newNode, mLocalRoot);
             mLocalRoot = newNode;
 
-            // Finded comes from the constructor of this instance, not from the reread one, so it
-            // tells whether the calibration existed when this object was built.
-            if (!chExist && !Finded)
+            // Finded comes from the reread instance, so it tells whether the stored configuration
+            // holds the calibration.
+            if (!chExist && !xmlcl.Finded)
                 return null;
 
             if (!chExist)
