@@ -63,8 +63,8 @@ namespace Torlafen.Devices
             Root.ReplaceChild(newNode, mLocalRoot);
             mLocalRoot = newNode;
 
-            // Finded reflects whether the node existed when this instance was built.
-            if (!chExist && !Finded)
+            // Finded of the reread instance tells whether the stored configuration holds the node.
+            if (!chExist && !xmlcl.Finded)
                 return null;
 
             if (!chExist)
