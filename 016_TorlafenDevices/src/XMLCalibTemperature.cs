@@ -54,9 +54,8 @@ namespace Torlafen.Devices
             Root.ReplaceChild(newNode, mLocalRoot);
             mLocalRoot = newNode;
 
-            // Finded is set when this instance is built, so it tells whether the node existed at
-            // that point.
-            if (!chExist && !Finded)
+            // Finded of the reread instance tells whether the stored configuration holds the node.
+            if (!chExist && !xmlcl.Finded)
                 return null;
 
             if (!chExist)
