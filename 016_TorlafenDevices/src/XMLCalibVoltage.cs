@@ -53,9 +53,9 @@ namespace Torlafen.Devices
             // becomes the new local root.
             Root.ReplaceChild(impNode, mLocalRoot);
             mLocalRoot = impNode;
-            // Without chExist the node is returned only when Finded is set; with chExist it is
-            // always returned, with any new record appended.
-            if (chExist == false && Finded == false)
+            // Without chExist the node is returned only when the stored configuration holds it;
+            // with chExist it is always returned, with any new record appended.
+            if (chExist == false && XMLCalib.Finded == false)
                 return null;
             else
             {
