@@ -265,15 +265,15 @@ namespace Torlafen.Devices
       }
       
       /// <summary>
-      /// Null returns an empty string rather than XML without the attribute. Otherwise the old
-      /// attribute is replaced, so only one keepingDelayPeriod remains.
+      /// Null returns the XML without the attribute. Otherwise the old attribute is replaced, so
+      /// only one keepingDelayPeriod remains.
       /// </summary>
       public string GetRFIDFilterString(int? keepingTime)
       {
-        if (keepingTime == null)
-          return "";
-
         DelAttribute("keepingDelayPeriod");
+        if (keepingTime == null)
+          return Doc.OuterXml;
+
         AddAttribute("keepingDelayPeriod", keepingTime.Value);
 
         return Doc.OuterXml;
