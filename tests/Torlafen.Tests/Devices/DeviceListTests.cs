@@ -312,6 +312,10 @@ namespace Torlafen.Tests.Devices
                     Assert.Equal(Torlafen.DataTypes.CardFiles.ctDevice, card.CardFileID);
                     Assert.Equal(ModTypes.MT_Delete, card.ModyfiType);
                     Assert.Equal(id, card.S_RecordID);
+                    // The device change names the deleted device, not the one selected after the refresh.
+                    MSG_DeviceChangePacket dev = Assert.Single(server.Of<MSG_DeviceChangePacket>());
+                    Assert.Equal(id, dev.S_IdDevice);
+                    Assert.Equal(DeviceType.Teltonika, dev.DevType);
                 }
                 finally
                 {

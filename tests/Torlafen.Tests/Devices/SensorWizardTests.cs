@@ -67,6 +67,8 @@ namespace Torlafen.Tests.Devices
                     timer.Stop();
                     var wizard = Field<DevComponents.DotNetBar.Wizard>(wiz, "WizardSensor");
                     wizard.NavigateNext();
+                    // The place page lets the user go on.
+                    Assert.True(Field<Button>(wizard, "nextButton").Enabled);
                     Field<RadioButton>(wiz, "RBExtSens").Checked = true;
                     wizard.NavigateNext();
                     var types = Field<ComboBox>(wiz, "CBoxSensorType");
