@@ -449,6 +449,17 @@ namespace Torlafen.Tests.Devices
                 Assert.Contains("name=\"minOutputValue\" value=\"-20\"", prms);
                 Assert.Contains("name=\"maxOutputValue\" value=\"60\"", prms);
                 AssertAnnounced(id, DeviceType.Teltonika, sensor.IdSensor.Value);
+                // Both limits switched off take them out of the sensor's params.
+                ShowSensor(f, id);
+                using (Answer<FEditTempFilter>(d =>
+                {
+                    Field<CheckBox>(d, "ChBActiveMinFilter").Checked = false;
+                    Field<CheckBox>(d, "ChBActiveMaxFilter").Checked = false;
+                }))
+                    Click(f, "CMitemTempFilterClick");
+                prms = Text("SELECT params FROM SensorsConfig WHERE idSensor = " + sensor.IdSensor.Value);
+                Assert.Contains("<params", prms);
+                Assert.DoesNotContain("OutputValue", prms);
             }
             finally
             {
@@ -474,14 +485,14 @@ namespace Torlafen.Tests.Devices
             {
                 Close(f);
             }
-            // Switched off it gives nothing to save.
-            var off = new BaseSensor { Params = "<sensor><params><param name=\"keepingDelayPeriod\" value=\"45\"/></params></sensor>" };
+            // Switched off it drops the keeping time and keeps the sensor's other params.
+            var off = new BaseSensor { Params = "<sensor><params><param name=\"keepingDelayPeriod\" value=\"45\"/><param name=\"inNegation\" value=\"1\"/></params></sensor>" };
             using (var d = new FEditRFIDFilter(off))
             {
                 d.Initcontent();
                 Field<CheckBox>(d, "ChBoxFilterActive").Checked = false;
                 Click(d, "OnOkBtnClick");
-                Assert.Equal("", d.GetXmlParams());
+                Assert.Equal("<sensor><params><param name=\"inNegation\" value=\"1\" /></params></sensor>", d.GetXmlParams());
             }
         }
 
