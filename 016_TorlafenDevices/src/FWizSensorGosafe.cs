@@ -312,9 +312,15 @@ namespace Torlafen.Devices
                 dat.CompoundSensors = this.SensorsList.MainList;
                 // The combo holds AND, OR and XOR in that order, and Sorted keeps that order.
                 // SelectedIndex 0, 1 and 2 is therefore stored as 1, 2 and 3. With nothing
-                // selected, SelectedIndex is -1 and 0 is stored.
+                // selected, SelectedIndex is -1 and the user is asked to pick one.
                 if (this.CBoxSensorType.GetSelectedGlobalID() == 2002)
                 {
+                    if (this.comboBinaryAction1.SelectedIndex == -1)
+                    {
+                        TorlafenMessageBox.Show(LC.Localizer["Devices.MsgErrSenType"], LC.Localizer["Messages.Warning"],
+                                MessageBoxButtons.OK, MessageBoxIconA.Information);
+                        return false;
+                    }
                     dat.Params = new XmlSensorParams().GetParamsXmlCBS(this.comboBinaryAction1.SelectedIndex + 1);
                 }
             }
