@@ -647,7 +647,13 @@ namespace Torlafen.Devices
 
                 if (CBoxSensorType.GetSelectedGlobalID() == (int)SensorTypes.CFUNCFIXED)
                 {
-                    // With no operation selected, SelectedIndex is -1, so 0 is passed on.
+                    // With no operation selected, SelectedIndex is -1 and the user is asked to pick one.
+                    if (comboBinaryAction1.SelectedIndex == -1)
+                    {
+                        TorlafenMessageBox.Show(LC.Localizer["Devices.MsgErrSenType"], LC.Localizer["Messages.Warning"],
+                            MessageBoxButtons.OK, MessageBoxIconA.Warning);
+                        return false;
+                    }
                     dat.Params = new XmlSensorParams().GetParamsXmlCBS(comboBinaryAction1.SelectedIndex + 1);
                 }
             }
