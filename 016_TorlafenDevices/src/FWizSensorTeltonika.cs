@@ -753,7 +753,7 @@ namespace Torlafen.Devices
             if (this.CBoxSensorType.SelectedItem != null)
                 this.TextBoxSenNazwa.Text = this.CBoxSensorType.SelectedItem.ToString();
             if (RBExtSens.Checked == true || RBComSens.Checked == true)
-                WizPageSenType.NextButtonEnabled = eWizardButtonState.False;
+                WizPageSenType.NextButtonEnabled = eWizardButtonState.Auto;
             if (RBIntSens.Checked == true)
             {
 
