@@ -74,6 +74,7 @@ namespace Torlafen.Tests.Devices
                     var types = Field<ComboBox>(wiz, "CBoxSensorType");
                     types.SelectedItem = types.Items.Cast<object>().Single(i => ((SensorTypeObj)((DevComponents.Editors.ComboItem)i).Tag).GlobalID == (int)SensorTypes.AnalogPositive);
                     Field<TextBox>(wiz, "TextBoxSenNazwa").Text = "Hydraulics";
+                    Assert.True(Field<Button>(wizard, "nextButton").Enabled);
                     wizard.NavigateNext();
                     Assert.Same(Field<object>(wiz, "WizPageEntriesAnalog"), wizard.SelectedPage);
                     var inputs = Field<DeviceInNumbers>(wiz, "EntriesAnalog");
