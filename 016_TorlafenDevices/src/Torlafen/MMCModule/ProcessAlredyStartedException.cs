@@ -3,8 +3,7 @@ using System;
 namespace Torlafen.MMCModule
 {
     /// <summary>
-    /// Thrown by the archive-mode StartSendFiles when a previous run has not yet finished or been
-    /// stopped.
+    /// Thrown by either StartSendFiles when a previous run has not yet finished or been stopped.
     /// </summary>
     public class ProcessAlredyStartedException : Exception
     {
