@@ -106,5 +106,58 @@ namespace Torlafen.Tests.Devices
                 Close(f);
             }
         }
+
+        [Fact]
+        public void ExternalRfidSensorAddedInTheGosafeTKWizardIsSavedAtItsRfidInput()
+        {
+            int id = AddDevice(mSql, "351000000000203", DeviceType.GoSafe2057, SensorTypes.Fuel, 3, "<sensor><params/></sensor>", "Ext");
+            FListDevices f = OpenList();
+            try
+            {
+                ShowSensor(f, id);
+                // A second RFID reader of the device holds RFID input 3.
+                SensorType(mSql, SensorTypes.iBut);
+                var reader = new BaseSensorSave { PlaceName = "Gate reader", TypeGlobalID = (int)SensorTypes.iBut, ConnInfo = "<connInfo kind=\"Ext\" devInIndex=\"3\" />", Params = "<sensor><params/></sensor>", Calibration = "<calibration/>" };
+                Assert.True(reader.Save(id) > 0);
+                // Welcome, place (extension), type RFID, then the RFID inputs page and Save.
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    FWizSensorGosafeTK wiz = Application.OpenForms.OfType<FWizSensorGosafeTK>().FirstOrDefault(d => d.Visible);
+                    if (wiz == null)
+                        return;
+                    timer.Stop();
+                    var wizard = Field<DevComponents.DotNetBar.Wizard>(wiz, "WizardSensor");
+                    wizard.NavigateNext();
+                    Field<RadioButton>(wiz, "RBExtSens").Checked = true;
+                    wizard.NavigateNext();
+                    var types = Field<ComboBox>(wiz, "CBoxSensorType");
+                    types.SelectedItem = types.Items.Cast<object>().Single(i => ((SensorTypeObj)((DevComponents.Editors.ComboItem)i).Tag).GlobalID == (int)SensorTypes.iBut);
+                    Field<TextBox>(wiz, "TextBoxSenNazwa").Text = "Card reader";
+                    wizard.NavigateNext();
+                    Assert.Same(Field<object>(wiz, "WizdPageRFID"), wizard.SelectedPage);
+                    Assert.False(Field<DeviceInNumbers>(wiz, "EntriesRFID").Controls.OfType<RadioButton>().Single(r => (int)r.Tag == 3).Enabled);
+                    Field<DeviceInNumbers>(wiz, "EntriesRFID").Controls.OfType<RadioButton>().Single(r => (int)r.Tag == 2).Checked = true;
+                    wiz.GetType().GetMethod("WizardSensor_FinishButtonClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wiz, new object[] { wiz, new System.ComponentModel.CancelEventArgs() });
+                    if (wiz.Visible)
+                        wiz.Close();
+                };
+                using (timer)
+                {
+                    timer.Start();
+                    Click(f, "CMItemAddSen_Click");
+                }
+                var dev = new BaseDevicesRead();
+                dev.Read(id);
+                BaseSensor added = Assert.Single(dev.SensorsList, x => x.PlaceName == "Card reader");
+                Assert.Equal((int)SensorTypes.iBut, added.TypeGlobalID.Value);
+                Assert.Equal(Kinds.Extension, added.Kind);
+                Assert.Equal(2, added.DevInIndex);
+            }
+            finally
+            {
+                Close(f);
+            }
+        }
     }
 }
