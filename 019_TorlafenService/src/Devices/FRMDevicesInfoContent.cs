@@ -1100,7 +1100,8 @@ namespace Torlafen.Service.Devices
 
 		private void TSB_Refresh_Click(object sender, EventArgs e)
 		{
-			AGS.DiagConn.GetDeviceInfoList();
+			if (AGS.DiagConn != null)
+				AGS.DiagConn.GetDeviceInfoList();
 		}
 
 		private void TSCB_FilterDatabase_SelectedIndexChanged(object sender, EventArgs e)
@@ -1111,6 +1112,8 @@ namespace Torlafen.Service.Devices
 				return;
 
 			RefreshTable();
+			if (AGS.DiagConn == null)
+				return;
 
 			// Index 0 is the "all databases" entry and index 1 an empty spacer, so only index 2
 			// and up name a real database. With a single-base license the list has one item, and
