@@ -287,7 +287,7 @@ namespace Torlafen.Service
                 CBoxAggregations.Items.Add(par);
             if (CBoxAggregations.Items.Count > 0)
                 CBoxAggregations.SelectedIndex = 0;
-            this.EnableButtons(true);
+            this.EnableCtrls(true);
         }
 
         private void OnAggregationChanged(object sender, EventArgs e)
@@ -394,7 +394,7 @@ namespace Torlafen.Service
                     TBoxEventThreshold.Text = agg.Value.ToString();
                 }
             }
-            this.EnableButtons(true);
+            this.EnableCtrls(true);
         }
 
         #region Obsługa przycisków dla agregacji
