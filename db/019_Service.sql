@@ -178,6 +178,14 @@ BEGIN
     DELETE FROM [dbo].[Events] WHERE [idEventCondition] = @idEventCondition AND [start] >= @delFrom;
 END
 GO
+-- Deletes an event condition with the events it found (BaseEventAggData.RemoveAggregation).
+CREATE PROCEDURE [dbo].[clearEventCondition] @idEventCondition INT
+AS
+BEGIN
+    DELETE FROM [dbo].[Events] WHERE [idEventCondition] = @idEventCondition;
+    DELETE FROM [dbo].[EventConditions] WHERE [idEventCondition] = @idEventCondition;
+END
+GO
 -- The fuel knowledge base (BaseFuelKnowledgeBase): a database of its own that the service module
 -- reaches with the all-bases licence's login. AlgParams keeps one fuel aggregation's settings of a
 -- vehicle of a client database (clientID: the database's name), its trade mark and model (this
