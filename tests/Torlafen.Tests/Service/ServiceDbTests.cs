@@ -674,6 +674,49 @@ namespace Torlafen.Tests.Service
             }
         }
 
+        [Fact]
+        public void DeletedEventConditionStaysGoneAfterAnotherValueIsShown()
+        {
+            int idPar = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Door', 1, 33); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int idCond = Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (2, " + idPar + ", 1, '2026-01-01', 5, 0); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
+            FormInfo info = MInf.ModInfo.Forms.Find(i => i.UniqName == "EventAggreParams");
+            MInf.ModInfo.RemoveForm(info);
+            bool isNew;
+            var form = (EventAggregParams)MInf.ModInfo.FormFactory(info, out isNew);
+            // The delete question answered Yes.
+            var timer = Answering(new[] { "FormMessage" }, dialog => dialog.DialogResult = DialogResult.Yes);
+            try
+            {
+                Assert.True(form.InitContent());
+                form.GetType().GetMethod("SetContent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { 33 });
+                var values = Field<ComboBox>(form, "CBoxAggregValue");
+                object work = values.Items.Cast<object>().Single(v => (int)Get(v, "IdAggregationValue") == 2);
+                values.SelectedItem = work;
+                Assert.Equal(idCond, ((SqlInt32)Get(Field<ComboBox>(form, "CBoxAggregations").SelectedItem, "IdEventCondition")).Value);
+                TorlafenMessageBox.NoShow = false;
+                timer.Start();
+                form.GetType().GetMethod("OnBtnDelClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+                Assert.Equal(0, Scalar("SELECT COUNT(*) FROM EventConditions WHERE idEventCondition = " + idCond));
+
+                values.SelectedItem = values.Items.Cast<object>().First(v => v != work);
+                values.SelectedItem = work;
+                Assert.Empty(Field<ComboBox>(form, "CBoxAggregations").Items);
+            }
+            finally
+            {
+                TorlafenMessageBox.NoShow = true;
+                timer.Dispose();
+                MInf.ModInfo.RemoveForm(info);
+                form.Dispose();
+                AGS.CliConn = null;
+                AGS.CacheMgr = null;
+                AGS.CacheConn = null;
+            }
+        }
+
         static object[] Row(SqlConnection c, string sql)
         {
             using (var r = new SqlCommand(sql, c).ExecuteReader())
@@ -754,6 +797,15 @@ namespace Torlafen.Tests.Service
                    // Off line for 40 minutes between two connections.
                    "INSERT INTO DeviceGPRSConnections (idDevice, connect, disconnect) VALUES (" + dev + ", '2026-09-01 08:00:00.000', '2026-09-01 08:30:00.000'); " +
                    "INSERT INTO DeviceGPRSConnections (idDevice, connect, disconnect) VALUES (" + dev + ", '2026-09-01 09:10:00.000', '2026-09-01 10:00:00.000'); SELECT 1");
+            // A second unit whose power failed for 10 minutes and then 10 more in a row that
+            // continues the first.
+            int mo2 = Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('EF 1002', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int dev2 = Scalar("INSERT INTO Device (serialNr, globalTypeId) VALUES ('EF-4716', " + (int)Torlafen.DataTypes.DeviceType.TorlafenGSMGPS + "); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int sensor2 = Scalar("INSERT INTO Sensors (name, idSensorType) VALUES ('Power', 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int power = Scalar("INSERT INTO SensorDeviceR (idSensor, idDevice, connInfo) VALUES (" + sensor2 + ", " + dev2 + ", '<ConnInfo kind=\"Ext\" devInIndex=\"8\" />'); " +
+                   "INSERT INTO Parameters (name, idParamType, idMeasureObject, idSensor) VALUES ('Power', " + (int)Torlafen.DataTypes.ParamTypes.optGPSStr + ", " + mo2 + ", " + sensor2 + "); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            Scalar("INSERT INTO ValuesBinary (idParameter, startTime, stopTime, value) VALUES (" + power + ", '2026-09-01 08:10:00.000', '2026-09-01 08:20:00.000', 1); " +
+                   "INSERT INTO ValuesBinary (idParameter, startTime, stopTime, value) VALUES (" + power + ", '2026-09-01 08:20:00.000', '2026-09-01 08:30:00.000', 1); SELECT 1");
 
             FormInfo info = MInf.AdminModInfo.Forms.Find(i => i.UniqName == "FormDevicesEfficient");
             MInf.AdminModInfo.RemoveForm(info);
@@ -774,6 +826,10 @@ namespace Torlafen.Tests.Service
                 Field<NumericUpDown>(par, "MaxBreakGPS").Value = 10;
                 Field<NumericUpDown>(par, "MaxBrakeTime").Value = 30;
                 Field<NumericUpDown>(par, "MaxJump").Value = 1000;
+                // No type ticked: every type, also the power-fail units' that the list doesn't name.
+                var types = Field<CheckedListBox>(par, "CLBoxDeviceTypes");
+                for (int i = 0; i < types.Items.Count; i++)
+                    types.SetItemChecked(i, false);
 
                 form.GetType().GetMethod("OnBtnGenerateClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
                 for (int i = 0; i < 4800 && form.GetType().GetField("mData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form) == null; i++)
@@ -787,6 +843,8 @@ namespace Torlafen.Tests.Service
                 Assert.Equal(new object[] { "Main", "EF 1001", "1", "00:40:00", "1", "00:15:00", "1", "01:00:00", "1", "", "" },
                     new[] { "Company", "Vehicle", "OnOffCnt", "OnOffTime", "NoGPSCnt", "NoGPSTime", "NoDataCnt", "NoDataTime", "JumpsCnt", "PowerFailCnt", "PowerFailTime" }.Select(c => row[c]).ToArray());
                 Assert.Equal(11.12, double.Parse((string)row["JumpsLen"]), 2);
+                row = table.Rows.Cast<System.Data.DataRow>().Single(r => (string)r["Device"] == "EF-4716");
+                Assert.Equal(new object[] { "1", "00:20:00" }, new[] { row["PowerFailCnt"], row["PowerFailTime"] });
 
                 // What the window's PDF export writes once its file dialog is answered.
                 new Torlafen.CommonComp.ExportByMSRepView().Export(table, Torlafen.CommonComp.ExportType.PDF, pdf, form.FillPrintHeader());
