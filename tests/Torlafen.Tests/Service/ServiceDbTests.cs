@@ -360,9 +360,15 @@ namespace Torlafen.Tests.Service
         {
             int idPar = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Door', 1, 25); SELECT CAST(SCOPE_IDENTITY() AS INT)");
             int idCond = Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (2, " + idPar + ", 1, '2026-01-01', 5, 0); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            // A condition on entering one area.
+            int idArea = Scalar("INSERT INTO Areas (name, idAreaType, tolerance) VALUES ('Depot', 1, 0); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int idAreaPar = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Zone', " + (int)Torlafen.DataTypes.ParamTypes.IDarea + ", 25); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int idAreaCond = Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (4, " + idAreaPar + ", 1, '2026-01-01', " + idArea + ", 0); SELECT CAST(SCOPE_IDENTITY() AS INT)");
             AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
             AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
             bool isNew;
+            // The window reads parameters from the cache as loaded (PreferCached), as other windows leave it.
+            AGS.CacheMgr.GetCache(Torlafen.DataTypes.CardFiles.Parameters);
             var form = (FEventAggStatus)MInf.ModInfo.FormFactory(MInf.ModInfo.Forms.Find(i => i.UniqName == "EventAggregStatus"), out isNew);
             try
             {
@@ -375,6 +381,8 @@ namespace Torlafen.Tests.Service
                 Assert.NotNull(row);
                 Assert.Equal(9, row.Cells.Count);
                 Assert.Null(row.Cells[8].Data);
+                // Its threshold cell names the area.
+                Assert.Equal("Depot", rows.Cast<global::XPTable.Models.Row>().Single(r => ((SqlInt32)Get(r.Tag, "IdEventCondition")).Value == idAreaCond).Cells[5].Text);
 
                 // What the server sends through the diagnostics connection (AggregStatusMessageEvent).
                 var status = new Shared.Communication3.MSG_AggregObjSatus();
