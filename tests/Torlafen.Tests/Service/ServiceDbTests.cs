@@ -781,6 +781,33 @@ namespace Torlafen.Tests.Service
         }
 
         [Fact]
+        public void DeviceListOpensAndRefreshesWithoutTheDiagnosticsConnection()
+        {
+            // The client's start when the diagnostics server could not be reached: no connection.
+            AGS.LicenseKey = new Torlafen.Utils.LicenseKey();
+            AGS.LicenseKey.InitDocument();
+            AGS.LicenseKey.PutValue("/Data/BaseName", "Torlafen_Main");
+            AGS.DiagConn = null;
+            bool isNew;
+            FormInfo info = MInf.AdminModInfo.Forms.Find(i => i.UniqName == "FormDevicesInfo");
+            MInf.AdminModInfo.RemoveForm(info);
+            var form = (FrmDevicesInfo)MInf.AdminModInfo.FormFactory(info, out isNew);
+            try
+            {
+                Assert.True(form.InitContent());
+                var content = Field<Torlafen.Service.Devices.FRMDevicesInfoContent>(form, "mContent");
+                content.GetType().GetMethod("TSB_Refresh_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(content, new object[] { null, EventArgs.Empty });
+                Assert.Equal(0, Field<global::XPTable.Models.TableModel>(content, "TableModel1").Rows.Count);
+            }
+            finally
+            {
+                MInf.AdminModInfo.RemoveForm(info);
+                form.Dispose();
+                AGS.LicenseKey = null;
+            }
+        }
+
+        [Fact]
         public void DeviceEfficiencyOfAllBasesCountsTheGapsAndIsExported()
         {
             // Behind the client's start: the licence of all bases, so every base the server lists
