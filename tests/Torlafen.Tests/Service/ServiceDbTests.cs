@@ -725,6 +725,47 @@ namespace Torlafen.Tests.Service
             }
         }
 
+        [Fact]
+        public void ReadOnlyUserGetsNoChangeButtonsForFuelOrEventRules()
+        {
+            int idTank = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Tank', 1, 34); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            SaveAggregation(34, idTank, new DateTime(2026, 2, 1), "AddNew", 0, 300f);
+            int idDoor = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Door', 1, 34); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (2, " + idDoor + ", 1, '2026-01-01', 5, 0); SELECT 1");
+            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            // Each window as a user with read rights opens it, with the vehicle's rule shown.
+            foreach (var win in new[] { Tuple.Create("FuelAggreParams", Torlafen.DataTypes.EUserRightLevel.readAccess),
+                                        Tuple.Create("EventAggreParams", Torlafen.DataTypes.EUserRightLevel.mClient) })
+            {
+                FormInfo info = MInf.ModInfo.Forms.Find(i => i.UniqName == win.Item1);
+                MInf.ModInfo.RemoveForm(info);
+                bool isNew;
+                var form = (Torlafen.BaseForms.CFBaseForm)MInf.ModInfo.FormFactory(info, out isNew);
+                try
+                {
+                    Assert.True(((IFormInitialize)form).InitContent());
+                    Assert.True(form.SetGrants(win.Item2));
+                    form.GetType().GetMethod("SetContent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { 34 });
+                    if (win.Item1 == "EventAggreParams")
+                    {
+                        var values = Field<ComboBox>(form, "CBoxAggregValue");
+                        values.SelectedItem = values.Items.Cast<object>().Single(v => (int)Get(v, "IdAggregationValue") == 2);
+                    }
+                    Assert.NotNull(Field<ComboBox>(form, "CBoxAggregations").SelectedItem);
+                    foreach (string button in new[] { "BItemAddNew", "BItemEdit", "BItemDel" })
+                        Assert.False(Field<DevComponents.DotNetBar.ButtonItem>(form, button).Enabled, win.Item1 + "." + button);
+                }
+                finally
+                {
+                    MInf.ModInfo.RemoveForm(info);
+                    form.Dispose();
+                }
+            }
+            AGS.CacheMgr = null;
+            AGS.CacheConn = null;
+        }
+
         static object[] Row(SqlConnection c, string sql)
         {
             using (var r = new SqlCommand(sql, c).ExecuteReader())
