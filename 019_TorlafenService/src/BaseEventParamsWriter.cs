@@ -81,7 +81,8 @@ namespace Torlafen.Service
             }
             catch (SqlException ex)
             {
-                qry.Close();
+                if (qry != null)
+                    qry.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 // Rollback is attempted after reporting; a rollback failure is logged and shown
@@ -146,7 +147,8 @@ namespace Torlafen.Service
             }
             catch (SqlException ex)
             {
-                qry.Close();
+                if (qry != null)
+                    qry.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
@@ -204,7 +206,8 @@ namespace Torlafen.Service
             }
             catch (SqlException ex)
             {
-                qry.Close();
+                if (qry != null)
+                    qry.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
