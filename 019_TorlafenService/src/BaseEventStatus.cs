@@ -33,7 +33,8 @@ namespace Torlafen.Service
             }
             catch (SqlException ex)
             {
-                qry.Close();
+                if (qry != null)
+                    qry.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return flag;
