@@ -56,7 +56,8 @@ namespace Torlafen.Service
             }
             catch (SqlException ex)
             {
-                qry.Close();
+                if (qry != null)
+                    qry.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
@@ -98,7 +99,8 @@ namespace Torlafen.Service
             }
             catch (SqlException ex)
             {
-                qry.Close();
+                if (qry != null)
+                    qry.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
@@ -229,7 +231,8 @@ namespace Torlafen.Service
             }
             catch (SqlException ex)
             {
-                qry.Close();
+                if (qry != null)
+                    qry.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return false;
