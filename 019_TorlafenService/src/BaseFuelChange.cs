@@ -68,7 +68,8 @@ namespace Torlafen.Service
             }
             catch (SqlException ex)
             {
-                query.Close();
+                if (query != null)
+                    query.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"],
                     MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -201,7 +202,8 @@ namespace Torlafen.Service
             }
             catch (SqlException ex)
             {
-                query.Close();
+                if (query != null)
+                    query.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"],
                     MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -251,7 +253,8 @@ namespace Torlafen.Service
             }
             catch (SqlException ex)
             {
-                query.Close();
+                if (query != null)
+                    query.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"],
                     MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -301,7 +304,8 @@ namespace Torlafen.Service
             }
             catch (SqlException ex)
             {
-                query.Close();
+                if (query != null)
+                    query.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"],
                     MessageBoxButtons.OK, MessageBoxIconA.Error);
