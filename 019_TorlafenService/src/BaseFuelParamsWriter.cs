@@ -92,7 +92,8 @@ namespace Torlafen.Service
             {
                 // Only SqlException is handled here. Other exceptions leave the method through
                 // finally, without rollback and without a return value.
-                lStmt.Close();
+                if (lStmt != null)
+                    lStmt.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
@@ -161,7 +162,8 @@ namespace Torlafen.Service
             }
             catch (SqlException ex)
             {
-                lStmt.Close();
+                if (lStmt != null)
+                    lStmt.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
@@ -223,7 +225,8 @@ namespace Torlafen.Service
             }
             catch (SqlException ex)
             {
-                lStmt.Close();
+                if (lStmt != null)
+                    lStmt.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
