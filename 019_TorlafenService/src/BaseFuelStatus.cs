@@ -33,7 +33,8 @@ namespace Torlafen.Service
             }
             catch (SqlException ex)
             {
-                lStmt.Close();
+                if (lStmt != null)
+                    lStmt.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return lResult;
