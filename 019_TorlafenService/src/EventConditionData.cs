@@ -49,7 +49,8 @@ namespace Torlafen.Service
             }
             catch (SqlException E)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, E);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + E.Message,
                                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -105,7 +106,8 @@ namespace Torlafen.Service
             }
             catch (SqlException E)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, E);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + E.Message,
                                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
