@@ -284,7 +284,8 @@ namespace Torlafen.Service
       {
         if (stmt != null)
         {
-          stmt.Close();
+          if (stmt != null)
+              stmt.Close();
         }
         Logs.Log(Logs.LogLevel.Error, e);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + e.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -407,7 +408,8 @@ namespace Torlafen.Service
       }
       catch (SqlException e)
       {
-        stmt.Close();
+        if (stmt != null)
+          stmt.Close();
         Logs.Log(Logs.LogLevel.Error, e);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + e.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
         return null;
