@@ -98,8 +98,11 @@ namespace Torlafen.Service
             }
             catch (SqlException ex)
             {
-                stmt.Close();
-                stmt.Rollback();
+                if (stmt != null)
+                {
+                    stmt.Close();
+                    stmt.Rollback();
+                }
                 stmt = null;
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
