@@ -993,5 +993,22 @@ namespace Torlafen.Tests.Service
                 Assert.Equal(2, list.VirtualListSize);
             }
         }
+
+        [Fact]
+        public void DriverActivityWithTheDatabaseUnreachableListsNothing()
+        {
+            // The database server stopped: nothing listens where the connection points.
+            AGS.SqlConnMgr.CloseAll();
+            AGS.SqlConnMgr.ConnectionString = new SqlConnectionStringBuilder(mSql.ConnectionString())
+            { DataSource = "127.0.0.1," + Torlafen.Tests.FentaToTests.CommunicationTests.FreePort(), ConnectTimeout = 2 }.ConnectionString;
+            using (var form = new FRMTachoDriverActivity())
+            {
+                Assert.True(form.InitContent());
+                var content = Field<FRMTachoDriverActivityContent>(form, "mContent");
+                Field<TextBox>(content, "txtCardNumber").Text = "1234567";
+                content.GetType().GetMethod("btnGenerate_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(content, new object[] { null, EventArgs.Empty });
+                Assert.Equal(0, Field<ListView>(content, "lvDriverActivities").VirtualListSize);
+            }
+        }
     }
 }
