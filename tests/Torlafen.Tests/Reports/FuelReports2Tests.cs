@@ -241,6 +241,50 @@ namespace Torlafen.Tests.Reports
             }
         }
 
+        /// <summary>
+        /// FUELALL_POL: a click on a column's header sorts the summary of units and each unit's
+        /// vehicles by it; the totals, separators and unit captions stay where the table puts them.
+        /// </summary>
+        [Fact]
+        public void SortingFuelOfAllVehiclesKeepsEachUnitTogether()
+        {
+            var mos = new List<int>();
+            foreach (string unit in new[] { "Oddzial 3727", "Oddzial 3728" })
+            {
+                int owner = Scalar("INSERT INTO Owners (name, idOwnerParent) VALUES ('" + unit + "', 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+                foreach (int km in unit.EndsWith("7") ? new[] { 100, 30 } : new[] { 50, 10 })
+                {
+                    int mo = AddVehicle("KR " + km, owner);
+                    AddFuel(mo, "2033-08-20");
+                    AddRoute(mo, "2033-08-20 08:30", "2033-08-20 10:30", km);
+                    mos.Add(mo);
+                }
+            }
+            AGS.CacheMgr.RefreshCache(Torlafen.DataTypes.CardFiles.OrgUnit);
+
+            FBaseDockReport form = Open("FUELALL_POL");
+            try
+            {
+                var par = new FuelAllPolParamsObj { DateStart = Utc("2033-08-20 00:00"), DateStop = Utc("2033-08-21 00:00"), MOList = mos, AggValue = 1 };
+                form.ActRepData.DataSet.Parameters = par;
+                Assert.True(form.ReadData());
+                Assert.True(form.Recalculate());
+                var table = (FuelAllPolTable)form.ActRepData.TableView;
+                table.SetContent(par);
+                System.Windows.Forms.DataGridView grid = table.GridTable;
+                typeof(System.Windows.Forms.DataGridView).GetMethod("OnColumnHeaderMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellMouseEventArgs(grid.Columns["ColRoutesLen"].Index, -1, 0, 0,
+                        new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 0, 0, 0)) });
+
+                Assert.Equal(new[] { "Oddzial 3728", "Oddzial 3727", "Razem", "", "Oddzial 3727", "KR 30", "KR 100", "Razem", "", "Oddzial 3728", "KR 10", "KR 50", "Razem" },
+                    grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(r => ((FuelDataItem)r.Tag).RowName ?? "").ToArray());
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         /// <summary>LPG_POL: a vehicle's drive on gas (LPG) and on petrol (PB) within its routes, as time and distance shares, day by day and in the summary of vehicles.</summary>
         [Fact]
         public void DriveOnGasAndPetrolIsSharedWithinTheRoutes()

@@ -134,6 +134,50 @@ namespace Torlafen.Tests.Reports
             }
         }
 
+        /// <summary>
+        /// RTR_PR: a click on a column's header sorts the workers' lines by it and puts each
+        /// worker's block in the same order; the totals and captions stay in their places.
+        /// </summary>
+        [Fact]
+        public void SortingRoutesOfWorkersKeepsTheirTotals()
+        {
+            var day = new DateTime(2033, 8, 11);
+            int mo = AddVehicle("KR 3731", 1);
+            int other = AddVehicle("KR 3732", 1);
+            AddWorkDay(mo, day);
+            AddWorkDay(other, day);
+            int worker = AddDriver(mo, "Olga", "Trasowa", day.AddHours(8), day.AddHours(15));
+            int second = AddDriver(other, "Iga", "Drogowa", day.AddHours(8), day.AddHours(11));
+
+            FBaseDockReport form = Open("RTR_PR");
+            try
+            {
+                form.ParamPanel.Parameters = new RtrPrParamsObj
+                {
+                    DateStart = day.ToUniversalTime(),
+                    DateStop = day.AddDays(1).ToUniversalTime(),
+                    WorkersList = new List<int> { worker, second },
+                    AllProffesions = true,
+                    RepType = RtrPrParamsObj.RtrPrRepType.Workers | RtrPrParamsObj.RtrPrRepType.Cars
+                };
+                EventReportsTests.GenerateGridFromToolbar(form);
+                var grid = form.ActRepData.TableView.Controls.OfType<System.Windows.Forms.DataGridView>().First();
+                foreach (var order in new[] { new[] { "Iga Drogowa", "Olga Trasowa" }, new[] { "Olga Trasowa", "Iga Drogowa" } })
+                {
+                    typeof(System.Windows.Forms.DataGridView).GetMethod("OnColumnHeaderMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellMouseEventArgs(grid.Columns["ColKm"].Index, -1, 0, 0,
+                            new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 0, 0, 0)) });
+                    // 100 km for Iga's morning, 125 km for Olga's day: ascending, then descending.
+                    Assert.Equal(new[] { order[0], order[1], "Razem", "", order[0], "KR", "Razem", "", order[1], "KR", "Razem" },
+                        grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].FormattedValue)).Select(c => c.StartsWith("KR") ? "KR" : c).ToArray());
+                }
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         /// <summary>RDP_PR generated from its toolbar: a worker's days from the first route to the last, with the effective work inside the routes.</summary>
         [Fact]
         public void WorkOfAWorkerIsSummedByDay()
