@@ -44,32 +44,16 @@ namespace Torlafen.Reports
             int CompareResult = 0;
             string xValue, yValue;
 
-            // An untagged row, a tag that is not an LpgPolItemRow, a Day, DaySummary or
-            // TotalSummary row, or a pair of different row types all yield -1 whichever argument
-            // they are. These rows are therefore never ordered by the column.
-            if (DataGridViewRow1.Tag == null) return -1;
-            if (DataGridViewRow2.Tag == null) return -1;
-
+            // Only the vehicles of the summary (TotalMo), the daily items, and the daily positions
+            // of one vehicle are ranked by the column; every other row (captions, days, totals,
+            // separators) keeps its place in the grid.
             LpgPolItemRow leftTag = DataGridViewRow1.Tag as LpgPolItemRow;
             LpgPolItemRow rightTag = DataGridViewRow2.Tag as LpgPolItemRow;
 
-            if (leftTag == null) return -1;
-            if (rightTag == null) return -1;
-
-            if (leftTag.RowType == ERowType.Day) return -1;
-            if (rightTag.RowType == ERowType.Day) return -1;
-
-            if (leftTag.RowType == ERowType.DaySummary) return -1;
-            if (rightTag.RowType == ERowType.DaySummary) return -1;
-
-            if (leftTag.RowType == ERowType.TotalSummary) return -1;
-            if (rightTag.RowType == ERowType.TotalSummary) return -1;
-
-            if (leftTag.RowType != rightTag.RowType) return -1;
-
-            // Porównanie list podrzędnych wierszy jest zbędne. Wystarczy porównanie pojazdów...
-            if (leftTag.RowType == ERowType.DailyPosition && rightTag.RowType == ERowType.DailyPosition)
-                if (leftTag.IdMo != rightTag.IdMo) return -1;
+            if (leftTag == null || rightTag == null || leftTag.RowType != rightTag.RowType
+                || (leftTag.RowType != ERowType.TotalMo && leftTag.RowType != ERowType.DailyItem
+                    && (leftTag.RowType != ERowType.DailyPosition || leftTag.IdMo != rightTag.IdMo)))
+                return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
 
             switch (mCol.Name)
             {
