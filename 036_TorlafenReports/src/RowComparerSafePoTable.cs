@@ -40,56 +40,16 @@ namespace Torlafen.Reports
 			DataGridViewRow DataGridViewRow2 = (DataGridViewRow)y;
 			int CompareResult = 0;
 
-			// Rows without a tag, or with a tag that is not a SafePoItemRow, return -1 whichever
-			// side they are on.
-			if (DataGridViewRow1.Tag == null)
-				return -1;
-			if (DataGridViewRow2.Tag == null)
-				return -1;
-
+			// Only the vehicles of the summary (MoRow) and the days of one vehicle (Row) are ranked by
+			// the column; every other row (headers, captions, dividers, totals, and the summary's
+			// total, a Row without a day) keeps its place in the grid.
 			SafePoItemRow itemRow1 = DataGridViewRow1.Tag as SafePoItemRow;
 			SafePoItemRow itemRow2 = DataGridViewRow2.Tag as SafePoItemRow;
 
-			if (itemRow1 == null)
-				return -1;
-			if (itemRow2 == null)
-				return -1;
-
-			// Dividers, totals, captions and headers always return -1, so their position is left
-			// to the grid's sort rather than to their values.
-			if (itemRow1.RowType == ERowType.MoWoDivider)
-				return -1;
-			if (itemRow2.RowType == ERowType.MoWoDivider)
-				return -1;
-			if (itemRow1.RowType == ERowType.MoWoSummaryItemSumma)
-				return -1;
-			if (itemRow2.RowType == ERowType.MoWoSummaryItemSumma)
-				return -1;
-			if (itemRow1.RowType == ERowType.MoWoCaption)
-				return -1;
-			if (itemRow2.RowType == ERowType.MoWoCaption)
-				return -1;
-			if (itemRow1.RowType == ERowType.MoCaption)
-				return -1;
-			if (itemRow2.RowType == ERowType.MoCaption)
-				return -1;
-			if (itemRow1.RowType == ERowType.MoSummaryHeader)
-				return -1;
-			if	(itemRow2.RowType == ERowType.MoSummaryHeader)
-			    return -1;
-
-			// Rows of different types are never ranked against each other.
-			if (itemRow1.RowType != itemRow2.RowType)
-				return -1;
-
-			if (itemRow1.RowType == ERowType.WoDailySummaryItem
-				&& itemRow2.RowType == ERowType.WoDailySummaryItem)
-			{
-				// Daily rows are only ranked within the same IdMo; rows from different groups
-				// return -1.
-				if (itemRow1.IdMo != itemRow2.IdMo)
-					return -1;
-			}
+			if (itemRow1 == null || itemRow2 == null || itemRow1.RowType != itemRow2.RowType
+				|| (itemRow1.RowType != ERowType.MoRow && (itemRow1.RowType != ERowType.Row || itemRow1.IdMo != itemRow2.IdMo
+					|| itemRow1.Day == default(DateTime) || itemRow2.Day == default(DateTime))))
+				return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
 
 			switch (mCol.Name)
 			{
