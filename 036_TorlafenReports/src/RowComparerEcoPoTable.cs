@@ -45,83 +45,18 @@ namespace Torlafen.Reports
             DataGridViewRow DataGridViewRow2 = (DataGridViewRow)y;
 
             int CompareResult = 0;
-            // A row without an EcoPoItemRow tag returns -1 no matter which side it is on, so the
-            // row is never equal to or after another row.
-            if (DataGridViewRow1.Tag == null)
-            {
-                return -1;
-            }
-            if (DataGridViewRow2.Tag == null)
-            {
-                return -1;
-            }
+            // Only the vehicles of the summary (Data rows without a day) and the days of one
+            // vehicle are ranked by the column; every other row (headers, vehicle captions,
+            // totals, blank rows) keeps its place in the grid.
             EcoPoItemRow cpir1 = DataGridViewRow1.Tag as EcoPoItemRow;
             EcoPoItemRow cpir2 = DataGridViewRow2.Tag as EcoPoItemRow;
-
-            if (cpir1 == null)
+            if (cpir1 == null || cpir2 == null || cpir1.RowType != ERowType.Data || cpir2.RowType != ERowType.Data
+                || (cpir1.Day == default(DateTime)) != (cpir2.Day == default(DateTime))
+                || (cpir1.Day != default(DateTime) && cpir1.IdMo != cpir2.IdMo))
             {
-                return -1;
-            }
-            if (cpir2 == null)
-            {
-                return -1;
+                return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
             }
 
-            // Empty, driver total, department and header rows return -1 here before any column
-            // value is read. This keeps the value switch off rows whose numbers may be unset.
-            if (cpir1.RowType == ERowType.EmptyRow)   //пустую строку не сортируем
-            {
-                return -1;
-            }
-            if (cpir2.RowType == ERowType.EmptyRow)   //пустую строку не сортируем
-            {
-                return -1;
-            }
-            if (cpir1.RowType == ERowType.RowWorkerTotal)   //строку "Итого по водителю" не сортируем
-            {
-                return -1;
-            }
-            if (cpir2.RowType == ERowType.RowWorkerTotal)   //строку "Итого по водителю" не сортируем
-            {
-                return -1;
-            }
-            if (cpir1.RowType == ERowType.RowDepart)   //строку "подразделение" не сортируем
-            {
-                return -1;
-            }
-            if (cpir2.RowType == ERowType.RowDepart)   //строку "подразделение" не сортируем
-            {
-                return -1;
-            }
-            if (cpir1.RowType == ERowType.RowHeader)   //заголовок таблицы не сортируем
-            {
-                return -1;
-            }
-            if (cpir2.RowType == ERowType.RowHeader)   //заголовок таблицы не сортируем
-            {
-                return -1;
-            }
-            if (cpir1.RowType == ERowType.RowHeader2)   //второй заголовок таблицы не сортируем
-            {
-                return -1;
-            }
-            if (cpir2.RowType == ERowType.RowHeader2)   //второй заголовок таблицы не сортируем
-            {
-                return -1;
-            }
-            // Rows of different types are never ranked against each other. Sorting is only
-            // meaningful between rows of one kind.
-            if (cpir1.RowType != cpir2.RowType)   //Различного типа строки тоже не сортируем
-            {
-                return -1;
-            }
-            // Day rows from different vehicles (IdMo) are not ranked against each other. Only days
-            // of the same vehicle get a value comparison.
-            if ((cpir1.RowType == ERowType.RowWorkerDay) && (cpir2.RowType == ERowType.RowWorkerDay) &&(cpir1.IdMo != cpir2.IdMo))   //Строки разных МО не сортируем
-            {
-                return -1;
-            }
-            
             switch (mCol.Name)
             {
                 case "ColumnCars":
