@@ -97,25 +97,9 @@ namespace Torlafen.Tests.Reports
         [Fact]
         public void RoutesOfWorkersAreSummedByVehicle()
         {
-            var day = new DateTime(2033, 8, 9);
-            int mo = AddVehicle("KR 3720", 1);
-            int other = AddVehicle("KR 3730", 1);
-            AddWorkDay(mo, day);
-            AddWorkDay(other, day);
-            int worker = AddDriver(mo, "Olga", "Trasowa", day.AddHours(8), day.AddHours(15));
-            int second = AddDriver(other, "Iga", "Drogowa", day.AddHours(8), day.AddHours(15));
-
-            FBaseDockReport form = Open("RTR_PR");
+            FBaseDockReport form = OpenRoutesOfTwoWorkers(new DateTime(2033, 8, 9), "KR 3720", "KR 3730", 15);
             try
             {
-                form.ParamPanel.Parameters = new RtrPrParamsObj
-                {
-                    DateStart = day.ToUniversalTime(),
-                    DateStop = day.AddDays(1).ToUniversalTime(),
-                    WorkersList = new List<int> { worker, second },
-                    AllProffesions = true,
-                    RepType = RtrPrParamsObj.RtrPrRepType.Workers | RtrPrParamsObj.RtrPrRepType.Cars
-                };
                 // Each worker's line and their total, then each worker's caption, vehicle (routes of
                 // 08:30-14:00, 2:30 stopped) and total. Work start and stop follow, in local time.
                 string[] shown = EventReportsTests.GenerateGridFromToolbar(form).Select(r => string.Join("|", r.Split('|').Take(7))).ToArray();
@@ -141,25 +125,9 @@ namespace Torlafen.Tests.Reports
         [Fact]
         public void SortingRoutesOfWorkersKeepsTheirTotals()
         {
-            var day = new DateTime(2033, 8, 11);
-            int mo = AddVehicle("KR 3731", 1);
-            int other = AddVehicle("KR 3732", 1);
-            AddWorkDay(mo, day);
-            AddWorkDay(other, day);
-            int worker = AddDriver(mo, "Olga", "Trasowa", day.AddHours(8), day.AddHours(15));
-            int second = AddDriver(other, "Iga", "Drogowa", day.AddHours(8), day.AddHours(11));
-
-            FBaseDockReport form = Open("RTR_PR");
+            FBaseDockReport form = OpenRoutesOfTwoWorkers(new DateTime(2033, 8, 11), "KR 3731", "KR 3732", 11);
             try
             {
-                form.ParamPanel.Parameters = new RtrPrParamsObj
-                {
-                    DateStart = day.ToUniversalTime(),
-                    DateStop = day.AddDays(1).ToUniversalTime(),
-                    WorkersList = new List<int> { worker, second },
-                    AllProffesions = true,
-                    RepType = RtrPrParamsObj.RtrPrRepType.Workers | RtrPrParamsObj.RtrPrRepType.Cars
-                };
                 EventReportsTests.GenerateGridFromToolbar(form);
                 var grid = form.ActRepData.TableView.Controls.OfType<System.Windows.Forms.DataGridView>().First();
                 foreach (var order in new[] { new[] { "Iga Drogowa", "Olga Trasowa" }, new[] { "Olga Trasowa", "Iga Drogowa" } })
@@ -175,6 +143,39 @@ namespace Torlafen.Tests.Reports
             finally
             {
                 Close(form);
+            }
+        }
+
+        /// <summary>
+        /// Two vehicles working on the day, Olga Trasowa driving the first from 08:00 to 15:00 and Iga Drogowa
+        /// the second from 08:00 to her stop hour, and RTR_PR opened with both workers' routes by vehicle.
+        /// </summary>
+        FBaseDockReport OpenRoutesOfTwoWorkers(DateTime day, string plate, string otherPlate, int secondStopHour)
+        {
+            int mo = AddVehicle(plate, 1);
+            int other = AddVehicle(otherPlate, 1);
+            AddWorkDay(mo, day);
+            AddWorkDay(other, day);
+            int worker = AddDriver(mo, "Olga", "Trasowa", day.AddHours(8), day.AddHours(15));
+            int second = AddDriver(other, "Iga", "Drogowa", day.AddHours(8), day.AddHours(secondStopHour));
+
+            FBaseDockReport form = Open("RTR_PR");
+            try
+            {
+                form.ParamPanel.Parameters = new RtrPrParamsObj
+                {
+                    DateStart = day.ToUniversalTime(),
+                    DateStop = day.AddDays(1).ToUniversalTime(),
+                    WorkersList = new List<int> { worker, second },
+                    AllProffesions = true,
+                    RepType = RtrPrParamsObj.RtrPrRepType.Workers | RtrPrParamsObj.RtrPrRepType.Cars
+                };
+                return form;
+            }
+            catch
+            {
+                Close(form);
+                throw;
             }
         }
 
