@@ -52,6 +52,25 @@ namespace Torlafen.Tests.Areas
             return ba;
         }
 
+        /// <summary>The areas window from the module's FormFactory with its content read, and its areas tree; closed again if that fails.</summary>
+        static FormClientAreasMap OpenAreasTree(FormInfo fi, out AreasTreeView tree)
+        {
+            bool isNew;
+            var form = (FormClientAreasMap)MInf.ModInfo.FormFactory(fi, out isNew);
+            try
+            {
+                Assert.True(form.InitContent());
+                tree = (AreasTreeView)typeof(FormClientAreasMap).GetField("AreasTree", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                return form;
+            }
+            catch
+            {
+                form.Dispose();
+                MInf.ModInfo.RemoveForm(fi);
+                throw;
+            }
+        }
+
         [Fact]
         public void AreasWindowListsActiveAreasAndTheArchivedView()
         {
@@ -127,12 +146,10 @@ namespace Torlafen.Tests.Areas
             AGS.CacheMgr.GetCache(Torlafen.DataTypes.CardFiles.Areas, FentaTo.CacheRefreshType.Refresh);
 
             FormInfo fi = MInf.ModInfo.Forms.Find(f => f.UniqName == "FormClientAreasMap");
-            bool isNew;
-            var form = (FormClientAreasMap)MInf.ModInfo.FormFactory(fi, out isNew);
+            AreasTreeView tree;
+            var form = OpenAreasTree(fi, out tree);
             try
             {
-                Assert.True(form.InitContent());
-                var tree = (AreasTreeView)typeof(FormClientAreasMap).GetField("AreasTree", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 Func<int, TreeNode> tagNode = id => tree.Nodes.Cast<TreeNode>().Single(n => (n.Tag as AreaTagsObj)?.Index == id);
                 // Each tagged area stands under its tag; an area without tags stands at the top.
                 Assert.Same(tagNode(parkings), tree.FindNode(idWola).Parent);
@@ -166,12 +183,10 @@ namespace Torlafen.Tests.Areas
             AGS.CacheMgr.GetCache(Torlafen.DataTypes.CardFiles.Areas, FentaTo.CacheRefreshType.Refresh);
 
             FormInfo fi = MInf.ModInfo.Forms.Find(f => f.UniqName == "FormClientAreasMap");
-            bool isNew;
-            var form = (FormClientAreasMap)MInf.ModInfo.FormFactory(fi, out isNew);
+            AreasTreeView tree;
+            var form = OpenAreasTree(fi, out tree);
             try
             {
-                Assert.True(form.InitContent());
-                var tree = (AreasTreeView)typeof(FormClientAreasMap).GetField("AreasTree", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 // The area has no tags, so it stands at the top; the user ticks it, then another client renames it.
                 tree.FindNode(id).Checked = true;
                 skwer.Name = "Skwer Nowy";
