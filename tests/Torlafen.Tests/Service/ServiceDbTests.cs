@@ -106,6 +106,55 @@ namespace Torlafen.Tests.Service
             f.SetValue(o, value is string && f.FieldType.IsEnum ? Enum.Parse(f.FieldType, (string)value) : value);
         }
 
+        /// <summary>
+        /// The cache and the client connection as after login, and the service module's window of
+        /// the name made anew (FormFactory).
+        /// </summary>
+        static ContainerControl OpenWithCache(string uniqName, out FormInfo info)
+        {
+            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
+            info = MInf.ModInfo.Forms.Find(i => i.UniqName == uniqName);
+            MInf.ModInfo.RemoveForm(info);
+            bool isNew;
+            return MInf.ModInfo.FormFactory(info, out isNew);
+        }
+
+        /// <summary>Closes what <see cref="OpenWithCache"/> opened, with the timer answering its dialogs.</summary>
+        static void CloseWithCache(FormInfo info, Control form, IDisposable timer)
+        {
+            timer.Dispose();
+            MInf.ModInfo.RemoveForm(info);
+            form.Dispose();
+            AGS.CliConn = null;
+            AGS.CacheMgr = null;
+            AGS.CacheConn = null;
+        }
+
+        /// <summary>
+        /// The licence of one base (Torlafen_Main), the diagnostics connection object given and the
+        /// admin module's device list made anew (FormFactory).
+        /// </summary>
+        static FrmDevicesInfo OpenDeviceList(DiagConn2 diagConn, out FormInfo info)
+        {
+            AGS.LicenseKey = new Torlafen.Utils.LicenseKey();
+            AGS.LicenseKey.InitDocument();
+            AGS.LicenseKey.PutValue("/Data/BaseName", "Torlafen_Main");
+            AGS.DiagConn = diagConn;
+            bool isNew;
+            info = MInf.AdminModInfo.Forms.Find(i => i.UniqName == "FormDevicesInfo");
+            MInf.AdminModInfo.RemoveForm(info);
+            return (FrmDevicesInfo)MInf.AdminModInfo.FormFactory(info, out isNew);
+        }
+
+        /// <summary>A door parameter of the vehicle with a condition of "Vehicle work" (2) from 2026-01-01; the condition's id.</summary>
+        int AddDoorCondition(int idMo, out int idPar)
+        {
+            idPar = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Door', 1, " + idMo + "); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            return Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (2, " + idPar + ", 1, '2026-01-01', 5, 0); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+        }
+
         /// <summary>Saves an aggregation of the parameter as FWizFuel/FEditFuel do (AddNew, Continue).</summary>
         object SaveAggregation(int idMo, int idPar, DateTime start, string changeType, int idCurrent, float capacity, Action<FuelAlgXMLConfig> settings = null)
         {
@@ -358,8 +407,7 @@ namespace Torlafen.Tests.Service
         [Fact]
         public void EventAggregationStatusShowsWhatTheServerReports()
         {
-            int idPar = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Door', 1, 25); SELECT CAST(SCOPE_IDENTITY() AS INT)");
-            int idCond = Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (2, " + idPar + ", 1, '2026-01-01', 5, 0); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int idCond = AddDoorCondition(25, out _);
             // A condition on entering one area.
             int idArea = Scalar("INSERT INTO Areas (name, idAreaType, tolerance) VALUES ('Depot', 1, 0); SELECT CAST(SCOPE_IDENTITY() AS INT)");
             int idAreaPar = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Zone', " + (int)Torlafen.DataTypes.ParamTypes.IDarea + ", 25); SELECT CAST(SCOPE_IDENTITY() AS INT)");
@@ -522,15 +570,9 @@ namespace Torlafen.Tests.Service
         [Fact]
         public void EventConditionEditedInItsEditorIsStoredInPlace()
         {
-            int idPar = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Door', 1, 26); SELECT CAST(SCOPE_IDENTITY() AS INT)");
-            int idCond = Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (2, " + idPar + ", 1, '2026-01-01', 5, 0); SELECT CAST(SCOPE_IDENTITY() AS INT)");
-            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
-            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
-            AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
-            FormInfo info = MInf.ModInfo.Forms.Find(i => i.UniqName == "EventAggreParams");
-            MInf.ModInfo.RemoveForm(info);
-            bool isNew;
-            var form = (EventAggregParams)MInf.ModInfo.FormFactory(info, out isNew);
+            int idCond = AddDoorCondition(26, out int idPar);
+            FormInfo info;
+            var form = (EventAggregParams)OpenWithCache("EventAggreParams", out info);
             // The editor (FEditEvent) as the user works it: a new threshold, saved without
             // continuing; the recalculation it then offers is declined.
             var timer = Answering(new[] { "FEditEvent" }, dialog =>
@@ -555,12 +597,7 @@ namespace Torlafen.Tests.Service
             }
             finally
             {
-                timer.Dispose();
-                MInf.ModInfo.RemoveForm(info);
-                form.Dispose();
-                AGS.CliConn = null;
-                AGS.CacheMgr = null;
-                AGS.CacheConn = null;
+                CloseWithCache(info, form, timer);
             }
         }
 
@@ -580,13 +617,8 @@ namespace Torlafen.Tests.Service
                 cfg.GradeSummary.MovePriority = MovePriorityType.Sale;
             });
             int idAgg = ((SqlInt32)Get(saved, "IdFuelAggregation")).Value;
-            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
-            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
-            AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
-            FormInfo info = MInf.ModInfo.Forms.Find(i => i.UniqName == "FuelAggreParams");
-            MInf.ModInfo.RemoveForm(info);
-            bool isNew;
-            var form = (FuelAggregParams)MInf.ModInfo.FormFactory(info, out isNew);
+            FormInfo info;
+            var form = (FuelAggregParams)OpenWithCache("FuelAggreParams", out info);
             // The editor (FEditFuel) as the user works it: the last value chosen, a larger tank,
             // saved without continuing.
             var timer = Answering(new[] { "FEditFuel" }, dialog =>
@@ -612,12 +644,7 @@ namespace Torlafen.Tests.Service
             }
             finally
             {
-                timer.Dispose();
-                MInf.ModInfo.RemoveForm(info);
-                form.Dispose();
-                AGS.CliConn = null;
-                AGS.CacheMgr = null;
-                AGS.CacheConn = null;
+                CloseWithCache(info, form, timer);
             }
         }
 
@@ -625,13 +652,8 @@ namespace Torlafen.Tests.Service
         public void EventConditionAddedInTheWizardIsShownAndStored()
         {
             int idPar = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Door', 1, 28); SELECT CAST(SCOPE_IDENTITY() AS INT)");
-            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
-            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
-            AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
-            FormInfo info = MInf.ModInfo.Forms.Find(i => i.UniqName == "EventAggreParams");
-            MInf.ModInfo.RemoveForm(info);
-            bool isNew;
-            var form = (EventAggregParams)MInf.ModInfo.FormFactory(info, out isNew);
+            FormInfo info;
+            var form = (EventAggregParams)OpenWithCache("EventAggreParams", out info);
             // The wizard (FWizEvent) as the user works it: the options' page as it comes ("Dalej"),
             // then the parameter, ">=" and a threshold ("Zakończ").
             var timer = Answering(new[] { "FWizEvent" }, dialog =>
@@ -673,27 +695,16 @@ namespace Torlafen.Tests.Service
             }
             finally
             {
-                timer.Dispose();
-                MInf.ModInfo.RemoveForm(info);
-                form.Dispose();
-                AGS.CliConn = null;
-                AGS.CacheMgr = null;
-                AGS.CacheConn = null;
+                CloseWithCache(info, form, timer);
             }
         }
 
         [Fact]
         public void DeletedEventConditionStaysGoneAfterAnotherValueIsShown()
         {
-            int idPar = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Door', 1, 33); SELECT CAST(SCOPE_IDENTITY() AS INT)");
-            int idCond = Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (2, " + idPar + ", 1, '2026-01-01', 5, 0); SELECT CAST(SCOPE_IDENTITY() AS INT)");
-            AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
-            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
-            AGS.CliConn = new Torlafen.ClientConn.ClientConn2();
-            FormInfo info = MInf.ModInfo.Forms.Find(i => i.UniqName == "EventAggreParams");
-            MInf.ModInfo.RemoveForm(info);
-            bool isNew;
-            var form = (EventAggregParams)MInf.ModInfo.FormFactory(info, out isNew);
+            int idCond = AddDoorCondition(33, out _);
+            FormInfo info;
+            var form = (EventAggregParams)OpenWithCache("EventAggreParams", out info);
             // The delete question answered Yes.
             var timer = Answering(new[] { "FormMessage" }, dialog => dialog.DialogResult = DialogResult.Yes);
             try
@@ -716,12 +727,7 @@ namespace Torlafen.Tests.Service
             finally
             {
                 TorlafenMessageBox.NoShow = true;
-                timer.Dispose();
-                MInf.ModInfo.RemoveForm(info);
-                form.Dispose();
-                AGS.CliConn = null;
-                AGS.CacheMgr = null;
-                AGS.CacheConn = null;
+                CloseWithCache(info, form, timer);
             }
         }
 
@@ -782,14 +788,8 @@ namespace Torlafen.Tests.Service
         {
             // Behind the client's start: a licence of one base (Torlafen_Main) and the diagnostics
             // connection object (not connected: the server here speaks the older protocol).
-            AGS.LicenseKey = new Torlafen.Utils.LicenseKey();
-            AGS.LicenseKey.InitDocument();
-            AGS.LicenseKey.PutValue("/Data/BaseName", "Torlafen_Main");
-            AGS.DiagConn = new DiagConn2();
-            bool isNew;
-            FormInfo info = MInf.AdminModInfo.Forms.Find(i => i.UniqName == "FormDevicesInfo");
-            MInf.AdminModInfo.RemoveForm(info);
-            var form = (FrmDevicesInfo)MInf.AdminModInfo.FormFactory(info, out isNew);
+            FormInfo info;
+            var form = OpenDeviceList(new DiagConn2(), out info);
             try
             {
                 Assert.True(form.InitContent());
@@ -825,14 +825,8 @@ namespace Torlafen.Tests.Service
         public void DeviceListOpensAndRefreshesWithoutTheDiagnosticsConnection()
         {
             // The client's start when the diagnostics server could not be reached: no connection.
-            AGS.LicenseKey = new Torlafen.Utils.LicenseKey();
-            AGS.LicenseKey.InitDocument();
-            AGS.LicenseKey.PutValue("/Data/BaseName", "Torlafen_Main");
-            AGS.DiagConn = null;
-            bool isNew;
-            FormInfo info = MInf.AdminModInfo.Forms.Find(i => i.UniqName == "FormDevicesInfo");
-            MInf.AdminModInfo.RemoveForm(info);
-            var form = (FrmDevicesInfo)MInf.AdminModInfo.FormFactory(info, out isNew);
+            FormInfo info;
+            var form = OpenDeviceList(null, out info);
             try
             {
                 Assert.True(form.InitContent());
