@@ -476,9 +476,8 @@ namespace Torlafen.Devices
 		{
 			// Choosing a type overwrites the name box with that type's text.
 			if(CBoxSensorType.SelectedItem != null)
-				TextBoxSenNazwa.Text = CBoxSensorType.SelectedItem.ToString();
-			if(CBoxSensorType.SelectedItem != null)
 			{
+				TextBoxSenNazwa.Text = CBoxSensorType.SelectedItem.ToString();
 				if(RBExtSens.Checked || RBComSens.Checked)
 				{
 					WizPageSenType.NextButtonEnabled = DevComponents.DotNetBar.eWizardButtonState.Auto;
