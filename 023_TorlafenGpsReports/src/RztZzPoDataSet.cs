@@ -436,9 +436,6 @@ namespace Torlafen.GpsReports
                         evtRouteSegLen = (double)evtRoute["Distance"];
 
                     int evtRouteTime = (int)evtRoute["RouteTime"];
-                    // found is reset for each overlapping event, so only a clipped event takes the
-                    // proportional distance.
-                    bool found = false;
 
                     foreach (DataRow evtRecord in otherEventsTable.Rows)
                     {
@@ -449,7 +446,8 @@ namespace Torlafen.GpsReports
 
                             if (evtRecordStart < evtRouteStop && evtRecordStop > evtRouteStart)
                             {
-                                found = false;
+                                // Only a clipped event takes the proportional distance.
+                                bool found = false;
                                 // Clips the event to the route. For example, an event from 07:50
                                 // to 08:20 on a route from 08:00 to 09:00 becomes 08:00 to 08:20.
                                 if (evtRecordStart < evtRouteStart)
@@ -568,9 +566,6 @@ namespace Torlafen.GpsReports
             List<EventItem> newEvents = new List<EventItem>();
             foreach ( EventItem evRoute in events )
             {
-                // changed is reset for each event, so only a clipped event takes a share of the
-                // span distance.
-                bool changed = false;
                 foreach ( DataRow evt in otherEventsTable.Rows )
                 {
                     // znaleźć wszystkie interesujące nas zdarzenia
@@ -583,7 +578,8 @@ namespace Torlafen.GpsReports
 
                     if ( evtRecord.Start < evRoute.Stop && evtRecord.Stop > evRoute.Start )
                     {
-                        changed = false;
+                        // Only a clipped event takes a share of the span distance.
+                        bool changed = false;
                         if ( evt["Distance"] != DBNull.Value )
                             evtRecord.Len = (double)evt["Distance"];
                         else
