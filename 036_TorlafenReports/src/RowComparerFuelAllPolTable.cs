@@ -42,24 +42,11 @@ namespace Torlafen.Reports
       if (R1 == null) return CompareUnranked(r1, r2);
       if (R2 == null) return CompareUnranked(r1, r2);
 
-      if (R1.RowType == ERowType.ShiftSum) return CompareUnranked(r1, r2);
-      if (R2.RowType == ERowType.ShiftSum) return CompareUnranked(r1, r2);
-
-      if (R1.RowType == ERowType.AllSum) return CompareUnranked(r1, r2);
-      if (R2.RowType == ERowType.AllSum) return CompareUnranked(r1, r2);
-
-      if (R1.RowType == ERowType.DayShiftsSeparator) return CompareUnranked(r1, r2);
-      if (R2.RowType == ERowType.DayShiftsSeparator) return CompareUnranked(r1, r2);
-
-      // Rows are only ranked against rows of the same type, and MOGSum rows only against those
-      // with the same owner.
+      // Rows are only ranked against rows of the same type.
       if (R1.RowType != R2.RowType) return CompareUnranked(r1, r2);
 
-      if (R1.RowType == ERowType.MOGSum && R2.RowType == ERowType.MOGSum)
-        if (R1.IdOwner != R2.IdOwner) return CompareUnranked(r1, r2);
-
       // Only the department rows, and the vehicle rows of one department, are ranked by value;
-      // totals, separators and department captions keep their places.
+      // totals (ShiftSum, AllSum, MOGSum), separators and department captions keep their places.
       if (R1.RowType != ERowType.Owner && (R1.RowType != ERowType.Data || R1.IdOwner != R2.IdOwner)) return CompareUnranked(r1, r2);
 
       string s = mCol.Name;

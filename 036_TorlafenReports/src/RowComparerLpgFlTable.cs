@@ -43,65 +43,13 @@ namespace Torlafen.Reports
             // Only the vehicles of the summary, or the refuellings of one vehicle, are ranked by the
             // column; every other row (captions, totals, blank rows, and the summary's total, a
             // Detail row without a tank time) keeps its place in the grid.
-            LpgFlItemRow t1 = row.Tag as LpgFlItemRow;
-            LpgFlItemRow t2 = row3.Tag as LpgFlItemRow;
-            if (t1 == null || t2 == null || t1.RowType != t2.RowType
-                || (t1.RowType != Torlafen.Kernel.ERowType.GroupHeader && (t1.RowType != Torlafen.Kernel.ERowType.Detail || t1.IdMo != t2.IdMo
-                    || t1.TankTime == default(DateTime) || t2.TankTime == default(DateTime))))
-            {
-                return row.Index.CompareTo(row3.Index);
-            }
-            if (row.Tag == null)
-            {
-                return -1;
-            }
-            if (row3.Tag == null)
-            {
-                return -1;
-            }
             LpgFlItemRow tag = row.Tag as LpgFlItemRow;
             LpgFlItemRow row2 = row3.Tag as LpgFlItemRow;
-            if (tag == null)
+            if (tag == null || row2 == null || tag.RowType != row2.RowType
+                || (tag.RowType != Torlafen.Kernel.ERowType.GroupHeader && (tag.RowType != Torlafen.Kernel.ERowType.Detail || tag.IdMo != row2.IdMo
+                    || tag.TankTime == default(DateTime) || row2.TankTime == default(DateTime))))
             {
-                return -1;
-            }
-            if (row2 == null)
-            {
-                return -1;
-            }
-            if (tag.RowType == Torlafen.Kernel.ERowType.Sum)
-            {
-                return -1;
-            }
-            if (row2.RowType == Torlafen.Kernel.ERowType.Sum)
-            {
-                return -1;
-            }
-            if (tag.RowType == Torlafen.Kernel.ERowType.Empty)
-            {
-                return -1;
-            }
-            if (row2.RowType == Torlafen.Kernel.ERowType.Empty)
-            {
-                return -1;
-            }
-            if (tag.RowType == Torlafen.Kernel.ERowType.ProjectTotal)
-            {
-                return -1;
-            }
-            if (row2.RowType == Torlafen.Kernel.ERowType.ProjectTotal)
-            {
-                return -1;
-            }
-            if (tag.RowType != row2.RowType)
-            {
-                return ((int) tag.RowType).CompareTo((int) row2.RowType);
-            }
-            // Totals of different objects stop here, so only totals of the same object ever reach
-            // the column comparison.
-            if (((tag.RowType == Torlafen.Kernel.ERowType.MoTotal) && (row2.RowType == Torlafen.Kernel.ERowType.MoTotal)) && (tag.IdMo != row2.IdMo))
-            {
-                return Comparer.Default.Compare(tag.IdMo, row2.IdMo);
+                return row.Index.CompareTo(row3.Index);
             }
             string name = mCol.Name;
             switch (name)
