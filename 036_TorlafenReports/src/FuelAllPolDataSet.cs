@@ -450,12 +450,7 @@ namespace Torlafen.Reports
         public void AddExtRows()
         {
             // Rows added by an earlier call are dropped so that only data rows are grouped again.
-            FuelAllPolData dataRows = new FuelAllPolData();
-            foreach (FuelDataItem row in mMainList)
-                if (row.RowType == ERowType.Data)
-                    dataRows.Add(row);
-            mMainList.Clear();
-            mMainList.AddRange(dataRows);
+            mMainList.RemoveAll(row => row.RowType != ERowType.Data);
 
             // Sorting groups rows by department before totals are inserted; the order is defined
             // by FuelAllPolData.
