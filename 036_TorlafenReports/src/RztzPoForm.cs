@@ -527,45 +527,46 @@ namespace Torlafen.Reports
     }
     /// <summary>
     /// Only two Van rows, or two Shift rows of the same vehicle, are compared by value. Every other
-    /// pair, including untagged, Summ, Low and Surf rows, returns -1.
+    /// pair, including untagged, Summ, Low and Surf rows, keeps the current grid order.
     /// </summary>
     public int Compare(Object x, Object y)
     {
       int compareResult = 0;
       DataGridViewRow row1 = (DataGridViewRow)x;
       DataGridViewRow row2 = (DataGridViewRow)y;
+      int fallback = row1.Index.CompareTo(row2.Index);
 
-      if(row1.Tag==null) return -1;
-      if(row2.Tag==null) return -1;
+      if(row1.Tag==null) return fallback;
+      if(row2.Tag==null) return fallback;
 
       RztuPolItemRow xx = row1.Tag as RztuPolItemRow;
       RztuPolItemRow yy = row2.Tag as RztuPolItemRow;
 
-      if(xx==null || yy==null) return -1;
+      if(xx==null || yy==null) return fallback;
 
-      if(xx.RowType==ERowType.Summ)    return -1;
-      if(yy.RowType==ERowType.Summ)    return -1;
-      if(xx.RowType==ERowType.Low)     return -1;
-      if(yy.RowType==ERowType.Low)     return -1;
-      if(xx.RowType==ERowType.Surf)    return -1;
-      if(yy.RowType==ERowType.Surf)    return -1;
+      if(xx.RowType==ERowType.Summ)    return fallback;
+      if(yy.RowType==ERowType.Summ)    return fallback;
+      if(xx.RowType==ERowType.Low)     return fallback;
+      if(yy.RowType==ERowType.Low)     return fallback;
+      if(xx.RowType==ERowType.Surf)    return fallback;
+      if(yy.RowType==ERowType.Surf)    return fallback;
 
       if(mCol.Name.Trim().Equals("ColumnCar") && xx.RowType==ERowType.Van && yy.RowType==ERowType.Van)
       {
         string s1 = row1.Cells[mColumnIndex].Value.ToString();
         string s2 = row2.Cells[mColumnIndex].Value.ToString();
         compareResult = s1.CompareTo(s2);
-        // Equal car names return -1 instead of 0.
-        return compareResult == 0 ? -1 : compareResult * sortOrderModifier;
+        // Equal car names keep the current grid order.
+        return compareResult == 0 ? fallback : compareResult * sortOrderModifier;
       }
 
       if((xx.RowType!=ERowType.Shift && xx.RowType!=ERowType.Van) || (yy.RowType!=ERowType.Shift && yy.RowType!=ERowType.Van))
-        return (-1);
+        return fallback;
 
-      if(xx.RowType!=yy.RowType)  return(-1);
+      if(xx.RowType!=yy.RowType)  return fallback;
 
       if(xx.RowType==ERowType.Shift && yy.RowType==ERowType.Shift && xx.IdMo.Value!=yy.IdMo.Value) 
-        return (-1);
+        return fallback;
 
 
       switch(mCol.Name)
