@@ -47,7 +47,7 @@ namespace Torlafen.Reports {
 				if (int.TryParse(part.Trim(), out id))
 					ids.Add(id.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			}
-			objects = string.Join(",", ids);
+			objects = ids.Count > 0 ? string.Join(",", ids) : "NULL";
 
 			SqlStmt sel = null;
 			// -1 marks that no rows have been loaded yet, and it stays -1 when the read fails.
