@@ -48,6 +48,7 @@ namespace Torlafen.Reports
         {
             // The schema is rebuilt from the first reader loaded below, so a changed parameter
             // list gives new columns.
+            EntryTable.Clear();
             EntryTable.Columns.Clear();
 
             #region Pobiera dane
