@@ -129,6 +129,7 @@ namespace Torlafen.Reports
         sql.AddParameter("@stop", SqlDbType.DateTime, mParam.DateStop);
         sql.AddParameter("@idAgg", SqlDbType.Int, 1);
         sql.PrepareQuery();
+        mTmpTableA.Clear();
         mTmpTableA.Load(sql.Execute());
         RowsFetched = mTmpTableA.Rows.Count;
         sql.Close();
@@ -150,6 +151,7 @@ namespace Torlafen.Reports
         sql.AddParameter("@stop", SqlDbType.DateTime, mParam.DateStop);
         sql.AddParameter("@eType", SqlDbType.Int, 1);
         sql.PrepareQuery();
+        mTmpTableB.Clear();
         mTmpTableB.Load(sql.Execute());
         RowsFetched += mTmpTableB.Rows.Count;
         sql.Close();
@@ -179,6 +181,8 @@ namespace Torlafen.Reports
     public override bool Recalculate()
     {
       ResultTable.Clear();
+      EntryTable.Clear();
+      ChartTable.Clear();
       DateTime _prevDate = DateTime.MinValue;
       DataRow newRow = null;
       // ***** Свести в EntryTable данные о заправках *****
