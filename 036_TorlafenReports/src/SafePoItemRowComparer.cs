@@ -62,23 +62,23 @@ namespace Torlafen.Reports
             switch (ColIndex)
             {
                 case 0:
-                    // When x has no value it ranks lower, even if y also has none. When only y
+                    // When only x has no value it ranks lower; when neither has one they are equal. When only y
                     // lacks a value, x ranks higher. Every case below follows the same rule.
-                    result = x.RowName != null ? y.RowName != null ? x.RowName.CompareTo(y.RowName) : 1 : -1;
+                    result = x.RowName != null ? y.RowName != null ? x.RowName.CompareTo(y.RowName) : 1 : (y.RowName != null ? -1 : 0);
                     break;
-                case 1: result = x.MinRating.HasValue ? (!y.MinRating.HasValue ? 1 : x.MinRating.Value.CompareTo(y.MinRating.Value)) : -1; break;
-                case 2: result = x.Rating.HasValue ? (!y.Rating.HasValue ? 1 : x.Rating.Value.CompareTo(y.Rating.Value)) : -1; break;
-                case 3: result = x.RoutesLen.HasValue ? (!y.RoutesLen.HasValue ? 1 : x.RoutesLen.Value.CompareTo(y.RoutesLen.Value)) : -1; break;
-                case 4: result = x.RoutesCount.HasValue ? y.RoutesCount.HasValue ? x.RoutesCount.Value.CompareTo(y.RoutesCount.Value) : 1 : -1; break;
-                case 5: result = x.AvgSpeed.HasValue ? (!y.AvgSpeed.HasValue ? 1 : x.AvgSpeed.Value.CompareTo(y.AvgSpeed.Value)) : -1; break;
-                case 6: result = x.AvgRouteLen.HasValue ? (!y.AvgRouteLen.HasValue ? 1 : x.AvgRouteLen.Value.CompareTo(y.AvgRouteLen.Value)) : -1; break;
-                case 7: result = x.MaxSpeed.HasValue ? (!y.MaxSpeed.HasValue ? 1 : x.MaxSpeed.Value.CompareTo(y.MaxSpeed.Value)) : -1; break;
-                case 8: result = x.TurnsRating.HasValue ? (!y.TurnsRating.HasValue ? 1 : x.TurnsRating.Value.CompareTo(y.TurnsRating.Value)) : -1; break;
-                case 9: result = x.TurnsCnt100km.HasValue ? (!y.TurnsCnt100km.HasValue ? 1 : x.TurnsCnt100km.Value.CompareTo(y.TurnsCnt100km.Value)) : -1; break;
-                case 10: result = x.BrakingRating.HasValue ? (!y.BrakingRating.HasValue ? 1 : x.BrakingRating.Value.CompareTo(y.BrakingRating.Value)) : -1; break;
-                case 11: result = x.BrakingCnt100km.HasValue ? (!y.BrakingCnt100km.HasValue ? 1 : x.BrakingCnt100km.Value.CompareTo(y.BrakingCnt100km.Value)) : -1; break;
-                case 12: result = x.SpeedLimitRaiting.HasValue ? (!y.SpeedLimitRaiting.HasValue ? 1 : x.SpeedLimitRaiting.Value.CompareTo(y.SpeedLimitRaiting.Value)) : -1; break;
-                case 13: result = x.SpeedLimitCnt100km.HasValue ? (!y.SpeedLimitCnt100km.HasValue ? 1 : x.SpeedLimitCnt100km.Value.CompareTo(y.SpeedLimitCnt100km.Value)) : -1; break;
+                case 1: result = x.MinRating.HasValue ? (!y.MinRating.HasValue ? 1 : x.MinRating.Value.CompareTo(y.MinRating.Value)) : (y.MinRating.HasValue ? -1 : 0); break;
+                case 2: result = x.Rating.HasValue ? (!y.Rating.HasValue ? 1 : x.Rating.Value.CompareTo(y.Rating.Value)) : (y.Rating.HasValue ? -1 : 0); break;
+                case 3: result = x.RoutesLen.HasValue ? (!y.RoutesLen.HasValue ? 1 : x.RoutesLen.Value.CompareTo(y.RoutesLen.Value)) : (y.RoutesLen.HasValue ? -1 : 0); break;
+                case 4: result = x.RoutesCount.HasValue ? y.RoutesCount.HasValue ? x.RoutesCount.Value.CompareTo(y.RoutesCount.Value) : 1 : (y.RoutesCount.HasValue ? -1 : 0); break;
+                case 5: result = x.AvgSpeed.HasValue ? (!y.AvgSpeed.HasValue ? 1 : x.AvgSpeed.Value.CompareTo(y.AvgSpeed.Value)) : (y.AvgSpeed.HasValue ? -1 : 0); break;
+                case 6: result = x.AvgRouteLen.HasValue ? (!y.AvgRouteLen.HasValue ? 1 : x.AvgRouteLen.Value.CompareTo(y.AvgRouteLen.Value)) : (y.AvgRouteLen.HasValue ? -1 : 0); break;
+                case 7: result = x.MaxSpeed.HasValue ? (!y.MaxSpeed.HasValue ? 1 : x.MaxSpeed.Value.CompareTo(y.MaxSpeed.Value)) : (y.MaxSpeed.HasValue ? -1 : 0); break;
+                case 8: result = x.TurnsRating.HasValue ? (!y.TurnsRating.HasValue ? 1 : x.TurnsRating.Value.CompareTo(y.TurnsRating.Value)) : (y.TurnsRating.HasValue ? -1 : 0); break;
+                case 9: result = x.TurnsCnt100km.HasValue ? (!y.TurnsCnt100km.HasValue ? 1 : x.TurnsCnt100km.Value.CompareTo(y.TurnsCnt100km.Value)) : (y.TurnsCnt100km.HasValue ? -1 : 0); break;
+                case 10: result = x.BrakingRating.HasValue ? (!y.BrakingRating.HasValue ? 1 : x.BrakingRating.Value.CompareTo(y.BrakingRating.Value)) : (y.BrakingRating.HasValue ? -1 : 0); break;
+                case 11: result = x.BrakingCnt100km.HasValue ? (!y.BrakingCnt100km.HasValue ? 1 : x.BrakingCnt100km.Value.CompareTo(y.BrakingCnt100km.Value)) : (y.BrakingCnt100km.HasValue ? -1 : 0); break;
+                case 12: result = x.SpeedLimitRaiting.HasValue ? (!y.SpeedLimitRaiting.HasValue ? 1 : x.SpeedLimitRaiting.Value.CompareTo(y.SpeedLimitRaiting.Value)) : (y.SpeedLimitRaiting.HasValue ? -1 : 0); break;
+                case 13: result = x.SpeedLimitCnt100km.HasValue ? (!y.SpeedLimitCnt100km.HasValue ? 1 : x.SpeedLimitCnt100km.Value.CompareTo(y.SpeedLimitCnt100km.Value)) : (y.SpeedLimitCnt100km.HasValue ? -1 : 0); break;
 
             }
 
