@@ -80,6 +80,9 @@ namespace Torlafen.Reports
       Tags.TagsInter = !pRP.Sum;
 
       MOTree.CheckObjects(pRP.MOList);
+
+      ChBDailyType.Checked = pRP.DailyRep;
+      ChBSummaryType.Checked = pRP.SummaryRep;
   
     }
 
