@@ -48,6 +48,7 @@ namespace Torlafen.Reports
             Sum = obj.Sum;
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             // Copies the vehicle list so edits to the copy do not change the source; a null list
             // stays null.
             mMOList = obj.mMOList == null ? null : new List<int>(obj.mMOList);
