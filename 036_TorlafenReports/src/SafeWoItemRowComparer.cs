@@ -41,22 +41,22 @@ namespace Torlafen.Reports
       if (x == y)
         return 0;
 
-      // Summary, header and report rows return -1 whichever side they are on. They are not ordered
+      // Summary, header and report rows are ordered by row type. They are not ordered
       // by column value.
       if (x.RowType == ERowType.ETotalGroupDescr || y.RowType == ERowType.ETotalGroupDescr || x.RowType == ERowType.ESum || y.RowType == ERowType.ESum ||
           x.RowType == ERowType.ERaport || y.RowType == ERowType.ERaport || x.RowType == ERowType.ETotalSum || y.RowType == ERowType.ETotalSum ||
         x.RowType == ERowType.ETotalHeader || y.RowType == ERowType.ETotalHeader)
-        return -1;
+        return CompareKeys(x.RowType, y.RowType);
 
       // Rows of different types are never compared by column.
       if (x.RowType != y.RowType)
-        return -1;
+        return CompareKeys(x.RowType, y.RowType);
 
-      // Shift rows are only ordered against rows of the same worker.
+      // Shift rows of different workers are ordered by worker; by column only within the same worker.
       if (x.RowType == ERowType.EShift) // sortuj po dniu
       {
           if (x.IdWo != y.IdWo)
-            return -1;      
+            return CompareKeys(x.IdWo, y.IdWo);
       }
 
       // A null value gives -1 before the order is applied. Nulls therefore come first ascending
@@ -116,6 +116,11 @@ namespace Torlafen.Reports
           return 0;
       }
       return res * SortOrder;
+    }
+
+    private static int CompareKeys<T>(T a, T b)
+    {
+      return Comparer<T>.Default.Compare(a, b);
     }
   }
 }
