@@ -32,6 +32,7 @@ namespace Torlafen.Reports
 		{
             this.mDateStart = obj.mDateStart;
             this.mDateStop = obj.mDateStop;
+            this.mRapName = obj.mRapName;
             // Copies the list so that changing the copy does not change the original.
             this.mMOList = obj.mMOList == null ? null : new List<int>(obj.mMOList);
             this.mSummary = obj.mSummary;
