@@ -90,7 +90,7 @@ namespace Torlafen.Reports
       // Null means failure, and in driver mode it also comes back when no driver has any vehicle
       // link in the period. An empty list is not an error.
       if (idList == null) return false;
-      if (idList.Count == 0) return true;
+      if (idList.Count == 0) { mMainList.Clear(); return true; }
       string ids = mParam.GetIdsStr(idList);
       if (string.IsNullOrEmpty(ids)) return false;
 
@@ -326,11 +326,11 @@ namespace Torlafen.Reports
     /// </summary>
     private bool ReadWoMoLinks(List<int> idList, bool workers)
     {
-      if (idList == null) return false;
-      if (idList.Count == 0) return true;
-      // Cleared only after the null and empty checks, so on those early returns the previous links
+      // Cleared before the null and empty checks, so on those early returns no previous links
       // stay in the list.
       mWorkersCarsList.Clear();
+      if (idList == null) return false;
+      if (idList.Count == 0) return true;
       SqlConnection con = AGS.SqlConn;
       string functionName = workers ? "GetMOsByWorkers" : "GetWorkersByMOs";
       try
