@@ -55,6 +55,7 @@ namespace Torlafen.Reports
         {
 			mDateStart = obj.mDateStart;
 			mDateStop = obj.mDateStop;
+			mRapName = obj.mRapName;
 			if (obj.mMOList != null)
 			{
 				mMOList = new List<int>(obj.mMOList);
