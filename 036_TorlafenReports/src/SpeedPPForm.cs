@@ -209,7 +209,9 @@ namespace Torlafen.Reports
                                 RowType = RowType,
                                 RepType = RepType,
                                 DriverName = DriverName,
-                                DriverAssignMethod = DriverAssignMethod
+                                DriverAssignMethod = DriverAssignMethod,
+                                OSLOverAvgSum = OSLOverAvgSum,
+                                OSLOverAvgCnt = OSLOverAvgCnt
                             };
         }
 
