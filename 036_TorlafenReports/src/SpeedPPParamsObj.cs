@@ -39,6 +39,7 @@ namespace Torlafen.Reports
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
 
             if (obj.mMOList != null)
             {
