@@ -431,9 +431,9 @@ namespace Torlafen.Reports
 			
 			if (symbol == @"RSLOT_PO")
 			{
-				// Only rows of type Row give parameters. For group, summary, info and empty rows
-				// this returns null, and MenuItem_Click then opens nothing.
-				if (item == null || item.RowType != ERowType.Row)
+				// Only rows of one vehicle (a vehicle's total, a driver's vehicle) give parameters. For
+				// other rows this returns null, and MenuItem_Click then opens nothing.
+				if (item == null || (item.RowType != ERowType.SubRow && (item.RowType != ERowType.Group || item.RepType != SpeedPPRepType.Vehicles)))
 					return null;
 
 				return new RslotPoParamsObj
@@ -447,7 +447,7 @@ namespace Torlafen.Reports
 
 			if (symbol == @"ASP_PO")
 			{
-				if (item == null || item.RowType != ERowType.Row)
+				if (item == null || (item.RowType != ERowType.SubRow && (item.RowType != ERowType.Group || item.RepType != SpeedPPRepType.Vehicles)))
 					return null;
 				
 				AspPoParamsObj prmObj		= new AspPoParamsObj();
