@@ -125,6 +125,8 @@ namespace Torlafen.RoutePlanning.Base
 
             ss.Execute();
 
+            mDataTable.Clear();
+
             while (ss.Read())
             {
                 DataRow dr = mDataTable.NewRow();
@@ -169,8 +171,8 @@ namespace Torlafen.RoutePlanning.Base
                 {
                     dr["ContractorShortName"] = ss.GetString(8).Trim();
                 }
-                // Rows are appended without clearing the table, so a second call adds to the rows
-                // of the first.
+                // The table is cleared before reading, so a second call replaces the rows of the
+                // first.
                 mDataTable.Rows.Add(dr);
             }
 
