@@ -580,9 +580,10 @@ namespace Torlafen.RoutePlanning
 			FEditRoutePlan fae = new FEditRoutePlan()
 			{
 				IDRP = brp.IdRoutePlanner.Value,
-				IDRPSchedule = brp.IdRoutePlannersSchedule.Value,
 				EditPage = (FEditRoutePlan.EPageEditRoutePlan)tabNr
 			};
+			if (!brp.IdRoutePlannersSchedule.IsNull)
+				fae.IDRPSchedule = brp.IdRoutePlannersSchedule.Value;
             if (fae.ShowDialog() == DialogResult.OK)
             {
                 RefreshPlanRouteList();
