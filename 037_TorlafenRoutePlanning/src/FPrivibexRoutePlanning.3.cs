@@ -250,8 +250,7 @@ namespace Torlafen.RoutePlanning
             var fcst = new FChangeStopTime();
             fcst.InitContent(stopTime);
             if(fcst.ShowDialog(this) == DialogResult.OK){
-                // Because of the break, only the first selected point that is a route point gets
-                // the new break time, even when several are selected.
+                // Every selected point that is a route point gets the new break time.
                 foreach(Node n in TreeRoutePoints.SelectedNodes){
                     var bpp = n.Tag as BaseRoutePlanPoint;
                     if(bpp != null){
@@ -259,7 +258,6 @@ namespace Torlafen.RoutePlanning
                         // arrivals by the difference.
                         bpp.PrevBreakTime = bpp.BreakTime;
                         bpp.BreakTime = new SqlInt32(fcst.StopTime);
-                        break;
                     }
                 }
                 RefreshSegmentData(bpr);
@@ -575,9 +573,9 @@ namespace Torlafen.RoutePlanning
                     }else{
                         newWorkTime += bpp.BreakTime.Value - dBreak;
                     }
-                    // Clearing PrevBreakTime stops the same change from being applied again on the
-                    // next refresh.
-                    bpp.PrevBreakTime = SqlInt32.Null;
+                    // Setting PrevBreakTime to the current value stops the same change from being
+                    // applied again on the next refresh.
+                    bpp.PrevBreakTime = bpp.BreakTime;
                 }
             }
         }
