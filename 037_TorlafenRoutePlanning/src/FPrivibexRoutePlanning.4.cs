@@ -664,8 +664,8 @@ namespace Torlafen.RoutePlanning
       {
          TreeRoutePoints.BeginUpdate();
          TreeRoutePoints.Nodes.Clear();
-         // The set of documents on the route is rebuilt from scratch. Only the first document of
-         // each stop is registered.
+         // The set of documents on the route is rebuilt from scratch. Every document of each stop
+         // is registered.
          mCurrentDocs.Clear();
          if (points != null)
          {
@@ -675,9 +675,12 @@ namespace Torlafen.RoutePlanning
                if (pt.DocsList != null && pt.DocsList.Count > 0)
                {
                   dd = pt.DocsList[0];
-                  if (!mCurrentDocs.ContainsKey(dd.IdDeliveryDocument.Value))
+                  foreach (BaseDelivDoc doc in pt.DocsList)
                   {
-                     mCurrentDocs.Add(dd.IdDeliveryDocument.Value, true);
+                     if (!mCurrentDocs.ContainsKey(doc.IdDeliveryDocument.Value))
+                     {
+                        mCurrentDocs.Add(doc.IdDeliveryDocument.Value, true);
+                     }
                   }
                }
                Node node = AddTreeItemArea(pt, dd);
