@@ -385,8 +385,8 @@ namespace Torlafen.RoutePlanning
                     DeleteDocs(pp);
 
                     RefreshTree();
-                    if (BItemSave.Enabled)
-                        SetEditState(false);
+                    if (!BItemSave.Enabled)
+                        SetEditState(true);
                     // Adding a point leaves unsaved changes, so Save is enabled until the route is
                     // saved or the edit is cancelled.
                     BItemSave.Enabled = true;
