@@ -591,6 +591,7 @@ namespace Torlafen.RoutePlanning
 		{
 			int count = ObjectsLV.Items.Count;
 			MapObject mo = null;
+			bool found = false;
 			for (int i = 0; i < count; i++)
 			{
 				mo = ObjectsLV.Items[i].Tag as MapObject;
@@ -600,10 +601,14 @@ namespace Torlafen.RoutePlanning
 					// MultiSelect is off, so this replaces the previous selection. DelObjMI_Click
 					// then deletes SelectedItems[0].
 					ObjectsLV.Items[i].Selected = true;
+					found = true;
 					break;
 				}
 			}
-			DelObjMI_Click(null, null);
+			if (found)
+			{
+				DelObjMI_Click(null, null);
+			}
 		}
 		/// <summary>
 		/// usunięcie wszystkich obiektów w zaznaczonej warstwie
