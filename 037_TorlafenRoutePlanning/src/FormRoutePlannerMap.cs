@@ -248,7 +248,7 @@ namespace Torlafen.RoutePlanning
                 // route crossing either boundary is still returned. AvgSpeed is distance per hour:
                 // 120 over 7200 seconds gives 120 * 3600 / 7200 = 60.
                 stmt.Append(@"SELECT ei.idEvent AS IdEvent, ei.start AS RouteStart, ei.stop AS RouteStop, ei.distance AS RouteLen, DATEDIFF(second, ei.start, ei.stop) AS RouteTime,
-                             ei.distance * 3600.0 / (DATEDIFF(second, ei.start, ei.stop)) AS AvgSpeed
+                             ei.distance * 3600.0 / NULLIF(DATEDIFF(second, ei.start, ei.stop), 0) AS AvgSpeed
                         FROM EventConditions eic, Events ei, EventsLocation el
                        WHERE eic.idAggregateValue = @idWorkAgg
                          AND ei.idEventCOndition = eic.idEventCondition
