@@ -317,17 +317,25 @@ namespace Torlafen.RoutePlanning.Lorranex
                 GetAreaPoints();
                 // This call also replaces mMapObj on the contractor's original area with a circle
                 // built at the geocoded point.
-                MapObject mapObj = GetMapObject(mContractor.AreasLst[0], LocalizeContractorArea());
-                mapObj.DescVisible = false;
-                mapObj.FrameVisible = false;
-                mAreaLayer.Clear();
-                mAreaLayer.Add(mapObj);
+                LonLat contrLoc = LocalizeContractorArea();
+                if (contrLoc != null)
+                {
+                    MapObject mapObj = GetMapObject(mContractor.AreasLst[0], contrLoc);
+                    mapObj.DescVisible = false;
+                    mapObj.FrameVisible = false;
+                    mAreaLayer.Clear();
+                    mAreaLayer.Add(mapObj);
+                }
 
                 MapObject mapObj2 = GetMapObject(mNewArea);
-                mapObj2.DescVisible = false;
-                mapObj2.FrameVisible = false;
+                if (mapObj2 != null)
+                {
+                    mapObj2.DescVisible = false;
+                    mapObj2.FrameVisible = false;
+                }
                 // PointList[0] needs the query to have returned at least one row.
-                MapView.MapShowMidPoint(mNewArea.PointList[0], 14);
+                if (mNewArea.PointList.Count > 0)
+                    MapView.MapShowMidPoint(mNewArea.PointList[0], 14);
             }
             else
                 OnBtnLocalizeClick(null, null);
