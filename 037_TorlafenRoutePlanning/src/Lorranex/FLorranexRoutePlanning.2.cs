@@ -138,6 +138,7 @@ namespace Torlafen.RoutePlanning.Lorranex
 				{
 					LorranexContractor ChildContractor = (LorranexContractor)Child.Tag;
                     BaseRoutePlanPoint Point = (BaseRoutePlanPoint)Child.Parent.Tag;
+					AddContractor(ChildContractor);
 					mCurrentContractors.Remove((int)ChildContractor.IdContractor);
 					// A stop whose document list is empty after this contractor goes is removed
 					// along with its tree node. The parent node is queued for removal as well as
@@ -405,6 +406,7 @@ namespace Torlafen.RoutePlanning.Lorranex
 				{
                     ClearRouteTrace(Plan);
 					FillTree(Plan, mCurrentPoints);
+					mPointsChanged = true;
 				}
 			}
 			Form = null;
@@ -428,7 +430,9 @@ namespace Torlafen.RoutePlanning.Lorranex
 				if (Form.Area != null)
 				{
 					mCurrentPoints.Add(CreatePoint(Form.Area));
+					ClearRouteTrace(Plan);
 					FillTree(Plan, mCurrentPoints);
+					mPointsChanged = true;
 				}
 			}
 		}
