@@ -254,7 +254,6 @@ namespace Torlafen.RoutePlanning.Lorranex
 					{
 						p.PrevBreakTime = p.BreakTime;
 						p.BreakTime = new SqlInt32(fsbt.StopTime);
-						break;
 					}
 				}
 				RefreshSegmentData(bpr);
