@@ -76,9 +76,9 @@ namespace Torlafen.RoutePlanning.Privibex
       addr.StreetNumber = ctr.StreetNumber;
       addr.FlatNumber = ctr.LocalNumber;
       AreaCache a = CacheMgr.GetCache(DataTypes.CardFiles.Cdmwe_Area, CacheRefreshType.OnlyMemory) as AreaCache;
-      if (a != null)
+      if (a != null && !doc.IdArea.IsNull)
       {
-        // This requires doc.IdArea to have a value whenever the area cache is available.
+        // The area is looked up only when the cache is available and doc.IdArea has a value.
         AreaObj ao = a.GetItem(doc.IdArea.Value);
         addr.Area = ao;
       }
