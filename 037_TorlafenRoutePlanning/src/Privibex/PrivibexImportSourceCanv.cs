@@ -282,7 +282,7 @@ namespace Torlafen.RoutePlanning.Privibex
 
 		/// <summary>
 		/// Reads one record character by character so quoted separators and line breaks stay inside
-		/// a field. Null means the stream ended before an unquoted '\n'; ReadStreem turns that into
+		/// a field. Null means the stream ended inside a quoted field; ReadStreem turns that into
 		/// Error.
 		/// </summary>
 		private List<string> ReadLnine(StreamReader str, char sep, bool quote)
@@ -335,7 +335,10 @@ namespace Torlafen.RoutePlanning.Privibex
 				else
 					sb.Append(ch);
 			}
-			return null;
+			if (quoting)
+				return null;
+			data.Add(sb.ToString().Trim());
+			return data;
 		}
 
 		private bool FileExist(string fName)
