@@ -343,8 +343,8 @@ namespace Torlafen.RoutePlanning.Privibex
          finally
          {
             // A transaction still set here means the commit was not reached, so every write made
-            // so far is undone.
-            if (transaction != null)
+            // so far is undone, unless the server has already ended it.
+            if (transaction != null && transaction.Connection != null)
             {
                transaction.Rollback();
             }
@@ -484,7 +484,7 @@ namespace Torlafen.RoutePlanning.Privibex
          }
          finally
          {
-            if (transaction != null)
+            if (transaction != null && transaction.Connection != null)
             {
                transaction.Rollback();
             }
