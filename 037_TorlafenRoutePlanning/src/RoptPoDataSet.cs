@@ -172,6 +172,8 @@ namespace Torlafen.RoutePlanning
 
 				// dane z  routePlanner
 				RepValues vals = GetRepValues (moroute);
+				if (vals == null)
+					return false;
 				newRow ["RoutesCnt"] = vals.RoutesCnt;
 				newRow ["PointsCnt"] = vals.AllCnt;
 				newRow ["Visited"] = vals.VisitCnt;
@@ -188,6 +190,8 @@ namespace Torlafen.RoutePlanning
 
 				// klienci odwiedzeni
 				vals = GetClientsValues (moroute);
+				if (vals == null)
+					return false;
 				newRow ["ClientsCnt"] = vals.ClientsPlan;
 				newRow ["ClientsVisited"] = vals.ClientsVisited;
 				newRow ["ClientsDiff"] =  vals.ClientsDiff;
@@ -299,7 +303,8 @@ namespace Torlafen.RoutePlanning
 			{
 				s = new SqlStmt (AGS.SqlConn);
 				s.InitQuery ();
-				s.Append (" SELECT rpp.idRoutePlanner, rpp.idRoutePlannerPoint, dd.value, ");
+				s.Append (" SELECT rpp.idRoutePlanner, rpp.idRoutePlannerPoint, ");
+				s.Append (" (SELECT SUM(ddv.value) FROM DeliveryDocuments ddv WHERE ddv.idRoutePlannerPoint = rpp.idRoutePlannerPoint) AS value, ");
 				s.Append (" SUM(it.stopTime) as ResidenceTime, ");
 				s.Append (" MIN(it.ArriveTime) as ArriveTime, ");
 				s.Append (" MAX(it.departTime) as DepartTime, ");
@@ -312,10 +317,10 @@ namespace Torlafen.RoutePlanning
 				s.Append (" LEFT OUTER JOIN  RoutePlannerItinerary it  ON rpp.idRoutePlannerPoint = it.idRoutePlannerPoint ");
 				s.AppendFormat (" WHERE rpp.idRoutePlanner in {0} ", mr.Lst ());
 				s.AppendFormat (" AND (rpp.skip is null OR rpp.skip = 0 ) ");
-				// Grouping also by dd.value gives one row for each distinct document value of a
-				// point. Per-point counts are therefore taken only on the first row of a point,
-				// while values are summed on every row.
-				s.Append (" GROUP BY rpp.idRoutePlanner, rpp.idRoutePlannerPoint, dd.value ");
+				// Grouping by point gives one row for each point, and the document values of the
+				// point are summed in a subquery. Per-point counts are taken only on the first row
+				// of a point, while values are summed on every row.
+				s.Append (" GROUP BY rpp.idRoutePlanner, rpp.idRoutePlannerPoint ");
 				s.Append (" ORDER BY rpp.idRoutePlanner, rpp.idRoutePlannerPoint ");
 
 				s.PrepareQueryAndBeginTransaction ();
