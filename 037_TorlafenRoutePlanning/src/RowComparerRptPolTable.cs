@@ -45,31 +45,29 @@ namespace Torlafen.RoutePlanning
         /// </summary>
         /// <param name="x">Строка 1.</param>
         /// <param name="y">Строка 2.</param>
-        /// <returns>-1, если строки нельзя сравнить. Иначе ифнормация о том, больше ли меньше или равна строка 1 строке 2.</returns>
+        /// <returns>Строки, которые нельзя сравнить, сохраняют свой порядок. Иначе ифнормация о том, больше ли меньше или равна строка 1 строке 2.</returns>
         public int Compare(object x, object y)
         {
             DataGridViewRow r1 = (DataGridViewRow)x;
             DataGridViewRow r2 = (DataGridViewRow)y;
 
-            // Rows without a tag are never ordered relative to others; returning -1 either way
-            // means Compare(a,b) and Compare(b,a) both give -1.
-            if (r1.Tag == null) { return -1; }
-            if (r2.Tag == null) { return -1; }
+            // Rows without a tag are not ordered by a column: they keep their place in the grid.
+            if (r1.Tag == null) { return r1.Index.CompareTo(r2.Index); }
+            if (r2.Tag == null) { return r1.Index.CompareTo(r2.Index); }
 
 
-            // Tags of another type become null here and fall into the same -1 path as untagged
-            // rows.
+            // Tags of another type become null here and keep their place like untagged rows.
             RptPolItemRow item1 = r1.Tag as RptPolItemRow;
             RptPolItemRow item2 = r2.Tag as RptPolItemRow;
 
-            if (item1 == null) { return -1; }
-            if (item2 == null) { return -1; }
+            if (item1 == null) { return r1.Index.CompareTo(r2.Index); }
+            if (item2 == null) { return r1.Index.CompareTo(r2.Index); }
 
             //Если обе строки "горизонтальные".
             if (item1.RowType == ERowType.Horizontal && item2.RowType == ERowType.Horizontal){
 
                 //Если строки "горизонтальные", то и их владелец одинаковы.
-                if (item1.IdOwner.HasValue && item2.IdOwner.HasValue && item1.IdOwner.Value != item2.IdOwner.Value) { return -1; }
+                if (item1.IdOwner.HasValue && item2.IdOwner.HasValue && item1.IdOwner.Value != item2.IdOwner.Value) { return r1.Index.CompareTo(r2.Index); }
 
                 // The modifier flips the result for descending order, e.g. 1 becomes -1.
                 return CompareColSwitch(r1, r2) * sortOrderModifier;
@@ -94,16 +92,16 @@ namespace Torlafen.RoutePlanning
 
                 //Если строки со статусом "маршрут", есть владелец строки.
                 if (item1.RowType == ERowType.Vertical && item2.RowType == ERowType.Vertical
-                     && item1.IdMo.Value != item2.IdMo.Value) { return -1; }
+                     && item1.IdMo.Value != item2.IdMo.Value) { return r1.Index.CompareTo(r2.Index); }
 
-                // Only vertical rows with the same IdMo reach here, so vertical rows are ordered
+                // Only vertical rows with the same IdMo reach here, so the column order applies
                 // only within one unit; IdMo must have a value or .Value throws.
                 return CompareColSwitch(r1, r2) * sortOrderModifier;
             }
 
-            // Mixed horizontal and vertical rows, and any other row types, are left unordered by
-            // returning -1.
-            return -1;
+            // Mixed horizontal and vertical rows, and any other row types (the report's headers,
+            // routes, totals and empty lines), keep their place in the grid.
+            return r1.Index.CompareTo(r2.Index);
         }
 
         /// <summary>
