@@ -464,6 +464,8 @@ namespace Torlafen.RoutePlanning
                     it.DiffDistance = diffDistance;
 
                     RepValues vals = GetRoutValues(it.IdRoutePlanner.Value);
+                    if (vals == null)
+                        continue;
                     it.VisitPoints = vals.VisitPoints;
 
                     it.PlanPointsCnt = vals.AllCnt;
@@ -498,7 +500,7 @@ namespace Torlafen.RoutePlanning
             {
                 stmt = new SqlStmt(AGS.SqlConn);
                 stmt.InitQuery();
-                stmt.Append(" SELECT rpp.idRoutePlanner, rpp.idRoutePlannerPoint, SUM(dd.value), ");
+                stmt.Append(" SELECT rpp.idRoutePlanner, rpp.idRoutePlannerPoint, (SELECT SUM(dd.value) FROM DeliveryDocuments dd WHERE dd.idRoutePlannerPoint = rpp.idRoutePlannerPoint), ");
                 stmt.Append(" SUM(it.stopTime) as ResidenceTime, ");
                 stmt.Append(" MIN(it.ArriveTime) as ArriveTime, ");
                 stmt.Append(" MAX(it.departTime) as DepartTime, ");
@@ -510,7 +512,6 @@ namespace Torlafen.RoutePlanning
                 stmt.Append(" (SELECT COUNT(*) FROM DeliveryDocuments dd WHERE dd.idOrderType = 2 AND dd.idRoutePlannerPoint = rpp.idrouteplannerpoint) AS TelCnt, ");
                 stmt.Append(" (SELECT COUNT(*) FROM DeliveryDocuments dd WHERE dd.idOrderType = 4 AND dd.idRoutePlannerPoint = rpp.idrouteplannerpoint) AS OutPlan ");
                 stmt.Append(" FROM RoutePlannerPoints  rpp ");
-                stmt.Append(" LEFT OUTER JOIN  DeliveryDocuments dd ON rpp.idRoutePlannerPoint = dd.idRoutePlannerPoint ");
                 stmt.Append(" LEFT OUTER JOIN  RoutePlannerItinerary it  ON rpp.idRoutePlannerPoint = it.idRoutePlannerPoint ");
                 stmt.Append(" WHERE rpp.idRoutePlanner = @idRp ");
                 stmt.Append(" AND (rpp.skip is null OR rpp.skip = 0 ) ");
