@@ -214,11 +214,12 @@ namespace Torlafen.RoutePlanning
 				// This runs one extra query per route, so report time grows with the number of
 				// routes.
 				RepValues sumValues = GetRoutValues(route.IdRoutePlanner.Value);
+				if (sumValues == null) return false;
 
 				//Точки для карты
 				if (!route.IdRoutePlanner.IsNull)
 					if (sumValues.VisitPoints != null && sumValues.VisitPoints.Count > 0)
-						mParam.DictRpps.Add(route.IdRoutePlanner.Value, sumValues.VisitPoints);
+						mParam.DictRpps[route.IdRoutePlanner.Value] = sumValues.VisitPoints;
 
 
 				// Counts and times are per non-skipped point of the planner. Times are in the
@@ -283,7 +284,7 @@ namespace Torlafen.RoutePlanning
 				smt.InitQuery();
 				// GROUP BY gives one row per point, ordered by point id. The loop relies on that
 				// order to detect a new point.
-				smt.Append(" SELECT rpp.idRoutePlanner, rpp.idRoutePlannerPoint, SUM(dd.value), ");
+				smt.Append(" SELECT rpp.idRoutePlanner, rpp.idRoutePlannerPoint, (SELECT SUM(dd.value) FROM DeliveryDocuments dd WHERE dd.idRoutePlannerPoint = rpp.idrouteplannerpoint), ");
 				smt.Append(" SUM(it.stopTime) as ResidenceTime, ");
 				smt.Append(" MIN(it.ArriveTime) as ArriveTime, ");
 				smt.Append(" MAX(it.departTime) as DepartTime, ");
