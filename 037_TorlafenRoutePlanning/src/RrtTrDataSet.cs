@@ -86,8 +86,9 @@ namespace Torlafen.RoutePlanning
                 dbSelect.Append("   LEFT OUTER JOIN Contractors c ON (c.idContractor = rc.idContractor) ");
                 dbSelect.Append("  WHERE rpp.idRoutePlanner = @idRoutePlanner ");
                 // Ordering by pointOrder matters because planned times and distances are
-                // accumulated row by row in Recalculate.
-                dbSelect.Append("  ORDER BY rpp.pointOrder ");
+                // accumulated row by row in Recalculate. The point id keeps the rows of one point
+                // together, which Recalculate needs to tell a point's further rows.
+                dbSelect.Append("  ORDER BY rpp.pointOrder, rpp.idRoutePlannerPoint ");
 
                 dbSelect.AddParameter("@idRoutePlanner", SqlDbType.Int, mParam.RouteID);
                 dbSelect.AddParameter("@idACType", SqlDbType.Int, 1);
@@ -155,10 +156,14 @@ namespace Torlafen.RoutePlanning
             mSegmentList.LoadGpsPoints(mSegmentList.RouteStart, mSegmentList.RouteStop);
 
             DataRow lastRow = null;
+            int? prevIdRPP = null;
 
             foreach (DataRow dr in EntryTable.Rows)
             {
                 DataRow row = ResultTable.NewRow();
+                // Further rows of the same point (one per contractor) repeat its planned values.
+                bool samePoint = prevIdRPP == (int)dr["idRoutePlannerPoint"];
+                prevIdRPP = (int)dr["idRoutePlannerPoint"];
                 SegGpsDistance segLen = new SegGpsDistance();
 
                 segLen.Nr = (int)dr["pointOrder"] + 1;
@@ -169,11 +174,11 @@ namespace Torlafen.RoutePlanning
                 row["OrderTel"] = (tmpTelCnt > 0)? "TAK": "";
                 if (dr["segmentTime"] != DBNull.Value)
                 {
-                    int segmentTime = (int)dr["segmentTime"];
+                    int segmentTime = samePoint ? 0 : (int)dr["segmentTime"];
                     // The break is added to every segment except the first one that has a time.
                     // For example, with a 600 s segment and a 900 s break, planned arrival moves
                     // 1500 s past the previous one.
-                    if (!firstPoint) segmentTime += breakTime;
+                    if (!firstPoint && !samePoint) segmentTime += breakTime;
                     DateTime t = planTime.Value;
                     planTime = t.AddSeconds(segmentTime);
                     row["PlanArriveTime"] = planTime.Value.ToLocalTime();
@@ -212,7 +217,7 @@ namespace Torlafen.RoutePlanning
                     segLen.Arrive = itin.ArriveTime;
                     segLen.Depart = itin.DepartTime;
 
-                    if ((int)row["Skip"] <= 0)
+                    if ((int)row["Skip"] <= 0 && !samePoint)
                     {
                         if (itin.Visited)
                         {
@@ -227,7 +232,7 @@ namespace Torlafen.RoutePlanning
                             ++noArrCount;
                     }
                 }
-                else if ((int)row["Skip"] <= 0)
+                else if ((int)row["Skip"] <= 0 && !samePoint)
                     ++noArrCount;
 
                 ResultTable.Rows.Add(row);
