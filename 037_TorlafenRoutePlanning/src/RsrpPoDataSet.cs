@@ -387,15 +387,17 @@ namespace Torlafen.RoutePlanning
 						RoutePlannerItinerary itin = null;
 						DateTime? s = null;
 						DateTime? d = null;
+						DateTime? curStart = null;
+						DateTime? curStop = null;
 						while(stmt.Read())
 						{
 							RowsFetched++;
 							DateTime start1 = stmt.GetDateTime(0);
 							DateTime stop1 = stmt.GetDateTime(1);
 							// A new area interval begins only when both its start and its stop
-							// differ from the current itinerary; rows repeat one area interval
+							// differ from the current area interval; rows repeat one area interval
 							// once per overlapping route event, ordered by area start.
-							if (itin != null && itin.ArriveTime != start1 && itin.DepartTime != stop1)
+							if (itin != null && curStart != start1 && curStop != stop1)
 							{
 								// An itinerary with execution id 0 was built here from area data
 								// alone; it is marked -1 and stored so it is not added twice.
@@ -410,6 +412,8 @@ namespace Torlafen.RoutePlanning
 							}
 							if (itin == null)
 							{
+								curStart = start1;
+								curStop = stop1;
 								// Prefer an existing executed visit matching this area interval,
 								// so measured stops attach to the declared execution instead of
 								// creating a duplicate.
@@ -503,6 +507,7 @@ namespace Torlafen.RoutePlanning
 		public override bool Recalculate()
 		{
 			RowsFetched = 0;
+			ResultTable.Rows.Clear();
 			DataRow lastRow = null;
 			// Totals are reset so repeated recalculation does not add up earlier runs.
 			mPrivibexItemsCount.Clear();
