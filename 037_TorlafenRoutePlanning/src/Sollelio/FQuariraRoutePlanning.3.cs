@@ -235,7 +235,7 @@ namespace Torlafen.RoutePlanning.Sollelio
 					{
 						// The old value is kept so RefreshSegmentData can shift the later arrivals
 						// by the difference. It must be set before BreakTime is overwritten.
-						rp.PrevBreakTime = rp.BreakTime;
+						rp.PrevBreakTime = rp.BreakTime.IsNull ? new SqlInt32(bpr.DefaultBreakTime.IsNull ? 0 : bpr.DefaultBreakTime.Value) : rp.BreakTime;
 						rp.BreakTime = new SqlInt32(oForm.StopTime);
 					}
 				}
@@ -575,7 +575,7 @@ namespace Torlafen.RoutePlanning.Sollelio
 				// move its own arrival.
 				if (brp.SumaryTime.HasValue)
 					brp.SumaryTime = brp.SumaryTime.Value.AddSeconds(diffSeconds);
-				if (!brp.BreakTime.IsNull)
+				if (!brp.BreakTime.IsNull && !brp.PrevBreakTime.IsNull)
 				{
 					if (!brp.PrevBreakTime.IsNull)
 						diffSeconds += brp.BreakTime.Value - brp.PrevBreakTime.Value;
