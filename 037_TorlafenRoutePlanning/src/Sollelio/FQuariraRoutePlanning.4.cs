@@ -459,7 +459,10 @@ namespace Torlafen.RoutePlanning.Sollelio
 			else
 				r.Cells.Add(new Cell(0, cs));
 			r.Cells.Add(new Cell(doc.Number, cs));
-			r.Cells.Add(new Cell(doc.Date.Value, cs));
+			if (doc.Date.IsNull == false)
+				r.Cells.Add(new Cell(doc.Date.Value, cs));
+			else
+				r.Cells.Add(new Cell("", cs));
 			string ftstr = LC.Localizer["Common.Others"];
 			if (doc.IdOrderType.IsNull == false)
 			{
@@ -472,7 +475,7 @@ namespace Torlafen.RoutePlanning.Sollelio
 				r.Cells.Add(new Cell(doc.BoxesCnt.Value, cs));
 			else
 				r.Cells.Add(new Cell(0, cs));
-			r.Cells.Add(new Cell(Convert.ToDouble(doc.Value.Value), cs));
+			r.Cells.Add(new Cell(doc.Value.IsNull ? 0.0 : Convert.ToDouble(doc.Value.Value), cs));
 			// destination area
 			if (String.IsNullOrEmpty(doc.DestinationArea) == false)
 			{
