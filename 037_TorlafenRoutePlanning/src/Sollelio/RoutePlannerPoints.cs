@@ -46,7 +46,7 @@ namespace Torlafen.RoutePlanning.Sollelio
                 LEFT OUTER JOIN Contractors c ON c.idContractor = dd.idContractor
                 LEFT OUTER JOIN Areas ad ON ad.idArea = dd.idArea
                 WHERE rpp.idRoutePlanner = @idRP 
-                order by pointOrder  ");
+                order by pointOrder, rpp.idRoutePlannerPoint  ");
 
                 db.AddParameter("@idRP", System.Data.SqlDbType.Int, pr.IdRoutePlanner);
                 db.PrepareQuery();
@@ -63,8 +63,8 @@ namespace Torlafen.RoutePlanning.Sollelio
                     // Rows come one per linked document, ordered by pointOrder, so one stop spans
                     // consecutive rows. A change of idRoutePlannerPoint starts a new stop and
                     // later rows with the same id only add documents. This relies on all rows of a
-                    // stop being adjacent, which the ordering gives only while pointOrder is
-                    // unique per stop.
+                    // stop being adjacent, which ordering by pointOrder and then by
+                    // idRoutePlannerPoint gives.
                     if (idCurrent != id)
                     {
                         idCurrent = id;
