@@ -156,7 +156,7 @@ namespace Torlafen.RoutePlanning
       ContainerControl activeForm;
       // A tracked form that is being disposed is reported as not created. An untracked name gives
       // false.
-      if (mActiveForms.TryGetValue(formInfo.UniqName, out activeForm) && !activeForm.Disposing)
+      if (mActiveForms.TryGetValue(formInfo.UniqName, out activeForm) && !activeForm.Disposing && !activeForm.IsDisposed)
       {
         return true;
       }
@@ -177,7 +177,7 @@ namespace Torlafen.RoutePlanning
       
       // The existing live instance is returned with isNew false, which keeps the form to a single
       // open copy.
-      if (mActiveForms.TryGetValue(formInfo.UniqName, out activeForm) && !activeForm.Disposing)
+      if (mActiveForms.TryGetValue(formInfo.UniqName, out activeForm) && !activeForm.Disposing && !activeForm.IsDisposed)
       {
         return activeForm;
       }
@@ -191,7 +191,7 @@ namespace Torlafen.RoutePlanning
         result.Info = formInfo;
         result.Info.IsOpen = true;
 
-        mActiveForms.Add(formInfo.UniqName, result);
+        mActiveForms[formInfo.UniqName] = result;
         result.FormClosed += FormClosed;
 
         isNew = true;
