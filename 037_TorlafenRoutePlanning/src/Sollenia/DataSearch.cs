@@ -163,9 +163,8 @@ namespace Torlafen.RoutePlanning.Sollenia
 		{
 			if (mContractors == null) return null;
 
-			// IdClientForeignDB.Value is read for every contractor, so each one must have this
-			// value set.
-			BaseContractor source = mContractors.Find(src => (src.IdClientForeignDB.Value == idForeign));
+			// Contractors whose IdClientForeignDB is not set never match.
+			BaseContractor source = mContractors.Find(src => (src.IdClientForeignDB == idForeign).IsTrue);
 			if (source == null) return null;
 
 			Contractor res = new Contractor();
