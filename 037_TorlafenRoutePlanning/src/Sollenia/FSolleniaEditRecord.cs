@@ -330,6 +330,8 @@ namespace Torlafen.RoutePlanning.Sollenia
                     Degeocode(mGP.Longitude, mGP.Latitude);
                     AddArea(mGP.Longitude, mGP.Latitude, LCrossAddress.Text);
                 }
+                else
+                    mGP = null;
             }
             catch (Exception ex)
             {
@@ -560,7 +562,8 @@ namespace Torlafen.RoutePlanning.Sollenia
                 aobj.Points.Add(new AreaObj.AreaPointObj(1, mGP.Longitude, mGP.Latitude)); //center pt
                 aobj.Points.Add(new AreaObj.AreaPointObj(2, mGP.Longitude, mGP.Latitude - 0.0014)); //border pt
                 // Keeps the Index of the area being replaced on the new area.
-                aobj.Index = mRecord.Contractor.ContrArea.Index;
+                if (mRecord.Contractor.ContrArea != null)
+                    aobj.Index = mRecord.Contractor.ContrArea.Index;
                 mRecord.Contractor.ContrArea = aobj;
             }
         }
