@@ -89,8 +89,8 @@ namespace Torlafen.RoutePlanning.Sollenia
       RoutesTable.NoItemsText = LC.Localizer["RoutePlan.NoRoutesText"];
       PointTable.NoItemsText = LC.Localizer["RoutePlan.NoPointsText"];
 
-      LFilterFrom.Text = LC.Localizer["Common.LabelTo"];
-      LFilterTo.Text = LC.Localizer["Common.LabelFrom"];
+      LFilterFrom.Text = LC.Localizer["Common.LabelFrom"];
+      LFilterTo.Text = LC.Localizer["Common.LabelTo"];
 
       AddHint(BtnImport, LC.Localizer["RoutePlan.ImportTitle"], "", LC.Localizer["RoutePlan.ImportHint"]);
       AddHint(BtnDelRoutes, LC.Localizer["RoutePlan.DelRoutesTitle"], "", LC.Localizer["RoutePlan.DelRoutesHint"]);
@@ -628,7 +628,7 @@ namespace Torlafen.RoutePlanning.Sollenia
     private RouteInformation TraceRoute(BasePlanRoute bpr)
     {
       List<PositionPoint> points = new List<PositionPoint>();
-      // Layer 0 must already exist, with one map object per stop in Points order.
+      // Layer 0 must already exist, with one map object per stop that has an area, in Points order.
       foreach (MapObject mObj in bpr.LayersLst[0])
         points.Add((PositionPoint)mObj.GetCenterObject());
       return TracePoints(points);
@@ -698,6 +698,11 @@ namespace Torlafen.RoutePlanning.Sollenia
       int i = 1;
       foreach (BaseRoutePlanPoint p in r.Points)
       {
+        if (p.Area == null)
+        {
+          i++;
+          continue;
+        }
         MapObject mo = CreateMapObj(p, Color.Red, Color.FromArgb(160, Color.LightGreen), i++);
         pl.Add(mo);
       }
@@ -767,10 +772,13 @@ namespace Torlafen.RoutePlanning.Sollenia
     }
     private void SetOptimalNumbers(BasePlanRoute bpr, List<OptimizedPoint> list)
     {
-      // SourceEntryIndex indexes Points, because layer 0 was built from Points in the same order.
+      // SourceEntryIndex indexes the map objects of layer 0, and each one carries its point in Tag2.
       // DestinationEntryIndex is zero-based and is shown as +1.
+      List<MapObject> objs = new List<MapObject>();
+      foreach (MapObject mObj in bpr.LayersLst[0])
+        objs.Add(mObj);
       foreach(OptimizedPoint op in list)
-        bpr.Points[op.SourceEntryIndex].OptIdx = op.DestinationEntryIndex;
+        ((BaseRoutePlanPoint)objs[op.SourceEntryIndex].Tag2).OptIdx = op.DestinationEntryIndex;
     }
     private void LoadImages()
     {
