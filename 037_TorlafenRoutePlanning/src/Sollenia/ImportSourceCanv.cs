@@ -387,9 +387,9 @@ namespace Torlafen.RoutePlanning.Sollenia
                         for (int i = 0; i < row.Count; i++)
                         {
                             if (i < row.Count - 1)
-                                sb.AppendFormat("\"{0}\";", row[i]);
+                                sb.AppendFormat("{0};", QuoteValue(row[i]));
                             else
-                                sb.AppendFormat("\"{0}\"", row[i]);
+                                sb.AppendFormat("{0}", QuoteValue(row[i]));
                         }
 
                         Sw.WriteLine(sb.ToString());
@@ -416,6 +416,19 @@ namespace Torlafen.RoutePlanning.Sollenia
             }
 
             return ok;
+        }
+
+        /// <summary>
+        /// Wraps a value in quotes. A value that is already wrapped in quotes, as read from the
+        /// file, is unwrapped first so it is not quoted twice.
+        /// </summary>
+        private static string QuoteValue(string value)
+        {
+            if (value == null)
+                value = "";
+            if (value.Length >= 2 && value[0] == '"' && value[value.Length - 1] == '"')
+                value = value.Substring(1, value.Length - 2);
+            return "\"" + value + "\"";
         }
 
         #region ICanvas Members
