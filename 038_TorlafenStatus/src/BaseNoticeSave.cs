@@ -106,6 +106,7 @@ namespace Torlafen.Status
                     Logs.Log(Logs.LogLevel.Error, ex2);
                     TorlafenMessageBox.Show(ex2.Message, LC.Localizer["Messages.SqlError"], System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIconA.ERROR);
                 }
+                s = null;
                 return false;
             }
             finally
