@@ -709,7 +709,7 @@ namespace Torlafen.Status
 		}
 		/// <summary>
 		/// Accepts only digits, spaces and '+'. After stripping, the number must have 9 or 11
-		/// digits, and its first digit must be 5 to 8.
+		/// digits, and its first digit after any two-digit country prefix must be 5 to 8.
 		/// </summary>
 		private bool IsCorrect(string num)
 		{
@@ -726,6 +726,7 @@ namespace Torlafen.Status
 			}
 			num = PreparePhone(num);
 			if (num.Length != 9 && num.Length != 11) return false;
+			if (num.Length == 11) num = num.Substring(2);
 			if (num[0] < '5' || num[0] == '9') return false; //UMTS
 			return true;
 		}
