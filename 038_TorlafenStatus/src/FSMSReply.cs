@@ -45,7 +45,8 @@ namespace Torlafen.Status
 		{
 			string worker = GetWorker(number);
 
-			LabelMsg.Text = string.Format(LC.Localizer["StatusMod.SMSReplyMsg"],
+			string format = LC.Localizer != null ? LC.Localizer["StatusMod.SMSReplyMsg"] : "{0} {1}: {2}";
+			LabelMsg.Text = string.Format(format,
 				worker, number, GMarkupLabel.Normalize(msg));
 		}
 
