@@ -178,8 +178,8 @@ namespace Torlafen.Status
 			this.CBIcons.Images = SGP.IconsLists.GetImageList(EIconStates.Active);
 
 			// Item i shows image i and carries i in Tag, so the combo's SelectedIndex equals a
-			// group's IconIndex. Items cover images 0 to Count-2.
-			for (int i = 0; i < CBIcons.Images.Images.Count - 1; i++)
+			// group's IconIndex. Items cover images 0 to Count-1.
+			for (int i = 0; i < CBIcons.Images.Images.Count; i++)
 			{
 				DevComponents.Editors.ComboItem it = new DevComponents.Editors.ComboItem("");
 				it.ImageIndex = i;
