@@ -297,6 +297,7 @@ namespace Torlafen.Status
                 {
                     LastSelectedIndex = this.SelectedIndex;
                     this.LastPosition = null;
+                    ClearContent();
                 }
 
             PositionPoint PP = null;
