@@ -48,9 +48,14 @@ namespace Torlafen.Status
       if (pv == null)
         return false;
       Time = pv.Time;
-      // Values translated from ParamValue always restart StartTime at the reading time, unlike
-      // SetValue, which moves it only on a state change.
-      StartTime = Time;
+      // Values translated from ParamValue move StartTime only on a state change, like SetValue.
+      if (!Value && pv.Value)
+      {
+        Confirmed = false;
+        StartTime = Time;
+      }
+      if (Value && !pv.Value)
+        StartTime = Time;
       Value = pv.Value;
       return true;
     }
