@@ -191,9 +191,8 @@ namespace Torlafen.Status
             ss.SentGeoRegistered = !reader.IsDBNull(1) && reader.GetBoolean(1);
             ss.SentGeoEnabled = !reader.IsDBNull(2) && reader.GetBoolean(2);
             ss.LastKnownStatus = !reader.IsDBNull(3) ? (SentGeoStatus?)reader.GetInt32(3) : null;
-            // A missing date becomes DateTime.MinValue, not null, so HasValue is true and the
-            // hints print it.
-            ss.timestamp = reader.IsDBNull(4) ? DateTime.MinValue : reader.GetDateTime(4);
+            // A missing date becomes null, so HasValue is false and the hints omit it.
+            ss.timestamp = reader.IsDBNull(4) ? (DateTime?)null : reader.GetDateTime(4);
             if (!dictionary.ContainsKey(idMO))
               dictionary.Add(idMO, ss);
           }
