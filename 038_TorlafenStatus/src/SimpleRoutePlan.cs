@@ -216,11 +216,17 @@ namespace Torlafen.Status
                     return false;
                 }
 
+                List<TargetPoint> newTargets = GetDestLocDescription(newDestList);
+                if (newTargets == null)
+                {
+                    return false;
+                }
+
                 mRoute = route;
                 mSource = source;
                 // The descriptions must be set before SetSegmentsData, which writes distances into
                 // mDestList.
-                mDestList = GetDestLocDescription(newDestList);
+                mDestList = newTargets;
                 
                 // Ustalenie danych
                 SetSegmentsData(route.Itinerary);
