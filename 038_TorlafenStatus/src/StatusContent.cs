@@ -1074,11 +1074,11 @@ namespace Torlafen.Status
 
                 row.Cells[19].Image = GetTachoStatusImage(moi);
                 row.Cells[19].ImageSizeMode = ImageSizeMode.CenterImage;
-                row.Cells[20].Text = moi.TachoData == null ? "" : moi.TachoData.Slot1.DriverName;
-                row.Cells[21].Text = moi.TachoData == null ? "" : moi.TachoData.Slot1.DayTime_Drive;
-                row.Cells[22].Text = moi.TachoData == null ? "" : moi.TachoData.Slot1.DayTime_Work;
-                row.Cells[23].Text = moi.TachoData == null ? "" : moi.TachoData.Slot1.DayTime_Ready;
-                row.Cells[24].Text = moi.TachoData == null ? "" : moi.TachoData.Slot1.DayTime_Rest;
+                row.Cells[20].Text = moi.TachoData?.Slot1 == null ? "" : moi.TachoData.Slot1.DriverName;
+                row.Cells[21].Text = moi.TachoData?.Slot1 == null ? "" : moi.TachoData.Slot1.DayTime_Drive;
+                row.Cells[22].Text = moi.TachoData?.Slot1 == null ? "" : moi.TachoData.Slot1.DayTime_Work;
+                row.Cells[23].Text = moi.TachoData?.Slot1 == null ? "" : moi.TachoData.Slot1.DayTime_Ready;
+                row.Cells[24].Text = moi.TachoData?.Slot1 == null ? "" : moi.TachoData.Slot1.DayTime_Rest;
 
                 // Index 3 is the network type column. "2G" is drawn in red and any other value in
                 // blue, the same as in AddNetworkTypeTextCell.
@@ -1121,11 +1121,11 @@ namespace Torlafen.Status
                 AddTextCell(row, moi.TempetatureString);
 
                 AddImageCell(row, GetTachoStatusImage(moi));
-                AddTextCell(row, moi.TachoData == null ? "" : moi.TachoData.Slot1.DriverName);
-                AddTextCell(row, moi.TachoData == null ? "" : moi.TachoData.Slot1.DayTime_Drive);
-                AddTextCell(row, moi.TachoData == null ? "" : moi.TachoData.Slot1.DayTime_Work);
-                AddTextCell(row, moi.TachoData == null ? "" : moi.TachoData.Slot1.DayTime_Ready);
-                AddTextCell(row, moi.TachoData == null ? "" : moi.TachoData.Slot1.DayTime_Rest);
+                AddTextCell(row, moi.TachoData?.Slot1 == null ? "" : moi.TachoData.Slot1.DriverName);
+                AddTextCell(row, moi.TachoData?.Slot1 == null ? "" : moi.TachoData.Slot1.DayTime_Drive);
+                AddTextCell(row, moi.TachoData?.Slot1 == null ? "" : moi.TachoData.Slot1.DayTime_Work);
+                AddTextCell(row, moi.TachoData?.Slot1 == null ? "" : moi.TachoData.Slot1.DayTime_Ready);
+                AddTextCell(row, moi.TachoData?.Slot1 == null ? "" : moi.TachoData.Slot1.DayTime_Rest);
 
                 row.Tag = moi;
                 rowstablecounter++;
