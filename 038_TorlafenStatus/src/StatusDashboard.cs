@@ -30,6 +30,7 @@ namespace Torlafen.Status
 		private DashboardPacket mPacketOld = new DashboardPacket();
 		private Dictionary<int, double?> mDictFuel = new Dictionary<int, double?>();
 		BackgroundWorker PhotoLoader = new BackgroundWorker();
+		private int mPhotoWorkerIndex = -1;
 		BackgroundWorker FuelCapacityLoader = new BackgroundWorker();
 
 		public StatusDashboard()
@@ -307,7 +308,10 @@ namespace Torlafen.Status
 			// The placeholder is shown until the worker photo has loaded.
 			PBoxPhoto.Image = ResData.Properties.Resources.photoStand;
 			if (!PhotoLoader.IsBusy)
+			{
+				mPhotoWorkerIndex = idWorker;
 				PhotoLoader.RunWorkerAsync(idWorker);
+			}
 		}
 
 		private void PhotoLoading(object sender, DoWorkEventArgs e)
@@ -329,6 +333,13 @@ namespace Torlafen.Status
 
 		private void PhotoLoadComplete(object sender, RunWorkerCompletedEventArgs e)
 		{
+			if (mPhotoWorkerIndex != LastSelectedWorkerIndex)
+			{
+				if (LastSelectedWorkerIndex != -1)
+					GetPhoto(LastSelectedWorkerIndex);
+				return;
+			}
+
 			if (e.Result == null)
 				return;
 
