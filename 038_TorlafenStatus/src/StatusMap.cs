@@ -349,8 +349,8 @@ namespace Torlafen.Status {
 			if (e == null) {
 				SetFramesProperties(false);
 				SelectedObject = null;
-				MiniMap.SelectedIndex = -1;
-				ParamsForm.SelectedIndex = -1;
+				if (MiniMap != null) MiniMap.SelectedIndex = -1;
+				if (ParamsForm != null) ParamsForm.SelectedIndex = -1;
 				return;
 			}
 			// Only point objects can be selected; clicks on areas and other shapes leave the
@@ -621,7 +621,7 @@ namespace Torlafen.Status {
 				if (vp == null) {
 					var pep = index as PointsExtPos;
 					// For an extended-position object the report uses the first selected child;
-					// when no child is selected the code goes on with vp still null.
+					// when no child is selected no parameters are returned.
 					if (!(index is PointsExtPos)) throw new System.ArgumentException("Argument is not valid", "index");
 
 					foreach (var i in pep.MapObjList) {
@@ -637,6 +637,7 @@ namespace Torlafen.Status {
 							return rp;
 						}
 					}
+					return null;
 				}
 				var rp2 = new RslotPoParamsObj { DateStop = DateTime.UtcNow };
 
@@ -686,11 +687,12 @@ namespace Torlafen.Status {
 							return GetRoutesData(rp);
 						}
 					}
+					return null;
 				}
 
 				var rpo = new RslotPoParamsObj();
-				// This branch uses local time, while the child-object branch above uses UtcNow.
-				rpo.DateStop = DateTime.Now;
+				// This branch uses UtcNow, like the child-object branch above.
+				rpo.DateStop = DateTime.UtcNow;
 				rpo.DateStart = rpo.DateStop.AddHours(-24);
 				rpo.MOID = vp.IdMO;
 				rpo.VehicleName = vp.CarDesc;
