@@ -485,7 +485,7 @@ namespace Torlafen.Status
             // EmptyRoutesCount is subtracted first. For example, with no journeys the layer count
             // is 1 - 1 = 0, which matches an empty routes list. Only counts are compared, so new
             // points inside the same number of journeys do not count as a change.
-            if (layer.Count - EmptyRoutesCount != routes.Count())
+            if (layer.Count - EmptyRoutesCount != routes.Count(r => r.PositionPoints.Any()))
                 return true;
 
             return false;
