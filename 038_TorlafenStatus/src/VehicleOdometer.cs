@@ -99,6 +99,7 @@ namespace Torlafen.Status
         public void Set(double value, DateTime dt)
         {
             mParameter.SetValue(value, dt);
+            mInitialized = true;
         }
 
         /// <summary>
