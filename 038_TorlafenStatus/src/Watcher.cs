@@ -293,13 +293,13 @@ namespace Torlafen.Status
 
         /// <summary>
         /// Maps a value linearly onto the angle range. For example, with min 0, max 200 and angles
-        /// -120..120, value 100 gives 0 degrees. The value is divided by the span, not offset by
-        /// min, so this holds only when min is 0.
+        /// -120..120, value 100 gives 0 degrees. The value is offset by min and then divided by
+        /// the span.
         /// </summary>
         private double FindAngle(double value)
         {
             double dif = mMax - mMin;
-            double procent = value / dif;
+            double procent = (value - mMin) / dif;
             double difAngle = (mMaxAngle - mMinAngle) * procent;
             return (mMinAngle + difAngle);
         }
