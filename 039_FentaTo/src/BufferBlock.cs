@@ -7,7 +7,7 @@ namespace FentaTo
 {
     internal class BufferBlock<T>
     {
-        private Semaphore _pool = new Semaphore(0, 100);
+        private Semaphore _pool = new Semaphore(0, int.MaxValue);
         private volatile Queue<T> _queue = new Queue<T>();
 
         public BufferBlock()
