@@ -353,7 +353,7 @@ namespace FentaTo.Communication
           continue;
         }
 
-        if ((startIndex + 6 + bodyLen) > ReceivedCount)
+        if (bodyLen > ReceivedCount - startIndex - 6)
         {
           MsgBase.Remove(ReceivingBuff, ref ReceivedCount, startIndex);
           return;
