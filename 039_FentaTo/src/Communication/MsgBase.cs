@@ -270,6 +270,10 @@ namespace FentaTo.Communication
                     else if (fInfo.FieldType == typeof(byte[]))
                     {
                         var arrayLen = BitConverter.ToInt32(buff, offset + elemSize);
+                        if (arrayLen < 0 || arrayLen > buff.Length - (offset + elemSize + 4))
+                        {
+                            throw new ArgumentException("Invalid byte array length in field: " + fInfo.Name);
+                        }
                         byte[] array = new byte[arrayLen];
                         Array.Copy(buff, offset + elemSize + 4, array, 0, arrayLen);
                         fInfo.SetValue(resultObject, array);
