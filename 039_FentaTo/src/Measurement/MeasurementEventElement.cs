@@ -68,11 +68,11 @@ namespace FentaTo.Measurement
             payload += payloadParameter("dp", Page);
             //(Optional)
             if (Value != null) payload += payloadParameter("ev", ((int)Value).ToString());
-            // bool.ToString gives "True" or "False", not "1" or "0".
-            if (NonInteractionHit != null) payload += payloadParameter("ni", ((bool)NonInteractionHit).ToString());
-            // A non-empty SessionControl is appended under the key "dp" a second time, after Page.
+            // The flag is sent as "1" or "0".
+            if (NonInteractionHit != null) payload += payloadParameter("ni", (bool)NonInteractionHit ? "1" : "0");
+            // A non-empty SessionControl is appended under its own key "sc".
             if (!String.IsNullOrEmpty(SessionControl)) {
-                payload += payloadParameter("dp", SessionControl);
+                payload += payloadParameter("sc", SessionControl);
             }
 
             return payload;
