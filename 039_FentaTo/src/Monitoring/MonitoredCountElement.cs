@@ -15,10 +15,10 @@ namespace FentaTo.Monitoring
         {
             Type = "Count";
             // Seconds and milliseconds are dropped: created at 10:42:37.512 gives 10:42:00.000.
-            // Ticks below a millisecond are kept, so two elements from the same minute may still
-            // differ in Minute.
+            // Ticks below a millisecond are dropped too, so two elements from the same minute
+            // share the same Minute.
             var now = DateTime.Now.ToLocalTime();
-            Minute = now.AddMilliseconds(-now.Millisecond).AddSeconds(-now.Second);
+            Minute = now.AddTicks(-(now.Ticks % TimeSpan.TicksPerMinute));
         }
 
         public MonitoredCountKey GetKey()
