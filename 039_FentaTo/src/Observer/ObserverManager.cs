@@ -129,6 +129,7 @@ namespace FentaTo.Observer
                         }
                         break;
                 }
+                result.Append("}");
                 return result.ToString();
             }
             catch (Exception e)
