@@ -195,7 +195,7 @@ namespace FentaTo.Threads
 			if (WorkThread == Thread.CurrentThread)
 				State = LoopState.Stoping;
 			else
-				if (State == LoopState.Runing)
+				if (State == LoopState.Runing || State == LoopState.Pausing || State == LoopState.Paused)
 				{
 					State = LoopState.Stoping;
 					while (State != LoopState.Stoped && DateTime.Now - startBreaking < BreakTimeout)
