@@ -96,10 +96,10 @@ namespace FentaTo
 		public void Reset()
 		{
 			StartTime = DateTime.UtcNow;
-			// A zero minimum means a fixed span, so it is kept. The upper bound of Next is
+			// A zero maximum means a fixed span, so it is kept. The upper bound of Next is
 			// exclusive, hence +1. For example, min 100 ms and max 200 ms give a value from 100 to
 			// 200 ms. Spans are truncated to whole milliseconds and must fit in an int.
-			if (!TTOMin.Equals(TimeSpan.Zero))
+			if (!TTOMax.Equals(TimeSpan.Zero))
 				TimeToOut = TimeSpan.FromMilliseconds(RND.Next((int)TTOMin.TotalMilliseconds, (int)TTOMax.TotalMilliseconds + 1));
 		}
 
