@@ -650,9 +650,9 @@ namespace Torlafen.UserReports
                     xml.Node = xmlLoadingEntry;
                     xml.PutValue("driverID", crossing.IdWorker.Value); //W Tachospeed jest numer id, a nie inteligent.                    
                     xml.PutValue("date", crossing.CountryInDate.ToString("dd.MM.yyyy HH:mm:ss"));
-                    // The "lon" element is filled from Latitude and "lat" from Longitude.
-                    xml.PutValue("lon", crossing.FirstPointInCountry.Latitude.ToString("#.######", System.Globalization.CultureInfo.InvariantCulture));
-                    xml.PutValue("lat", crossing.FirstPointInCountry.Longitude.ToString("#.######", System.Globalization.CultureInfo.InvariantCulture));
+                    // The "lon" element is filled from Longitude and "lat" from Latitude.
+                    xml.PutValue("lon", crossing.FirstPointInCountry.Longitude.ToString("#.######", System.Globalization.CultureInfo.InvariantCulture));
+                    xml.PutValue("lat", crossing.FirstPointInCountry.Latitude.ToString("#.######", System.Globalization.CultureInfo.InvariantCulture));
                     xml.PutValue("country", crossing.CountryCodeISO);
                 }
 
@@ -1114,9 +1114,9 @@ namespace Torlafen.UserReports
             foreach (CountryItemRow row in list)
             {
                 row.OdometerStart = GetOdometer(row.IdMo, row.CountryInDate);
-                if (row.OdometerStart < 0)
+                if (row.OdometerStart <= 0)
                 {
-                    Logs.Log(Logs.LogLevel.Error, "GetOdometer({0}, {1}) < 0  ", row.IdMo, row.CountryInDate);
+                    Logs.Log(Logs.LogLevel.Error, "GetOdometer({0}, {1}) <= 0  ", row.IdMo, row.CountryInDate);
                     row.OdometerStart = null;
                 }
 
@@ -1150,8 +1150,8 @@ namespace Torlafen.UserReports
                 sqlCmd.Parameters.Add("@time", SqlDbType.DateTime).Value = dt;               
                 sqlCmd.Prepare();
                 object resultObj = sqlCmd.ExecuteScalar();
-                // A NULL result is read as 0; -1 means the query failed. Callers treat only
-                // negative values as errors.
+                // A NULL result is read as 0; -1 means the query failed. Callers treat
+                // negative values as errors and may treat 0 as a missing reading.
                 if (DBNull.Value.Equals(resultObj))
                     return 0;
                 return (float)resultObj;
