@@ -154,6 +154,8 @@ namespace Torlafen.UserReports
             
             // Only the controls of the stored mode are restored; the other mode's tree and tags
             // keep their current state.
+            RadioButtonRaportCars.Checked = rp.RepModeIsCars;
+            RadioButtonRaportWorkers.Checked = !rp.RepModeIsCars;
             if (rp.RepModeIsCars)
             {
                 Tags.CheckedAll = rp.AllCars;
