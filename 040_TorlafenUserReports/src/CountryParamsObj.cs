@@ -52,6 +52,7 @@ namespace Torlafen.UserReports
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             // Null lists stay null in the copy, keeping "nothing chosen" distinct from an empty
             // list.
             if (obj.mMOList != null)
