@@ -32,6 +32,7 @@ namespace Torlafen.UserReports
     {
       mDateStart = obj.mDateStart;
       mDateStop = obj.mDateStop;
+      mRapName = obj.mRapName;
       // The list is copied so the copy and the source do not share one list.
       mMOList = obj.mMOList == null ? null : new List<int>(obj.mMOList);
       this.mSwapVehicles = obj.mSwapVehicles;
