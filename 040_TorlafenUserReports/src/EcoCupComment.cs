@@ -70,15 +70,17 @@ namespace Torlafen.UserReports
             // Reads every row without any ordering; on any exception it logs and returns null
             // rather than an empty list, so callers have to check for null.
             SqlDataReader reader = null;
+            SqlConnection cn = null;
             try
             {
                 StringBuilder SB = new StringBuilder();                
                 SB.Append(" SELECT id, min, max, type, comment ");
                 SB.Append(" FROM [dbo].[EcoCupComments] ");
                                             
-                // This method only closes the reader and never passes the connection to
-                // SqlConnMgr.Unlock, unlike the other methods here.
-                SqlCommand cmd = AGS.SqlConn.CreateCommand();
+                // This method closes the reader and then passes the connection to
+                // SqlConnMgr.Unlock, like the other methods here.
+                cn = AGS.SqlConn;
+                SqlCommand cmd = cn.CreateCommand();
                 cmd.CommandText = SB.ToString();
 
                 cmd.CommandTimeout = 120;
@@ -113,6 +115,7 @@ namespace Torlafen.UserReports
             {
                 if (reader != null) reader.Close();
                 reader = null;
+                if (cn != null) AGS.SqlConnMgr.Unlock(cn);
             }
 
         }
