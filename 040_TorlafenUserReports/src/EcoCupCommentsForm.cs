@@ -309,12 +309,13 @@ namespace Torlafen.UserReports
                     continue;
                 }
 
-                // Only neighbours in Type, Min, Max order are compared, and the bounds are strict.
+                // Only neighbours in Type, Min, Max order are compared. A shared Min counts as an
+                // overlap, and the other bounds are strict.
                 // After 0–10, a row 5–15 is flagged because 5 lies inside, while 10–20 only
                 // touches 10 and passes. A null Min or Max makes the lifted comparisons false, so
                 // such rows never count as overlapping.
                 if(item.Value.Type == prev.Value.Type && 
-                    ((item.Value.Min > prev.Value.Min && item.Value.Min < prev.Value.Max) ||
+                    ((item.Value.Min >= prev.Value.Min && item.Value.Min < prev.Value.Max) ||
                     (item.Value.Max > prev.Value.Min && item.Value.Max < prev.Value.Max)))
                 {
                     GridComments.Rows[prev.Key].Cells[0].Value = GraphicProp.GetResizedImage(ResData.Properties.Resources.Alert_24, 16, 16);
