@@ -155,6 +155,8 @@ namespace Torlafen.UserReports
                         int idPoint = stmt.GetInt32(1);
                         if (rp == null || rp.IdRoutePlannerPoint != idPoint)
                             rp = r.GetPoint(idPoint);
+                        if (rp == null)
+                            continue;
                         RoutePlannerItinerary ri = new RoutePlannerItinerary();
                         ri.IdRoutePlannerExecution = stmt.GetInt32(0);
                         ri.ItineraryNo = stmt.GetInt32(2);
@@ -386,12 +388,15 @@ namespace Torlafen.UserReports
                             // route event. A change of visit closes the itinerary built so far.
                             if (cur != null)
                                 // Add closed itinerary
-                                if (cur.IdRoutePlannerExecution == 0 && cur.ArriveTime != areaStart && cur.DepartTime != areaStop)
+                                if (cur.ArriveTime != areaStart || cur.DepartTime != areaStop)
                                 {
-                                    // Setting -1 marks the itinerary as derived from area events
-                                    // and keeps the end-of-loop step from adding it a second time.
-                                    cur.IdRoutePlannerExecution = -1;
-                                    p.Itinerary.Add(cur);
+                                    if (cur.IdRoutePlannerExecution == 0)
+                                    {
+                                        // Setting -1 marks the itinerary as derived from area events
+                                        // and keeps the end-of-loop step from adding it a second time.
+                                        cur.IdRoutePlannerExecution = -1;
+                                        p.Itinerary.Add(cur);
+                                    }
                                     cur = null;
                                 }
                              // Get itinerary and create if not exists
@@ -406,11 +411,11 @@ namespace Torlafen.UserReports
                                     cur = new RoutePlannerItinerary();
                                     cur.ArriveTime = areaStart;
                                     cur.DepartTime = areaStop;
-                                    // Stop tracking starts fresh for a new itinerary, so gaps from
-                                    // the previous area visit are never carried over.
-                                    prevStop = null;
-                                    curStop = null;
                                 }
+                                // Stop tracking starts fresh for a new itinerary, so gaps from
+                                // the previous area visit are never carried over.
+                                prevStop = null;
+                                curStop = null;
                             }
                             // Column 2 holds the end of the route event overlapping this area
                             // visit. It becomes the start of any gap before the next movement
@@ -671,7 +676,7 @@ namespace Torlafen.UserReports
             // This falls back to all itineraries when there is no declared window or nothing
             // overlapped it. In the second case the stop time stays null and only arrival and
             // departure are filled.
-            if (!DeclareStart.HasValue || !DeclareStop.HasValue || !d.StopTime.HasValue)
+            if (!DeclareStart.HasValue || !DeclareStop.HasValue || !d.ArriveTime.HasValue)
                 foreach (var i in Itinerary)
                 {
                     if (!d.ArriveTime.HasValue || d.ArriveTime > i.ArriveTime)
