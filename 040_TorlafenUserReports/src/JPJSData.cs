@@ -196,6 +196,10 @@ namespace Torlafen.UserReports
             List<JPJSEventRecord> aggregatedRoutes = GetJPJSDataForWorkers(start, stop, idJPRouteAggrValue, idJSRouteAggrValue, true);
             // Take route with JPJS values from attribute
             List<JPJSEventRecord> attributeRoutes = GetJPJSDataForWorkers(start, stop, idJPRouteAggrValue, idJSRouteAggrValue, false);
+            if (aggregatedRoutes == null || attributeRoutes == null)
+            {
+                return new List<JPJSEventRecord>();
+            }
             // Merge lists
             List<JPJSEventRecord> mergedList = MergeJPJSRoutes(aggregatedRoutes, attributeRoutes);
 
