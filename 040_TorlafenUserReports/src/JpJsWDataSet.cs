@@ -762,11 +762,16 @@ namespace Torlafen.UserReports
                     var info = Areas.JoinNames(areaName, areaDesc, showAreas, showAreasDesc);
 
                     // Areas arrive ordered by start time and result rows are in route order, so
-                    // scanning resumes at from instead of at row 0. from only moves up to a row
-                    // whose stop is before the current area's start.
+                    // scanning resumes at from instead of at row 0. from only moves past a leading
+                    // run of rows, of any vehicle, whose stops are before the current area's start.
                     for (var i = from; i < ResultTable.Rows.Count; i++)
                     {
                         var row = ResultTable.Rows[i];
+
+                        // This row and all rows before it ended before the current area began.
+                        // Later areas start no earlier, so none of these rows can match them.
+                        if (i == from && (DateTime)row["RouteStop"] < sTime)
+                            from = i + 1;
 
                         if (DBNull.Value.Equals(row["IdMeasureObject"]) || (int)row["IdMeasureObject"] != idMo)
                             continue;
@@ -796,11 +801,6 @@ namespace Torlafen.UserReports
                             // it.
                             row["StopInArea"] = true;
                         }
-
-                        // This row ended before the current area began. Later areas start no
-                        // earlier, so rows before this index cannot match any of them.
-                        if ((DateTime)row["RouteStop"] < sTime)
-                            from = i;
                     }
                 }
 
