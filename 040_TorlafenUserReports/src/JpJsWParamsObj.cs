@@ -63,15 +63,15 @@ namespace Torlafen.UserReports{
     public JpJsWParamsObj(JpJsWParamsObj obj) {
       mDateStart = obj.mDateStart;
       mDateStop = obj.mDateStop;
+      mRapName = obj.mRapName;
       mShowAreas = obj.mShowAreas;
       mShowAreasDesc = obj.mShowAreasDesc;
       mTextFilter = obj.mTextFilter;
       mWorkerName = obj.mWorkerName;
       mWorkerID = obj.mWorkerID;
       mIdOwner = obj.mIdOwner;
-      // The array is shared, not copied, so changing a day in one object also changes it in the
-      // other.
-      mDays = obj.mDays;
+      // The array is copied, so changing a day in one object does not change it in the other.
+      mDays = obj.mDays == null ? null : (bool[])obj.mDays.Clone();
       mPrivateAggId = obj.mPrivateAggId;
       mBusinessAggId = obj.mBusinessAggId;
 
