@@ -335,8 +335,8 @@ namespace Torlafen.UserReports
 
 			// With several rows selected both switch items stay enabled, and the per-row check
 			// happens in ModEventsChanges. With one row only the opposite type is offered.
-			ContextPopMenu.Items["edit_jp"].Enabled = !single || ((int)isJPObj == 0);
-			ContextPopMenu.Items["edit_js"].Enabled = !single || ((int)isJPObj == 1);
+			ContextPopMenu.Items["edit_jp"].Enabled = !single || (isJPObj is int && (int)isJPObj == 0);
+			ContextPopMenu.Items["edit_js"].Enabled = !single || (isJPObj is int && (int)isJPObj == 1);
 
 			ContextPopMenu.Items["rslot_po"].Enabled = single;
 			ContextPopMenu.Items["RSLOT_WO"].Enabled = mParams.WorkerID > 0;
@@ -896,7 +896,7 @@ namespace Torlafen.UserReports
 			IList tags = (IList)selRow.Tag;
 
 			// Notify others where to notify them
-			if (mParentForm.ContentNotify != null)
+			if (mParentForm.ContentNotify != null && tags[0] != DBNull.Value)
 				mParentForm.ContentNotify(this, new ContentNotifyArgs((int)tags[0], EContentNotifyType.DataSelectionChanged));
 		}
 
