@@ -158,20 +158,21 @@ namespace Torlafen.UserReports
         {
             // The active document must be a ReportContent; another document type throws here.
             DevComponents.DotNetBar.Controls.DataGridViewX dgv = (DocPanel.ActiveDocument as ReportContent).GridTable;
-            mJpJsWoTable.ReportData.ResultTable.Clear();
+            JpJsWoTable activeTable = DocPanel.ActiveDocument as JpJsWoTable;
+            activeTable.ReportData.ResultTable.Clear();
 
             foreach (DataGridViewRow dgv_row in dgv.Rows)
             {
                 JpJsWoDataRow mdr = dgv_row.Tag as JpJsWoDataRow;
                 if (mdr == null) continue;
-                DataRow tbl_row = mJpJsWoTable.ReportData.ResultTable.NewRow();
+                DataRow tbl_row = activeTable.ReportData.ResultTable.NewRow();
                 tbl_row["RowName"] = mdr.RowName;
                 tbl_row["RowType"] = (int)mdr.RowType;
 
                 if (mdr.RowType == ERowType.Divider)
                 {
                     // nie wypełniam pozostałych kolumn- pusty wiersz
-                    mJpJsWoTable.ReportData.ResultTable.Rows.Add(tbl_row);
+                    activeTable.ReportData.ResultTable.Rows.Add(tbl_row);
                     continue;
                 }
  
@@ -215,7 +216,7 @@ namespace Torlafen.UserReports
                 tbl_row["ExtraBkgColor"] = mdr.PrintBkgColor;
                 tbl_row["ExtraFontColor"] = mdr.PrintFontColor;
 
-                mJpJsWoTable.ReportData.ResultTable.Rows.Add(tbl_row);
+                activeTable.ReportData.ResultTable.Rows.Add(tbl_row);
             }
         }
 
@@ -227,7 +228,7 @@ namespace Torlafen.UserReports
 
             mpRes.InitContent();
             rep.TableView = mpRes;
-            // Only the last created table is kept, so filtering and printing act on the newest
+            // Only the last created table is kept, so filtering acts on the newest
             // document.
             mJpJsWoTable = mpRes;
             mpRes.Show(DocPanel);
