@@ -821,8 +821,8 @@ namespace Torlafen.UserReports
                 // Worker row passes the whole range of this report.
                 if ((item.RowType == ERowType.Data) && item.Date.HasValue)
                 {
-                    p.DateStart = item.Date.Value;
-                    p.DateStop = item.Date.Value.AddDays(1).AddSeconds(-1);
+                    p.DateStart = item.Date.Value.ToUniversalTime();
+                    p.DateStop = item.Date.Value.ToUniversalTime().AddDays(1).AddSeconds(-1);
                 }
 
                 if (item.RowType == ERowType.WorkerRouteSum)
@@ -844,8 +844,8 @@ namespace Torlafen.UserReports
 
                 if ((item.RowType == ERowType.Data) && item.Date.HasValue)
                 {
-                    // JPJS_W receives the day converted with ToUniversalTime, while RSLOT_WO above
-                    // receives it unconverted.
+                    // JPJS_W receives the day converted with ToUniversalTime, as RSLOT_WO above
+                    // does.
                     p.DateStart = item.Date.Value.ToUniversalTime();
                     p.DateStop = item.Date.Value.ToUniversalTime().AddDays(1).AddSeconds(-1);
                 }
