@@ -193,7 +193,8 @@ namespace Torlafen.UserReports
             }
             catch (Exception e)
             {
-                work.Close();
+                if (work != null)
+                    work.Close();
                 Logs.Log(Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Hand);
                 return false;
@@ -619,10 +620,10 @@ namespace Torlafen.UserReports
                 /// </summary>
                 private int CompareGroupName(GroupData gx, GroupData gy)
                 {
-                    int result = gx.GroupName.CompareTo(gy.GroupName);
+                    int result = string.Compare(gx.GroupName, gy.GroupName);
                     if (result == 0)
                     {
-                        result = gx.MoName.CompareTo(gy.MoName);
+                        result = string.Compare(gx.MoName, gy.MoName);
                         if (result == 0)
                         {
                             result = gx.IdMo.CompareTo(gy.IdMo);
@@ -648,9 +649,9 @@ namespace Torlafen.UserReports
                 }
 
                 /// <summary>
-                /// Orders the row types within a group as header, then data rows, then total, then
-                /// spacer, before the direction modifier is applied. Unknown types sort before all
-                /// known ones.
+                /// Orders the row types within a group as spacer, then total, then data rows, then
+                /// header, in either direction; LordalinTable negates the result, so the grid shows
+                /// the header first. Unknown types sort before all known ones.
                 /// </summary>
                 private int CompareRowType(ERowType x, ERowType y)
                 {
