@@ -685,6 +685,10 @@ namespace Torlafen.UserReports
           col.Text = item.DayStopTimePercent.Value.ToString("F2") + "%";
           col.ColorTable = DevComponents.DotNetBar.eProgressBarItemColor.Normal;
         }
+        else
+        {
+          col.Text = null;
+        }
       }
     }
 
