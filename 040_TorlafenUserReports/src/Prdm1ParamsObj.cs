@@ -38,9 +38,9 @@ namespace Torlafen.UserReports
             mDateStart     = obj.mDateStart;
             mDateStop      = obj.mDateStop;
             mRapName       = obj.RapName;
-            // Copies the list so edits to one object's vehicles do not change the other's; this
-            // throws if the source MOList is null, which a deserialized empty id string produces.
-            mMOList        = new List<int>(obj.mMOList);
+            // Copies the list so edits to one object's vehicles do not change the other's; a
+            // null source MOList, as a new object has, stays null in the copy.
+            mMOList        = obj.mMOList == null ? null : new List<int>(obj.mMOList);
             mReportSummary = obj.mReportSummary;
             mReportDays    = obj.mReportDays;
             mWorkIdle      = obj.mWorkIdle;
@@ -189,11 +189,11 @@ namespace Torlafen.UserReports
             // non-numeric or out-of-range part.
             string[] parts = moIds.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
-            // An empty or all-comma id string yields null rather than an empty list, so after
-            // Deserialize MOList can be null.
+            // An empty or all-comma id string yields an empty list, so after Deserialize MOList
+            // is not null.
             if (parts.Length == 0)
             {
-                return null;
+                return new List<int>();
             }
 
             List<int> lstMO = new List<int>();
