@@ -270,7 +270,7 @@ namespace Torlafen.UserReports
 				DateTime wrkDate = mParam.DateStart.ToLocalTime().Date;
 				// Counts whole days between the local start and stop plus one, so a range that
 				// starts and ends on the same day runs the query once.
-				int days = (mParam.DateStop.ToLocalTime() - mParam.DateStart.ToLocalTime()).Days+1;
+				int days = (mParam.DateStop.ToLocalTime().Date - mParam.DateStart.ToLocalTime().Date).Days+1;
 				for (int i = 0; i < days; i++)
 				{
 					// Each pass queries one day bounded by its UTC start and end; Load adds that
