@@ -323,18 +323,20 @@ namespace Torlafen.UserReports
 						if (pointsDescription != null)
 						{
 							PointDescription desc = null;
-							if (k < pointsDescription.Count)
+							if (LonLat.CorectCoordinate(longitude, latitude) && k < pointsDescription.Count)
 								desc = pointsDescription[k];
 							route["RouteStopPozHtml"] = AGS.GetDegeolocalizeHtml(desc, RouteStopTimeDif, (PositionPoint)locStop);
 							route["RouteStopPoz"] = AGS.GetDegeolocalizeText(desc, RouteStopTimeDif, (PositionPoint)locStop);
 						}
-						k++;
 					}
 					else if ((double)route["Distance"] > 0)
 					{
 						route["RouteStopPozHtml"] = "Brak GPS";
 						route["RouteStopPoz"] = "Brak GPS";
 					}
+					// A stop point was queued exactly when the start point was.
+					if (LonLat.CorectCoordinate(longitude, latitude))
+						k++;
 				}
 			}
 			if (HasFuel((int)mParam.MOID) > 0)
