@@ -674,7 +674,7 @@ namespace Torlafen.UserReports
 			TableView.EndUpdate();
 			EnableButtons(false,false);
 			ClearLayers();
-			MapCtrl1.MapRefresh();
+			if (MapCtrl1 != null) { MapCtrl1.MapRefresh(); }
 		}
 
 		public override void SetContent(IReportParameters param)
@@ -879,10 +879,10 @@ namespace Torlafen.UserReports
 				{
 					DateTime startTime = (DateTime)dr["RouteStart"];
 					DateTime stopTime = (DateTime)dr["RouteStop"];
-					if (stopTime < dd.Start) { continue; }
+					if (stopTime.ToLocalTime() < dd.Start) { continue; }
 					// The one extra second lets a break that starts exactly at midnight after the
 					// day still count as overlapping.
-					if (startTime > dd.Stop.AddSeconds(1)) { continue; }
+					if (startTime.ToLocalTime() > dd.Stop.AddSeconds(1)) { continue; }
 					Points p = new Points();
 					p.DescVisible = true;
 					p.Visible = true;
@@ -1211,6 +1211,10 @@ namespace Torlafen.UserReports
             {
                 ParentReportForm.ReportStatusText = "";
 			}
+			else if (e.Error != null)
+			{
+				ParentReportForm.ReportStatusText = e.Error.Message;
+			}
 			else
 			{
 				ParentReportForm.ReportStatusText = LC.Localizer["Common.Ready"];
@@ -1274,6 +1278,8 @@ namespace Torlafen.UserReports
 
         private void TableView_SelectionChanged(object sender, XPTable.Events.SelectionEventArgs e)
         {
+            // While a background job runs the map is rebuilt when it completes.
+            if (BgdPrinter.IsBusy) { return; }
             RefreshMap();
         }
 
