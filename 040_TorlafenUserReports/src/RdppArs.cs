@@ -178,7 +178,7 @@ namespace Torlafen.UserReports
                 DateTime startDate = this.mParam.DateStart.ToLocalTime();
                 // Counts days inclusively. Example: a range from the 1st to the 3rd gives 3
                 // queries.
-                int daysInterval = (endDate - startDate).Days + 1;
+                int daysInterval = (endDate.Date - startDate.Date).Days + 1;
                 for (int i = 0; i < daysInterval; ++i)
                 {
                     // The day is taken in local time, but the query bounds are that day's start
