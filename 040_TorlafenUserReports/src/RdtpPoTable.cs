@@ -767,14 +767,14 @@ namespace Torlafen.UserReports
 				if (fen.ShowDialog() == DialogResult.OK)
 				{
                     // The note is written to the visible cells, to the row tags, and to
-                    // ResultTable, so that a reload or export of the current series shows it.
+                    // ResultTable and ResultTableTmp, so that a reload or export shows it.
                     foreach (XPTable.Models.Row row in BrwsTable.TableModel.Selections.SelectedItems)
                     {
                         row.Cells[mNoteColumnNr].Text = fen.Note;
                         if (row.Tag != null)
                             ((IList)(row.Tag))[8] = fen.Note;
                     }
-                    foreach (DataRow row in ReportData.ResultTable.Rows)
+                    foreach (DataRow row in ReportData.ResultTable.Rows.Cast<DataRow>().Concat(ReportData.ResultTableTmp.Rows.Cast<DataRow>()))
                     {
                         if (!DBNull.Value.Equals(row["IdEvent"]))
                         {
@@ -1906,11 +1906,10 @@ namespace Torlafen.UserReports
                         return;
                     string fnameTmp = string.Format("{0}\\{1}_{2}.pdf", selectedPath, carName, si.StartTime.ToLocalTime().ToString("yyyy-MM-dd"));
                     CopySeries(si);
-                    ClearLayers();
+                    Invoke((MethodInvoker)ClearLayers);
                     if (BgdPrinter.CancellationPending)
                         return;
-                    InsertRouts(si, true);
-                    InsertBreaks(true);
+                    Invoke((MethodInvoker)delegate { InsertRouts(si, true); InsertBreaks(true); });
 
                     RepViewHeader repHeader = new RepViewHeader(re, FormatCarDayReportParameter(car.Name, si.StartTime), true);
                     ExportByMSRepView repViewExp = new ExportByMSRepView();
@@ -1936,11 +1935,10 @@ namespace Torlafen.UserReports
                         return;
                     string fnameTmp = string.Format("{0}\\{1}_{2}.xls", selectedPath, carName, si.StartTime.ToLocalTime().ToString("yyyy-MM-dd"));
                     CopySeries(si);
-                    ClearLayers();
+                    Invoke((MethodInvoker)ClearLayers);
                     if (BgdPrinter.CancellationPending)
                         return;
-                    InsertRouts(si, true);
-                    InsertBreaks(true);
+                    Invoke((MethodInvoker)delegate { InsertRouts(si, true); InsertBreaks(true); });
 
                     RepViewHeader repHeader = new RepViewHeader(re, FormatCarDayReportParameter(car.Name, si.StartTime), true);
                     ExportByMSRepView repViewExp = new ExportByMSRepView();
@@ -2016,11 +2014,10 @@ namespace Torlafen.UserReports
                     if (BgdPrinter.CancellationPending)
                         return;
                     CopySeries(si);
-                    ClearLayers();
+                    Invoke((MethodInvoker)ClearLayers);
                     if (BgdPrinter.CancellationPending)
                         return;
-                    InsertRouts(si, true);
-                    InsertBreaks(true);
+                    Invoke((MethodInvoker)delegate { InsertRouts(si, true); InsertBreaks(true); });
 
                     RepViewHeader repHeader = new RepViewHeader(re, FormatCarDayReportParameter(car.Name, si.StartTime), true);
                     PrintByMSRepView repViewPrint = new PrintByMSRepView();
