@@ -160,21 +160,20 @@ namespace Torlafen.UserReports
         {
         	if (symbol == "FormClientAreasMap")
         	{
-        		if (rows.Length == 1 && rows[0].Tag != null)
+        		if (rows.Length == 1 && rows[0].Tag != null && ((IList)rows[0].Tag)[1] != System.DBNull.Value && ((IList)rows[0].Tag)[2] != System.DBNull.Value)
         		{
         			Object rowData = rows[0].Tag;
         			
         			// The tag list is read by position, and positions 1 and 2 hold longitude and
-        			// latitude in the order of the IndexNames added in InitContent. The cast
-        			// throws if either value is DBNull, which the FormReportsMap branch checks for
-        			// but this one does not.
+        			// latitude in the order of the IndexNames added in InitContent. A row where
+        			// either value is DBNull is not accepted, as in the FormReportsMap branch.
         			double longi = (double)((IList)rowData)[1];
         			double lati = (double)((IList)rowData)[2];
         			
         		    return new LonLat (longi, lati);
         		}
         		
-                // When the selection is not exactly one tagged row, a warning is shown and
+                // When the selection is not exactly one tagged row with both coordinates, a warning is shown and
                 // execution falls through to the base GetParameters call at the end.
                 TorlafenMessageBox.Show(LC.Localizer["UserReports.SelectOneRow"], LC.Localizer["Messages.Error"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
         	}
@@ -282,37 +281,37 @@ namespace Torlafen.UserReports
 
             int CompareResult = 0;
 
-            // Every early exit returns -1 without checking which side caused it, so rows with a
-            // null or non-RpaItemRow tag, summary, header, summary-hash or mixed row types never
-            // compare equal and are not reordered by value. The result is not multiplied by the
-            // sort direction, so these exits ignore ascending or descending.
-            if (DataGridRow1.Tag == null) return -1;
-            if (DataGridRow2.Tag == null) return -1;
+            // Rows with a null or non-RpaItemRow tag, summary, header and summary-hash rows, rows
+            // of different types and day rows of different vehicles are not ranked against each
+            // other: they keep their places in the grid.
+            int byPlace = DataGridRow1.Index.CompareTo(DataGridRow2.Index);
+            if (DataGridRow1.Tag == null) return byPlace;
+            if (DataGridRow2.Tag == null) return byPlace;
 
             RpaItemRow rpaItem1 = DataGridRow1.Tag as RpaItemRow;
             RpaItemRow rpaItem2 = DataGridRow2.Tag as RpaItemRow;
 
-            if (rpaItem1 == null) return -1;
-            if (rpaItem2 == null) return -1;
+            if (rpaItem1 == null) return byPlace;
+            if (rpaItem2 == null) return byPlace;
 
             // dane podsumowania nie sortuj
-            if (rpaItem1.RowType == ERowType.Summary) return -1;
-            if (rpaItem2.RowType == ERowType.Summary) return -1;
+            if (rpaItem1.RowType == ERowType.Summary) return byPlace;
+            if (rpaItem2.RowType == ERowType.Summary) return byPlace;
 
-            if (rpaItem1.RowType == ERowType.Header) return -1;
-            if (rpaItem2.RowType == ERowType.Header) return -1;
+            if (rpaItem1.RowType == ERowType.Header) return byPlace;
+            if (rpaItem2.RowType == ERowType.Header) return byPlace;
 
             //hash
-            if (rpaItem1.RowType == ERowType.SummaryHash) return -1;
-            if (rpaItem2.RowType == ERowType.SummaryHash) return -1;
+            if (rpaItem1.RowType == ERowType.SummaryHash) return byPlace;
+            if (rpaItem2.RowType == ERowType.SummaryHash) return byPlace;
 
-            // Only rows of the same type are ordered against each other. Two VehicleAvg rows must
-            // also have the same IdMo, otherwise the comparison stops here.
-            if (rpaItem1.RowType != rpaItem2.RowType) return -1;
+            // Only rows of the same type are ordered against each other. Two VehicleAvg or day
+            // rows must also have the same IdMo, otherwise they keep their places.
+            if (rpaItem1.RowType != rpaItem2.RowType) return byPlace;
 
-            if (rpaItem1.RowType == ERowType.VehicleAvg && rpaItem2.RowType == ERowType.VehicleAvg)
+            if (rpaItem1.RowType == ERowType.VehicleAvg || rpaItem1.RowType == ERowType.RowTypeDay)
             {
-                if (rpaItem1.IdMo != rpaItem2.IdMo) return -1;
+                if (rpaItem1.IdMo != rpaItem2.IdMo) return byPlace;
             }
 
             string strCol = mCol.Name;
@@ -338,7 +337,7 @@ namespace Torlafen.UserReports
                         DateTime date2 = rpaItem2.FirstRun == null ? DateTime.MinValue : rpaItem2.FirstRun.Value;
 
                         CompareResult = date1.CompareTo(date2);
-                        if(CompareResult<0) return -1;
+                        if(CompareResult<0) return -1 * sortOrderModifier;
                     }
 
                     break;
@@ -361,7 +360,7 @@ namespace Torlafen.UserReports
                         DateTime date2 = rpaItem2.FirstRun == null ? DateTime.MinValue : rpaItem2.FirstRun.Value;
 
                         CompareResult = date1.CompareTo(date2);
-                        if (CompareResult < 0) return -1;
+                        if (CompareResult < 0) return -1 * sortOrderModifier;
                     }
                     break;
 
@@ -385,7 +384,7 @@ namespace Torlafen.UserReports
                         DateTime date2 = rpaItem2.LastStop == null ? DateTime.MinValue : rpaItem2.LastStop.Value;
 
                         CompareResult = date1.CompareTo(date2);
-                        if (CompareResult < 0) return -1;
+                        if (CompareResult < 0) return -1 * sortOrderModifier;
                     }
                     break;
 
@@ -482,9 +481,9 @@ namespace Torlafen.UserReports
                     break;
             }
 
-            // The direction is applied only to a result that reaches this line. For example, two
-            // VehicleAvg rows in ColCar whose FirstRun values compare as -1 return -1 above in
-            // either direction, while a result of +1 becomes -1 when descending.
+            // The direction is applied to every value comparison. For example, two
+            // VehicleAvg rows in ColCar whose FirstRun values compare as -1 return +1 above when
+            // descending, while a result of +1 becomes -1 when descending.
             return CompareResult * sortOrderModifier;
         }
     }
