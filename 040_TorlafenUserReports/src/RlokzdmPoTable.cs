@@ -601,7 +601,8 @@ namespace Torlafen.UserReports
 
 			EnableButtons(false, false);
 			ClearLayers();
-			MapCtrl1.MapRefresh();
+			if (MapCtrl1 != null)
+				MapCtrl1.MapRefresh();
 		}
 
 		public override void SetContent(IReportParameters param)
@@ -629,6 +630,8 @@ namespace Torlafen.UserReports
 			if (symbol == "FormClientAreasMap" && rows.Length == 1 && rows[0].Tag != null)
 			{
 				System.Collections.IList vals = (System.Collections.IList)rows[0].Tag;
+				if (vals[1] == DBNull.Value || vals[2] == DBNull.Value)
+					return base.GetParameters(symbol, rows);
 				LonLat lt = new LonLat();
 				lt.Latitude = (double)vals[2];
 				lt.Longitude = (double)vals[1];
@@ -687,9 +690,9 @@ namespace Torlafen.UserReports
 			Route tr = null;
 			foreach (DataRow rp in mReportData.RouteTable.Rows)
 			{
-				// Only route points on the same calendar day as the selected series are kept. The
-				// time field is compared by Date without converting it to local time.
-				if (si.StartTime.Date != ((DateTime)rp["time"]).Date)
+				// Only route points on the same calendar day as the selected series are kept. Both
+				// times are compared as local dates.
+				if (si.StartTime.ToLocalTime().Date != ((DateTime)rp["time"]).ToLocalTime().Date)
 					continue;
 
 				// A new Route starts whenever IdEvent changes from the previous row, so the rows
@@ -1165,6 +1168,8 @@ namespace Torlafen.UserReports
 		{
 			if (e.Cancelled)
 				ParentReportForm.ReportStatusText = "";
+			else if (e.Error != null)
+				ParentReportForm.ReportStatusText = e.Error.Message;
 			else
 				ParentReportForm.ReportStatusText = LC.Localizer["Common.Ready"];
 			ParentReportForm.RefreshFromChild(false);
