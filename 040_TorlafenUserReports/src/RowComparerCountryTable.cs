@@ -41,17 +41,18 @@ namespace Torlafen.UserReports
             DataGridViewRow dataRow2 = (DataGridViewRow)y;
             int returnVal = 0;
 
-            // Rows without a tag, group rows, entry rows and pairs of differing types return -1
-            // whatever the argument order. These early returns skip the sort direction multiplier,
-            // so such rows keep the same result in both directions.
+            // Rows without a tag, group rows, entry rows, pairs of differing types and end-work or
+            // pause rows of different vehicles are not ranked against each other: they keep their
+            // places in the grid.
+            int byPlace = dataRow1.Index.CompareTo(dataRow2.Index);
             if (dataRow1.Tag == null)
             {
-                return -1;
+                return byPlace;
             }
 
             if (dataRow2.Tag == null)
             {
-                return -1;
+                return byPlace;
             }
 
             CountryItemRow row1 = dataRow1.Tag as CountryItemRow;
@@ -59,48 +60,48 @@ namespace Torlafen.UserReports
 
             if (row1 == null)
             {
-                return -1;
+                return byPlace;
             }
 
             if (row2 == null)
             {
-                return -1;
+                return byPlace;
             }
 
             if (row1.RowType == ERowType.CountryItemGroupRow)
             {
-                return -1;
+                return byPlace;
             }
 
             if (row2.RowType == ERowType.CountryItemGroupRow)
             {
-                return -1;
+                return byPlace;
             }
 
             if (row1.RowType == ERowType.CountryEntryRow)
             {
-                return -1;
+                return byPlace;
             }
 
             if (row2.RowType == ERowType.CountryEntryRow)
             {
-                return -1;
+                return byPlace;
             }
 
             if (row1.RowType != row2.RowType)
             {
-                return -1;
+                return byPlace;
             }
 
             // End-work rows and pause rows are compared only against rows of the same IdMo.
             if (row1.RowType == ERowType.CountryEndWorkRow && row2.RowType == ERowType.CountryEndWorkRow && row1.IdMo != row2.IdMo)
             {
-                return -1;
+                return byPlace;
             }
 
             if (row1.RowType == ERowType.CountryPauseRow && row2.RowType == ERowType.CountryPauseRow && row1.IdMo != row2.IdMo)
             {
-                return -1;
+                return byPlace;
             }
 
             switch (mCol.Name)
@@ -120,13 +121,6 @@ namespace Torlafen.UserReports
                         string val1 = dataRow1.Cells[mColumnIndex].Value.ToString();
                         string val2 = dataRow2.Cells[mColumnIndex].Value.ToString();
                         returnVal = val1.CompareTo(val2);
-
-                        // A negative result is returned before the direction is applied, so for
-                        // end-work rows only the positive results change with descending order.
-                        if (returnVal < 0)
-                        {
-                            return -1;
-                        }
                     }
                     break;
                 case "ColCountry":
@@ -215,7 +209,7 @@ namespace Torlafen.UserReports
 
             }
 
-            // Only results that reach this line are inverted for descending order.
+            // Every value comparison is inverted here for descending order.
             return returnVal * sortOrderModifier;
         }
     }
