@@ -40,29 +40,30 @@ namespace Torlafen.UserReports
             DataGridViewRow DataGridViewRow2 = (DataGridViewRow)y;
             int CompareResult = 0;
 
-            // Any pair involving an untagged, header, summary or non-data row returns -1 whatever
-            // the order of the arguments, so such rows have no consistent position.
-            if (DataGridViewRow1.Tag == null) return -1;
-            if (DataGridViewRow2.Tag == null) return -1;            
+            // Untagged, header, summary and other non-data rows are not ranked: they keep their
+            // places in the grid.
+            int byPlace = DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
+            if (DataGridViewRow1.Tag == null) return byPlace;
+            if (DataGridViewRow2.Tag == null) return byPlace;            
             DealLimitItemRow Ri1 = DataGridViewRow1.Tag as DealLimitItemRow;
             DealLimitItemRow Ri2 = DataGridViewRow2.Tag as DealLimitItemRow;
 
-            if (Ri1 == null) return -1;
-            if (Ri2 == null) return -1;
+            if (Ri1 == null) return byPlace;
+            if (Ri2 == null) return byPlace;
 
-            if (Ri1.RowType == ERowType.GroupHeader) return -1;
-            if (Ri2.RowType == ERowType.GroupHeader) return -1;
+            if (Ri1.RowType == ERowType.GroupHeader) return byPlace;
+            if (Ri2.RowType == ERowType.GroupHeader) return byPlace;
 
-            if (Ri1.RowType == ERowType.GroupSummary) return -1;
-            if (Ri2.RowType == ERowType.GroupSummary) return -1;
+            if (Ri1.RowType == ERowType.GroupSummary) return byPlace;
+            if (Ri2.RowType == ERowType.GroupSummary) return byPlace;
 
-            if (Ri1.RowType == ERowType.ReportSummary) return -1;
-            if (Ri2.RowType == ERowType.ReportSummary) return -1;
+            if (Ri1.RowType == ERowType.ReportSummary) return byPlace;
+            if (Ri2.RowType == ERowType.ReportSummary) return byPlace;
 
-            if (Ri1.RowType != ERowType.Standard) return -1;
-            if (Ri2.RowType != ERowType.Standard) return -1;
+            if (Ri1.RowType != ERowType.Standard) return byPlace;
+            if (Ri2.RowType != ERowType.Standard) return byPlace;
 
-            if (Ri1.RowType != Ri2.RowType) return -1;
+            if (Ri1.RowType != Ri2.RowType) return byPlace;
 
             // The sort kind is picked by the column's Name, so renaming a grid column sends it to
             // the default numeric branch.
@@ -146,8 +147,7 @@ namespace Torlafen.UserReports
                     break;
             }
 
-            // Multiplying by -1 reverses the order, so Descending flips every comparison,
-            // including the -1 results returned above, which become 1.
+            // Multiplying by -1 reverses the order, so Descending flips every value comparison.
             return CompareResult * sortOrderModifier;
         }
 
