@@ -20,63 +20,64 @@ namespace Torlafen.UserReports
 				sortOrderModifier = 1;
 		}				
 		/// <summary>
-		/// Returns -1 for rows with no JpJsWoDataRow tag, for summary row types, and for rows of
-		/// different types or workers. Only pairs of data rows of the same type reach the column
-		/// comparison.
+		/// Rows with no JpJsWoDataRow tag, summary row types, and rows of different types or
+		/// workers keep their places in the grid. Only pairs of data rows of the same type reach
+		/// the column comparison.
 		/// </summary>
 		public int Compare(System.Object x, System.Object y)
 		{
 			System.Windows.Forms.DataGridViewRow row1 = (System.Windows.Forms.DataGridViewRow) x;
 			System.Windows.Forms.DataGridViewRow row2 = (System.Windows.Forms.DataGridViewRow) y;
 			int compareResult = 0;
+			int byPlace = row1.Index.CompareTo(row2.Index);
 			
 			if(row1.Tag == null)
-				return -1;
+				return byPlace;
 			if(row2.Tag == null)
-				return -1;
+				return byPlace;
 			JpJsWoDataRow jpjswoRow1 = row1.Tag as JpJsWoDataRow;
 			JpJsWoDataRow jpjswoRow2 = row2.Tag as JpJsWoDataRow;
 			if (jpjswoRow1 == null)
-				return -1;
+				return byPlace;
 			if (jpjswoRow2 == null)
-				return -1;
+				return byPlace;
 			
 			if(jpjswoRow1.RowType == ERowType.day)
-				return -1;
+				return byPlace;
 			if(jpjswoRow2.RowType == ERowType.day)
-				return -1;
+				return byPlace;
 			if(jpjswoRow1.RowType == ERowType.jsjp)
-				return -1;
+				return byPlace;
 			if(jpjswoRow2.RowType == ERowType.jsjp)
-				return -1;
+				return byPlace;
 			if(jpjswoRow1.RowType == ERowType.month)
-				return -1;
+				return byPlace;
 			if(jpjswoRow2.RowType == ERowType.month)
-				return -1;
+				return byPlace;
 			if(jpjswoRow1.RowType == ERowType.jpjs)
-				return -1;
+				return byPlace;
 			if(jpjswoRow2.RowType == ERowType.jpjs)
-				return -1;
+				return byPlace;
 			if(jpjswoRow1.RowType == ERowType.vehicle)
-				return -1;
+				return byPlace;
 			if(jpjswoRow2.RowType == ERowType.vehicle)
-				return -1;
+				return byPlace;
 			
 			if(jpjswoRow1.RowType != jpjswoRow2.RowType)
-				return -1;
+				return byPlace;
 			
 			if( jpjswoRow1.RowType == ERowType.worker && jpjswoRow2.RowType == ERowType.worker &&
 			   jpjswoRow1.IdWorker.Value != jpjswoRow2.IdWorker.Value)
-				return -1;
+				return byPlace;
 			if( jpjswoRow1.RowType == ERowType.worker && jpjswoRow2.RowType != ERowType.worker)
 				return -1;
 			if( jpjswoRow1.RowType == ERowType.workerMonth && jpjswoRow2.RowType != ERowType.workerMonth)
 				return -1;
 			
 			if(!(jpjswoRow1.IdWorker.HasValue && jpjswoRow2.IdWorker.HasValue))
-				return -1;
+				return byPlace;
 			if( jpjswoRow1.IdWorker.Value < 0 || jpjswoRow2.IdWorker.Value < 0) //do not group this vehicle to maintain original order
-				return -1;
+				return byPlace;
 			
 			int idWorker = jpjswoRow1.IdWorker.Value;
 			int idWorker2 = jpjswoRow2.IdWorker.Value;
