@@ -103,6 +103,7 @@ namespace Torlafen.UserReports
             }
             if (listIdMoFiltered.Count == 0)
             {
+                mMainList.Clear();
                 return true;
             }
 
@@ -179,7 +180,8 @@ namespace Torlafen.UserReports
         /// </summary>
         private void SummaryReport(Dictionary<int, List<RpaItemRow>> dict)
         {
-            IBradeZa my = BradeZa.BradeZa.CreateInstance(AGS.SqlConn);
+            SqlConnection conn = AGS.SqlConn;
+            IBradeZa my = BradeZa.BradeZa.CreateInstance(conn);
             foreach (int idmo in dict.Keys)
             {
                 RpaItemRow row = new RpaItemRow();
@@ -201,6 +203,7 @@ namespace Torlafen.UserReports
                 
                 mMainList.Add(row);
             }
+            AGS.SqlConnMgr.Unlock(conn);
             // An empty row separates the summary block from the daily block that follows.
             if (mParam.DailyRep)
             {
