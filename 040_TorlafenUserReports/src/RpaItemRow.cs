@@ -70,9 +70,9 @@ namespace Torlafen.UserReports
         {
             get 
             {
-                // The result of GetOrgUnit is not stored, so IdOrgUnit stays as it was; IdOrgUnit
+                // When IdOrgUnit is not yet set, it is filled from GetOrgUnit; IdOrgUnit
                 // is normally filled by reading MoName first.
-                if (IdOrgUnit <= 0) { GetOrgUnit(this.IdMo); }
+                if (IdOrgUnit <= 0) { IdOrgUnit = GetOrgUnit(this.IdMo); }
                 if (IdOrgUnit <= 0) { return ""; }
                 OrgUnitCache orgUnitCache = AGS.CacheMgr.GetCache(CardFiles.OrganizationUnit, CacheRefreshType.NoRefresh) as OrgUnitCache;
                 if (orgUnitCache == null) { return ""; }
