@@ -154,6 +154,7 @@ namespace Torlafen.UserReports
                 }
 
             RsdpPoParamsObj daPar = (RsdpPoParamsObj)par;
+            CBAggreg.SelectedID = daPar.Aggreg;
             var mo = cache.GetItem(daPar.MOID);
             if (mo == null)
                 return;
