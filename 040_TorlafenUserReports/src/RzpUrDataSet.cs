@@ -51,7 +51,7 @@ namespace Torlafen.UserReports
         List<RzpUrItemRow> mDailyList = new List<RzpUrItemRow>();
         List<RzpUrItemRow> mMainList = new List<RzpUrItemRow>();
 
-        internal List<RzpUrItemRow> MainList { get { return mDailyList; } }
+        internal List<RzpUrItemRow> MainList { get { return mMainList; } }
 
         public override IReportParameters Parameters
         {
@@ -236,7 +236,7 @@ namespace Torlafen.UserReports
                 DateTime dateEndLocal = dateStartLocal.GetEndOfDay();
 
                 IList<IVehicleEvent> routesInDay =
-                    routes.Where(r => r.StartTime >= dateStartLocal && r.StartTime < dateEndLocal).ToList();
+                    routes.Where(r => r.StartTime >= dateStartLocal.ToUniversalTime() && r.StartTime < dateEndLocal.ToUniversalTime()).ToList();
 
                 RzpUrItemRow result2 = new RzpUrItemRow(Kernel.ERowType.Info);
                 result2.WorkDay = dateStartLocal.Date;
