@@ -140,6 +140,7 @@ namespace Torlafen.UserReports
         {
             return new RzpUrItemRow
                        {
+                           IdMo = IdMo,
                            RowType = RowType,
                            MoName = MoName,
                            OrgUnit = OrgUnit,
