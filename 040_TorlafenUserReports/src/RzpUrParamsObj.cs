@@ -38,6 +38,7 @@ namespace Torlafen.UserReports
 		{
 			mDateStart = obj.mDateStart;
 			mDateStop = obj.mDateStop;
+			mRapName = obj.mRapName;
 			// Deep copy of the vehicle id list, so editing the copy's list never changes the
 			// source object's list; null stays null.
 			mMOList = obj.mMOList == null ? null : new List<int>(obj.mMOList);
