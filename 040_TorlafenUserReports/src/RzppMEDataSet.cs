@@ -664,8 +664,8 @@ namespace Torlafen.UserReports
             catch (Exception exception)
             {
                 // If the failure happens before any statement is created, sqlStmt is still null
-                // here and this line throws instead of reaching the error message.
-                sqlStmt.Close();
+                // here and nothing is closed.
+                sqlStmt?.Close();
                 Logs.Log(Logs.LogLevel.Error, exception);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + exception.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Hand);
                 return false;
