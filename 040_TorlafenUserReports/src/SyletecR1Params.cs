@@ -122,6 +122,8 @@ namespace Torlafen.UserReports
             VehiclesTree.CheckObjects(p.VehicleIds);
 
             CheckAllTags.Checked = p.AllCars;
+            RBSum.Checked = p.Sum;
+            RBInter.Checked = !p.Sum;
             // Tags are cleared first so that only the saved tags stay checked.
             TagListView.UnCheckAll();
             TagListView.CheckItems(p.TagsList.ToArray());
