@@ -133,6 +133,8 @@ namespace Torlafen.UserReports
 
       VehiclesTree.CheckObjects(p.VehicleIds);
       CheckAllTags.Checked = p.AllCars;
+      RBSum.Checked = p.Sum;
+      RBInter.Checked = !p.Sum;
       // Previous tag checks are cleared first so the restored list replaces, not adds to, the
       // current selection.
       TagListView.UnCheckAll();
