@@ -184,6 +184,8 @@ namespace Torlafen.UserReports
                 {
                     // Each valid point adds exactly one entry to tubs; the second pass must apply
                     // the same validity test in the same order so the indexes stay aligned.
+                    res_row["LatitudeStart"] = latStart;
+                    res_row["LongitudeStart"] = lonStart;
                     PositionPoint ppStart = new PositionPoint(lonStart, latStart);
                     tubs.Add(ppStart);
                     res_row["LocStartHtml"] = ppStart.ToString("{X}3 {k} - {x}3 {K}");
@@ -191,6 +193,8 @@ namespace Torlafen.UserReports
                 }
                 if (LonLat.CorectCoordinate(lonStop, latStop))
                 {
+                    res_row["LatitudeStop"] = latStop;
+                    res_row["LongitudeStop"] = lonStop;
                     PositionPoint ppStop = new PositionPoint(lonStop, latStop);
                     tubs.Add(ppStop);
                     res_row["LocStopHtml"] = ppStop.ToString("{X}3 {k} - {x}3 {K}");
@@ -214,9 +218,8 @@ namespace Torlafen.UserReports
                 // following the order in which tubs was filled.
                 Int32 plLen = 0;
 
-                // Reads coordinates back from the result row; these are the raw database values,
-                // not the values replaced by NormalizeLocations. When the two differ, the validity
-                // test here can disagree with the one used to fill tubs.
+                // Reads coordinates back from the result row; valid points hold the values used
+                // to fill tubs, including those replaced by NormalizeLocations.
                 foreach (DataRow res_row in this.ResultTable.Rows)
                 {
                     double latStart;
