@@ -387,7 +387,7 @@ namespace Torlafen.UserReports {
 
                         // Levels are converted to a share of the combined capacity, e.g. level 30
                         // in a 60 litre total gives 50. Without a capacity both stay 0.
-                        if(row.TanksCapacity.HasValue) {
+                        if(row.TanksCapacity.HasValue && row.TanksCapacity.Value > 0) {
                             fuelStart = r.FuelChange.LevelStart / row.TanksCapacity.Value *100;
                             fuelStop = r.FuelChange.LevelStop / row.TanksCapacity.Value * 100;
                         }
@@ -395,7 +395,7 @@ namespace Torlafen.UserReports {
                         // In percentage mode the levels stay null when the capacity is unknown,
                         // rather than being shown in litres.
                         if(mParam.ShowPercentageFuelLevel) {
-                            if(row.TanksCapacity.HasValue) {
+                            if(row.TanksCapacity.HasValue && row.TanksCapacity.Value > 0) {
                                 row.FuelStart = fuelStart;
                                 row.FuelStop = fuelStop;
                             }
