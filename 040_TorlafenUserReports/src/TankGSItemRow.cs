@@ -274,6 +274,8 @@ namespace Torlafen.UserReports
                         foreach (int id in WorkersList)
                         {
                             WorkerCacheObj worker = workersCache.TryGetItem(id);
+                            if (worker == null)
+                                continue;
                             sb.AppendFormat("{0} {1}, ", worker.LastName.Trim(), worker.Name.Trim());
                         }
                         return sb.ToString();
