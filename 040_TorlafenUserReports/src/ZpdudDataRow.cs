@@ -217,7 +217,7 @@ namespace Torlafen.UserReports
             row["AdditionalDeviceFuelUsageNorm"] = AdditionalDeviceFuelUsageNorm;
             row["NormalFuelUsedByAdditionalDevice"] = NormalFuelUsedByAdditionalDevice;
             // For other measurement types these four columns keep the table's default values.
-            if (FuelMeasurementTypeValue == EFuelLevelMeasureType.PhysicalLitres)
+            if (FuelUsageMeasurementTypeValue == EFuelUsageMeasureType.PhysicalLitres)
             {
                 row["FuelUsedByAdditionalDevice"] = FuelUsedByAdditionalDevice;
                 row["AverageFuelUsedByAdditionalDevice"] = AverageFuelUsedByAdditionalDevice;
