@@ -580,6 +580,10 @@ namespace Torlafen.UserReports
 
         private void SetLocalizedPoints(List<MapInterface.PointDescription> resultDegeocode)
         {
+            if (resultDegeocode.Count == 0)
+            {
+                return;
+            }
             int i = 0;
             foreach (var item in this.mMainList)
             {
@@ -635,6 +639,7 @@ namespace Torlafen.UserReports
         private bool GetAreasFromDB(bool showAreas, bool showAreasDesc, string idMOs)
         {
             SqlDataReader sqlData = null;
+            SqlConnection tConn = null;
 
             try
             {
@@ -650,7 +655,7 @@ namespace Torlafen.UserReports
            AND ea.flag = 1 
            AND ei.idMeasureObject IN (" + SafeIdList(idMOs) + ") ORDER BY ei.start ";
 
-                SqlConnection tConn = AGS.SqlConn;
+                tConn = AGS.SqlConn;
                 SqlCommand sqlQuery = tConn.CreateCommand();
                 sqlQuery.CommandText = sql;
 
@@ -699,6 +704,10 @@ namespace Torlafen.UserReports
                 {
                     sqlData.Close();
                     sqlData = null;
+                }
+                if (tConn != null)
+                {
+                    AGS.SqlConnMgr.Unlock(tConn);
                 }
             }
             return true;
@@ -806,7 +815,7 @@ namespace Torlafen.UserReports
                 this.mMainList.Insert(i++, rowEmpty);
                 ZtPoItemRow rowDay = new ZtPoItemRow(EEventType.Header, ERowType.Head);
                 rowDay.IdMo = row.IdMo;
-                rowDay.EventDate = row.EventDate.Date;
+                rowDay.EventDate = row.StartDate.ToLocalTime().Date;
                 rowDay.MoName = row.MoName;
                 this.mMainList.Insert(i++, rowDay);
 
