@@ -37,6 +37,8 @@ namespace Torlafen.Status
 					return string.Format( "Opóźnienie w wysyłaniu danych. Ostatnia próba wysłania {0}.", Timestamp.ToLocalTime().ToString( "dd MMMM HH:mm" ) );
 
 				case DataTypes.ETollStatus.SendingError:
+					// Without a received status row the date is DateTime.MinValue, so it is left out.
+					if( Timestamp == DateTime.MinValue ) return "Błąd wysyłania danych.";
 					return string.Format( "Błąd wysyłania danych. Ostatnia próba wysłania {0}.", Timestamp.ToLocalTime().ToString( "dd MMMM HH:mm" ) );
 			}
 
