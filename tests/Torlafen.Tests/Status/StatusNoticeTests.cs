@@ -132,5 +132,27 @@ namespace Torlafen.Tests.Status
                 Assert.Equal(1, Scalar("SELECT COUNT(*) FROM MObjectNotifications"));
             }
         }
+
+        [Fact]
+        public void NoticeToANumberTypedWithTheCountryPrefixIsSavedWithoutIt()
+        {
+            int[] ids = Vehicle("KR 4014", 0);
+            Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter, offFlag, idSign, start, value) VALUES (" + (int)SystemAgregation.AGGR_NONE + ", " + ids[1] + ", 0, " + (int)BoolSign.GT + ", DATEADD(day, -1, GETUTCDATE()), 5); SELECT 1");
+            int person = NoticeWorker();
+            using (var server = new NoticeServer())
+            using (var notice = new FNotice())
+            {
+                notice.InitContent(ids[0], "KR 4014");
+                notice.Show();
+                var workers = Field<ComboBox>(notice, "CBWorkers");
+                workers.SelectedItem = workers.Items.Cast<WorkerCacheObj>().Single(w => w.Index == person);
+                Field<TextBox>(notice, "TBoxNumber").Text = "+48 601 234 567";
+
+                Click(notice, "OnBtnAddClick");
+
+                Assert.Equal("601234567", server.Received.Single().S_Recipients.Single().S_CellPhone);
+                Assert.Equal("601234567", Query("SELECT RTRIM(cellPhone) FROM NotificationRecipients"));
+            }
+        }
     }
 }
