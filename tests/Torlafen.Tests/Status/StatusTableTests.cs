@@ -190,5 +190,21 @@ namespace Torlafen.Tests.Status
             Assert.Equal(0, Scalar("SELECT COUNT(*) FROM MOGroups"));
         }
 
+        [Fact]
+        public void StatusGroupTakesTheLastIcon()
+        {
+            int[] ids = Vehicle("KR 2012", 0);
+            StartEngine(ids[0]);
+            using (var groups = new FormGroups())
+            {
+                groups.InitContent();
+                var icons = Field<DevComponents.DotNetBar.Controls.ComboBoxEx>(groups, "CBIcons");
+                int last = icons.Images.Images.Count - 1;
+                icons.SelectedIndex = last;
+                Field<DevComponents.DotNetBar.Controls.TextBoxX>(groups, "TBoxName").Text = "Chlodnie";
+                Click(groups, "BtnAddGroup_Click");
+                Assert.Equal(last, Scalar("SELECT icon FROM MOGroups WHERE name = 'Chlodnie'"));
+            }
+        }
     }
 }
