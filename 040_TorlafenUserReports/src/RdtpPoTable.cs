@@ -1845,6 +1845,8 @@ namespace Torlafen.UserReports
 				Logs.Log(Logs.LogLevel.Error,e.Error);
 			if (e.Cancelled)
 				base.ParentReportForm.ReportStatusText = "";
+			else if (e.Error != null)
+				base.ParentReportForm.ReportStatusText = e.Error.Message;
 			else
 				base.ParentReportForm.ReportStatusText = LC.Localizer["Common.Ready"];
 			
