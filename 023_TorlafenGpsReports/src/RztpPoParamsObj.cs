@@ -27,8 +27,8 @@ namespace Torlafen.GpsReports
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
-            // The copy gets its own list; this throws if the source list is still null.
-            mMOList = new List<int>(obj.mMOList);
+            // The copy gets its own list; a null source list stays null.
+            mMOList = obj.mMOList == null ? null : new List<int>(obj.mMOList);
             SelParams = obj.SelParams;
             Sum = obj.Sum;
             OrgUnits = obj.OrgUnits;
