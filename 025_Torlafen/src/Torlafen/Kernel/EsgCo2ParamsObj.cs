@@ -43,15 +43,15 @@ namespace Torlafen.Kernel
         }
 
         /// <summary>
-        /// The car list is copied, so edits to the copy's list do not reach the source. The
-        /// source's list must not be null.
+        /// The car list is copied, so edits to the copy's list do not reach the source. A null
+        /// source list stays null.
         /// </summary>
         public EsgCo2ParamsObj(EsgCo2ParamsObj obj) : base(obj)
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
             mRapName = obj.mRapName;
-            mMOList = new List<int>(obj.mMOList);
+            mMOList = obj.mMOList == null ? null : new List<int>(obj.mMOList);
         }
 
         public DateTime DateStart
