@@ -58,7 +58,7 @@ namespace Torlafen.Kernel
         {
             WorkTimeFilter = new EngineWorkTimeFilter(obj.WorkTimeFilter);
             Options = new RzppMEReportOptions(obj.Options);
-            MOList = new List<int>(obj.MOList);
+            MOList = obj.MOList == null ? null : new List<int>(obj.MOList);
             DateStart = obj.DateStart;
             DateStop = obj.DateStop;
         }
