@@ -72,7 +72,7 @@ namespace Torlafen.Kernel
         }
 
         /// <summary>
-        /// The workers list is copied, so the source WorkersList must not be null.
+        /// The workers list is copied; a null source WorkersList stays null.
         /// </summary>
         public JpJsWoParamsObj(JpJsWoParamsObj obj)
             : base(obj)
@@ -80,7 +80,7 @@ namespace Torlafen.Kernel
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
             mRapName = obj.mRapName;
-            mWorkersList = new List<int>(obj.mWorkersList);
+            mWorkersList = obj.mWorkersList == null ? null : new List<int>(obj.mWorkersList);
             mRepType = obj.mRepType;
             mDays = obj.mDays;
             mPrivateAgrId = obj.mPrivateAgrId;
