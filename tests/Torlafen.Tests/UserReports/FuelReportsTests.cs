@@ -288,5 +288,48 @@ namespace Torlafen.Tests.UserReports
             Assert.Equal("half a tank", (string)ScalarObj("SELECT description FROM FuelChanges WHERE idFuelChange = @p0", change));
             Assert.Equal("half a tank", Convert.ToString(ScalarObj("SELECT info FROM FMVehicleExpenses WHERE idExpense = @p0", expense)));
         }
+
+        /// <summary>RPA: a click on a column's header sorts the vehicle's days by it (a second click
+        /// the other way) while the total, the gap and the caption stay where the table puts
+        /// them.</summary>
+        [Fact]
+        public void SortingRpaByAColumnOrdersOnlyTheDays()
+        {
+            var day = new DateTime(2034, 10, 2);
+            int car = AddVehicle("RP 3");
+            Exec("INSERT INTO MOVehicles (idMeasureObject, combustion) VALUES (@p0, 12.0)", car);
+            int work = AddCondition(car, 2);
+            AddEventOf(work, car, day.AddHours(8), day.AddHours(10));
+            AddEventOf(work, car, day.AddDays(1).AddHours(9), day.AddDays(1).AddHours(9.5));
+
+            var form = Open("RPA");
+            try
+            {
+                var par = new RpaParamsObj { DateStart = day, DateStop = day.AddDays(2), MOList = new List<int> { car } };
+                Generate(form, par);
+
+                var table = (RpaTable)form.ActRepData.TableView;
+                table.SetContent(par);
+                System.Windows.Forms.DataGridView grid = table.GridTable;
+                Func<string[]> shown = () => grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>()
+                    .Select(r => Convert.ToString(r.Cells["ColCar"].Value).Trim() + "|" + Convert.ToString(r.Cells["ColWorkTimeEngine"].Value)).ToArray();
+                string[] before = shown();
+                Assert.Equal(5, before.Length);
+                Assert.Equal(new[] { AGS.TimeSpanFormat(7200, false, false), AGS.TimeSpanFormat(1800, false, false) }, before.Skip(3).Select(r => r.Split('|')[1]));
+                // Ascending puts the shorter day first; a second click turns the days back.
+                foreach (int[] order in new[] { new[] { 0, 1, 2, 4, 3 }, new[] { 0, 1, 2, 3, 4 } })
+                {
+                    typeof(System.Windows.Forms.DataGridView).GetMethod("OnColumnHeaderMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellMouseEventArgs(grid.Columns["ColWorkTimeEngine"].Index, -1, 0, 0,
+                            new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 0, 0, 0)) });
+                    Assert.Equal(order.Select(i => before[i]), shown());
+                }
+            }
+            finally
+            {
+                Torlafen.UserReports.MInf.ModInfo.RemoveForm(((Torlafen.Plugins.IFormPlugin)form).Info);
+                form.Dispose();
+            }
+        }
     }
 }
