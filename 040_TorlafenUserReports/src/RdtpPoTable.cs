@@ -790,7 +790,8 @@ namespace Torlafen.UserReports
 		}
 		public override object GetParameters(string symbol, XPTable.Models.Row[] rows)
 		{
-			if (symbol == "FormClientAreasMap" && rows.Length == 1&&rows[0].Tag != null)
+			if (symbol == "FormClientAreasMap" && rows.Length == 1&&rows[0].Tag != null
+				&& ((IList)rows[0].Tag)[1] != DBNull.Value && ((IList)rows[0].Tag)[2] != DBNull.Value)
 			{
 				Object tg = rows[0].Tag;
 				LonLat ll = new LonLat();
