@@ -13,7 +13,7 @@ namespace Torlafen.Reports
 {
 	/// <summary>
 	/// Orders the SAFE_WO grid rows for column sorting as RowComparerSafePoTable does the SAFE_PO
-	/// ones: only data rows are ranked, every other row compares as "less".
+	/// ones: only the days of one worker are ranked, every other row keeps its place in the grid.
 	/// </summary>
 	public class RowComparerSafeWoTable : System.Collections.IComparer
 	{
@@ -41,21 +41,21 @@ namespace Torlafen.Reports
 			int CompareResult = 0;
 
 			if (DataGridViewRow1.Tag == null)
-				return -1;
+				return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
 			if (DataGridViewRow2.Tag == null)
-				return -1;
+				return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
 
 			SafeWoItemRow itemRow1 = DataGridViewRow1.Tag as SafeWoItemRow;
 			SafeWoItemRow itemRow2 = DataGridViewRow2.Tag as SafeWoItemRow;
 
 			if (itemRow1 == null)
-				return -1;
+				return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
 			if (itemRow2 == null)
-				return -1;
+				return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
 
-			// Headers, sums and captions keep their place.
-			if (itemRow1.RowType != ERowType.WoDailySummaryItem || itemRow2.RowType != ERowType.WoDailySummaryItem)
-				return -1;
+			// Headers, sums, captions and the days of other workers keep their place.
+			if (itemRow1.RowType != ERowType.WoDailySummaryItem || itemRow2.RowType != ERowType.WoDailySummaryItem || itemRow1.IdWo != itemRow2.IdWo)
+				return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
 
 			switch (mCol.Name)
 			{
