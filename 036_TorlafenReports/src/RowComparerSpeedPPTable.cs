@@ -37,36 +37,36 @@ namespace Torlafen.Reports
 			int compareResult = 0;
 				
 			// Rows without a SpeedPPItemRow tag, error rows, "no items" rows and rows of different
-			// types return -1 here, before sortOrderModifier is applied, so the sort direction
-			// does not flip them.
+			// types keep their grid places, before sortOrderModifier is applied, so the sort
+			// direction does not flip them.
 			if(row1.Tag == null)
-				return -1;
+				return row1.Index.CompareTo(row2.Index);
 			if(row2.Tag == null)
-				return -1;
+				return row1.Index.CompareTo(row2.Index);
 			
 			SpeedPPItemRow ir1 = row1.Tag as SpeedPPItemRow;
 			SpeedPPItemRow ir2 = row2.Tag as SpeedPPItemRow;
 			if(ir1 == null)
-				return -1;
+				return row1.Index.CompareTo(row2.Index);
 			if(ir2 == null)
-				return -1;
+				return row1.Index.CompareTo(row2.Index);
 							
 			if(ir1.RowType == ERowType.RowError)
-				return -1;
+				return row1.Index.CompareTo(row2.Index);
 			if(ir2.RowType == ERowType.RowError)
-				return -1;
+				return row1.Index.CompareTo(row2.Index);
 			
 			if(ir1.RowType == ERowType.RowNoItems)
-				return -1;
+				return row1.Index.CompareTo(row2.Index);
 			if(ir2.RowType == ERowType.RowNoItems)
-				return -1;
+				return row1.Index.CompareTo(row2.Index);
 		
 			if(ir1.RowType != ir2.RowType)
-				return -1;
+				return row1.Index.CompareTo(row2.Index);
 			
 			// Two RowMo rows are only compared by value when they share IdMo.
 			if(ir1.RowType == ERowType.RowMo && ir2.RowType == ERowType.RowMo && ir1.IdMo != ir2.IdMo)
-				return -1;
+				return row1.Index.CompareTo(row2.Index);
 
 			switch(mCol.Name)
 			{
