@@ -6,7 +6,7 @@ namespace Torlafen.Reports
 {
     /// <summary>
     /// Sorts the rows of the SPEED_D table by the clicked column, as RowComparerSpeedPPTable sorts
-    /// SPEED_PP's: rows without a SpeedDItemRow tag and rows of different types return -1; text
+    /// SPEED_PP's: rows without a SpeedDItemRow tag and rows of different types keep their places; text
     /// columns compare only rows of one type, a missing number sorts first.
     /// </summary>
     public class RowComparerSpeedDTable : IComparer
@@ -30,7 +30,7 @@ namespace Torlafen.Reports
             SpeedDItemRow ir1 = row1.Tag as SpeedDItemRow;
             SpeedDItemRow ir2 = row2.Tag as SpeedDItemRow;
             if (ir1 == null || ir2 == null || ir1.RowType != ir2.RowType)
-                return -1;
+                return row1.Index.CompareTo(row2.Index);
 
             int compareResult;
             switch (mCol.Name)
