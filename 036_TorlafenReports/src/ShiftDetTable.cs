@@ -615,35 +615,35 @@ namespace Torlafen.Reports
 			int rslt = 0;
 
 			if (rowX.Tag == null)
-				return -1;
+				return rowX.Index.CompareTo(rowY.Index);
 			if (rowY.Tag == null)
-				return -1;
+				return rowX.Index.CompareTo(rowY.Index);
 
 			ShiftDetItemRow itmX = rowX.Tag as ShiftDetItemRow;
 			ShiftDetItemRow itmY = rowY.Tag as ShiftDetItemRow;
 
 			if (itmX == null)
-				return -1;
+				return rowX.Index.CompareTo(rowY.Index);
 			if (itmY == null)
-				return -1;
+				return rowX.Index.CompareTo(rowY.Index);
 
 			//если это пустая строка, пропускаем
 			if (itmX.RowType == ERowType.EmptyRow)
-				return -1;
+				return rowX.Index.CompareTo(rowY.Index);
 			if (itmY.RowType == ERowType.EmptyRow)
-				return -1;
+				return rowX.Index.CompareTo(rowY.Index);
 
 			//если это строка с суммой, пропускаем
 			if (itmX.RowType == ERowType.SumRow)
-				return -1;
+				return rowX.Index.CompareTo(rowY.Index);
 			if (itmY.RowType == ERowType.SumRow)
-				return -1;
+				return rowX.Index.CompareTo(rowY.Index);
 
 			//если это инфо-строка, пропускаем
 			if (itmX.RowType == ERowType.InfoRow)
-				return -1;
+				return rowX.Index.CompareTo(rowY.Index);
 			if (itmY.RowType == ERowType.InfoRow)
-				return -1;
+				return rowX.Index.CompareTo(rowY.Index);
 
 			// Vehicle group rows are ordered by the text in the clicked column, so sorting by
 			// vehicle reorders the groups by name.
@@ -655,7 +655,7 @@ namespace Torlafen.Reports
 				rslt = txtX.CompareTo(txtY);
 
 				if( rslt == 0)
-					return -1;
+					return rowX.Index.CompareTo(rowY.Index);
 
 				return rslt*sortOrderModifier;
 
@@ -663,18 +663,18 @@ namespace Torlafen.Reports
 
 			//если это не datarow, не сортируем
 			if (itmX.RowType != ERowType.DataRow && itmX.RowType != ERowType.CarRow)
-				return -1;
+				return rowX.Index.CompareTo(rowY.Index);
 			if (itmY.RowType != ERowType.DataRow && itmY.RowType != ERowType.CarRow)
-				return -1;
+				return rowX.Index.CompareTo(rowY.Index);
 
 			//можно сортировать только строки одного типа
 			if (itmX.RowType != itmY.RowType)
-				return -1;
+				return rowX.Index.CompareTo(rowY.Index);
 
 			//если это datarow, можно сортировать только внутри блоков
 			if (itmX.RowType == ERowType.DataRow && itmY.RowType == ERowType.DataRow)
 				if (itmX.MOName != itmY.MOName)
-					return -1;
+					return rowX.Index.CompareTo(rowY.Index);
 
 			switch (mCol.Name)
 			{
@@ -687,7 +687,7 @@ namespace Torlafen.Reports
 					break;
 				case "ColumnMO":
 					if (itmX.RowType != ERowType.DataRow)
-						return -1;
+						return rowX.Index.CompareTo(rowY.Index);
 					DateTime tEnd = itmX.Date == null ? DateTime.MinValue : itmX.Date.Value;
 					DateTime tEndY = itmY.Date == null ? DateTime.MinValue : itmY.Date.Value;
 					// This result is not multiplied by sortOrderModifier, so when sorting by the
