@@ -41,7 +41,7 @@ namespace Torlafen.Reports
             DataGridViewRow DataGridViewRow2 = (DataGridViewRow)y;
 
             if (DataGridViewRow1.Tag == null || DataGridViewRow2.Tag == null)
-                return -1;
+                return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
 
             int compareResult = 0;
 
@@ -97,7 +97,7 @@ namespace Torlafen.Reports
                 case 18://"RefuelCost":
                 case 19://"RefuelCount":
 
-                    if (DataGridViewRow1.Cells[ColIndex].Value == null || DataGridViewRow2.Cells[ColIndex].Value == null) return -1;
+                    if (DataGridViewRow1.Cells[ColIndex].Value == null || DataGridViewRow2.Cells[ColIndex].Value == null) return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
 
                     // An empty cell text becomes int.MinValue, so with an ascending sort empty
                     // cells fall below every parsed number. Text that is not a whole number makes
@@ -116,7 +116,7 @@ namespace Torlafen.Reports
                 case 43://"PdTime":
                 case 44://"MvTime":
 
-                    if (DataGridViewRow1.Cells[ColIndex].Value == null || DataGridViewRow2.Cells[ColIndex].Value == null) return -1;
+                    if (DataGridViewRow1.Cells[ColIndex].Value == null || DataGridViewRow2.Cells[ColIndex].Value == null) return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
 
                     TimeSpan? tx32 = DataGridViewRow1.Cells[ColIndex].Value != null ? TryGetTimeSpan(DataGridViewRow1.Cells[ColIndex].Value.ToString()) :TimeSpan.MinValue;
                     TimeSpan? ty32 = DataGridViewRow2.Cells[ColIndex].Value != null ? TryGetTimeSpan(DataGridViewRow2.Cells[ColIndex].Value.ToString()) : TimeSpan.MinValue;
@@ -127,7 +127,7 @@ namespace Torlafen.Reports
                 case 23://"BegTime":
                 case 24://"EndTime":
 
-                    if (DataGridViewRow1.Cells[ColIndex].Value == null || DataGridViewRow2.Cells[ColIndex].Value == null) return -1;
+                    if (DataGridViewRow1.Cells[ColIndex].Value == null || DataGridViewRow2.Cells[ColIndex].Value == null) return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
 
                     DateTime DateTimeX, DateTimeY;
 
@@ -149,7 +149,7 @@ namespace Torlafen.Reports
                 case 46://"WithVat":
                 case 47://"WithoutVat":
                   
-                    if (DataGridViewRow1.Cells[ColIndex].Value == null || DataGridViewRow2.Cells[ColIndex].Value == null) return -1;
+                    if (DataGridViewRow1.Cells[ColIndex].Value == null || DataGridViewRow2.Cells[ColIndex].Value == null) return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
 
                     // An empty cell text becomes null and is passed to CompareDouble as null.
                     // double.Parse uses the current culture, so the decimal separator must match
@@ -161,8 +161,7 @@ namespace Torlafen.Reports
                     break;
 
                 default:
-                    compareResult = -1;
-                    break;
+                    return DataGridViewRow1.Index.CompareTo(DataGridViewRow2.Index);
 
             }
          
