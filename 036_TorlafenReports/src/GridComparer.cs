@@ -40,10 +40,10 @@ namespace Torlafen.Reports
             DataGridViewRow c1 = x as DataGridViewRow;
             DataGridViewRow c2 = y as DataGridViewRow;
 
-            // A row without a Tag returns -1 before SortOrder is applied, so this result is the
-            // same in both directions.
+            // A row without a Tag keeps its grid place, before SortOrder is applied, so this
+            // result is the same in both directions.
             if (c1.Tag == null || c2.Tag == null)
-                return -1;
+                return c1.Index.CompareTo(c2.Index);
 
             return (Compare(c1, c2) * this.SortOrder);
         }
