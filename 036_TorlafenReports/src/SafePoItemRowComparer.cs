@@ -36,9 +36,9 @@ namespace Torlafen.Reports
             }
 
 
-            // Structural rows, rows of different types, and tpSel rows with different IdMo always
-            // get -1 and are never ranked by column value. Sort direction is not applied to this
-            // result.
+            // Structural rows, rows of different types, and tpSel rows with different IdMo are
+            // ordered by type and vehicle and never ranked by column value. Sort direction is not
+            // applied to this result.
             if (x.RowType == ERowType.tpStandart ||
                 y.RowType == ERowType.tpStandart ||
                 x.RowType == ERowType.tpSection ||
@@ -54,7 +54,7 @@ namespace Torlafen.Reports
                 y.RowType == ERowType.tpSel &&
                 x.IdMo != y.IdMo)
             {
-                return -1;
+                return x.RowType != y.RowType ? x.RowType.CompareTo(y.RowType) : x.IdMo.CompareTo(y.IdMo);
             }
 
             int result = 0;
