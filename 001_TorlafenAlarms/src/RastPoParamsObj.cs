@@ -38,12 +38,12 @@ namespace Torlafen.Alarms
         /// <summary>
         /// Copy constructor; the alarm list is copied into a new list, so changing the list in one
         /// object does not change the other, though both still hold the same AlarmTypeObj items.
-        /// RapName is not copied.
         /// </summary>
         public RastPoParamsObj(RastPoParamsObj obj)
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             mVehicleName = obj.mVehicleName;
             mMOID = obj.mMOID;
             mIdArea = obj.mIdArea;
