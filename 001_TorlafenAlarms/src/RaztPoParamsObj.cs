@@ -56,6 +56,7 @@ namespace Torlafen.Alarms
     {
       mDateStart = obj.mDateStart;
       mDateStop = obj.mDateStop;
+      mRapName = obj.mRapName;
 
       mOrgUnitName = obj.mOrgUnitName;
       mUnitId = obj.mUnitId;
