@@ -32,12 +32,12 @@ namespace Torlafen.Analisys
 
         /// <summary>
         /// Copies the dates and the calculation type and takes a snapshot of the vehicle list.
-        /// RapName is not copied.
         /// </summary>
         public ADynPoParamsObj(ADynPoParamsObj obj)
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             mCalculationType = obj.mCalculationType;
             VehicleIds = obj.VehicleIds.ToList();
         }
