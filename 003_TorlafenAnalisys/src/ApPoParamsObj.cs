@@ -21,12 +21,13 @@ namespace Torlafen.Analisys
         }
 
         /// <summary>
-        /// Copy constructor; RapName is not copied.
+        /// Copy constructor.
         /// </summary>
         public ApPoParamsObj(ApPoParamsObj obj)
         {
             DateStart = obj.DateStart;
             DateStop = obj.DateStop;
+            RapName = obj.RapName;
             MOID = obj.MOID;
             VehicleName = obj.VehicleName;
             Len = obj.Len;
