@@ -27,6 +27,7 @@ namespace Torlafen.Analisys
 		{
 			mDateStart = obj.mDateStart;
 			mDateStop = obj.mDateStop;
+			mRapName = obj.mRapName;
 			if (obj.mMOList != null)
 				mMOList = new List<int>(obj.mMOList);
 			else
