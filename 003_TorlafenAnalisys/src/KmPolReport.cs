@@ -59,6 +59,7 @@ public class KmPolParamsObj: IReportParameters
     {
         mDateStart = obj.mDateStart;
         mDateStop = obj.mDateStop;
+        mRapName = obj.mRapName;
         mVehicleName = obj.mVehicleName;
         mMOID = obj.mMOID;
         mEngineCapacity = obj.mEngineCapacity;        
