@@ -37,6 +37,7 @@ namespace Torlafen.GpsReports {
     {
       this.mDateStart = obj.mDateStart;
       this.mDateStop = obj.mDateStop;
+      this.mRapName = obj.mRapName;
       this.mCounterType = obj.mCounterType;
       // The sequence reference is shared, not copied. A lazily evaluated sequence would be
       // enumerated again by each holder.
