@@ -276,6 +276,7 @@ namespace Torlafen.GpsReports
             // source untouched. A null array stays null.
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             if (obj.mOrgUnits != null)
             {
                 mOrgUnits = new int[obj.mOrgUnits.Length];
