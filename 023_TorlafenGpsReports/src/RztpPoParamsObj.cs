@@ -27,6 +27,7 @@ namespace Torlafen.GpsReports
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             // The copy gets its own list; a null source list stays null.
             mMOList = obj.mMOList == null ? null : new List<int>(obj.mMOList);
             SelParams = obj.SelParams;
