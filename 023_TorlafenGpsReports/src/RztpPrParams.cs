@@ -218,12 +218,13 @@ namespace Torlafen.GpsReports
 		  }
 
 		/// <summary>
-		/// RapName is not copied, so the copy starts with a null RapName.
+		/// Copy constructor.
 		/// </summary>
 		public RztpPrParamsObj(RztpPrParamsObj obj)
 		  {
 			mDateStart = obj.mDateStart;
 			mDateStop = obj.mDateStop;
+			mRapName = obj.mRapName;
 			mOrgUnitName = obj.mOrgUnitName;
 			mUnitId = obj.mUnitId;
 		  }
