@@ -23,6 +23,7 @@ namespace Torlafen.Reports {
       SelParams = obj.SelParams; 
       mDateStart = obj.mDateStart; 
       mDateStop = obj.mDateStop;
+      mRapName = obj.mRapName;
       // The id list is copied, so later edits to either object's list do not reach the other.
       mMOList = obj.mMOList == null ? null : new List<int>(obj.mMOList);
       mRepType = obj.mRepType;
