@@ -40,6 +40,7 @@ namespace Torlafen.Reports
             SelParams = obj.SelParams;
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             // The vehicle list is copied so the two objects can change their lists independently;
             // null stays null.
             mMOList = obj.mMOList == null ? null : new List<int>(obj.mMOList);
