@@ -54,6 +54,7 @@ namespace Torlafen.Reports
 		{
 			mDateStart = obj.mDateStart;
 			mDateStop = obj.mDateStop;
+			mRapName = obj.mRapName;
 			// The list is copied, so changing the copy's MOList does not change the source object.
 			mMOList = new List<int>(obj.mMOList);
 			mRepType = obj.mRepType;
