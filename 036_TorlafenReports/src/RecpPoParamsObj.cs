@@ -24,7 +24,7 @@ namespace Torlafen.Reports
     }
 
     /// <summary>
-    /// VehicleIds is shared with the source, not copied. RapName is not taken over.
+    /// VehicleIds is shared with the source, not copied.
     /// </summary>
     public RecpPoParamsObj(RecpPoParamsObj obj) : base(obj)
     {
@@ -32,6 +32,7 @@ namespace Torlafen.Reports
       Sum = obj.Sum;
       mDateStart = obj.mDateStart;
       mDateStop = obj.mDateStop;
+      mRapName = obj.mRapName;
       mAggreg = obj.mAggreg;
       VehicleIds = obj.VehicleIds;
     }
