@@ -45,9 +45,9 @@ namespace Torlafen.Reports
     /// <param name="obj">Obiekt kopiowany</param>
     public RfOcAcPoParamsObj(RfOcAcPoParamsObj obj)
     {
-      // RapName is not copied; a copy starts with it null.
       mDateStart = obj.mDateStart;
       mDateStop = obj.mDateStop;
+      mRapName = obj.mRapName;
       mOrgUnitName = obj.mOrgUnitName;
       mUnitId = obj.mUnitId;
       mTagId = obj.TagId;
