@@ -41,6 +41,7 @@ namespace Torlafen.Reports
 			// A null obj throws NullReferenceException.
 			mDateStart = obj.mDateStart;
 			mDateStop = obj.mDateStop;
+			mRapName = obj.mRapName;
 
 			this.mOrgUnitName = obj.mOrgUnitName;
 			this.mUnitId = obj.mUnitId;
