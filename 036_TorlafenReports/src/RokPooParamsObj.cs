@@ -31,6 +31,7 @@ namespace Torlafen.Reports
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             // Vehicle and worker lists are copied, so changing them on one object does not change
             // the other. The area list, tag list and tag dictionary below are shared with the
             // source object.
