@@ -42,6 +42,7 @@ namespace Torlafen.Reports
 				{
 						mDateStart = obj.mDateStart;
 						mDateStop = obj.mDateStop;
+						mRapName = obj.mRapName;
 						mVehicleName = obj.VehicleName;
 						mMOID = obj.MOID;
 						mAreas = obj.mAreas != null ? new List<int>(obj.mAreas) : null;
