@@ -58,6 +58,7 @@ namespace Torlafen.Reports
     {
       mDateStart = obj.mDateStart;
       mDateStop = obj.mDateStop;
+      mRapName = obj.mRapName;
       mVehicleName = obj.VehicleName;
       mMOID = obj.MOID;
 
