@@ -44,12 +44,13 @@ namespace Torlafen.Reports
     }
 
     /// <summary>
-    /// Copies every field except RapName.
+    /// Copies every field.
     /// </summary>
     public RsltPoParamsObj(RsltPoParamsObj obj)
     {
       DateStart = obj.DateStart;
       DateStop = obj.DateStop;
+      RapName = obj.RapName;
       VehicleName = obj.VehicleName;
       MOID = obj.MOID;
       ViewOptions = obj.ViewOptions;
