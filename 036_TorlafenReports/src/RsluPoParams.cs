@@ -504,6 +504,7 @@ namespace Torlafen.Reports
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             mVehicleName = obj.mVehicleName;
             mMOID = obj.mMOID;
             mViewOptions = obj.ViewOptions;
