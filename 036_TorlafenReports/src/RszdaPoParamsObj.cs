@@ -36,6 +36,7 @@ namespace Torlafen.Reports
 		{
 			this.mDateStart = obj.mDateStart;
 			this.mDateStop = obj.mDateStop;
+			this.mRapName = obj.mRapName;
 			this.mVehicleName = obj.mVehicleName;
 			this.mMOID = obj.mMOID;
 			this.mAggregationID = obj.mAggregationID;
