@@ -30,9 +30,9 @@ namespace Torlafen.Reports
         /// <param name="obj">Obiekt kopiowany</param>
         public RuraRParamsObj(RuraRParamsObj obj)
         {
-            // RapName is not copied, so a copy's RapName is null.
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
         }
         /// <summary>
         /// Data/czas początkowy zakresu czasowego
