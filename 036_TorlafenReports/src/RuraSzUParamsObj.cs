@@ -38,6 +38,7 @@ namespace Torlafen.Reports
 		{
 			this.mDateStart	= obj.mDateStart;
 			this.mDateStop	= obj.mDateStop;
+			this.mRapName = obj.mRapName;
 			this.mIdDBUser	= obj.mIdDBUser;
 			this.mUserName = obj.mUserName;
 		}
