@@ -348,6 +348,7 @@ namespace Torlafen.Reports
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             mIdDBUser = obj.mIdDBUser;
             mUserName = obj.mUserName;
             mIdForm = obj.mIdForm;
