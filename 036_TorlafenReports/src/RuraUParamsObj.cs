@@ -31,6 +31,7 @@ namespace Torlafen.Reports
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
         }
 
         #region Gettery i Settery
