@@ -30,13 +30,13 @@ namespace Torlafen.Reports
         }
 
         /// <summary>
-        /// Copies only the selection settings; RapName is not copied and stays null in the new
-        /// object.
+        /// Copies the selection settings and RapName.
         /// </summary>
         public RwfPoParamsObj(RwfPoParamsObj obj)
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             // The vehicle and tag lists are shared by reference, so changing a list's items shows
             // in both objects.
             mMOList = obj.mMOList;
