@@ -102,6 +102,7 @@ namespace Torlafen.Reports
         {
             this.mDateStart = obj.mDateStart;
             this.mDateStop = obj.mDateStop;
+            this.mRapName = obj.mRapName;
             // A new array, so the copy never shares unit ids with the source.
             this.mOrgUnits = new int[obj.mOrgUnits.Length];
             System.Array.Copy(obj.mOrgUnits, this.mOrgUnits, obj.mOrgUnits.Length);
