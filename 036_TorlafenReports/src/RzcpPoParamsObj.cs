@@ -38,6 +38,7 @@ namespace Torlafen.Reports
             Sum = obj.Sum;
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             // The same VehicleIds sequence is shared with the source object, not copied.
             VehicleIds = obj.VehicleIds;
         }
