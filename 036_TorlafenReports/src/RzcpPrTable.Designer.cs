@@ -64,6 +64,7 @@ namespace Torlafen.Reports
 		{
 			mDateStart = obj.mDateStart;
 			mDateStop = obj.mDateStop;
+			mRapName = obj.mRapName;
             mSelParams = obj.mSelParams;
             mTagsList = new List<int>(obj.mTagsList);
             this.mAllProffesions = obj.mAllProffesions;
