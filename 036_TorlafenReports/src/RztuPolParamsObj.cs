@@ -56,6 +56,7 @@ namespace Torlafen.Reports
         {
             this.mDateStart = obj.mDateStart;
             this.mDateStop = obj.mDateStop;
+            this.mRapName = obj.mRapName;
             this.mMOList = obj.mMOList != null ? new List<int>(obj.mMOList) : null;
 
             this.mMainTank = obj.mMainTank;
