@@ -31,6 +31,7 @@ namespace Torlafen.Reports
             Sum = obj.Sum;
             this.mDateStart = obj.mDateStart;
             this.mDateStop = obj.mDateStop;
+            this.mRapName = obj.mRapName;
             // The copy shares the same sequence instance as the source.
             this.VehicleIds = obj.VehicleIds;
         }
