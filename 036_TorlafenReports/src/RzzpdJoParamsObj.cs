@@ -35,8 +35,9 @@ namespace Torlafen.Reports
 		{
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
 			// obj and its OrgUnits must not be null. The array is copied, so changes to the source
-			// array do not reach this object. RapName is not carried over.
+			// array do not reach this object.
 			mOrgUnits = new int[obj.mOrgUnits.Length];
             Array.Copy(obj.mOrgUnits, mOrgUnits, obj.mOrgUnits.Length);
 			mSelParams = obj.mSelParams;
