@@ -24,7 +24,8 @@ namespace Torlafen.Reports
 			Sum = obj.Sum;
 			mDateStart = obj.mDateStart;
 			mDateStop = obj.mDateStop;
-			// The copy shares the same VehicleIds sequence instance. RapName is not copied.
+			mRapName = obj.mRapName;
+			// The copy shares the same VehicleIds sequence instance.
 			VehicleIds = obj.VehicleIds;
 		}
 
