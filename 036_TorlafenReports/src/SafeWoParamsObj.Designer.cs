@@ -36,6 +36,7 @@ namespace Torlafen.Reports
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             mWorkersList = obj.mWorkersList == null ? null : new List<int>(obj.mWorkersList);
             mRepType = obj.mRepType;
             mSummaryRep = obj.mSummaryRep;
