@@ -20,6 +20,7 @@ namespace Torlafen.RoutePlanning {
             : base(obj) {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             // The vehicle sequence is shared with the source object, not copied.
             VehicleIds = obj.VehicleIds;
             Sum = obj.Sum;
