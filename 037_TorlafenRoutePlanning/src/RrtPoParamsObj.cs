@@ -34,6 +34,7 @@ namespace Torlafen.RoutePlanning
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             mVehicleName = obj.VehicleName;
             mMOID = obj.MOID;
         }
