@@ -593,6 +593,7 @@ public class RsrpPoParamsObj:IReportParameters
     {
         mDateStart = obj.mDateStart;
         mDateStop = obj.mDateStop;
+        mRapName = obj.mRapName;
         mVehicleName = obj.mVehicleName;
         mMOID = obj.mMOID;
         mGreater = obj.mGreater;
