@@ -33,12 +33,13 @@ namespace Torlafen.UserReports
         }
 
         /// <summary>
-        /// Copy constructor; mRapName is not copied, so the copy's RapName is always null.
+        /// Copy constructor.
         /// </summary>
         public Evnerex1ParamsObj(Evnerex1ParamsObj obj)
         {
             mDateStart  = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             mVehicleName = obj.mVehicleName;
             mMOID = obj.mMOID;
         }
