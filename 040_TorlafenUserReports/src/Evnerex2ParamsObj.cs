@@ -32,12 +32,13 @@ namespace Torlafen.UserReports
         }
 
         /// <summary>
-        /// Copy constructor; mRapName is not copied, so the copy's RapName is always null.
+        /// Copy constructor.
         /// </summary>
         public Evnerex2ParamsObj(Evnerex2ParamsObj obj)
         {
             mDateStart  = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             mUnitId = obj.mUnitId;
             mOrgUnitName = obj.mOrgUnitName;
         }
