@@ -43,12 +43,13 @@ namespace Torlafen.UserReports
         }
 
         /// <summary>
-        /// Copy constructor. It copies every field except RapName, which stays null in the copy.
+        /// Copy constructor. It copies every field.
         /// </summary>
         public Evnerex3ParamsObj(Evnerex3ParamsObj obj)
         {
             this.mDateStart = obj.mDateStart;
             this.mDateStop = obj.mDateStop;
+            this.mRapName = obj.mRapName;
             this.mVehicleName = obj.mVehicleName;
             this.mMOID = obj.mMOID;
             this.mGreater = obj.mGreater;
