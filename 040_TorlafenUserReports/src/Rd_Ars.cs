@@ -386,6 +386,7 @@ namespace Torlafen.UserReports
 		{
 			mDateStart = obj.mDateStart;
 			mDateStop = obj.mDateStop;
+			mRapName = obj.mRapName;
 			mVehicleName = obj.mVehicleName;
 			mMOID = obj.mMOID;
 			mIdOwner = obj.mIdOwner;
