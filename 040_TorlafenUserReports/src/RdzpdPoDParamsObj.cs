@@ -31,12 +31,13 @@ namespace Torlafen.UserReports
     }
 
     /// <summary>
-    /// RapName is not copied, so the copy starts with a null report name.
+    /// Copy constructor.
     /// </summary>
     public RdzpdPoDParamsObj(RdzpdPoDParamsObj obj)
     {
       this.mDateStart = obj.mDateStart;
       this.mDateStop = obj.mDateStop;
+      this.mRapName = obj.mRapName;
       this.mVehicleName = obj.mVehicleName;
       this.mMOID = obj.mMOID;
       this.mFiltrTankDif = obj.mFiltrTankDif;
