@@ -340,6 +340,7 @@ namespace Torlafen.UserReports
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             // The sequence is shared with the source object, not copied.
             VehicleIds = obj.VehicleIds;
             Sum = obj.Sum;
