@@ -27,12 +27,13 @@ namespace Torlafen.UserReports
     }
 
     /// <summary>
-    /// The copy shares the same VehicleIds sequence instead of cloning it; RapName is not copied.
+    /// The copy shares the same VehicleIds sequence instead of cloning it.
     /// </summary>
     public SyletecR2ParamsObj(SyletecR2ParamsObj obj) : base(obj)
     {
       mDateStart = obj.mDateStart;
       mDateStop = obj.mDateStop;
+      mRapName = obj.mRapName;
       VehicleIds = obj.VehicleIds;
       Sum = obj.Sum;
     }
