@@ -40,6 +40,7 @@ namespace Torlafen.UserReports
         {
             this.mDateStart = obj.mDateStart;
             this.mDateStop = obj.mDateStop;
+            this.mRapName = obj.mRapName;
             this.mVehicleName = obj.mVehicleName;
             this.mMOID = obj.mMOID;
             this.mDriverName = obj.mDriverName;
