@@ -78,7 +78,7 @@ namespace Torlafen.Reports
                 s.Append("      AND ei.stop > @start ");
                 s.AppendFormat("AND eic.idAggregateValue = {0} ", (int)Event.Kind.INSERVICEINROUTE);
                 s.Append("      AND ea.flag = 1  ");
-                s.AppendFormat("  AND ei.idMeasureObject IN ({0}) ", carids);
+                s.AppendFormat("  AND ei.idMeasureObject IN ({0}) ", string.IsNullOrEmpty(carids) ? "NULL" : carids);
                 // Rows must arrive grouped by vehicle. The loop below opens a new result row
                 // whenever idMeasureObject changes, so any other order would split one vehicle
                 // into several rows.
