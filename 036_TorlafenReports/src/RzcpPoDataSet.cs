@@ -62,6 +62,7 @@ namespace Torlafen.Reports
             // The vehicle ids are written into the SQL text with AppendFormat rather than bound as
             // parameters, so they are first reduced to integer values only.
             String idMoList = ToIdList(mParam.GetVehiclesIDCommaStringFilteredByTags());
+            if (String.IsNullOrEmpty(idMoList)) idMoList = "NULL";
             try
             {
                 stmt = new SqlStmt(AGS.SqlConn);
