@@ -56,7 +56,7 @@ namespace Torlafen.UserReports
                 qry.Append("     FROM EventConditions eic, Events ei, ViewMObjects mo ");
                 qry.Append("    WHERE eic.idAggregateValue = @idWorkAgg ");
                 qry.Append("      AND ei.idEventCOndition = eic.idEventCondition  ");
-                qry.AppendFormat("  AND mo.idMeasureObject IN ({0}) ", vehiclesIds);
+                qry.AppendFormat("  AND mo.idMeasureObject IN ({0}) ", string.IsNullOrEmpty(vehiclesIds) ? "NULL" : vehiclesIds);
                 qry.Append("      AND mo.idMeasureObject = ei.idMeasureObject ");
                 // Overlap test: an event is kept when it starts before the period ends and stops
                 // after it begins, so events crossing midnight on either side are included and
