@@ -218,6 +218,44 @@ namespace Torlafen.Tests.Reports
             }
         }
 
+        /// <summary>
+        /// SAFE_WO: a click on a column's header, ascending then descending, leaves the headers,
+        /// each driver's caption, days and sum and the separators where the table puts them.
+        /// </summary>
+        [Fact]
+        public void SortingSafeDrivingOfWorkersKeepsEachDriversRowsTogether()
+        {
+            int[] first = AddDrivenRoutes("KR 3905", "Ostrozny", "2036-03-05");
+            int[] second = AddDrivenRoutes("KR 3915", "Uwazny", "2036-03-05");
+
+            FBaseDockReport form = Open("SAFE_WO");
+            try
+            {
+                form.ParamPanel.Parameters = new SafeWoParamsObj
+                {
+                    DateStart = Day("2036-03-05"),
+                    DateStop = Day("2036-03-06"),
+                    WorkersList = new List<int> { first[1], second[1] },
+                    SummaryRep = true,
+                    DailyRep = true
+                };
+                string[] shown = EventReportsTests.GenerateGridFromToolbar(form);
+                var grid = form.ActRepData.TableView.Controls.OfType<System.Windows.Forms.DataGridView>().First();
+                for (int click = 0; click < 2; click++)
+                {
+                    typeof(System.Windows.Forms.DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellMouseEventArgs(grid.Columns["ColRoutesLen"].Index, -1, 0, 0,
+                            new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 0, 0, 0)) });
+                    Assert.Equal(shown, grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>()
+                        .Select(r => string.Join("|", r.Cells.Cast<System.Windows.Forms.DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)))).ToArray());
+                }
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         /// <summary>ECO_WO: the drivers' routes of the day with their eco statistics (6 km of 60 over 120 km/h).</summary>
         [Fact]
         public void EcoDrivingOfWorkersSumsTheRoutesTheyDrove()
