@@ -180,6 +180,36 @@ namespace Torlafen.Tests.Reports
             }
         }
 
+        /// <summary>SAFE_PO with parameters asking for the summary only: the panel takes the choice, so no vehicle's days are shown.</summary>
+        [Fact]
+        public void SafeDrivingOfVehiclesAskedForTheSummaryOnlyShowsNoDays()
+        {
+            int[] first = AddDrivenRoutes("KR 3906", "Spokojny", "2036-03-06");
+            int[] second = AddDrivenRoutes("KR 3916", "Cierpliwy", "2036-03-06");
+
+            FBaseDockReport form = Open("SAFE_PO");
+            try
+            {
+                form.ParamPanel.Parameters = new SafePoParamsObj
+                {
+                    DateStart = Day("2036-03-06"),
+                    DateStop = Day("2036-03-07"),
+                    MOList = new List<int> { first[0], second[0] },
+                    AllCars = true,
+                    DailyRep = false
+                };
+                string[] shown = EventReportsTests.GenerateGridFromToolbar(form);
+
+                // The headers, each vehicle's line and their sum.
+                Assert.Equal(5, shown.Length);
+                Assert.Equal("Razem|" + SafeFigures(120, 4), shown[4]);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
         /// <summary>SAFE_WO: the same routes booked to the drivers whose cards the vehicles read.</summary>
         [Fact]
         public void SafeDrivingOfWorkersRatesTheRoutesTheyDrove()
