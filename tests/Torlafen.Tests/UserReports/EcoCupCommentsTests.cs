@@ -59,5 +59,14 @@ namespace Torlafen.Tests.UserReports
             Assert.False(EcoCupComment.Add(new EcoCupComment(0, 80, 10, EcoCupCommentsType.Turns, "Reversed")));
             Assert.DoesNotContain(EcoCupComment.Get(), c => c.Comment == "Reversed");
         }
+
+        [Fact]
+        public void CommentsAreReadEachTimeTheWindowOpens_MoreTimesThanThePoolHoldsConnections()
+        {
+            Assert.True(EcoCupComment.Add(new EcoCupComment(0, 0, 30, EcoCupCommentsType.Turns, "Smooth turns")));
+            // As the comments window does each time it opens (EcoCupCommentsForm.Init).
+            for (int i = 0; i < 12; i++)
+                Assert.Contains(EcoCupComment.Get(), c => c.Comment == "Smooth turns");
+        }
     }
 }
