@@ -268,5 +268,44 @@ namespace Torlafen.Tests.UserReports
                 form.Dispose();
             }
         }
+
+        /// <summary>EVNEREX3 of a route that also calls at a depot (an area with no contractor), whose
+        /// execution the aggregation stored for both points: the depot's visit is left out.</summary>
+        [Fact]
+        public void Evnerex3OfARouteWithADepotStoredInItsExecution_GivesTheShopsVisit()
+        {
+            var t0 = new DateTime(2034, 10, 23, 8, 0, 0);
+            int car = AddVehicle("EX 4");
+            const int shopArea = 93011, depotArea = 93012;
+            int contractor = Scalar("INSERT INTO Contractors (nameP1, nameP2, city) VALUES ('Shop Two', 'S2', 'Nysa'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            Exec("INSERT INTO RelContractors (idContractor, idArea, idContrAreaType) VALUES (@p0, @p1, 1)", contractor, shopArea);
+            int route = Scalar("INSERT INTO RoutePlanners (name) VALUES ('EX 4 route'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int schedule = Scalar("INSERT INTO RoutePlannersSchedule (idRoutePlanner, idMO, startTime, stopTime) VALUES (@p0, @p1, @p2, @p3); SELECT CAST(SCOPE_IDENTITY() AS INT)",
+                route, car, t0, t0.AddHours(8));
+            int shop = Scalar("INSERT INTO RoutePlannerPoints (idRoutePlanner, pointOrder, idArea, startTime) VALUES (@p0, 1, @p1, 3600); SELECT CAST(SCOPE_IDENTITY() AS INT)", route, shopArea);
+            int depot = Scalar("INSERT INTO RoutePlannerPoints (idRoutePlanner, pointOrder, idArea, startTime) VALUES (@p0, 2, @p1, 7200); SELECT CAST(SCOPE_IDENTITY() AS INT)", route, depotArea);
+            // The execution as the aggregation stores it: the shop 9:00-9:30, the depot 10:00-10:20.
+            int execution = Scalar("INSERT INTO RoutePlannerExecutions (idRoutePlannersSchedule, startTime, stopTime, ready) VALUES (@p0, @p1, @p2, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)",
+                schedule, t0, t0.AddHours(3));
+            Exec("INSERT INTO RoutePlannerItinerary (idRoutePlannerExecution, idRoutePlannerPoint, itineraryNo, arriveTime, departTime, stopTime, visited) VALUES " +
+                "(@p0, @p1, 1, @p3, @p4, 600, 1), (@p0, @p2, 1, @p5, @p6, 1200, 1)", execution, shop, depot, t0.AddHours(1), t0.AddHours(1.5), t0.AddHours(2), t0.AddHours(2) + TimeSpan.FromMinutes(20));
+
+            var form = Open("EVNEREX3");
+            try
+            {
+                Generate(form, new Evnerex3ParamsObj { DateStart = t0.AddHours(-1), DateStop = t0.AddHours(10), MOID = car });
+                DataRow row = Assert.Single(form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>());
+                Assert.Equal("Shop Two", (string)row["Name"]);
+                Assert.Equal(t0.AddHours(1), (DateTime)row["ArriveTime"]);
+                Assert.Equal(t0.AddHours(1.5), (DateTime)row["DepartTime"]);
+                Assert.Equal(600, (int)row["StopTime"]);
+            }
+            finally
+            {
+                // As the window's closing does: the other EVNEREX3 test opens a new one.
+                Torlafen.UserReports.MInf.ModInfo.RemoveForm(((Torlafen.Plugins.IFormPlugin)form).Info);
+                form.Dispose();
+            }
+        }
     }
 }
