@@ -628,10 +628,12 @@ namespace Torlafen.FleetMgr
         float GetFuelLevel(int idmo, DateTime start)
         {
             float res = -1f;
+            SqlConnection cn = null;
             try
             {
                 string statement = @" SELECT fuelStop FROM fuelUsage2(NULL, @idMo, @start, @stop, 0, 1)  ";
-                SqlCommand cmd = AGS.SqlConn.CreateCommand();
+                cn = AGS.SqlConn;
+                SqlCommand cmd = cn.CreateCommand();
                 cmd.CommandText = statement;
                 cmd.Parameters.Add("@idMo", SqlDbType.Int).Value = idmo;
                 // The query window is the 24 hours ending at the chosen time. fuelStop is the
@@ -655,6 +657,10 @@ namespace Torlafen.FleetMgr
                        MessageBoxButtons.OK, MessageBoxIconA.Error);
 
                 return -1;
+            }
+            finally
+            {
+                if (cn != null) AGS.SqlConnMgr.Unlock(cn);
             }
  
             return res;
