@@ -82,7 +82,7 @@ namespace Torlafen.Kernel
             mRapName = obj.mRapName;
             mWorkersList = obj.mWorkersList == null ? null : new List<int>(obj.mWorkersList);
             mRepType = obj.mRepType;
-            mDays = obj.mDays;
+            mDays = obj.mDays == null ? null : (bool[])obj.mDays.Clone();
             mPrivateAgrId = obj.mPrivateAgrId;
             mBusinesAgrId = obj.mBusinesAgrId;
             mPrivateAgrChecked = obj.mPrivateAgrChecked;
