@@ -63,9 +63,9 @@ namespace Torlafen.Reports
             this.mOtherTank = obj.mOtherTank;
             this.mTanks = obj.mTanks;
             this.mLosses = obj.mLosses;
-            // The copy shares the same Days array as the source, so changing an element through
-            // one object also changes it in the other. MOList, by contrast, gets its own new list.
-            this.mDays = obj.mDays;
+            // The copy gets its own Days array, as MOList gets its own new list, so changing an
+            // element through one object does not change it in the other.
+            this.mDays = obj.mDays == null ? null : (bool[])obj.mDays.Clone();
 
             this.mByShifts = obj.mByShifts;
             this.mFromHour = obj.mFromHour;
