@@ -394,10 +394,10 @@ namespace Torlafen.RoutePlanning
 							RowsFetched++;
 							DateTime start1 = stmt.GetDateTime(0);
 							DateTime stop1 = stmt.GetDateTime(1);
-							// A new area interval begins only when both its start and its stop
-							// differ from the current area interval; rows repeat one area interval
+							// A new area interval begins when its start or its stop differs from
+							// the current area interval; rows repeat one area interval
 							// once per overlapping route event, ordered by area start.
-							if (itin != null && curStart != start1 && curStop != stop1)
+							if (itin != null && (curStart != start1 || curStop != stop1))
 							{
 								// An itinerary with execution id 0 was built here from area data
 								// alone; it is marked -1 and stored so it is not added twice.
