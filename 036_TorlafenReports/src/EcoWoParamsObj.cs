@@ -49,6 +49,7 @@ namespace Torlafen.Reports
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             // The list is copied, so changes to the new object's workers do not reach the source
             // object; a null list stays null.
             if (obj.WorkersList != null)
