@@ -531,6 +531,7 @@ namespace Torlafen.UserReports
         {
             mDateStart = obj.mDateStart;
             mDateStop = obj.mDateStop;
+            mRapName = obj.mRapName;
             mCenter = obj.mCenter;
             mRadius = obj.mRadius;
             VehicleIds = obj.VehicleIds;
