@@ -252,7 +252,7 @@ namespace Torlafen.RoutePlanning.Lorranex
 					var p = item.Tag as BaseRoutePlanPoint;
 					if (p != null)
 					{
-						p.PrevBreakTime = p.BreakTime;
+						p.PrevBreakTime = p.BreakTime.IsNull ? new SqlInt32(bpr.DefaultBreakTime.IsNull ? 0 : bpr.DefaultBreakTime.Value) : p.BreakTime;
 						p.BreakTime = new SqlInt32(fsbt.StopTime);
 					}
 				}
@@ -555,7 +555,7 @@ namespace Torlafen.RoutePlanning.Lorranex
 				{
 					rp.SumaryTime = rp.SumaryTime.Value.AddSeconds(move);
 				}
-				if (!rp.BreakTime.IsNull)
+				if (!rp.BreakTime.IsNull && !rp.PrevBreakTime.IsNull)
 				{
 					if (!rp.PrevBreakTime.IsNull)
 					{
