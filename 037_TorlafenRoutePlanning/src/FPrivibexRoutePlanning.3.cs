@@ -256,7 +256,7 @@ namespace Torlafen.RoutePlanning
                     if(bpp != null){
                         // PrevBreakTime keeps the old value so RefreshSegmentData can shift later
                         // arrivals by the difference.
-                        bpp.PrevBreakTime = bpp.BreakTime;
+                        bpp.PrevBreakTime = bpp.BreakTime.IsNull ? new SqlInt32(bpr.DefaultBreakTime.IsNull ? 0 : bpr.DefaultBreakTime.Value) : bpp.BreakTime;
                         bpp.BreakTime = new SqlInt32(fcst.StopTime);
                     }
                 }
@@ -565,10 +565,10 @@ namespace Torlafen.RoutePlanning
                     // point's own arrival never moves because of its own break.
                     bpp.SumaryTime = bpp.SumaryTime.Value.AddSeconds(newWorkTime);
                 }
-                if(!bpp.BreakTime.IsNull){
+                // A point with no previous value saved has not changed its break since the
+                // arrivals were counted, so it shifts nothing.
+                if(!bpp.BreakTime.IsNull && !bpp.PrevBreakTime.IsNull){
                     if(!bpp.PrevBreakTime.IsNull){
-                        // With no previous value saved, the point is taken to have used the
-                        // default break until now.
                         newWorkTime += bpp.BreakTime.Value - bpp.PrevBreakTime.Value;
                     }else{
                         newWorkTime += bpp.BreakTime.Value - dBreak;
