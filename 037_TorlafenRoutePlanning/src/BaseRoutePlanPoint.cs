@@ -83,7 +83,7 @@ namespace Torlafen.RoutePlanning
                 LEFT OUTER JOIN DeliveryDocuments dd ON dd.idRoutePlannerPoint = rpp.idRoutePlannerPoint
                 LEFT OUTER JOIN Contractors c ON c.idContractor = dd.idContractor
                 WHERE rpp.idRoutePlanner = @idRP 
-                order by pointOrder  ");
+                order by pointOrder, rpp.idRoutePlannerPoint  ");
 
                 rsql.AddParameter("@idRP", SqlDbType.Int, pr.IdRoutePlanner);
                 rsql.PrepareQuery();
