@@ -422,7 +422,7 @@ namespace Torlafen.RoutePlanning.Lorranex
                 
                 LEFT OUTER JOIN Areas ad ON ad.idArea = dd.idArea
                 WHERE rpp.idRoutePlanner = @idRP 
-                order by pointOrder  ");
+                order by pointOrder, rpp.idRoutePlannerPoint  ");
                 stmt.AddParameter("@idRP", SqlDbType.Int, pr.IdRoutePlanner);
 
                 stmt.PrepareQuery();
