@@ -327,5 +327,44 @@ namespace Torlafen.Tests.RoutePlanning
                 Close(form);
             }
         }
+
+        /// <summary>RPT_POL: a click on a column header leaves the report as it stands, each
+        /// vehicle's routes under its header and the totals in their places.</summary>
+        [Fact]
+        public void RptPolKeepsItsRowsInPlaceWhenAColumnHeaderIsClicked()
+        {
+            DateTime start = new DateTime(2033, 5, 23, 7, 0, 0);
+            int mo = Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('KR 3704A', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            for (int day = 0; day < 2; day++)
+            {
+                int schedule;
+                int route = RoutePlanningWindowsTests.AddRoute(mSql.ConnectionString(), mo, start.AddDays(day), out schedule);
+                int p1 = Point(route, 0, Area("Sklep K"), 0f, DBNull.Value, false);
+                int exec = Scalar("INSERT INTO RoutePlannerExecutions (idRoutePlannersSchedule, routeLen) VALUES (@p0, 5); SELECT CAST(SCOPE_IDENTITY() AS INT)", schedule);
+                Visit(exec, p1, start.AddDays(day).AddHours(1), start.AddDays(day).AddHours(1.25), 900, true);
+            }
+
+            FBaseDockReport form = Open("RPT_POL");
+            try
+            {
+                form.ParamPanel.Parameters = new RptPolParamsObj { DateStart = start.Date, DateStop = start.Date.AddDays(7), MOList = new System.Collections.Generic.List<int> { mo } };
+                Torlafen.Tests.Reports.EventReportsTests.GenerateGridFromToolbar(form);
+                DataGridView grid = ((RptPolTable)form.ActRepData.TableView).GridTable;
+                typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(2, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+
+                string[] shown = grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Take(5).Select(c => Convert.ToString(c.Value).Trim()))).ToArray();
+                string d0 = start.ToLocalTime().ToString("yyyy-MM-dd ddd"), d1 = start.AddDays(1).ToLocalTime().ToString("yyyy-MM-dd ddd");
+                Assert.Equal(new[]
+                {
+                    "Torlafen||||", "KR 3704A||2|2|0", "Razem||2|2|0", "Wszystkie jednostki||||", "Razem||2|2|0",
+                    "||||", "KR 3704A Torlafen||||", d0 + "|Plan TR|1|1|0", d1 + "|Plan TR|1|1|0", "Razem||2|2|0"
+                }, shown);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
     }
 }
