@@ -366,5 +366,38 @@ namespace Torlafen.Tests.RoutePlanning
                 Close(form);
             }
         }
+
+        /// <summary>RRT_PO: a route imported for two days of the week (one route, two schedules),
+        /// each day executed, is reported once a day.</summary>
+        [Fact]
+        public void RrtPoReportsARouteScheduledOnTwoDaysOnceADay()
+        {
+            DateTime start = new DateTime(2033, 5, 30, 7, 0, 0);
+            int mo = Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('KR 3705', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int s1;
+            int route = RoutePlanningWindowsTests.AddRoute(mSql.ConnectionString(), mo, start, out s1);
+            int p1 = Point(route, 0, Area("Sklep L"), 0f, DBNull.Value, false);
+            // The second day's schedule of the same route, as the route import adds it.
+            int s2 = Scalar("DECLARE @id INT; EXEC @id = addRoutePlannersSchedule2 @p0, @p1, @p2, @p3, 0, 900; SELECT @id", route, mo, start.AddDays(1), start.AddDays(1).AddHours(8));
+            for (int day = 0; day < 2; day++)
+            {
+                int exec = Scalar("INSERT INTO RoutePlannerExecutions (idRoutePlannersSchedule, routeLen) VALUES (@p0, 5); SELECT CAST(SCOPE_IDENTITY() AS INT)", day == 0 ? s1 : s2);
+                Visit(exec, p1, start.AddDays(day).AddHours(1), start.AddDays(day).AddHours(1.25), 900, true);
+            }
+
+            FBaseDockReport form = Open("RRT_PO");
+            try
+            {
+                form.ActRepData.DataSet.Parameters = new RrtPoParamsObj { DateStart = start.Date, DateStop = start.Date.AddDays(7), MOID = mo };
+                Assert.True(form.ReadData());
+                Assert.True(form.Recalculate());
+
+                Assert.Equal(new object[] { s1, s2 }, form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().Select(r => r["idRoutePlannerSchedule"]).OrderBy(id => (int)id).ToArray());
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
     }
 }
