@@ -167,7 +167,7 @@ namespace Torlafen.Alarms
 		public bool FormIsCreated(FormInfo formInfo)
 		{
 			ContainerControl cc;
-			if (mActiveForms.TryGetValue(formInfo.UniqName, out cc) && !cc.Disposing)
+			if (mActiveForms.TryGetValue(formInfo.UniqName, out cc) && !cc.Disposing && !cc.IsDisposed)
 			{
 				return true;
 			}
@@ -184,7 +184,7 @@ namespace Torlafen.Alarms
 
 			ContainerControl cc;
 			// A disposing form is skipped, so a fresh one is built under the same name.
-			if (mActiveForms.TryGetValue(formInfo.UniqName, out cc) && !cc.Disposing)
+			if (mActiveForms.TryGetValue(formInfo.UniqName, out cc) && !cc.Disposing && !cc.IsDisposed)
 			{
 				return cc;
 			}
