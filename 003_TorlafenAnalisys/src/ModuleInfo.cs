@@ -231,7 +231,7 @@ namespace Torlafen.Analisys
             ContainerControl ctrl;
             if (mActiveForms.TryGetValue(formInfo.UniqName, out ctrl))
             {
-                if (!ctrl.Disposing)
+                if (!ctrl.Disposing && !ctrl.IsDisposed)
                     return true;
             }
 
@@ -248,9 +248,10 @@ namespace Torlafen.Analisys
             ContainerControl ctrl;
             if (mActiveForms.TryGetValue(formInfo.UniqName, out ctrl))
             {
-                if (!ctrl.Disposing)
+                if (!ctrl.Disposing && !ctrl.IsDisposed)
                     return ctrl;
             }
+            mActiveForms.Remove(formInfo.UniqName);
 
             // Every branch repeats the same steps: set Info and IsOpen, register the form under
             // its UniqName, then hook FormClosed. Closing the window then clears the entry, and
@@ -488,7 +489,7 @@ namespace Torlafen.Analisys
             ContainerControl ctrl;
             if (mActiveForms.TryGetValue(formInfo.UniqName, out ctrl))
             {
-                if (!ctrl.Disposing)
+                if (!ctrl.Disposing && !ctrl.IsDisposed)
                     return true;
             }
 
@@ -505,9 +506,10 @@ namespace Torlafen.Analisys
             ContainerControl ctrl;
             if (mActiveForms.TryGetValue(formInfo.UniqName, out ctrl))
             {
-                if (!ctrl.Disposing)
+                if (!ctrl.Disposing && !ctrl.IsDisposed)
                     return ctrl;
             }
+            mActiveForms.Remove(formInfo.UniqName);
 
             if (formInfo.UniqName == "ADYN_PO")
             {
