@@ -93,17 +93,18 @@ namespace Torlafen.BaseForms
         public bool FormIsCreated(FormInfo formInfo)
         {
             ContainerControl form;
-            return mActiveForms.TryGetValue(formInfo.UniqName, out form) && !form.Disposing;
+            return mActiveForms.TryGetValue(formInfo.UniqName, out form) && !form.Disposing && !form.IsDisposed;
         }
 
         public ContainerControl FormFactory(FormInfo formInfo, out bool isNew)
         {
             isNew = false;
             ContainerControl form;
-            if (mActiveForms.TryGetValue(formInfo.UniqName, out form) && !form.Disposing)
+            if (mActiveForms.TryGetValue(formInfo.UniqName, out form) && !form.Disposing && !form.IsDisposed)
             {
                 return form;
             }
+            mActiveForms.Remove(formInfo.UniqName);
             switch (formInfo.UniqName)
             {
                 case "FormNoPermission":
