@@ -212,7 +212,7 @@ namespace Torlafen.CardFiles
 		{
 			ContainerControl cc;
 			if (mActiveForms.TryGetValue(formInfo.UniqName, out cc)
-				&& !cc.Disposing)
+				&& !cc.Disposing && !cc.IsDisposed)
 			{
 				return true;
 			}
@@ -229,15 +229,15 @@ namespace Torlafen.CardFiles
 			isNew = false;
 			ContainerControl cc;
 			if (mActiveForms.TryGetValue(formInfo.UniqName, out cc)
-				&& !cc.Disposing)
+				&& !cc.Disposing && !cc.IsDisposed)
 			{
 				return cc;
 			}
 			else
 			{
+				mActiveForms.Remove(formInfo.UniqName);
 				// Each branch repeats the same order: set Info and mark it open, add to the map,
-				// subscribe to close. Add throws on a duplicate key, so a stale entry whose
-				// control is disposing but was never removed makes this fail.
+				// subscribe to close.
 				if (formInfo.UniqName == "FCardCars")
 				{
 					FCardCars cardCars = new FCardCars();
