@@ -142,7 +142,7 @@ namespace Torlafen.CardFiles
 		{
 			ContainerControl cc;
 			if (mActiveForms.TryGetValue(formInfo.UniqName, out cc)
-				&& !cc.Disposing)
+				&& !cc.Disposing && !cc.IsDisposed)
 			{
 				return true;
 			}
@@ -158,12 +158,13 @@ namespace Torlafen.CardFiles
 			isNew = false;
 			ContainerControl cc;
 			if (mActiveForms.TryGetValue(formInfo.UniqName, out cc)
-				&& !cc.Disposing)
+				&& !cc.Disposing && !cc.IsDisposed)
 			{
 				return cc;
 			}
 			else
 			{
+				mActiveForms.Remove(formInfo.UniqName);
 				if (formInfo.UniqName == "FormRoadCards")
 				{
 					FormRoadCards roadCard = new FormRoadCards();
