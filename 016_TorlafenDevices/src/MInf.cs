@@ -110,7 +110,7 @@ namespace Torlafen.Devices
 
             if (mActiveForms.TryGetValue(formInfo.UniqName, out ctrl))
             {
-                if (!ctrl.Disposing)
+                if (!ctrl.Disposing && !ctrl.IsDisposed)
                     return true;
             }
             return false;
@@ -125,7 +125,7 @@ namespace Torlafen.Devices
             isNew = false;
             ContainerControl ctrl;
 
-            if (mActiveForms.TryGetValue(formInfo.UniqName, out ctrl) && !ctrl.Disposing)
+            if (mActiveForms.TryGetValue(formInfo.UniqName, out ctrl) && !ctrl.Disposing && !ctrl.IsDisposed)
             {
                 return ctrl;
             }
