@@ -99,7 +99,7 @@ namespace Torlafen.Tacho
       ContainerControl curForm;
       if (mActiveForms.TryGetValue(formInfo.UniqName, out curForm))
       {
-        if (!curForm.Disposing)
+        if (!curForm.Disposing && !curForm.IsDisposed)
           return true;
       }
       return false;
@@ -111,9 +111,10 @@ namespace Torlafen.Tacho
       ContainerControl curForm;
       if (mActiveForms.TryGetValue(formInfo.UniqName, out curForm))
       {
-        if (!curForm.Disposing)
+        if (!curForm.Disposing && !curForm.IsDisposed)
           return curForm;
       }
+      mActiveForms.Remove(formInfo.UniqName);
       if (formInfo.UniqName == "TACHO_1")
       {
         Tacho1Form newForm = new Tacho1Form();
