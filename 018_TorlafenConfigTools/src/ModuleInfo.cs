@@ -158,7 +158,7 @@ namespace Torlafen.ConfigTools
             ContainerControl form;
 
             if (mActiveForms.TryGetValue(formInfo.UniqName, out form)) {
-                if (!form.Disposing) {
+                if (!form.Disposing && !form.IsDisposed) {
                     return true;
                 }
             }
@@ -179,10 +179,11 @@ namespace Torlafen.ConfigTools
             ContainerControl resForm;
             // Reuse the cached instance unless it is being disposed.
             if (mActiveForms.TryGetValue(formInfo.UniqName, out resForm)) {
-                if (!resForm.Disposing) {
+                if (!resForm.Disposing && !resForm.IsDisposed) {
                     return resForm;
                 }
             }
+            mActiveForms.Remove(formInfo.UniqName);
             // Each branch marks the shared FormInfo as open, caches the form under its unique name
             // and hooks FormClosed, which drops the entry when the window closes.
             if (formInfo.UniqName == "ModList") {
