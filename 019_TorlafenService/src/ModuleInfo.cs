@@ -124,7 +124,7 @@ namespace Torlafen.Service
         {
             ContainerControl frm;
 
-            if (mActiveForms.TryGetValue(formInfo.UniqName, out frm) && !frm.Disposing)
+            if (mActiveForms.TryGetValue(formInfo.UniqName, out frm) && !frm.Disposing && !frm.IsDisposed)
                 return true;
             return false;
         }
@@ -141,8 +141,9 @@ namespace Torlafen.Service
             isNew = false;
 
             ContainerControl frm;
-            if (mActiveForms.TryGetValue(formInfo.UniqName, out frm) && !frm.Disposing)
+            if (mActiveForms.TryGetValue(formInfo.UniqName, out frm) && !frm.Disposing && !frm.IsDisposed)
                 return frm;
+            mActiveForms.Remove(formInfo.UniqName);
 
             if (formInfo.UniqName == "FuelAggreParams")
             {
@@ -327,7 +328,7 @@ namespace Torlafen.Service
         {
             ContainerControl frm;
 
-            if(mActiveForms.TryGetValue(formInfo.UniqName, out frm) && !frm.Disposing)
+            if(mActiveForms.TryGetValue(formInfo.UniqName, out frm) && !frm.Disposing && !frm.IsDisposed)
                 return true;
             return false;
         }
