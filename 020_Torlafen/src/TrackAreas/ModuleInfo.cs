@@ -82,7 +82,7 @@ namespace Torlafen.TrackAreas
 		public bool FormIsCreated(FormInfo formInfo)
 		{
 			ContainerControl activeForm;
-			return mActiveForms.TryGetValue(formInfo.UniqName, out activeForm) && !activeForm.Disposing;
+			return mActiveForms.TryGetValue(formInfo.UniqName, out activeForm) && !activeForm.Disposing && !activeForm.IsDisposed;
 		}
 
 		/// <summary>
@@ -93,8 +93,9 @@ namespace Torlafen.TrackAreas
 		{
 			isNew = false;
 			ContainerControl activeForm;
-			if (mActiveForms.TryGetValue(formInfo.UniqName, out activeForm) && !activeForm.Disposing)
+			if (mActiveForms.TryGetValue(formInfo.UniqName, out activeForm) && !activeForm.Disposing && !activeForm.IsDisposed)
 				return activeForm;
+			mActiveForms.Remove(formInfo.UniqName);
 
 			Form result = null;
 			if (formInfo.UniqName == "FormClientAreasMap")
