@@ -159,7 +159,7 @@ namespace Torlafen.FleetMgr
             ContainerControl form;
             // A form that is being disposed but whose FormClosed has not yet removed it counts as
             // not open.
-            if (mActiveForms.TryGetValue(formInfo.UniqName, out form) && !form.Disposing)
+            if (mActiveForms.TryGetValue(formInfo.UniqName, out form) && !form.Disposing && !form.IsDisposed)
             {
                 return true;
             }
@@ -172,10 +172,11 @@ namespace Torlafen.FleetMgr
             ContainerControl form;
             // Returns the existing instance rather than a second copy; isNew stays false so the
             // caller knows not to set it up again.
-            if (mActiveForms.TryGetValue(formInfo.UniqName, out form) && !form.Disposing)
+            if (mActiveForms.TryGetValue(formInfo.UniqName, out form) && !form.Disposing && !form.IsDisposed)
             {
                 return form;
             }
+            mActiveForms.Remove(formInfo.UniqName);
             // The name must match a FormInfo registered in the constructor; any other name falls
             // through to null.
             if (formInfo.UniqName == "FVehicleFleet")
@@ -183,8 +184,6 @@ namespace Torlafen.FleetMgr
                 FVehicleFleet f = new FVehicleFleet();
                 f.Info = formInfo;
                 f.Info.IsOpen = true;
-                // Dictionary.Add throws on a duplicate key, so this relies on an old entry being
-                // gone or disposing; a disposing entry still in the map would make Add throw.
                 mActiveForms.Add(formInfo.UniqName, f);
                 // Hooking FormClosed is what frees the slot so the next request builds a fresh
                 // form.
