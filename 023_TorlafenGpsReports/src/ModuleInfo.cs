@@ -183,7 +183,7 @@ namespace Torlafen.GpsReports
       ContainerControl curForm;
       if (mActiveForms.TryGetValue(formInfo.UniqName, out curForm))
       {
-        if (!curForm.Disposing)
+        if (!curForm.Disposing && !curForm.IsDisposed)
         {
           return true;
         }
@@ -199,15 +199,15 @@ namespace Torlafen.GpsReports
     {
       isNew = false;
       ContainerControl curForm;
-      // A disposing window falls through to creation while its key is still present, so the Add
-      // calls below throw ArgumentException if FormClosed has not yet removed the old entry.
+      // A disposing or disposed window falls through to creation, and its key is removed first.
       if (mActiveForms.TryGetValue(formInfo.UniqName, out curForm))
       {
-        if (!curForm.Disposing)
+        if (!curForm.Disposing && !curForm.IsDisposed)
         {
           return curForm;
         }
       }
+      mActiveForms.Remove(formInfo.UniqName);
       if (formInfo.UniqName == "RZTP_JO")
       {
         RztpJoForm newForm = new RztpJoForm();
