@@ -98,7 +98,7 @@ namespace Torlafen.Maps
         {
             ContainerControl ic;
             if (mActiveForms.TryGetValue(formInfo.UniqName, out ic))
-                if (!ic.Disposing)
+                if (!ic.Disposing && !ic.IsDisposed)
                     return true;
             return false;
         }
@@ -107,12 +107,12 @@ namespace Torlafen.Maps
         {
             isNew = false;
             ContainerControl ic;
-            // An existing window is reused unless it is disposing. In that case a new one is
-            // created, and Add would throw if the old key had not already been removed by
-            // FormClosed.
+            // An existing window is reused unless it is disposing or disposed. In that case its
+            // key is removed and a new one is created.
             if (mActiveForms.TryGetValue(formInfo.UniqName, out ic))
-                if (!ic.Disposing)
+                if (!ic.Disposing && !ic.IsDisposed)
                     return ic;
+            mActiveForms.Remove(formInfo.UniqName);
 
             // Only the two names registered in the constructor are recognised. Any other name
             // returns null with isNew set to false.
