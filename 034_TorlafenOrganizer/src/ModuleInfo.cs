@@ -77,7 +77,7 @@ namespace Torlafen.Organizer {
 			ContainerControl form;
 			// A form in the middle of disposal counts as not created.
 			if (mActiveForms.TryGetValue(formInfo.UniqName, out form))
-				if (!form.Disposing) return true;
+				if (!form.Disposing && !form.IsDisposed) return true;
 
 			return false;
 		}
@@ -88,16 +88,15 @@ namespace Torlafen.Organizer {
 			// Returns the instance that is already open instead of creating another. isNew stays
 			// false in that case.
 			if (mActiveForms.TryGetValue(formInfo.UniqName, out form))
-				if (!form.Disposing)
+				if (!form.Disposing && !form.IsDisposed)
 					return form;
+			mActiveForms.Remove(formInfo.UniqName);
 
 			switch (formInfo.UniqName) {
 				case "FormNewShift": {
 						FormNewShift showForm = new FormNewShift();
 						showForm.Info = formInfo;
 						showForm.Info.IsOpen = true;
-						// Dictionary.Add throws if the key remains. This happens when a disposing
-						// form still under this name has not yet been removed by FormClosed.
 						mActiveForms.Add(formInfo.UniqName, showForm);
 						showForm.FormClosed += new FormClosedEventHandler(FormClosed);
 						isNew = true;
