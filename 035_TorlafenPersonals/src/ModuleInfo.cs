@@ -47,7 +47,7 @@ namespace Torlafen.Personals
             // A closed window can stay in the map while it is disposing, so it does not count as
             // created.
             if (mActiveForms.TryGetValue(formInfo.UniqName, out form))
-                if (!form.Disposing)
+                if (!form.Disposing && !form.IsDisposed)
                     return true;
             return false;
         }
@@ -59,16 +59,15 @@ namespace Torlafen.Personals
             // An open window is reused and returned with isNew false; a disposing one falls
             // through and gets rebuilt below.
             if (mActiveForms.TryGetValue(formInfo.UniqName, out form))
-                if (!form.Disposing)
+                if (!form.Disposing && !form.IsDisposed)
                     return form;
+            mActiveForms.Remove(formInfo.UniqName);
 
             if (formInfo.UniqName == "FPersonals")
             {
                 FPersonals reportForm = new FPersonals();
                 reportForm.Info = formInfo;
                 reportForm.Info.IsOpen = true;
-                // Add throws on a duplicate key, so this relies on the disposing entry having been
-                // removed by FormClosed before a new window is built.
                 mActiveForms.Add(formInfo.UniqName, reportForm);
                 // This handler is what clears IsOpen and drops the map entry; without it the
                 // window would keep being found after closing.
