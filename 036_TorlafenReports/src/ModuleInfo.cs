@@ -113,7 +113,7 @@ namespace Torlafen.Reports
             ContainerControl activeForm;
             if (mActiveForms.TryGetValue(formInfo.UniqName, out activeForm))
             {
-                if (!activeForm.Disposing)
+                if (!activeForm.Disposing && !activeForm.IsDisposed)
                     return true;
             }
             return false;
@@ -129,9 +129,10 @@ namespace Torlafen.Reports
             ContainerControl newForm;
             if (mActiveForms.TryGetValue(formInfo.UniqName, out newForm))
             {
-                if (!newForm.Disposing)
+                if (!newForm.Disposing && !newForm.IsDisposed)
                     return newForm;
             }
+            mActiveForms.Remove(formInfo.UniqName);
 
             Form form = null;
             CreateForm(formInfo.UniqName, ref form);
