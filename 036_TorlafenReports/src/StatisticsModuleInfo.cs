@@ -166,7 +166,7 @@ namespace Torlafen.Reports
 			// An entry whose form is being disposed counts as not created.
 			if (mActiveForms.TryGetValue(formInfo.UniqName, out activeForm))
 			{
-				if (!activeForm.Disposing)
+				if (!activeForm.Disposing && !activeForm.IsDisposed)
 					return true;
 			}
 			
@@ -189,9 +189,10 @@ namespace Torlafen.Reports
 			// Returns the existing instance so each form opens only once.
 			if (mActiveForms.TryGetValue(formInfo.UniqName, out newForm))
 			{
-				if (!newForm.Disposing)
+				if (!newForm.Disposing && !newForm.IsDisposed)
 					return newForm;
 			}
+			mActiveForms.Remove(formInfo.UniqName);
 
 			// These names must match the UNIQ_NAME values registered in the constructor, and any
 			// other name returns null.
