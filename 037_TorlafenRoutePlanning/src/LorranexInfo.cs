@@ -155,7 +155,7 @@ namespace Torlafen.RoutePlanning
     {
       ContainerControl activeForm;
       // A form that is being disposed counts as not created. An untracked name gives false.
-      if (mActiveForms.TryGetValue(formInfo.UniqName, out activeForm) && !activeForm.Disposing)
+      if (mActiveForms.TryGetValue(formInfo.UniqName, out activeForm) && !activeForm.Disposing && !activeForm.IsDisposed)
       {
         return true;
       }
@@ -176,10 +176,11 @@ namespace Torlafen.RoutePlanning
       
       // Reuses the open instance and leaves isNew false, so only one copy of the form is shown at
       // a time.
-      if (mActiveForms.TryGetValue(formInfo.UniqName, out activeForm) && !activeForm.Disposing)
+      if (mActiveForms.TryGetValue(formInfo.UniqName, out activeForm) && !activeForm.Disposing && !activeForm.IsDisposed)
       {
         return activeForm;
       }
+      mActiveForms.Remove(formInfo.UniqName);
 
       //Форма планирования маршрутов
       if (formInfo.UniqName == "FLorranexRoutePlanning")
