@@ -443,7 +443,7 @@ namespace Torlafen.RoutePlanning
       ContainerControl activeForm;
       // A tracked form that is already being disposed counts as not created. A missing key also
       // gives false.
-      if (mActiveForms.TryGetValue(formInfo.UniqName, out activeForm) && !activeForm.Disposing)
+      if (mActiveForms.TryGetValue(formInfo.UniqName, out activeForm) && !activeForm.Disposing && !activeForm.IsDisposed)
       {
         return true;
       }
@@ -464,10 +464,11 @@ namespace Torlafen.RoutePlanning
       
       // If the form is already open and not being disposed, that same instance is returned with
       // isNew left false. This is what keeps each form to one open copy.
-      if (mActiveForms.TryGetValue(formInfo.UniqName, out activeForm) && !activeForm.Disposing)
+      if (mActiveForms.TryGetValue(formInfo.UniqName, out activeForm) && !activeForm.Disposing && !activeForm.IsDisposed)
       {
         return activeForm;
       }
+      mActiveForms.Remove(formInfo.UniqName);
 
       //Форма планирования маршрута по детекторам автомобильных номеров 
       if (formInfo.UniqName == "FMarsRoutePlanning")
