@@ -67,7 +67,7 @@ namespace Torlafen.Status
             ContainerControl existForm;
             // A registered form whose Disposing flag is set does not count as open, so the factory
             // builds a replacement instead of returning it.
-            if (mActiveForms.TryGetValue(formInfo.UniqName, out existForm) && !existForm.Disposing)
+            if (mActiveForms.TryGetValue(formInfo.UniqName, out existForm) && !existForm.Disposing && !existForm.IsDisposed)
             {
                 return true;
             }
@@ -78,18 +78,17 @@ namespace Torlafen.Status
         {
             isNew = false;
             ContainerControl existForm;
-            if (mActiveForms.TryGetValue(formInfo.UniqName, out existForm) && !existForm.Disposing)
+            if (mActiveForms.TryGetValue(formInfo.UniqName, out existForm) && !existForm.Disposing && !existForm.IsDisposed)
             {
                 return existForm;
             }
+            mActiveForms.Remove(formInfo.UniqName);
 
             if (formInfo.UniqName == "FormStatusTab")
             {
                 FormStatusTab newFormStatusTab = new FormStatusTab();
                 newFormStatusTab.Info = formInfo;
                 formInfo.IsOpen = true;
-                // Add throws if the key already exists, so a disposing form still registered under
-                // this name makes this call fail until FormClosed removes it.
                 mActiveForms.Add(formInfo.UniqName, newFormStatusTab);
                 // Unregistering on close lets the next request build a fresh window instead of
                 // returning a closed one.
