@@ -45,7 +45,7 @@ namespace Torlafen.UserReports
 			// An entry whose control is disposing counts as not created, so callers will build a
 			// fresh window.
 			if (mActiveForms.TryGetValue(formInfo.UniqName, out frm))
-				if (!frm.Disposing) return true;
+				if (!frm.Disposing && !frm.IsDisposed) return true;
 			return false;
 		}
 		public ContainerControl FormFactory(FormInfo formInfo, out bool isNew)
@@ -54,7 +54,8 @@ namespace Torlafen.UserReports
 			ContainerControl frm;
 			// Reuse the live window instead of opening a second one for the same form.
 			if (mActiveForms.TryGetValue(formInfo.UniqName, out frm))
-				if (!frm.Disposing) return frm;
+				if (!frm.Disposing && !frm.IsDisposed) return frm;
+			mActiveForms.Remove(formInfo.UniqName);
 
 			// Only this form name is built here; any other name returns null with isNew left
 			// false.
