@@ -482,7 +482,7 @@ namespace Torlafen.UserReports
 			ContainerControl control;
 			// A window that is still in the table but is already disposing does not count as
 			// created. A later open will then go on to build a new one.
-			if (mActiveForms.TryGetValue(formInfo.UniqName, out control) && !control.Disposing)
+			if (mActiveForms.TryGetValue(formInfo.UniqName, out control) && !control.Disposing && !control.IsDisposed)
 			{
 				return true;
 			}
@@ -502,10 +502,11 @@ namespace Torlafen.UserReports
 			ContainerControl control;
 			// This reuses the live window for this name and leaves isNew false, so the caller can
 			// tell a reused window from a new one. A window that is disposing is not reused.
-			if (mActiveForms.TryGetValue(formInfo.UniqName, out control) && !control.Disposing)
+			if (mActiveForms.TryGetValue(formInfo.UniqName, out control) && !control.Disposing && !control.IsDisposed)
 			{
 				return control;
 			}
+			mActiveForms.Remove(formInfo.UniqName);
 			// Each branch matches FormInfo.UniqName with an exact, case-sensitive comparison. The
 			// literal must be the same as the name given in the constructor, or that report can
 			// never be built and the call falls through to null.
