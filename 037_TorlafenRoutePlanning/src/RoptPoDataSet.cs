@@ -164,6 +164,7 @@ namespace Torlafen.RoutePlanning
 		// Algorytm wymaga sumowaniz datatable
 		public override bool Recalculate ()
 		{
+			ResultTable.Rows.Clear();
 			foreach (MoRoutes moroute in mMOList)
 			{
 				DataRow newRow = ResultTable.NewRow();
