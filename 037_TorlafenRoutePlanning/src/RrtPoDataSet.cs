@@ -180,6 +180,7 @@ namespace Torlafen.RoutePlanning
 			// An empty list is not an error. It returns true with no rows.
 			if (mMORoutes == null) return false; 
 
+			ResultTable.Rows.Clear();
 			foreach (BasePlanRoute route in mMORoutes)
 			{
 				DataRow r = ResultTable.NewRow();
