@@ -125,6 +125,7 @@ namespace Torlafen.RoutePlanning
             if (!LoadItenerary())
                 return false;
 
+            ResultTable.Rows.Clear();
             double tsPlanDist = 0;
             double tsPlanDownSegm = 0;
             DateTime? planTime = mParam.DateStartRoute;
