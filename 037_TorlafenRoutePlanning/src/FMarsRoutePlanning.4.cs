@@ -106,11 +106,11 @@ namespace Torlafen.RoutePlanning
 					Cell cellDest = new Cell(new StringBuilder((doc.DestinationArea.Length > 0) ? doc.DestinationArea : doc.Destination), cellstyle);
 					Cell cellNumber = new Cell(new StringBuilder(doc.Number), cellstyle);
 
-					Cell cellValue = new Cell(doc.Value.Value, cellstyle);
-					cellValue.Text = doc.Value.Value.ToString();
+					Cell cellValue = new Cell(doc.Value.IsNull ? 0m : doc.Value.Value, cellstyle);
+					cellValue.Text = doc.Value.IsNull ? "0" : doc.Value.Value.ToString();
 
-					Cell cellDate = new Cell(doc.Date.Value, cellstyle);
-					cellDate.Text = doc.Date.Value.ToLocalTime().ToString("yyyy-MM-dd");
+					Cell cellDate = new Cell(doc.Date.IsNull ? (object)null : doc.Date.Value, cellstyle);
+					cellDate.Text = doc.Date.IsNull ? "" : doc.Date.Value.ToLocalTime().ToString("yyyy-MM-dd");
 
 					Xml xml = new Xml(doc.Contractor.Info.Trim(), "Info");
 					// The patron is read from the contractor's Info XML. An empty string is used
@@ -558,11 +558,11 @@ namespace Torlafen.RoutePlanning
 					Cell cellDest = new Cell(new StringBuilder((doc.DestinationArea.Length > 0) ? doc.DestinationArea : doc.Destination), cellstyle);
 					Cell cellNumber = new Cell(new StringBuilder(doc.Number), cellstyle);
 
-					Cell cellValue = new Cell(doc.Value.Value, cellstyle);
-					cellValue.Text = doc.Value.Value.ToString();
+					Cell cellValue = new Cell(doc.Value.IsNull ? 0m : doc.Value.Value, cellstyle);
+					cellValue.Text = doc.Value.IsNull ? "0" : doc.Value.Value.ToString();
 
-					Cell cellDate = new Cell(doc.Date.Value, cellstyle);
-					cellDate.Text = doc.Date.Value.ToLocalTime().ToString("yyyy-MM-dd");
+					Cell cellDate = new Cell(doc.Date.IsNull ? (object)null : doc.Date.Value, cellstyle);
+					cellDate.Text = doc.Date.IsNull ? "" : doc.Date.Value.ToLocalTime().ToString("yyyy-MM-dd");
 
 					Xml xml = new Xml(doc.Contractor.Info.Trim(), "Info");
 					StringBuilder patron = new StringBuilder((xml != null) ? xml.GetValue("Info/Patron", "") : "");
