@@ -565,7 +565,7 @@ namespace Torlafen.RoutePlanning.Lorranex
 					{
 						move += rp.BreakTime.Value - time;
 					}
-					rp.PrevBreakTime = SqlInt32.Null;
+					rp.PrevBreakTime = rp.BreakTime;
 				}
 			}
 		}
