@@ -314,6 +314,7 @@ namespace Torlafen.RoutePlanning.Sollelio
 				
 				ClearRouteTrace(blRoute);
 				FillTree(blRoute, mCurrentPoints);
+				mPointsChanged = true;
 			}
 			frm = null;
 			GC.Collect();
@@ -342,6 +343,7 @@ namespace Torlafen.RoutePlanning.Sollelio
 				{
 					ClearRouteTrace(blRoute);
 					FillTree(blRoute, mCurrentPoints);
+					mPointsChanged = true;
 				}
 			}
 			frm = null;
@@ -365,7 +367,9 @@ namespace Torlafen.RoutePlanning.Sollelio
 			if(frm.ShowDialog() == DialogResult.OK && frm.Area != null)
 			{
 				mCurrentPoints.Add(CreatePoint(frm.Area));
+				ClearRouteTrace(blRoute);
 				FillTree(blRoute, mCurrentPoints);
+				mPointsChanged = true;
 			}
 		}
 
