@@ -553,9 +553,10 @@ namespace Torlafen.RoutePlanning
             {
                 if (dlg.Area != null)
                 {
-                    // A new address stop is added at the end of the list without clearing the
-                    // route trace, unlike the depot and existing-area additions.
+                    // A new address stop is added at the end of the list and the route trace is
+                    // cleared, as for the depot and existing-area additions.
                     mCurrentPoints.Add(CreatePoint(dlg.Area));
+                    ClearRouteTrace(plan);
                     FillTree(plan, mCurrentPoints);
                     mPointsChanged = true;
                 }
