@@ -983,8 +983,9 @@ namespace Torlafen.RoutePlanning
 			finally
 			{
 				// This is still set only when the commit was not reached. Any exception, not only
-				// SqlException, leaves the whole import rolled back.
-				if (null != sqlTrans)
+				// SqlException, leaves the whole import rolled back, unless the server has already
+				// ended the transaction.
+				if (null != sqlTrans && sqlTrans.Connection != null)
 				{
 					sqlTrans.Rollback();
 				}
