@@ -139,5 +139,23 @@ namespace Torlafen.Tests.RoutePlanning
                 }
             }
         }
+
+        [Fact]
+        public void AnOrderFileWhoseLastRecordEndsWithoutALineBreakIsReadWhole()
+        {
+            string path = Path.Combine(mDir, "last.csv");
+            File.WriteAllText(path, string.Join("\r\n", Row(";", 13, "H"), Row(";", 13, "a"), Row(";", 13, "b")));
+
+            Type t = typeof(Torlafen.RoutePlanning.RPlanDataSource).Assembly.GetType("Torlafen.RoutePlanning.Privibex.PrivibexImportSourceCanv", true);
+            using (var canv = (UserControl)Activator.CreateInstance(t, true))
+            {
+                t.GetMethod("Init").Invoke(canv, null);
+                t.GetMethod("LoadFiles", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(canv, new object[] { new[] { path } });
+                var list = (ListView)t.GetField("LvFiles", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(canv);
+                // The file is ok with both records, the last one included.
+                Assert.Equal(0, list.Items[0].ImageIndex);
+                Assert.Equal("2", list.Items[0].SubItems[2].Text);
+            }
+        }
     }
 }
