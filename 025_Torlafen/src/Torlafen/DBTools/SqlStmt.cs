@@ -209,7 +209,8 @@ namespace Torlafen.DBTools {
 		public void Rollback() {
 			if (disposed)
 				return;
-			mTranssact.Rollback();
+			if (mTranssact.Connection != null)
+				mTranssact.Rollback();
             AGS.SqlConnMgr.Unlock(mConn);
 			mTransactionOpen = false;
 			disposed = true;
