@@ -281,7 +281,7 @@ namespace Torlafen.Service
             }
             finally
             {
-                if (trans != null)
+                if (trans != null && trans.Connection != null)
                     trans.Rollback();
                 mConn.Close();
             }
