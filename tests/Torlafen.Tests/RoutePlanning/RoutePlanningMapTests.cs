@@ -327,6 +327,46 @@ namespace Torlafen.Tests.RoutePlanning
             }
         }
 
+        [Fact]
+        public void PrivibexKeepsEveryOrderOfARoutesStopOutOfTheFreeOrders()
+        {
+            string cs = mSql.ConnectionString();
+            IModulePlugin module = RoutePlanningSettingsTests.Module();
+            int mo = Scalar(cs, "INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WX 7301', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int area = AddArea(cs, "Sklep Rynek", 19.94, 50.06);
+            int contr = Scalar(cs, "INSERT INTO Contractors (idClientForeignDB, nameP1, city) VALUES (730, 'Sklep', 'Krakow'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            int schedule;
+            int route = AddRoute(cs, mo, DateTime.Today.AddHours(12), out schedule);
+            // The route's one stop carries two scheduled (3) orders of today, as the planner saves them.
+            int point = Scalar(cs, "INSERT INTO RoutePlannerPoints (idRoutePlanner, pointOrder, idArea) VALUES (@p0, 0, @p1); SELECT CAST(SCOPE_IDENTITY() AS INT)", route, area);
+            foreach (string number in new[] { "ZIO/91", "ZIO/92" })
+            {
+                int doc = Scalar(cs, "INSERT INTO DeliveryDocuments (idContractor, idArea, date, number, idGlobalType, idSendState, idRoutePlannerPoint) VALUES (@p0, @p1, @p2, @p3, 1, 3, @p4); SELECT CAST(SCOPE_IDENTITY() AS INT)",
+                    contr, area, DateTime.Today, number, point);
+                Scalar(cs, "INSERT INTO RelRPPointsDocuments (idRoutePlannerPoint, idDeliveryDocument) VALUES (@p0, @p1); SELECT 0", point, doc);
+            }
+
+            Form form = Open(module, "FPrivibexRoutePlanning");
+            try
+            {
+                // The route chosen, then the scheduled orders listed.
+                var plans = (global::XPTable.Models.Table)Member(form, "PlanRouteList");
+                plans.GetType().GetProperty("SelectedRoute").SetValue(plans, route);
+                var states = (ComboBox)Member(form, "ComboDocSendState");
+                states.SelectedItem = states.Items.Cast<Torlafen.RoutePlanning.DDSendStatesItem>().Single(i => i.State == Torlafen.DataTypes.DeliveryDocSendStates.Scheduled);
+                Click(form, "OnBtnRefreshClick");
+
+                var docs = (global::XPTable.Models.Table)Member(form, "TableDocuments");
+                // The stop is shown on the route, and neither of its orders is offered as free.
+                Assert.Equal(1, ((DevComponents.AdvTree.AdvTree)Member(form, "TreeRoutePoints")).Nodes.Count);
+                Assert.DoesNotContain(docs.TableModel.Rows.Cast<global::XPTable.Models.Row>(), r => ((string)Member(r.Tag, "Number")).Trim().StartsWith("ZIO/9"));
+            }
+            finally
+            {
+                Close(module, form);
+            }
+        }
+
         static void Finish(Form wizard)
         {
             wizard.GetType().GetMethod("WizardAutoPlan_FinishButtonClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
