@@ -107,6 +107,8 @@ namespace Torlafen.GpsReports
 
             MOTree.CheckObjects(p.MOList);
             CheckAllTags.Checked = p.AllCars;
+            RBSum.Checked = p.Sum;
+            RBInter.Checked = !p.Sum;
             TagListView.UnCheckAll();
             TagListView.CheckItems(p.TagsList.ToArray());
         }
