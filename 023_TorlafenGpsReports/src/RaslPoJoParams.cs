@@ -128,6 +128,8 @@ namespace Torlafen.GpsReports
       
       VehiclesTree.CheckObjects(pars.VehicleIds);
       CheckAllTags.Checked = pars.AllCars;
+      RBSum.Checked = pars.Sum;
+      RBInter.Checked = !pars.Sum;
 
       // Clears earlier ticks so only the restored tags end up checked. A null TagsList would throw
       // on ToArray.
