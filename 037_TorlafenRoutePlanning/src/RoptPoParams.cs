@@ -101,6 +101,8 @@ namespace Torlafen.RoutePlanning {
          // Setting this raises CheckedChanged, which enables or disables the tag list and
          // sum/intersection choice to match the restored state.
          CheckAllTags.Checked = p.AllCars;
+         RBSum.Checked = p.Sum;
+         RBInter.Checked = !p.Sum;
          // Clearing first keeps tags from an earlier report from staying checked alongside the
          // restored ones.
          TagListView.UnCheckAll();
