@@ -60,5 +60,43 @@ namespace Torlafen.Tests.UserReports
                 form.Dispose();
             }
         }
+
+        /// <summary>
+        /// A vehicle with no tank capacities (the capacity read is 0) leaves its levels empty in
+        /// percentage mode, as a vehicle with no capacity known does.
+        /// </summary>
+        [Fact]
+        public void WithoutTankCapacitiesThePercentageLevelsStayEmpty()
+        {
+            var day = new DateTime(2034, 10, 9, 0, 0, 0, DateTimeKind.Utc);
+            int car = AddVehicle("TG 3");
+            Exec("INSERT INTO MOVehicles (idMeasureObject, registrationNr) VALUES (@p0, 'TG 3')", car);
+            int fg = AddFuelLevels(car, day.AddHours(9), 10.0, day.AddHours(11), 55.0);
+            int change = Scalar("INSERT INTO FuelChanges (idMeasureObject, idFuelAgregation, idFuelLevelStart, idFuelLevelStop, accepted) " +
+                "VALUES (@p0, @p1, (SELECT MIN(idFuelLevel) FROM FuelLevels WHERE idFuelAgregation = @p1), (SELECT MAX(idFuelLevel) FROM FuelLevels WHERE idFuelAgregation = @p1), 1); " +
+                "SELECT CAST(SCOPE_IDENTITY() AS INT)", car, fg);
+            Exec("INSERT INTO FuelChangeDesc (idFuelChange, start, stop, changeVal, best) VALUES (@p0, @p1, @p2, 45.0, 1)", change, day.AddHours(10), day.AddHours(10.5));
+
+            // The window a test before left registered is let go first, as closing it does.
+            Torlafen.UserReports.MInf.ModInfo.RemoveForm(Torlafen.UserReports.MInf.ModInfo.Forms.Single(f => f.UniqName == "TANK_GS"));
+            var form = Open("TANK_GS");
+            try
+            {
+                Generate(form, new TankGSParamsObj
+                {
+                    DateStart = day, DateStop = day.AddDays(1), MOList = new List<int> { car },
+                    MainTank = true, ShowCarsDetails = true, TanksComatible = true, TanksUncomatible = true, ShowPercentageFuelLevel = true
+                });
+                DataRow row = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().Single();
+                Assert.Equal(45.0, (double)row["FuelTank"], 3);
+                Assert.Equal(DBNull.Value, row["FuelStart"]);
+                Assert.Equal(DBNull.Value, row["FuelStop"]);
+            }
+            finally
+            {
+                Torlafen.UserReports.MInf.ModInfo.RemoveForm(((Torlafen.Plugins.IFormPlugin)form).Info);
+                form.Dispose();
+            }
+        }
     }
 }
