@@ -273,5 +273,31 @@ namespace Torlafen.Tests.UserReports
                 form.Dispose();
             }
         }
+
+        /// <summary>SYLETEC_R1's parameters put back into its panel with the vehicles of the tags'
+        /// intersection chosen: the panel shows and gives back the intersection, not the sum.</summary>
+        [Fact]
+        public void SyletecR1ParametersPutBackWithTheTagsIntersection_KeepIt()
+        {
+            int car = AddVehicle("SY 6");
+            int tag = Scalar("INSERT INTO VehicleTypes (name) VALUES ('Wywrotka'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            AGS.CacheMgr.RefreshCache(Torlafen.DataTypes.CardFiles.VehicleTypes);
+
+            // The window a test before left registered is let go first, as closing it does.
+            Torlafen.UserReports.MInf.ModInfo.RemoveForm(Torlafen.UserReports.MInf.ModInfo.Forms.Single(f => f.UniqName == "SYLETEC_R1"));
+            var form = Open("SYLETEC_R1");
+            try
+            {
+                form.ParamPanel.Parameters = new SyletecR1ParamsObj { VehicleIds = new List<int> { car }, AllCars = false, TagsList = new List<int> { tag }, Sum = false };
+                var panel = (System.Windows.Forms.Control)form.ParamPanel;
+                Assert.True(((System.Windows.Forms.RadioButton)panel.Controls.Find("RBInter", true)[0]).Checked);
+                Assert.False(((SyletecR1ParamsObj)form.ParamPanel.Parameters).Sum);
+            }
+            finally
+            {
+                Torlafen.UserReports.MInf.ModInfo.RemoveForm(((Torlafen.Plugins.IFormPlugin)form).Info);
+                form.Dispose();
+            }
+        }
     }
 }
