@@ -171,10 +171,12 @@ namespace Torlafen.Alarms
             {
                 // The statement is closed before rollback; a failing rollback is reported instead
                 // of the original SQL error and the method still returns null.
-                queryStmt.Close();
+                if (queryStmt != null)
+                    queryStmt.Close();
                 try
                 {
-                    queryStmt.Rollback();
+                    if (queryStmt != null)
+                        queryStmt.Rollback();
                 }
                 catch (System.Exception e)
                 {
@@ -265,14 +267,16 @@ namespace Torlafen.Alarms
             }
             catch (SqlException sqle)
             {
-                qStmt.Close();
+                if (qStmt != null)
+                    qStmt.Close();
 
                 Log.Logs.Log(Log.Logs.LogLevel.FatalError, sqle);
 
                 TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.DbSaveError"] + sqle.Message, LangTools.LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
                 {
-                    qStmt.Rollback();
+                    if (qStmt != null)
+                        qStmt.Rollback();
                 }
                 catch (System.Exception e)
                 {
@@ -354,14 +358,16 @@ namespace Torlafen.Alarms
             }
             catch (SqlException sqle)
             {
-                qStmt.Close();
+                if (qStmt != null)
+                    qStmt.Close();
 
                 Log.Logs.Log(Log.Logs.LogLevel.FatalError, sqle);
 
                 TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.DbSaveError"] + sqle.Message, LangTools.LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
                 {
-                    qStmt.Rollback();
+                    if (qStmt != null)
+                        qStmt.Rollback();
                 }
                 catch (System.Exception e)
                 {
@@ -407,14 +413,16 @@ namespace Torlafen.Alarms
             }
             catch (SqlException sqle)
             {
-                qStmt.Close();
+                if (qStmt != null)
+                    qStmt.Close();
 
                 Log.Logs.Log(Log.Logs.LogLevel.FatalError, sqle);
 
                 TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.DbSaveError"] + sqle.Message, LangTools.LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
                 {
-                    qStmt.Rollback();
+                    if (qStmt != null)
+                        qStmt.Rollback();
                 }
                 catch (System.Exception e)
                 {
@@ -466,13 +474,15 @@ namespace Torlafen.Alarms
             }
             catch (SqlException sqle)
             {
-                qStmt.Close();
+                if (qStmt != null)
+                    qStmt.Close();
 
                 Log.Logs.Log(Log.Logs.LogLevel.FatalError, sqle);
 
                 try
                 {
-                    qStmt.Rollback();
+                    if (qStmt != null)
+                        qStmt.Rollback();
                 }
                 catch (System.Exception e)
                 {
