@@ -79,7 +79,8 @@ namespace Torlafen.Alarms
             }
             catch (SqlException sqle)
             {
-                qStmt.Close();
+                if (qStmt != null)
+                    qStmt.Close();
 
                 Log.Logs.Log(Log.Logs.LogLevel.FatalError, sqle);
 
@@ -139,7 +140,8 @@ namespace Torlafen.Alarms
             }
             catch (SqlException sqle)
             {
-                qStmt.Close();
+                if (qStmt != null)
+                    qStmt.Close();
 
                 Log.Logs.Log(Log.Logs.LogLevel.FatalError, sqle);
 
@@ -147,7 +149,8 @@ namespace Torlafen.Alarms
 
                 try
                 {
-                    qStmt.Rollback();
+                    if (qStmt != null)
+                        qStmt.Rollback();
                 }
                 catch (System.Exception e)
                 {
@@ -192,7 +195,8 @@ namespace Torlafen.Alarms
             }
             catch (SqlException sqle)
             {
-                qStmt.Close();
+                if (qStmt != null)
+                    qStmt.Close();
 
                 Log.Logs.Log(Log.Logs.LogLevel.FatalError, sqle);
 
@@ -200,7 +204,8 @@ namespace Torlafen.Alarms
 
                 try
                 {
-                    qStmt.Rollback();
+                    if (qStmt != null)
+                        qStmt.Rollback();
                 }
                 catch (System.Exception e)
                 {
@@ -252,7 +257,8 @@ namespace Torlafen.Alarms
             }
             catch (SqlException sqle)
             {
-                qStmt.Close();
+                if (qStmt != null)
+                    qStmt.Close();
 
                 Log.Logs.Log(Log.Logs.LogLevel.FatalError, sqle);
 
@@ -260,7 +266,8 @@ namespace Torlafen.Alarms
 
                 try
                 {
-                    qStmt.Rollback();
+                    if (qStmt != null)
+                        qStmt.Rollback();
                 }
                 catch (System.Exception e)
                 {
