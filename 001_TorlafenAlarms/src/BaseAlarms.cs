@@ -81,9 +81,11 @@ namespace Torlafen.Alarms
 				stmt.Commit();
 			} catch (SqlException ex1) {
 				// Close runs here and again in finally, so it must tolerate repeated calls.
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try {
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				} catch (Exception ex2) {
 					Logs.Log(Logs.LogLevel.Error, ex2);
 					TorlafenMessageBox.Show(ex2.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -150,9 +152,11 @@ namespace Torlafen.Alarms
 				stmt.Close();
 				stmt.Commit();
 			} catch (SqlException ex1) {
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try {
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				} catch (Exception ex2) {
 					Logs.Log(Logs.LogLevel.Error, ex2);
 					TorlafenMessageBox.Show(ex2.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -202,9 +206,11 @@ namespace Torlafen.Alarms
 				stmt.Close();
 				stmt.Commit();
 			} catch (SqlException ex1) {
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try {
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				} catch (Exception ex2) {
 					Logs.Log(Logs.LogLevel.Error, ex2);
 					TorlafenMessageBox.Show(ex2.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -254,11 +260,13 @@ namespace Torlafen.Alarms
 				stmt.Commit();
 			} catch (SqlException ex1) {
 				// Here the error is shown before Rollback, unlike the read methods.
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, ex1);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex1.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 				try {
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				} catch (Exception ex2) {
 					Logs.Log(Logs.LogLevel.Error, ex2);
 					TorlafenMessageBox.Show(ex2.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -295,11 +303,13 @@ namespace Torlafen.Alarms
 				stmt.Close();
 				stmt.Commit();
 			} catch (SqlException ex1) {
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, ex1);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex1.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 				try {
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				} catch (Exception ex2) {
 					Logs.Log(Logs.LogLevel.Error, ex2);
 					TorlafenMessageBox.Show(ex2.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -339,11 +349,13 @@ namespace Torlafen.Alarms
 				stmt.Close();
 				stmt.Commit();
 			} catch (SqlException ex1) {
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, ex1);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex1.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 				try {
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				} catch (Exception ex2) {
 					Logs.Log(Logs.LogLevel.Error, ex2);
 					TorlafenMessageBox.Show(ex2.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
