@@ -108,7 +108,8 @@ namespace Torlafen.Alarms
             }
             catch (SqlException sqle)
             {
-                qStmt.Close();
+                if (qStmt != null)
+                    qStmt.Close();
 
                 Log.Logs.Log(Log.Logs.LogLevel.FatalError, sqle);
 
@@ -241,11 +242,13 @@ namespace Torlafen.Alarms
             }
             catch (SqlException sqle)
             {
-                qStmt.Close();
+                if (qStmt != null)
+                    qStmt.Close();
 
                 try
                 {
-                    qStmt.Rollback();
+                    if (qStmt != null)
+                        qStmt.Rollback();
                 }
                 catch (System.Exception e)
                 {
