@@ -46,14 +46,16 @@ namespace Torlafen.Alarms
             }
             catch (SqlException ex)
             {
-                sqlStat.Close();
+                if (sqlStat != null)
+                    sqlStat.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message,
                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 
                 try
                 {
-                    sqlStat.Rollback();
+                    if (sqlStat != null)
+                        sqlStat.Rollback();
                 }
                 catch (Exception e)
                 {
@@ -96,14 +98,16 @@ namespace Torlafen.Alarms
             }
             catch (SqlException ex)
             {
-                sqlStat.Close();
+                if (sqlStat != null)
+                    sqlStat.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message,
                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 
                 try
                 {
-                    sqlStat.Rollback();
+                    if (sqlStat != null)
+                        sqlStat.Rollback();
                 }
                 catch (Exception e)
                 {
