@@ -69,7 +69,8 @@ namespace Torlafen.Alarms
             }
             catch (SqlException e)
             {
-                sqlStat.Close();
+                if (sqlStat != null)
+                    sqlStat.Close();
                 Logs.Log(Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message,
                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -117,14 +118,16 @@ namespace Torlafen.Alarms
             }
             catch (SqlException ex)
             {
-                sqlStat.Close();
+                if (sqlStat != null)
+                    sqlStat.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message,
                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 
                 try
                 {
-                    sqlStat.Rollback();
+                    if (sqlStat != null)
+                        sqlStat.Rollback();
                 }
                 catch (Exception e)
                 {
@@ -169,14 +172,16 @@ namespace Torlafen.Alarms
             }
             catch (SqlException ex)
             {
-                sqlStat.Close();
+                if (sqlStat != null)
+                    sqlStat.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message,
                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 
                 try
                 {
-                    sqlStat.Rollback();
+                    if (sqlStat != null)
+                        sqlStat.Rollback();
                 }
                 catch (Exception e)
                 {
@@ -219,14 +224,16 @@ namespace Torlafen.Alarms
             }
             catch (SqlException ex)
             {
-                sqlStat.Close();
+                if (sqlStat != null)
+                    sqlStat.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message,
                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 
                 try
                 {
-                    sqlStat.Rollback();
+                    if (sqlStat != null)
+                        sqlStat.Rollback();
                 }
                 catch (Exception e)
                 {
