@@ -195,10 +195,12 @@ namespace Torlafen.Alarms
             }
             catch (SqlException e)
             {
-                MAIN.Close();
+                if (MAIN != null)
+                    MAIN.Close();
                 try
                 {
-                    MAIN.Rollback();
+                    if (MAIN != null)
+                        MAIN.Rollback();
                 }
                 catch (Exception e1)
                 {
@@ -456,7 +458,8 @@ namespace Torlafen.Alarms
 
                 // On a database error every field stays null. The caller then keeps the 361
                 // marker, so the position counts as unknown rather than failing the report.
-                MAIN.Close();
+                if (MAIN != null)
+                    MAIN.Close();
                 Logs.Log(Logs.LogLevel.Error, e);
                 return location;
             }
