@@ -155,10 +155,12 @@ namespace Torlafen.Alarms
 			}
 			catch (System.Data.SqlClient.SqlException ae)
 			{
-				st.Close();
+				if (st != null)
+					st.Close();
 				try
 				{
-					st.Rollback();
+					if (st != null)
+						st.Rollback();
 				}
 				catch (Exception e_s)
 				{
