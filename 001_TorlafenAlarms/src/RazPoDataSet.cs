@@ -86,7 +86,8 @@ namespace Torlafen.Alarms
       }
       catch(System.Data.SqlClient.SqlException e)
       {
-        statement.Close();
+        if (statement != null)
+          statement.Close();
         FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, e);
         TorlafenMessageBox.Show(
           LangTools.LC.Localizer["Messages.DbReadError"] +
