@@ -185,8 +185,9 @@ namespace Torlafen.Alarms
 			}
 			catch(SqlException ex)
 			{
-				stmt.Close();
-				try { stmt.Rollback(); } 
+				if (stmt != null)
+					stmt.Close();
+				try { if (stmt != null) stmt.Rollback(); } 
 				catch(Exception e1) 
 				{
 					Logs.Log(Logs.LogLevel.Error, e1);
