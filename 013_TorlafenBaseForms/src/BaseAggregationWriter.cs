@@ -36,7 +36,8 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, sql_e);
                 AGS.MessageBoxShowSqlException(sql_e);
                 return SqlStmt.NullInt;
@@ -68,7 +69,8 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, sql_e);
                 AGS.MessageBoxShowSqlException(sql_e);
                 return false;
@@ -97,7 +99,8 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, sql_e);
                 AGS.MessageBoxShowSqlException(sql_e);
                 return false;
