@@ -45,13 +45,15 @@ namespace Torlafen.BaseForms
             }
             catch (SqlException err) 
             {
-                sqlStmt.Close();
+                if (sqlStmt != null)
+                    sqlStmt.Close();
                 // Rollback sits in its own try, so a failed rollback is logged and shown without
                 // replacing the original SqlException. That error is still logged, shown and
                 // turned into the return value.
                 try 
                 {
-                    sqlStmt.Rollback();
+                    if (sqlStmt != null)
+                        sqlStmt.Rollback();
                 } 
                 catch (Exception rollerr) 
                 {
@@ -86,11 +88,13 @@ namespace Torlafen.BaseForms
             }
             catch (SqlException err) 
             {
-                sqlStmt.Close();
+                if (sqlStmt != null)
+                    sqlStmt.Close();
                 try 
                 {
                     // Same rollback handling as in AddRecord.
-                    sqlStmt.Rollback();
+                    if (sqlStmt != null)
+                        sqlStmt.Rollback();
                 } 
                 catch (Exception rollerr) 
                 {
@@ -122,10 +126,12 @@ namespace Torlafen.BaseForms
             }
             catch (SqlException err) 
             {
-                sqlStmt.Close();
+                if (sqlStmt != null)
+                    sqlStmt.Close();
                 try 
                 {
-                    sqlStmt.Rollback();
+                    if (sqlStmt != null)
+                        sqlStmt.Rollback();
                 } 
                 catch (Exception rollerr) 
                 {
