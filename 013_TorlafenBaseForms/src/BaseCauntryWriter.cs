@@ -44,12 +44,14 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 try
                 {
                     // A failed rollback is reported on its own, and the SQL error below is still
                     // logged and shown.
-                    sp.Rollback();
+                    if (sp != null)
+                        sp.Rollback();
                 }
                 catch (Exception ex)
                 {
@@ -89,10 +91,12 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 try
                 {
-                    sp.Rollback();
+                    if (sp != null)
+                        sp.Rollback();
                 }
                 catch (Exception ex)
                 {
@@ -128,10 +132,12 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 try
                 {
-                    sp.Rollback();
+                    if (sp != null)
+                        sp.Rollback();
                 }
                 catch (Exception ex)
                 {
