@@ -95,12 +95,14 @@ namespace Torlafen.BaseForms
 			}
 			catch (SqlException e)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				// A failed rollback is reported on its own. The original error is still logged and
 				// shown after it.
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e1)
 				{
@@ -138,10 +140,12 @@ namespace Torlafen.BaseForms
 			}
 			catch (SqlException e)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e1)
 				{
@@ -175,10 +179,12 @@ namespace Torlafen.BaseForms
 			}
 			catch (SqlException e)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e1)
 				{
