@@ -42,12 +42,14 @@ namespace Torlafen.BaseForms
 			}
 			catch (SqlException e)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				// A failed rollback gets its own message. The original error is still logged and
 				// shown after it.
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e1)
 				{
@@ -85,10 +87,12 @@ namespace Torlafen.BaseForms
 			}
 			catch (SqlException e)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e1)
 				{
@@ -123,10 +127,12 @@ namespace Torlafen.BaseForms
 			}
 			catch (SqlException e)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e1)
 				{
