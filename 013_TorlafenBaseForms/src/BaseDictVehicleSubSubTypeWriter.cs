@@ -39,12 +39,14 @@ namespace Torlafen.BaseForms
 			}
 			catch (SqlException e)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				// A failed rollback is reported separately. The original error is still logged and
 				// shown after it.
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e1)
 				{
@@ -82,10 +84,12 @@ namespace Torlafen.BaseForms
 			}
 			catch (SqlException e)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e1)
 				{
@@ -120,10 +124,12 @@ namespace Torlafen.BaseForms
 			}
 			catch (SqlException e)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e1)
 				{
