@@ -41,12 +41,14 @@ namespace Torlafen.BaseForms
 			}
 			catch (SqlException e)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				// If the rollback fails, that error gets its own message box. The original
 				// SqlException is still logged and shown afterwards.
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e1)
 				{
@@ -84,10 +86,12 @@ namespace Torlafen.BaseForms
 			}
 			catch (SqlException e)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e1)
 				{
@@ -122,10 +126,12 @@ namespace Torlafen.BaseForms
 			}
 			catch (SqlException e)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e1)
 				{
