@@ -51,7 +51,8 @@ namespace Torlafen.BaseForms
             {
                 // Only SqlException is handled here: it is logged, shown to the user and turned
                 // into a return value. Other exceptions reach the caller.
-                sqlStmt.Close();
+                if (sqlStmt != null)
+                    sqlStmt.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, err);
                 AGS.MessageBoxShowSqlException(err);
                 return SqlStmt.NullInt;
@@ -79,7 +80,8 @@ namespace Torlafen.BaseForms
             }
             catch (SqlException err)
             {
-                sqlStmt.Close();
+                if (sqlStmt != null)
+                    sqlStmt.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, err);
                 AGS.MessageBoxShowSqlException(err);
                 return false;
@@ -107,7 +109,8 @@ namespace Torlafen.BaseForms
             }
             catch (SqlException err)
             {
-                sqlStmt.Close();
+                if (sqlStmt != null)
+                    sqlStmt.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, err);
                 AGS.MessageBoxShowSqlException(err);
                 return false;
