@@ -33,7 +33,8 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, sql_e);
                 AGS.MessageBoxShowSqlException(sql_e);
                 return SqlStmt.NullInt;
@@ -65,7 +66,8 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, sql_e);
                 AGS.MessageBoxShowSqlException(sql_e);
                 return false;
@@ -94,7 +96,8 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, sql_e);
                 AGS.MessageBoxShowSqlException(sql_e);
                 return false;
