@@ -38,12 +38,14 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 try
                 {
                     // An inner try keeps a failed rollback from hiding the SQL error reported
                     // next.
-                    sp.Rollback();
+                    if (sp != null)
+                        sp.Rollback();
                 }
                 catch (Exception ex)
                 {
@@ -83,10 +85,12 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 try
                 {
-                    sp.Rollback();
+                    if (sp != null)
+                        sp.Rollback();
                 }
                 catch (Exception ex)
                 {
@@ -122,10 +126,12 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 try
                 {
-                    sp.Rollback();
+                    if (sp != null)
+                        sp.Rollback();
                 }
                 catch (Exception ex)
                 {
