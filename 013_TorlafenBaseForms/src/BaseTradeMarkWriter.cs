@@ -41,12 +41,14 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 try
                 {
                     // The rollback sits in its own try so that a rollback failure is shown without
                     // hiding the original SQL error reported below.
-                    sp.Rollback();
+                    if (sp != null)
+                        sp.Rollback();
                 }
                 catch (Exception ex)
                 {
@@ -86,10 +88,12 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 try
                 {
-                    sp.Rollback();
+                    if (sp != null)
+                        sp.Rollback();
                 }
                 catch (Exception ex)
                 {
@@ -126,10 +130,12 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 try
                 {
-                    sp.Rollback();
+                    if (sp != null)
+                        sp.Rollback();
                 }
                 catch (Exception ex)
                 {
