@@ -39,12 +39,14 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 try
                 {
                     // A rollback failure is shown separately, and the original SQL error is still
                     // logged and shown afterwards.
-                    sp.Rollback();
+                    if (sp != null)
+                        sp.Rollback();
                 }
                 catch (Exception ex)
                 {
@@ -85,10 +87,12 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 try
                 {
-                    sp.Rollback();
+                    if (sp != null)
+                        sp.Rollback();
                 }
                 catch (Exception ex)
                 {
@@ -124,10 +128,12 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 try
                 {
-                    sp.Rollback();
+                    if (sp != null)
+                        sp.Rollback();
                 }
                 catch (Exception ex)
                 {
