@@ -40,12 +40,14 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 try
                 {
                     // Kept in an inner try so that a failed rollback does not replace the original
                     // error report.
-                    sp.Rollback();
+                    if (sp != null)
+                        sp.Rollback();
                 }
                 catch (Exception ex)
                 {
@@ -84,10 +86,12 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 try
                 {
-                    sp.Rollback();
+                    if (sp != null)
+                        sp.Rollback();
                 }
                 catch (Exception ex)
                 {
@@ -123,10 +127,12 @@ namespace Torlafen.BaseForms
             }
             catch (System.Data.SqlClient.SqlException sql_e)
             {
-                sp.Close();
+                if (sp != null)
+                    sp.Close();
                 try
                 {
-                    sp.Rollback();
+                    if (sp != null)
+                        sp.Rollback();
                 }
                 catch (Exception ex)
                 {
