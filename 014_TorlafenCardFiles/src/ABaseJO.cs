@@ -48,12 +48,14 @@ namespace Torlafen.CardFiles
             catch (SqlException error)
             {
                 // Close runs before Rollback here as well, the same order as on the success path.
-                _SqlStmt.Close();
+                if (_SqlStmt != null)
+                    _SqlStmt.Close();
                 // A failed rollback is reported on its own and the method returns at once, so the
                 // original save error is then neither logged nor shown.
                 try
                 {
-                    _SqlStmt.Rollback();
+                    if (_SqlStmt != null)
+                        _SqlStmt.Rollback();
                 }
                 catch (Exception rollerror)
                 {
@@ -132,10 +134,12 @@ namespace Torlafen.CardFiles
             }
             catch (SqlException error)
             {
-                _SqlStmt.Close();
+                if (_SqlStmt != null)
+                    _SqlStmt.Close();
                 try
                 {
-                    _SqlStmt.Rollback();
+                    if (_SqlStmt != null)
+                        _SqlStmt.Rollback();
                 }
                 catch (Exception rollerror)
                 {
@@ -197,10 +201,12 @@ namespace Torlafen.CardFiles
             }
             catch (SqlException error)
             {
-                _SqlStmt.Close();
+                if (_SqlStmt != null)
+                    _SqlStmt.Close();
                 try
                 {
-                    _SqlStmt.Rollback();
+                    if (_SqlStmt != null)
+                        _SqlStmt.Rollback();
                 }
                 catch (Exception rollerror)
                 {
@@ -273,10 +279,12 @@ namespace Torlafen.CardFiles
             }
             catch (SqlException error)
             {
-                _SqlStmt.Close();
+                if (_SqlStmt != null)
+                    _SqlStmt.Close();
                 try
                 {
-                    _SqlStmt.Rollback();
+                    if (_SqlStmt != null)
+                        _SqlStmt.Rollback();
                 }
                 catch (Exception rollerror)
                 {
@@ -329,7 +337,8 @@ namespace Torlafen.CardFiles
             }
             catch (SqlException error)
             {
-                _SqlStmt.Close();
+                if (_SqlStmt != null)
+                    _SqlStmt.Close();
 
                 Logs.Log(Logs.LogLevel.Error, error);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"]+error.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -360,7 +369,8 @@ namespace Torlafen.CardFiles
             }
             catch (SqlException error)
             {
-                _SqlStmt.Close();
+                if (_SqlStmt != null)
+                    _SqlStmt.Close();
 
                 Logs.Log(Logs.LogLevel.Error, error);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"]+error.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -387,7 +397,8 @@ namespace Torlafen.CardFiles
             }
             catch (SqlException error)
             {
-                _SqlStmt.Close();
+                if (_SqlStmt != null)
+                    _SqlStmt.Close();
 
                 Logs.Log(Logs.LogLevel.Error, error);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"]+error.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -424,7 +435,8 @@ namespace Torlafen.CardFiles
             }
             catch (SqlException error)
             {
-                _SqlStmt.Close();
+                if (_SqlStmt != null)
+                    _SqlStmt.Close();
 
                 Logs.Log(Logs.LogLevel.Error, error);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"]+error.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -460,7 +472,8 @@ namespace Torlafen.CardFiles
             }
             catch (SqlException error)
             {
-                _SqlStmt.Close();
+                if (_SqlStmt != null)
+                    _SqlStmt.Close();
 
                 Logs.Log(Logs.LogLevel.Error, error);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"]+error.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -496,7 +509,8 @@ namespace Torlafen.CardFiles
             }
             catch (SqlException error)
             {
-                _SqlStmt.Close();
+                if (_SqlStmt != null)
+                    _SqlStmt.Close();
 
                 Logs.Log(Logs.LogLevel.Error, error);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"]+error.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -530,7 +544,8 @@ namespace Torlafen.CardFiles
             }
             catch (SqlException error)
             {
-                _SqlStmt.Close();
+                if (_SqlStmt != null)
+                    _SqlStmt.Close();
 
                 Logs.Log(Logs.LogLevel.Error, error);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"]+error.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -566,7 +581,8 @@ namespace Torlafen.CardFiles
             }
             catch (SqlException error)
             {
-                _SqlStmt.Close();
+                if (_SqlStmt != null)
+                    _SqlStmt.Close();
 
                 Logs.Log(Logs.LogLevel.Error, error);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"]+error.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -601,7 +617,8 @@ namespace Torlafen.CardFiles
             }
             catch (SqlException error)
             {
-                _SqlStmt.Close();
+                if (_SqlStmt != null)
+                    _SqlStmt.Close();
 
                 Logs.Log(Logs.LogLevel.Error, error);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"]+error.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -640,7 +657,8 @@ namespace Torlafen.CardFiles
             }
             catch (SqlException error)
             {
-                _SqlStmt.Close();
+                if (_SqlStmt != null)
+                    _SqlStmt.Close();
 
                 Logs.Log(Logs.LogLevel.Error, error);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"]+error.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
