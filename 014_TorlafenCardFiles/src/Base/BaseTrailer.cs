@@ -47,7 +47,8 @@ namespace Torlafen.CardFiles.Base {
             catch (SqlException sqle) {
                 // Close runs in the handler because the try block never reached its own Close when
                 // the error was raised.
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, sqle);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + sqle.Message,
                                     LC.Localizer["Messages.SqlError"],
@@ -78,7 +79,8 @@ namespace Torlafen.CardFiles.Base {
                 stmt.Close();
             }
             catch (SqlException sqle) {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, sqle);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + sqle.Message,
                                     LC.Localizer["Messages.SqlError"],
@@ -105,7 +107,8 @@ namespace Torlafen.CardFiles.Base {
                 stmt.Close();
             }
             catch (SqlException sqle) {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, sqle);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + sqle.Message,
                                     LC.Localizer["Messages.SqlError"],
