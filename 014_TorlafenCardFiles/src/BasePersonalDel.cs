@@ -46,11 +46,13 @@ namespace Torlafen.CardFiles
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
 
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (System.Exception ex)
                 {
@@ -91,7 +93,8 @@ namespace Torlafen.CardFiles
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.FatalError, e);
                 TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.DbSaveError"] + e.Message, LangTools.LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Stop);
                 return null;
@@ -152,7 +155,8 @@ namespace Torlafen.CardFiles
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.FatalError, e);
                 TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.DbSaveError"] + e.Message, LangTools.LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Stop);
                 return null;
@@ -180,7 +184,8 @@ namespace Torlafen.CardFiles
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.FatalError, e);
                 TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.DbSaveError"] + e.Message, LangTools.LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Stop);
                 return false;
@@ -209,7 +214,8 @@ namespace Torlafen.CardFiles
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.FatalError, e);
                 TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.DbSaveError"] + e.Message, LangTools.LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Stop);
                 return false;
