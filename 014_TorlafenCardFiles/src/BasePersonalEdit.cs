@@ -192,14 +192,16 @@ namespace Torlafen.CardFiles
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.FatalError, e);
                 TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.DbSaveError"] + e.Message, LangTools.LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Stop);
 
                 // A failed rollback is reported on its own; both paths still return NullInt.
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (System.Exception ex)
                 {
