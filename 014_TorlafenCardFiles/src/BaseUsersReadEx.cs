@@ -133,7 +133,8 @@ namespace Torlafen.CardFiles
             }
             catch(System.Data.SqlClient.SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
 
                 Logs.Log(Logs.LogLevel.FatalError, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Stop);
@@ -189,7 +190,8 @@ namespace Torlafen.CardFiles
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
 
                 Logs.Log(Logs.LogLevel.FatalError, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Stop);
@@ -241,7 +243,8 @@ namespace Torlafen.CardFiles
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
 
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.FatalError, e);
                 TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.DbReadError"] + e.Message, LangTools.LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Stop);
