@@ -112,11 +112,13 @@ namespace Torlafen.CardFiles
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
 
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch(System.Exception ex)
                 {
