@@ -107,9 +107,10 @@ namespace Torlafen.CardFiles.ETollBalance.Database
             }
             catch (SqlException ex)
             {
-                // The statement was already created when SqlException can arise here, so stmt is
-                // not null at this point.
-                stmt.Rollback();
+                // AGS.SqlConn throws SqlException before the statement is created, so stmt can still
+                // be null at this point.
+                if (stmt != null)
+                    stmt.Rollback();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"]);
             }
@@ -151,7 +152,8 @@ namespace Torlafen.CardFiles.ETollBalance.Database
             }
             catch (SqlException ex)
             {
-                stmt.Rollback();
+                if (stmt != null)
+                    stmt.Rollback();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"]);
             }
