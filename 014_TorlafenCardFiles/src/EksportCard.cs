@@ -311,7 +311,8 @@ namespace Torlafen.CardFiles
       {
         // s is always set when a SqlException reaches here, because the constructor runs before
         // any query call. Close runs again in finally.
-        s.Close();
+        if (s != null)
+          s.Close();
         Logs.Log(Logs.LogLevel.Error, sqle);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + sqle.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
         return null;
