@@ -179,7 +179,8 @@ namespace Torlafen.CardFiles
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"],
                         MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -284,10 +285,12 @@ namespace Torlafen.CardFiles
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex2)
                 {
@@ -344,10 +347,12 @@ namespace Torlafen.CardFiles
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex2)
                 {
@@ -469,10 +474,12 @@ namespace Torlafen.CardFiles
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex2)
                 {
