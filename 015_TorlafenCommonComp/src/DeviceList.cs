@@ -474,7 +474,8 @@ WHERE  idDevice NOT IN (SELECT DISTINCT idDevice FROM ViewMObjectDevices) " );
 			}
 			catch( SqlException e )
 			{
-				q.Close();
+				if (q != null)
+					q.Close();
 				Logs.Log( Logs.LogLevel.Error, e );
 				TorlafenMessageBox.Show( LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error );
 			}
