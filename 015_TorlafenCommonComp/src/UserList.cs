@@ -265,7 +265,8 @@ namespace Torlafen.CommonComp
                 stmt.Close();
             }
             catch (SqlException ex) {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Debug, ex);
 
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
