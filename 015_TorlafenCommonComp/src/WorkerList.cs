@@ -253,7 +253,8 @@ namespace Torlafen.CommonComp
 			}
 			catch (System.Data.SqlClient.SqlException se)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, se);
 				Kernel.TorlafenMessageBox.Show(
 					LangTools.LC.Localizer["Messages.DbReadError"] + se.Message,
