@@ -52,10 +52,12 @@ namespace Torlafen.Devices
 			}
 			catch ( System.Data.SqlClient.SqlException e )
 			{
-				sql.Close();
+				if (sql != null)
+					sql.Close();
 				try
 				{
-					sql.Rollback();
+					if (sql != null)
+						sql.Rollback();
 				}
 				catch ( Exception re )
 				{
@@ -101,10 +103,12 @@ namespace Torlafen.Devices
 			}
 			catch ( System.Data.SqlClient.SqlException e )
 			{
-				sql.Close();
+				if (sql != null)
+					sql.Close();
 				try
 				{
-					sql.Rollback();
+					if (sql != null)
+						sql.Rollback();
 				}
 				catch ( Exception re )
 				{
@@ -163,10 +167,12 @@ namespace Torlafen.Devices
 			}
 			catch ( System.Data.SqlClient.SqlException e )
 			{
-				sql.Close();
+				if (sql != null)
+					sql.Close();
 				try
 				{
-					sql.Rollback();
+					if (sql != null)
+						sql.Rollback();
 				}
 				catch ( Exception re )
 				{
@@ -234,10 +240,12 @@ namespace Torlafen.Devices
 			}
 			catch ( System.Data.SqlClient.SqlException e )
 			{
-				sql.Close();
+				if (sql != null)
+					sql.Close();
 				try
 				{
-					sql.Rollback();
+					if (sql != null)
+						sql.Rollback();
 				}
 				catch ( Exception re )
 				{
@@ -283,10 +291,12 @@ namespace Torlafen.Devices
 			}
 			catch ( System.Data.SqlClient.SqlException e )
 			{
-				sql.Close();
+				if (sql != null)
+					sql.Close();
 				try
 				{
-					sql.Rollback();
+					if (sql != null)
+						sql.Rollback();
 				}
 				catch ( Exception re )
 				{
@@ -339,10 +349,12 @@ namespace Torlafen.Devices
 			}
 			catch ( System.Data.SqlClient.SqlException e )
 			{
-				sql.Close();
+				if (sql != null)
+					sql.Close();
 				try
 				{
-					sql.Rollback();
+					if (sql != null)
+						sql.Rollback();
 				}
 				catch ( Exception re )
 				{
@@ -408,10 +420,12 @@ public class AggregationPosition
 			}
 			catch ( System.Data.SqlClient.SqlException e )
 			{
-				sql.Close();
+				if (sql != null)
+					sql.Close();
 				try
 				{
-					sql.Rollback();
+					if (sql != null)
+						sql.Rollback();
 				}
 				catch ( Exception re )
 				{
@@ -456,10 +470,12 @@ public class AggregationPosition
 			}
 			catch ( System.Data.SqlClient.SqlException e )
 			{
-				sql.Close();
+				if (sql != null)
+					sql.Close();
 				try
 				{
-					sql.Rollback();
+					if (sql != null)
+						sql.Rollback();
 				}
 				catch ( Exception re )
 				{
@@ -512,10 +528,12 @@ public class AggregationPosition
 			}
 			catch ( System.Data.SqlClient.SqlException e )
 			{
-				sql.Close();
+				if (sql != null)
+					sql.Close();
 				try
 				{
-					sql.Rollback();
+					if (sql != null)
+						sql.Rollback();
 				}
 				catch ( Exception re )
 				{
