@@ -65,12 +65,14 @@ namespace Torlafen.Devices
 			}
 			catch (SqlException ex)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				// If Rollback itself fails, only that second error is logged and shown. The
 				// original SqlException is then not reported.
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception ex2)
 				{
@@ -112,10 +114,12 @@ namespace Torlafen.Devices
 			}
 			catch (SqlException ex)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception ex2)
 				{
