@@ -83,10 +83,11 @@ namespace Torlafen.Devices.Base
 			}
 			catch(SqlException se)
 			{
-				sts.Close();
+				if (sts != null)
+					sts.Close();
 				// If the rollback fails, its error is reported instead of the original SQL error.
 				// Exceptions other than SqlException propagate.
-				try	{sts.Rollback();}
+				try	{if (sts != null) sts.Rollback();}
 				catch(System.Exception exr)
 				{
 					Logs.Log(Logs.LogLevel.Error, exr);
@@ -136,7 +137,8 @@ namespace Torlafen.Devices.Base
 			}
 			catch(SqlException se)
 			{
-				sts.Close();
+				if (sts != null)
+					sts.Close();
 				Logs.Log(Logs.LogLevel.Error, se);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + se.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 				return false;
