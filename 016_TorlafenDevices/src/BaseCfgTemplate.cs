@@ -167,7 +167,8 @@ namespace Torlafen.Devices
 			}
 			catch (SqlException E)
 			{
-				sql.Close();
+				if (sql != null)
+					sql.Close();
 				Logs.Log(Logs.LogLevel.Error, E);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + E.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 				// On a read error the caller gets null, not a partly filled device.
@@ -419,7 +420,8 @@ namespace Torlafen.Devices
 				// as well; the method returns false either way.
 				try
 				{
-					transaction.Rollback();
+					if (transaction != null)
+						transaction.Rollback();
 				}
 				catch (Exception ex)
 				{
