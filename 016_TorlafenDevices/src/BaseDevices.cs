@@ -170,10 +170,12 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex2)
                 {
@@ -266,10 +268,12 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex2)
                 {
@@ -345,10 +349,12 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex2)
                 {
