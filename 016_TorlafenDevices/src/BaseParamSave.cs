@@ -124,10 +124,12 @@ namespace Torlafen.Devices
 			}
 			catch ( System.Data.SqlClient.SqlException e )
 			{
-				sql.Close();
+				if (sql != null)
+					sql.Close();
 				try
 				{
-					sql.Rollback();
+					if (sql != null)
+						sql.Rollback();
 				}
 				catch ( Exception re )
 				{
