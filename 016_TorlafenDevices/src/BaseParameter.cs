@@ -369,13 +369,15 @@ namespace Torlafen.Devices
             }
             catch (System.Data.SqlClient.SqlException sqlEx)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
                     // If the rollback itself fails, the user sees only the rollback error, while
                     // the original SQL error is neither logged nor shown. The method returns false
                     // in both cases.
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex)
                 {
@@ -425,10 +427,12 @@ namespace Torlafen.Devices
             }
             catch (System.Data.SqlClient.SqlException sqlEx)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex)
                 {
@@ -468,10 +472,12 @@ namespace Torlafen.Devices
             }
             catch (System.Data.SqlClient.SqlException sqlEx)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex)
                 {
@@ -509,10 +515,12 @@ namespace Torlafen.Devices
             }
             catch (System.Data.SqlClient.SqlException sqlEx)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex)
                 {
