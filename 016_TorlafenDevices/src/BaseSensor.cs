@@ -121,7 +121,8 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message,
                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -159,10 +160,12 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex2)
                 {
@@ -202,10 +205,12 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex2)
                 {
@@ -245,10 +250,12 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex2)
                 {
@@ -287,10 +294,12 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex2)
                 {
@@ -331,10 +340,12 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex2)
                 {
@@ -529,10 +540,12 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex2)
                 {
@@ -611,10 +624,12 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex2)
                 {
