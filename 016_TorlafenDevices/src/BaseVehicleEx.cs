@@ -620,7 +620,8 @@ namespace Torlafen.Devices
 			}
 			catch (SqlException ex)
 			{
-				sq.Close();
+				if (sq != null)
+					sq.Close();
 				Logs.Log(Logs.LogLevel.Error, ex);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message,
 						LC.Localizer["Messages.SqlError"],
@@ -666,7 +667,8 @@ namespace Torlafen.Devices
 			}
 			catch (SqlException ex)
 			{
-				sq.Close();
+				if (sq != null)
+					sq.Close();
 				Logs.Log(Logs.LogLevel.Error, ex);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message,
 						LC.Localizer["Messages.SqlError"],
@@ -711,7 +713,8 @@ namespace Torlafen.Devices
 			}
 			catch (SqlException ex)
 			{
-				sq.Close();
+				if (sq != null)
+					sq.Close();
 				Logs.Log(Logs.LogLevel.Error, ex);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message,
 						LC.Localizer["Messages.SqlError"],
@@ -1108,7 +1111,8 @@ WHERE ValueOld like ('%'+@searchtext+'%') OR ValueNew like ('%'+@searchtext+'%')
         try
         {
           // Rollback failures are only logged, so the original SQL error is the one shown.
-          trans.Rollback();
+          if (trans != null)
+            trans.Rollback();
         }
         catch (Exception ex2)
         {
@@ -1191,7 +1195,8 @@ WHERE ValueOld like ('%'+@searchtext+'%') OR ValueNew like ('%'+@searchtext+'%')
         Logs.Log(Logs.LogLevel.Error, ex);
         try
         {
-          trans.Rollback();
+          if (trans != null)
+            trans.Rollback();
         }
         catch (Exception ex2)
         {
@@ -1471,7 +1476,8 @@ WHERE ValueOld like ('%'+@searchtext+'%') OR ValueNew like ('%'+@searchtext+'%')
       {
         try
         {
-          trans.Rollback();
+          if (trans != null)
+            trans.Rollback();
         }
         catch (Exception ex2)
         {
