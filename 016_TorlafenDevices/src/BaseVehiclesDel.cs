@@ -52,7 +52,8 @@ namespace Torlafen.Devices
             {
                 // A failure leaves the vehicle unchanged and returns false; the user sees the SQL
                 // message appended to the localized save error.
-                st.Close();
+                if (st != null)
+                    st.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return false;
@@ -111,7 +112,8 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                st.Close();
+                if (st != null)
+                    st.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return false;
@@ -140,7 +142,8 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                st.Close();
+                if (st != null)
+                    st.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 // null means the check failed, not that nothing was found; callers must tell it
@@ -171,7 +174,8 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                st.Close();
+                if (st != null)
+                    st.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return null;
@@ -233,7 +237,8 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                st.Close();
+                if (st != null)
+                    st.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return null;
@@ -280,7 +285,8 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                st.Close();
+                if (st != null)
+                    st.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return null;
@@ -324,7 +330,8 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                st.Close();
+                if (st != null)
+                    st.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return null;
@@ -454,7 +461,8 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                st.Close();
+                if (st != null)
+                    st.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return null;
