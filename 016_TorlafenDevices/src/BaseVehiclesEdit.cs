@@ -128,7 +128,8 @@ namespace Torlafen.Devices
 			{
 				// A failure at any step rolls back the whole save, so no earlier step stays
 				// written.
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, e);
 				// Only this ErrorCode value shows the "global ID already exists" message. Any
 				// other SQL error shows the generic save error with the server's text.
@@ -140,7 +141,8 @@ namespace Torlafen.Devices
 						MessageBoxIconA.Stop);
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e1)
 				{
