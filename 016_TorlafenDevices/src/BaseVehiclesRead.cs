@@ -84,10 +84,12 @@ namespace Torlafen.Devices
 			}
 			catch (SqlException e)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e1)
 				{
@@ -142,10 +144,12 @@ namespace Torlafen.Devices
 			}
 			catch (SqlException e)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e1)
 				{
@@ -247,7 +251,8 @@ namespace Torlafen.Devices
 			}
 			catch (SqlException e)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, e);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Stop);
 				return false;
@@ -286,7 +291,8 @@ namespace Torlafen.Devices
             }
             catch (SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, e);
             }
             finally
