@@ -1489,7 +1489,8 @@ namespace Torlafen.Devices
             }
             catch (System.Data.SqlClient.SqlException e1)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.FatalError, e1);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + e1.Message, LC.Localizer["Messages.SqlError"],
                     MessageBoxButtons.OK, MessageBoxIconA.Error);
