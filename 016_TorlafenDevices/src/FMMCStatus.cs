@@ -261,10 +261,11 @@ namespace Torlafen.Devices
             }
             catch (SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 // A failed rollback is reported on its own, and the original SQL error is still
                 // logged and shown afterwards.
-                try { stmt.Rollback(); }
+                try { if (stmt != null) stmt.Rollback(); }
                 catch (Exception ex2) { Logs.Log(Logs.LogLevel.Error, ex2); TorlafenMessageBox.Show(ex2.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error); }
 
                 Logs.Log(Logs.LogLevel.Error, ex);
