@@ -1301,7 +1301,8 @@ namespace Torlafen.Tacho
             }
 			catch(Exception ex)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, ex);
 				return false;
 			}
