@@ -1155,7 +1155,8 @@ namespace Torlafen.Tacho
             }
             catch (Exception e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, e);
                 return false;
             }
