@@ -94,7 +94,8 @@ namespace Torlafen.ConfigTools
       catch (System.Data.SqlClient.SqlException ex)
       {
         // The finally block closes the statement again, so Close runs twice on this path.
-        stmt.Close();
+        if (stmt != null)
+          stmt.Close();
         Logs.Log(Logs.LogLevel.FatalError, ex);
         TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.DbReadError"] + ex.Message, LangTools.LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
         return false;
