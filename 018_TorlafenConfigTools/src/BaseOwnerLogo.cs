@@ -84,7 +84,8 @@ namespace Torlafen.ConfigTools
       }
       catch (System.Data.SqlClient.SqlException ex)
       {
-        stmt.Close();
+        if (stmt != null)
+          stmt.Close();
         Logs.Log(Logs.LogLevel.FatalError, ex);
         TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.DbReadError"] + ex.Message, LangTools.LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
       }
@@ -145,10 +146,11 @@ namespace Torlafen.ConfigTools
       }
       catch (System.Data.SqlClient.SqlException ex)
       {
-        stmt.Close();
+        if (stmt != null)
+          stmt.Close();
         // A failing rollback is reported separately, and then the original error is still logged
         // and shown.
-        try { stmt.Rollback(); }
+        try { if (stmt != null) stmt.Rollback(); }
         catch (Exception ex2) 
         {
           Logs.Log(Logs.LogLevel.FatalError, ex2);
@@ -193,8 +195,9 @@ namespace Torlafen.ConfigTools
       }
       catch (System.Data.SqlClient.SqlException ex)
       {
-        stmt.Close();
-        try { stmt.Rollback(); }
+        if (stmt != null)
+          stmt.Close();
+        try { if (stmt != null) stmt.Rollback(); }
         catch (Exception ex2) 
         {
           Logs.Log(Logs.LogLevel.FatalError, ex2);
