@@ -163,7 +163,8 @@ namespace Torlafen.ConfigTools
       }
       catch (System.Data.SqlClient.SqlException ex)
       {
-        stmt.Close();
+        if (stmt != null)
+          stmt.Close();
         Logs.Log(Logs.LogLevel.FatalError, ex);
         TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.DbReadError"] + ex.Message, LangTools.LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
         return false;
