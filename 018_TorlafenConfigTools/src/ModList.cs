@@ -120,8 +120,10 @@ namespace Torlafen.ConfigTools
                 stmt.Close();
                 stmt.Commit();
             } catch (System.Data.SqlClient.SqlException ex) {
-                stmt.Close();
-                stmt.Rollback();
+                if (stmt != null)
+                    stmt.Close();
+                if (stmt != null)
+                    stmt.Rollback();
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message,
                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return;
