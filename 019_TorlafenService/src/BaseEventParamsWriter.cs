@@ -89,7 +89,8 @@ namespace Torlafen.Service
                 // separately so the first error is not lost.
                 try
                 {
-                    qry.Rollback();
+                    if (qry != null)
+                        qry.Rollback();
                 }
                 catch (Exception rbe)
                 {
@@ -153,7 +154,8 @@ namespace Torlafen.Service
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
                 {
-                    qry.Rollback();
+                    if (qry != null)
+                        qry.Rollback();
                 }
                 catch (Exception rbe)
                 {
@@ -212,7 +214,8 @@ namespace Torlafen.Service
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
                 {
-                    qry.Rollback();
+                    if (qry != null)
+                        qry.Rollback();
                 }
                 catch (Exception rbe)
                 {
