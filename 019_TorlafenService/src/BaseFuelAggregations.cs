@@ -62,7 +62,8 @@ namespace Torlafen.Service
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
                 {
-                    qry.Rollback();
+                    if (qry != null)
+                        qry.Rollback();
                 }
                 catch (Exception rbe)
                 {
@@ -105,7 +106,8 @@ namespace Torlafen.Service
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
                 {
-                    qry.Rollback();
+                    if (qry != null)
+                        qry.Rollback();
                 }
                 catch (Exception rbe)
                 {
