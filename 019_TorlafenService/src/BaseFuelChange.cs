@@ -77,7 +77,8 @@ namespace Torlafen.Service
                 {
                     // A failed rollback is only logged and shown to the user. The method still
                     // returns false, so the caller sees a single failure either way.
-                    query.Rollback();
+                    if (query != null)
+                        query.Rollback();
                 }
                 catch (Exception exRoll)
                 {
@@ -209,7 +210,8 @@ namespace Torlafen.Service
                     MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
                 {
-                    query.Rollback();
+                    if (query != null)
+                        query.Rollback();
                 }
                 catch (Exception exRoll)
                 {
@@ -260,7 +262,8 @@ namespace Torlafen.Service
                     MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
                 {
-                    query.Rollback();
+                    if (query != null)
+                        query.Rollback();
                 }
                 catch (Exception exRoll)
                 {
@@ -311,7 +314,8 @@ namespace Torlafen.Service
                     MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
                 {
-                    query.Rollback();
+                    if (query != null)
+                        query.Rollback();
                 }
                 catch (Exception exRoll)
                 {
