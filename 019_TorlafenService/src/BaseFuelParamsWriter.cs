@@ -100,7 +100,8 @@ namespace Torlafen.Service
                 {
                     // A failed rollback is logged and shown too, but the method still returns
                     // false.
-                    lStmt.Rollback();
+                    if (lStmt != null)
+                        lStmt.Rollback();
                 }
                 catch (Exception rbe)
                 {
@@ -168,7 +169,8 @@ namespace Torlafen.Service
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
                 {
-                    lStmt.Rollback();
+                    if (lStmt != null)
+                        lStmt.Rollback();
                 }
                 catch (Exception rbe)
                 {
@@ -231,7 +233,8 @@ namespace Torlafen.Service
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 try
                 {
-                    lStmt.Rollback();
+                    if (lStmt != null)
+                        lStmt.Rollback();
                 }
                 catch (Exception rbe)
                 {
