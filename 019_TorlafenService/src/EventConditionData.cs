@@ -59,7 +59,8 @@ namespace Torlafen.Service
                 // shown separately.
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception E1)
                 {
@@ -114,7 +115,8 @@ namespace Torlafen.Service
 
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception E1)
                 {
