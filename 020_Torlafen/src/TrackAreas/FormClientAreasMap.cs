@@ -1659,7 +1659,8 @@ namespace Torlafen.TrackAreas
             }
             catch (SqlException sqlE)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, sqlE);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + sqlE.Message
                         , LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
