@@ -76,7 +76,8 @@ namespace Torlafen.TrackAreas
       catch(SqlException oSqlEx)
       {
         // zamknij
-        sql.Close();
+        if (sql != null)
+          sql.Close();
 
         // pokaż co się stało,
         Logs.Log(Logs.LogLevel.Error, oSqlEx);
@@ -90,7 +91,8 @@ namespace Torlafen.TrackAreas
         {
           // A failed rollback is logged and shown on its own, and the method still returns the
           // failure value.
-          sql.Rollback();
+          if (sql != null)
+            sql.Rollback();
         }
         catch(Exception oEx)
         {
@@ -133,7 +135,8 @@ namespace Torlafen.TrackAreas
       catch(SqlException oSqlEx)
       {
         // zamknij 
-        sql.Close();
+        if (sql != null)
+          sql.Close();
 
         // pokaż co się stało,
         Logs.Log(Logs.LogLevel.Error, oSqlEx);
@@ -144,7 +147,8 @@ namespace Torlafen.TrackAreas
         // i wycofaj transakcję
         try
         {
-          sql.Rollback();
+          if (sql != null)
+            sql.Rollback();
         }
         catch(Exception oEx)
         {
@@ -182,7 +186,8 @@ namespace Torlafen.TrackAreas
       catch(SqlException oSqlEx)
       {
         // zamknij 
-        sql.Close();
+        if (sql != null)
+          sql.Close();
 
         // pokaż co się stało,
         Logs.Log(Logs.LogLevel.Error, oSqlEx);
@@ -195,7 +200,8 @@ namespace Torlafen.TrackAreas
         // i wycofaj transakcję
         try
         {
-          sql.Rollback();
+          if (sql != null)
+            sql.Rollback();
         }
         catch(Exception oEx)
         {
