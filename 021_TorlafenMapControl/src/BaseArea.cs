@@ -258,12 +258,14 @@ namespace Torlafen.MapControl{
 			}
 			catch (SqlException SQLException)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, SQLException);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + SQLException.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 				try 
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e)
 				{
@@ -365,12 +367,14 @@ namespace Torlafen.MapControl{
 			}
 			catch (SqlException SQLException)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, SQLException);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + SQLException.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 				try 
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e)
 				{
@@ -428,7 +432,8 @@ namespace Torlafen.MapControl{
 			}
 			catch (SqlException SQLException)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, SQLException);
 				if (isMsg)
 				{
@@ -437,7 +442,8 @@ namespace Torlafen.MapControl{
 
 				try 
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e)
 				{
@@ -484,14 +490,16 @@ namespace Torlafen.MapControl{
 			}
 			catch (SqlException SQLException)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, SQLException);
 
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + SQLException.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 
 				try 
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e)
 				{
@@ -534,14 +542,16 @@ namespace Torlafen.MapControl{
 			}
 			catch (SqlException SQLException)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, SQLException);
 
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + SQLException.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 
 				try 
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception e)
 				{
@@ -571,7 +581,8 @@ namespace Torlafen.MapControl{
 			}
 			catch (SqlException SQLException)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, SQLException);
 				// This error code is treated as the zone still being referenced by history. That
 				// case gets its own message and a silent rollback.
@@ -583,7 +594,8 @@ namespace Torlafen.MapControl{
 					}
 					try 
 					{
-						stmt.Rollback();
+						if (stmt != null)
+							stmt.Rollback();
 					}
 					catch {}
 					return false;
@@ -597,7 +609,8 @@ namespace Torlafen.MapControl{
 
 					try 
 					{
-						stmt.Rollback();
+						if (stmt != null)
+							stmt.Rollback();
 					}
 					catch (Exception e)
 					{
