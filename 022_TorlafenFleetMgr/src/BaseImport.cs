@@ -261,7 +261,8 @@ namespace Torlafen.FleetMgr
             {
                 // If the first SqlStmt constructor threw, s is null here; if the second query
                 // failed, s is the second statement.
-                s.Close();
+                if (s != null)
+                    s.Close();
                 s = null;
 
                 Logs.Log(Logs.LogLevel.Error, e);
@@ -331,7 +332,8 @@ namespace Torlafen.FleetMgr
             }
             catch (SqlException e)
             {
-                s.Close();
+                if (s != null)
+                    s.Close();
                 s = null;
 
                 Logs.Log(Logs.LogLevel.Error, e);
@@ -395,7 +397,8 @@ namespace Torlafen.FleetMgr
             }
             catch (SqlException e)
             {
-                s.Close();
+                if (s != null)
+                    s.Close();
                 s = null;
 
                 Logs.Log(Logs.LogLevel.Error, e);
@@ -459,7 +462,8 @@ namespace Torlafen.FleetMgr
             }
             catch (SqlException e)
             {
-                s.Close();
+                if (s != null)
+                    s.Close();
                 s = null;
 
                 Logs.Log(Logs.LogLevel.Error, e);
@@ -527,10 +531,12 @@ namespace Torlafen.FleetMgr
             }
             catch (SqlException e)
             {
-                s.Close();
+                if (s != null)
+                    s.Close();
                 try
                 {
-                    s.Rollback();
+                    if (s != null)
+                        s.Rollback();
                 }
                 catch(Exception err)
                 {
@@ -715,10 +721,12 @@ namespace Torlafen.FleetMgr
             }
             catch (SqlException e)
             {
-                s.Close();
+                if (s != null)
+                    s.Close();
                 try
                 {
-                    s.Rollback();
+                    if (s != null)
+                        s.Rollback();
                 }
                 catch (Exception err)
                 {
