@@ -100,9 +100,9 @@ namespace Torlafen.FleetMgr
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                // If the SqlStmt constructor threw, s is null and this call throws before the
-                // error is logged.
-                s.Close();
+                // If the SqlStmt constructor threw, s is null and there is nothing to close.
+                if (s != null)
+                    s.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, e);
 #pragma warning disable 612,618
                 Torlafen.Kernel.TorlafenMessageBox.
