@@ -104,7 +104,8 @@ namespace Torlafen.FleetMgr
 			{
 				// sqlStmt is still set here, so finally will close it again and roll the
 				// transaction back.
-				sqlStmt.Close();
+				if (sqlStmt != null)
+					sqlStmt.Close();
 				Logs.Log(Logs.LogLevel.Error, sqlException);    		
 			 	TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + 
 					sqlException.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, 
@@ -150,7 +151,8 @@ namespace Torlafen.FleetMgr
 			}
 			catch(SqlException sqlException)
 			{
-				sqlStmt.Close();
+				if (sqlStmt != null)
+					sqlStmt.Close();
 				Logs.Log(Logs.LogLevel.Error, sqlException );    		
 				TorlafenMessageBox.Show (LC.Localizer["Messages.DbSaveError"] + sqlException.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);  		
 				return false;
