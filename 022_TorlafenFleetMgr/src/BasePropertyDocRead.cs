@@ -66,7 +66,8 @@ namespace Torlafen.FleetMgr
 			{
 				// Close runs here and again in finally, so Close must tolerate being called more
 				// than once.
-				sqlStmt.Close();
+				if (sqlStmt != null)
+					sqlStmt.Close();
 				Logs.Log(Logs.LogLevel.Error, sqlException);
                 TorlafenMessageBox.Show (LC.Localizer["Messages.DbReadError"] + sqlException.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 				return false;
