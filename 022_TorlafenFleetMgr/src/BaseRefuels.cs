@@ -134,12 +134,14 @@ namespace Torlafen.FleetMgr
 			{
 				// Only SqlException is caught; any other exception skips the rollback and leaves
 				// to the finally block.
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try
 				{
 					// A failed rollback is reported on its own, then the original error is still
 					// logged and shown.
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception ex2)
 				{
@@ -193,10 +195,12 @@ namespace Torlafen.FleetMgr
 			}
 			catch (SqlException ex)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception ex2)
 				{
@@ -244,10 +248,12 @@ namespace Torlafen.FleetMgr
 			}
 			catch (SqlException ex)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception ex2)
 				{
