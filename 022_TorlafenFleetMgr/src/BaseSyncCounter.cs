@@ -72,7 +72,8 @@ namespace Torlafen.FleetMgr
             }
             catch (SqlException sqlException)
             {
-                sqlStmt.Close();
+                if (sqlStmt != null)
+                    sqlStmt.Close();
                 Logs.Log(Logs.LogLevel.Error, sqlException);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + sqlException.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return null;
@@ -112,7 +113,8 @@ namespace Torlafen.FleetMgr
 			}
 			catch(SqlException sqlException)
 			{
-				sqlStmt.Close();
+				if (sqlStmt != null)
+					sqlStmt.Close();
 				Logs.Log(Logs.LogLevel.Error, sqlException);    		
 				TorlafenMessageBox.Show (LC.Localizer["Messages.DbSaveError"] + sqlException.Message, 
 					LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);  		
@@ -150,7 +152,8 @@ namespace Torlafen.FleetMgr
 			}
 			catch(SqlException sqlException)
 			{
-				sqlStmt.Close();
+				if (sqlStmt != null)
+					sqlStmt.Close();
 				Logs.Log(Logs.LogLevel.Error, sqlException);    		
 				TorlafenMessageBox.Show (LC.Localizer["Messages.DbSaveError"] + sqlException.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);  		
 				return false;
@@ -180,7 +183,8 @@ namespace Torlafen.FleetMgr
 			}
 			catch(SqlException sqlException)
 			{
-				sqlStmt.Close();
+				if (sqlStmt != null)
+					sqlStmt.Close();
 				Logs.Log(Logs.LogLevel.Error, sqlException);    		
 				TorlafenMessageBox.Show (LC.Localizer["Messages.DbSaveError"] + sqlException.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);  		
 				return false;
