@@ -51,7 +51,8 @@ namespace Torlafen.FleetMgr
                   catch (SqlException sqlException)
                   {
                         // finally closes the statement again after this.
-                        sqlStmt.Close();
+                        if (sqlStmt != null)
+                              sqlStmt.Close();
                         Logs.Log(Logs.LogLevel.Error, sqlException);
                         TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + sqlException.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                         return false;
