@@ -50,15 +50,17 @@ namespace Torlafen.FleetMgr
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                // If the SqlStmt constructor itself threw, s is still null here and this call
-                // throws instead of reporting.
-                s.Close();
+                // If the SqlStmt constructor itself threw, s is still null here and there is
+                // nothing to close.
+                if (s != null)
+                    s.Close();
 
                 // Rollback has its own try so that a failed rollback is reported but still falls
                 // through to logging the original error.
                 try
                 {
-                    s.Rollback();
+                    if (s != null)
+                        s.Rollback();
                 }
                 catch (Exception err)
                 {
@@ -119,11 +121,13 @@ namespace Torlafen.FleetMgr
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                s.Close();
+                if (s != null)
+                    s.Close();
 
                 try
                 {
-                    s.Rollback();
+                    if (s != null)
+                        s.Rollback();
                 }
                 catch (Exception err)
                 {
@@ -179,11 +183,13 @@ namespace Torlafen.FleetMgr
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                s.Close();
+                if (s != null)
+                    s.Close();
 
                 try
                 {
-                    s.Rollback();
+                    if (s != null)
+                        s.Rollback();
                 }
                 catch (Exception err)
                 {
