@@ -61,7 +61,8 @@ namespace Torlafen.FleetMgr
             }
             catch(SqlException sqlException)
             {
-                sqlStmt.Close();
+                if (sqlStmt != null)
+                    sqlStmt.Close();
                 Logs.Log(Logs.LogLevel.Error, sqlException);
                 TorlafenMessageBox.Show (LC.Localizer["Messages.DbReadError"] + sqlException.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error); 
                 return false;
@@ -104,7 +105,8 @@ namespace Torlafen.FleetMgr
             }
             catch(SqlException sqlException)
             {
-                sqlStmt.Close();
+                if (sqlStmt != null)
+                    sqlStmt.Close();
                 Logs.Log(Logs.LogLevel.Error, sqlException);
                 TorlafenMessageBox.Show (LC.Localizer["Messages.DbReadError"] + sqlException.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error); 
                 return false;
