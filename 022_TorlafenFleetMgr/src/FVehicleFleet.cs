@@ -1091,7 +1091,8 @@ namespace Torlafen.FleetMgr
       }  
       catch(SqlException e)
       {
-        stmt.Close();
+        if (stmt != null)
+          stmt.Close();
         Logs.Log(Logs.LogLevel.Error, e);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message,
           LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
