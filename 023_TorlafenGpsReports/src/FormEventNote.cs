@@ -124,11 +124,13 @@ namespace Torlafen.GpsReports
 			}
 			catch (SqlException exception)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try
 				{
 					// If the rollback itself fails, only that second error is logged and shown.
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception ex2)
 				{
@@ -173,10 +175,12 @@ namespace Torlafen.GpsReports
 			}
 			catch (SqlException exception)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				try
 				{
-					stmt.Rollback();
+					if (stmt != null)
+						stmt.Rollback();
 				}
 				catch (Exception ex2)
 				{
@@ -222,7 +226,8 @@ namespace Torlafen.GpsReports
 			}
 			catch (SqlException exception)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Warning, exception);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + exception.Message, LC.Localizer["Messages.SqlError"],
 					MessageBoxButtons.OK, MessageBoxIconA.Error);
