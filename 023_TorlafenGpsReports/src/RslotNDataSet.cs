@@ -449,7 +449,8 @@ namespace Torlafen.GpsReports
             {
                 // The finally block closes the statement again. Both calls happen on this path, so
                 // Close must tolerate being called twice.
-                s.Close();
+                if (s != null)
+                    s.Close();
                 Logs.Log(Logs.LogLevel.Error, e);
                 Kernel.TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return false;
@@ -782,12 +783,14 @@ namespace Torlafen.GpsReports
             }
             catch (SqlException e)
             {
-                s.Close();
+                if (s != null)
+                    s.Close();
                 // A rollback failure is reported in place of the original SQL error. The original
                 // error is then not logged.
                 try
                 {
-                    s.Rollback();
+                    if (s != null)
+                        s.Rollback();
                 }
                 catch (Exception er)
                 {
