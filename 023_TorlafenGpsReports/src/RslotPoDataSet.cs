@@ -535,7 +535,8 @@ namespace Torlafen.GpsReports
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error,e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"]);
                 return rightLevel;
@@ -853,7 +854,8 @@ namespace Torlafen.GpsReports
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error,e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"]);
                 return false;
