@@ -171,12 +171,14 @@ namespace Torlafen.GpsReports
                 }
             catch ( System.Data.SqlClient.SqlException e )
                 {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 // If the rollback itself fails, only that error is logged and shown, and the
                 // original SQL error is not.
                 try
                     {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                     }
                 catch ( Exception rollback_exc )
                     {
