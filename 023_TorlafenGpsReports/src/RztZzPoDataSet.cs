@@ -285,10 +285,12 @@ namespace Torlafen.GpsReports
             {
                 // Close comes before Rollback. If the rollback itself throws, that error is the
                 // one reported and the original SQL error is not shown.
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch ( Exception ex )
                 {
