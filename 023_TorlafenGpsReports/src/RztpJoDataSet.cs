@@ -132,8 +132,9 @@ namespace Torlafen.GpsReports
             catch (System.Data.SqlClient.SqlException exc)
             {
                 // If the rollback also fails, only that second error is logged and shown.
-                sql.Close();
-                try { sql.Rollback(); }
+                if (sql != null)
+                    sql.Close();
+                try { if (sql != null) sql.Rollback(); }
                 catch (Exception exp)
                 {
                     Logs.Log(Logs.LogLevel.FatalError, exp);
