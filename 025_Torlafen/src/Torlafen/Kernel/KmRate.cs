@@ -171,7 +171,8 @@ namespace Torlafen.Kernel
                 {
                     // Rollback can fail on its own when the transaction never started. That
                     // failure is shown in a separate message.
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception exRollback)
                 {	// Transakcja won't be started if DB not found							
