@@ -330,7 +330,8 @@ namespace Torlafen.Kernel
                 // to the user.
                 try
                 {
-                    sqlQ.Rollback();
+                    if (sqlQ != null)
+                        sqlQ.Rollback();
                 }
                 catch (Exception exc2)
                 {
