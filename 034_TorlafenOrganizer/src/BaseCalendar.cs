@@ -168,13 +168,15 @@ namespace Torlafen.Organizer
 			}
 			catch (SqlException Exception)
 			{
-				SqlStmt1.Close();
+				if (SqlStmt1 != null)
+					SqlStmt1.Close();
 				Logs.Log(Logs.LogLevel.Error, Exception);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + Exception.Message,
 						LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 				try
 				{
-					SqlStmt1.Rollback();
+					if (SqlStmt1 != null)
+						SqlStmt1.Rollback();
 				}
 				catch (Exception Exception2)
 				{
@@ -226,14 +228,16 @@ namespace Torlafen.Organizer
 
 			catch (SqlException Exception)
 			{
-				SqlStmt1.Close();
+				if (SqlStmt1 != null)
+					SqlStmt1.Close();
 				Logs.Log(Logs.LogLevel.Error, Exception);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + Exception.Message,
 						LC.Localizer["Messages.SqlError"],
 						MessageBoxButtons.OK, MessageBoxIconA.Error);
 				try
 				{
-					SqlStmt1.Rollback();
+					if (SqlStmt1 != null)
+						SqlStmt1.Rollback();
 				}
 				catch (Exception Exception2)
 				{
@@ -294,7 +298,8 @@ namespace Torlafen.Organizer
 			}
 			catch (SqlException Exception)
 			{
-				SqlStmt1.Close();
+				if (SqlStmt1 != null)
+					SqlStmt1.Close();
 				Logs.Log(Logs.LogLevel.Error, Exception);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + Exception.Message,
 						LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -340,14 +345,16 @@ namespace Torlafen.Organizer
 			}
 			catch (SqlException Exception)
 			{
-				SqlStmt1.Close();
+				if (SqlStmt1 != null)
+					SqlStmt1.Close();
 				Logs.Log(Logs.LogLevel.Error, Exception);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + Exception.Message,
 						LC.Localizer["Messages.SqlError"],
 						MessageBoxButtons.OK, MessageBoxIconA.Error);
 				try
 				{
-					SqlStmt1.Rollback();
+					if (SqlStmt1 != null)
+						SqlStmt1.Rollback();
 				}
 				catch (Exception Exception2)
 				{
@@ -474,13 +481,15 @@ namespace Torlafen.Organizer
 			}
 			catch (SqlException Exception)
 			{
-				SqlStmt1.Close();
+				if (SqlStmt1 != null)
+					SqlStmt1.Close();
 				Logs.Log(Logs.LogLevel.Error, Exception);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + Exception.Message,
 						LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 				try
 				{
-					SqlStmt1.Rollback();
+					if (SqlStmt1 != null)
+						SqlStmt1.Rollback();
 				}
 				catch (Exception Exception2)
 				{
@@ -556,14 +565,16 @@ namespace Torlafen.Organizer
 
 			catch (SqlException Exception)
 			{
-				SqlStmt1.Close();
+				if (SqlStmt1 != null)
+					SqlStmt1.Close();
 				Logs.Log(Logs.LogLevel.Error, Exception);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + Exception.Message,
 						LC.Localizer["Messages.SqlError"],
 						MessageBoxButtons.OK, MessageBoxIconA.Error);
 				try
 				{
-					SqlStmt1.Rollback();
+					if (SqlStmt1 != null)
+						SqlStmt1.Rollback();
 				}
 				catch (Exception Exception2)
 				{
@@ -634,14 +645,16 @@ namespace Torlafen.Organizer
 
 			catch (SqlException Exception)
 			{
-				SqlStmt1.Close();
+				if (SqlStmt1 != null)
+					SqlStmt1.Close();
 				Logs.Log(Logs.LogLevel.Error, Exception);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + Exception.Message,
 						LC.Localizer["Messages.SqlError"],
 						MessageBoxButtons.OK, MessageBoxIconA.Error);
 				try
 				{
-					SqlStmt1.Rollback();
+					if (SqlStmt1 != null)
+						SqlStmt1.Rollback();
 				}
 				catch (Exception Exception2)
 				{
@@ -723,14 +736,16 @@ namespace Torlafen.Organizer
 
 			catch (SqlException Exception)
 			{
-				SqlStmt1.Close();
+				if (SqlStmt1 != null)
+					SqlStmt1.Close();
 				Logs.Log(Logs.LogLevel.Error, Exception);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + Exception.Message,
 						LC.Localizer["Messages.SqlError"],
 						MessageBoxButtons.OK, MessageBoxIconA.Error);
 				try
 				{
-					SqlStmt1.Rollback();
+					if (SqlStmt1 != null)
+						SqlStmt1.Rollback();
 				}
 				catch (Exception Exception2)
 				{
