@@ -191,7 +191,8 @@ namespace Torlafen.Organizer
 			}
 			catch (SqlException Exception)
 			{
-				SqlStmt1.Close();
+				if (SqlStmt1 != null)
+					SqlStmt1.Close();
 				Logs.Log(Logs.LogLevel.Error, Exception);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + Exception.Message,
 						LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -241,7 +242,8 @@ namespace Torlafen.Organizer
 			}
 			catch (SqlException Exception)
 			{
-				SqlStmt1.Close();
+				if (SqlStmt1 != null)
+					SqlStmt1.Close();
 				Logs.Log(Logs.LogLevel.Error, Exception);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + Exception.Message,
 						LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -291,14 +293,16 @@ namespace Torlafen.Organizer
 			}
 			catch (SqlException Exception)
 			{
-				SqlStmt1.Close();
+				if (SqlStmt1 != null)
+					SqlStmt1.Close();
 				Logs.Log(Logs.LogLevel.Error, Exception);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + Exception.Message,
 						LC.Localizer["Messages.SqlError"],
 						MessageBoxButtons.OK, MessageBoxIconA.Error);
 				try
 				{
-					SqlStmt1.Rollback();
+					if (SqlStmt1 != null)
+						SqlStmt1.Rollback();
 				}
 				catch (Exception Exception2)
 				{
