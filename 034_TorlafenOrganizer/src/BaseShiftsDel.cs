@@ -77,7 +77,8 @@ namespace Torlafen.Organizer
       }
       catch (SqlException error)
       {
-        stmt.Close();
+        if (stmt != null)
+          stmt.Close();
         Logs.Log(Logs.LogLevel.Error, error);
 
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + error.Message,
@@ -87,7 +88,8 @@ namespace Torlafen.Organizer
 
         try
         {
-          stmt.Rollback();
+          if (stmt != null)
+            stmt.Rollback();
         }
         catch (Exception eror)
         {
