@@ -72,7 +72,8 @@ namespace Torlafen.Organizer
       }
       catch (SqlException error)
       {
-        stmt.Close();
+        if (stmt != null)
+          stmt.Close();
 
         Logs.Log(Logs.LogLevel.Error, error);
 
@@ -83,7 +84,8 @@ namespace Torlafen.Organizer
         // A failed rollback is logged and shown separately. Either way the method reports failure.
         try
         {
-          stmt.Rollback();
+          if (stmt != null)
+            stmt.Rollback();
         }
         catch (Exception eror)
         {
@@ -188,7 +190,8 @@ namespace Torlafen.Organizer
       }
       catch (SqlException error)
       {
-        stmt.Close();
+        if (stmt != null)
+          stmt.Close();
         Logs.Log(Logs.LogLevel.Error, error);
 
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + error.Message,
