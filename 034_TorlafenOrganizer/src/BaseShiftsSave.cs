@@ -85,7 +85,8 @@ namespace Torlafen.Organizer
       }
       catch (SqlException error)
       {
-        stmt.Close();
+        if (stmt != null)
+          stmt.Close();
         Logs.Log(Logs.LogLevel.Error, error);
 
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + error.Message,
@@ -95,7 +96,8 @@ namespace Torlafen.Organizer
 
         try
         {
-          stmt.Rollback();
+          if (stmt != null)
+            stmt.Rollback();
         }
         catch (Exception eror)
         {
