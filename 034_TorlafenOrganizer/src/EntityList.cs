@@ -286,7 +286,8 @@ namespace Torlafen.Organizer
             }
             catch (SqlException exp)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, exp);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + exp.Message, LC.Localizer["Messages.SqlError"],
                     MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -385,7 +386,8 @@ namespace Torlafen.Organizer
             }
             catch (SqlException exp)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, exp);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + exp.Message, LC.Localizer["Messages.SqlError"],
                     MessageBoxButtons.OK, MessageBoxIconA.Error);
