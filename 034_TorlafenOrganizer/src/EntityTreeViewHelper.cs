@@ -319,7 +319,8 @@ namespace Torlafen.Organizer
 			{
 				// Close may run here and again in finally, so SqlStmt.Close is called more than
 				// once on error.
-				sql.Close();
+				if (sql != null)
+					sql.Close();
 				Logs.Log(Logs.LogLevel.FatalError, e);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 			}
