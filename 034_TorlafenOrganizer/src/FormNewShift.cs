@@ -357,7 +357,8 @@ namespace Torlafen.Organizer
             }
             catch (System.Data.SqlClient.SqlException sqlex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, sqlex);
 
                 // The database message is appended to the localized text and shown to the user.
@@ -368,7 +369,8 @@ namespace Torlafen.Organizer
                 // reported.
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception exp)
                 {
