@@ -313,7 +313,8 @@ namespace Torlafen.Organizer
 
         }
         catch (System.Data.SqlClient.SqlException e) {
-            stmt.Close();
+            if (stmt != null)
+                stmt.Close();
             FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, e);
 
             TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message,
