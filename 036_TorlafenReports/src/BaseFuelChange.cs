@@ -44,12 +44,14 @@ namespace Torlafen.Reports
 			}
 			catch (System.Data.SqlClient.SqlException exc)
 			{
-				sql.Close();
+				if (sql != null)
+					sql.Close();
 				try
 				{
 					// If rollback fails, its error is shown first and the original SQL error is
 					// shown after it, so the user can see two dialogs.
-					sql.Rollback();
+					if (sql != null)
+						sql.Rollback();
 				}
 				catch (Exception e)
 				{
@@ -66,7 +68,8 @@ namespace Torlafen.Reports
 			// Error
 			catch (Exception exc)
 			{
-				sql.Close();
+				if (sql != null)
+					sql.Close();
 
 				// Write log file
 				FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, exc);
