@@ -59,7 +59,8 @@ namespace Torlafen.Reports
 				Logs.Log(Logs.LogLevel.Error, ex);
 				try
 				{
-					sql.Rollback();
+					if (sql != null)
+						sql.Rollback();
 
 				}
 				catch (Exception rollex)
