@@ -106,7 +106,8 @@ namespace Torlafen.Reports
             {
                 // Any SQL error aborts the read and returns false, so Recalculate works on no
                 // fresh data.
-                qry.Close();
+                if (qry != null)
+                    qry.Close();
                 Logs.Log(Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message,
                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
