@@ -89,7 +89,8 @@ namespace Torlafen.Reports
       }
       catch (System.Data.SqlClient.SqlException e)
       {
-				cmd.Close();
+				if (cmd != null)
+					cmd.Close();
 				Logs.Log(Logs.LogLevel.Error, e);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"],
 				  System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIconA.Hand);		
