@@ -228,7 +228,8 @@ namespace Torlafen.Reports
       }
       catch (SqlException e)
       {
-        cmd.Close();
+        if (cmd != null)
+          cmd.Close();
 
         Logs.Log(Logs.LogLevel.Error, e);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"],
