@@ -156,7 +156,8 @@ namespace Torlafen.Reports
             }
             catch (SqlException e)  //Nieznaleziony rekord itd...
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"], System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return false;
