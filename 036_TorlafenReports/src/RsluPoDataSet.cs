@@ -163,7 +163,8 @@ namespace Torlafen.Reports
             }
             catch (SqlException exp)
             {
-                sqlCmd.Close();
+                if (sqlCmd != null)
+                    sqlCmd.Close();
                 Logs.Log(Logs.LogLevel.Error, exp);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + exp.Message, 
                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
