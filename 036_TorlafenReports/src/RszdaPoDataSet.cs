@@ -125,7 +125,8 @@ namespace Torlafen.Reports
             }
             catch (SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message,
                                     LC.Localizer["Messages.SqlError"],
