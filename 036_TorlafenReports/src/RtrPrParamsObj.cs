@@ -183,7 +183,8 @@ namespace Torlafen.Reports
             }
             catch (SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, e);
                 return null;
             }
