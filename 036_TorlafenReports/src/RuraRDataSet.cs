@@ -84,7 +84,8 @@ namespace Torlafen.Reports
             }
             catch (System.Data.SqlClient.SqlException sqlex)
             {
-                cmd.Close();
+                if (cmd != null)
+                    cmd.Close();
                     Logs.Log(Logs.LogLevel.Error, sqlex);
                     TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + sqlex.Message,
                         LC.Localizer["Messages.SqlError"],
