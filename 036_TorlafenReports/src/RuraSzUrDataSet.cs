@@ -106,7 +106,8 @@ namespace Torlafen.Reports
             }
             catch (SqlException e)
             {
-                query.Close();
+                if (query != null)
+                    query.Close();
                 Logs.Log(Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message,
                   LC.Localizer["Messages.SqlError"],
