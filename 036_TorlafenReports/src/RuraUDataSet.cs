@@ -81,7 +81,8 @@ namespace Torlafen.Reports
 			}
 			catch(SqlException e)
 			{
-				s.Close();
+				if (s != null)
+					s.Close();
 				Logs.Log(Logs.LogLevel.Error, e);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"]+e.Message,LC.Localizer["Messages.SqlError"],
 					MessageBoxButtons.OK,MessageBoxIconA.Error);
