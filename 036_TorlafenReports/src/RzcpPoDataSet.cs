@@ -137,7 +137,8 @@ namespace Torlafen.Reports
             }
             catch (SqlException sqlEx)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, sqlEx);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + sqlEx.Message, LC.Localizer["Messages.SqlError"],
                     MessageBoxButtons.OK, MessageBoxIconA.Error);
