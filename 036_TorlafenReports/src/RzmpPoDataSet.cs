@@ -633,7 +633,8 @@ namespace Torlafen.Reports
             }
             catch (SqlException ex)
             {
-                db.Close();
+                if (db != null)
+                    db.Close();
 
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
