@@ -82,7 +82,8 @@ namespace Torlafen.Reports {
 			}
             catch (SqlException e)
             {
-				sel.Close();
+				if (sel != null)
+					sel.Close();
 				Logs.Log(Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message,
 					LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
