@@ -122,10 +122,12 @@ namespace Torlafen.Reports
             }
             catch (SqlException ex)
             {
-                sql.Close();
+                if (sql != null)
+                    sql.Close();
                 try
                 {
-                    sql.Rollback();
+                    if (sql != null)
+                        sql.Rollback();
                 }
                 catch (Exception ex1)
                 {
