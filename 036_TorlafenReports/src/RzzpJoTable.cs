@@ -306,7 +306,8 @@ namespace Torlafen.Reports
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                sqlStmt.Close();
+                if (sqlStmt != null)
+                    sqlStmt.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return false;
