@@ -118,7 +118,8 @@ namespace Torlafen.Reports
             }
             catch (System.Data.SqlClient.SqlException sqlExc)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, sqlExc);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + sqlExc.Message, LC.Localizer["Messages.SqlError"],
                   MessageBoxButtons.OK, MessageBoxIconA.Warning);
