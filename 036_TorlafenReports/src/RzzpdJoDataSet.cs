@@ -140,10 +140,12 @@ namespace Torlafen.Reports
 			}
 			catch (SqlException e1)
 			{
-				sql.Close();
+				if (sql != null)
+					sql.Close();
 				try
 				{
-					sql.Rollback();
+					if (sql != null)
+						sql.Rollback();
 				}
 				catch (Exception ex)
 				{
