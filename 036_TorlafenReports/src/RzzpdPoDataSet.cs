@@ -158,7 +158,8 @@ namespace Torlafen.Reports
       }
       catch (SqlException se)
       {
-        sql.Close();
+        if (sql != null)
+          sql.Close();
         Logs.Log(FentaTo.Log.Logs.LogLevel.Debug, se);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + se.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
         return false;
