@@ -187,7 +187,8 @@ namespace Torlafen.RoutePlanning.Base
         }
         catch (SqlException exc)
         {
-            ss.Close();
+            if (ss != null)
+                ss.Close();
 
             Logs.Log(Logs.LogLevel.Error, exc);
             TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + exc.Message,
