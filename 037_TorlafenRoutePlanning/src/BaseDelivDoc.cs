@@ -68,7 +68,8 @@ namespace Torlafen.RoutePlanning {
         // Close comes before Commit, so the reader is closed before the transaction ends.
         SE.Commit();
       } catch (System.Data.SqlClient.SqlException e) {
-        SE.Close();
+        if (SE != null)
+          SE.Close();
         // error obsluga
         Logs.Log(Logs.LogLevel.Warning, e);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + e.Message,
@@ -77,7 +78,8 @@ namespace Torlafen.RoutePlanning {
         try {
           // The rollback has its own try, so a failed rollback is logged and shown as a second
           // message instead of escaping.
-          SE.Rollback();
+          if (SE != null)
+            SE.Rollback();
         } catch (Exception ex) {
           Logs.Log(Logs.LogLevel.Warning, ex);
           TorlafenMessageBox.Show(ex.Message,
@@ -351,7 +353,8 @@ namespace Torlafen.RoutePlanning {
       } catch (System.Data.SqlClient.SqlException e) {
         // Close is called here and again in finally, because SE is never set to null in this
         // method.
-        SE.Close();
+        if (SE != null)
+          SE.Close();
         // error obsluga
         Logs.Log(Logs.LogLevel.Warning, e);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message,
@@ -428,13 +431,15 @@ namespace Torlafen.RoutePlanning {
         SE.Commit();
         SE = null;
       } catch (System.Data.SqlClient.SqlException e) {
-        SE.Close();
+        if (SE != null)
+          SE.Close();
         // error obsluga
         Logs.Log(Logs.LogLevel.Warning, e);
         try {
           // If the rollback fails, the method returns false without showing the SQL error to the
           // user.
-          SE.Rollback();
+          if (SE != null)
+            SE.Rollback();
         } catch (Exception ex) {
           Logs.Log(Logs.LogLevel.Warning, ex);
           return false;
