@@ -288,7 +288,8 @@ namespace Torlafen.RoutePlanning
 			}
 			catch (SqlException exc)
 			{
-				sqlStmt.Close();
+				if (sqlStmt != null)
+					sqlStmt.Close();
 				// 547 is the SQL Server error number for a constraint conflict. In that case a
 				// route-specific message is shown instead of the generic save error.
 				if (exc.Number == 547)
@@ -307,7 +308,8 @@ namespace Torlafen.RoutePlanning
 				{
 					// Rollback is attempted after the message. A failure of the rollback itself is
 					// logged and shown, not rethrown.
-					sqlStmt.Rollback();
+					if (sqlStmt != null)
+						sqlStmt.Rollback();
 				}
 				catch (Exception exc2)
 				{
@@ -355,13 +357,15 @@ namespace Torlafen.RoutePlanning
 			}
 			catch (SqlException exc)
 			{
-				sqlStmt.Close();
+				if (sqlStmt != null)
+					sqlStmt.Close();
 				Logs.Log(Logs.LogLevel.Error, exc);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + exc.Message,
 									LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 				try
 				{
-					sqlStmt.Rollback();
+					if (sqlStmt != null)
+						sqlStmt.Rollback();
 				}
 				catch (Exception exc2)
 				{
@@ -409,13 +413,15 @@ namespace Torlafen.RoutePlanning
 			}
 			catch (SqlException exc)
 			{
-				sqlStmt.Close();
+				if (sqlStmt != null)
+					sqlStmt.Close();
 				Logs.Log(Logs.LogLevel.Error, exc);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + exc.Message,
 									LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 				try
 				{
-					sqlStmt.Rollback();
+					if (sqlStmt != null)
+						sqlStmt.Rollback();
 				}
 				catch (Exception exc2)
 				{
@@ -456,7 +462,8 @@ namespace Torlafen.RoutePlanning
 			}
 			catch (SqlException exc)
 			{
-				sqlStmt.Close();
+				if (sqlStmt != null)
+					sqlStmt.Close();
 				Logs.Log(Logs.LogLevel.Error, exc);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + exc.Message,
 									LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -505,7 +512,8 @@ namespace Torlafen.RoutePlanning
 			}
 			catch(SqlException exc)
 			{
-				sqlStmt.Close();
+				if (sqlStmt != null)
+					sqlStmt.Close();
 				Logs.Log(Logs.LogLevel.Error, exc);
 				// A read error also falls back to today and does not show a message.
 				lastDate = DateTime.Today;
@@ -546,7 +554,8 @@ namespace Torlafen.RoutePlanning
 			}
 			catch (SqlException exc)
 			{
-				sqlStmt.Close();
+				if (sqlStmt != null)
+					sqlStmt.Close();
 				Logs.Log(Logs.LogLevel.Error, exc);
 				// The method returns null on error, so callers must tell this apart from an empty
 				// dictionary.
