@@ -236,7 +236,8 @@ namespace Torlafen.RoutePlanning
             }
             catch (SqlException e)
             {
-                rsql.Close();
+                if (rsql != null)
+                    rsql.Close();
                 Logs.Log(Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"],
                     MessageBoxButtons.OK, MessageBoxIconA.Error);
