@@ -119,13 +119,15 @@ namespace Torlafen.RoutePlanning
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.SqlError"] + ex.Message, LangTools.LC.Localizer["Messages.SqlError"],
                         MessageBoxButtons.OK, MessageBoxIconA.Stop);
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (System.Exception ex1)
                 {
