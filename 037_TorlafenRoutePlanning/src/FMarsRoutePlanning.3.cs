@@ -173,7 +173,8 @@ namespace Torlafen.RoutePlanning
                 // in the log. If the exception came after Reset, that parameter may no longer be
                 // present.
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Debug, "OrderList: {0}", st.GetValue("@orderList"));
-                st.Close();
+                if (st != null)
+                    st.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.SqlError"] + ex.Message,
                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -181,7 +182,8 @@ namespace Torlafen.RoutePlanning
                 {
                     // A failed rollback is reported separately. Either way the method returns
                     // without refreshing, so the Save button stays enabled.
-                    st.Rollback();
+                    if (st != null)
+                        st.Rollback();
                 }
                 catch (Exception exc)
                 {
