@@ -281,7 +281,8 @@ namespace Torlafen.RoutePlanning
 			}
 			catch (SqlException x)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, x);
 				Kernel.TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + x.Message,
 				                           LC.Localizer["Messages.SqlError"],
