@@ -369,7 +369,8 @@ namespace Torlafen.RoutePlanning.Lorranex
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                s.Close();
+                if (s != null)
+                    s.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
 
             }
