@@ -299,7 +299,8 @@ namespace Torlafen.RoutePlanning.Lorranex
 			}
 			catch (System.Data.SqlClient.SqlException e)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, e);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message,
 				LC.Localizer["Messages.SqlError"],
