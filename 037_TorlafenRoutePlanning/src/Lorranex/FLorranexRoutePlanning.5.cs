@@ -518,7 +518,8 @@ namespace Torlafen.RoutePlanning.Lorranex
             }
             catch (SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message,
                     LC.Localizer["Messages.SqlError"], System.Windows.Forms.MessageBoxButtons.OK,
