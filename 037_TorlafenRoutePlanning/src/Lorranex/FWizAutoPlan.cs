@@ -555,7 +555,8 @@ namespace Torlafen.RoutePlanning.Lorranex
             catch (SqlException e)
             {
                 Logs.Log(Logs.LogLevel.Error, e);
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 return false;
             }
 
@@ -622,7 +623,8 @@ namespace Torlafen.RoutePlanning.Lorranex
             }
             catch (SqlException e)
             {
-                sqlStmt.Close();
+                if (sqlStmt != null)
+                    sqlStmt.Close();
                 Logs.Log(FentaTo.Log.Logs.LogLevel.Error, e);
                 return SqlInt32.Null;
             }
@@ -730,7 +732,8 @@ namespace Torlafen.RoutePlanning.Lorranex
                 Logs.Log(Logs.LogLevel.Error, e);
                 try
                 {
-                    sqlStmt.Rollback();
+                    if (sqlStmt != null)
+                        sqlStmt.Rollback();
                 }
                 catch (Exception e2)
                 {
