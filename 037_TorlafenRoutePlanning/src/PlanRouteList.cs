@@ -316,7 +316,8 @@ namespace Torlafen.RoutePlanning
             {
                 // The finally block closes the statement again after this, so Close is called
                 // twice on this path.
-                sql.Close();
+                if (sql != null)
+                    sql.Close();
 
                 Logs.Log(Logs.LogLevel.Error, se);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + se.Message,
