@@ -148,7 +148,8 @@ namespace Torlafen.RoutePlanning
 			}
 			catch(SqlException ex)
 			{
-				s.Close();
+				if (s != null)
+					s.Close();
 				Logs.Log(Logs.LogLevel.Error, ex);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 				return false;
@@ -274,7 +275,8 @@ namespace Torlafen.RoutePlanning
 			}
 			catch(SqlException ex)
 			{
-				s.Close();
+				if (s != null)
+					s.Close();
 				Logs.Log(Logs.LogLevel.Error, ex);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 				return null;
@@ -397,10 +399,12 @@ namespace Torlafen.RoutePlanning
 			}
 			catch(SqlException ex)
 			{
-				s.Close();
+				if (s != null)
+					s.Close();
 				try
 				{
-					s.Rollback();
+					if (s != null)
+						s.Rollback();
 				}
 				catch (Exception exInternal)
 				{
