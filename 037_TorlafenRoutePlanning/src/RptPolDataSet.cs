@@ -418,10 +418,12 @@ namespace Torlafen.RoutePlanning
             }
             catch (SqlException sqlEx)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception rbEx)
                 {
@@ -599,10 +601,12 @@ namespace Torlafen.RoutePlanning
             }
             catch (SqlException sqlEx)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception rbEx)
                 {
