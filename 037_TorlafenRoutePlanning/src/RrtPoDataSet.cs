@@ -149,10 +149,12 @@ namespace Torlafen.RoutePlanning
 			}
 			catch (SqlException e)
 			{
-				smt.Close();
+				if (smt != null)
+					smt.Close();
 				try
 				{
-					smt.Rollback();
+					if (smt != null)
+						smt.Rollback();
 				}
 				catch (Exception ex)
 				{                 
@@ -383,10 +385,12 @@ namespace Torlafen.RoutePlanning
 			}
 			catch (SqlException e)
 			{
-				smt.Close();
+				if (smt != null)
+					smt.Close();
 				try
 				{
-					smt.Rollback();
+					if (smt != null)
+						smt.Rollback();
 				}
 				catch (Exception ex)
 				{
