@@ -101,7 +101,8 @@ namespace Torlafen.RoutePlanning
             catch (SqlException e)
             {
                 // If the SqlStmt constructor threw, dbSelect is still null here.
-                dbSelect.Close();
+                if (dbSelect != null)
+                    dbSelect.Close();
                 Logs.Log(Logs.LogLevel.FatalError, e);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"],
                                     System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -498,7 +499,8 @@ namespace Torlafen.RoutePlanning
                 }
                 catch (SqlException e)
                 {
-                    dbSelect.Close();
+                    if (dbSelect != null)
+                        dbSelect.Close();
                     Logs.Log(Logs.LogLevel.FatalError, e);
                     TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"],
                                         System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -596,7 +598,8 @@ namespace Torlafen.RoutePlanning
                 }
                 catch (SqlException e)
                 {
-                    dbSelect.Close();
+                    if (dbSelect != null)
+                        dbSelect.Close();
                     Logs.Log(Logs.LogLevel.FatalError, e);
                     TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + e.Message, LC.Localizer["Messages.SqlError"],
                                         System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -694,7 +697,8 @@ namespace Torlafen.RoutePlanning
             }
             catch (SqlException e)
             {
-                dbSelect.Close();
+                if (dbSelect != null)
+                    dbSelect.Close();
                 Logs.Log(Logs.LogLevel.FatalError, e);
                 // Unlike the other reads, this one only logs; the caller then stops Recalculate by
                 // returning false.
