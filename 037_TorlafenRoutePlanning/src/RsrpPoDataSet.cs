@@ -184,7 +184,8 @@ namespace Torlafen.RoutePlanning
 			}
 			catch (SqlException ex)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, ex);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message,
 					LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -318,7 +319,8 @@ namespace Torlafen.RoutePlanning
 			}
 			catch (SqlException ex)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, ex);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message,
 					LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -486,7 +488,8 @@ namespace Torlafen.RoutePlanning
 			}
 			catch (SqlException ex)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, ex);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message,
 					LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
