@@ -229,7 +229,8 @@ namespace Torlafen.RoutePlanning.Sollelio
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                db.Close();
+                if (db != null)
+                    db.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIconA.Error);
                 // On a SQL error the caller gets null instead of a list, after the error has been
@@ -381,7 +382,8 @@ namespace Torlafen.RoutePlanning.Sollelio
                 {
                     // Rollback can fail on its own, for example when the connection has dropped,
                     // so it is guarded and reported on its own.
-                    db.Rollback();
+                    if (db != null)
+                        db.Rollback();
                 }
                 catch (Exception ex1)
                 {
