@@ -152,7 +152,8 @@ namespace Torlafen.Status
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                s.Close();
+                if (s != null)
+                    s.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 // On a SQL error the caller gets null rather than a partial list.
                 lst = null;
