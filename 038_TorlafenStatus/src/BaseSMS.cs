@@ -121,7 +121,8 @@ namespace Torlafen.Status
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                s.Close();
+                if (s != null)
+                    s.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 lst = null;
             }
@@ -197,7 +198,8 @@ namespace Torlafen.Status
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                s.Close();
+                if (s != null)
+                    s.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 lst = null;
             }
