@@ -55,12 +55,14 @@ namespace Torlafen.Status
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                s.Close();
+                if (s != null)
+                    s.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"], System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIconA.ERROR);
                 try
                 {
-                    s.Rollback();
+                    if (s != null)
+                        s.Rollback();
                 }
                 catch (Exception ex2)
                 {
