@@ -257,7 +257,8 @@ namespace Torlafen.Status
                     TorlafenMessageBox.Show(LC.Localizer["Messages.CfgDbSaveError"] + ex.Message, LC.Localizer["Messages.SqlCeError"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
                     try
                     {
-                        sql.Rollback();
+                        if (sql != null)
+                            sql.Rollback();
                     }
                     catch (Exception exRollback)
                     {
@@ -322,7 +323,8 @@ namespace Torlafen.Status
                     TorlafenMessageBox.Show(LC.Localizer["Messages.CfgDbSaveError"] + ex.Message, LC.Localizer["Messages.SqlCeError"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
                     try
                     {
-                        sql.Rollback();
+                        if (sql != null)
+                            sql.Rollback();
                     }
                     catch (Exception exRollback)
                     {
@@ -365,7 +367,8 @@ namespace Torlafen.Status
                     TorlafenMessageBox.Show(LC.Localizer["Messages.CfgDbSaveError"] + " " + ex.Message, LC.Localizer["Messages.SqlCeError"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
                     try
                     {
-                        sql.Rollback();
+                        if (sql != null)
+                            sql.Rollback();
                     }
                     catch (Exception exRollback)
                     {
