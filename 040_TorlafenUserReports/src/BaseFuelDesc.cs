@@ -34,7 +34,8 @@ namespace Torlafen.UserReports
       }
       catch (SqlException ex)
       {
-        cnnt.Close();
+        if (cnnt != null)
+          cnnt.Close();
         Logs.Log(Logs.LogLevel.Error, ex);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + ex.Message, LC.Localizer["Messages.SqlError"],
             MessageBoxButtons.OK, MessageBoxIconA.Error);
