@@ -154,7 +154,8 @@ namespace Torlafen.UserReports
         }
       catch (System.Data.SqlClient.SqlException sql)
         {
-        c.Close();
+        if (c != null)
+            c.Close();
         Logs.Log(Logs.LogLevel.Error, sql);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + sql.Message
                            ,LC.Localizer["Messages.SqlError"]
