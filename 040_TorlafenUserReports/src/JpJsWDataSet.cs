@@ -671,13 +671,15 @@ namespace Torlafen.UserReports
             }
             catch (SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
 
                 try
                 {
                     // If the rollback itself fails, that error is the one reported and the
                     // original SqlException is not shown.
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception exc)
                 {
