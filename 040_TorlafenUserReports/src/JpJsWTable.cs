@@ -871,11 +871,12 @@ namespace Torlafen.UserReports
 			}
 			catch (SqlException sqlE)
 			{
-				stmt.Close();
+				if (stmt != null)
+					stmt.Close();
 				Logs.Log((Logs.LogLevel)5, sqlE);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbSaveError"] + sqlE.Message,
 						LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Hand);
-				try { stmt.Rollback(); }
+				try { if (stmt != null) stmt.Rollback(); }
 				catch (Exception errBack)
 				{
 					Logs.Log((Logs.LogLevel)5, errBack);
