@@ -136,10 +136,12 @@ namespace Torlafen.UserReports
             {
                 // Rolls back after a SQL error; when the rollback itself fails, that error is the
                 // one shown and the original one is not logged.
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 try
                 {
-                    stmt.Rollback();
+                    if (stmt != null)
+                        stmt.Rollback();
                 }
                 catch (Exception ex)
                 {
