@@ -120,7 +120,8 @@ namespace Torlafen.UserReports
             {
                 // stmt is assigned before any query runs inside the loop, but it is still null if
                 // the failure happens before the first statement is created.
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
                 return false;
