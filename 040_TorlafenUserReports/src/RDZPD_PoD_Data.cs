@@ -186,7 +186,8 @@ namespace Torlafen.UserReports
       catch (SqlException ex)
       {
         // The finally block closes the statement again, so Close is called twice on this path.
-        lStmt.Close();
+        if (lStmt != null)
+          lStmt.Close();
         Logs.Log(Logs.LogLevel.Error, ex);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message,
           LC.Localizer["Messages.SqlError"],
@@ -599,7 +600,8 @@ namespace Torlafen.UserReports
       }
       catch (SqlException ex)
       {
-        stmt.Close();
+        if (stmt != null)
+          stmt.Close();
         Logs.Log(Logs.LogLevel.Error, ex);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message,
           LC.Localizer["Messages.SqlError"],
@@ -668,7 +670,8 @@ namespace Torlafen.UserReports
       }
       catch (SqlException exSql)
       {
-        stmt.Close();
+        if (stmt != null)
+          stmt.Close();
         Logs.Log(Logs.LogLevel.Error, exSql);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + exSql.Message,
           LC.Localizer["Messages.SqlError"],
