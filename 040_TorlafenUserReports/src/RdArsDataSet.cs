@@ -288,7 +288,8 @@ namespace Torlafen.UserReports
 			}
 			catch (SqlException ex)
 			{
-				sql.Close();
+				if (sql != null)
+					sql.Close();
 
 				Logs.Log(Logs.LogLevel.Error,ex);
 				TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"]+ex.Message,LC.Localizer["Messages.SqlError"],
