@@ -197,7 +197,8 @@ namespace Torlafen.UserReports
       }
       catch (SqlException exc)
       {
-        stmt.Close();
+        if (stmt != null)
+          stmt.Close();
         Logs.Log(Logs.LogLevel.Error, exc);
         TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.DbReadError"] + exc.Message,
                             LangTools.LC.Localizer["Messages.SqlError"],
