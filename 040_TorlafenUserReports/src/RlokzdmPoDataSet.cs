@@ -211,7 +211,8 @@ namespace Torlafen.UserReports
             }
             catch (SqlException e)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, e);
                 TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.DbReadError"] + e.Message, LangTools.LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Hand);
 
