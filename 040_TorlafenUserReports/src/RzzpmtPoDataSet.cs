@@ -404,7 +404,8 @@ namespace Torlafen.UserReports
                 // Closing here and again in finally both happen; no caller is shown relying on a
                 // single close. The failure is reported and LoadData returns false, but
                 // Recalculate does not check that result.
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message,
                                      LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
@@ -734,7 +735,8 @@ namespace Torlafen.UserReports
                 }
                 stmt.Close();
             } catch (SqlException ex) {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, ex);
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message,
                                     LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK, MessageBoxIconA.Error);
