@@ -83,7 +83,8 @@ namespace Torlafen.UserReports
             }
             catch (System.Data.SqlClient.SqlException sqlE)
             {
-                qry.Close();
+                if (qry != null)
+                    qry.Close();
                 Logs.Log(Logs.LogLevel.FatalError,sqlE);
                 TorlafenMessageBox.Show(LangTools.Localizer["Messages.DbReadError"] + sqlE.Message,LangTools.Localizer["Messages.SqlError"],MessageBoxButtons.OK,MessageBoxIconA.Error);
                 return false;
