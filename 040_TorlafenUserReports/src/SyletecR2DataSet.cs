@@ -103,7 +103,8 @@ namespace Torlafen.UserReports
       }
       catch (System.Data.SqlClient.SqlException ex)
       {
-        lStatement.Close();
+        if (lStatement != null)
+          lStatement.Close();
         FentaTo.Log.Logs.Log(FentaTo.Log.Logs.LogLevel.Error, ex);
         TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + ex.Message, LC.Localizer["Messages.SqlError"],
                                                                  MessageBoxButtons.OK, MessageBoxIconA.Error);
