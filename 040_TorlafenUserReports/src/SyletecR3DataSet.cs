@@ -333,7 +333,8 @@ namespace Torlafen.UserReports
             }
             catch (SqlException exc)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, exc);
 
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + exc.Message,
@@ -421,7 +422,8 @@ namespace Torlafen.UserReports
             }
             catch (SqlException exc)
             {
-                stmt.Close();
+                if (stmt != null)
+                    stmt.Close();
                 Logs.Log(Logs.LogLevel.Error, exc);
 
                 TorlafenMessageBox.Show(LC.Localizer["Messages.DbReadError"] + exc.Message,
