@@ -123,7 +123,8 @@ namespace Torlafen.UserReports
 
                 try
                 {
-                    sq.Rollback();
+                    if (sq != null)
+                        sq.Rollback();
                 }
                 catch (Exception ex1)
                 {
