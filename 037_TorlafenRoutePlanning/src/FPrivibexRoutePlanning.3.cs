@@ -556,7 +556,6 @@ namespace Torlafen.RoutePlanning
         /// </summary>
         private void RefreshSegmentData(BasePlanRoute bpr)
         {
-            int dBreak = bpr.DefaultBreakTime.IsNull ? 0 : bpr.DefaultBreakTime.Value;
             int newWorkTime = 0;
 
             foreach(var bpp in mCurrentPoints){
@@ -568,14 +567,10 @@ namespace Torlafen.RoutePlanning
                 // A point with no previous value saved has not changed its break since the
                 // arrivals were counted, so it shifts nothing.
                 if(!bpp.BreakTime.IsNull && !bpp.PrevBreakTime.IsNull){
-                    if(!bpp.PrevBreakTime.IsNull){
-                        newWorkTime += bpp.BreakTime.Value - bpp.PrevBreakTime.Value;
-                    }else{
-                        newWorkTime += bpp.BreakTime.Value - dBreak;
-                    }
-                    // Setting PrevBreakTime to the current value stops the same change from being
-                    // applied again on the next refresh.
-                    bpp.PrevBreakTime = bpp.BreakTime;
+                    newWorkTime += bpp.BreakTime.Value - bpp.PrevBreakTime.Value;
+                    // Clearing PrevBreakTime stops the same change from being applied again on the
+                    // next refresh.
+                    bpp.PrevBreakTime = SqlInt32.Null;
                 }
             }
         }

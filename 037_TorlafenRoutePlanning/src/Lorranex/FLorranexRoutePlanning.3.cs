@@ -547,8 +547,6 @@ namespace Torlafen.RoutePlanning.Lorranex
 
 		private void RefreshSegmentData(BasePlanRoute bpr)
 		{
-			int time =  (bpr.DefaultBreakTime.IsNull) ? 0 : bpr.DefaultBreakTime.Value;
-
 			int move = 0;
 			foreach (BaseRoutePlanPoint rp in mCurrentPoints)
 			{
@@ -558,15 +556,8 @@ namespace Torlafen.RoutePlanning.Lorranex
 				}
 				if (!rp.BreakTime.IsNull && !rp.PrevBreakTime.IsNull)
 				{
-					if (!rp.PrevBreakTime.IsNull)
-					{
-						move += rp.BreakTime.Value - rp.PrevBreakTime.Value;
-					}
-					else
-					{
-						move += rp.BreakTime.Value - time;
-					}
-					rp.PrevBreakTime = rp.BreakTime;
+					move += rp.BreakTime.Value - rp.PrevBreakTime.Value;
+					rp.PrevBreakTime = SqlInt32.Null;
 				}
 			}
 		}

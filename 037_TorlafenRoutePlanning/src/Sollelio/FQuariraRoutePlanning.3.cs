@@ -565,7 +565,6 @@ namespace Torlafen.RoutePlanning.Sollelio
 		/// </summary>
 		private void RefreshSegmentData(BasePlanRoute bpr)
 		{
-			int defBreakTime = bpr.DefaultBreakTime.IsNull ? 0 : bpr.DefaultBreakTime.Value;
 			int diffSeconds = 0;
 
 			for (int i = 0; i < mCurrentPoints.Count; i++)
@@ -577,10 +576,7 @@ namespace Torlafen.RoutePlanning.Sollelio
 					brp.SumaryTime = brp.SumaryTime.Value.AddSeconds(diffSeconds);
 				if (!brp.BreakTime.IsNull && !brp.PrevBreakTime.IsNull)
 				{
-					if (!brp.PrevBreakTime.IsNull)
-						diffSeconds += brp.BreakTime.Value - brp.PrevBreakTime.Value;
-					else
-						diffSeconds += brp.BreakTime.Value - defBreakTime;
+					diffSeconds += brp.BreakTime.Value - brp.PrevBreakTime.Value;
 					// Clearing PrevBreakTime makes the next call measure from the new value, so a
 					// repeated call does not count the same change twice.
 					brp.PrevBreakTime = SqlInt32.Null;
