@@ -285,9 +285,6 @@ namespace Torlafen.Devices
         DelAttribute("compensationCoefficient");
         DelAttribute("compensationOffset");
 
-        if (cc == null && co == null)
-          return Doc.OuterXml;
-
         if (cc != null)
           AddAttribute("compensationCoefficient", cc.Value);
         if (co != null)

@@ -346,15 +346,6 @@ namespace Torlafen.Devices
 
 			public string GetTempFilterString(int? minVal, int? maxVal)
 			{
-				// With both limits off both attributes are removed and the rest of the document is
-				// returned.
-				if (!minVal.HasValue && !maxVal.HasValue)
-				{
-					DelAttribute("minOutputValue");
-					DelAttribute("maxOutputValue");
-					return Doc.OuterXml;
-				}
-
 				// Both attributes are removed first so that a limit switched off disappears from
 				// the XML and one switched on is never written twice.
 				DelAttribute("minOutputValue");
