@@ -92,9 +92,6 @@ namespace Torlafen.GpsReports
 
                         if (records[i].CounterValue.HasValue)
                         {
-                            // Пробег
-                            nrow["Counter"] = records[i].CounterValue.Value;
-
                             // Distance since the last synchronisation, e.g. counter 12,480.5 minus
                             // synced 12,300.0 gives 180.5. Left empty when either reading is
                             // missing.
