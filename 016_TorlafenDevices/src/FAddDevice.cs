@@ -335,7 +335,8 @@ namespace Torlafen.Devices
           List<BaseSensor> l = null;
           // Sensors for the type and version key are appended to whatever dat.SensorsList already
           // holds.
-          if (!DefaultDevices.MainDict.TryGetValue(kind, out l) || l == null)
+          DefaultDevices.MainDict.TryGetValue(kind, out l);
+          if (l == null)
           {
                 return;
           }
