@@ -337,7 +337,6 @@ namespace Torlafen.UserReports
                         DateTime date2 = rpaItem2.FirstRun == null ? DateTime.MinValue : rpaItem2.FirstRun.Value;
 
                         CompareResult = date1.CompareTo(date2);
-                        if(CompareResult<0) return -1 * sortOrderModifier;
                     }
 
                     break;
@@ -360,7 +359,6 @@ namespace Torlafen.UserReports
                         DateTime date2 = rpaItem2.FirstRun == null ? DateTime.MinValue : rpaItem2.FirstRun.Value;
 
                         CompareResult = date1.CompareTo(date2);
-                        if (CompareResult < 0) return -1 * sortOrderModifier;
                     }
                     break;
 
@@ -384,7 +382,6 @@ namespace Torlafen.UserReports
                         DateTime date2 = rpaItem2.LastStop == null ? DateTime.MinValue : rpaItem2.LastStop.Value;
 
                         CompareResult = date1.CompareTo(date2);
-                        if (CompareResult < 0) return -1 * sortOrderModifier;
                     }
                     break;
 
@@ -481,9 +478,7 @@ namespace Torlafen.UserReports
                     break;
             }
 
-            // The direction is applied to every value comparison. For example, two
-            // VehicleAvg rows in ColCar whose FirstRun values compare as -1 return +1 above when
-            // descending, while a result of +1 becomes -1 when descending.
+            // The direction is applied to every value comparison.
             return CompareResult * sortOrderModifier;
         }
     }
