@@ -774,11 +774,8 @@ namespace Torlafen.RoutePlanning.Sollenia
     {
       // SourceEntryIndex indexes the map objects of layer 0, and each one carries its point in Tag2.
       // DestinationEntryIndex is zero-based and is shown as +1.
-      List<MapObject> objs = new List<MapObject>();
-      foreach (MapObject mObj in bpr.LayersLst[0])
-        objs.Add(mObj);
       foreach(OptimizedPoint op in list)
-        ((BaseRoutePlanPoint)objs[op.SourceEntryIndex].Tag2).OptIdx = op.DestinationEntryIndex;
+        ((BaseRoutePlanPoint)bpr.LayersLst[0][op.SourceEntryIndex].Tag2).OptIdx = op.DestinationEntryIndex;
     }
     private void LoadImages()
     {
