@@ -280,25 +280,16 @@ namespace Torlafen.Status
 
         public void RefreshData()
         {
-            // An index of zero or less means no vehicle is selected. The panel is cleared only on
-            // the first tick after the selection changes, not on every tick.
-            if (SelectedIndex <= 0)
+            // The panel is cleared only on the first tick after the selection changes, not on
+            // every tick. An index of zero or less means no vehicle is selected.
+            if (this.SelectedIndex != LastSelectedIndex)
             {
-                if (this.SelectedIndex != LastSelectedIndex)
-                {
-                    LastSelectedIndex = this.SelectedIndex;
-                    this.LastPosition = null;
-                    ClearContent();
-                }
-                return;
+                LastSelectedIndex = this.SelectedIndex;
+                this.LastPosition = null;
+                ClearContent();
             }
-            else
-                if (this.SelectedIndex != LastSelectedIndex)
-                {
-                    LastSelectedIndex = this.SelectedIndex;
-                    this.LastPosition = null;
-                    ClearContent();
-                }
+            if (SelectedIndex <= 0)
+                return;
 
             PositionPoint PP = null;
 
