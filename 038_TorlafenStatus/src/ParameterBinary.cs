@@ -47,16 +47,9 @@ namespace Torlafen.Status
       BooleanValue pv = p as BooleanValue;
       if (pv == null)
         return false;
-      Time = pv.Time;
-      // Values translated from ParamValue move StartTime only on a state change, like SetValue.
-      if (!Value && pv.Value)
-      {
-        Confirmed = false;
-        StartTime = Time;
-      }
-      if (Value && !pv.Value)
-        StartTime = Time;
-      Value = pv.Value;
+      // Values translated from ParamValue go through SetValue, so StartTime moves only on a
+      // state change.
+      SetValue(pv.Value, pv.Time);
       return true;
     }
     /// <summary>
