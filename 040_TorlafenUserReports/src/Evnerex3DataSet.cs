@@ -416,7 +416,6 @@ namespace Torlafen.UserReports
                                 }
                                 // Stop tracking starts fresh for a new itinerary, so gaps from
                                 // the previous area visit are never carried over.
-                                prevStop = null;
                                 curStop = null;
                             }
                             // Column 2 holds the end of the route event overlapping this area
