@@ -73,10 +73,11 @@ namespace Torlafen.Reports
                         string Cell = DataGridViewRow1.Cells[mColumnIndex].Value.ToString();
                         string strCompValue = DataGridViewRow2.Cells[mColumnIndex].Value.ToString();
                         CompareResult = Cell.CompareTo(strCompValue);
-                        // The early return applies sortOrderModifier, so a day row that is smaller
-                        // is ordered the same way as the equal and greater cases.
+                        // The early return skips sortOrderModifier, so a day row that is smaller
+                        // stays first even in a descending sort. Only the equal and greater cases
+                        // are flipped.
                         if (CompareResult < 0)
-                            return -1 * sortOrderModifier;
+                            return -1;
                     }
                     break;
                 case "ColProgressRating":

@@ -58,9 +58,10 @@ namespace Torlafen.Reports
                         string str1 = row1.Cells[mColumnIndex].Value.ToString();
                         string str2 = row2.Cells[mColumnIndex].Value.ToString();
                         result = str1.CompareTo(str2);
-                        // Only a negative result returns early, with the direction multiplier
-                        // applied.
-                        if (result < 0) { return -1 * sortOrderModifier; }
+                        // Only a negative result returns early, and it skips the direction
+                        // multiplier, so this column sorts waybill rows the same way in both
+                        // directions when the first is smaller.
+                        if (result < 0) { return -1; }
                     }
                     break;
                 case "ColProgressRating":
@@ -181,8 +182,8 @@ namespace Torlafen.Reports
                     }
                     break;
             }
-            // The sign is flipped for descending order. The early returns above for row kinds and
-            // waybills are not multiplied, so they keep their sign in both directions.
+            // The sign is flipped for descending order. The early returns above are not
+            // multiplied, so they keep their sign in both directions.
             return result * sortOrderModifier;
         }
     }
