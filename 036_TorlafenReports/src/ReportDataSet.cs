@@ -155,13 +155,8 @@ namespace Torlafen.Reports
 		/// <returns>Созданная колонка</returns>
 		public DataColumn AddColumn(DataTable dt, string name)
 		{
-			// Creates the column and adds it to dt.
-			DataColumn dc = new DataColumn
-			{
-				ColumnName = name
-			};
-			dt.Columns.Add(dc);
-			return dc;
+			// Creates a text column and adds it to dt.
+			return AddColumn(dt, name, typeof(string));
 		}
 
 		/// <summary>
