@@ -754,7 +754,6 @@ namespace Torlafen.DBTools {
                 if (mConnections.Count >= connLimit && connIndex >= 0 && !mConnections[connIndex].Used) {
                     if (mConnections[connIndex].Connection.State == ConnectionState.Open)
                         mConnections[connIndex].Connection.Close();
-                    mConnections[connIndex].Used = false;
                     mConnections.RemoveAt(connIndex);
                 }
 
