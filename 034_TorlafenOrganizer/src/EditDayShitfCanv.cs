@@ -500,8 +500,6 @@ namespace Torlafen.Organizer
             BaseShiftData s2, 
             BaseShiftData s3)
         {
-            if (LabelStart1 == null)
-                InitializeComponent();
             Localize();
             ClearContent();
 
