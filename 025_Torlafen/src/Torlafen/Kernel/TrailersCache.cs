@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Text;
 using FentaTo.Log;
 using FentaTo;
+using FentaTo.SqlRelatedExtension;
 
 namespace Torlafen.Kernel
 {
@@ -53,16 +54,9 @@ namespace Torlafen.Kernel
             obj.Index = rd.GetInt32(0);
             obj.Name = rd.GetString(2);
             obj.IdOwner = rd.GetInt32(3);
-            // RFID is assigned when the column is non-null and reset to null otherwise, so an
-            // object reused across refreshes does not keep an earlier RFID.
-            if (!rd.IsDBNull(4))
-            {
-                obj.RFID = rd.GetInt64(4);
-            }
-            else
-            {
-                obj.RFID = null;
-            }
+            // RFID is reset to null when the column is null, so an object reused across refreshes
+            // does not keep an earlier RFID.
+            obj.RFID = rd.GetNullableInt64(4);
             // A null archived value counts as not archived.
             if (!rd.IsDBNull(5))
             {
