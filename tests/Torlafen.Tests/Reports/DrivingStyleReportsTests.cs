@@ -273,9 +273,7 @@ namespace Torlafen.Tests.Reports
                 var grid = form.ActRepData.TableView.Controls.OfType<System.Windows.Forms.DataGridView>().First();
                 for (int click = 0; click < 2; click++)
                 {
-                    typeof(System.Windows.Forms.DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                        .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellMouseEventArgs(grid.Columns["ColRoutesLen"].Index, -1, 0, 0,
-                            new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 0, 0, 0)) });
+                    EventReportsTests.ClickColumnHeader(grid, grid.Columns["ColRoutesLen"].Index);
                     Assert.Equal(shown, grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>()
                         .Select(r => string.Join("|", r.Cells.Cast<System.Windows.Forms.DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)))).ToArray());
                 }

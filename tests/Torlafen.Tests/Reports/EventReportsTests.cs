@@ -148,6 +148,13 @@ namespace Torlafen.Tests.Reports
                 .Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)))).ToArray();
         }
 
+        /// <summary>Clicks the grid's column header, as a user does to sort by that column.</summary>
+        internal static void ClickColumnHeader(DataGridView grid, int column)
+        {
+            typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(column, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+        }
+
         static void ClickGenerate(FBaseDockReport form)
         {
             var button = GenerateButton(form);

@@ -272,9 +272,7 @@ namespace Torlafen.Tests.Reports
                 var table = (FuelAllPolTable)form.ActRepData.TableView;
                 table.SetContent(par);
                 System.Windows.Forms.DataGridView grid = table.GridTable;
-                typeof(System.Windows.Forms.DataGridView).GetMethod("OnColumnHeaderMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellMouseEventArgs(grid.Columns["ColRoutesLen"].Index, -1, 0, 0,
-                        new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 0, 0, 0)) });
+                EventReportsTests.ClickColumnHeader(grid, grid.Columns["ColRoutesLen"].Index);
 
                 Assert.Equal(new[] { "Oddzial 3728", "Oddzial 3727", "Razem", "", "Oddzial 3727", "KR 30", "KR 100", "Razem", "", "Oddzial 3728", "KR 10", "KR 50", "Razem" },
                     grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(r => ((FuelDataItem)r.Tag).RowName ?? "").ToArray());

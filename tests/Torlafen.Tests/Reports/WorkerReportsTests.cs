@@ -132,9 +132,7 @@ namespace Torlafen.Tests.Reports
                 var grid = form.ActRepData.TableView.Controls.OfType<System.Windows.Forms.DataGridView>().First();
                 foreach (var order in new[] { new[] { "Iga Drogowa", "Olga Trasowa" }, new[] { "Olga Trasowa", "Iga Drogowa" } })
                 {
-                    typeof(System.Windows.Forms.DataGridView).GetMethod("OnColumnHeaderMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                        .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellMouseEventArgs(grid.Columns["ColKm"].Index, -1, 0, 0,
-                            new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 0, 0, 0)) });
+                    EventReportsTests.ClickColumnHeader(grid, grid.Columns["ColKm"].Index);
                     // 100 km for Iga's morning, 125 km for Olga's day: ascending, then descending.
                     Assert.Equal(new[] { order[0], order[1], "Razem", "", order[0], "KR", "Razem", "", order[1], "KR", "Razem" },
                         grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].FormattedValue)).Select(c => c.StartsWith("KR") ? "KR" : c).ToArray());

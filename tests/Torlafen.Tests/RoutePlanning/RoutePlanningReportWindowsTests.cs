@@ -350,8 +350,7 @@ namespace Torlafen.Tests.RoutePlanning
                 form.ParamPanel.Parameters = new RptPolParamsObj { DateStart = start.Date, DateStop = start.Date.AddDays(7), MOList = new System.Collections.Generic.List<int> { mo } };
                 Torlafen.Tests.Reports.EventReportsTests.GenerateGridFromToolbar(form);
                 DataGridView grid = ((RptPolTable)form.ActRepData.TableView).GridTable;
-                typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(2, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+                Torlafen.Tests.Reports.EventReportsTests.ClickColumnHeader(grid, 2);
 
                 string[] shown = grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Take(5).Select(c => Convert.ToString(c.Value).Trim()))).ToArray();
                 string d0 = start.ToLocalTime().ToString("yyyy-MM-dd ddd"), d1 = start.AddDays(1).ToLocalTime().ToString("yyyy-MM-dd ddd");

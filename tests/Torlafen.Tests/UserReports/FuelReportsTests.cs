@@ -319,9 +319,7 @@ namespace Torlafen.Tests.UserReports
                 // Ascending puts the shorter day first; a second click turns the days back.
                 foreach (int[] order in new[] { new[] { 0, 1, 2, 4, 3 }, new[] { 0, 1, 2, 3, 4 } })
                 {
-                    typeof(System.Windows.Forms.DataGridView).GetMethod("OnColumnHeaderMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                        .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellMouseEventArgs(grid.Columns["ColWorkTimeEngine"].Index, -1, 0, 0,
-                            new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 0, 0, 0)) });
+                    Torlafen.Tests.Reports.EventReportsTests.ClickColumnHeader(grid, grid.Columns["ColWorkTimeEngine"].Index);
                     Assert.Equal(order.Select(i => before[i]), shown());
                 }
             }
