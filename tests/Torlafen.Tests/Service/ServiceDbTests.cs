@@ -736,8 +736,7 @@ namespace Torlafen.Tests.Service
         {
             int idTank = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Tank', 1, 34); SELECT CAST(SCOPE_IDENTITY() AS INT)");
             SaveAggregation(34, idTank, new DateTime(2026, 2, 1), "AddNew", 0, 300f);
-            int idDoor = Scalar("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Door', 1, 34); SELECT CAST(SCOPE_IDENTITY() AS INT)");
-            Scalar("INSERT INTO EventConditions (idAggregateValue, idParameter, idSign, start, value, offFlag) VALUES (2, " + idDoor + ", 1, '2026-01-01', 5, 0); SELECT 1");
+            AddDoorCondition(34, out _);
             AGS.CacheConn = AGS.SqlConnMgr.GetCacheConnection();
             AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
             // Each window as a user with read rights opens it, with the vehicle's rule shown.
