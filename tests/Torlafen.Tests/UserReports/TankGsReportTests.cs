@@ -77,8 +77,6 @@ namespace Torlafen.Tests.UserReports
                 "SELECT CAST(SCOPE_IDENTITY() AS INT)", car, fg);
             Exec("INSERT INTO FuelChangeDesc (idFuelChange, start, stop, changeVal, best) VALUES (@p0, @p1, @p2, 45.0, 1)", change, day.AddHours(10), day.AddHours(10.5));
 
-            // The window a test before left registered is let go first, as closing it does.
-            Torlafen.UserReports.MInf.ModInfo.RemoveForm(Torlafen.UserReports.MInf.ModInfo.Forms.Single(f => f.UniqName == "TANK_GS"));
             var form = Open("TANK_GS");
             try
             {

@@ -283,8 +283,6 @@ namespace Torlafen.Tests.UserReports
             int tag = Scalar("INSERT INTO VehicleTypes (name) VALUES ('Wywrotka'); SELECT CAST(SCOPE_IDENTITY() AS INT)");
             AGS.CacheMgr.RefreshCache(Torlafen.DataTypes.CardFiles.VehicleTypes);
 
-            // The window a test before left registered is let go first, as closing it does.
-            Torlafen.UserReports.MInf.ModInfo.RemoveForm(Torlafen.UserReports.MInf.ModInfo.Forms.Single(f => f.UniqName == "SYLETEC_R1"));
             var form = Open("SYLETEC_R1");
             try
             {
