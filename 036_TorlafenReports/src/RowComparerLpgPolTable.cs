@@ -74,10 +74,10 @@ namespace Torlafen.Reports
                             xValue = DataGridViewRow1.Cells[mColumnIndex].Value.ToString();
                             yValue = DataGridViewRow2.Cells[mColumnIndex].Value.ToString();
                             CompareResult = xValue.CompareTo(yValue);
-                            // For DailyPosition rows a negative result returns early with the sort
-                            // direction applied, so results of either sign are flipped
+                            // For DailyPosition rows a negative result returns -1 before the sort
+                            // direction is applied, so only results of zero or above are flipped
                             // for descending order.
-                            if (CompareResult < 0) return -sortOrderModifier;
+                            if (CompareResult < 0) return -1;
                         }
                         break;
                     }

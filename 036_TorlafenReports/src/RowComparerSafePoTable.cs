@@ -70,7 +70,7 @@ namespace Torlafen.Reports
 						// positive result still falls through to the direction multiplier below.
 						if (CompareResult < 0)
 						{
-							return CompareResult * sortOrderModifier;
+							return -1;
 						}
 					}
 					break;
