@@ -46,17 +46,17 @@ namespace Torlafen.Reports
       if (x.RowType == ERowType.ETotalGroupDescr || y.RowType == ERowType.ETotalGroupDescr || x.RowType == ERowType.ESum || y.RowType == ERowType.ESum ||
           x.RowType == ERowType.ERaport || y.RowType == ERowType.ERaport || x.RowType == ERowType.ETotalSum || y.RowType == ERowType.ETotalSum ||
         x.RowType == ERowType.ETotalHeader || y.RowType == ERowType.ETotalHeader)
-        return CompareKeys(x.RowType, y.RowType);
+        return x.RowType.CompareTo(y.RowType);
 
       // Rows of different types are never compared by column.
       if (x.RowType != y.RowType)
-        return CompareKeys(x.RowType, y.RowType);
+        return x.RowType.CompareTo(y.RowType);
 
       // Shift rows of different workers are ordered by worker; by column only within the same worker.
       if (x.RowType == ERowType.EShift) // sortuj po dniu
       {
           if (x.IdWo != y.IdWo)
-            return CompareKeys(x.IdWo, y.IdWo);
+            return x.IdWo.CompareTo(y.IdWo);
       }
 
       // A null value gives -1 before the order is applied. Nulls therefore come first ascending
@@ -116,11 +116,6 @@ namespace Torlafen.Reports
           return 0;
       }
       return res * SortOrder;
-    }
-
-    private static int CompareKeys<T>(T a, T b)
-    {
-      return Comparer<T>.Default.Compare(a, b);
     }
   }
 }
