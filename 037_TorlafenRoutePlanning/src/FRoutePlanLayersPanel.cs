@@ -592,7 +592,6 @@ namespace Torlafen.RoutePlanning
 		{
 			int count = ObjectsLV.Items.Count;
 			MapObject mo = null;
-			bool found = false;
 			for (int i = 0; i < count; i++)
 			{
 				mo = ObjectsLV.Items[i].Tag as MapObject;
@@ -602,13 +601,9 @@ namespace Torlafen.RoutePlanning
 					// MultiSelect is off, so this replaces the previous selection. DelObjMI_Click
 					// then deletes SelectedItems[0].
 					ObjectsLV.Items[i].Selected = true;
-					found = true;
+					DelObjMI_Click(null, null);
 					break;
 				}
-			}
-			if (found)
-			{
-				DelObjMI_Click(null, null);
 			}
 		}
 		/// <summary>
