@@ -9,7 +9,7 @@ root = os.path.dirname(os.path.dirname(os.path.abspath(__file__)))
 props = sys.argv[sys.argv.index('--props') + 1] if '--props' in sys.argv else os.path.join(root, 'build', 'KeptOut.props')
 scratch = sys.argv[sys.argv.index('--scratch') + 1] if '--scratch' in sys.argv else '/tmp/keptout'
 proj = os.path.join(root, 'build', 'Torlafen', 'Torlafen.csproj')
-parts = sorted(set(re.findall(r'Compile Include="\$\(Root\)(\w+)\\src', open(proj).read())))
+parts = ['src']
 fixed_path = os.path.join(root, 'build', 'KeptOut.fixed')
 fixed = set(l.strip() for l in open(fixed_path) if l.strip() and not l.startswith('#')) if os.path.exists(fixed_path) else set()
 
@@ -20,9 +20,9 @@ def write(out):
         byPart[f.split('/')[0]].append(f)
     lines = []
     for p, files in sorted(byPart.items()):
-        allFiles = glob.glob(os.path.join(root, p, 'src', '**', '*.cs'), recursive=True)
+        allFiles = glob.glob(os.path.join(root, p, '**', '*.cs'), recursive=True)
         if len(files) == len(allFiles):
-            lines.append('    <Compile Remove="$(Root)%s\\src\\**\\*.cs" />' % p)
+            lines.append('    <Compile Remove="$(Root)%s\\**\\*.cs" />' % p)
         else:
             lines += ['    <Compile Remove="$(Root)%s" />' % f.replace('/', '\\') for f in files]
     with open(props, 'w') as fh:
@@ -54,4 +54,4 @@ while True:
         break
     out |= bad
     print('kept out', len(out), file=sys.stderr)
-print('in the build:', sum(len(glob.glob(os.path.join(root, p, 'src', '**', '*.cs'), recursive=True)) for p in parts) - len(out), 'kept out:', len(out))
+print('in the build:', sum(len(glob.glob(os.path.join(root, p, '**', '*.cs'), recursive=True)) for p in parts) - len(out), 'kept out:', len(out))

@@ -8,7 +8,7 @@ Images are transparent PNGs and icons 32bpp ICOs, 16x16 unless the name gives a 
 An ImageListStreamer (ImageList.ImageStream) is a BinaryFormatter record holding the image list format Mono reads
 ("MSFt", run-length coded header and bitmap), with as many blank images as the Designer names (Images.SetKeyName).
 byte[] keys are left out (files such as keys and cursors that no placeholder can stand for).
-Usage: python3 build/resgen.py [PART ...]   (part folders such as 013_TorlafenBaseForms; none = every part)"""
+Usage: python3 build/resgen.py [PART ...]   (folders such as src/Torlafen/BaseForms; none = all of src/)"""
 import base64, collections, glob, os, re, struct, sys, zlib
 from xml.sax.saxutils import escape
 
@@ -93,7 +93,7 @@ def kind_of(cast):
 
 found = collections.OrderedDict()   # manifest name -> (folder, {key: (kind, value)})
 classes = collections.defaultdict(set)  # class name -> namespaces
-files = sorted(glob.glob(os.path.join(root, '0[0-9][0-9]_*', 'src', '**', '*.cs'), recursive=True))
+files = sorted(glob.glob(os.path.join(root, 'src', '**', '*.cs'), recursive=True))
 texts = {f: open(f, encoding='utf-8-sig', errors='replace').read() for f in files}
 for f, t in texts.items():
     m = re.search(r'^\s*namespace\s+([\w.]+)', t, re.M)
@@ -147,7 +147,7 @@ parts = sys.argv[1:]
 written = 0
 for name, (folder, keys) in found.items():
     rel = os.path.relpath(folder, root)
-    if parts and rel.split(os.sep)[0] not in parts:
+    if parts and not any((rel + os.sep).startswith(p.rstrip('/') + os.sep) for p in parts):
         continue
     body = ''.join(entry(k, kind, v) for k, (kind, v) in sorted(keys.items()))
     with open(os.path.join(folder, name + '.resx'), 'w', encoding='utf-8', newline='\n') as fh:

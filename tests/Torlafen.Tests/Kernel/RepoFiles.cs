@@ -8,7 +8,7 @@ namespace Torlafen.Tests.Kernel
     {
         public static string ClientDir
         {
-            get { return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(SourcePath()), "..", "..", "..", "012_TorlafenTorlafenClient")); }
+            get { return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(SourcePath()), "..", "..", "..", "src", "Torlafen", "TorlafenClient")); }
         }
 
         private static string SourcePath([CallerFilePath] string path = "")

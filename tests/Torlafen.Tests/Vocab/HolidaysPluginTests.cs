@@ -53,7 +53,7 @@ namespace Torlafen.Tests.Vocab
         private static string HolidayPluginSource([CallerFilePath] string path = "")
         {
             return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", "..", "..",
-                "024_TorlafenHolidaysPlugin", "src", "HolidayPlugin.cs"));
+                "src", "Torlafen", "HolidaysPlugin", "HolidayPlugin.cs"));
         }
     }
 }
