@@ -60,7 +60,7 @@ namespace Torlafen.Plugins
     MajorContentNotify = 35,
     ModalWindow = 36,
     ModifyOrAdd = 37,
-    MsgToNewWindow = FMG_Command, // the vehicle card's items (FCardCars.6) send FMG_Command
+    MsgToNewWindow = FMG_Command, // the vehicle card's items (FCardCars.Navigation) send FMG_Command
     NewForm = 39,
     NewFormA = 40,
     News_UpdateData = 41,
