@@ -10,8 +10,7 @@ namespace Torlafen.MapControl
             string desiredSeparator = CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator;
             // Both comma and period become the local separator, so "1,234.5" turns into "1.234.5"
             // under a period culture.
-            string tmp = text.Replace(",", desiredSeparator).Replace(".", desiredSeparator);
-            return tmp;
+            return text.Replace(",", desiredSeparator).Replace(".", desiredSeparator);
         }
 
         public static string Sep2MapCenter(object val)
