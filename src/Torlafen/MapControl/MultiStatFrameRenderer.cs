@@ -26,8 +26,7 @@ namespace Torlafen.MapControl
         /// </summary>
         public Rectangle GetFrameRect(Graphics g)
         {
-            Rectangle sz = mMapObj.FrameRect;
-            return sz;
+            return mMapObj.FrameRect;
         }
 
         /// <summary>
