@@ -142,8 +142,7 @@ namespace Torlafen.Maps
             // example, panel "Main" and layer 5 give "/DigitalMap/Main/ID5". SetStateToCfg must
             // build the same path.
             string path = string.Format("/DigitalMap/{0}/ID{1}", PanelName, id);
-            bool check = AGS.Config.GetValue(path, true);
-            return check;
+            return AGS.Config.GetValue(path, true);
         }
 
         // ---------------------------------------------------------------------
