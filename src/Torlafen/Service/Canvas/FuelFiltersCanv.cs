@@ -48,7 +48,7 @@ namespace Torlafen.Service.Canvas
         public void Init()
         {
             MOParameter mop = new MOParameter();
-            mop.IdParameter = new SqlInt32((int)0);
+            mop.IdParameter = new SqlInt32(0);
             mop.IdParamType = ParamTypes.Unknown;
             mop.JM = new SqlString("");
             mop.Name = "brak";
@@ -134,7 +134,7 @@ namespace Torlafen.Service.Canvas
             }
             else
             {
-                main.MoveFilter.MoveParamId = (int)0;
+                main.MoveFilter.MoveParamId = 0;
                 main.MoveFilter.MoveValue = 0;
                 main.MoveFilter.ParamType = ParamTypes.None;
             }
@@ -181,7 +181,7 @@ namespace Torlafen.Service.Canvas
             else
             {
                 main.WorkFilter.WorkValue = 0;
-                main.WorkFilter.WorkParamId = (int)0;
+                main.WorkFilter.WorkParamId = 0;
                 main.WorkFilter.ParamType = ParamTypes.None;
                 main.WorkFilter.WorkTime = 0;
             }
@@ -209,7 +209,7 @@ namespace Torlafen.Service.Canvas
             else
             {
                 main.PowerFilter.VoltageLevel = 0;
-                main.PowerFilter.VoltageId = (int)0;
+                main.PowerFilter.VoltageId = 0;
             }
             return true;
         }
