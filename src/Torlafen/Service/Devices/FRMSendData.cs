@@ -86,17 +86,17 @@ namespace Torlafen.Service.Devices
             // example, 09:05:07 gives "090507". Frames sent later still carry this time.
             DateTime uTCNow = DateTime.UtcNow;
             string str = string.Format("{0:D2}{1:D2}{2:D2}", uTCNow.Hour, uTCNow.Minute, uTCNow.Second);
-            this.CBoxFrames.Items.Add(new DefaultFrame("Reset", string.Format("*HQ,{0},R1,{1}#", (object)this.mSerialNo, (object)str)));
-            this.CBoxFrames.Items.Add(new DefaultFrame("Licznik danych", string.Format("*HQ,{0},S27,{1},5#", (object)this.mSerialNo, (object)str)));
-            this.CBoxFrames.Items.Add(new DefaultFrame("Licznik danych - reset ", string.Format("*HQ,{0},S27,{1},0#", (object)this.mSerialNo, (object)str)));
-            this.CBoxFrames.Items.Add(new DefaultFrame("Stan pamięci", string.Format("*HQ,{0},S35,{1},0,5#", (object)this.mSerialNo, (object)str)));
-            this.CBoxFrames.Items.Add(new DefaultFrame("Interwał pamięci", string.Format("*HQ,{0},S35,{1},1,30#", (object)this.mSerialNo, (object)str)));
-            this.CBoxFrames.Items.Add(new DefaultFrame("Odczyt pamięci", string.Format("*HQ,{0},S36,{1},1,1000,1005#", (object)this.mSerialNo, (object)str)));
-            this.CBoxFrames.Items.Add(new DefaultFrame("Wyłączenie UDP", string.Format("*HQ,{0},S17,{1},0,1,1#", (object)this.mSerialNo, (object)str)));
-            this.CBoxFrames.Items.Add(new DefaultFrame("Interwały", string.Format("*HQ,{0},D1,{1},30,1,20#", (object)this.mSerialNo, (object)str)));
-            this.CBoxFrames.Items.Add(new DefaultFrame("Reset licznika KM", string.Format("*HQ,{0},S32,{1},0#", (object)this.mSerialNo, (object)str)));
-            this.CBoxFrames.Items.Add(new DefaultFrame("Sprawdzenie licznika KM", string.Format("*HQ,{0},S32,{1},1#", (object)this.mSerialNo, (object)str)));
-            this.CBoxFrames.Items.Add(new DefaultFrame("Ustawienie KM (KM * 1943.861)", string.Format("*HQ,{0},S32,{1},2,0#", (object)this.mSerialNo, (object)str)));
+            this.CBoxFrames.Items.Add(new DefaultFrame("Reset", string.Format("*HQ,{0},R1,{1}#", this.mSerialNo, str)));
+            this.CBoxFrames.Items.Add(new DefaultFrame("Licznik danych", string.Format("*HQ,{0},S27,{1},5#", this.mSerialNo, str)));
+            this.CBoxFrames.Items.Add(new DefaultFrame("Licznik danych - reset ", string.Format("*HQ,{0},S27,{1},0#", this.mSerialNo, str)));
+            this.CBoxFrames.Items.Add(new DefaultFrame("Stan pamięci", string.Format("*HQ,{0},S35,{1},0,5#", this.mSerialNo, str)));
+            this.CBoxFrames.Items.Add(new DefaultFrame("Interwał pamięci", string.Format("*HQ,{0},S35,{1},1,30#", this.mSerialNo, str)));
+            this.CBoxFrames.Items.Add(new DefaultFrame("Odczyt pamięci", string.Format("*HQ,{0},S36,{1},1,1000,1005#", this.mSerialNo, str)));
+            this.CBoxFrames.Items.Add(new DefaultFrame("Wyłączenie UDP", string.Format("*HQ,{0},S17,{1},0,1,1#", this.mSerialNo, str)));
+            this.CBoxFrames.Items.Add(new DefaultFrame("Interwały", string.Format("*HQ,{0},D1,{1},30,1,20#", this.mSerialNo, str)));
+            this.CBoxFrames.Items.Add(new DefaultFrame("Reset licznika KM", string.Format("*HQ,{0},S32,{1},0#", this.mSerialNo, str)));
+            this.CBoxFrames.Items.Add(new DefaultFrame("Sprawdzenie licznika KM", string.Format("*HQ,{0},S32,{1},1#", this.mSerialNo, str)));
+            this.CBoxFrames.Items.Add(new DefaultFrame("Ustawienie KM (KM * 1943.861)", string.Format("*HQ,{0},S32,{1},2,0#", this.mSerialNo, str)));
         }
 
         private void SetupTeltonikaFrames()
