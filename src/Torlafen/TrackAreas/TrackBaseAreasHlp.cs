@@ -62,7 +62,7 @@ namespace Torlafen.TrackAreas
 
         // The parameter size is taken from the tag text length, so AreaTag must be set and not
         // null before the call.
-        sql.AddParameter("@name", SqlDbType.NChar, AreaTag.Length, (object)AreaTag);
+        sql.AddParameter("@name", SqlDbType.NChar, AreaTag.Length, AreaTag);
         sql.AddParameter("@idAreaTag", SqlDbType.Int, ParameterDirection.Output);
 
         sql.PrepareQueryAndBeginTransaction();
@@ -124,8 +124,8 @@ namespace Torlafen.TrackAreas
         sql.Query = "EXEC modAreaTags @idAreaTag, @name";
 
         // Only the text can change, and the index picks the record to change.
-        sql.AddParameter("@idAreaTag", SqlDbType.Int, (object)IdAreaTag);
-        sql.AddParameter("@name", SqlDbType.NChar, AreaTag.Length, (object)AreaTag);
+        sql.AddParameter("@idAreaTag", SqlDbType.Int, IdAreaTag);
+        sql.AddParameter("@name", SqlDbType.NChar, AreaTag.Length, AreaTag);
 
         sql.PrepareQueryAndBeginTransaction();
         sql.ExecuteNonQuery();
@@ -176,7 +176,7 @@ namespace Torlafen.TrackAreas
         sql = new SqlStmt(AGS.SqlConn);
         sql.Query = "EXEC delAreaTags @idAreaTag";
 
-        sql.AddParameter("@idAreaTag", SqlDbType.Int, (object)IdAreaTag);
+        sql.AddParameter("@idAreaTag", SqlDbType.Int, IdAreaTag);
 
         sql.PrepareQueryAndBeginTransaction();
         sql.ExecuteNonQuery();
