@@ -1006,7 +1006,7 @@ namespace Torlafen.MapControl
     {
       TreeNode node = new TreeNode();
       node.Text = obj.ToString();
-      node.Tag = (object)obj;
+      node.Tag = obj;
       if (obj.Color.HasValue)
         SetExtraImgIndex(node, null, obj.Color.Value);
       else
