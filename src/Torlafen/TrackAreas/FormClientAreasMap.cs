@@ -421,7 +421,7 @@ namespace Torlafen.TrackAreas
                         // reflects the change that was just announced.
                         AreaCache cache = AGS.CacheMgr.GetCache(CardFiles.Areas, CacheRefreshType.Refresh) as AreaCache;
                         if (cache == null) return;
-                        AreaObj AOLocal = cache.GetItem((int)param.Index);
+                        AreaObj AOLocal = cache.GetItem(param.Index);
                         BaseArea ba = new BaseArea();
                         ba.BaseAreaFromCacheObj(AOLocal);
                         AreasTree.RefreshTagsInTree();
@@ -430,7 +430,7 @@ namespace Torlafen.TrackAreas
                     else if (param.ModType == ModTypes.Del)
                     {
                         if (AreasTree.ShowArchived) return;
-                        AreasTree.DelAreaFromTree((int)param.Index);
+                        AreasTree.DelAreaFromTree(param.Index);
                         // If another client deleted the area being edited here, the user is told
                         // and editor mode ends, because there is nothing left to save into.
                         if (MapCtrl1.EditedArea != null && MapCtrl1.EditedArea.IdArea.Value == param.Index)
@@ -452,7 +452,7 @@ namespace Torlafen.TrackAreas
                         }
                         AreaCache cache = AGS.CacheMgr.GetCache(CardFiles.Areas, CacheRefreshType.Refresh) as AreaCache;
                         if (cache == null) return;
-                        AreaObj AOLocal = cache.GetItem((int)param.Index);
+                        AreaObj AOLocal = cache.GetItem(param.Index);
                         BaseArea ba = new BaseArea();
                         ba.BaseAreaFromCacheObj(AOLocal);
                         AreasTree.RefreshTagsInTree();
@@ -462,7 +462,7 @@ namespace Torlafen.TrackAreas
                     {
                         AreaCache cache = AGS.CacheMgr.GetCache(CardFiles.Areas, CacheRefreshType.Refresh) as AreaCache;
                         if (cache == null) return;
-                        AreaObj AOLocal = cache.GetItem((int)param.Index);
+                        AreaObj AOLocal = cache.GetItem(param.Index);
                         BaseArea ba = new BaseArea();
                         ba.BaseAreaFromCacheObj(AOLocal);
                         // Archiving moves an area between views: it joins the archived tree when
@@ -471,7 +471,7 @@ namespace Torlafen.TrackAreas
                             AreasTree.AddArchivedAreaToArchivedTree(ba, false);
                         else
                         {
-                            AreasTree.DelAreaFromTree((int)param.Index);
+                            AreasTree.DelAreaFromTree(param.Index);
                             if (MapCtrl1.EditedArea != null && MapCtrl1.EditedArea.IdArea.Value == param.Index)
                             {
                                 TorlafenMessageBox.Show(LC.Localizer["TrackAreas.EditedAreaNotExists"]
@@ -485,12 +485,12 @@ namespace Torlafen.TrackAreas
                         // Restoring is the inverse of archiving: the area leaves the archived
                         // tree, or joins the active tree when that view is shown.
                         if (AreasTree.ShowArchived)
-                            AreasTree.DelAreaFromTree((int)param.Index);
+                            AreasTree.DelAreaFromTree(param.Index);
                         else
                         {
                             AreaCache cache = AGS.CacheMgr.GetCache(CardFiles.Areas, CacheRefreshType.Refresh) as AreaCache;
                             if (cache == null) return;
-                            AreaObj AOLocal = cache.GetItem((int)param.Index);
+                            AreaObj AOLocal = cache.GetItem(param.Index);
                             BaseArea ba = new BaseArea();
                             ba.BaseAreaFromCacheObj(AOLocal);
                             AreasTree.RefreshTagsInTree();
