@@ -182,7 +182,7 @@ namespace Torlafen.TrackAreas
                 mStopGenerate = System.DateTime.Now;
 
                 // Truncates the duration to whole seconds, so 12.7 s shows as 00:00:12.
-                TimeSpan ts = TimeSpan.FromSeconds((long)((TimeSpan)(mStopGenerate - mStartGenerate)).TotalSeconds);
+                TimeSpan ts = TimeSpan.FromSeconds((long)(mStopGenerate - mStartGenerate).TotalSeconds);
                 MapStatusBar1.LabelTime.Text = ts.ToString();
                 this.MapStatusBar1.ProgressBar.Value = 0;
                 MapStatusBar1.LabelStatus.Text = LC.Localizer["Maps.DataReady"];
