@@ -161,11 +161,11 @@ namespace Torlafen.MapControl
     public override GlobalTilePos[] NeededTiles(TilePoint mid, Res res, out Res rectRes, out Tile first)
     {
       // z którego pixela zaczynamy
-      int xoff = (int)((res.X) / 2);
+      int xoff = res.X / 2;
       if (xoff > 1024)
         xoff = 1024;
 
-      int yoff = (int)((res.Y) / 2);
+      int yoff = res.Y / 2;
       if (yoff > 1024)
         yoff = 1024;
 
@@ -332,8 +332,8 @@ namespace Torlafen.MapControl
       // from these two corners.
       var mtp = new TilePoint(this.MidPoint);
       var mbp = new TilePoint(this.MidPoint);
-      int x = (int)(p.Res.X / 2);
-      int y = (int)(p.Res.Y / 2);
+      int x = p.Res.X / 2;
+      int y = p.Res.Y / 2;
 
       MoveCoord(ref mtp.XTile, ref mtp.XPos, x);
       MoveCoord(ref mtp.YTile, ref mtp.YPos, y);
@@ -490,8 +490,8 @@ namespace Torlafen.MapControl
       // it.
       this.SetMiddlePoint(p.MiddlePoint, p.Zoom);
 
-      int xoff = (int)(p.Res.X / 2);
-      int yoff = (int)(p.Res.Y / 2);
+      int xoff = p.Res.X / 2;
+      int yoff = p.Res.Y / 2;
 
       this.LUPoint.SetTilePoint(this.MidPoint);
       MoveCoord(ref this.LUPoint.XTile, ref this.LUPoint.XPos, -xoff);
@@ -505,8 +505,8 @@ namespace Torlafen.MapControl
     {
       this.SetMiddlePoint(p.MiddlePoint, p.Zoom);
 
-      int xoff = (int)(p.Res.X / 2);
-      int yoff = (int)(p.Res.Y / 2);
+      int xoff = p.Res.X / 2;
+      int yoff = p.Res.Y / 2;
 
       this.LUPoint.SetTilePoint(this.MidPoint);
       MoveCoord(ref this.LUPoint.XTile, ref this.LUPoint.XPos, -xoff);
