@@ -994,7 +994,7 @@ namespace Torlafen.MapControl
             mCurHandClose = new System.Windows.Forms.Cursor(this.GetType(), "Resources.HandClose.cur");
             mCurZoomMinus = new System.Windows.Forms.Cursor(this.GetType(), "Resources.ZoomMinus.cur");
 
-            bool useAlternative = (bool)AGS.Config.GetValue("/Main/Maps/UseAlternativeMap", false);
+            bool useAlternative = AGS.Config.GetValue("/Main/Maps/UseAlternativeMap", false);
             LinkLabelAuthors.Visible = useAlternative;
         }
 
@@ -1665,7 +1665,7 @@ namespace Torlafen.MapControl
         {
             // The attribution link is shown only for the alternative map source, and this is
             // checked on every show.
-            bool useAlternative = (bool)AGS.Config.GetValue("/Main/Maps/UseAlternativeMap", false);
+            bool useAlternative = AGS.Config.GetValue("/Main/Maps/UseAlternativeMap", false);
             LinkLabelAuthors.Visible = useAlternative;
 
             if (mBlockMap)
