@@ -412,11 +412,11 @@ namespace Torlafen.Kernel
                 mName = brec.ToString(brec.Name);
                 mLastName = brec.ToString(brec.LastName);
                 mAcronym = brec.ToString(brec.Acronym);
-                mIdUser = (brec.IdUser.IsNull) ? SqlStmt.NullInt : (Int32)brec.IdUser.Value;
+                mIdUser = (brec.IdUser.IsNull) ? SqlStmt.NullInt : brec.IdUser.Value;
                 mIdDbUser = brec.IdDbUser.Value;
                 mIdAppointment =
-                    (brec.IdAppointment.IsNull) ? SqlStmt.NullInt : (Int32)brec.IdAppointment.Value;
-                mIdOwner = (brec.IdOwner.IsNull) ? SqlStmt.NullInt : (Int32)brec.IdOwner.Value;
+                    (brec.IdAppointment.IsNull) ? SqlStmt.NullInt : brec.IdAppointment.Value;
+                mIdOwner = (brec.IdOwner.IsNull) ? SqlStmt.NullInt : brec.IdOwner.Value;
 
                 mLogoOwnerUnit = brec.LogoOrgUnit;
 
