@@ -88,10 +88,10 @@ namespace Torlafen.MapInterface
 	[FlagsAttribute]
 	public enum ReturnDataTypes
 	{
-		RouteRepresentation = (int) 0x01,
-		RouteItinerary = (int) 0x02,
-		RoadResults = (int) 0x04,
-		RoutePlanEntriesDescription = (int) 0x08,
+		RouteRepresentation = 0x01,
+		RouteItinerary = 0x02,
+		RoadResults = 0x04,
+		RoutePlanEntriesDescription = 0x08,
 		// The route's geometry and its instructions under the names other callers use.
 		Points = RouteRepresentation, Polyline = RouteRepresentation, GeodeticPath = RouteRepresentation,
 		Instructions = RouteItinerary, Itinerary = RouteItinerary
