@@ -1338,8 +1338,8 @@ namespace Torlafen.MapCenter
         private TiledRequest CountTiles(MapImageSize size, MapCenterImagePoint pt)
         {
             TiledRequest ret = new TiledRequest();
-            int p = size.Width / 2 - (int)pt.PosInTile.X;
-            int o = size.Height / 2 - (int)pt.PosInTile.Y;
+            int p = size.Width / 2 - pt.PosInTile.X;
+            int o = size.Height / 2 - pt.PosInTile.Y;
 
             // A positive p means the left half of the image reaches past the centre tile's left
             // edge, so whole tiles plus one for any remainder are added on that side.
@@ -1372,8 +1372,8 @@ namespace Torlafen.MapCenter
             }
 
             //poprawka offsetu
-            ret.Offset.Width = (pt.Tile.X - ret.Tile.X) * 256 + (int)pt.PosInTile.X - size.Width / 2;
-            ret.Offset.Height = (pt.Tile.Y - ret.Tile.Y) * 256 + (int)pt.PosInTile.Y - size.Height / 2;
+            ret.Offset.Width = (pt.Tile.X - ret.Tile.X) * 256 + pt.PosInTile.X - size.Width / 2;
+            ret.Offset.Height = (pt.Tile.Y - ret.Tile.Y) * 256 + pt.PosInTile.Y - size.Height / 2;
 
             //ile kafelkow po przekatnej potrzebnych ?
             p = size.Width + ret.Offset.Width;
