@@ -510,10 +510,10 @@ namespace Torlafen.Maps
         // The column fills the client width less 4 pixels; e.g. a 244-pixel control gives 240.
         // When more rows exist than fit at RowHeight 32 (369 / 32 = 11 visible rows), the vertical
         // scroll bar width is also subtracted so no horizontal scroll appears.
-        textColumn1.Width = (int)this.ClientSize.Width - 4;
+        textColumn1.Width = this.ClientSize.Width - 4;
         // Integer division counts only whole rows, so a partly visible last row already counts as
         // overflow.
-        if (((int)this.ClientSize.Height / TableModelObj.RowHeight) < TableModelObj.Rows.Count)
+        if ((this.ClientSize.Height / TableModelObj.RowHeight) < TableModelObj.Rows.Count)
         {
           textColumn1.Width -= SystemInformation.VerticalScrollBarWidth;
         }
