@@ -52,13 +52,13 @@ namespace Torlafen.Organizer
           Shifts[actKey].IdScheduleTask = stmt.GetSqlInt32(8);
           Shifts[actKey].OrderNumber = stmt.GetSqlInt32(11);
           Shifts[actKey].Recurrence = stmt.GetSqlInt32(7);
-          Shifts[actKey].StartDate = (SqlDateTime)stmt.GetSqlDateTime(5);
-          Shifts[actKey].StopDate = (SqlDateTime)stmt.GetSqlDateTime(6);
-          Shifts[actKey].StartHour = (SqlDateTime)stmt.GetSqlDateTime(2);
-          Shifts[actKey].StopHour = (SqlDateTime)stmt.GetSqlDateTime(3);
+          Shifts[actKey].StartDate = stmt.GetSqlDateTime(5);
+          Shifts[actKey].StopDate = stmt.GetSqlDateTime(6);
+          Shifts[actKey].StartHour = stmt.GetSqlDateTime(2);
+          Shifts[actKey].StopHour = stmt.GetSqlDateTime(3);
           Shifts[actKey].BreakTime = stmt.GetSqlInt32(4);
-          Shifts[actKey].TaskName = (SqlString)stmt.GetSqlString(10);
-          Shifts[actKey].TaskType = (SqlInt16)stmt.GetSqlInt16(9);
+          Shifts[actKey].TaskName = stmt.GetSqlString(10);
+          Shifts[actKey].TaskType = stmt.GetSqlInt16(9);
           Shifts[actKey].DayOfWeek = (SqlByte)stmt.GetInt8(12);
         }
 
