@@ -369,7 +369,7 @@ public static class DateUtilities
 		int lastDecWeekDay = (int)(new System.DateTime(date.Year, 12, 31).DayOfWeek);
 		// Days from 1 January up to and including the first Sunday, e.g. a Friday start gives
 		// 8-5=3.
-		int daysOfFirstWeek = (int)(8 - firstJanWeekDay);
+		int daysOfFirstWeek = 8 - firstJanWeekDay;
 
 		if ((firstJanWeekDay == 4 || lastDecWeekDay == 4))
 		{
