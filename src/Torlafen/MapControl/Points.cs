@@ -37,7 +37,7 @@ namespace Torlafen.MapControl
       if (mPointList.Count > 0)
       {
         PointInfo p = (PointInfo)mPointList[0];
-        p.SetPointXY((Point)coords.LL2Pixel((LonLat)p));
+        p.SetPointXY(coords.LL2Pixel((LonLat)p));
         SetRect(ref mFrameRect, g, p.GetPointXY());
       }
     }
@@ -48,7 +48,7 @@ namespace Torlafen.MapControl
       // after the last draw, so a pan or zoom must change LUPoint for points to move.
       if (!mTileLU.Equals(coords.LUPoint))
         foreach (PointInfo p in mPointList)
-          p.SetPointXY((Point)coords.LL2Pixel((LonLat)p));
+          p.SetPointXY(coords.LL2Pixel((LonLat)p));
 
       g.SmoothingMode = SmoothingMode.AntiAlias;
       int c = mPointList.Count;
@@ -172,7 +172,7 @@ namespace Torlafen.MapControl
       if (mPointList.Count > 0)
       {
         PointInfo p = (PointInfo)mPointList[0];
-        p.SetPointXY((Point)coords.LL2Pixel((LonLat)p));
+        p.SetPointXY(coords.LL2Pixel((LonLat)p));
         SetRect(ref mFrameRect, g, p.GetPointXY());
       }
     }
@@ -209,7 +209,7 @@ namespace Torlafen.MapControl
     public override void ShowObj(Graphics g, MapCoordTransform coords)
     {
       foreach (PointInfo p in mPointList)
-        p.SetPointXY((Point)coords.LL2Pixel((LonLat)p));
+        p.SetPointXY(coords.LL2Pixel((LonLat)p));
 
       Color c;
       SolidBrush br = new SolidBrush(Color.Green);
