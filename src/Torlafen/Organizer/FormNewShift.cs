@@ -117,7 +117,7 @@ namespace Torlafen.Organizer
             {
                 // Only schedule tasks of type 3 rename the shift columns. Order numbers outside 1
                 // to 3 are ignored.
-                if (obj.TaskType != 3) continue;
+                if (obj.TaskType != (int)ScheduleTaskType.Shift) continue;
                 if (obj.OrderNumber == 1) ColShift1.Text = obj.Name;
                 if (obj.OrderNumber == 2) ColShift2.Text = obj.Name;
                 if (obj.OrderNumber == 3) ColShift3.Text = obj.Name;
