@@ -358,8 +358,8 @@ namespace Torlafen.MapControl
     public override int FindZoom(MapCtrlParams Params)
     {
       // Screen size in tiles, e.g. 1024 pixels gives 4.
-      double modX = Params.Res.X / (double)256;
-      double modY = Params.Res.Y / (double)256;
+      double modX = Params.Res.X / (double)Def.TileSize;
+      double modY = Params.Res.Y / (double)Def.TileSize;
       double tx1 = 0;
       double tx2 = 0;
       double ty1 = 0;
@@ -371,14 +371,14 @@ namespace Torlafen.MapControl
       int z = Def.ZoomMax;
       // Tries zooms from the highest down and stops at the first one where the area fits the
       // screen; if none fits, the loop ends at 3.
-      for (; z != 3; z--)
+      for (; z != Def.ZoomMin; z--)
       {
         this.LL2XY(Params.LeftUpCorner, z, ref tx1, ref ty1, ref x1, ref y1);
         this.LL2XY(Params.RightDownCorner, z, ref tx2, ref ty2, ref x2, ref y2);
         // Compares the width as whole tiles plus the fraction of a tile from the pixel offset with
         // the screen width in tiles.
-        if ((tx2 - tx1) + ((ty2 - ty1) / (double)256) <= modX &&
-            (x2 - x1) + ((y2 - y1) / (double)256) <= modY)
+        if ((tx2 - tx1) + ((ty2 - ty1) / (double)Def.TileSize) <= modX &&
+            (x2 - x1) + ((y2 - y1) / (double)Def.TileSize) <= modY)
           break;
       }
       return z;
@@ -406,12 +406,12 @@ namespace Torlafen.MapControl
     public override void XY2LL(TilePoint t, ref LonLat ll)
     {
       // Global pixel x goes to the angle 0..2π and is then moved to -180..180 degrees.
-      double px1 = (t.XTile) * 256 + t.XPos;
-      px1 = (2 * Math.PI * px1) / (256 << t.Zoom);
+      double px1 = (t.XTile) * Def.TileSize + t.XPos;
+      px1 = (2 * Math.PI * px1) / (Def.TileSize << t.Zoom);
       ll.Longitude = (px1 - Math.PI) * 180 / Math.PI;
 
-      double px2 = (t.YTile) * 256 + t.YPos;
-      px2 = (2 * Math.PI * px2) / (256 << t.Zoom);
+      double px2 = (t.YTile) * Def.TileSize + t.YPos;
+      px2 = (2 * Math.PI * px2) / (Def.TileSize << t.Zoom);
       // Inverse Mercator: the angle is measured from the top edge of the world, and both branches
       // compute the same gd function, split by sign.
       px2 = (Math.PI - px2);
@@ -435,10 +435,10 @@ namespace Torlafen.MapControl
     {
       // Longitude -180..180 maps to 0..256<<zoom pixels; for example 0° at zoom 3 gives 1024,
       // which is tile 4 at pixel 0.
-      double x = ((ll.Longitude * (Math.PI / 180) + Math.PI) / (2 * Math.PI)) * (256 << zoom);
-      x2 = Math.Floor(Math.Floor(x) / 256);
+      double x = ((ll.Longitude * (Math.PI / 180) + Math.PI) / (2 * Math.PI)) * (Def.TileSize << zoom);
+      x2 = Math.Floor(Math.Floor(x) / Def.TileSize);
       // x2 and y2 get the tile index, and x3 and y3 the pixel inside that tile.
-      x3 = Math.Floor(Math.Floor(x) % 256);
+      x3 = Math.Floor(Math.Floor(x) % Def.TileSize);
 
       double y = ll.Latitude * (Math.PI / 180);
       y = Math.Tan(Math.PI / 4 + y / 2);
@@ -450,9 +450,9 @@ namespace Torlafen.MapControl
         y = Math.Log(y);
 
       // Mercator y is flipped so that pixel 0 is at the top (north) and it grows southwards.
-      y = (Math.PI - y) * (256 << zoom) / (2 * Math.PI);
-      y2 = Math.Floor(Math.Floor(y) / 256);
-      y3 = Math.Floor(Math.Floor(y) % 256);
+      y = (Math.PI - y) * (Def.TileSize << zoom) / (2 * Math.PI);
+      y2 = Math.Floor(Math.Floor(y) / Def.TileSize);
+      y3 = Math.Floor(Math.Floor(y) % Def.TileSize);
     }
 
     /// <summary>
@@ -463,8 +463,8 @@ namespace Torlafen.MapControl
     /// <param name="t">Obiekt Tile zwrócony</param>
     public override void LL2XY(LonLat ll, int zoom, ref Tile t)
     {
-      double x = ((ll.Longitude * (Math.PI / 180) + Math.PI) / (2 * Math.PI)) * (256 << zoom);
-      double px2 = Math.Floor(Math.Floor(x) / 256);
+      double x = ((ll.Longitude * (Math.PI / 180) + Math.PI) / (2 * Math.PI)) * (Def.TileSize << zoom);
+      double px2 = Math.Floor(Math.Floor(x) / Def.TileSize);
 
       double y = ll.Latitude * (Math.PI / 180);
       y = Math.Tan(Math.PI / 4 + y / 2);
@@ -473,8 +473,8 @@ namespace Torlafen.MapControl
       else
         y = Math.Log(y);
 
-      y = (Math.PI - y) * (256 << zoom) / (2 * Math.PI);
-      double py2 = Math.Floor(Math.Floor(y) / 256);
+      y = (Math.PI - y) * (Def.TileSize << zoom) / (2 * Math.PI);
+      double py2 = Math.Floor(Math.Floor(y) / Def.TileSize);
       t.X = (int)px2;
       t.Y = (int)py2;
     }
@@ -515,8 +515,8 @@ namespace Torlafen.MapControl
 
     private void SetOffset(TilePoint t)
     {
-      this.mOffsetX = ((this.LUPoint.XTile - t.XTile) * 256 + this.LUPoint.XPos);
-      this.mOffsetY = ((this.LUPoint.YTile - t.YTile) * 256 + this.LUPoint.YPos);
+      this.mOffsetX = ((this.LUPoint.XTile - t.XTile) * Def.TileSize + this.LUPoint.XPos);
+      this.mOffsetY = ((this.LUPoint.YTile - t.YTile) * Def.TileSize + this.LUPoint.YPos);
     }
 
     /// <summary>
@@ -525,7 +525,7 @@ namespace Torlafen.MapControl
     /// </summary>
     private void Pix2Tile(int offset, int bt, int bp, ref int rt, ref int rp)
     {
-      int tmp = 256 - bp;
+      int tmp = Def.TileSize - bp;
       if (offset < tmp)
       {
         rt = bt;
@@ -534,8 +534,8 @@ namespace Torlafen.MapControl
       }
 
       offset = offset - tmp;
-      rt = bt + ((256 + offset) / 256);
-      rp = offset % 256;
+      rt = bt + ((Def.TileSize + offset) / Def.TileSize);
+      rp = offset % Def.TileSize;
     }
 
     /// <summary>
@@ -546,7 +546,7 @@ namespace Torlafen.MapControl
     {
       int _dt = rt - bt;
       int _dp = rp - bp;
-      return _dt * 256 + _dp;
+      return _dt * Def.TileSize + _dp;
     }
 
 
@@ -556,19 +556,19 @@ namespace Torlafen.MapControl
     /// </summary>
     private void MoveCoord(ref int tile, ref int pos, int offset)
     {
-      int toff = offset / 256;
-      int poff = offset % 256;
+      int toff = offset / Def.TileSize;
+      int poff = offset % Def.TileSize;
       tile += toff;
       pos += poff;
       if (pos < 0)
       {
         tile--;
-        pos += 256;
+        pos += Def.TileSize;
       }
-      if (pos >= 256)
+      if (pos >= Def.TileSize)
       {
         tile++;
-        pos -= 256;
+        pos -= Def.TileSize;
       }
       // Clamps at the top or left edge of the world; there is no upper clamp at 2^zoom tiles.
       if (tile < 0)
