@@ -1917,8 +1917,8 @@ namespace Torlafen.MapControl
         private Bitmap PaintLayersOnTile(MapTileExt t)
         {
             Bitmap newBmp = new Bitmap(mMapa.Width, mMapa.Height);
-            Bitmap aTile = new Bitmap(256, 256);
-            Rectangle pix100 = new Rectangle(t.PositionPx, new Size(256, 256));
+            Bitmap aTile = new Bitmap(Def.TileSize, Def.TileSize);
+            Rectangle pix100 = new Rectangle(t.PositionPx, new Size(Def.TileSize, Def.TileSize));
             using (Graphics g = Graphics.FromImage(newBmp))
             {
                 if (t.MapImage != null)
