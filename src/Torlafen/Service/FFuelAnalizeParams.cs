@@ -109,12 +109,12 @@ namespace Torlafen.Service
             }
 
             // CBoxAggregations only ever receives FuelAgregFilter items, all added in SetContent.
-            var temp = (FuelAgregFilter) CBoxAggregations.SelectedItem;
+            var selectedFilter = (FuelAgregFilter) CBoxAggregations.SelectedItem;
 
             par.IdMeasureObj = MObjectSelector.SelectedVehicle;
-            par.IdFuelAggregation = temp.IdFuelAgregation;
-            par.IdFuelParameter = temp.IdFuelParameter;
-            par.Parameters = temp.Parameters;
+            par.IdFuelAggregation = selectedFilter.IdFuelAgregation;
+            par.IdFuelParameter = selectedFilter.IdFuelParameter;
+            par.Parameters = selectedFilter.Parameters;
             par.ThresholdFilter = this.ChBoxThresholdFilter.Checked;
 
             par.ChangeType = ((ChangeTypeObj) CBoxFuelChangeType.SelectedItem).Type;
@@ -132,7 +132,7 @@ namespace Torlafen.Service
         internal void RefreshParams()
         {
             // Read before Items.Clear, which drops the selection.
-            FuelAgregFilter temp = (FuelAgregFilter)CBoxAggregations.SelectedItem;
+            FuelAgregFilter selectedFilter = (FuelAgregFilter)CBoxAggregations.SelectedItem;
 
             CBoxAggregations.Items.Clear();
 
@@ -144,11 +144,11 @@ namespace Torlafen.Service
                 MObjectSelector.FillVehiclesList(unit.Index, MOTypes.Undefined, ParamTypes.NONE);
                 // Reapplies the vehicle id read before the list was refilled.
                 FillLViewVehicle(idVeh);
-                if (temp != null)
+                if (selectedFilter != null)
                 {
                     // Matches on IdFuelAgregation because the list holds new objects. If no item
                     // has that id, the selection stays as it is.
-                    SelectAggregation(temp);
+                    SelectAggregation(selectedFilter);
                 }
             }
             else
