@@ -385,10 +385,10 @@ namespace Torlafen.TrackAreas
 
 		private LonLat ParseTxtToLL()
 		{
-			string latTxt = TBLonLat.Text;
+			string text = TBLonLat.Text;
 			string lonTxt = "";
-			string temp = "";
-			if (latTxt.Length == 0)
+			string latTxt = "";
+			if (text.Length == 0)
 			{
 				// Empty text, and text with none of the three separators, both yield null. The
 				// caller treats null as a format error.
@@ -397,26 +397,26 @@ namespace Torlafen.TrackAreas
 			// The search starts at index 1, so a separator in the first character never splits the
 			// text. Space is tried first, then ';', then ','. The first part is latitude and the
 			// second is longitude. Example: "52.23 21.01" gives lat 52.23 and lon 21.01.
-			int idx = latTxt.IndexOf(" ", 1);
+			int idx = text.IndexOf(" ", 1);
 			if (idx > 0)
 			{
-				temp = latTxt.Substring(0, idx);
-				lonTxt = latTxt.Substring(idx + 1, latTxt.Length - idx - 1);
-				return GetLL(temp, lonTxt);
+				latTxt = text.Substring(0, idx);
+				lonTxt = text.Substring(idx + 1, text.Length - idx - 1);
+				return GetLL(latTxt, lonTxt);
 			}
-			idx = latTxt.IndexOf(";", 1);
+			idx = text.IndexOf(";", 1);
 			if (idx > 0)
 			{
-				temp = latTxt.Substring(0, idx);
-				lonTxt = latTxt.Substring(idx + 1, latTxt.Length - idx - 1);
-				return GetLL(temp, lonTxt);
+				latTxt = text.Substring(0, idx);
+				lonTxt = text.Substring(idx + 1, text.Length - idx - 1);
+				return GetLL(latTxt, lonTxt);
 			}
-			idx = latTxt.IndexOf(",", 1);
+			idx = text.IndexOf(",", 1);
 			if (idx > 0)
 			{
-				temp = latTxt.Substring(0, idx);
-				lonTxt = latTxt.Substring(idx + 1, latTxt.Length - idx - 1);
-				return GetLL(temp, lonTxt);
+				latTxt = text.Substring(0, idx);
+				lonTxt = text.Substring(idx + 1, text.Length - idx - 1);
+				return GetLL(latTxt, lonTxt);
 			}
 			return null;
 		}
