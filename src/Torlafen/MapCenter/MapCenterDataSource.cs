@@ -416,14 +416,14 @@ namespace Torlafen.MapCenter
             else
                 pDesc.AreaName1 = "";
 
-            string tmp = a.GetValue("/addressparts/county", "");
-            if (tmp.IndexOf("powiat") == 0)
-                pDesc.AreaName2 = tmp.Substring("powiat".Length + 1);
+            string county = a.GetValue("/addressparts/county", "");
+            if (county.IndexOf("powiat") == 0)
+                pDesc.AreaName2 = county.Substring("powiat".Length + 1);
             else
                 pDesc.AreaName2 = "";
 
-            if (tmp.IndexOf("gmina") == 0)
-                pDesc.AreaName3 = tmp.Substring("gmina".Length + 1);
+            if (county.IndexOf("gmina") == 0)
+                pDesc.AreaName3 = county.Substring("gmina".Length + 1);
             else
                 pDesc.AreaName3 = "";
 
