@@ -320,11 +320,11 @@ namespace AppServerStandIn
                 return EndMMCStatus.WrongData;
             try
             {
-                string tmp = file.Name;
+                string path = file.Name;
                 file.Close();
                 link.MmcFile = null;
-                File.Move(tmp, Path.ChangeExtension(tmp, ".mmc"));
-                Logs.Log(Logs.LogLevel.Information, "AppServer: memory card {0} from {1}", Path.GetFileName(tmp), link.BaseName);
+                File.Move(path, Path.ChangeExtension(path, ".mmc"));
+                Logs.Log(Logs.LogLevel.Information, "AppServer: memory card {0} from {1}", Path.GetFileName(path), link.BaseName);
                 return EndMMCStatus.Ok;
             }
             catch (Exception ex)
