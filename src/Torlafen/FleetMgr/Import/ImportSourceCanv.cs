@@ -130,8 +130,7 @@ namespace Torlafen.FleetMgr.Import
             }
             if( start < str.Length)
             {
-                string temp = str.Substring(start,str.Length - start);
-                lst.Add(temp);
+                lst.Add(str.Substring(start,str.Length - start));
             }
             return lst.ToArray();
         }
