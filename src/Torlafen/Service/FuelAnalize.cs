@@ -167,7 +167,7 @@ namespace Torlafen.Service
       PowerFilter powerFilter = algParams.MainParameters.PowerFilter;
       WorkFilter workFilter = algParams.MainParameters.WorkFilter;
 
-      List<FuelPoint> temp = new List<FuelPoint>();
+      List<FuelPoint> points = new List<FuelPoint>();
       SqlStmt stmt = null;
       try
       {
@@ -276,7 +276,7 @@ namespace Torlafen.Service
               p.Work = stmt.GetFloat(i);
             }
           }
-          temp.Add(p);
+          points.Add(p);
         }
         stmt.Close();
       }
@@ -300,11 +300,11 @@ namespace Torlafen.Service
       }
       // Binary move and work signals are stored as intervals rather than samples, so they are laid
       // over the points afterwards. A failure there throws away the whole range.
-      if (!GetBinaryData(temp, start, stop, algParams))
+      if (!GetBinaryData(points, start, stop, algParams))
       {
         return null;
       }
-      return temp;
+      return points;
     }
     private bool GetBinaryData(List<FuelPoint> points, DateTime start, DateTime stop, FuelAlgXMLConfig algParams)
     {
@@ -376,7 +376,7 @@ namespace Torlafen.Service
     }
     private List<ValuesBinary> GetBinary(DateTime start, DateTime stop, int idParam)
     {
-      List<ValuesBinary> temp = new List<ValuesBinary>();
+      List<ValuesBinary> values = new List<ValuesBinary>();
       SqlStmt stmt = null;
       try
       {
@@ -402,7 +402,7 @@ namespace Torlafen.Service
           bv.Start = stmt.GetDateTime(0);
           bv.Stop = stmt.GetDateTime(1);
           bv.Value = stmt.GetBoolean(2);
-          temp.Add(bv);
+          values.Add(bv);
         }
         stmt.Close();
       }
@@ -421,7 +421,7 @@ namespace Torlafen.Service
           stmt.Close();
         }
       }
-      return temp;
+      return values;
     }
     string GetTable(ParamTypes type)
     {
@@ -493,8 +493,8 @@ namespace Torlafen.Service
     {
       get
       {
-        TimeSpan tmp = Stop - Start;
-        return (float)((StopVal - StartVal) / tmp.TotalSeconds * 60);  // л/минуту
+        TimeSpan duration = Stop - Start;
+        return (float)((StopVal - StartVal) / duration.TotalSeconds * 60);  // л/минуту
       }
     }
     public float Value
