@@ -933,17 +933,17 @@ namespace Torlafen.MapControl
             mAdvTree.Nodes.Remove(nd);
       }
 
-      BaseArea temp = null;
+      BaseArea found = null;
       foreach (BaseArea ba in mListBaseAreas)
       {
         if (ba.IdArea.Value == idArea)
         {
-          temp = ba;
+          found = ba;
           break;
         }
       }
-      if (temp != null)
-        this.mListBaseAreas.Remove(temp);
+      if (found != null)
+        this.mListBaseAreas.Remove(found);
     }
 
     /// <summary>
