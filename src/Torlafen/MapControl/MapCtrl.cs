@@ -887,13 +887,13 @@ namespace Torlafen.MapControl
             int LocationY = DynamicButtons.Count > 0 ? DynamicButtons.First().Button.Location.Y : 4;
             button.Location = new Point(panel1.Size.Width - button.Size.Width - 6, LocationY);
 
-            DynamicButton temp = new DynamicButton(button, clickAction);
-            DynamicButtons.Add(temp);
+            DynamicButton dynamicButton = new DynamicButton(button, clickAction);
+            DynamicButtons.Add(dynamicButton);
 
             panel1.Controls.Add(button);
             // Child index 0 puts the button in front of the map picture box.
             panel1.Controls.SetChildIndex(button, 0);
-            return temp;
+            return dynamicButton;
         }
         #region Obsługa zdarzeń - myszy.
 
