@@ -821,13 +821,13 @@ namespace Torlafen.FleetMgr
         return "";
 
       VehicleEquipmentObj tag;
-      Dictionary<int, bool> tmp = new Dictionary<int, bool>();
+      Dictionary<int, bool> inBoth = new Dictionary<int, bool>();
       // Only the first IdEquipmentCnt entries of the array count. Ids within the out document must
       // be distinct, because Dictionary.Add throws on a repeated key.
       if(eout != null && docOut.IdEquipmentCnt > 0)
       {
         for(int i=0; i<docOut.IdEquipmentCnt; i++)
-          tmp.Add(eout[i], false);
+          inBoth.Add(eout[i], false);
       }
 
       if(ein != null && docIn.IdEquipmentCnt > 0)
@@ -836,19 +836,19 @@ namespace Torlafen.FleetMgr
         {
           // A key also present in the out document is flagged true, meaning it is in both
           // documents and shown plain.
-          if(tmp.ContainsKey(ein[i]))
-            tmp[ein[i]] = true;
+          if(inBoth.ContainsKey(ein[i]))
+            inBoth[ein[i]] = true;
           else
-            tmp.Add(ein[i], false);
+            inBoth.Add(ein[i], false);
         }
       }
       System.Text.StringBuilder result = new System.Text.StringBuilder(100);
-      foreach (int key in tmp.Keys)
+      foreach (int key in inBoth.Keys)
       {
         tag = cache.GetItem(key);
         // The non-short-circuit | evaluates both operands. With bool operands the result equals
         // ||.
-        if(tmp[key] | add)
+        if(inBoth[key] | add)
           result.AppendFormat("{0}; ", tag.Name);
         else
           result.AppendFormat("<b>{0}</b>; ", tag.Name);
