@@ -188,11 +188,11 @@ namespace Torlafen.MapControl
           lt.Add(new GlobalTilePos(x, y, mid.Zoom));
 
       // Grid size in tiles, e.g. from tile 10 to tile 13 gives 4.
-      var tmp = new Res();
-      tmp.X = (Math.Abs(so.XTile - eo.XTile)) + 1;
-      tmp.Y = (Math.Abs(so.YTile - eo.YTile)) + 1;
+      var gridSize = new Res();
+      gridSize.X = (Math.Abs(so.XTile - eo.XTile)) + 1;
+      gridSize.Y = (Math.Abs(so.YTile - eo.YTile)) + 1;
 
-      rectRes = tmp;
+      rectRes = gridSize;
 
       return lt.ToArray();
     }
