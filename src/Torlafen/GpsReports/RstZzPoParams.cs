@@ -112,7 +112,7 @@ namespace Torlafen.GpsReports
             mReportParams.DateStop = DtRange.StopUTC;
 
             // pojazd
-            mReportParams.MOID = (int)ObjectList.SelectedVehicle;
+            mReportParams.MOID = ObjectList.SelectedVehicle;
             mReportParams.VehicleName = ObjectList.SelectedMOName;
             // A negative MOID means no vehicle is selected.
             if (mReportParams.MOID < 0)
