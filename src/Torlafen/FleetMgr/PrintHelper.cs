@@ -403,10 +403,10 @@ namespace Torlafen.FleetMgr
             {
                 if (!doc.IdMpk.IsNull)
                 {
-                    string osw = string.Empty;
+                    string mpkName = string.Empty;
                     DictMPKObj obj = ((DictMPKCache)AGS.CacheMgr.GetCache(CardFiles.MPK)).TryGetItem(doc.IdMpk.Value);
-                    if (obj != null) osw = obj.Name;
-                    AddParameterRow("Konto MPK", osw);
+                    if (obj != null) mpkName = obj.Name;
+                    AddParameterRow("Konto MPK", mpkName);
                 }
             }
             if (mConfig.Equipment)
