@@ -596,49 +596,49 @@ namespace Torlafen.ASAgregation
             switch (msgBox.Msg)
             {
                 case Msg.ParamsChanged:
-                    NewParams((string)(((object[])msgBox.ParamList)[0]),
-                        (List<MOParamsDataChangeMsgPacket.ParamData>)(((object[])msgBox.ParamList)[1]),
-                        (DateTime)((object[])msgBox.ParamList)[2]);
+                    NewParams((string)(msgBox.ParamList[0]),
+                        (List<MOParamsDataChangeMsgPacket.ParamData>)(msgBox.ParamList[1]),
+                        (DateTime)msgBox.ParamList[2]);
                     break;
 
                 case Msg.RecalculateAggreg:
-                    RecalculateAggregations((string)(((object[])msgBox.ParamList)[0]),
-                        (int)(((object[])msgBox.ParamList)[1]),
-                        (DateTime)(((object[])msgBox.ParamList)[2]),
-                        (int)(((object[])msgBox.ParamList)[3]));
+                    RecalculateAggregations((string)(msgBox.ParamList[0]),
+                        (int)(msgBox.ParamList[1]),
+                        (DateTime)(msgBox.ParamList[2]),
+                        (int)(msgBox.ParamList[3]));
                     break;
 
                 case Msg.RecalculateAggregDedicated:
                     {
-                        RecalculateAggregDedicated((AggregationModules)(((object[])msgBox.ParamList)[0]),
-                            (string)(((object[])msgBox.ParamList)[1]),
-                            (int)(((object[])msgBox.ParamList)[2]),
-                            (DateTime)(((object[])msgBox.ParamList)[3]),
-                            (int)(((object[])msgBox.ParamList)[4]));
+                        RecalculateAggregDedicated((AggregationModules)(msgBox.ParamList[0]),
+                            (string)(msgBox.ParamList[1]),
+                            (int)(msgBox.ParamList[2]),
+                            (DateTime)(msgBox.ParamList[3]),
+                            (int)(msgBox.ParamList[4]));
                         break;
                     }
                 case Msg.GetAggregStatus:
-                    GetAggregationStatus((ModuleType)(((object[])msgBox.ParamList)[0]), 
-                        ((object[])msgBox.ParamList)[1],
-                        (string)(((object[])msgBox.ParamList)[2]));
+                    GetAggregationStatus((ModuleType)(msgBox.ParamList[0]), 
+                        msgBox.ParamList[1],
+                        (string)(msgBox.ParamList[2]));
                     break;
 
                 case Msg.CardFilesChange:
-                    CardFileChange((MsgCardFileChangeObj)((object[])msgBox.ParamList)[0]);
+                    CardFileChange((MsgCardFileChangeObj)msgBox.ParamList[0]);
                     break;
 
                 case Msg.AreaAggTime:
-                    AreaAggTime((AreaAggTime)((object[])msgBox.ParamList)[0]);
+                    AreaAggTime((AreaAggTime)msgBox.ParamList[0]);
                     break;
 
                 case Msg.MSG_WorkReportr:
                     // Frames that arrive before the OnOff module has initialized are dropped.
                     if (mDevOnOff.Initialized)
                         mDevOnOff.SetNewFrame(
-                            (string)((object[])msgBox.ParamList)[0],
-                            (int)((object[])msgBox.ParamList)[1],
-                            (DateTime)((object[])msgBox.ParamList)[2],
-                            (DateTime)((object[])msgBox.ParamList)[3]);
+                            (string)msgBox.ParamList[0],
+                            (int)msgBox.ParamList[1],
+                            (DateTime)msgBox.ParamList[2],
+                            (DateTime)msgBox.ParamList[3]);
                     break;
             }
         }
