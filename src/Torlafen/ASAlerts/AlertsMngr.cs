@@ -169,43 +169,43 @@ namespace Torlafen.ASAlerts
             switch (msgBox.Msg)
             {
                 case Msg.ParamsChanged:
-                    NewParams((string)((object[])msgBox.ParamList)[0], (List<ParamData>)((object[])msgBox.ParamList)[1], (DateTime)((object[])msgBox.ParamList)[2]);
+                    NewParams((string)msgBox.ParamList[0], (List<ParamData>)msgBox.ParamList[1], (DateTime)msgBox.ParamList[2]);
                     break;
                 case Msg.FuelChange:
-                    NewFuelChange((FuelChangeData)((object[])msgBox.ParamList)[0]);
+                    NewFuelChange((FuelChangeData)msgBox.ParamList[0]);
                     break;
                 case Msg.RouteSummary:
-                    NewRouteEnd((Torlafen.SrvTools.RouteSummary)((object[])msgBox.ParamList)[0]);
+                    NewRouteEnd((Torlafen.SrvTools.RouteSummary)msgBox.ParamList[0]);
                     break;
                 case Msg.CardFilesChange:
-                    CardFilesChange((MsgCardFileChangeObj)((object[])msgBox.ParamList)[0]);
+                    CardFilesChange((MsgCardFileChangeObj)msgBox.ParamList[0]);
                     break;
                 case Msg.FuelUsage:
-                    FuelUsage((FuelUsage)((object[])msgBox.ParamList)[0]);
+                    FuelUsage((FuelUsage)msgBox.ParamList[0]);
                     break;
                 case Msg.DistanceChange:
-                    DistanceChange((DistanceCounter)((object[])msgBox.ParamList)[0]);
+                    DistanceChange((DistanceCounter)msgBox.ParamList[0]);
                     break;
                 case Msg.WorkTimeChange:
-                    WorkTimeChange((WorkTime)((object[])msgBox.ParamList)[0]);
+                    WorkTimeChange((WorkTime)msgBox.ParamList[0]);
                     break;
                 case Msg.OffDevices:
-                    OffDevices((List<LastDevConnection>)((object[])msgBox.ParamList)[0]);
+                    OffDevices((List<LastDevConnection>)msgBox.ParamList[0]);
                     break;
                 case Msg.UserSMS:
-                    SendSMS((string)((object[])msgBox.ParamList)[0], (int)((object[])msgBox.ParamList)[1], 
-                            (DateTime)((object[])msgBox.ParamList)[2], (string)((object[])msgBox.ParamList)[3],
-                            (string)((object[])msgBox.ParamList)[4], ((object[])msgBox.ParamList)[5]);
+                    SendSMS((string)msgBox.ParamList[0], (int)msgBox.ParamList[1], 
+                            (DateTime)msgBox.ParamList[2], (string)msgBox.ParamList[3],
+                            (string)msgBox.ParamList[4], msgBox.ParamList[5]);
                     break;
                 case Msg.NewNotice:
-                    NewNoticeMsg((Torlafen.SrvTools.NewNotice)((object[])msgBox.ParamList)[0]);
+                    NewNoticeMsg((Torlafen.SrvTools.NewNotice)msgBox.ParamList[0]);
                     break;
                 case Msg.DelNotice:
-                    DelNoticeMsg((string)((object[])msgBox.ParamList)[0], (int)((object[])msgBox.ParamList)[1],
-                                 (int)((object[])msgBox.ParamList)[2]);
+                    DelNoticeMsg((string)msgBox.ParamList[0], (int)msgBox.ParamList[1],
+                                 (int)msgBox.ParamList[2]);
                     break;
                 case Msg.RefreshDB:
-                    RefreshDB((string)((object[])msgBox.ParamList)[0]);
+                    RefreshDB((string)msgBox.ParamList[0]);
                     break;
             }
         }
