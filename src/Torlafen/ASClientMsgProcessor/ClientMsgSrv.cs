@@ -119,19 +119,19 @@ namespace Torlafen.ASClientMsgProcessor
                         // ParamList is expected to be an object[] laid out in the order the casts
                         // below read it. A mismatched type throws InvalidCastException inside the
                         // lock.
-                        SendMMCParseEnd((string)((object[])msgBox.ParamList)[0], (string)((object[])msgBox.ParamList)[1]);
+                        SendMMCParseEnd((string)msgBox.ParamList[0], (string)msgBox.ParamList[1]);
                         break;
 
                     case Msg.SrvReplyAddUserMsg:
-                        SendUserCreated((ClientMsg)((object[])msgBox.ParamList)[0], (UserDbData)((object[])msgBox.ParamList)[1]);
+                        SendUserCreated((ClientMsg)msgBox.ParamList[0], (UserDbData)msgBox.ParamList[1]);
                         break;
 
                     case Msg.SrvReplyModUserMsg:
-                        SendUserModified((ClientMsg)((object[])msgBox.ParamList)[0], (UserDbData)((object[])msgBox.ParamList)[1]);
+                        SendUserModified((ClientMsg)msgBox.ParamList[0], (UserDbData)msgBox.ParamList[1]);
                         break;
 
                     case Msg.SrvReplyDelUserMsg:
-                        SendUserDeleted((ClientMsg)((object[])msgBox.ParamList)[0], (UserDbData)((object[])msgBox.ParamList)[1]);
+                        SendUserDeleted((ClientMsg)msgBox.ParamList[0], (UserDbData)msgBox.ParamList[1]);
                         break;
 
                     // This notice is accepted and ignored. SendNewParamsUpdated is not called from
@@ -140,14 +140,14 @@ namespace Torlafen.ASClientMsgProcessor
                         break;
 
                     case Msg.NewParamsDataUpdated:
-                        SendNewParamsDataUpdated((string)((object[])msgBox.ParamList)[0], (List<MOParamsDataChangeMsgPacket.ParamData>)((object[])msgBox.ParamList)[1], (DateTime)((object[])msgBox.ParamList)[2], (bool)((object[])msgBox.ParamList)[3]);
+                        SendNewParamsDataUpdated((string)msgBox.ParamList[0], (List<MOParamsDataChangeMsgPacket.ParamData>)msgBox.ParamList[1], (DateTime)msgBox.ParamList[2], (bool)msgBox.ParamList[3]);
                         break;
 
                     case Msg.UserSMSSConfirm:
-                        SendSMSConfirm((ClientMsg)((object[])msgBox.ParamList)[0], (int)((object[])msgBox.ParamList)[1], (byte)((object[])msgBox.ParamList)[2]);
+                        SendSMSConfirm((ClientMsg)msgBox.ParamList[0], (int)msgBox.ParamList[1], (byte)msgBox.ParamList[2]);
                         break;
                     case Msg.UserSMSReply:
-                        SendSMSReply((string)((object[])msgBox.ParamList)[0], (int)((object[])msgBox.ParamList)[1], (string)((object[])msgBox.ParamList)[2], (string)((object[])msgBox.ParamList)[3]);
+                        SendSMSReply((string)msgBox.ParamList[0], (int)msgBox.ParamList[1], (string)msgBox.ParamList[2], (string)msgBox.ParamList[3]);
                         break;
 
                 }
