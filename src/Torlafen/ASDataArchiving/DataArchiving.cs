@@ -68,21 +68,21 @@ namespace Torlafen.ASDataArchiving
             switch(msgBox.Msg)
             {
                 case Msg.SAVE_FRAME:
-                    SaveFrame((IFrame)((object[])msgBox.ParamList)[0]);
+                    SaveFrame((IFrame)msgBox.ParamList[0]);
                     break;
                 case Msg.REQ_DEVLIST:
-                    GetDeviceList(((ModuleType)((object[])msgBox.ParamList)[0]), ((object[])msgBox.ParamList)[1]);
+                    GetDeviceList(((ModuleType)msgBox.ParamList[0]), msgBox.ParamList[1]);
                     break;
                 case Msg.REQ_DEVDATA:
-                    DevDataFilter filter = ((DevDataFilter)((object[])msgBox.ParamList)[2]);
+                    DevDataFilter filter = ((DevDataFilter)msgBox.ParamList[2]);
                     LogMgr.Log(LogMgr.LogLevel.Debug, "DataArch: SourceData request {0} read started ", filter.BeginTime.Ticks);
                     // BY_DATE requests read straight from the repository through static methods.
                     // Any other filter type goes through the cached per-device stream, which is
                     // opened if it is not open yet.
                     if (filter.FilterType == DevDataFilter.FilterBy.BY_DATE)
-                        GetDeviceData(((ModuleType)((object[])msgBox.ParamList)[0]), filter, ((object[])msgBox.ParamList)[1]);
+                        GetDeviceData(((ModuleType)msgBox.ParamList[0]), filter, msgBox.ParamList[1]);
                     else
-                        FindDeviceData(((ModuleType)((object[])msgBox.ParamList)[0]), filter, ((object[])msgBox.ParamList)[1]);
+                        FindDeviceData(((ModuleType)msgBox.ParamList[0]), filter, msgBox.ParamList[1]);
                     break;
                 default:
                     LogMgr.Log(LogMgr.LogLevel.Warning, "DataArch: Unsuported msg ({0})", msgBox.Msg.ToString());
