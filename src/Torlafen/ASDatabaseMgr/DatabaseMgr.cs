@@ -616,49 +616,49 @@ namespace Torlafen.ASDatabaseMgr
             {
                 // --- Proc 
                 case Msg.ADD_USER:
-                    AddUser( (UserDbData) ((object[])msgBox.ParamList)[1]);
+                    AddUser( (UserDbData) msgBox.ParamList[1]);
                     if (MsgManager != null)
-                        MsgManager.SendToModuleType(ModuleType.ClientMsgProcessor, msgBox.Msg, ((object[])msgBox.ParamList)[0], ((object[])msgBox.ParamList)[1]);
+                        MsgManager.SendToModuleType(ModuleType.ClientMsgProcessor, msgBox.Msg, msgBox.ParamList[0], msgBox.ParamList[1]);
                     break;
                 case Msg.MOD_USER:
-                    ModUser((UserDbData)((object[])msgBox.ParamList)[1]);
+                    ModUser((UserDbData)msgBox.ParamList[1]);
                     if (MsgManager != null)
-                        MsgManager.SendToModuleType(ModuleType.ClientMsgProcessor, msgBox.Msg, ((object[])msgBox.ParamList)[0], ((object[])msgBox.ParamList)[1]);
+                        MsgManager.SendToModuleType(ModuleType.ClientMsgProcessor, msgBox.Msg, msgBox.ParamList[0], msgBox.ParamList[1]);
                     break;
                 case Msg.DEL_USER:
-                    DelUser((UserDbData)((object[])msgBox.ParamList)[1]);
+                    DelUser((UserDbData)msgBox.ParamList[1]);
                     if (MsgManager != null)
-                        MsgManager.SendToModuleType(ModuleType.ClientMsgProcessor, msgBox.Msg, ((object[])msgBox.ParamList)[0], ((object[])msgBox.ParamList)[1]);
+                        MsgManager.SendToModuleType(ModuleType.ClientMsgProcessor, msgBox.Msg, msgBox.ParamList[0], msgBox.ParamList[1]);
                     break;
                 case Msg.MMC_RCV_INCOMING:
-                    AddMMCInfo( (string)((object[])msgBox.ParamList)[0], (string)((object[])msgBox.ParamList)[1],
-                                 (string)((object[])msgBox.ParamList)[2], (long)((object[])msgBox.ParamList)[3] );
+                    AddMMCInfo( (string)msgBox.ParamList[0], (string)msgBox.ParamList[1],
+                                 (string)msgBox.ParamList[2], (long)msgBox.ParamList[3] );
                     break;
                 case Msg.MOD_MMC_INFO:
-                    ModMMCInfo( (DBInfo)((object[])msgBox.ParamList)[0], (string)((object[])msgBox.ParamList)[1], (int)((object[])msgBox.ParamList)[2],
-                                (long)((object[])msgBox.ParamList)[3], (DateTime)((object[])msgBox.ParamList)[4], (int)((object[])msgBox.ParamList)[5],
-                                (int)((object[])msgBox.ParamList)[6], (short)((object[])msgBox.ParamList)[7] );
+                    ModMMCInfo( (DBInfo)msgBox.ParamList[0], (string)msgBox.ParamList[1], (int)msgBox.ParamList[2],
+                                (long)msgBox.ParamList[3], (DateTime)msgBox.ParamList[4], (int)msgBox.ParamList[5],
+                                (int)msgBox.ParamList[6], (short)msgBox.ParamList[7] );
                     break;
                 case Msg.DATA_RECEIVED:
                     // Data is passed on only when the message names this module's own reprocess
                     // thread as its source.
-                    if( (object)ParRepThread == ((object[])msgBox.ParamList)[2] )
-                        ParRepThread.AddSourceData( (FrameCollection)((object[])msgBox.ParamList)[0], (DevDataFilter)((object[])msgBox.ParamList)[1] );
+                    if( (object)ParRepThread == msgBox.ParamList[2] )
+                        ParRepThread.AddSourceData( (FrameCollection)msgBox.ParamList[0], (DevDataFilter)msgBox.ParamList[1] );
                     break;
                 case Msg.PARAM_RECALC:
                     ParamReprocessSettings pars = new ParamReprocessSettings();
-                    pars.DBName = (string)((object[])msgBox.ParamList)[0];
-                    pars.DevType = (DeviceType)((object[])msgBox.ParamList)[1];
+                    pars.DBName = (string)msgBox.ParamList[0];
+                    pars.DevType = (DeviceType)msgBox.ParamList[1];
                     // The type has to be set first because serial parsing depends on it.
-                    pars.SN = (long)GetSNFromString((string)((object[])msgBox.ParamList)[2], pars.DevType);
-                    pars.SNString = (string)((object[])msgBox.ParamList)[2];
+                    pars.SN = (long)GetSNFromString((string)msgBox.ParamList[2], pars.DevType);
+                    pars.SNString = (string)msgBox.ParamList[2];
                     // For EOBD the serial string is rebuilt as a 6-digit number after "EONX", e.g.
                     // 42 gives "EONX000042".
                     if (pars.DevType == DeviceType.EOBD)
                         pars.SNString = String.Format("EONX{0:D6}", pars.SN);
-                    pars.ParamID = (int)((object[])msgBox.ParamList)[3];
-                    pars.TimeBegin = (DateTime)((object[])msgBox.ParamList)[4];
-                    pars.TimeEnd = (DateTime)((object[])msgBox.ParamList)[5];
+                    pars.ParamID = (int)msgBox.ParamList[3];
+                    pars.TimeBegin = (DateTime)msgBox.ParamList[4];
+                    pars.TimeEnd = (DateTime)msgBox.ParamList[5];
 
                     LogMgr.Log(LogMgr.LogLevel.Warning, "New recalc: {0},{1},{2},{3}-{4}", pars.DBName, pars.SN, pars.ParamID,
                                pars.TimeBegin, pars.TimeEnd);
@@ -666,7 +666,7 @@ namespace Torlafen.ASDatabaseMgr
                     ParRepThread.AddToReprocessQueue(pars);
                     break;
                 case Msg.PARAM_RECALC_CLONE:
-                    ParRepThread.AddCfgClone( (DeviceCfg)(((object[])msgBox.ParamList)[2]), (ulong)(((object[])msgBox.ParamList)[0]), (string)(((object[])msgBox.ParamList)[1]));
+                    ParRepThread.AddCfgClone( (DeviceCfg)(msgBox.ParamList[2]), (ulong)(msgBox.ParamList[0]), (string)(msgBox.ParamList[1]));
                     break;
                 default:
                     break;
