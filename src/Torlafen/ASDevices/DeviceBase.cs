@@ -154,9 +154,9 @@ namespace Torlafen.ASDevices
             switch (msgBox.Msg)
             {
                 case Msg.MSG_DeviceHasBeenChanged:
-                    DoDeviceChange((string)((object[])msgBox.ParamList)[0], (int)((object[])msgBox.ParamList)[1]); break;
+                    DoDeviceChange((string)msgBox.ParamList[0], (int)msgBox.ParamList[1]); break;
                 case Msg.MSG_GetCfgClone:
-                    GetCfgClone((ulong)((object[])msgBox.ParamList)[0], (string)((object[])msgBox.ParamList)[1]); break;
+                    GetCfgClone((ulong)msgBox.ParamList[0], (string)msgBox.ParamList[1]); break;
             }
         }
 
