@@ -68,10 +68,10 @@ namespace Torlafen.ASDevices
             switch (msgBox.Msg)
             {
                 case Msg.MSG_Devices_Request:
-                    SendDevicesInfo((ModuleType)((object[])msgBox.ParamList)[0], ((object[])msgBox.ParamList)[1], (string)((object[])msgBox.ParamList)[2]); break;
+                    SendDevicesInfo((ModuleType)msgBox.ParamList[0], msgBox.ParamList[1], (string)msgBox.ParamList[2]); break;
                 case Msg.MSG_SendDataToDevice:
-                    SendToDevice((ModuleType)((object[])msgBox.ParamList)[0], ((object[])msgBox.ParamList)[1], (UInt64)((object[])msgBox.ParamList)[2],
-                        (byte[])((object[])msgBox.ParamList)[3]); break;
+                    SendToDevice((ModuleType)msgBox.ParamList[0], msgBox.ParamList[1], (UInt64)msgBox.ParamList[2],
+                        (byte[])msgBox.ParamList[3]); break;
             }
             base.DoNextMsg(msgBox);
 
