@@ -107,13 +107,13 @@ namespace Torlafen.ASDiagnostic
 				{    
 					// ParamList is an object array whose element order and types must match the
 					// sender of each Msg; a mismatch throws InvalidCastException inside the lock.
-					case Msg.SrvDiagnSourceDataReply:                   SendToClient((FrameCollection)((Object[])msgBox.ParamList)[0], (DevDataFilter)((Object[])msgBox.ParamList)[1], ((Object[])msgBox.ParamList)[2]);    break;
-					case Msg.SrvDiagnDevInfoReply:                      SendToClient(((DeviceInfo)((Object[])msgBox.ParamList)[0]));                                                                    break;
-					case Msg.SrvDiagnDevInfoListReply:                  SendToClient((DeviceType)((Object[])msgBox.ParamList)[0], (List<DeviceInfo>)((Object[])msgBox.ParamList)[1], ((Object[])msgBox.ParamList)[2]);    break;
-					case Msg.SrvDiagnOldSourceDataReply:                SendToClient((DeviceType)((Object[])msgBox.ParamList)[0], (ulong)((Object[])msgBox.ParamList)[1], (byte[])((Object[])msgBox.ParamList)[2]);    break;
-					case Msg.AggregStatusList:                          SendToClient((List<AggregObjSatus>)((Object[])msgBox.ParamList)[0], ((Object[])msgBox.ParamList)[1]);                                          break;
-					case Msg.AggregStatusPacket:                        SendAggregStatus((AggregObjSatus)((Object[])msgBox.ParamList)[0]);                                                                              break;
-					case Msg.SrvDiagnDevDataInfo:                       SendStatusSendDataDev(((Object[])msgBox.ParamList)[0], (int)((Object[])msgBox.ParamList)[1], (ulong)((Object[])msgBox.ParamList)[2], (DeviceType)((Object[])msgBox.ParamList)[3]);  break;
+					case Msg.SrvDiagnSourceDataReply:                   SendToClient((FrameCollection)msgBox.ParamList[0], (DevDataFilter)msgBox.ParamList[1], msgBox.ParamList[2]);    break;
+					case Msg.SrvDiagnDevInfoReply:                      SendToClient(((DeviceInfo)msgBox.ParamList[0]));                                                                    break;
+					case Msg.SrvDiagnDevInfoListReply:                  SendToClient((DeviceType)msgBox.ParamList[0], (List<DeviceInfo>)msgBox.ParamList[1], msgBox.ParamList[2]);    break;
+					case Msg.SrvDiagnOldSourceDataReply:                SendToClient((DeviceType)msgBox.ParamList[0], (ulong)msgBox.ParamList[1], (byte[])msgBox.ParamList[2]);    break;
+					case Msg.AggregStatusList:                          SendToClient((List<AggregObjSatus>)msgBox.ParamList[0], msgBox.ParamList[1]);                                          break;
+					case Msg.AggregStatusPacket:                        SendAggregStatus((AggregObjSatus)msgBox.ParamList[0]);                                                                              break;
+					case Msg.SrvDiagnDevDataInfo:                       SendStatusSendDataDev(msgBox.ParamList[0], (int)msgBox.ParamList[1], (ulong)msgBox.ParamList[2], (DeviceType)msgBox.ParamList[3]);  break;
 				}
 
 				// Tracks the highest queue size seen and logs each new peak. Once mNextClearTime
