@@ -267,7 +267,7 @@ namespace Torlafen.ASDiagnostic
           break;
         case ViewType.cAggregationStatus:
           mEnableViewAggregStatus = p.Enable;
-          ((IMsgManager)mMsgManager).SendToModuleType(
+          mMsgManager.SendToModuleType(
             ModuleType.AggregMng, Msg.cPopulateAggregLst, ModuleType.ASDiagnostic, this, mBaseName);
           break;
 
@@ -299,7 +299,7 @@ namespace Torlafen.ASDiagnostic
       p.Filter.BeginTime = DateTime.Now;
       Torlafen.SrvTools.LogMgr.Log(Torlafen.SrvTools.LogMgr.LogLevel.Information, "Diagnostic: SourceData request {0} from {1} ", p.Filter.BeginTime.Ticks, 
         this.RemoteAddr);
-      ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.SourceDataRep,
+      mMsgManager.SendToModuleType(ModuleType.SourceDataRep,
           Msg.cGetDevData, ModuleType.ASDiagnostic, this, p.Filter);
     
       return reply;      
@@ -311,25 +311,25 @@ namespace Torlafen.ASDiagnostic
           throw new UnexceptedPacketException(
             string.Format("This client {0} was not authorized.", this.RemoteAddr));
 
-    ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubMobile,
+    mMsgManager.SendToModuleType(ModuleType.DiagSubMobile,
         Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mBaseName);
-    ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubRelay,
+    mMsgManager.SendToModuleType(ModuleType.DiagSubRelay,
         Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mBaseName);
-    ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubChem,
+    mMsgManager.SendToModuleType(ModuleType.DiagSubChem,
         Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mBaseName);
-    ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubDistPt,
+    mMsgManager.SendToModuleType(ModuleType.DiagSubDistPt,
         Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mBaseName);
-    ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubMedical,
+    mMsgManager.SendToModuleType(ModuleType.DiagSubMedical,
         Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mBaseName);
-    ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubClima,
+    mMsgManager.SendToModuleType(ModuleType.DiagSubClima,
         Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mBaseName);
-    ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubWeight,
+    mMsgManager.SendToModuleType(ModuleType.DiagSubWeight,
         Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mBaseName);
-    ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubDistVl,
+    mMsgManager.SendToModuleType(ModuleType.DiagSubDistVl,
         Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mBaseName);
-    ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubPwB,
+    mMsgManager.SendToModuleType(ModuleType.DiagSubPwB,
         Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mBaseName);
-    ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubFA,
+    mMsgManager.SendToModuleType(ModuleType.DiagSubFA,
         Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mBaseName);
      
       this.mEnableViewDevInfo = true;
@@ -344,7 +344,7 @@ namespace Torlafen.ASDiagnostic
         throw new UnexceptedPacketException(
           string.Format("This client {0} was not authorized.", this.RemoteAddr));
 
-      ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.AggregMng,
+      mMsgManager.SendToModuleType(ModuleType.AggregMng,
         Msg.cPopulateAggregLst, ModuleType.ASDiagnostic, this, "#");
 
       GetAggregStatusReply reply = new GetAggregStatusReply();
@@ -366,7 +366,7 @@ namespace Torlafen.ASDiagnostic
         return reply;
       }
 
-      ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.AggregMng,
+      mMsgManager.SendToModuleType(ModuleType.AggregMng,
         Msg.cRecalcAggreg, p.AggregType, p.BaseName, p.AggregID, p.RecalcDate, p.IdDBUser);
 
       return reply;
@@ -427,7 +427,7 @@ namespace Torlafen.ASDiagnostic
 
       Torlafen.SrvTools.LogMgr.Log(Torlafen.SrvTools.LogMgr.LogLevel.Debug,
          "Send frame {0} to {1} by {2}.", frameName, p.SerialNo, RemoteAddr);
-      ((IMsgManager)mMsgManager).SendToModuleType(mod, 
+      mMsgManager.SendToModuleType(mod, 
         Msg.cSendDevData, ModuleType.ASDiagnostic, new SendDevDataObj(this, p.DataId), p.SerialNo, p.DataBin);
       
       return reply;
@@ -449,25 +449,25 @@ namespace Torlafen.ASDiagnostic
       }
 
       mDevInfoDB = p.DBName;
-      ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubMobile,
+      mMsgManager.SendToModuleType(ModuleType.DiagSubMobile,
           Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mDevInfoDB);
-      ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubRelay,
+      mMsgManager.SendToModuleType(ModuleType.DiagSubRelay,
           Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mDevInfoDB);
-      ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubChem,
+      mMsgManager.SendToModuleType(ModuleType.DiagSubChem,
           Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mDevInfoDB);
-      ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubDistPt,
+      mMsgManager.SendToModuleType(ModuleType.DiagSubDistPt,
           Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mDevInfoDB);
-      ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubMedical,
+      mMsgManager.SendToModuleType(ModuleType.DiagSubMedical,
           Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mDevInfoDB);
-      ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubClima,
+      mMsgManager.SendToModuleType(ModuleType.DiagSubClima,
           Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mDevInfoDB);
-      ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubWeight,
+      mMsgManager.SendToModuleType(ModuleType.DiagSubWeight,
           Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mDevInfoDB);
-      ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubDistVl,
+      mMsgManager.SendToModuleType(ModuleType.DiagSubDistVl,
           Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mDevInfoDB);
-      ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubPwB,
+      mMsgManager.SendToModuleType(ModuleType.DiagSubPwB,
           Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mDevInfoDB);
-      ((IMsgManager)mMsgManager).SendToModuleType(ModuleType.DiagSubFA,
+      mMsgManager.SendToModuleType(ModuleType.DiagSubFA,
           Msg.cGetDBFilter, ModuleType.ASDiagnostic, this, mDevInfoDB);
       
       reply.Status = true;
