@@ -123,7 +123,7 @@ namespace Torlafen.ASAgregation
         // czy ta agregacja ma dane id
         public override bool HaveID(int idAggreg)
         {
-            FuelObjIndex index = (FuelObjIndex)(mIndex as FuelObjIndex);
+            FuelObjIndex index = mIndex as FuelObjIndex;
             return (index.Index == idAggreg);
         }
 
@@ -132,7 +132,7 @@ namespace Torlafen.ASAgregation
         {
             try
             {
-                FuelObjIndex index = (FuelObjIndex)(mIndex as FuelObjIndex);
+                FuelObjIndex index = mIndex as FuelObjIndex;
                 //czyszczenie
                 SqlCommand commFree = mConnection.CreateCommand();
                 commFree.CommandType = System.Data.CommandType.StoredProcedure;
@@ -163,7 +163,7 @@ namespace Torlafen.ASAgregation
         public override AggregObjSatus GetStatus()
         {
             AggregObjSatus status = new AggregObjSatus();
-            FuelObjIndex index = (FuelObjIndex)(mIndex as FuelObjIndex);
+            FuelObjIndex index = mIndex as FuelObjIndex;
 
             status.BaseName = BaseName;
             // The first queued level is the one being processed, so the count of pending pairs is
@@ -234,7 +234,7 @@ namespace Torlafen.ASAgregation
         {
             try
             {
-                FuelObjIndex index = (FuelObjIndex)(mIndex as FuelObjIndex);
+                FuelObjIndex index = mIndex as FuelObjIndex;
 
                 SqlCommand command = mConnection.CreateCommand();
                 command.CommandText = String.Format("UPDATE [{0}].[dbo].FuelAgregation SET offFlag = 1 "
@@ -417,7 +417,7 @@ namespace Torlafen.ASAgregation
                 // the move into the analysis queue happen only when every insert succeeded.
                 trans = mConnection.BeginTrans();
 
-                FuelObjIndex index = (FuelObjIndex)(mIndex as FuelObjIndex);
+                FuelObjIndex index = mIndex as FuelObjIndex;
                 SqlCommand command = mConnection.CreateCommand(trans);
                 command.CommandType = System.Data.CommandType.StoredProcedure;
                 command.CommandText = "[" + mBaseName + "].[dbo].addFuelLevel";
@@ -792,7 +792,7 @@ namespace Torlafen.ASAgregation
                 // part of the FuelChange row. A failed lookup leaves them null.
                 GetNearestPosition(change, trans);
                 // zapis do bazy:
-                FuelObjIndex index = (FuelObjIndex)(mIndex as FuelObjIndex);
+                FuelObjIndex index = mIndex as FuelObjIndex;
                 SqlCommand command = mConnection.CreateCommand( trans );
 
                 // wpis do tabeli FuelChange
@@ -1110,7 +1110,7 @@ namespace Torlafen.ASAgregation
             if (mLastPointQuery != "")
                 return mLastPointQuery;
 
-            FuelObjIndex index = (FuelObjIndex)(mIndex as FuelObjIndex);
+            FuelObjIndex index = mIndex as FuelObjIndex;
             mLastPointQuery = String.Format("SELECT MAX(fl.stop)"
                             + " FROM [{0}].[dbo].FuelLevels fl"
                             + " WHERE fl.idFuelAgregation = {1}", mBaseName, index.Index);
@@ -1155,7 +1155,7 @@ namespace Torlafen.ASAgregation
         {
             if (mFuelLevelQuery == "")
             {
-                FuelObjIndex index = (FuelObjIndex)(mIndex as FuelObjIndex);
+                FuelObjIndex index = mIndex as FuelObjIndex;
                 mFuelLevelQuery = String.Format("SELECT l.idFuelLevel, l.start, l.stop, l.average, l.delta"
                                             + " FROM [{0}].[dbo].FuelLevels l"
                                             + " WHERE l.idFuelAgregation = {1} AND l.analized = 0"
