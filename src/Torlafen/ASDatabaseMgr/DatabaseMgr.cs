@@ -1735,7 +1735,7 @@ namespace Torlafen.ASDatabaseMgr
                 }
                 catch (Exception ex)
                 {
-                    LogMgr.Log(LogMgr.LogLevel.FatalError, (Exception)ex);
+                    LogMgr.Log(LogMgr.LogLevel.FatalError, ex);
                 }
                 finally
                 {
@@ -1785,7 +1785,7 @@ namespace Torlafen.ASDatabaseMgr
             }
             catch (Exception ex)
             {
-                LogMgr.Log(LogMgr.LogLevel.FatalError, (Exception)ex);
+                LogMgr.Log(LogMgr.LogLevel.FatalError, ex);
             }
             finally
             {
@@ -1893,7 +1893,7 @@ namespace Torlafen.ASDatabaseMgr
                 }
                 catch (Exception ex)
                 {
-                    LogMgr.Log(LogMgr.LogLevel.FatalError, (Exception)ex);
+                    LogMgr.Log(LogMgr.LogLevel.FatalError, ex);
                 }
                 finally
                 {
@@ -1921,7 +1921,7 @@ namespace Torlafen.ASDatabaseMgr
             }
             catch (Exception ex)
             {
-                LogMgr.Log(LogMgr.LogLevel.FatalError, (Exception)ex);
+                LogMgr.Log(LogMgr.LogLevel.FatalError, ex);
             }
             // Returns false both when the device is missing and when the query fails.
             return ( i > 0 );
