@@ -79,8 +79,8 @@ namespace Torlafen.Analisys
                 {                    
                     case "ColumnCar":
                         {
-                            string valuex = (string)rowx.Cells[mColumnIndex].Value.ToString();
-                            string valuey = (string)rowy.Cells[mColumnIndex].Value.ToString();
+                            string valuex = rowx.Cells[mColumnIndex].Value.ToString();
+                            string valuey = rowy.Cells[mColumnIndex].Value.ToString();
                             compareResult = valuex.CompareTo(valuey);
                             break;
                         }
