@@ -432,7 +432,7 @@ namespace Torlafen.Analisys
                 SelectedRowIndex = Grid.SelectedRows[0].Index;
 
             //Otwarcie raportu
-            FormInfo form = (FormInfo)(((ToolStripItem)sender).Tag as FormInfo);
+            FormInfo form = ((ToolStripItem)sender).Tag as FormInfo;
 
             if (form != null)
             {
