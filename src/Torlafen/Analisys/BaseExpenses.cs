@@ -58,7 +58,7 @@ namespace Torlafen.Analisys
           stmt.AddParameter("@idWorker", SqlDbType.Int, SqlInt32.Null);
         stmt.PrepareQuery();
 
-        int idExpense = (int)stmt.ExecuteNonQuery();
+        int idExpense = stmt.ExecuteNonQuery();
         item.IdExpense = (int)stmt.GetValue("@idExpense");
 
         // A tag id of zero or less means no tag, and no relation row is written.
