@@ -55,7 +55,7 @@ namespace Torlafen.ASAgregation
                 obj.MaxSpeed = null;
 
             if (!dr.IsDBNull(2))
-                obj.MaxEngSpeed = (int)dr.GetInt32(2);
+                obj.MaxEngSpeed = dr.GetInt32(2);
             else
                 obj.MaxEngSpeed = null;
 
@@ -80,7 +80,7 @@ namespace Torlafen.ASAgregation
                 agObj.MaxSpeed = null;
 
             if (!dr.IsDBNull(2))
-                agObj.MaxEngSpeed = (int)dr.GetInt32(2);
+                agObj.MaxEngSpeed = dr.GetInt32(2);
             else
                 agObj.MaxEngSpeed = null;
         }
