@@ -72,7 +72,7 @@ namespace Torlafen.Alarms
                 TaskType lTaskType = new TaskType(taskObj);
                 Row lRow = new Row(new Cell[]
                                    {
-                                     new Cell("", (Image) GroupIcoList.Images[0]),
+                                     new Cell("", GroupIcoList.Images[0]),
                                      new Cell(lTaskType.Name)  
                                    });
 
@@ -153,7 +153,7 @@ namespace Torlafen.Alarms
 
             Row lRow = new Row(new Cell[]
                                    {
-                                     new Cell("" ,(Image) GroupIcoList.Images[0]),
+                                     new Cell("" ,GroupIcoList.Images[0]),
                                      new Cell(lTaskType.Name)
                                    });
             lRow.Editable = false;
