@@ -552,7 +552,7 @@ namespace Torlafen.Analisys
 				else
 				{
 					foreach (DataColumn c in p.GetParamColumns())
-						AddColumn(ResultTable, c.ColumnName, (Type)c.DataType);
+						AddColumn(ResultTable, c.ColumnName, c.DataType);
 				}
 			}
 			// These columns come after all parameter columns, so parameter positions start at 1.
