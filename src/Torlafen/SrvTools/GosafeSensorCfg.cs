@@ -262,7 +262,7 @@ namespace Torlafen.SrvTools
                                     {
                                         // The forced true replaces pData, but OutNegation is still
                                         // applied to it.
-                                        pData = ParamData.CreateParam(this.PTypeConnectedParameter, this.OutNegation, (bool)true);
+                                        pData = ParamData.CreateParam(this.PTypeConnectedParameter, this.OutNegation, true);
                                     }
                                 }
                             }
