@@ -192,7 +192,7 @@ namespace Torlafen.SrvTools
                                     // true.
                                     if (DateTime.UtcNow - this.BinaryKeepingTime < this.BinaryKeepingPeriod)
                                     {
-                                        pData = ParamData.CreateParam(this.PTypeConnectedParameter, this.OutNegation, (bool)true);
+                                        pData = ParamData.CreateParam(this.PTypeConnectedParameter, this.OutNegation, true);
                                     }
                                 }
                             }
