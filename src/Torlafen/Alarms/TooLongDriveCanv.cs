@@ -42,7 +42,7 @@ namespace Torlafen.Alarms
         public void SetAlarmOptions(Alarms alarm)
         {
             // alarm must be a StdAlarmTooLongDrive.
-            StdAlarmTooLongDrive worktimealarm = (Alarms)alarm as StdAlarmTooLongDrive;
+            StdAlarmTooLongDrive worktimealarm = alarm as StdAlarmTooLongDrive;
             // Assigning Value below Minimum throws, so a stored time under 5 leaves the default of
             // 5 shown.
             if (worktimealarm.MaxDriveTime >= NMaxWorkTime.Minimum)
@@ -56,7 +56,7 @@ namespace Torlafen.Alarms
         /// </summary>
         public bool ReadAlarmOptions(Alarms alarm)
         {
-            ((Alarms)alarm as StdAlarmTooLongDrive).MaxDriveTime = Convert.ToInt32(NMaxWorkTime.Value);
+            (alarm as StdAlarmTooLongDrive).MaxDriveTime = Convert.ToInt32(NMaxWorkTime.Value);
             return true;
         }
 
