@@ -45,7 +45,7 @@ namespace Torlafen.Alarms
         public void SetAlarmOptions(Alarms alarm)
         {
             // alarm must be a StdAlarmWorkTime.
-            StdAlarmWorkTime workTimeAlarm = (Alarms)alarm as StdAlarmWorkTime;
+            StdAlarmWorkTime workTimeAlarm = alarm as StdAlarmWorkTime;
             TBoxName.Text = workTimeAlarm.Desc;
             TBoxStart.Text = workTimeAlarm.StartFrom.ToString();
             TBoxPeriod.Text = workTimeAlarm.Period.ToString();
@@ -77,9 +77,9 @@ namespace Torlafen.Alarms
                 return false;
             }
 
-            ((Alarms)alarm as StdAlarmWorkTime).Desc = TBoxName.Text.Trim();
-            ((Alarms)alarm as StdAlarmWorkTime).StartFrom = startFrom;
-            ((Alarms)alarm as StdAlarmWorkTime).Period = period;
+            (alarm as StdAlarmWorkTime).Desc = TBoxName.Text.Trim();
+            (alarm as StdAlarmWorkTime).StartFrom = startFrom;
+            (alarm as StdAlarmWorkTime).Period = period;
             return true;
         }
 
