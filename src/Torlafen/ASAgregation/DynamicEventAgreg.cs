@@ -330,7 +330,7 @@ namespace Torlafen.ASAgregation
         {
             get {
                 if (mValueCnt > 0)
-                    return (decimal)(mAvgValue / (decimal)mValueCnt);
+                    return mAvgValue / (decimal)mValueCnt;
                 else
                     return 0;
             }
