@@ -26,7 +26,7 @@ namespace Torlafen.ASAgregation
             // Fuel-distance limits. [0] seeds an empty long average, [1] limits short-vs-long
             // average drift, [2] keeps a sample that failed the stable test, [3] reseeds after a
             // flush, and [4] is the widest single-sample limit.
-            mDiffs[0] = ((float)(((cnt + 1) / 10f) ));
+            mDiffs[0] = (cnt + 1) / 10f;
             mDiffs[1] = mDiffs[0] + 0.1f;
             mDiffs[2] = mDiffs[0] + 0.2f;
             mDiffs[3] = mDiffs[0];
