@@ -90,7 +90,7 @@ namespace Torlafen.SrvTools
                         if (rec.Distance.HasValue)
                         {
                             // The distance is divided by 1000. For example, 12500 gives 12.5.
-                            tmpval = (double)(rec.Distance.Value / 1000d);
+                            tmpval = rec.Distance.Value / 1000d;
                             par = ParamData.CreateParam
                                     (PTypeConnectedParameter, OutNegation, tmpval);
                         }
