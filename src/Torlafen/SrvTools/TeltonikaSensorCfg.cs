@@ -160,7 +160,7 @@ namespace Torlafen.SrvTools
                         {
                             // CAN values are stored multiplied by 1000. For example, 72500 gives
                             // 72.5.
-                            tmpval = (double)(rec.Can[5].Value / 1000d);
+                            tmpval = rec.Can[5].Value / 1000d;
                             if (tmpval != null)
                                 par = ParamData.CreateParam
                                         (PTypeConnectedParameter, OutNegation, tmpval);
@@ -239,7 +239,7 @@ namespace Torlafen.SrvTools
                         if (rec.Can[1] != null)
                         {
                             // The engine work time on CAN is also scaled by 1000.
-                            tmpval = (double)(rec.Can[1].Value / 1000d);
+                            tmpval = rec.Can[1].Value / 1000d;
                             if (tmpval != null)
                                 par = ParamData.CreateParam
                                         (PTypeConnectedParameter, OutNegation, tmpval);
