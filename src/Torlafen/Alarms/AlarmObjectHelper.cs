@@ -44,7 +44,7 @@ namespace Torlafen.Alarms
         }
 
         /// <summary>
-        /// The value 0xff stands for "no relation" throughout this class and is also returned when
+        /// NoRelation (0xff) stands for "no relation" throughout this class and is also returned when
         /// nothing is selected.
         /// </summary>
         public EAlarmRelation GetCurrentRelation()
@@ -52,7 +52,7 @@ namespace Torlafen.Alarms
             TreeObjectItem toi = this.SelectedObject;
             if (toi == null)
             {
-                return (EAlarmRelation)0xff;
+                return EAlarmRelation.NoRelation;
             }
 
             return AllowToObject(toi.Index, toi.Type);
@@ -139,9 +139,9 @@ namespace Torlafen.Alarms
                         break;
                     }
 
-                // 0xff removes the node's own entry, so the node falls back to what it inherits
+                // NoRelation removes the node's own entry, so the node falls back to what it inherits
                 // from its parents.
-                case (EAlarmRelation)0xff:
+                case EAlarmRelation.NoRelation:
                     {
                         if (obj != null)
                         {
@@ -295,21 +295,21 @@ namespace Torlafen.Alarms
             {
                 MeasureObjectsCache moc = AGS.CacheMgr.GetCache(CardFiles.MeasureObject, default(CacheRefreshType)) as MeasureObjectsCache;
                 if (moc == null)
-                { return (EAlarmRelation)0xff; }
+                { return EAlarmRelation.NoRelation; }
                 MeasureObjectObj mo = moc.TryGetItem(idObj);
                 if(mo == null)
-                { return (EAlarmRelation)0xff; }
+                { return EAlarmRelation.NoRelation; }
                 idObj = mo.IdOwner;
             }
             else
             {
                 OrgUnitCache ouc = AGS.CacheMgr.GetCache(CardFiles.OrgUnit, default(CacheRefreshType)) as OrgUnitCache;
                 if (ouc == null)
-                { return (EAlarmRelation)0xff; }
+                { return EAlarmRelation.NoRelation; }
 
                 OrgUnitObj ou = ouc.TryGetItem(idObj);
                 if (ou == null)
-                { return (EAlarmRelation)0xff; }
+                { return EAlarmRelation.NoRelation; }
 
                 if (ou.Parent.HasValue)
                 {
@@ -321,7 +321,7 @@ namespace Torlafen.Alarms
                 }
             }
 
-            EAlarmRelation ret = (EAlarmRelation)0xff;
+            EAlarmRelation ret = EAlarmRelation.NoRelation;
             if (idObj != -1)
             {
                 foreach (AlarmObject mo in mObjects)
@@ -333,7 +333,7 @@ namespace Torlafen.Alarms
                     }
                 }
               
-                if (ret == (EAlarmRelation)0xff)
+                if (ret == EAlarmRelation.NoRelation)
                 {
                     ret = GetParrentAllow(idObj, CardFiles.OrgUnit);
                 }
@@ -347,7 +347,7 @@ namespace Torlafen.Alarms
                         // Inhibit_down pass down to both.
                         if (type == CardFiles.OrgUnit)
                         {
-                            ret = (EAlarmRelation)0xff;
+                            ret = EAlarmRelation.NoRelation;
                         }
                         break;
                     }
@@ -360,7 +360,7 @@ namespace Torlafen.Alarms
                     {
                         break;
                     }
-                case (EAlarmRelation)0xff:
+                case EAlarmRelation.NoRelation:
                     {
                         break;
                     }
