@@ -153,7 +153,7 @@ namespace Torlafen.Alarms
                 // "1, 3".
                 if ((filter & TaskFilter.NewTasks) == TaskFilter.NewTasks)
                 {
-                    state += ((Torlafen.DataTypes.ETaskEventState)1).ToString("D");
+                    state += Torlafen.DataTypes.ETaskEventState.New.ToString("D");
                 }
                 if ((filter & TaskFilter.InProgress) == TaskFilter.InProgress)
                 {
@@ -161,7 +161,7 @@ namespace Torlafen.Alarms
                     {
                         state += ", ";
                     }
-                    state += ((Torlafen.DataTypes.ETaskEventState)2).ToString("D");
+                    state += Torlafen.DataTypes.ETaskEventState.InProgress.ToString("D");
                 }
                 if ((filter & TaskFilter.Completed) == TaskFilter.Completed)
                 {
@@ -169,7 +169,7 @@ namespace Torlafen.Alarms
                     {
                         state += ", ";
                     }
-                    state += ((Torlafen.DataTypes.ETaskEventState)3).ToString("D");
+                    state += Torlafen.DataTypes.ETaskEventState.Closed.ToString("D");
                 }
 
                 qStmt = new SqlStmt(AGS.SqlConn);
