@@ -938,7 +938,7 @@ namespace Torlafen.Analisys
 
             foreach (DateTime dt in mDataSet.DataDict.Keys)
             {
-                object[] data = (object[])mDataSet.DataDict[dt];
+                object[] data = mDataSet.DataDict[dt];
                 
                 // Each binary parameter gets its own level on the right axis, which is fixed at
                 // 0..42. The level starts at 18 and drops by 2 before each binary series is
