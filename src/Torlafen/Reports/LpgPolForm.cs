@@ -151,17 +151,17 @@ namespace Torlafen.Reports
 					WorkTimeEffective=100;
 				}
 			}
-			double r = RoutesLen.HasValue ? RoutesLen.Value : 0d;
-		    double ra = it.RoutesLen.HasValue ? it.RoutesLen.Value : 0d;
-		    RoutesLen = r + ra;
+			double routesLen = RoutesLen.HasValue ? RoutesLen.Value : 0d;
+		    double addedRoutesLen = it.RoutesLen.HasValue ? it.RoutesLen.Value : 0d;
+		    RoutesLen = routesLen + addedRoutesLen;
 
-			    double rr = RoutesLenLPG.HasValue ? RoutesLenLPG.Value : 0d;
-			    double rra = it.RoutesLenLPG.HasValue ? it.RoutesLenLPG.Value : 0d;
-			    RoutesLenLPG = rr + rra;
+			    double routesLenLpg = RoutesLenLPG.HasValue ? RoutesLenLPG.Value : 0d;
+			    double addedRoutesLenLpg = it.RoutesLenLPG.HasValue ? it.RoutesLenLPG.Value : 0d;
+			    RoutesLenLPG = routesLenLpg + addedRoutesLenLpg;
 
-			    double rrr = RoutesLenPB.HasValue ? RoutesLenPB.Value : 0d;
-			    double rrra = it.RoutesLenPB.HasValue ? it.RoutesLenPB.Value : 0d;
-			    RoutesLenPB = rrr + rrra;
+			    double routesLenPb = RoutesLenPB.HasValue ? RoutesLenPB.Value : 0d;
+			    double addedRoutesLenPb = it.RoutesLenPB.HasValue ? it.RoutesLenPB.Value : 0d;
+			    RoutesLenPB = routesLenPb + addedRoutesLenPb;
 			// The route share follows the same rule: 40 km in total with 30 on gas gives 75. It is
 			// left unchanged while the total distance is zero.
 			if(RoutesLen>0)
