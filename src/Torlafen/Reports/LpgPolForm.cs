@@ -349,8 +349,7 @@ namespace Torlafen.Reports
 		protected override RepViewHeader FillActiveRepHead(ReportElements repData)
 		{
 			var rparams = repData.DataSet.Parameters;
-			var rep = new RepViewHeader(repData, "", true);
-			return rep;
+			return new RepViewHeader(repData, "", true);
 		}
 
 		protected override void CreateNewDocument( ReportElements rep)
