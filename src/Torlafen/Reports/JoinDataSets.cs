@@ -152,14 +152,14 @@ namespace Torlafen.Reports
       {
         TableInfo ti = Tables[i];
 
-        string ane = ti.GetValueName();
+        string columnName = ti.GetValueName();
 
         // A repeated value name gets its table index added, so a second "Fuel" at index 2 becomes
         // "Fuel_2".
-        if (outTable.Columns.Contains(ane))
-          ane = ane + "_" + i.ToString();
+        if (outTable.Columns.Contains(columnName))
+          columnName = columnName + "_" + i.ToString();
 
-        DataColumn dc = outTable.Columns.Add(ane, ti.GetValueType());
+        DataColumn dc = outTable.Columns.Add(columnName, ti.GetValueType());
         dc.AllowDBNull = true;
         dc.DefaultValue = null;
       }
