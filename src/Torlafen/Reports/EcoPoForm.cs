@@ -177,16 +177,16 @@ namespace Torlafen.Reports
 
         protected override RepViewHeader FillActiveRepHead(ReportElements repData)
         {
-            var eldata = repData.DataSet.Parameters as EcoPoParamsObj;
+            var ecoParams = repData.DataSet.Parameters as EcoPoParamsObj;
 
-            var eldtt = new RepViewHeader(repData, "", true);
+            var header = new RepViewHeader(repData, "", true);
             // Only Over140kmh gives the 140 km/h heading; every other SpeedLimit value gets the
             // 120 km/h heading.
-            if (eldata.SpeedLimit == EcoPoParamsObj.SpeedLimitExceeding.Over140kmh)
-                eldtt.OtherParams.Add("SpeedExceedingColumnName", "Jazda z prędkością powyżej 140 km/h");
+            if (ecoParams.SpeedLimit == EcoPoParamsObj.SpeedLimitExceeding.Over140kmh)
+                header.OtherParams.Add("SpeedExceedingColumnName", "Jazda z prędkością powyżej 140 km/h");
             else
-                eldtt.OtherParams.Add("SpeedExceedingColumnName", "Jazda z prędkością powyżej 120 km/h");
-            return eldtt;
+                header.OtherParams.Add("SpeedExceedingColumnName", "Jazda z prędkością powyżej 120 km/h");
+            return header;
         }
 
         /// <summary>
