@@ -1362,14 +1362,14 @@ namespace Torlafen.Reports
 
             r.FuelStart = it.FuelChange != null ? (double?)it.FuelChange.LevelStart : (double?)null;
             r.FuelStop = it.FuelChange != null ? (double?)it.FuelChange.LevelStop : (double?)null;
-            double? queryfr = it.FuelChange != null ? (double?)it.FuelChange.Value : (double?)null;
-            if (queryfr.HasValue)
+            double? fuelChangeValue = it.FuelChange != null ? (double?)it.FuelChange.Value : (double?)null;
+            if (fuelChangeValue.HasValue)
             {
               // The same signed change value feeds two columns: a non-negative value is a refuel
               // in FuelTank, a negative value is a drop in FuelDown. For example, -12.5 gives
               // FuelTank null and FuelDown -12.5.
-              r.FuelTank = queryfr.Value < 0 ? (double?)null : queryfr;
-              r.FuelDown = queryfr.Value < 0 ? queryfr : (double?)null;
+              r.FuelTank = fuelChangeValue.Value < 0 ? (double?)null : fuelChangeValue;
+              r.FuelDown = fuelChangeValue.Value < 0 ? fuelChangeValue : (double?)null;
             }
             else
             {
