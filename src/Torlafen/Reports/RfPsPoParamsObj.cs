@@ -91,9 +91,7 @@ namespace Torlafen.Reports
 		/// <returns></returns>
 		public string Serialize()
 		{
-			string sobj = "";
-
-			return sobj;
+			return "";
 		}
 
 		/// <summary>
