@@ -37,8 +37,7 @@ namespace Torlafen.Reports
                 }
             };
             ParamPanel = parametersPanel;
-            var result = base.InitContent();
-            return result;
+            return base.InitContent();
         }
 
         public override void Localize()
