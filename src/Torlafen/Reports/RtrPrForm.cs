@@ -131,8 +131,7 @@ namespace Torlafen.Reports
 
             IReportParameters param = repData.DataSet.Parameters;
 
-            RepViewHeader header = new RepViewHeader(repData, "");
-            return header;
+            return new RepViewHeader(repData, "");
         }
 
         void RecalcPrintTable()
