@@ -461,8 +461,7 @@ namespace Torlafen.Reports
         {
             double val1 = d1.Distance;
             double val2 = d2.Distance;
-            int res = val1.CompareTo(val2);
-            return res;
+            return val1.CompareTo(val2);
         }
 
         /// <summary>
