@@ -95,8 +95,7 @@ namespace Torlafen.Reports
         {
             IReportParameters parameters = repData.DataSet.Parameters;
 
-            RepViewHeader headContent = new RepViewHeader(repData, "");
-            return headContent;
+            return new RepViewHeader(repData, "");
 
         }
 
