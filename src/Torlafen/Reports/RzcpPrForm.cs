@@ -87,8 +87,7 @@ public class RzcpPrForm : FBaseDockReport, ILocalizable, IFormPlugin, IFormIniti
 	protected override RepViewHeader FillActiveRepHead(ReportElements repData)
 	{
 		IReportParameters ReportParams = repData.DataSet.Parameters;
-		string rpline = string.Empty;
-		return new RepViewHeader(repData, rpline);
+		return new RepViewHeader(repData, string.Empty);
 	}
 
 	#endregion
