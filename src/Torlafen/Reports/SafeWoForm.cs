@@ -69,8 +69,7 @@ namespace Torlafen.Reports
       SafeWoParams safeWopar = ParamPanel as SafeWoParams;
       if (safeWopar != null)
         mSafeWoParams = safeWopar;
-      bool res = base.InitContent();
-      return res;
+      return base.InitContent();
     }
 
     /// <summary>
@@ -174,8 +173,7 @@ namespace Torlafen.Reports
       Torlafen.Kernel.IReportParameters p = repData.DataSet.Parameters;
       string descr = "";
       // The header is built with an empty description.
-      RepViewHeader rvh = new RepViewHeader(repData, descr, true);
-      return rvh;
+      return new RepViewHeader(repData, descr, true);
     }
 
     /// <summary>
