@@ -6,8 +6,8 @@ namespace Torlafen.Reports.Eco_Heavy
     /// <summary>
     /// One vehicle or worker of the Eco_Heavy report: route values (distance in km, driving time,
     /// fuel usage, speeds) and the idle and abuse times, each shown as a time or as a percentage of
-    /// the driving time. The first commit names no rating formula: Rating is the part of the
-    /// driving time, in percent, free of engine over-revving, kick-down and clutch braking.
+    /// the driving time. Rating is the part of the driving time, in percent, free of engine
+    /// over-revving, kick-down and clutch braking.
     /// </summary>
     public class EcoHeavyRow
     {
