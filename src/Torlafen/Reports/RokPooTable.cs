@@ -416,42 +416,42 @@ namespace Torlafen.Reports
                     }
                 }
 
-                int dblRes = 0;
+                int compareResult = 0;
 
                 switch (ColIndex)
                 {
                     case 0:
-                        dblRes = CompareStr(x.AreaName, y.AreaName);
+                        compareResult = CompareStr(x.AreaName, y.AreaName);
                         break;
                     case 1:
                         // Days are ordered by the numeric value of the enum, not by their
                         // localized names.
-                        dblRes = ((int)x.DayOfWeek).CompareTo((int)y.DayOfWeek);
+                        compareResult = ((int)x.DayOfWeek).CompareTo((int)y.DayOfWeek);
                         break;
                     case 2:
-                        dblRes = CompareDate(x.FirstEntryDate, y.FirstEntryDate);
+                        compareResult = CompareDate(x.FirstEntryDate, y.FirstEntryDate);
                         break;
                     case 3:
-                        dblRes = CompareTimeOfDay(x.FirstEntryDate, y.FirstEntryDate);
+                        compareResult = CompareTimeOfDay(x.FirstEntryDate, y.FirstEntryDate);
                         break;
                     case 4:
-                        dblRes = CompareTimeOfDay(x.LastDepartureDate, y.LastDepartureDate);
+                        compareResult = CompareTimeOfDay(x.LastDepartureDate, y.LastDepartureDate);
                         break;
                     case 5:
-                        dblRes = CompareTime(x.DiffTime, y.DiffTime);
+                        compareResult = CompareTime(x.DiffTime, y.DiffTime);
                         break;
                     case 6:
-                        dblRes = CompareTime(x.VisitTime, y.VisitTime);
+                        compareResult = CompareTime(x.VisitTime, y.VisitTime);
                         break;
                     case 7:
-                        dblRes = CompareTime(x.StopTime, y.StopTime);
+                        compareResult = CompareTime(x.StopTime, y.StopTime);
                         break;
                     default:
-                        dblRes = 0;
+                        compareResult = 0;
                         break;
                 }
                 // A descending sort reverses the column result by multiplying it by -1.
-                return dblRes * SortOrder;
+                return compareResult * SortOrder;
             }
         }
 
