@@ -130,12 +130,12 @@ public class RzcpPrDataSet : ReportDataSet
 
         TimeReport.StartMeasure("RzcpPr.ReadData");
 
-        SqlConnection sqlcombx = null;
+        SqlConnection sqlConn = null;
         try
         {
-            sqlcombx = AGS.SqlConn;
+            sqlConn = AGS.SqlConn;
 
-            var api = BradeZa.BradeZa.CreateInstance(sqlcombx);
+            var api = BradeZa.BradeZa.CreateInstance(sqlConn);
             var vehicles = api.GetVehiclesForWorkersWasDriving(WorkersData.Keys, mParam.DateStart, mParam.DateStop);
             foreach (var vehicle in vehicles)
             {
@@ -198,8 +198,8 @@ public class RzcpPrDataSet : ReportDataSet
         finally
         {
             // Unlock only a connection that was actually obtained.
-            if(sqlcombx!=null)
-                AGS.SqlConnMgr.Unlock(sqlcombx);
+            if(sqlConn!=null)
+                AGS.SqlConnMgr.Unlock(sqlConn);
         }
 
         // дообработка - вывод на таблицу
