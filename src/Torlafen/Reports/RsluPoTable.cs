@@ -235,7 +235,7 @@ namespace Torlafen.Reports
                 // is then kept in the global for later views.
                 if (TorlafenGps.HTMLLines == 0)
                 {
-                    TorlafenGps.HTMLLines = TorlafenGps.Config.GetValue("/Main/Degeocode/HTMLLines", (int)4);
+                    TorlafenGps.HTMLLines = TorlafenGps.Config.GetValue("/Main/Degeocode/HTMLLines", 4);
                 }
 
                 int lines = TorlafenGps.HTMLLines + 1;
