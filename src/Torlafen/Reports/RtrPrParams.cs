@@ -120,21 +120,21 @@ public class RtrPrParams : ReportParams, ILocalizable, IFormInitialize
         // установить дату из базового класса репортс
         base.SetContent(par);
 
-        RtrPrParamsObj rzcp = par as RtrPrParamsObj;
-        if (rzcp == null) return;
+        RtrPrParamsObj rtrParams = par as RtrPrParamsObj;
+        if (rtrParams == null) return;
 
-        WorkersTree.CheckObjects(rzcp.WorkersList);
+        WorkersTree.CheckObjects(rtrParams.WorkersList);
 
         // Changing Checked raises CheckedChanged, which enables or disables the tag list to match.
-        CheckAllTagsProff.Checked = rzcp.AllProffesions;
+        CheckAllTagsProff.Checked = rtrParams.AllProffesions;
 
         // Clears the previous selection so only the stored tags stay checked.
         TagListView.UnCheckAll();
-        if (rzcp.TagsList != null)
-            TagListView.CheckItems(rzcp.TagsList.ToArray());
+        if (rtrParams.TagsList != null)
+            TagListView.CheckItems(rtrParams.TagsList.ToArray());
 
-        CHBWorkers.Checked = (rzcp.RepType & RtrPrParamsObj.RtrPrRepType.Workers) != 0;
-        CHBCars.Checked = (rzcp.RepType & RtrPrParamsObj.RtrPrRepType.Cars) != 0;
+        CHBWorkers.Checked = (rtrParams.RepType & RtrPrParamsObj.RtrPrRepType.Workers) != 0;
+        CHBCars.Checked = (rtrParams.RepType & RtrPrParamsObj.RtrPrRepType.Cars) != 0;
     }
 
     #region [ Properties ]
