@@ -50,7 +50,7 @@ namespace Torlafen.Reports
 
 		public int CompareTo(object obj)
 		{
-			Rco2PoItemRow rcpp = (Rco2PoItemRow)obj;
+			Rco2PoItemRow other = (Rco2PoItemRow)obj;
 			return 0;
 		}
 		#endregion
