@@ -101,13 +101,13 @@ namespace Torlafen.RoutePlanning {
       AGS.Config.PutValue("/Main/RoutePlan/RouteCalculateType", (int)ComboCalcTypes.SelectedType);
       AGS.Config.PutValue("/Main/RoutePlan/RouteCarType", (int)ComboCarType.SelectedType);
 
-      int wsks = 2;
+      int showRoutesDays = 2;
       // Text that is not a number or is negative falls back to 2 days; zero is kept. For example
       // "-3" is saved as 2 and "0" as 0.
-      if (!Int32.TryParse(TBShowRoutesDays.Text, out wsks) || wsks < 0) {
-        wsks = 2;
+      if (!Int32.TryParse(TBShowRoutesDays.Text, out showRoutesDays) || showRoutesDays < 0) {
+        showRoutesDays = 2;
       }
-      AGS.Config.PutValue("/Main/RoutePlan/ShowRoutesDays", wsks);
+      AGS.Config.PutValue("/Main/RoutePlan/ShowRoutesDays", showRoutesDays);
       return(true);
     }
 
