@@ -271,8 +271,8 @@ namespace Torlafen.RoutePlanning.Lorranex
             }
 
             /* Podsumowanie */
-            TimeSpan dng = (DateTime.Now - dt1);
-            string s = dng.ToString();
+            TimeSpan planningTime = (DateTime.Now - dt1);
+            string s = planningTime.ToString();
             // TimeSpan text is "hh:mm:ss" plus a fraction. Keeping the first 8 characters leaves
             // whole seconds, e.g. "00:02:17.5312345" becomes "00:02:17".
             if (s.Length > 7)
@@ -503,10 +503,10 @@ namespace Torlafen.RoutePlanning.Lorranex
         private bool CarZoneCheck (string name)
         {
             string carName = name;
-            int tmp = carName.Length;
+            int nameLength = carName.Length;
             if (carName.Length > 6)
             {
-                carName = carName.Substring(tmp - 7, 7).ToUpper();
+                carName = carName.Substring(nameLength - 7, 7).ToUpper();
                 string[] parts = carName.Split('-');
                 if (parts.Length == 2 && parts[0].Length == 3 && parts[1].Length == 3)
                     return true;
