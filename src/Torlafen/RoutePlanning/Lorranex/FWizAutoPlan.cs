@@ -222,7 +222,7 @@ namespace Torlafen.RoutePlanning.Lorranex
             // Starts just above zero so the first (int) cast still reports 0. It also keeps sums
             // of fractional steps from truncating one below. With 3 vehicles the values are
             // 33.334, 66.667 and 100.001, which show as 33, 66 and 100.
-            double progressCounter = (double)0.001;            //przykładowa wartosc do postepu
+            double progressCounter = 0.001;            //przykładowa wartosc do postepu
             int counter = 0;
             int success = 0;
             string txt = "";
