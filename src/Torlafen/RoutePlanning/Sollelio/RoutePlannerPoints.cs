@@ -18,8 +18,8 @@ namespace Torlafen.RoutePlanning.Sollelio
             XMLDocSupport xmldoc = new XMLDocSupport("Info");
             xmldoc.LoadXML(info);
             p.Anchor = xmldoc.GetValue<bool>("/Anchor", false);
-            p.Area.IdOrderType = xmldoc.GetValue<int>("/FuelType", (int)0);
-            p.Area.BoxesCount = xmldoc.GetValue<int>("/FuelTank", (int)0);
+            p.Area.IdOrderType = xmldoc.GetValue<int>("/FuelType", 0);
+            p.Area.BoxesCount = xmldoc.GetValue<int>("/FuelTank", 0);
         }
 
         public static List<BaseRoutePlanPoint> GetPointsFromDB(Torlafen.RoutePlanning.BasePlanRoute pr)
