@@ -385,8 +385,8 @@ namespace Torlafen.RoutePlanning
                 get
                 {
                     double? res = null;
-                    double? qq = Diff;
-                    if (qq != null && mPlanLen != 0)
+                    double? diff = Diff;
+                    if (diff != null && mPlanLen != 0)
                     {
                         var tmp = Diff / mPlanLen;
                         tmp *= 100;
