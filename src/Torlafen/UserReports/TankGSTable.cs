@@ -996,8 +996,8 @@ namespace Torlafen.UserReports
             if (colSender != null)
             {
                 // The value is in tenths of a percent. Example: 875 is shown as "87.5 %".
-                double temp = colSender.Value / 10.0;
-                colSender.Text = temp.ToString("F1") + " %";
+                double percent = colSender.Value / 10.0;
+                colSender.Text = percent.ToString("F1") + " %";
                 colSender.ColorTable = DevComponents.DotNetBar.eProgressBarItemColor.Normal;
             }
         }
