@@ -194,8 +194,8 @@ namespace Torlafen.Status
                 Kernel.WorkerRfid rfid = worker.Identifiers.FirstOrDefault(x => x.Rfid == IDCard);
                 // Falls back to the number when the worker's identifier list has no entry for this
                 // card.
-                String tmp = (rfid != null) ? rfid.RfidText : IDCard.ToString();
-                return String.Format("{0} ({1})", worker, tmp);
+                String cardText = (rfid != null) ? rfid.RfidText : IDCard.ToString();
+                return String.Format("{0} ({1})", worker, cardText);
                 
             }
         }
