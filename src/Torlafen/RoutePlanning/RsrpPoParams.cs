@@ -155,11 +155,11 @@ namespace Torlafen.RoutePlanning
   
             // FiltrStopTime holds seconds and the text boxes show minutes, so 900 becomes "15";
             // integer division drops any remainder, so 930 also shows "15".
-            string tmp = (((RsrpPoParamsObj)par).FiltrStopTime / 60).ToString();
+            string minutesText = (((RsrpPoParamsObj)par).FiltrStopTime / 60).ToString();
             // Only the box for the active direction gets the stored value; the other is reset to
             // "0".
-            TBBigger.Text = ((RsrpPoParamsObj)par).Greater ? tmp : "0";
-            TBSmaller.Text = ((RsrpPoParamsObj)par).Greater ? "0" : tmp;
+            TBBigger.Text = ((RsrpPoParamsObj)par).Greater ? minutesText : "0";
+            TBSmaller.Text = ((RsrpPoParamsObj)par).Greater ? "0" : minutesText;
             RBBigger.Checked = ((RsrpPoParamsObj)par).Greater ? true : false;
             RBSmaller.Checked = ((RsrpPoParamsObj)par).Greater ? false : true;
         }
