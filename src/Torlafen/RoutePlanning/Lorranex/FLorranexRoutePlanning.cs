@@ -369,9 +369,9 @@ namespace Torlafen.RoutePlanning.Lorranex
 				DateTime date;
 				// The wizard's start time is converted to local time before taking the date, so a
 				// start just after local midnight is compared with the picker on the correct day.
-				DateTime temp = wiz.PlanRoute.StartTime.Value;
-				temp = temp.ToLocalTime();
-				date = temp.Date;
+				DateTime startTime = wiz.PlanRoute.StartTime.Value;
+				startTime = startTime.ToLocalTime();
+				date = startTime.Date;
 				// Assigning a different date raises OnDateChanged, which reloads vehicles and
 				// routes; only when the date stays the same do the lists need refreshing here.
 				if (date != DtDate.Value)
