@@ -528,14 +528,14 @@ namespace Torlafen.UserReports
 				FormInfo form = AGS.GetFormByName("JPJS_W");
 				// Switching the type requires write permission on the JPJS_W form. A missing form
 				// is treated the same as no permission.
-				if (form != null && (int)AGS.Glob.User.HasAccessToEditForm(form) == (int)EObjectRights.OnlyEdit)
+				if (form != null && AGS.Glob.User.HasAccessToEditForm(form) == EObjectRights.OnlyEdit)
 					ModEventsChanges(false);
 				else TorlafenMessageBox.Show("Brak uprawnień do tej czynności", LC.Localizer["Messages.Warning"], MessageBoxButtons.OK, MessageBoxIconA.Exclamation);
 			}
 			else if (param.ToLower() == "edit_jp")
 			{
 				FormInfo form = AGS.GetFormByName("JPJS_W");
-				if (form != null && (int)AGS.Glob.User.HasAccessToEditForm(form) == (int)EObjectRights.OnlyEdit)
+				if (form != null && AGS.Glob.User.HasAccessToEditForm(form) == EObjectRights.OnlyEdit)
 					ModEventsChanges(true);
 				else TorlafenMessageBox.Show("Brak uprawnień do tej czynności", LC.Localizer["Messages.Warning"], MessageBoxButtons.OK, MessageBoxIconA.Exclamation);
 			}
