@@ -278,8 +278,7 @@ namespace Torlafen.RoutePlanning
 			// Wymagane przez formatke z parametrami raportu RslotPo
 			if (symbol == "RSLOT_PO")
 			{
-				RslotPoParamsObj param = new RslotPoParamsObj();
-				return param;
+				return new RslotPoParamsObj();
 			}
 			// Wymagane przez raport RRT_TR
 			if (symbol == "RRT_TR")
