@@ -313,8 +313,7 @@ namespace Torlafen.Status
 
             // X is subtracted and Y added, so angle 0 points straight down and increasing angles
             // turn the needle clockwise on screen.
-            Point pt = new Point() { X = mCenter.X - (int)dx, Y = mCenter.Y + (int)dy };
-            return pt;
+            return new Point() { X = mCenter.X - (int)dx, Y = mCenter.Y + (int)dy };
         }
     }
 }
