@@ -541,33 +541,33 @@ namespace Torlafen.UserReports
 			}
             if (formInfo.UniqName == "SYLETEC_R1")
             {
-                SyletecR1Form asp1 = new SyletecR1Form();
-                asp1.Info = formInfo;
-                asp1.Info.IsOpen = true;
-                mActiveForms.Add(formInfo.UniqName, asp1);
-                asp1.FormClosed += new FormClosedEventHandler(FormClosed);
+                SyletecR1Form syletecR1 = new SyletecR1Form();
+                syletecR1.Info = formInfo;
+                syletecR1.Info.IsOpen = true;
+                mActiveForms.Add(formInfo.UniqName, syletecR1);
+                syletecR1.FormClosed += new FormClosedEventHandler(FormClosed);
                 isNew = true;
-                return asp1;
+                return syletecR1;
             }
             if (formInfo.UniqName == "SYLETEC_R2")
             {
-                SyletecR2Form asp2 = new SyletecR2Form();
-                asp2.Info = formInfo;
-                asp2.Info.IsOpen = true;
-                mActiveForms.Add(formInfo.UniqName, asp2);
-                asp2.FormClosed += new FormClosedEventHandler(FormClosed);
+                SyletecR2Form syletecR2 = new SyletecR2Form();
+                syletecR2.Info = formInfo;
+                syletecR2.Info.IsOpen = true;
+                mActiveForms.Add(formInfo.UniqName, syletecR2);
+                syletecR2.FormClosed += new FormClosedEventHandler(FormClosed);
                 isNew = true;
-                return asp2;
+                return syletecR2;
             }
             if (formInfo.UniqName == "SYLETEC_R3")
             {
-                SyletecR3Form asp3 = new SyletecR3Form();
-                asp3.Info = formInfo;
-                asp3.Info.IsOpen = true;
-                mActiveForms.Add(formInfo.UniqName, asp3);
-                asp3.FormClosed += new FormClosedEventHandler(FormClosed);
+                SyletecR3Form syletecR3 = new SyletecR3Form();
+                syletecR3.Info = formInfo;
+                syletecR3.Info.IsOpen = true;
+                mActiveForms.Add(formInfo.UniqName, syletecR3);
+                syletecR3.FormClosed += new FormClosedEventHandler(FormClosed);
                 isNew = true;
-                return asp3;
+                return syletecR3;
             }
             if (formInfo.UniqName == "RDSLPM_PO")
 			{
