@@ -105,12 +105,12 @@ namespace Torlafen.UserReports
       {
       foreach (DataRow row in table.Rows)
         {
-        var b1 = (DateTime)row["start"];
-        var b2 = (DateTime)row["stop"];
+        var start = (DateTime)row["start"];
+        var stop = (DateTime)row["stop"];
 
         // Keeps only events overlapping [t1, t2); Trim then cuts each to that window.
-        if (b1 < t2 
-          && b2 > t1
+        if (start < t2 
+          && stop > t1
           )
           {
           // A database NULL distance counts as 0; otherwise the column must hold a float or the
@@ -118,7 +118,7 @@ namespace Torlafen.UserReports
           var sp = DBNull.Value.Equals(row["distance"]) 
                  ? 0
                  : (float)row["distance"];
-          var ev = new EventObj(b1, b2, sp);
+          var ev = new EventObj(start, stop, sp);
           ev.Trim(t1, t2);
           list.Add(ev);
           }
