@@ -433,7 +433,7 @@ namespace Torlafen.RoutePlanning
                 // jezeli obie wartosci wstępne są w poprawnej kolejności względem siebie
                 // Depart [s0] > Arrive [s1]
                 if (CheckOrder(s2, s1))
-                    s1.GpsLen = GetGpsLen2(s2.Depart.Value, s1.Arrive.Value);
+                    s1.GpsLen = GetGpsLenFromPoints(s2.Depart.Value, s1.Arrive.Value);
                 return s1;
             }
 
@@ -552,7 +552,7 @@ namespace Torlafen.RoutePlanning
             /// Sums the track only between points inside [t0, t1]. Distance from t0 to the first
             /// fix inside the window is not counted.
             /// </summary>
-            private double GetGpsLen2(DateTime t0, DateTime t1)
+            private double GetGpsLenFromPoints(DateTime t0, DateTime t1)
             {
                 double res = 0;
                 Torlafen.MapControl.PointInfo prev = null;
