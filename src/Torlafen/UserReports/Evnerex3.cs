@@ -228,7 +228,6 @@ namespace Torlafen.UserReports
 
         public override void Localize()
         {
-            TorlafenLocalizer _lsh = LC.Localizer;
         }
 
         public override void ClearContent()
