@@ -122,7 +122,6 @@ namespace Torlafen.UserReports
         /// </summary>
         public override void Localize()
         {
-            TorlafenLocalizer manager = LC.Localizer;
         }
         #endregion
 
