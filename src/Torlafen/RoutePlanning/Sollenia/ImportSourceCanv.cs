@@ -40,7 +40,6 @@ namespace Torlafen.RoutePlanning.Sollenia
         #region ILocalizable
         public void Localize()
         {
-            TorlafenLocalizer Lang = LC.Localizer;
         }
         #endregion
 
