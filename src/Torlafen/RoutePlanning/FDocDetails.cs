@@ -28,7 +28,6 @@ namespace Torlafen.RoutePlanning
 
         public void Localize()
         {
-            var localizer = LC.Localizer;
         }
 
         public void SetContent()
