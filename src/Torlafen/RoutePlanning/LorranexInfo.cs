@@ -108,7 +108,7 @@ namespace Torlafen.RoutePlanning
     /// <summary>
     /// Уникальный идентификатор модуля (формы)
     /// </summary>
-    public ushort IdObject { get { return 8800; } }
+    public ushort IdObject { get { return LorranexRoutePlanningId; } }
 
     /// <summary>
     /// Описание модуля
