@@ -442,7 +442,7 @@ namespace Torlafen.UserReports
 		{
 			// This must equal the module number passed as the first argument of every FormInfo in
 			// the constructor, which is 8000 for all of them.
-			get { return (ushort)8000; }
+			get { return 8000; }
 		}
 		/// <summary>
 		/// Описание плагин
