@@ -814,7 +814,7 @@ namespace Torlafen.RoutePlanning
 				if (FormMessage != null)
 				{
 					if (!AGS.Glob.User.AccessToForm("FormRoutePlannerMap")) { TorlafenMessageBox.Show(LC.Localizer["Common.NoPrivilages"], LC.Localizer["Messages.Error"], MessageBoxButtons.OK, MessageBoxIconA.Warning); return; }
-					FormMessage(this, new FormMessageArgs(2, EFormMessageType.TransferId, Info.IdForm, FormMessageArgs.GetId((ushort)8500, (ushort)8502), bpr.LayersLst));
+					FormMessage(this, new FormMessageArgs(2, EFormMessageType.TransferId, Info.IdForm, FormMessageArgs.GetId(8500, 8502), bpr.LayersLst));
 				}
 			}
 			else
