@@ -44,9 +44,9 @@ namespace Torlafen.UserReports
     //-----------------------------------------------------------------------------
     public override bool Recalculate()
       {
-      DateTime d1 = (DateTime)mParam.DateStart;
+      DateTime d1 = mParam.DateStart;
 	    d1 = d1.ToLocalTime();
-      DateTime d2 = (DateTime)mParam.DateStop;
+      DateTime d2 = mParam.DateStop;
 	    d2 = d2.ToLocalTime();
 
       TimeSpan t = d2 - d1;
