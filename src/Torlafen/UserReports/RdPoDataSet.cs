@@ -140,12 +140,12 @@ namespace Torlafen.UserReports
 			double longitudestop = -1;
 			// Parameters are UTC and days are cut in local time. The first window ends at the end
 			// of the start day, or at DateStop if that is earlier.
-			DateTime startTs = ((DateTime)mParam.DateStart).ToLocalTime();
-			DateTime stopTs = ((DateTime)mParam.DateStop).ToLocalTime();
+			DateTime startTs = mParam.DateStart.ToLocalTime();
+			DateTime stopTs = mParam.DateStop.ToLocalTime();
 			if (stopTs > DateUtilities.GetEndOfDay(startTs))
 				stopTs = DateUtilities.GetEndOfDay(startTs);
 			DataRow newRow = null;
-			while (startTs < ((DateTime)mParam.DateStop).ToLocalTime())
+			while (startTs < mParam.DateStop.ToLocalTime())
 			{
 				RecalcData rd = new RecalcData();
 				newRow = ResultTable.NewRow();
@@ -262,8 +262,8 @@ namespace Torlafen.UserReports
 				// DateStop, so the last day may be partial.
 				startTs = DateUtilities.GetStartOfDay(startTs.AddDays(1));
 				stopTs = DateUtilities.GetEndOfDay(stopTs.AddDays(1));
-				if (stopTs > ((DateTime)mParam.DateStop).ToLocalTime())
-					stopTs = ((DateTime)mParam.DateStop).ToLocalTime();
+				if (stopTs > mParam.DateStop.ToLocalTime())
+					stopTs = mParam.DateStop.ToLocalTime();
 			}
 			Console.WriteLine("count: {0}", pointList.Count);
 			// Addresses are resolved only when the maps module is loaded. Otherwise the coordinate
