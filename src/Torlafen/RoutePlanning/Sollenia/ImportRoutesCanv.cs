@@ -541,8 +541,8 @@ namespace Torlafen.RoutePlanning.Sollenia {
                         // where position 0 is the worker's start.
                         pnt.DBPoint.PointOrder = order;
                         pnt.DBPoint.OptIdx = route.GetOptimalIndex(order);
-                        pnt.DBPoint.SegmentLen = (float)route.GetSegmentLen(order);
-                        pnt.DBPoint.SegmentTime = (int)route.GetSegmentTime(order);
+                        pnt.DBPoint.SegmentLen = route.GetSegmentLen(order);
+                        pnt.DBPoint.SegmentTime = route.GetSegmentTime(order);
                         dtLast = dtLast + TimeSpan.FromSeconds(pnt.DBPoint.SegmentTime.Value);
                         pnt.DBPoint.SumaryTime = dtLast;
 
@@ -559,8 +559,8 @@ namespace Torlafen.RoutePlanning.Sollenia {
                     // Routing.
                     p2.PointOrder = order;
                     p2.OptIdx = order;
-                    p2.SegmentLen = (float)route.GetSegmentLen(order);
-                    p2.SegmentTime = (int)route.GetSegmentTime(order);
+                    p2.SegmentLen = route.GetSegmentLen(order);
+                    p2.SegmentTime = route.GetSegmentTime(order);
 
                     dtLast = dtLast + TimeSpan.FromSeconds(p2.SegmentTime.Value);
                     p2.SumaryTime = dtLast;
