@@ -108,7 +108,7 @@ namespace Torlafen.UserReports
                 {
                     // LastStop minus FirstRun in whole seconds, truncated; e.g. 08:00 to 16:30
                     // gives 30600. Null unless both times are set.
-                    TimeSpan d = (TimeSpan)(this.LastStop.Value - this.FirstRun.Value);
+                    TimeSpan d = this.LastStop.Value - this.FirstRun.Value;
                     return (int)d.TotalSeconds;
                 }
                 return null;
