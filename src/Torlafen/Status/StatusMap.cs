@@ -276,7 +276,7 @@ namespace Torlafen.Status {
 
 			// Elapsed time of the refresh in whole milliseconds, truncated; for example 12.7 ms
 			// returns 12.
-			return (int)((TimeSpan) (DateTime.Now - timeStart)).TotalMilliseconds;
+			return (int)(DateTime.Now - timeStart).TotalMilliseconds;
 		}
 		private void SetFramesProperties(bool show) {
 			// Info frames are reapplied to the whole layer from the global settings before the
