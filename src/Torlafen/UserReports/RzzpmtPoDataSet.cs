@@ -702,8 +702,8 @@ namespace Torlafen.UserReports
             // Widens the loaded range back to the nearest earlier sync-counter times, so route and
             // work-time lists also cover those sync points. The start only moves earlier and the
             // stop only moves later.
-            lr = (DateTime)mSyncCounterLst.NearestSmallerSynchTime(start);
-            lr2 = (DateTime)mSyncCounterLst.NearestSmallerSynchTime(stop);
+            lr = mSyncCounterLst.NearestSmallerSynchTime(start);
+            lr2 = mSyncCounterLst.NearestSmallerSynchTime(stop);
             start = start > lr ? lr : start;
             stop = stop > lr2 ? stop : lr2;
             return true;
