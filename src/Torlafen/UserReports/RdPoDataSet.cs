@@ -339,7 +339,7 @@ namespace Torlafen.UserReports
 						k++;
 				}
 			}
-			if (HasFuel((int)mParam.MOID) > 0)
+			if (HasFuel(mParam.MOID) > 0)
 				if (!GetFuel())
 					return false;
 			return true;
