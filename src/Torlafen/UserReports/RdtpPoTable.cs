@@ -1341,7 +1341,7 @@ namespace Torlafen.UserReports
 		private void CBoxCars_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			mActCar = CBoxCars.SelectedItem as MeasureObjectObj;
-			GetSeries(((RdtpPoDataSet)(mReportData)).ResultTableTmp);
+			GetSeries(mReportData.ResultTableTmp);
 		}
 
 		private void RefreshTableMap()
