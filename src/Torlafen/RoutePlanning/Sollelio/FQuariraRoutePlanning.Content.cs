@@ -645,7 +645,7 @@ namespace Torlafen.RoutePlanning.Sollelio
 			nd.Cells.Add(cl);
 			string dstr = "";
 			if (dd.Date.IsNull == false)
-				dstr = ((DateTime) dd.Date.Value).ToLocalTime().ToString("yyyy-MM-dd");
+				dstr = dd.Date.Value.ToLocalTime().ToString("yyyy-MM-dd");
 			cl = new TreeCell(dstr);
 			nd.Cells.Add(cl);
 			cl = new TreeCell("");
