@@ -1276,7 +1276,7 @@ namespace Torlafen.UserReports
                         TimeSpan ts = rt.Stop - rt.Start;
                         result += (int)ts.TotalSeconds;
                         if (!mParam.RepModeIsCars)
-                            routesLen += GetRouteLenFromOdometer((int)rt.IdMO, rt.Start, rt.Stop); //tu wylicza tylko dla solo (bo m.RepModeIsCars = false)
+                            routesLen += GetRouteLenFromOdometer(rt.IdMO, rt.Start, rt.Stop); //tu wylicza tylko dla solo (bo m.RepModeIsCars = false)
                     }
                     //routa startuje przed za granicą
                     if (rt.Start < row.CountryInDate && rt.Stop > row.CountryInDate && rt.Stop <= row.CountryOutDate)
@@ -1284,7 +1284,7 @@ namespace Torlafen.UserReports
                         TimeSpan ts = rt.Stop - row.CountryInDate;
                         result += (int)ts.TotalSeconds;
                         if (!mParam.RepModeIsCars)
-                            routesLen += GetRouteLenFromOdometer((int)rt.IdMO, row.CountryInDate, rt.Stop); //j.w.
+                            routesLen += GetRouteLenFromOdometer(rt.IdMO, row.CountryInDate, rt.Stop); //j.w.
                     }
                     //routa kończy się po wyjeździe do kraju
                     if (rt.Stop > row.CountryOutDate && rt.Start < row.CountryOutDate && rt.Start >= row.CountryInDate)
@@ -1292,7 +1292,7 @@ namespace Torlafen.UserReports
                         TimeSpan ts = row.CountryOutDate - rt.Start;
                         result += (int)ts.TotalSeconds;
                         if (!mParam.RepModeIsCars)
-                            routesLen += GetRouteLenFromOdometer((int)rt.IdMO, rt.Start, row.CountryOutDate); //j.w.
+                            routesLen += GetRouteLenFromOdometer(rt.IdMO, rt.Start, row.CountryOutDate); //j.w.
                     }
                     //routa wystepuje wewnatz wyjazdu za granice
                     if (rt.Start < row.CountryInDate && rt.Stop > row.CountryOutDate)
@@ -1300,7 +1300,7 @@ namespace Torlafen.UserReports
                         TimeSpan ts = row.CountryOutDate - row.CountryInDate;
                         result += (int)ts.TotalSeconds;
                         if (!mParam.RepModeIsCars)
-                            routesLen += GetRouteLenFromOdometer((int)rt.IdMO, row.CountryInDate, row.CountryOutDate); //j.w.
+                            routesLen += GetRouteLenFromOdometer(rt.IdMO, row.CountryInDate, row.CountryOutDate); //j.w.
                     }
                 }
             }
