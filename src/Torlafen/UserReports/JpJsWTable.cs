@@ -300,7 +300,7 @@ namespace Torlafen.UserReports
 							WorkersCache cWorkers = AGS.CacheMgr.GetCache(CardFiles.Workers) as WorkersCache;
 							if (cWorkers != null)
 							{
-								WorkerCacheObj worker = cWorkers.TryGetItem((int)dbUser.IdUser.Value);
+								WorkerCacheObj worker = cWorkers.TryGetItem(dbUser.IdUser.Value);
 								if (worker != null)
 									workerName = string.Format("{0} {1}", worker.Name, worker.LastName);
 							}
