@@ -125,7 +125,7 @@ namespace Torlafen.RoutePlanning
          List<PositionPoint> points = new List<PositionPoint>();
          // Only the first layer of the route is read; its markers give the points in their layer
          // order.
-         Layer lay = (Layer)bpr.LayersLst[0];
+         Layer lay = bpr.LayersLst[0];
          foreach (MapObject mo in lay)
          {
             points.Add((PositionPoint)mo.GetCenterObject());
@@ -181,7 +181,7 @@ namespace Torlafen.RoutePlanning
          // and keep their positions.
          List<OptimizedPoint> ret = new List<OptimizedPoint>();
 
-         Layer lay = (Layer)bpr.LayersLst[0];
+         Layer lay = bpr.LayersLst[0];
          // indeksy początku i końca obecnego segmentu
          int idxBeg = 0;
          int idxEnd = 0;
@@ -190,7 +190,7 @@ namespace Torlafen.RoutePlanning
          {
             // Assumes the markers in the first layer are in the same order as mCurrentPoints and
             // that there are at least as many of them.
-            MapObject mo = (MapObject)lay[i];
+            MapObject mo = lay[i];
             BaseRoutePlanPoint rpp = mCurrentPoints[i];
             points.Add((PositionPoint)mo.GetCenterObject());
             // Stop 0 only opens the first segment; it can never close one.
