@@ -662,7 +662,7 @@ namespace Torlafen.RoutePlanning
             }
             line.LayerName = string.Format("Trasa {0}", bpr.Name);
             // This needs the points layer at index 0, so SetupPointLayer must run first.
-            line.LayerDesc = ((Layer)bpr.LayersLst[0]).LayerDesc;
+            line.LayerDesc = bpr.LayersLst[0].LayerDesc;
 
             Route rt = new Route();
             rt.Color = Color.Blue;
