@@ -31,7 +31,7 @@ namespace Torlafen.BaseForms
                 sp.PrepareQuery();
                 sp.ExecuteNonQuery();
                 // Read after execution, because the procedure fills the output parameter.
-                IdAggregateValue = (int)(int)sp.GetValue("@idAggregateValue");
+                IdAggregateValue = (int)sp.GetValue("@idAggregateValue");
                 sp.Close();
             }
             catch (System.Data.SqlClient.SqlException sql_e)

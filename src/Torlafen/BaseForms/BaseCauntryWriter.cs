@@ -38,7 +38,7 @@ namespace Torlafen.BaseForms
                 sp.PrepareQueryAndBeginTransaction();
                 sp.ExecuteNonQuery();
                 // Only valid after ExecuteNonQuery has run.
-                IdCountry = (int)(int)sp.GetValue("@idCountry");
+                IdCountry = (int)sp.GetValue("@idCountry");
                 sp.Close();
                 sp.Commit();
             }

@@ -27,7 +27,7 @@ namespace Torlafen.BaseForms
                 sp.PrepareQuery();
                 sp.ExecuteNonQuery();
                 // Read after execution, because the procedure fills this output value.
-                IdExpenseTag = (int)(int)sp.GetValue("@id");
+                IdExpenseTag = (int)sp.GetValue("@id");
                 sp.Close();
             }
             catch (System.Data.SqlClient.SqlException sql_e)

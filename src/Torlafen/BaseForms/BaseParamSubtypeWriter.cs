@@ -28,7 +28,7 @@ namespace Torlafen.BaseForms
                 sp.PrepareQuery();
                 sp.ExecuteNonQuery();
                 // Read after execution, because the procedure fills this output value.
-                IdParamSubtype = (int)(int)sp.GetValue("@idParamSubtype");
+                IdParamSubtype = (int)sp.GetValue("@idParamSubtype");
                 sp.Close();
             }
             catch (System.Data.SqlClient.SqlException sql_e)

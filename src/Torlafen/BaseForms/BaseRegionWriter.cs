@@ -32,7 +32,7 @@ namespace Torlafen.BaseForms
                 sp.PrepareQueryAndBeginTransaction();
                 sp.ExecuteNonQuery();
                 // Read after execution, because the procedure fills this output value.
-                IdRegion = (int)(int)sp.GetValue("@idRegion");
+                IdRegion = (int)sp.GetValue("@idRegion");
                 sp.Close();
                 sp.Commit();
             }

@@ -33,7 +33,7 @@ namespace Torlafen.BaseForms
                 sp.PrepareQueryAndBeginTransaction();
                 sp.ExecuteNonQuery();
                 // The output parameter can only be read after ExecuteNonQuery has run.
-                IdTradeMark = (int)(int)sp.GetValue("@idMark");
+                IdTradeMark = (int)sp.GetValue("@idMark");
                 sp.Close();
                 // Commit comes after Close, so the SqlStmt has to be able to commit once it is
                 // closed.

@@ -33,7 +33,7 @@ namespace Torlafen.BaseForms
                 sp.PrepareQueryAndBeginTransaction();
                 sp.ExecuteNonQuery();
                 // Read only after execution, because the procedure fills the output parameter.
-                IdVehicleModel = (int)(int)sp.GetValue("@idModel");
+                IdVehicleModel = (int)sp.GetValue("@idModel");
                 sp.Close();
                 sp.Commit();
             }

@@ -34,7 +34,7 @@ namespace Torlafen.BaseForms
                 sp.ExecuteNonQuery();
                 // Read only after execution, because the output value is filled by the procedure
                 // call.
-                IdVehicleType = (int)(int)sp.GetValue("@idVehicleType");
+                IdVehicleType = (int)sp.GetValue("@idVehicleType");
                 sp.Close();
                 sp.Commit();
             }
