@@ -130,11 +130,11 @@ namespace Torlafen.CardFiles
       // These tags override the designer values ("1" strings) and are cast to int in
       // ButtonEdit_Click, then to FEditPerson.EPageEditPerson, so each number picks the edit page
       // the dialog opens on. The photo button shares page 0 with the name button.
-      BtnEditAddr.Tag = (object) 1;
-      BtnEditName.Tag = (object) 0;
-      BtnEditAppoin.Tag = (object) 2;
-      BtnEditPhoto.Tag = (object) 0;
-      BtnEditIdentifiers.Tag = (object) 3;
+      BtnEditAddr.Tag = 1;
+      BtnEditName.Tag = 0;
+      BtnEditAppoin.Tag = 2;
+      BtnEditPhoto.Tag = 0;
+      BtnEditIdentifiers.Tag = 3;
       // Everything starts disabled until a worker is read; SetGrants must run before
       // mAccessGranted can enable anything.
       EnableButtons(false);
@@ -170,7 +170,7 @@ namespace Torlafen.CardFiles
     {
       get
       {
-        return (Dictionary<EFormImage, Image>) null;
+        return null;
       }
     }
 
@@ -205,20 +205,20 @@ namespace Torlafen.CardFiles
       this.LMobileAppAccessGranted.Text = LC.Localizer["CardFiles.MobileAppAccessGranted"];
       this.BtnRefreshWorkerState.Tooltip = LC.Localizer["CardFiles.MobileAppAccessRefreshStatus"];
       this.BLinePhoto.Text = LC.Localizer["Common.Photo"];
-      this.AddHint((IComponent) this.BItemAdd, LC.Localizer["CardFiles.AddTitle"], "", LC.Localizer["CardFiles.AddWorkerHint"]);
-      this.AddHint((IComponent) this.BItemDel, LC.Localizer["CardFiles.DelTitle"], "", LC.Localizer["CardFiles.DelWorkerHint"]);
-      this.AddHint((IComponent) this.BItemMod, LC.Localizer["CardFiles.ModTitle"], "", LC.Localizer["CardFiles.ModWorkerHint"]);
-      this.AddHint((IComponent) this.BItemSearch, LC.Localizer["CardFiles.SearchTitle"], "", LC.Localizer["CardFiles.SearchWorkerHint"]);
-      this.AddHint((IComponent) this.BItemHelp, LC.Localizer["CardFiles.HelpTitle"], "", LC.Localizer["CardFiles.HelpHint"]);
-      this.AddHint((IComponent) this.CBTreeUnits, LC.Localizer["CardFiles.TreeUnitsTitle"], "", LC.Localizer["CardFiles.TreeUnitsHint"]);
-      this.AddHint((IComponent) this.BtnEditAddr, LC.Localizer["CardFiles.ModTitle"], "", LC.Localizer["CardFiles.BtnEditAddrHint"]);
-      this.AddHint((IComponent) this.BtnEditAppoin, LC.Localizer["CardFiles.ModTitle"], "", LC.Localizer["CardFiles.BtnEditAppoinHint"]);
-      this.AddHint((IComponent) this.BtnEditName, LC.Localizer["CardFiles.ModTitle"], "", LC.Localizer["CardFiles.BtnEditNameHint"]);
-      this.AddHint((IComponent) this.BtnEditPhoto, LC.Localizer["CardFiles.ModTitle"], "", LC.Localizer["CardFiles.BtnEditNameHint"]);
-      this.AddHint((IComponent) this.TBoxFilter, LC.Localizer["CardFiles.FilterTitle"], "", LC.Localizer["CardFiles.TBoxFilterHint"]);
-      this.AddHint((IComponent) this.BItemArchive, LC.Localizer["CardFiles.ArchiveTitle"], "", LC.Localizer["CardFiles.ArchiveWorkerHint"]);
-      this.AddHint((IComponent) this.BItemArchived, LC.Localizer["CardFiles.ArchivedTitle"], "", LC.Localizer["CardFiles.ShowArchivedHint"]);
-      this.AddHint((IComponent) this.BItemGoTo, LC.Localizer["CardFiles.GoToTitle"], "", LC.Localizer["CardFiles.GoToUsersHint"]);
+      this.AddHint(this.BItemAdd, LC.Localizer["CardFiles.AddTitle"], "", LC.Localizer["CardFiles.AddWorkerHint"]);
+      this.AddHint(this.BItemDel, LC.Localizer["CardFiles.DelTitle"], "", LC.Localizer["CardFiles.DelWorkerHint"]);
+      this.AddHint(this.BItemMod, LC.Localizer["CardFiles.ModTitle"], "", LC.Localizer["CardFiles.ModWorkerHint"]);
+      this.AddHint(this.BItemSearch, LC.Localizer["CardFiles.SearchTitle"], "", LC.Localizer["CardFiles.SearchWorkerHint"]);
+      this.AddHint(this.BItemHelp, LC.Localizer["CardFiles.HelpTitle"], "", LC.Localizer["CardFiles.HelpHint"]);
+      this.AddHint(this.CBTreeUnits, LC.Localizer["CardFiles.TreeUnitsTitle"], "", LC.Localizer["CardFiles.TreeUnitsHint"]);
+      this.AddHint(this.BtnEditAddr, LC.Localizer["CardFiles.ModTitle"], "", LC.Localizer["CardFiles.BtnEditAddrHint"]);
+      this.AddHint(this.BtnEditAppoin, LC.Localizer["CardFiles.ModTitle"], "", LC.Localizer["CardFiles.BtnEditAppoinHint"]);
+      this.AddHint(this.BtnEditName, LC.Localizer["CardFiles.ModTitle"], "", LC.Localizer["CardFiles.BtnEditNameHint"]);
+      this.AddHint(this.BtnEditPhoto, LC.Localizer["CardFiles.ModTitle"], "", LC.Localizer["CardFiles.BtnEditNameHint"]);
+      this.AddHint(this.TBoxFilter, LC.Localizer["CardFiles.FilterTitle"], "", LC.Localizer["CardFiles.TBoxFilterHint"]);
+      this.AddHint(this.BItemArchive, LC.Localizer["CardFiles.ArchiveTitle"], "", LC.Localizer["CardFiles.ArchiveWorkerHint"]);
+      this.AddHint(this.BItemArchived, LC.Localizer["CardFiles.ArchivedTitle"], "", LC.Localizer["CardFiles.ShowArchivedHint"]);
+      this.AddHint(this.BItemGoTo, LC.Localizer["CardFiles.GoToTitle"], "", LC.Localizer["CardFiles.GoToUsersHint"]);
       this.StripMenuUsers.Text = LC.Localizer["CardFiles.UserCardTitle"];
     }
 
@@ -240,7 +240,7 @@ namespace Torlafen.CardFiles
         return false;
       foreach (char c in pesel)
       {
-        if ((int) c > 57 || (int) c < 48)
+        if (c > 57 || c < 48)
           return false;
       }
       return true;
@@ -257,26 +257,26 @@ namespace Torlafen.CardFiles
         return;
       this.ActIndex = id;
       if (this.ContentNotify != null)
-        this.ContentNotify((Form) this, new ContentNotifyArgs(this.ActIndex, EContentNotifyType.Selected, this.ObjectCount));
+        this.ContentNotify(this, new ContentNotifyArgs(this.ActIndex, EContentNotifyType.Selected, this.ObjectCount));
       BasePersonalRead basePersonalRead = new BasePersonalRead();
       if (basePersonalRead.Read(id))
       {
-        this.TBoxName.Text = string.Format("{0} {1}", (object) basePersonalRead.Name, (object) basePersonalRead.LastName);
-        this.TBoxCountry.Text = basePersonalRead.ToString((INullable) basePersonalRead.Country);
-        this.TBoxCity.Text = basePersonalRead.ToString((INullable) basePersonalRead.City);
-        this.TBoxPhone.Text = basePersonalRead.ToString((INullable) basePersonalRead.Phone);
-        this.TBoxCellPhone.Text = basePersonalRead.ToString((INullable) basePersonalRead.CellPhone);
-        this.TBoxStreet.Text = basePersonalRead.ToString((INullable) basePersonalRead.StreetAddr);
-        this.TBoxAcronym.Text = basePersonalRead.ToString((INullable) basePersonalRead.Acronym);
-        this.TBoxPostCode.Text = basePersonalRead.ToString((INullable) basePersonalRead.PostCode);
-        this.TBoxPost.Text = basePersonalRead.ToString((INullable) basePersonalRead.Post);
-        this.TBoxState.Text = basePersonalRead.ToString((INullable) basePersonalRead.State);
-        this.TBoxAppointment.Text = basePersonalRead.ToString((INullable) basePersonalRead.Appointment);
-        this.TBoxOrgUnit.Text = basePersonalRead.ToString((INullable) basePersonalRead.OwnerName);
-        this.TBoxEmail.Text = basePersonalRead.ToString((INullable) basePersonalRead.Email);
-        this.TBoxIdentityCard.Text = basePersonalRead.ToString((INullable) basePersonalRead.IdCard);
-        this.TBoxDriverLicense.Text = basePersonalRead.ToString((INullable) basePersonalRead.DriverLic);
-        this.TBoxPesel.Text = basePersonalRead.ToString((INullable) basePersonalRead.Pesel);
+        this.TBoxName.Text = string.Format("{0} {1}", basePersonalRead.Name, basePersonalRead.LastName);
+        this.TBoxCountry.Text = basePersonalRead.ToString(basePersonalRead.Country);
+        this.TBoxCity.Text = basePersonalRead.ToString(basePersonalRead.City);
+        this.TBoxPhone.Text = basePersonalRead.ToString(basePersonalRead.Phone);
+        this.TBoxCellPhone.Text = basePersonalRead.ToString(basePersonalRead.CellPhone);
+        this.TBoxStreet.Text = basePersonalRead.ToString(basePersonalRead.StreetAddr);
+        this.TBoxAcronym.Text = basePersonalRead.ToString(basePersonalRead.Acronym);
+        this.TBoxPostCode.Text = basePersonalRead.ToString(basePersonalRead.PostCode);
+        this.TBoxPost.Text = basePersonalRead.ToString(basePersonalRead.Post);
+        this.TBoxState.Text = basePersonalRead.ToString(basePersonalRead.State);
+        this.TBoxAppointment.Text = basePersonalRead.ToString(basePersonalRead.Appointment);
+        this.TBoxOrgUnit.Text = basePersonalRead.ToString(basePersonalRead.OwnerName);
+        this.TBoxEmail.Text = basePersonalRead.ToString(basePersonalRead.Email);
+        this.TBoxIdentityCard.Text = basePersonalRead.ToString(basePersonalRead.IdCard);
+        this.TBoxDriverLicense.Text = basePersonalRead.ToString(basePersonalRead.DriverLic);
+        this.TBoxPesel.Text = basePersonalRead.ToString(basePersonalRead.Pesel);
         // A null birth date shows as empty; otherwise it is formatted as, e.g., 2001-03-09,
         // whatever the culture.
         this.TBoxBirthDate.Text = basePersonalRead.DateOfBirth.IsNull ? "" : basePersonalRead.DateOfBirth.Value.ToString("yyyy-MM-dd");
@@ -296,10 +296,10 @@ namespace Torlafen.CardFiles
         // With no stored photo a default image is built from the first name. A photo larger than
         // the 120x160 box in either dimension is zoomed to fit; smaller ones are drawn at their
         // own size.
-        this.PBoxPhoto.Image = (Image) FEditPerson.GetImage(basePersonalRead.Photo);
+        this.PBoxPhoto.Image = FEditPerson.GetImage(basePersonalRead.Photo);
         if (this.PBoxPhoto.Image == null)
         {
-          this.PBoxPhoto.Image = (Image) FEditPerson.GetDefaultImg(basePersonalRead.Name);
+          this.PBoxPhoto.Image = FEditPerson.GetDefaultImg(basePersonalRead.Name);
           this.PBoxPhoto.SizeMode = PictureBoxSizeMode.Normal;
         }
         else if (this.PBoxPhoto.Width < this.PBoxPhoto.Image.Width || this.PBoxPhoto.Height < this.PBoxPhoto.Image.Height)
@@ -309,14 +309,14 @@ namespace Torlafen.CardFiles
         this.EnableButtons(true);
         if (this.ContentNotify == null)
           return;
-        this.ContentNotify((Form) this, new ContentNotifyArgs(this.ActIndex, EContentNotifyType.Read, this.ObjectCount));
+        this.ContentNotify(this, new ContentNotifyArgs(this.ActIndex, EContentNotifyType.Read, this.ObjectCount));
       }
       else
       {
         this.ClearContent(false);
         if (this.ContentNotify == null)
           return;
-        this.ContentNotify((Form) this, new ContentNotifyArgs(this.ActIndex, EContentNotifyType.Empty, this.ObjectCount));
+        this.ContentNotify(this, new ContentNotifyArgs(this.ActIndex, EContentNotifyType.Empty, this.ObjectCount));
       }
     }
 
@@ -350,7 +350,7 @@ namespace Torlafen.CardFiles
       if (all)
         this.TBoxFilter.Text = "";
       if (this.ContentNotify != null)
-        this.ContentNotify((Form) this, new ContentNotifyArgs(this.ActIndex, EContentNotifyType.Refresh, this.ObjectCount));
+        this.ContentNotify(this, new ContentNotifyArgs(this.ActIndex, EContentNotifyType.Refresh, this.ObjectCount));
       // Sets Unknown, which also clears a NoAccess state, so the next request is sent again. The
       // label text set here is then blanked.
       SetWorkerStateContent(Workers.WorkerAPI.WorkerState.Unknown);
@@ -514,7 +514,7 @@ namespace Torlafen.CardFiles
 
     private void LogoButtons_ClickHelp(object sender, EventArgs e)
     {
-      AGS.ShowHelp((Control) this, "FPersonals");
+      AGS.ShowHelp(this, "FPersonals");
     }
 
     private void AdvTreeJO_AfterNodeSelect(object sender, AdvTreeNodeEventArgs e)
@@ -574,7 +574,7 @@ namespace Torlafen.CardFiles
           // Other clients are told of the archive as a Mod. Our own copy of this message is
           // ignored by RefreshContent because of the token, so the list is refreshed locally
           // below.
-          AGS.CliConn.PostMsg((MsgBase) new MSG_CardFileMsgPacket(DataTypes.CardFiles.PersonalData, ModTypes.Mod, this.ActIndex, AGS.ApplicationToken), typeof (Shared.Communication3.MSG_CardFileMsgReply));
+          AGS.CliConn.PostMsg(new MSG_CardFileMsgPacket(DataTypes.CardFiles.PersonalData, ModTypes.Mod, this.ActIndex, AGS.ApplicationToken), typeof (Shared.Communication3.MSG_CardFileMsgReply));
           this.ClearContent(false);
           this.FillWorkersList();
         }
@@ -582,7 +582,7 @@ namespace Torlafen.CardFiles
         {
           if (TorlafenMessageBox.Show(LC.Localizer["CardFiles.ConfirmDeleteWorker"], LC.Localizer["Messages.Question"], MessageBoxButtons.YesNo, MessageBoxIconA.Question) != DialogResult.Yes || !personalDel.Delete())
             return;
-          AGS.CliConn.PostMsg((MsgBase) new MSG_CardFileMsgPacket(DataTypes.CardFiles.PersonalData, ModTypes.Del, this.ActIndex, AGS.ApplicationToken), typeof (Shared.Communication3.MSG_CardFileMsgReply));
+          AGS.CliConn.PostMsg(new MSG_CardFileMsgPacket(DataTypes.CardFiles.PersonalData, ModTypes.Del, this.ActIndex, AGS.ApplicationToken), typeof (Shared.Communication3.MSG_CardFileMsgReply));
           this.ClearContent(false);
           this.FillWorkersList();
         }
@@ -599,7 +599,7 @@ namespace Torlafen.CardFiles
       this.ObjectCount = this.WorkerList.RowCount;
       if (this.ContentNotify == null)
         return;
-      this.ContentNotify((Form) this, new ContentNotifyArgs(this.ActIndex, EContentNotifyType.Filter, this.ObjectCount));
+      this.ContentNotify(this, new ContentNotifyArgs(this.ActIndex, EContentNotifyType.Filter, this.ObjectCount));
     }
 
     private void BItemSearch_Click(object sender, EventArgs e)
@@ -610,7 +610,7 @@ namespace Torlafen.CardFiles
       workerSearchHelper.Param2Label = LC.Localizer["CardFiles.PersonParam2"];
       workerSearchHelper.Param3Label = LC.Localizer["CardFiles.PersonParam3"];
       workerSearchHelper.SearchFormTitle = LC.Localizer["CardFiles.PersonSearchFormTitle"];
-      searchForm.Helper = (ISearchFormHelper) workerSearchHelper;
+      searchForm.Helper = workerSearchHelper;
       searchForm.InitContent();
       if (searchForm.ShowDialog() != DialogResult.OK)
         return;
@@ -636,7 +636,7 @@ namespace Torlafen.CardFiles
       {
         if (TorlafenMessageBox.Show(LC.Localizer["CardFiles.MoveWorkerRestore"], LC.Localizer["Messages.Question"], MessageBoxButtons.YesNo, MessageBoxIconA.Question) != DialogResult.Yes || !personalDel.Restore())
           return;
-        AGS.CliConn.PostMsg((MsgBase) new MSG_CardFileMsgPacket(DataTypes.CardFiles.PersonalData, ModTypes.Mod, this.ActIndex, AGS.ApplicationToken), typeof (Shared.Communication3.MSG_CardFileMsgReply));
+        AGS.CliConn.PostMsg(new MSG_CardFileMsgPacket(DataTypes.CardFiles.PersonalData, ModTypes.Mod, this.ActIndex, AGS.ApplicationToken), typeof (Shared.Communication3.MSG_CardFileMsgReply));
         this.ClearContent(false);
         this.FillWorkersList();
       }
@@ -653,7 +653,7 @@ namespace Torlafen.CardFiles
         {
           if (TorlafenMessageBox.Show(LC.Localizer["CardFiles.ConfWorkerToArchive"], LC.Localizer["Messages.Question"], MessageBoxButtons.YesNo, MessageBoxIconA.Question) != DialogResult.Yes || !personalDel.Archive())
             return;
-          AGS.CliConn.PostMsg((MsgBase) new MSG_CardFileMsgPacket(DataTypes.CardFiles.PersonalData, ModTypes.Mod, this.ActIndex, AGS.ApplicationToken), typeof (Shared.Communication3.MSG_CardFileMsgReply));
+          AGS.CliConn.PostMsg(new MSG_CardFileMsgPacket(DataTypes.CardFiles.PersonalData, ModTypes.Mod, this.ActIndex, AGS.ApplicationToken), typeof (Shared.Communication3.MSG_CardFileMsgReply));
           this.ClearContent(false);
           this.FillWorkersList();
         }
@@ -713,7 +713,7 @@ namespace Torlafen.CardFiles
           return;
         // Goes to the user card file with the selected worker. The id pair 1500/1504 and the -1
         // parameter are passed through to the receiving form as they are.
-        this.FormMessage((Form) this, new FormMessageArgs(this.WorkerList.SelectedWorker, EFormMessageType.Goto, this.Info.IdForm, Plugins.FormMessageArgs.GetId((ushort) 1500, (ushort) 1504), (object) -1));
+        this.FormMessage(this, new FormMessageArgs(this.WorkerList.SelectedWorker, EFormMessageType.Goto, this.Info.IdForm, Plugins.FormMessageArgs.GetId(1500, 1504), -1));
       }
     }
 
@@ -761,7 +761,7 @@ namespace Torlafen.CardFiles
               case DialogResult.OK:
                 // The state is set locally from the dialog's registration code, without asking the
                 // server again.
-                SetWorkerStateContent(Workers.WorkerAPI.WorkerState.Created, appPermissionForm.RegistrationCode, (string) null);
+                SetWorkerStateContent(Workers.WorkerAPI.WorkerState.Created, appPermissionForm.RegistrationCode, null);
                 break;
               case DialogResult.Retry:
                 SendGetWorkerStateRequest(this.WorkerList.SelectedWorker);
@@ -771,7 +771,7 @@ namespace Torlafen.CardFiles
           break;
         case Workers.WorkerAPI.WorkerState.Created:
         case Workers.WorkerAPI.WorkerState.Registered:
-          if (TorlafenMessageBox.Show(string.Format("Czy na pewno chesz odebrać pracownikowi {0} dostęp do aplikacji mobilnej?", (object) this.TBoxName.Text), "Odbierz dostęp", MessageBoxButtons.YesNo, MessageBoxIconA.Question) == DialogResult.Yes)
+          if (TorlafenMessageBox.Show(string.Format("Czy na pewno chesz odebrać pracownikowi {0} dostęp do aplikacji mobilnej?", this.TBoxName.Text), "Odbierz dostęp", MessageBoxButtons.YesNo, MessageBoxIconA.Question) == DialogResult.Yes)
             this.SendRemoveWorkerSessionRequest(this.WorkerList.SelectedWorker);
           break;
       }
@@ -848,7 +848,7 @@ namespace Torlafen.CardFiles
       else
       {
         this.SetWorkerStateContent(Workers.WorkerAPI.WorkerState.Error, errorMessage: Workers.WorkerAPI.WorkerAPIManager.GetErrorMessage(response.ErrorCode));
-        Logs.Log(Logs.LogLevel.Error, "GetWorkerStateCompleted - {0}", (object) response.ErrorCode.ToString());
+        Logs.Log(Logs.LogLevel.Error, "GetWorkerStateCompleted - {0}", response.ErrorCode.ToString());
       }
     }
 
@@ -894,7 +894,7 @@ namespace Torlafen.CardFiles
               break;
             case Workers.WorkerAPI.WorkerState.Created:
               // The registration code is shown only to users with edit rights.
-              this.LblAppPermState.Text = this.mAccessGranted ? string.Format(LC.Localizer["CardFiles.MobileAppAccessNotAuthorizedFrmt"], (object) regCode) : LC.Localizer["CardFiles.MobileAppAccessNotAuthorized"];
+              this.LblAppPermState.Text = this.mAccessGranted ? string.Format(LC.Localizer["CardFiles.MobileAppAccessNotAuthorizedFrmt"], regCode) : LC.Localizer["CardFiles.MobileAppAccessNotAuthorized"];
               this.BtnAddAppPermission.Image = Properties.Resources.NoAccess16;
               this.BtnAddAppPermission.Tooltip = LC.Localizer["CardFiles.MobileAppRemovePermission"];
               break;
