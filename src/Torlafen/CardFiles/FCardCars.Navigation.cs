@@ -30,13 +30,13 @@ namespace Torlafen.CardFiles
     private void BINewGoToArchive_Click(object sender, EventArgs e)
     {
       // The actions below use only the first selected row.
-      if (((DataGridView)Grid).SelectedRows.Count <= 0)
+      if (Grid.SelectedRows.Count <= 0)
       {
         TorlafenMessageBox.Show("Zaznacz pojazd na liście", LC.Localizer["Messages.Warning"], MessageBoxButtons.OK, MessageBoxIconA.Warning);
         return;
       }
       // A row whose Tag is not a BaseVehicleEx is skipped without a message.
-      BaseVehicleEx objCurrentVehicle = ((DataGridView) Grid).SelectedRows[0].Tag as BaseVehicleEx;
+      BaseVehicleEx objCurrentVehicle = Grid.SelectedRows[0].Tag as BaseVehicleEx;
       if (objCurrentVehicle == null)
         return;
 
@@ -115,7 +115,7 @@ namespace Torlafen.CardFiles
     }
     private void FindInColShow(int colIndex)
     {
-      var width = ((DataGridView)Grid).Columns[colIndex].Width;
+      var width = Grid.Columns[colIndex].Width;
       // The fixed Top keeps the search box just below the grid header. Its width matches the
       // column it filters.
       FindInCol.Top = 27;
@@ -123,12 +123,12 @@ namespace Torlafen.CardFiles
       FindInCol.ColumnIndex = colIndex;
       FindInCol.Visible = true;
       FindInCol.BringToFront();
-      ((Control)Grid).Refresh();
+      Grid.Refresh();
     }
     //выбор строки в гриде
     private void Grid_CellClick(object sender, DataGridViewCellEventArgs e)
     {
-      EnableButtonsNewView(((DataGridView)Grid).SelectedRows.Count > 0);
+      EnableButtonsNewView(Grid.SelectedRows.Count > 0);
     }
     private void Grid_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
     {
@@ -166,7 +166,7 @@ namespace Torlafen.CardFiles
 
       // Visible rows pass the main filter by default. The filter below applies only when the
       // search text has at least 2 characters, which FindMain_TextChanged also enforces.
-      foreach (DataGridViewRowCar dr in ((DataGridView)Grid).Rows)
+      foreach (DataGridViewRowCar dr in Grid.Rows)
       {
         if (dr.Visible == true)
           dr.ViewFromMainFiltr = true;
@@ -175,13 +175,13 @@ namespace Torlafen.CardFiles
       {
         // Visible rows are cleared first, then only rows whose selected column contains the text
         // are marked again. Hidden rows keep whatever flag they already had.
-        foreach (DataGridViewRowCar dr in ((DataGridView)Grid).Rows)
+        foreach (DataGridViewRowCar dr in Grid.Rows)
         {
           if (dr.Visible == true)
             dr.ViewFromMainFiltr = false;
         }
 
-        foreach (DataGridViewRow dr in ((DataGridView)Grid).Rows)
+        foreach (DataGridViewRow dr in Grid.Rows)
         {
           DataGridViewCell cell = dr.Cells[item.ColumnIndex];
           object value = cell.Value;
@@ -201,11 +201,11 @@ namespace Torlafen.CardFiles
           }
         }
       }
-      foreach (DataGridViewRowCar dr in ((DataGridView)Grid).Rows)
+      foreach (DataGridViewRowCar dr in Grid.Rows)
       {
         dr.Visible = dr.ViewAllRow;
       }
-      ((DataGridView)Grid).FirstDisplayedScrollingColumnIndex = item.ColumnIndex;
+      Grid.FirstDisplayedScrollingColumnIndex = item.ColumnIndex;
     }
     private void FindMain_TextChanged(object sender, EventArgs e)
     {
@@ -238,9 +238,9 @@ namespace Torlafen.CardFiles
       // -1 is sent when there is no selection or the selected row has no vehicle.
       int idx = -1;
 
-      if (((DataGridView)Grid).SelectedRows.Count > 0)
+      if (Grid.SelectedRows.Count > 0)
       {
-        BaseVehicleEx objCurrentVehicle = ((DataGridView)Grid).SelectedRows[0].Tag as BaseVehicleEx;
+        BaseVehicleEx objCurrentVehicle = Grid.SelectedRows[0].Tag as BaseVehicleEx;
         if (objCurrentVehicle != null)
         {
           msgSelectMo.Owner = objCurrentVehicle.IdOwner;
@@ -287,9 +287,9 @@ namespace Torlafen.CardFiles
 
       // SqlInt32.Null becomes -1 below, which means no vehicle is selected for the target form.
       SqlInt32 idx = SqlInt32.Null;
-      if (((DataGridView)Grid).SelectedRows.Count > 0)
+      if (Grid.SelectedRows.Count > 0)
       {
-        BaseVehicleEx objCurrentVehicle = ((DataGridView)Grid).SelectedRows[0].Tag as BaseVehicleEx;
+        BaseVehicleEx objCurrentVehicle = Grid.SelectedRows[0].Tag as BaseVehicleEx;
         idx = objCurrentVehicle.IdMeasureObject.Value;
         msgSelectCar.Owner = objCurrentVehicle.IdOwner;
       }
@@ -318,9 +318,9 @@ namespace Torlafen.CardFiles
       MsgSelectDev msgSelectDevice = new MsgSelectDev();
 
       SqlInt32 idx = SqlInt32.Null;
-      if (((DataGridView)Grid).SelectedRows.Count > 0)
+      if (Grid.SelectedRows.Count > 0)
       {
-        BaseVehicleEx objCurrentVehicle = ((DataGridView)Grid).SelectedRows[0].Tag as BaseVehicleEx;
+        BaseVehicleEx objCurrentVehicle = Grid.SelectedRows[0].Tag as BaseVehicleEx;
         // The id sent here is the device bound to the vehicle, not the vehicle itself. It stays
         // Null (sent as -1) when GetDevice returns Null.
         idx = BaseMObject.GetDevice(objCurrentVehicle.IdMeasureObject.Value);
@@ -335,9 +335,9 @@ namespace Torlafen.CardFiles
     {
       MsgSelectCar msgSelectCar = new MsgSelectCar();
       SqlInt32 idx = SqlInt32.Null;
-      if (((DataGridView)Grid).SelectedRows.Count > 0)
+      if (Grid.SelectedRows.Count > 0)
       {
-        BaseVehicleEx objCurrentVehicle = ((DataGridView)Grid).SelectedRows[0].Tag as BaseVehicleEx;
+        BaseVehicleEx objCurrentVehicle = Grid.SelectedRows[0].Tag as BaseVehicleEx;
         idx = objCurrentVehicle.IdMeasureObject.Value;
         msgSelectCar.Owner = objCurrentVehicle.IdOwner;
       }
@@ -368,9 +368,9 @@ namespace Torlafen.CardFiles
 
       int idx = -1;
 
-      if (((DataGridView)Grid).SelectedRows.Count > 0)
+      if (Grid.SelectedRows.Count > 0)
       {
-        BaseVehicleEx objCurrentVehicle = ((DataGridView)Grid).SelectedRows[0].Tag as BaseVehicleEx;
+        BaseVehicleEx objCurrentVehicle = Grid.SelectedRows[0].Tag as BaseVehicleEx;
         if (objCurrentVehicle != null)
         {
           msgSelectMo.Owner = objCurrentVehicle.IdOwner;
@@ -427,7 +427,7 @@ namespace Torlafen.CardFiles
     }
     private void BItemShowEmptyFields_Click(object sender, EventArgs e)
     {
-      foreach (var dRow in ((DataGridView)Grid).Rows)
+      foreach (var dRow in Grid.Rows)
       {
         DataGridViewRowCar dr = dRow as DataGridViewRowCar;
         dr.ViewFromEmpty = true;
@@ -439,7 +439,7 @@ namespace Torlafen.CardFiles
     {
       // When the empty-fields option is off, every visible row passes this filter, so only the
       // other filters decide what is shown.
-      foreach (DataGridViewRowCar dr in ((DataGridView)Grid).Rows)
+      foreach (DataGridViewRowCar dr in Grid.Rows)
       {
         if (dr.Visible == true)
           dr.ViewFromEmpty = true;
@@ -447,7 +447,7 @@ namespace Torlafen.CardFiles
 
       if (BItemShowEmptyFields.Checked == true)
       {
-        foreach (DataGridViewRowCar dr in ((DataGridView)Grid).Rows)
+        foreach (DataGridViewRowCar dr in Grid.Rows)
         {
           // Every row is reset here, including rows the column filter has hidden. Final visibility
           // is decided by ViewAllRow, which combines all the View* flags.
@@ -478,7 +478,7 @@ namespace Torlafen.CardFiles
       }
       // ViewAllRow is applied last so the separate column, main and empty filters work together
       // rather than the last one overriding the others.
-      foreach (DataGridViewRowCar dr in ((DataGridView)Grid).Rows)
+      foreach (DataGridViewRowCar dr in Grid.Rows)
       {
         dr.Visible = dr.ViewAllRow;
       }
@@ -721,11 +721,11 @@ namespace Torlafen.CardFiles
 
     private void Grid_SelectionChanged(object sender, EventArgs e)
     {
-      if (((DataGridView)Grid).SelectedRows.Count <= 0)
+      if (Grid.SelectedRows.Count <= 0)
         base.ActIndex = -1;
       else
       {
-        BaseVehicleEx objCurrentVehicle = ((DataGridView) Grid).SelectedRows[0].Tag as BaseVehicleEx;
+        BaseVehicleEx objCurrentVehicle = Grid.SelectedRows[0].Tag as BaseVehicleEx;
         if (objCurrentVehicle != null)
           base.ActIndex = objCurrentVehicle.IdMeasureObject.Value;
       }
@@ -735,12 +735,12 @@ namespace Torlafen.CardFiles
     private void SetNotify(EContentNotifyType type)
     {
       if (base.ContentNotify != null)
-        base.ContentNotify((Form)this, new ContentNotifyArgs(base.ActIndex, type, base.ObjectCount));
+        base.ContentNotify(this, new ContentNotifyArgs(base.ActIndex, type, base.ObjectCount));
     }
 
     private void BISearchInChanges_Click(object sender, EventArgs e)
     {
-      if (((DataGridView)Grid).Rows.Count <= 0)
+      if (Grid.Rows.Count <= 0)
         return;
       string findInChangesTxt = FindMainNew.TBox_Find.Text;
       // At least 3 characters are needed here, which is stricter than the 2 required by the main
@@ -750,7 +750,7 @@ namespace Torlafen.CardFiles
 
       var cars = new BaseVehicleEx().FindCarsByChanges(findInChangesTxt);
 
-      foreach (DataGridViewRowCar dr in ((DataGridView)Grid).Rows)
+      foreach (DataGridViewRowCar dr in Grid.Rows)
       {
         // Every row is hidden first, so if the search returns null, no rows are shown.
         dr.Visible = false;
