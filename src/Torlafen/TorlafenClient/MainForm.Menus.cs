@@ -616,65 +616,65 @@ namespace Torlafen.TorlafenClient
       UpdateBtn.Image = TorlafenClient.Properties.Resources.Update;
       // Tag starts at 0 and is used as a counter for the update button.
       UpdateBtn.Tag = 0;
-      BItemTeamViewer2.Image = (Image)Application.TeamViewer16_2;
-      BItemFacebook2.Image = (Image)Application.Facebook16_2;
-      BItemContact2.Image = (Image)Application.Contact16_2;
-      BItemSendError2.Image = (Image)Application.Send16_2;
-      BItemNewSMS2.Image = (Image)Application.SendSms16_2;
-      BMnuLogin.DisabledImage = (Image)Application.LoginDisable16;
-      BMnuLogin.Image = (Image)Application.LoginEnable16;
-      BMnuLogout.DisabledImage = (Image)Application.LogoffDisable16;
-      BMnuLogout.Image = (Image)Application.LogoffEnable16;
-      BMnuPassChange.Image = (Image)Application.PassChange16;
-      BMnuConfig.Image = (Image)Application.Config16;
-      BMnuExit.Image = (Image)Application.Exit16;
+      BItemTeamViewer2.Image = Application.TeamViewer16_2;
+      BItemFacebook2.Image = Application.Facebook16_2;
+      BItemContact2.Image = Application.Contact16_2;
+      BItemSendError2.Image = Application.Send16_2;
+      BItemNewSMS2.Image = Application.SendSms16_2;
+      BMnuLogin.DisabledImage = Application.LoginDisable16;
+      BMnuLogin.Image = Application.LoginEnable16;
+      BMnuLogout.DisabledImage = Application.LogoffDisable16;
+      BMnuLogout.Image = Application.LogoffEnable16;
+      BMnuPassChange.Image = Application.PassChange16;
+      BMnuConfig.Image = Application.Config16;
+      BMnuExit.Image = Application.Exit16;
 
-      NavItemCard.HoverImage = (Image)Application.CardYellow224;
-      NavItemCard.Image = (Image)Application.CardBlue224;
-      NavItemCard.PressedImage = (Image)Application.CardRed224;
+      NavItemCard.HoverImage = Application.CardYellow224;
+      NavItemCard.Image = Application.CardBlue224;
+      NavItemCard.PressedImage = Application.CardRed224;
 
-      NavItemRep.HoverImage = (Image)Application.ReportYellow224;
-      NavItemRep.Image = (Image)Application.ReportBlue224;
-      NavItemRep.PressedImage = (Image)Application.ReportRed224;
+      NavItemRep.HoverImage = Application.ReportYellow224;
+      NavItemRep.Image = Application.ReportBlue224;
+      NavItemRep.PressedImage = Application.ReportRed224;
 
-      NavItemMap.HoverImage = (Image)Application.MapGlobeYellow;
-      NavItemMap.Image = (Image)Application.MapGlobeBlue;
-      NavItemMap.PressedImage = (Image)Application.MapGlobeRed;
+      NavItemMap.HoverImage = Application.MapGlobeYellow;
+      NavItemMap.Image = Application.MapGlobeBlue;
+      NavItemMap.PressedImage = Application.MapGlobeRed;
 
-      NavItemPlugin.HoverImage = (Image)Application.PluginYellow;
-      NavItemPlugin.Image = (Image)Application.PluginBlue;
-      NavItemPlugin.PressedImage = (Image)Application.PluginRed;
+      NavItemPlugin.HoverImage = Application.PluginYellow;
+      NavItemPlugin.Image = Application.PluginBlue;
+      NavItemPlugin.PressedImage = Application.PluginRed;
 
-      NavItemAn.HoverImage = (Image)Application.AnalisYellow224;
-      NavItemAn.Image = (Image)Application.AnalisBlue224;
-      NavItemAn.PressedImage = (Image)Application.AnalisRed224;
+      NavItemAn.HoverImage = Application.AnalisYellow224;
+      NavItemAn.Image = Application.AnalisBlue224;
+      NavItemAn.PressedImage = Application.AnalisRed224;
 
-      NavItemStatus.HoverImage = (Image)Application.StatusYellow;
-      NavItemStatus.Image = (Image)Application.StatusBlue;
-      NavItemStatus.PressedImage = (Image)Application.StatusRed;
+      NavItemStatus.HoverImage = Application.StatusYellow;
+      NavItemStatus.Image = Application.StatusBlue;
+      NavItemStatus.PressedImage = Application.StatusRed;
 
-      NavItemService.HoverImage = (Image)Application.ServiceYellow;
-      NavItemService.Image = (Image)Application.ServiceBlue;
-      NavItemService.PressedImage = (Image)Application.ServiceRed;
+      NavItemService.HoverImage = Application.ServiceYellow;
+      NavItemService.Image = Application.ServiceBlue;
+      NavItemService.PressedImage = Application.ServiceRed;
 
-      NavItemTacho.HoverImage = (Image)Application.CardYellow224;
-      NavItemTacho.Image = (Image)Application.CardBlue224;
-      NavItemTacho.PressedImage = (Image)Application.CardRed224;
+      NavItemTacho.HoverImage = Application.CardYellow224;
+      NavItemTacho.Image = Application.CardBlue224;
+      NavItemTacho.PressedImage = Application.CardRed224;
 
-      NavItemRoadCards.HoverImage = (Image)Application.CardYellow224;
-      NavItemRoadCards.Image = (Image)Application.CardBlue224;
-      NavItemRoadCards.PressedImage = (Image)Application.CardRed224;
+      NavItemRoadCards.HoverImage = Application.CardYellow224;
+      NavItemRoadCards.Image = Application.CardBlue224;
+      NavItemRoadCards.PressedImage = Application.CardRed224;
 
-      NavItemETollBalance.HoverImage = (Image)Application.ETollBalance;
-      NavItemETollBalance.Image = (Image)Application.ETollBalance;
-      NavItemETollBalance.PressedImage = (Image)Application.ETollBalance;
+      NavItemETollBalance.HoverImage = Application.ETollBalance;
+      NavItemETollBalance.Image = Application.ETollBalance;
+      NavItemETollBalance.PressedImage = Application.ETollBalance;
 
-      StatusLabIndex.Image = (Image)Application.LabIndex16;
-      SrvTimeStatusLabel.Image = (Image)Application.ServerTime16;
+      StatusLabIndex.Image = Application.LabIndex16;
+      SrvTimeStatusLabel.Image = Application.ServerTime16;
       // Order matters. Index 0 is the normal SMS icon and index 1 is the yellow new-message icon,
       // and the code picks between them by index.
-      SMSImageList.Images.Add((Image)Application.SendSms16_2);
-      SMSImageList.Images.Add((Image)Application.SendSms16_2_yellow);
+      SMSImageList.Images.Add(Application.SendSms16_2);
+      SMSImageList.Images.Add(Application.SendSms16_2_yellow);
     }
 
     private void HideTeamViewer()
