@@ -174,7 +174,7 @@ namespace Torlafen.TorlafenClient
             // then cancelled still leaves the API session closed.
             BradeZaApi.Instance.CloseUserSession();
             
-            ((XMLDocSupport)AGS.Config).PutValue("/Main/NavigPanel/Expanded", NavigPanel.Expanded);
+            AGS.Config.PutValue("/Main/NavigPanel/Expanded", NavigPanel.Expanded);
 
 			// On system shutdown or a Task Manager kill there is no time for dialogs. The user
 			// log, update process, config and logoff are all handled here, and the method returns
@@ -193,7 +193,7 @@ namespace Torlafen.TorlafenClient
                 // disposed a second time.
                 UpdateProcess = null;
 
-                if (((XMLDocSupport)AGS.Config).IsModified)
+                if (AGS.Config.IsModified)
 					AGS.Config.SaveConfig();
 
                 Logoff();
@@ -205,7 +205,7 @@ namespace Torlafen.TorlafenClient
 				// /Main/ExitConfirm is not false. The setting defaults to true when it is missing.
 				// Any answer other than Yes cancels the close and leaves everything as it was.
 				if ((MainDockPanel.Contents.Count > 0)
-					&& ((XMLDocSupport) AGS.Config).GetValue("/Main/ExitConfirm", true)
+					&& AGS.Config.GetValue("/Main/ExitConfirm", true)
 					&& (TorlafenMessageBox.Show(LC.Localizer["Messages.MsgExit"], LC.Localizer["Messages.Question"], 
 					MessageBoxButtons.YesNo, MessageBoxIconA.Question) != DialogResult.Yes))
 				{
@@ -225,7 +225,7 @@ namespace Torlafen.TorlafenClient
 
 		  	// Config is written only when something changed. This includes the panel state stored
 		  	// above.
-		  	if (((XMLDocSupport) AGS.Config).IsModified)
+		  	if (AGS.Config.IsModified)
 				AGS.Config.SaveConfig();
 
 			// Logoff comes after the config save, so settings are on disk before the session state

@@ -491,7 +491,7 @@ namespace Torlafen.TorlafenClient
             LoadETollBalanceCardsList();
 			// Status reception starts on load unless the configuration sets it to false. A missing
 			// value counts as true.
-			AGS.StatusEngineOn = ((XMLDocSupport)AGS.Config).GetValue("/Status/StartReciveOnLoad", true);
+			AGS.StatusEngineOn = AGS.Config.GetValue("/Status/StartReciveOnLoad", true);
 
         }
 

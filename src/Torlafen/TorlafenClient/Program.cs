@@ -160,8 +160,8 @@ namespace Torlafen.TorlafenClient
                 // Default log level is Debug when the config has no /Main/LogLevel.
                 Logs.ChangeAllFileLogLevel(Logs.GetLogLevel(AGS.Config.GetValue("/Main/LogLevel", "Debug")));
 
-                AGS.StatusShortFrames = ((XMLDocSupport)AGS.Config).GetValue("/Status/ShortFrame", false);
-                AGS.StatusFrameDriver = ((XMLDocSupport)AGS.Config).GetValue("/Status/FrameDriver", false);
+                AGS.StatusShortFrames = AGS.Config.GetValue("/Status/ShortFrame", false);
+                AGS.StatusFrameDriver = AGS.Config.GetValue("/Status/FrameDriver", false);
             }
             catch (Exception e)
             {
@@ -192,7 +192,7 @@ namespace Torlafen.TorlafenClient
             else
                 AGS.HelpFileName = String.Format("{0}_{2}.{1}", "Galtavan", "chm", LC.Localizer.LangCode);
 
-            AGS.ShowSplash = ((XMLDocSupport)AGS.Config).GetValue("/Main/Splashscreen", false);
+            AGS.ShowSplash = AGS.Config.GetValue("/Main/Splashscreen", false);
 
             // The "naruto" mode bypasses the single instance check.
             if (AGS.Args.IsInMode("naruto") || singleInstance.FirstInstance)
