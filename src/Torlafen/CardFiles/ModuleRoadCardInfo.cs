@@ -32,13 +32,13 @@ namespace Torlafen.CardFiles
 				(ushort)EObjectId.oidRoadCardModule,
 				(ushort)EObjectId.oidRoadCardForm,
 				"FormRoadCards",
-				(EFormType)(EFormType.Regular | EFormType.RoadCardForm),
+				EFormType.Regular | EFormType.RoadCardForm,
 				EGrantObjType.ootTrafficJournal,
 				LC.Localizer["CardFiles.RoadCardTitle"],
 				LC.Localizer["CardFiles.RoadCardDesc"],
 				LC.Localizer["CardFiles.RoadCardMenu"],
 				EDialogType.DESTINATION_EMBEDDED,
-				(Image)ResData.Properties.Resources.Calendar16,
+				ResData.Properties.Resources.Calendar16,
 				ClientPermission.Default,
 				null));
 
@@ -46,13 +46,13 @@ namespace Torlafen.CardFiles
 				(ushort)EObjectId.oidRoadCardModule,
 				(ushort)EObjectId.oidCostListForm,
 				"FormCostList",
-				(EFormType)(EFormType.Regular | EFormType.RoadCardForm),
+				EFormType.Regular | EFormType.RoadCardForm,
 				EGrantObjType.ootTrafficJournal,
 				LC.Localizer["CardFiles.CostListTitle"],
 				LC.Localizer["CardFiles.CostListDesc"],
 				LC.Localizer["CardFiles.CostListMenu"],
 				EDialogType.DESTINATION_EMBEDDED,
-				(Image)ResData.Properties.Resources.Calendar16,
+				ResData.Properties.Resources.Calendar16,
 				ClientPermission.Default,
 				null));
 
@@ -62,13 +62,13 @@ namespace Torlafen.CardFiles
 				(ushort)EObjectId.oidRoadCardModule,
 				(ushort)EObjectId.oidApprovalCostsForm,
 				"FormApprovalCosts",
-				(EFormType)(EFormType.Regular | EFormType.RoadCardForm),
+				EFormType.Regular | EFormType.RoadCardForm,
 				EGrantObjType.ootTrafficJournal,
 				LC.Localizer["CardFiles.ApprovalCostsTitle"],
 				LC.Localizer["CardFiles.ApprovalCostsDesc"],
 				LC.Localizer["CardFiles.ApprovalCostsMenu"],
 				EDialogType.DESTINATION_EMBEDDED,
-				(Image)ResData.Properties.Resources.Calendar16,
+				ResData.Properties.Resources.Calendar16,
 				ClientPermission.Default,
 				UserPermission.Accountant));
 
