@@ -145,9 +145,9 @@ namespace Torlafen.CommonComp
         {
             if (LC.Localizer != null)
             {
-                PopMItemCheck.Text = (string)LC.Localizer["Common.CheckAll"];
-                PopMItemUncheck.Text = (string)LC.Localizer["Common.UncheckAll"];
-                PopMItemArchived.Text = (string)LC.Localizer["Common.ShowArchived"];
+                PopMItemCheck.Text = LC.Localizer["Common.CheckAll"];
+                PopMItemUncheck.Text = LC.Localizer["Common.UncheckAll"];
+                PopMItemArchived.Text = LC.Localizer["Common.ShowArchived"];
             }
         }              
         #endregion
