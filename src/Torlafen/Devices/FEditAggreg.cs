@@ -152,10 +152,10 @@ namespace Torlafen.Devices
             // The tab index, the button Tags and the AggregType cast must all agree. Tabs are
             // added as Analog, Binary, Fuel, Position, so they are indices 0 to 3.
             tabControl1.SelectedTabIndex = (int)mTabNr;
-            BItemAnalog.Checked = ((int)((ButtonItem)this.BItemAnalog).Tag == (int)mTabNr);
-            BItemBinary.Checked = ((int)((ButtonItem)this.BItemBinary).Tag == (int)mTabNr);
-            BItemFuel.Checked = ((int)((ButtonItem)this.BItemFuel).Tag == (int)mTabNr);
-            BItemPosition.Checked = ((int)((ButtonItem)this.BItemPosition).Tag == (int)mTabNr);
+            BItemAnalog.Checked = ((int)this.BItemAnalog.Tag == (int)mTabNr);
+            BItemBinary.Checked = ((int)this.BItemBinary.Tag == (int)mTabNr);
+            BItemFuel.Checked = ((int)this.BItemFuel.Tag == (int)mTabNr);
+            BItemPosition.Checked = ((int)this.BItemPosition.Tag == (int)mTabNr);
 
 
             switch (mTabNr)
@@ -502,7 +502,7 @@ namespace Torlafen.Devices
                 return false;
             }
 
-            agPosition.IdArea = (int)0;
+            agPosition.IdArea = 0;
 
             if (mAddMode == true)
             {
