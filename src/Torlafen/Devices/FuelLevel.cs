@@ -25,11 +25,11 @@ namespace Torlafen.Devices {
       // thresholds are 2, 2, 3, 2, 4.
       mLongAccuracy = accuracy;
       mShortAccuracy = accuracy + 0.5F;
-      mDiffs[0] = (float)accuracy;
-      mDiffs[1] = (float)mDiffs[0];
-      mDiffs[2] = (float)(mDiffs[0] + 1);
-      mDiffs[3] = (float)mDiffs[0];
-      mDiffs[4] = (float)(mDiffs[0] + 2);
+      mDiffs[0] = accuracy;
+      mDiffs[1] = mDiffs[0];
+      mDiffs[2] = mDiffs[0] + 1;
+      mDiffs[3] = mDiffs[0];
+      mDiffs[4] = mDiffs[0] + 2;
     }
     //----------[ добавить замер ]--------------
     public FuelLevelInfo AddMeasure(FuelMeasure m) {
