@@ -495,7 +495,7 @@ namespace Torlafen.ConfigTools.Canvas
             AGS.Config.PutValue("/Main/Archivum/ShowArchForm", this.ChBoxShowArchivumForm.Checked);
             AGS.Config.PutValue("/Main/LoadMaps", this.ChBoxMaps.Checked);
             AGS.Config.PutValue("/Main/OfflineMaps", this.ChBoxOfflineMap.Checked);
-            AGS.Config.PutValue("/Main/SkinStyle", (int)(((SkinObj)((System.Windows.Forms.ComboBox)this.CBSkinStyle).SelectedItem).Style));
+            AGS.Config.PutValue("/Main/SkinStyle", (int)(((SkinObj)this.CBSkinStyle.SelectedItem).Style));
 
             AGS.Config.PutValue("/Main/TintColor", ColorTranslator.ToWin32(this.LabelColor.BackColor));
             // After the first save, later starts read the stored skin and auto-run form instead of
