@@ -1138,7 +1138,7 @@ namespace Torlafen.MMCModule
             }
             else
             {
-                RPKMMCHeader rHeader = (RPKMMCHeader)header as RPKMMCHeader;
+                RPKMMCHeader rHeader = (RPKMMCHeader)header;
 
                 ushort interval = rHeader.MeasInterval;
 
@@ -1192,7 +1192,7 @@ namespace Torlafen.MMCModule
                 return false;
             }
 
-            EyeTekMMCHeader eHeader = (EyeTekMMCHeader)header as EyeTekMMCHeader;
+            EyeTekMMCHeader eHeader = (EyeTekMMCHeader)header;
 
             double interval = eHeader.MeasIntervalF;
 
