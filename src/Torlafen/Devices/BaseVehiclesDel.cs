@@ -206,7 +206,7 @@ namespace Torlafen.Devices
                 // parameters are skipped and never count as data.
                 while (!found && st.Read()) 
                 {
-                    int idParameter = (int)st.GetInt32(0);
+                    int idParameter = st.GetInt32(0);
                     ParamTypes paramType = (ParamTypes)st.GetInt32(1);
 
                     st2.InitQuery();
@@ -266,7 +266,7 @@ namespace Torlafen.Devices
                 st2 = new SqlStmt(AGS.SqlConn);
                 while (!found && st.Read())
                 {
-                    int idParameter = (int)st.GetInt32(0);
+                    int idParameter = st.GetInt32(0);
                     int paramType = st.GetInt32(1);
 
                     st2.InitQuery();
