@@ -163,8 +163,8 @@ namespace Torlafen.Devices
                 if (convValue != null)
                 {
                     // A shallow clone copies the attributes only, dropping the old data.
-                    XmlNode aaa = newNode.AppendChild(cn.CloneNode(false)); 
-                    aaa.AppendChild(Doc.ImportNode(convValue, true));
+                    XmlNode calibNode = newNode.AppendChild(cn.CloneNode(false)); 
+                    calibNode.AppendChild(Doc.ImportNode(convValue, true));
                 }
             }
             return newNode.OuterXml;
