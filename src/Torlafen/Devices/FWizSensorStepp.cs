@@ -231,21 +231,13 @@ namespace Torlafen.Devices
 			}
 			if (CBoxSensorType.SelectedIndex == -1)
 			{
-				string item = Torlafen.LangTools.LC.Localizer["Devices.MsgErrSenType"];
-				string str = Torlafen.LangTools.LC.Localizer["Messages.Warning"];
-				MessageBoxButtons oK = MessageBoxButtons.OK;
-				MessageBoxIconA warning = Torlafen.Kernel.MessageBoxIconA.Warning;
-				TorlafenMessageBox.Show(item, str, oK, warning);
+				TorlafenMessageBox.Show(Torlafen.LangTools.LC.Localizer["Devices.MsgErrSenType"], Torlafen.LangTools.LC.Localizer["Messages.Warning"], MessageBoxButtons.OK, Torlafen.Kernel.MessageBoxIconA.Warning);
 				return false;
 			}
 			dat.TypeGlobalID = CBoxSensorType.GetSelectedGlobalID();
 			if (TextBoxSenNazwa.Text == "")
 			{
-				string item1 = Torlafen.LangTools.LC.Localizer["Devices.MsgErrSenName"];
-				string str1 = Torlafen.LangTools.LC.Localizer["Messages.Warning"];
-				MessageBoxButtons messageBoxButton = MessageBoxButtons.OK;
-				MessageBoxIconA messageBoxIconA = Torlafen.Kernel.MessageBoxIconA.Warning;
-				TorlafenMessageBox.Show(item1, str1, messageBoxButton, messageBoxIconA);
+				TorlafenMessageBox.Show(Torlafen.LangTools.LC.Localizer["Devices.MsgErrSenName"], Torlafen.LangTools.LC.Localizer["Messages.Warning"], MessageBoxButtons.OK, Torlafen.Kernel.MessageBoxIconA.Warning);
 				return false;
 			}
 			dat.PlaceName = TextBoxSenNazwa.Text.Trim();
@@ -255,11 +247,7 @@ namespace Torlafen.Devices
 				// InNr of 0 means no input was picked; real input numbers start at 1.
 				if (inNr == 0)
 				{
-					string item2 = Torlafen.LangTools.LC.Localizer["Devices.MsgErrSenIn"];
-					string item3 = Torlafen.LangTools.LC.Localizer["Messages.Warning"];
-					MessageBoxButtons oK1 = MessageBoxButtons.OK;
-					MessageBoxIconA warning1 = Torlafen.Kernel.MessageBoxIconA.Warning;
-					TorlafenMessageBox.Show(item2, item3, oK1, warning1);
+					TorlafenMessageBox.Show(Torlafen.LangTools.LC.Localizer["Devices.MsgErrSenIn"], Torlafen.LangTools.LC.Localizer["Messages.Warning"], MessageBoxButtons.OK, Torlafen.Kernel.MessageBoxIconA.Warning);
 					return false;
 				}
 				dat.DevInIndex = inNr;
@@ -300,11 +288,7 @@ namespace Torlafen.Devices
 				int num = EntriesAnalog.InNr;
 				if (num == 0)
 				{
-					string item4 = Torlafen.LangTools.LC.Localizer["Devices.MsgErrSenIn"];
-					string str2 = Torlafen.LangTools.LC.Localizer["Messages.Warning"];
-					MessageBoxButtons oK2 = MessageBoxButtons.OK;
-					MessageBoxIconA warning2 = Torlafen.Kernel.MessageBoxIconA.Warning;
-					TorlafenMessageBox.Show(item4, str2, oK2, warning2);
+					TorlafenMessageBox.Show(Torlafen.LangTools.LC.Localizer["Devices.MsgErrSenIn"], Torlafen.LangTools.LC.Localizer["Messages.Warning"], MessageBoxButtons.OK, Torlafen.Kernel.MessageBoxIconA.Warning);
 					return false;
 				}
 				dat.DevInIndex = num;
@@ -314,11 +298,7 @@ namespace Torlafen.Devices
 				// A compound sensor needs at least two member sensors.
 				if (SensorsList.MainList.Count < 2)
 				{
-					string item5 = Torlafen.LangTools.LC.Localizer["Devices.MsgErrSenCompoundCnt"];
-					string item6 = Torlafen.LangTools.LC.Localizer["Messages.Warning"];
-					MessageBoxButtons messageBoxButton1 = MessageBoxButtons.OK;
-					MessageBoxIconA messageBoxIconA1 = Torlafen.Kernel.MessageBoxIconA.Warning;
-					TorlafenMessageBox.Show(item5, item6, messageBoxButton1, messageBoxIconA1);
+					TorlafenMessageBox.Show(Torlafen.LangTools.LC.Localizer["Devices.MsgErrSenCompoundCnt"], Torlafen.LangTools.LC.Localizer["Messages.Warning"], MessageBoxButtons.OK, Torlafen.Kernel.MessageBoxIconA.Warning);
 					return false;
 				}
 				dat.CompoundSensors = SensorsList.MainList;
@@ -349,11 +329,7 @@ namespace Torlafen.Devices
 			// frequency is offered only if the device has no internal sensor of that type yet.
 			if (3 <= IntSenCount)
 			{
-				string item = Torlafen.LangTools.LC.Localizer["Devices.MsgIntSensorsFull"];
-				string str = Torlafen.LangTools.LC.Localizer["Messages.Error"];
-				MessageBoxButtons oK = MessageBoxButtons.OK;
-				MessageBoxIconA error = Torlafen.Kernel.MessageBoxIconA.Error;
-				TorlafenMessageBox.Show(item, str, oK, error);
+				TorlafenMessageBox.Show(Torlafen.LangTools.LC.Localizer["Devices.MsgIntSensorsFull"], Torlafen.LangTools.LC.Localizer["Messages.Error"], MessageBoxButtons.OK, Torlafen.Kernel.MessageBoxIconA.Error);
 				return false;
 			}
 			if (!FindType(SensorTypes.Pressure, Kinds.Internal))
@@ -403,11 +379,7 @@ namespace Torlafen.Devices
 			// A device takes at most seven extension sensors in all, binary and analog together.
 			if (7 <= ExtSenCount)
 			{
-				string item = Torlafen.LangTools.LC.Localizer["Devices.MsgExtSensorsFull"];
-				string str = Torlafen.LangTools.LC.Localizer["Messages.Error"];
-				MessageBoxButtons oK = MessageBoxButtons.OK;
-				MessageBoxIconA error = Torlafen.Kernel.MessageBoxIconA.Error;
-				TorlafenMessageBox.Show(item, str, oK, error);
+				TorlafenMessageBox.Show(Torlafen.LangTools.LC.Localizer["Devices.MsgExtSensorsFull"], Torlafen.LangTools.LC.Localizer["Messages.Error"], MessageBoxButtons.OK, Torlafen.Kernel.MessageBoxIconA.Error);
 				return false;
 			}
 			mSenTypesList.Add(SensorTypes.Binary);
