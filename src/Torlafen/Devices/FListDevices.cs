@@ -1070,10 +1070,10 @@ namespace Torlafen.Devices
             CMItemSwimFilter.Visible = IsFuelSwimmerEnabled(devType, (SensorTypes)sensor.TypeGlobalID.Value);
 
             {
-                SqlBoolean case1 = devType == DeviceType.Teltonika;
+                SqlBoolean isTeltonika = devType == DeviceType.Teltonika;
                 // SqlBoolean && short-circuits on false, so the sensor type is compared only when
                 // the device is Teltonika.
-                SqlBoolean isJmInSensor = case1 && sensor.TypeGlobalID == (int)SensorTypes.Binary;
+                SqlBoolean isJmInSensor = isTeltonika && sensor.TypeGlobalID == (int)SensorTypes.Binary;
 
                 // The RCS probe item is available only on a Teltonika binary sensor at device
                 // input 16. The click handler checks the same rule.
@@ -1104,8 +1104,8 @@ namespace Torlafen.Devices
                 return;
 
             BaseSensor sensor = TabXP_Sensors.SelectedItems[0].Tag as BaseSensor;
-            SqlBoolean case1 = deviceType == DeviceType.Teltonika;
-            SqlBoolean isJmInSensor = case1 && sensor.TypeGlobalID == (int)SensorTypes.Binary;
+            SqlBoolean isTeltonika = deviceType == DeviceType.Teltonika;
+            SqlBoolean isJmInSensor = isTeltonika && sensor.TypeGlobalID == (int)SensorTypes.Binary;
 
             if (isJmInSensor && sensor.DevInIndex == 16)
             {
@@ -1279,8 +1279,8 @@ namespace Torlafen.Devices
             BaseSensor sensor = TabXP_Sensors.SelectedItems[0].Tag as BaseSensor;
             // This handler allows fewer device types than the menu uses to show the item. The menu
             // shows it for every FuelCAN sensor, but a click on other device types does nothing.
-            SqlBoolean case1 = (deviceType == DeviceType.Teltonika || deviceType == DeviceType.GoSafeBrano || deviceType == DeviceType.iTek);
-            if (case1 && sensor.TypeGlobalID == (int)SensorTypes.FuelCAN)
+            SqlBoolean isFuelCanDeviceType = (deviceType == DeviceType.Teltonika || deviceType == DeviceType.GoSafeBrano || deviceType == DeviceType.iTek);
+            if (isFuelCanDeviceType && sensor.TypeGlobalID == (int)SensorTypes.FuelCAN)
             {
                 FEditFuelCAN editFParForm = new FEditFuelCAN(sensor.Params);
                 if (editFParForm.ShowDialog(this) == DialogResult.OK)
