@@ -281,10 +281,10 @@ namespace Torlafen.CardFiles
         // whatever the culture.
         this.TBoxBirthDate.Text = basePersonalRead.DateOfBirth.IsNull ? "" : basePersonalRead.DateOfBirth.Value.ToString("yyyy-MM-dd");
         // A null consent is shown as unchecked.
-        bool flag = false;
+        bool privRoutesPermission = false;
         if (!basePersonalRead.PrivRoutesPermission.IsNull)
-          flag = basePersonalRead.PrivRoutesPermission.Value;
-        this.CHB_PrivRoutesPermission.Checked = flag;
+          privRoutesPermission = basePersonalRead.PrivRoutesPermission.Value;
+        this.CHB_PrivRoutesPermission.Checked = privRoutesPermission;
         this.TBoxMPK.Text = basePersonalRead.IdMPK.IsNull ? "" : AGS.GetMPKName(basePersonalRead.IdMPK.Value);
         // Uses the state left over from the previous worker. It only hides the panel when a
         // NoAccess reply was already seen, which then holds for every later worker.
@@ -406,18 +406,18 @@ namespace Torlafen.CardFiles
     /// </summary>
     private void EnableButtons(bool enabled)
     {
-      bool flag = this.mActUnit != null ? this.mActUnit.IsArchived : false;
+      bool unitArchived = this.mActUnit != null ? this.mActUnit.IsArchived : false;
       // Add does not depend on enabled, so it stays available with no worker selected.
-      this.BItemAdd.Enabled = this.mAccessGranted && !this.WorkerList.ShowArchived && !flag;
-      this.BItemDel.Enabled = enabled && this.mAccessGranted && (!this.WorkerList.ShowArchived && !flag);
-      this.BItemMod.Enabled = enabled && this.mAccessGranted && (!this.WorkerList.ShowArchived && !flag);
-      this.BItemArchive.Enabled = enabled && this.mAccessGranted && !flag;
-      this.BtnEditAddr.Enabled = enabled && this.mAccessGranted && (!this.WorkerList.ShowArchived && !flag);
-      this.BtnEditName.Enabled = enabled && this.mAccessGranted && (!this.WorkerList.ShowArchived && !flag);
-      this.BtnEditAppoin.Enabled = enabled && this.mAccessGranted && (!this.WorkerList.ShowArchived && !flag);
-      this.BtnEditPhoto.Enabled = enabled && this.mAccessGranted && (!this.WorkerList.ShowArchived && !flag);
-      this.BtnEditIdentifiers.Enabled = enabled && this.mAccessGranted && (!this.WorkerList.ShowArchived && !flag);
-      this.BtnAddAppPermission.Enabled = enabled && this.mAccessGranted && (!this.WorkerList.ShowArchived && !flag);
+      this.BItemAdd.Enabled = this.mAccessGranted && !this.WorkerList.ShowArchived && !unitArchived;
+      this.BItemDel.Enabled = enabled && this.mAccessGranted && (!this.WorkerList.ShowArchived && !unitArchived);
+      this.BItemMod.Enabled = enabled && this.mAccessGranted && (!this.WorkerList.ShowArchived && !unitArchived);
+      this.BItemArchive.Enabled = enabled && this.mAccessGranted && !unitArchived;
+      this.BtnEditAddr.Enabled = enabled && this.mAccessGranted && (!this.WorkerList.ShowArchived && !unitArchived);
+      this.BtnEditName.Enabled = enabled && this.mAccessGranted && (!this.WorkerList.ShowArchived && !unitArchived);
+      this.BtnEditAppoin.Enabled = enabled && this.mAccessGranted && (!this.WorkerList.ShowArchived && !unitArchived);
+      this.BtnEditPhoto.Enabled = enabled && this.mAccessGranted && (!this.WorkerList.ShowArchived && !unitArchived);
+      this.BtnEditIdentifiers.Enabled = enabled && this.mAccessGranted && (!this.WorkerList.ShowArchived && !unitArchived);
+      this.BtnAddAppPermission.Enabled = enabled && this.mAccessGranted && (!this.WorkerList.ShowArchived && !unitArchived);
     }
 
     /// <summary>
@@ -560,7 +560,7 @@ namespace Torlafen.CardFiles
         return;
       if (nullable1.Value)
       {
-        int num = (int) TorlafenMessageBox.Show(LC.Localizer["CardFiles.DelWorkerNotAllowed"], LC.Localizer["Messages.Info"], MessageBoxButtons.OK, MessageBoxIconA.Information);
+        TorlafenMessageBox.Show(LC.Localizer["CardFiles.DelWorkerNotAllowed"], LC.Localizer["Messages.Info"], MessageBoxButtons.OK, MessageBoxIconA.Information);
       }
       else
       {
@@ -642,12 +642,12 @@ namespace Torlafen.CardFiles
       }
       else
       {
-        bool? nullable = personalDel.HasDbUserAccount();
-        if (!nullable.HasValue)
+        bool? hasDbUserAccount = personalDel.HasDbUserAccount();
+        if (!hasDbUserAccount.HasValue)
           return;
-        if (nullable.Value)
+        if (hasDbUserAccount.Value)
         {
-          int num = (int) TorlafenMessageBox.Show(LC.Localizer["CardFiles.DelWorkerNotAllowed"], LC.Localizer["Messages.Info"], MessageBoxButtons.OK, MessageBoxIconA.Information);
+          TorlafenMessageBox.Show(LC.Localizer["CardFiles.DelWorkerNotAllowed"], LC.Localizer["Messages.Info"], MessageBoxButtons.OK, MessageBoxIconA.Information);
         }
         else
         {
@@ -705,7 +705,7 @@ namespace Torlafen.CardFiles
     {
       if (!AGS.Glob.User.AccessToForm("FUsers"))
       {
-        int num = (int) TorlafenMessageBox.Show(LC.Localizer["Common.NoPrivilages"], LC.Localizer["Messages.Error"], MessageBoxButtons.OK, MessageBoxIconA.Hand);
+        TorlafenMessageBox.Show(LC.Localizer["Common.NoPrivilages"], LC.Localizer["Messages.Error"], MessageBoxButtons.OK, MessageBoxIconA.Hand);
       }
       else
       {
@@ -741,7 +741,7 @@ namespace Torlafen.CardFiles
         idOrgUnit = this.mActUnit.Index;
       FormChooseColumns formChooseColumns = new FormChooseColumns(idOrgUnit, separator, new EksportWorkers());
       formChooseColumns.FillWorkerColumns();
-      int num = (int) formChooseColumns.ShowDialog();
+      formChooseColumns.ShowDialog();
     }
 
     /// <summary>
@@ -799,7 +799,7 @@ namespace Torlafen.CardFiles
       {
         this.SetWorkerStateContent(Workers.WorkerAPI.WorkerState.Error, errorMessage: exception.Message);
         Logs.Log(Logs.LogLevel.Error, exception);
-        int num = (int) TorlafenMessageBox.Show(exception.Message, "", MessageBoxButtons.OK, MessageBoxIconA.Stop);
+        TorlafenMessageBox.Show(exception.Message, "", MessageBoxButtons.OK, MessageBoxIconA.Stop);
       }
       else
       {
@@ -810,7 +810,7 @@ namespace Torlafen.CardFiles
         else
         {
           this.SetWorkerStateContent(Workers.WorkerAPI.WorkerState.Error, errorMessage: Workers.WorkerAPI.WorkerAPIManager.GetErrorMessage(response.ErrorCode));
-          int num = (int) TorlafenMessageBox.Show(Workers.WorkerAPI.WorkerAPIManager.GetErrorMessage(response.ErrorCode), "", MessageBoxButtons.OK, MessageBoxIconA.Stop);
+          TorlafenMessageBox.Show(Workers.WorkerAPI.WorkerAPIManager.GetErrorMessage(response.ErrorCode), "", MessageBoxButtons.OK, MessageBoxIconA.Stop);
         }
       }
     }
@@ -922,7 +922,7 @@ namespace Torlafen.CardFiles
       }
       else
       {
-        int num = (int) TorlafenMessageBox.Show("Wybierz pracownika z listy", LC.Localizer["Messages.Info"], MessageBoxButtons.OK, MessageBoxIconA.Information);
+        TorlafenMessageBox.Show("Wybierz pracownika z listy", LC.Localizer["Messages.Info"], MessageBoxButtons.OK, MessageBoxIconA.Information);
       }
     }
 
