@@ -158,21 +158,21 @@ namespace Torlafen.Devices
 			mDevice = devInfo;
 			InitializeComponent();
 			Localize();
-			// The flag selects binary names (true) or analog names (false). The counts, seven
+			// isBinary selects binary names (true) or analog names (false). The counts, seven
 			// binary and two analog, match the Count set on EntriesBinary and EntriesAnalog, with
 			// inputs numbered from 1.
-			bool flag = true;
+			bool isBinary = true;
 			List<string> nums = new List<string>();
 			for (int i = 1; i < 8; i++)
 			{
-				nums.Add(BaseDevices.GetDevInName((Torlafen.DataTypes.DeviceType)7, flag, i));
+				nums.Add(BaseDevices.GetDevInName((Torlafen.DataTypes.DeviceType)7, isBinary, i));
 			}
 			EntriesBinary.SetCustomNames(nums);
-			flag = false;
+			isBinary = false;
 			nums.Clear();
 			for (int j = 1; j < 3; j++)
 			{
-				nums.Add(BaseDevices.GetDevInName((Torlafen.DataTypes.DeviceType)7, flag, j));
+				nums.Add(BaseDevices.GetDevInName((Torlafen.DataTypes.DeviceType)7, isBinary, j));
 			}
 			EntriesAnalog.SetCustomNames(nums);
 		}
