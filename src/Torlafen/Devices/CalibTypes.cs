@@ -72,135 +72,135 @@ namespace Torlafen.Devices
         {
             // A new list is made for every key and a new CalibTypeVal for every value. This keeps
             // keys and values from sharing a list, even though the local variables are reused.
-            List<CalibTypeVal> flags;
-            CalibTypeVal flag;
+            List<CalibTypeVal> typeVals;
+            CalibTypeVal typeVal;
             
             //=============================================================================
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
                 // RS232 fuel level: FuelEu allows Binary or Linear, Fuel allows only Linear, and
                 // temperature allows only Temperature.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Binary);  
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.Binary);  
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Linear);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.Linear);
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);
+            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FuelLevelRS232, Kinds.Extension), typeVals);
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
                 // UniversalFuel and FuelLevelRS485 have identical entries, but each gets its own
                 // list instance.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);   
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);   
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);   
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FuelLevelRS485, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.UniversalFuel, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);   
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FuelLevelRS485, Kinds.Extension), typeVals); 
+
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
 
                 // The accelerometer has two values: the dynamic one allows three methods, and the
                 // static one allows only Temperature.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.AccelerometerDinamic;
-                flag.Lst.Add(CalibrationType.Binary);
-                flag.Lst.Add(CalibrationType.Linear);
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.AccelerometerDinamic;
+                typeVal.Lst.Add(CalibrationType.Binary);
+                typeVal.Lst.Add(CalibrationType.Linear);
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                         
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.AccelerometerStatic;
-                flag.Lst.Add(CalibrationType.Temperature);             
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.AccelerometerStatic;
+                typeVal.Lst.Add(CalibrationType.Temperature);             
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.Accelerometer, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.Accelerometer, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
                 // Under the AccelerometerR key the listed value is FuelEu, not an accelerometer
                 // value.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Binary);
-                flag.Lst.Add(CalibrationType.Linear);
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.Binary);
+                typeVal.Lst.Add(CalibrationType.Linear);
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                         
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Linear);             
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.AccelerometerR, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelFrequencyLiters;
+                typeVal.Lst.Add(CalibrationType.Linear);             
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FrequencyFuel, Kinds.Extension), typeVals); 
+
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
 
                 // For Offline, LLS fuel allows only Voltage.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.Voltage);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelLls;
+                typeVal.Lst.Add(CalibrationType.Voltage);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FuelLevelLls, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FuelLevelLls, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
                 // This key carries two values, so a lookup yields both.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
+            dict.Add(new CalibKey(DeviceType.Offline, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), typeVals);
         }
 
         /// <summary>
@@ -209,127 +209,127 @@ namespace Torlafen.Devices
         /// </summary>
         private static void AddRPKSettings(Dictionary<CalibKey,List<CalibTypeVal>> dict)
         {
-            List<CalibTypeVal> flags;
-            CalibTypeVal flag;
+            List<CalibTypeVal> typeVals;
+            CalibTypeVal typeVal;
 
             //=============================================================================
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
                 // This ViDataCfg key exists only for RPK.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VicsCfg;
-                flag.Lst.Add(CalibrationType.Binary);
-                flag.Lst.Add(CalibrationType.Temperature);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VicsCfg;
+                typeVal.Lst.Add(CalibrationType.Binary);
+                typeVal.Lst.Add(CalibrationType.Temperature);                
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.ViDataCfg, Kinds.Extension), flags);
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Binary);
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Linear);             
-            flags.Add(flag);
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);   
-
-            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);  
+            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.ViDataCfg, Kinds.Extension), typeVals);
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.Binary);
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.UniversalFuel, Kinds.Extension), flags);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.Linear);             
+            typeVals.Add(typeVal);
 
-            //-----------------------------------------------------------------------------
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);   
 
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.FuelLevelRS485, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.FuelLevelRS232, Kinds.Extension), typeVals);  
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.UniversalFuel, Kinds.Extension), typeVals);
+
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.FuelLevelRS485, Kinds.Extension), typeVals); 
+
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
 
                 // For RPK, the plain Accelerometer key is present. The Gosafe, Itek, Teltonika,
                 // VT3XX and SatDog builders do not add it.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.AccelerometerDinamic;
-                flag.Lst.Add(CalibrationType.Binary);
-                flag.Lst.Add(CalibrationType.Linear);
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.AccelerometerDinamic;
+                typeVal.Lst.Add(CalibrationType.Binary);
+                typeVal.Lst.Add(CalibrationType.Linear);
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                         
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.AccelerometerStatic;
-                flag.Lst.Add(CalibrationType.Temperature);             
-            flags.Add(flag);
-            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.Accelerometer, Kinds.Extension), flags); 
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Binary);
-                flag.Lst.Add(CalibrationType.Linear);
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.AccelerometerR, Kinds.Extension), flags);  
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.AccelerometerStatic;
+                typeVal.Lst.Add(CalibrationType.Temperature);             
+            typeVals.Add(typeVal);
+            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.Accelerometer, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Linear);             
-            flags.Add(flag);
-            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.FrequencyFuel, Kinds.Extension), flags);   
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.Binary);
+                typeVal.Lst.Add(CalibrationType.Linear);
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                         
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.AccelerometerR, Kinds.Extension), typeVals);  
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelFrequencyLiters;
+                typeVal.Lst.Add(CalibrationType.Linear);             
+            typeVals.Add(typeVal);
+            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.FrequencyFuel, Kinds.Extension), typeVals);   
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+            //-----------------------------------------------------------------------------
 
-            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.RPK, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), typeVals);
         }
 
         /// <summary>
@@ -337,156 +337,156 @@ namespace Torlafen.Devices
         /// </summary>
         private static void AddOnlineSettings(Dictionary<CalibKey, List<CalibTypeVal>> dict)
         {
-            List<CalibTypeVal> flags;
-            CalibTypeVal flag;
+            List<CalibTypeVal> typeVals;
+            CalibTypeVal typeVal;
 
             //=============================================================================
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Binary);
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.Binary);
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
 
                 // For this model's RS232 sensor, Fuel allows three methods, more than Offline or
                 // RPK allow for the same sensor.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Linear);               
-                flag.Lst.Add(CalibrationType.Temperature);             
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.Linear);               
+                typeVal.Lst.Add(CalibrationType.Temperature);             
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);               
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FuelLevelRS232, Kinds.Extension), flags); 
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FuelLevelRS232, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.AccelerometerDinamic;
-                flag.Lst.Add(CalibrationType.Binary);
-                flag.Lst.Add(CalibrationType.Linear);
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
-            flags.Add(flag);
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.AccelerometerStatic;
-                flag.Lst.Add(CalibrationType.Temperature);             
-            flags.Add(flag);
-            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.Accelerometer, Kinds.Extension), flags);
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.UniversalFuel, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Binary);
-                flag.Lst.Add(CalibrationType.Linear);
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);  
-
-            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FuelLevelRS485, Kinds.Extension), typeVals);
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.AccelerometerDinamic;
+                typeVal.Lst.Add(CalibrationType.Binary);
+                typeVal.Lst.Add(CalibrationType.Linear);
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                         
+            typeVals.Add(typeVal);
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.AccelerometerStatic;
+                typeVal.Lst.Add(CalibrationType.Temperature);             
+            typeVals.Add(typeVal);
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.Accelerometer, Kinds.Extension), typeVals);
+
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.Binary);
+                typeVal.Lst.Add(CalibrationType.Linear);
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                         
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.AccelerometerR, Kinds.Extension), typeVals); 
+
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelFrequencyLiters;
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);  
+
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FrequencyFuel, Kinds.Extension), typeVals); 
+
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
 
                 // For this model, LLS fuel allows MultiplerOffset as well as Voltage.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.Voltage);
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-            flags.Add(flag);  
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelLls;
+                typeVal.Lst.Add(CalibrationType.Voltage);
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+            typeVals.Add(typeVal);  
 
-            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FuelLevelLls, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FuelLevelLls, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
                 // GlonassFuelFreq is listed with the FuelLls value, not a frequency value.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelLls;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.GlonassFuelFreq, Kinds.Extension), flags);                    
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.GlonassFuelFreq, Kinds.Extension), typeVals);                    
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
                 // The Glonass RS232 key appears only in this builder.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.GlonassFuelRs232;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.GlonassFuelRs232;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.GlonassFuelRs232, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.GlonassFuelRs232, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
+            dict.Add(new CalibKey(DeviceType.Gps, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), typeVals);
         }
 
         /// <summary>
@@ -495,119 +495,119 @@ namespace Torlafen.Devices
         /// </summary>
         private static void AddGosafeSettings(Dictionary<CalibKey,List<CalibTypeVal>> dict)
         {
-            List<CalibTypeVal> flags;
-            CalibTypeVal flag;
+            List<CalibTypeVal> typeVals;
+            CalibTypeVal typeVal;
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Binary);  
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.Binary);  
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Linear);           
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.Linear);           
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                 
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelLevelRS232, Kinds.Extension), typeVals);
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                 
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);   
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Binary);
-                flag.Lst.Add(CalibrationType.Linear);
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.UniversalFuel, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Linear);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelLevelRS485, Kinds.Extension), typeVals);   
+
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.Binary);
+                typeVal.Lst.Add(CalibrationType.Linear);
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                         
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.AccelerometerR, Kinds.Extension), typeVals); 
+
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelFrequencyLiters;
+                typeVal.Lst.Add(CalibrationType.Linear);
+            typeVals.Add(typeVal);
 
             // For GoSafe, this key uses Kinds.Internal, so a lookup with Extension for this sensor
             // will not find it.
-            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelLevelPackets, Kinds.Internal), flags);  
+            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelLevelPackets, Kinds.Internal), typeVals);  
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Linear); 
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelFrequencyLiters;
+                typeVal.Lst.Add(CalibrationType.Linear); 
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.Voltage);
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelLevelLls, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FrequencyFuel, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelLls;
+                typeVal.Lst.Add(CalibrationType.Voltage);
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelLevelLls, Kinds.Extension), typeVals); 
 
-            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.GoSafe, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), typeVals);
         }
 
         /// <summary>
@@ -616,129 +616,129 @@ namespace Torlafen.Devices
         /// </summary>
         private static void AddGosafeTKSettings(Dictionary<CalibKey, List<CalibTypeVal>> dict)
         {
-            List<CalibTypeVal> flags;
-            CalibTypeVal flag;
+            List<CalibTypeVal> typeVals;
+            CalibTypeVal typeVal;
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
                 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Binary);  
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.Binary);  
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Linear);           
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.Linear);           
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                 
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelLevelRS232, Kinds.Extension), typeVals);
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                 
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);   
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Binary);
-                flag.Lst.Add(CalibrationType.Linear);
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.UniversalFuel, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Linear);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelLevelPackets, Kinds.Internal), flags);  
+            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelLevelRS485, Kinds.Extension), typeVals);   
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.Binary);
+                typeVal.Lst.Add(CalibrationType.Linear);
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                         
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.AccelerometerR, Kinds.Extension), typeVals); 
+
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelFrequencyLiters;
+                typeVal.Lst.Add(CalibrationType.Linear);
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelLevelPackets, Kinds.Internal), typeVals);  
+
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
 
                 // For GoSafeTk, frequency fuel also allows MultiplerOffset, unlike GoSafe.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear); 
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelFrequencyLiters;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear); 
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FrequencyFuel, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
                 // MultiplerOffset is added before Voltage here, the reverse of the GoSafeTk order
                 // elsewhere. The list keeps this order.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Voltage);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelLls;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Voltage);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelLevelLls, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelLevelLls, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
 
                 // A third value for this key that the GoSafe builder does not add.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VipcfgExtIp2MinMaxTemp;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VipcfgExtIp2MinMaxTemp;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
+            dict.Add(new CalibKey(DeviceType.GoSafeTk, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), typeVals);
         }
 
         /// <summary>
@@ -747,251 +747,251 @@ namespace Torlafen.Devices
         /// </summary>
         private static void AddiTEKSettings(Dictionary<CalibKey, List<CalibTypeVal>> dict)
         {
-            List<CalibTypeVal> flags;
-            CalibTypeVal flag;
+            List<CalibTypeVal> typeVals;
+            CalibTypeVal typeVal;
 
             //=============================================================================
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
                
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Binary);
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.Binary);
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Linear);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.Linear);
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);   
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                 
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelLevelRS232, Kinds.Extension), typeVals);   
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                 
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);  
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.UniversalFuel, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelLevelRS485, Kinds.Extension), typeVals);  
+
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
 
                 // DSensorData and DSensorSwitch carry the same two values, each allowing only
                 // MultiplerOffset.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);               
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.DSensors;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.DSensors;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);               
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.DSensorData, Kinds.Internal), flags); 
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-            flags.Add(flag);
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.DSensors;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.DSensorSwitch, Kinds.Internal), flags);   
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.DSensorData, Kinds.Internal), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Binary);
-                flag.Lst.Add(CalibrationType.Linear);
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+            typeVals.Add(typeVal);
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.DSensors;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.DSensorSwitch, Kinds.Internal), typeVals);   
+
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.Binary);
+                typeVal.Lst.Add(CalibrationType.Linear);
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                         
+            typeVals.Add(typeVal);
 
                 // For Itek, AccelerometerR adds VicsCfg and temperature values beside FuelEu.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VicsCfg;
-                flag.Lst.Add(CalibrationType.Temperature); 
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VicsCfg;
+                typeVal.Lst.Add(CalibrationType.Temperature); 
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature); 
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature); 
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.AccelerometerR, Kinds.Extension), flags);   
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.AccelerometerR, Kinds.Extension), typeVals);   
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VicsCfg;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VicsCfg;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
 
             // For Itek, FuelLevelPackets uses Kinds.Extension, while GoSafe and GoSafeTk use
             // Kinds.Internal.
-            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelLevelPackets, Kinds.Extension), flags);             
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelLevelPackets, Kinds.Extension), typeVals);             
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelFrequencyLiters;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VicsCfg;
-                flag.Lst.Add(CalibrationType.Temperature);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VicsCfg;
+                typeVal.Lst.Add(CalibrationType.Temperature);               
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Voltage);               
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelLevelLls, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FrequencyFuel, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VicsCfg;
-                flag.Lst.Add(CalibrationType.Temperature);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelLls;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Voltage);               
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);               
-            flags.Add(flag);
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelLevelLls, Kinds.Extension), typeVals); 
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VicsCfg;
+                typeVal.Lst.Add(CalibrationType.Temperature);               
+            typeVals.Add(typeVal);
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);               
+            typeVals.Add(typeVal);
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelFrequencyLiters;
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
 
             // A CAN key on Kinds.Internal that reuses the temperature, VicsCfg and frequency
             // values.
-            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.Can1CellAccel, Kinds.Internal), flags);  
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.Can1CellAccel, Kinds.Internal), typeVals);  
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VicsCfg;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VicsCfg;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
 
                 // This key carries five values, the most of any Itek key.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VipcfgExtIp2MinMaxTemp;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VipcfgExtIp2MinMaxTemp;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Can_2_033_HsatA;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Can_2_033_HsatA;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), typeVals);
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
                 // The jammer key appears only for Itek.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.JammerVoltageExt;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.JammerVoltageExt;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.Jammers, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.Jammers, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Can_2_087_Pn;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Can_2_087_Pn;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Can_2_033_HsatA;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Can_2_033_HsatA;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.Can2VisioTrax, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.Itek, SensorTypes.Can2VisioTrax, Kinds.Extension), typeVals); 
         }
 
         /// <summary>
@@ -999,182 +999,182 @@ namespace Torlafen.Devices
         /// </summary>
         private static void AddTeltonikaSettings(Dictionary<CalibKey,List<CalibTypeVal>> dict)
         {
-            List<CalibTypeVal> flags;
-            CalibTypeVal flag;
+            List<CalibTypeVal> typeVals;
+            CalibTypeVal typeVal;
 
             //=============================================================================
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
                 // The TempRfid key is listed with the TapCoords value.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.TapCoords;
-                flag.Lst.Add(CalibrationType.Linear);
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.TapCoords;
+                typeVal.Lst.Add(CalibrationType.Linear);
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.TempRfid, Kinds.Internal), flags);
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.TempRfid, Kinds.Internal), typeVals);
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
                 // For Teltonika, FuelEu also allows MultiplerOffset here, and Fuel allows MultiplerOffset and Linear.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Binary);
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                 
-                flag.Lst.Add(CalibrationType.Linear);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.Binary);
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                 
+                typeVal.Lst.Add(CalibrationType.Linear);
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FuelLevelRS232, Kinds.Extension), flags); 
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);                                
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.UniversalFuel, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FuelLevelRS232, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);                                
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);  
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-            flags.Add(flag);
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.DSensors;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.DSensorData, Kinds.Internal), flags); 
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.UniversalFuel, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Binary);
-                flag.Lst.Add(CalibrationType.Linear);
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FuelLevelRS485, Kinds.Extension), typeVals);  
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+            typeVals.Add(typeVal);
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.DSensors;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.DSensorData, Kinds.Internal), typeVals); 
+
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.Binary);
+                typeVal.Lst.Add(CalibrationType.Linear);
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                         
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.AccelerometerR, Kinds.Extension), typeVals); 
+
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
 
                 // Same model and sensor as the previous key, but on Kinds.Internal, with different
                 // values.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VicsCfg;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VicsCfg;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.AccelerometerR, Kinds.Internal), flags); 
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Linear);
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.AccelerometerR, Kinds.Internal), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelFrequencyLiters;
+                typeVal.Lst.Add(CalibrationType.Linear);
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FuelLevelLls, Kinds.Extension), flags);
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FrequencyFuel, Kinds.Extension), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelLls;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FuelLevelLls, Kinds.Extension), typeVals);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VicsCfg;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+            //-----------------------------------------------------------------------------
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VipcfgExtIp2MinMaxTemp;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);
-            flags.Add(flag);
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VicsCfg;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VipcfgExtIp2MinMaxTemp;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);
+            typeVals.Add(typeVal);
 
                 // This key carries six values, including LLS fuel.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelLls;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Can_2_033_HsatA;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Can_2_033_HsatA;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
+            dict.Add(new CalibKey(DeviceType.Teltonika, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), typeVals);
         }
 
         /// <summary>
@@ -1182,107 +1182,107 @@ namespace Torlafen.Devices
         /// </summary>
         private static void AddVT3XXSettings(Dictionary<CalibKey,List<CalibTypeVal>> dict)
         {
-            List<CalibTypeVal> flags;
-            CalibTypeVal flag;
+            List<CalibTypeVal> typeVals;
+            CalibTypeVal typeVal;
 
             //=============================================================================
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
                 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Binary);
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.Binary);
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.Linear);     
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.Linear);     
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FuelLevelRS232, Kinds.Extension), flags);
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);             
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.UniversalFuel, Kinds.Extension), flags);
+            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FuelLevelRS232, Kinds.Extension), typeVals);
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                 
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);             
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FuelLevelRS485, Kinds.Extension), flags);   
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Binary);                
-                flag.Lst.Add(CalibrationType.Linear);
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.AccelerometerR, Kinds.Extension), flags); 
+            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.UniversalFuel, Kinds.Extension), typeVals);
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Linear);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                 
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FrequencyFuel, Kinds.Extension), flags); 
-
-            //-----------------------------------------------------------------------------
-
-            flags = new List<CalibTypeVal>();
-
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.Voltage);
-            flags.Add(flag);
-
-            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FuelLevelLls, Kinds.Extension), flags);
+            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FuelLevelRS485, Kinds.Extension), typeVals);   
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.Binary);                
+                typeVal.Lst.Add(CalibrationType.Linear);
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                         
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.AccelerometerR, Kinds.Extension), typeVals); 
 
-            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), flags);
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelFrequencyLiters;
+                typeVal.Lst.Add(CalibrationType.Linear);
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FrequencyFuel, Kinds.Extension), typeVals); 
+
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelLls;
+                typeVal.Lst.Add(CalibrationType.Voltage);
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FuelLevelLls, Kinds.Extension), typeVals);
+
+            //-----------------------------------------------------------------------------
+
+            typeVals = new List<CalibTypeVal>();
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
+
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
+
+            dict.Add(new CalibKey(DeviceType.VT3XX, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Extension), typeVals);
         }
 
         /// <summary>
@@ -1291,101 +1291,101 @@ namespace Torlafen.Devices
         /// </summary>
         private static void AddSatDogSettings(Dictionary<CalibKey,List<CalibTypeVal>> dict)
         {
-            List<CalibTypeVal> flags;
-            CalibTypeVal flag;
+            List<CalibTypeVal> typeVals;
+            CalibTypeVal typeVal;
 
             //=============================================================================
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
                 // For SatDog, RS232 fuel has a single Fuel value allowing MultiplerOffset or Linear, with no
                 // FuelEu or temperature value.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FuelLevelRS232, Kinds.Internal), flags);
+            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FuelLevelRS232, Kinds.Internal), typeVals);
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
                 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.UniversalFuel, Kinds.Internal), flags);
+            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.UniversalFuel, Kinds.Internal), typeVals);
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
                 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.Fuel;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.Fuel;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FuelLevelRS485, Kinds.Internal), flags);
+            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FuelLevelRS485, Kinds.Internal), typeVals);
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
                 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelEu;
-                flag.Lst.Add(CalibrationType.Binary);
-                flag.Lst.Add(CalibrationType.Linear);
-                flag.Lst.Add(CalibrationType.MultiplerOffset);                         
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelEu;
+                typeVal.Lst.Add(CalibrationType.Binary);
+                typeVal.Lst.Add(CalibrationType.Linear);
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);                         
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.AccelerometerR, Kinds.Internal), flags); 
+            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.AccelerometerR, Kinds.Internal), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
                 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelFrequencyLiters;
-                flag.Lst.Add(CalibrationType.Linear);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelFrequencyLiters;
+                typeVal.Lst.Add(CalibrationType.Linear);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FrequencyFuel, Kinds.Internal), flags); 
+            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FrequencyFuel, Kinds.Internal), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
                 
                 // For SatDog, LLS fuel allows Linear as well as Voltage.
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelLls;
-                flag.Lst.Add(CalibrationType.Voltage);
-                flag.Lst.Add(CalibrationType.Linear);               
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelLls;
+                typeVal.Lst.Add(CalibrationType.Voltage);
+                typeVal.Lst.Add(CalibrationType.Linear);               
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FuelLevelLls, Kinds.Internal), flags); 
+            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FuelLevelLls, Kinds.Internal), typeVals); 
 
             //-----------------------------------------------------------------------------
 
-            flags = new List<CalibTypeVal>();
+            typeVals = new List<CalibTypeVal>();
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
-                flag.Lst.Add(CalibrationType.MultiplerOffset);
-                flag.Lst.Add(CalibrationType.Linear);                
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.VipcfgExtIp2EcmGosT;
+                typeVal.Lst.Add(CalibrationType.MultiplerOffset);
+                typeVal.Lst.Add(CalibrationType.Linear);                
+            typeVals.Add(typeVal);
 
-                flag = new CalibTypeVal();
-                flag.ParamType = ParamTypes.FuelTemperature;
-                flag.Lst.Add(CalibrationType.Temperature);
-            flags.Add(flag);
+                typeVal = new CalibTypeVal();
+                typeVal.ParamType = ParamTypes.FuelTemperature;
+                typeVal.Lst.Add(CalibrationType.Temperature);
+            typeVals.Add(typeVal);
 
-            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Internal), flags);
+            dict.Add(new CalibKey(DeviceType.SatDog, SensorTypes.FuelCangooTBMaxSoleoidTemp, Kinds.Internal), typeVals);
         }
 
         #endregion
