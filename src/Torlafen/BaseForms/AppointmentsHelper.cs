@@ -393,7 +393,7 @@ namespace Torlafen.BaseForms
                 as RegionsCache;
             if (cache == null) return;
             int i = 1;
-            foreach (RegionCacheObj item in ((BaseCache<RegionCacheObj>)cache).Items)
+            foreach (RegionCacheObj item in cache.Items)
             {
                 if (item.IdCountry == Category)
                 {
@@ -418,7 +418,7 @@ namespace Torlafen.BaseForms
                                 as CountriesCache;
             if (cache == null) return;
 
-            foreach (CountryCacheObj item in ((BaseCache<CountryCacheObj>)cache).Items)
+            foreach (CountryCacheObj item in cache.Items)
             {
                 cb.Items.Add(item);
             }
