@@ -58,8 +58,8 @@ namespace Torlafen.CardFiles.Canvas
 		/// Outside admin mode the box may show the mask, so the value loaded in Initialize is
 		/// returned instead of the text.
 		/// </summary>
-		public string BusinessNumber => IsAdminMode ? (string)TBoxBusinessNumber.Text : BusinessNumberValue;
-		public string DevicePin => IsAdminMode ? (string)TBoxDevicePin.Text : DevicePinValue;
+		public string BusinessNumber => IsAdminMode ? TBoxBusinessNumber.Text : BusinessNumberValue;
+		public string DevicePin => IsAdminMode ? TBoxDevicePin.Text : DevicePinValue;
 		public bool SendToEtoll => CBoxSendToEtoll.Checked;
 		public bool SendToSentGeo => CBoxSendToSentGeo.Checked;
 		public bool RegisteredEtoll => CBoxRegisteredEtoll.Checked;
