@@ -186,7 +186,7 @@ namespace Torlafen.CardFiles
         {
           // Tag must hold a boxed Int32, because InitializeVehicleObject unboxes it with (Int32).
           // Null means no supervisor.
-          TBoxCarAdmin.Tag = (Int32)vt.IdUser.Value;
+          TBoxCarAdmin.Tag = vt.IdUser.Value;
           TBoxCarAdmin.Text = CacheNameTool.CarAdmin(vt.IdUser);
           BtnCarAdminClear.Enabled = true;
         }
