@@ -361,7 +361,7 @@ namespace Torlafen.Devices
                     {
                         // A failing save leaves earlier rows already stored, since each row is
                         // written on its own.
-                        if ((bool)r.Cells[(int)Cols.Enable].Checked == true)
+                        if (r.Cells[(int)Cols.Enable].Checked == true)
                         {
                             BaseParameter.ModSensorConnectParam(s.IdSensor, p.IdParameter);
                         }
