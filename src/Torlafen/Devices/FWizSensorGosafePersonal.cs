@@ -318,11 +318,11 @@ namespace Torlafen.Devices
 				{
 					if(BaseSensor.SensorIsBinary((SensorTypes)sen.TypeGlobalID.Value))
 					{
-						binaryEntries.Add((int)sen.DevInIndex);
+						binaryEntries.Add(sen.DevInIndex);
 					}
 					else
 					{
-						analogEntries.Add((int)sen.DevInIndex);
+						analogEntries.Add(sen.DevInIndex);
 					}
 				}
 			}
