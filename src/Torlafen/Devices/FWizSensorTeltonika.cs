@@ -671,7 +671,7 @@ namespace Torlafen.Devices
                     }
                     else
                     {
-                        if (BaseSensor.SensorIsBinary((SensorTypes)type))
+                        if (BaseSensor.SensorIsBinary(type))
                         {
                             e.NewPage = this.WizPageEntriesBinary;
                             e.NewPage.NextButtonEnabled = eWizardButtonState.True;
