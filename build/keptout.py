@@ -10,6 +10,8 @@ props = sys.argv[sys.argv.index('--props') + 1] if '--props' in sys.argv else os
 scratch = sys.argv[sys.argv.index('--scratch') + 1] if '--scratch' in sys.argv else '/tmp/keptout'
 proj = os.path.join(root, 'build', 'Torlafen', 'Torlafen.csproj')
 parts = ['src']
+# The folders of the other programs and of FentaTo.dll, which Torlafen.csproj leaves out (OtherPrograms).
+others = [p.replace('$(Root)', '').replace('\\**', '').replace('\\', '/') for p in re.search(r'<OtherPrograms>(.*)</OtherPrograms>', open(proj).read()).group(1).split(';')]
 fixed_path = os.path.join(root, 'build', 'KeptOut.fixed')
 fixed = set(l.strip() for l in open(fixed_path) if l.strip() and not l.startswith('#')) if os.path.exists(fixed_path) else set()
 
@@ -54,4 +56,5 @@ while True:
         break
     out |= bad
     print('kept out', len(out), file=sys.stderr)
-print('in the build:', sum(len(glob.glob(os.path.join(root, p, '**', '*.cs'), recursive=True)) for p in parts) - len(out), 'kept out:', len(out))
+inBuild = [f for p in parts for f in glob.glob(os.path.join(root, p, '**', '*.cs'), recursive=True) if not any(os.path.relpath(f, root).startswith(o + '/') for o in others)]
+print('in the build:', len(inBuild) - len(out), 'kept out:', len(out))
