@@ -105,7 +105,7 @@ namespace Torlafen.Tests.Client
         {
             SetLicence(AllModules());
             using (var app = new AppServerFixture())
-            using (new LoginWebApi(mSql, Path.Combine(RepoFiles.ClientDir, "..", "..", "..", "stubs", "WebApi", "webapi-data.json")))
+            using (new LoginWebApi(mSql, Path.Combine(RepoFiles.Root, "stubs", "WebApi", "webapi-data.json")))
             using (var main = new MainForm())
                 try
                 {

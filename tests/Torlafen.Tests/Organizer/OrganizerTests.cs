@@ -225,7 +225,7 @@ namespace Torlafen.Tests.Organizer
             Directory.CreateDirectory(dir);
             var options = new System.CodeDom.Compiler.CompilerParameters(new[] { "System.dll", typeof(Torlafen.PluginInterface.ITorlafenPlugin).Assembly.Location });
             options.OutputAssembly = Path.Combine(dir, "HolidaysPlugin.dll");
-            string source = Path.Combine(RepoFiles.ClientDir, "..", "HolidaysPlugin", "HolidayPlugin.cs");
+            string source = Path.Combine(RepoFiles.Root, "src", "Torlafen", "HolidaysPlugin", "HolidayPlugin.cs");
             Assert.False(new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromFile(options, source).Errors.HasErrors);
             AGS.Plugins.LoadPlugins(dir);
             try

@@ -2,7 +2,6 @@ using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
 using Microsoft.CSharp;
 using Torlafen.Kernel;
 using Torlafen.PluginInterface;
@@ -50,10 +49,9 @@ namespace Torlafen.Tests.Vocab
             }
         }
 
-        private static string HolidayPluginSource([CallerFilePath] string path = "")
+        private static string HolidayPluginSource()
         {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(path), "..", "..", "..",
-                "src", "Torlafen", "HolidaysPlugin", "HolidayPlugin.cs"));
+            return Path.Combine(Torlafen.Tests.Kernel.RepoFiles.Root, "src", "Torlafen", "HolidaysPlugin", "HolidayPlugin.cs");
         }
     }
 }
