@@ -497,8 +497,8 @@ namespace Torlafen.Alarms
 				mUserFilter = -1;
 				CBTreeUnits.Enabled = true;
 				VehiclesList.Enabled = true;
-				// Adding comes back only if a vehicle is still selected.
-				BItemNewTask.Enabled = (ActIndex > 0);
+				// Adding comes back only if a vehicle is still selected and the user may change tasks.
+				BItemNewTask.Enabled = mAccessGranted && (ActIndex > 0);
 			}
 			RefreshList();
 		}

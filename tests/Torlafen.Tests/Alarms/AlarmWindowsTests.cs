@@ -473,6 +473,33 @@ namespace Torlafen.Tests.Alarms
         }
 
         [Fact]
+        public void ReadOnlyUserGetsNoNewTaskButtonBackWhenTheOwnTasksFilterIsTurnedOff()
+        {
+            int mo = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 7304', 1, 1)");
+            LoggedIn();
+            var form = Open<FTaskEvents>("FTaskEvents");
+            try
+            {
+                form.SetGrants(EUserRightLevel.Normal);
+                Assert.True(form.InitContent());
+                Field<ComboTreeUnits>(form, "CBTreeUnits").SelectedUnitId = 1;
+                Field<MObjectList>(form, "VehiclesList").SelectedVehicle = mo;
+                var newTask = Field<ButtonItem>(form, "BItemNewTask");
+                Assert.False(newTask.Enabled);
+                var forUser = Field<ButtonItem>(form, "BItemShowForUser");
+                forUser.Checked = true;
+                Click(form, "OnShowForUserClick");
+                forUser.Checked = false;
+                Click(form, "OnShowForUserClick");
+                Assert.False(newTask.Enabled);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
         public void OverdueTaskWhoseNextOneWouldBeDueInThePastIsNotClosedWithoutIt()
         {
             int type = Insert("INSERT INTO TaskTypes (name, remindBefore, period) VALUES ('Przegląd gaśnic', 0, 2592000)");
