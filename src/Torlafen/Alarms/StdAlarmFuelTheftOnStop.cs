@@ -65,12 +65,13 @@ namespace Torlafen.Alarms
         }
 
         /// <summary>
-        /// StoreBaseOptions is not called here. Any base options are left out of the XML.
+        /// The base options are written first, then this alarm's own keys.
         /// </summary>
         public override string ParamsToXml()
         {
             XmlDocument doc = new XmlDocument();
             XmlNode root = doc.CreateNode(XmlNodeType.Element, "Params", null);
+            StoreBaseOptions(root);
 
             CreateNode(root, "wait_time", WaitTime.ToString(), EAlarmParamType.Int);
             CreateNode(root, "min_points", MinPoints.ToString(), EAlarmParamType.Int);
@@ -84,7 +85,7 @@ namespace Torlafen.Alarms
         }
 
         /// <summary>
-        /// LoadBaseOptions is not called, so base options are not restored from this XML.
+        /// Restores the base options, then this alarm's own keys.
         /// </summary>
         public override bool ParamsFromXml(string xml)
         {
@@ -94,6 +95,7 @@ namespace Torlafen.Alarms
             XmlNode root = GetDataRoot(xml);
             if (root == null)
                 return false;
+            LoadBaseOptions(root);
 
             foreach (XmlNode node in root.ChildNodes)
             {

@@ -102,6 +102,25 @@ namespace Torlafen.Tests.Alarms
         }
 
         [Fact]
+        public void FuelTheftAlarmsTimeOptionsAreReadBackAsSaved()
+        {
+            Scalar("SET IDENTITY_INSERT [dbo].[AlarmTypes] ON; INSERT INTO AlarmTypes (idAlarmType, name, typeGroup, symbol) VALUES (" + (int)EStandardAlarms.FuelTheftOnStop + ", 'Kradzież paliwa', " + (int)ETypeGroup.Standard + ", 'FUEL_THEFT'); SET IDENTITY_INSERT [dbo].[AlarmTypes] OFF");
+            // The wizard's period page sets the hours and days after the parameters page.
+            var theft = new StdAlarmFuelTheftOnStop { MinValue = 5, Start = new DateTime(2000, 1, 1, 22, 0, 0), Stop = new DateTime(2000, 1, 1, 6, 0, 0), WorkDays = false };
+            var add = new BaseAlarmDefinitionSave { IdAlarmType = (int)EStandardAlarms.FuelTheftOnStop, Params = theft.ParamsToXml(), AlarmObjects = new List<AlarmObject>() };
+            Assert.True(add.Save());
+
+            Torlafen.Alarms.Alarms read = new BaseAlarmDefinitionRead().ReadAlarms().Single(a => a.IdAlarmDef == add.IdAlarmDef.Value);
+            Assert.IsType<StdAlarmFuelTheftOnStop>(read);
+            Assert.Equal(5, ((StdAlarmFuelTheftOnStop)read).MinValue);
+            Assert.Equal(new TimeSpan(22, 0, 0), read.Start.TimeOfDay);
+            Assert.Equal(new TimeSpan(6, 0, 0), read.Stop.TimeOfDay);
+            Assert.False(read.WorkDays);
+            Assert.True(read.Weekends);
+            Assert.True(new BaseAlarmDefinitionDel(add.IdAlarmDef.Value).Save());
+        }
+
+        [Fact]
         public void TaskReminderSettingIsSavedAndRead()
         {
             using (var page = new AlarmAndTaskCfg())
