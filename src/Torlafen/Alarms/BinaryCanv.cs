@@ -325,7 +325,7 @@ namespace Torlafen.Alarms
 				o = ((ParameterObj)CBoxParams.SelectedItem).Index;
 			else
 				paramType = (int)((ParamTypItem)CBoxParams.SelectedItem).ParTyp;
-			if (CBoxParams.SelectedIndex == -1)
+			if (CBoxParamSubtype.SelectedIndex == -1)
 			{
 				TorlafenMessageBox.Show(LangTools.LC.Localizer["Messages.NullParamSubtype"], LangTools.LC.Localizer["Messages.Error"], MessageBoxButtons.OK, MessageBoxIconA.Error);
 				return false;

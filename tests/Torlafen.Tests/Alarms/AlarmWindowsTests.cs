@@ -312,6 +312,43 @@ namespace Torlafen.Tests.Alarms
         }
 
         [Fact]
+        public void BinaryAlarmWithoutASubtypeChosenIsNotSaved()
+        {
+            int type = Insert("INSERT INTO AlarmTypes (name, typeGroup, symbol) VALUES ('Drzwi kabiny', @p0, 'Binary')", (int)ETypeGroup.Binary);
+            int mo = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 4705', 1, 1)");
+            int door = Insert("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Drzwi', @p0, @p1)", (int)ParamTypes.BinaryCabinDoorOnOff, mo);
+            var binary = new BinaryAlarm(type) { IdParameter = door };
+            var def = new BaseAlarmDefinitionSave { IdAlarmType = type, Params = binary.ParamsToXml(), AlarmObjects = new List<AlarmObject> { new AlarmObject(-1, mo, EAlarmRelation.Allow) } };
+            Assert.True(def.Save());
+            int id = def.IdAlarmDef.Value;
+            LoggedIn();
+            var form = Open<FAlarms>("FAlarms");
+            try
+            {
+                form.SetGrants(EUserRightLevel.Admin);
+                Assert.True(form.InitContent());
+                var alarms = Field<Table>(form, "AlarmList");
+                alarms.TableModel.Selections.SelectCell(alarms.TableModel.Rows.Cast<Row>().Single(r => ((Torlafen.Alarms.Alarms)r.Tag).IdAlarmDef == id).Index, 0);
+                // With no subtype to choose (the subtypes could not be read), the save is refused
+                // and the window stays.
+                bool stayed = false;
+                WhenShown<Form>(e =>
+                {
+                    Control binaryPage = All(e).Single(c => c.GetType().Name == "BinaryCanv");
+                    Field<ComboBoxEx>(binaryPage, "CBoxParamSubtype").Items.Clear();
+                    Click(e, "OnSaveClick");
+                    stayed = e.Visible && e.DialogResult == DialogResult.None;
+                });
+                Click(form, "OnBtnItemModClick");
+                Assert.True(stayed);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
         public void ReceiverIsAddedChangedAndRemovedAndEachChangeIsPostedToTheApplicationServer()
         {
             int type = Insert("INSERT INTO AlarmTypes (name, typeGroup, symbol) VALUES ('Temperatura skrzyni', @p0, 'TEMP')", (int)ETypeGroup.Analog);
