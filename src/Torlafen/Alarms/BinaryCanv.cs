@@ -388,7 +388,8 @@ namespace Torlafen.Alarms
 		{
 			CBoxParams.Items.Clear();
 			ParametersCache parameters = AGS.CacheMgr.GetCache(CardFiles.Parameters, FentaTo.CacheRefreshType.Never) as ParametersCache;
-			if (parameters == null)
+			// With no active vehicle (its one vehicle archived) there is nothing to offer.
+			if (parameters == null || VehicleIds.Count == 0)
 				return;
 			foreach (ParameterObj obj in parameters.Items)
 			{

@@ -312,7 +312,7 @@ namespace Torlafen.Tests.Alarms
         }
 
         [Fact]
-        public void BinaryAlarmWithoutASubtypeChosenIsNotSaved()
+        public void BinaryAlarmWithoutASubtypeChosenIsNotSavedAndOfAnArchivedVehicleOpensWithNoParameterOffered()
         {
             int type = Insert("INSERT INTO AlarmTypes (name, typeGroup, symbol) VALUES ('Drzwi kabiny', @p0, 'Binary')", (int)ETypeGroup.Binary);
             int mo = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 4705', 1, 1)");
@@ -321,6 +321,12 @@ namespace Torlafen.Tests.Alarms
             var def = new BaseAlarmDefinitionSave { IdAlarmType = type, Params = binary.ParamsToXml(), AlarmObjects = new List<AlarmObject> { new AlarmObject(-1, mo, EAlarmRelation.Allow) } };
             Assert.True(def.Save());
             int id = def.IdAlarmDef.Value;
+            int mo2 = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 4706', 1, 1)");
+            int door2 = Insert("INSERT INTO Parameters (name, idParamType, idMeasureObject) VALUES ('Drzwi', @p0, @p1)", (int)ParamTypes.BinaryCabinDoorOnOff, mo2);
+            var def2 = new BaseAlarmDefinitionSave { IdAlarmType = type, Params = new BinaryAlarm(type) { IdParameter = door2 }.ParamsToXml(), AlarmObjects = new List<AlarmObject> { new AlarmObject(-1, mo2, EAlarmRelation.Allow) } };
+            Assert.True(def2.Save());
+            // The second alarm's one vehicle is archived afterwards.
+            Scalar("UPDATE MeasureObjects SET archived = 1 WHERE idMeasureObject = @p0", mo2);
             LoggedIn();
             var form = Open<FAlarms>("FAlarms");
             try
@@ -341,6 +347,16 @@ namespace Torlafen.Tests.Alarms
                 });
                 Click(form, "OnBtnItemModClick");
                 Assert.True(stayed);
+
+                alarms.TableModel.Selections.SelectCell(alarms.TableModel.Rows.Cast<Row>().Single(r => ((Torlafen.Alarms.Alarms)r.Tag).IdAlarmDef == def2.IdAlarmDef.Value).Index, 0);
+                int offered = -1;
+                WhenShown<Form>(e =>
+                {
+                    Control binaryPage = All(e).Single(c => c.GetType().Name == "BinaryCanv");
+                    offered = Field<ComboBoxEx>(binaryPage, "CBoxParams").Items.Count;
+                });
+                Click(form, "OnBtnItemModClick");
+                Assert.Equal(0, offered);
             }
             finally
             {
