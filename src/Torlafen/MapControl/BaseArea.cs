@@ -584,9 +584,9 @@ namespace Torlafen.MapControl{
 				if (stmt != null)
 					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, SQLException);
-				// This error code is treated as the zone still being referenced by history. That
+				// 547, a constraint conflict, is the zone still being referenced by history. That
 				// case gets its own message and a silent rollback.
-				if (SQLException.ErrorCode == -2146232060)
+				if (SQLException.Number == 547)
 				{
 					if (isMsg)
 					{

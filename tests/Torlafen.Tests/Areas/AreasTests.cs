@@ -2,13 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Torlafen.DataTypes;
 using Torlafen.Kernel;
+using Torlafen.LangTools;
 using Torlafen.MapControl;
 using Torlafen.Plugins;
+using Torlafen.Tests.Kernel;
 using Torlafen.Tests.SqlServer;
 using Torlafen.TrackAreas;
 using Xunit;
@@ -97,6 +100,42 @@ namespace Torlafen.Tests.Areas
             Assert.True(polygon.Delete(false));
             Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM Areas WHERE idArea = @id", id)));
             Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM AreaPoints WHERE idArea = @id", id)));
+        }
+
+        [Fact]
+        public void AreaDeleteFailingForAnotherReasonThanHistoryShowsTheServersError()
+        {
+            int id = NewArea(AreaTypes.Circle, "Gate", new LonLat(18.0, 49.0), new LonLat(18.01, 49.0)).Save();
+            LC.Localizer = new TorlafenLocalizer(Path.Combine(RepoFiles.ClientDir, "lng"), "Polish");
+            // A database without the zone procedures: the server refuses the delete with an error
+            // that is no reference from history.
+            AGS.SqlConnMgr.CloseAll();
+            AGS.SqlConnMgr.ConnectionString = mSql.ConnectionString(database: "FuelKnowledgeBase");
+            var shown = new List<string>();
+            var answered = new HashSet<FormMessage>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (FormMessage m in Application.OpenForms.OfType<FormMessage>().Where(x => x.Visible).ToList())
+                {
+                    if (answered.Add(m))
+                        shown.Add(m.LabelMessage.Text);
+                    m.DialogResult = DialogResult.OK;
+                }
+            };
+            timer.Start();
+            try
+            {
+                Assert.False(new BaseArea { IdArea = id }.Delete(true));
+            }
+            finally
+            {
+                timer.Dispose();
+                AGS.SqlConnMgr.CloseAll();
+                AGS.SqlConnMgr.ConnectionString = mSql.ConnectionString();
+            }
+            Assert.Contains("delAreas", Assert.Single(shown));
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM Areas WHERE idArea = @id", id)));
         }
 
         [Fact]
