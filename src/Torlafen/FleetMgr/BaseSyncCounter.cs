@@ -97,8 +97,7 @@ namespace Torlafen.FleetMgr
 				sqlStmt = new SqlStmt(AGS.SqlConn);
 				sqlStmt.CommandType = CommandType.StoredProcedure;
 				sqlStmt.Query = "addFMSyncCounter";
-                // The new id is requested as the procedure's return value, but it is never read
-                // back into IdSyncCounter.
+                // The new id is the procedure's return value, read back into IdSyncCounter.
                 sqlStmt.AddParameter("@idSyncCounter", System.Data.SqlDbType.Int, System.Data.ParameterDirection.ReturnValue);
 				sqlStmt.AddParameter("@idMeasureObject", SqlDbType.Int, IdMeasureObject); 
 				sqlStmt.AddParameter("@readTime", SqlDbType.DateTime, ReadTime);
@@ -109,6 +108,7 @@ namespace Torlafen.FleetMgr
 				// Execute the command.
 				sqlStmt.PrepareQuery(); 			
 				sqlStmt.ExecuteNonQuery();  
+				IdSyncCounter = (int)sqlStmt.GetValue("@idSyncCounter");
 				sqlStmt.Close();
 			}
 			catch(SqlException sqlException)

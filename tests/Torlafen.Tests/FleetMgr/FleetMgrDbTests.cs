@@ -131,6 +131,20 @@ namespace Torlafen.Tests.FleetMgr
         }
 
         [Fact]
+        public void NewCounterReadingIsEditedAndDeletedThroughTheSameObject()
+        {
+            Exec("DELETE FROM FMSyncCounter");
+            var sync = new BaseSyncCounter { IdMeasureObject = mVehicle, ReadTime = DateTime.UtcNow, Counter = 500, IdSyncType = (int)DataTypes.SyncCounterTypes.scManual, IdCounterType = 1 };
+            Assert.True(sync.AddSyncCounter());
+            Assert.Equal(Scalar("SELECT idSyncCounter FROM FMSyncCounter"), sync.IdSyncCounter.Value);
+            sync.Counter = 600;
+            Assert.True(sync.ModSyncCounter());
+            Assert.Equal(600, Scalar("SELECT counterF FROM FMSyncCounter"));
+            Assert.True(sync.DelSyncCounter());
+            Assert.Equal(0, Scalar("SELECT COUNT(*) FROM FMSyncCounter"));
+        }
+
+        [Fact]
         public void CounterReadingWithoutAStateIsRefused()
         {
             Exec("DELETE FROM FMSyncCounter");
