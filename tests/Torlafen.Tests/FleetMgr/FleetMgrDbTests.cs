@@ -238,6 +238,44 @@ namespace Torlafen.Tests.FleetMgr
         }
 
         [Fact]
+        public void ImportOpenedWithASavedSchemeMapsTheColumnsOfTheLoadedFile()
+        {
+            Exec("DELETE FROM ImportFilter");
+            Exec("INSERT INTO ImportFilter (name, settings) VALUES ('Stacja', '<Settings><Positions>"
+                + "<Position><Name>Karta</Name><Index>0</Index><PosType>1</PosType></Position>"
+                + "<Position><Name>Data</Name><Index>2</Index><PosType>3</PosType></Position>"
+                + "<Position><Name>Ilosc</Name><Index>3</Index><PosType>5</PosType></Position>"
+                + "</Positions><FilterValues /></Settings>')");
+            int idFilter = Scalar("SELECT idFilter FROM ImportFilter");
+            string csv = Path.GetTempFileName();
+            File.WriteAllLines(csv, new[] { "Karta;Nr rej;Data;Ilosc", "CARD-77;WX 1234;2026-11-05 10:00;50.5" });
+            try
+            {
+                // As the fuel analysis window's import button opens it, with the scheme's id.
+                using (var f = new FWizImport(idFilter))
+                {
+                    f.InitContent();
+                    object source = Field<object>(f, "CanvSource");
+                    Assert.True((bool)Call(source, "LoadFile", csv));
+                    Field<TextBox>(source, "TBoxFileName").Text = csv;
+                    source.GetType().GetProperty("FileChanged").SetValue(source, true);
+                    var wizard = Field<DevComponents.DotNetBar.Wizard>(f, "WizardImport");
+                    wizard.SelectedPage = Field<DevComponents.DotNetBar.WizardPage>(f, "ImportSourcePage");
+                    wizard.NavigateNext();
+
+                    object filter = Field<object>(f, "CanvFilter");
+                    Assert.Equal("Stacja", Field<ComboBox>(filter, "CBoxImportFilter").Text);
+                    Assert.Equal(new[] { 0, -1, 2, 3 }, new[] { "CBoxFuelCard", "CBoxVehicleRegNum", "CBoxRefuelDateTime", "CBoxRefuelValue" }
+                        .Select(c => Field<ComboBox>(filter, c).SelectedIndex).ToArray());
+                }
+            }
+            finally
+            {
+                File.Delete(csv);
+            }
+        }
+
+        [Fact]
         public void PrintSettingsAreSavedAndReadBack()
         {
             AGS.CurrentDBName = SqlServerFixture.Database;

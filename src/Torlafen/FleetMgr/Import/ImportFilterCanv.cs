@@ -60,18 +60,18 @@ namespace Torlafen.FleetMgr.Import
 
 		public void Init (int idDefFilter)
 		{
-			// A scheme is preselected only when a saved one's IdFilter equals idDefFilter. The
-			// own-schema entry is never matched by id. Setting the selection raises
-			// OnFilterChanged at once, which maps positions against whatever the column combos
-			// hold at that moment.
-			if (mFilters != null)
-				SetupFilters (idDefFilter);
 			// Column combos are rebuilt only when there is at least a header row; otherwise they
 			// keep their earlier items.
 			if (mValues != null && mValues.Count > 0) {
 				ClearValue ();
 				SetupCombos ();
 			}
+			// A scheme is preselected only when a saved one's IdFilter equals idDefFilter. The
+			// own-schema entry is never matched by id. Setting the selection raises
+			// OnFilterChanged at once, which maps positions against whatever the column combos
+			// hold at that moment, so they are rebuilt first.
+			if (mFilters != null)
+				SetupFilters (idDefFilter);
 		}
 
 		private void OnFilterColumnChanged (object sender, EventArgs e)
