@@ -26,8 +26,8 @@ namespace Torlafen.ASAlerts
 		}
 		
 		/// <summary>
-		/// Returns true while the alarm is active. An empty mParts list passes IsConfigured, and
-		/// with zero parts every message counts as a match.
+		/// Returns true while the alarm is active. An empty mParts list fails IsConfigured, so a
+		/// definition without parts never matches.
 		/// </summary>
 		public override bool Check(AlertMessage msg)
 		{
@@ -222,6 +222,7 @@ namespace Torlafen.ASAlerts
 		
 		bool IsConfigured()
         {
+			if (mParts.Count == 0) return false;
 			foreach (AlarmPart part in mParts)
             {
 				if (!part.IsConfigured()) return false;

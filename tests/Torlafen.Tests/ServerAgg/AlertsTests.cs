@@ -187,6 +187,22 @@ namespace Torlafen.Tests.ServerAgg
         }
 
         /// <summary>
+        /// A complex alarm whose alarm_items holds no part is not configured: a message of values
+        /// does not raise it.
+        /// </summary>
+        [Fact]
+        public void ComplexAlarmWithoutParts_IsNotRaised()
+        {
+            Type complex = typeof(AlertsMngr).Assembly.GetType("Torlafen.ASAlerts.ComplexAlarmParams");
+            object alarm = Activator.CreateInstance(complex, true);
+            complex.GetMethod("SetParams").Invoke(alarm, new object[] { "<Params><Param Key=\"grace_period\" Value=\"1\" /><Param Key=\"alarm_items\" Value=\"\" /></Params>" });
+            object msg = Activator.CreateInstance(typeof(AlertsMngr).Assembly.GetType("Torlafen.ASAlerts.MeasureParamsMessage"), SqlServerFixture.Database);
+
+            Assert.False((bool)complex.GetMethod("Check").Invoke(alarm, new[] { msg }));
+            Assert.Null(complex.GetProperty("AlertStart").GetValue(alarm));
+        }
+
+        /// <summary>
         /// An owner, its vehicle with a temperature parameter, a person to tell by e-mail and SMS
         /// (msgType 3), an analog alarm type and a definition over 80 for that vehicle. Returns the
         /// ids: owner, vehicle, parameter, person, definition, alarm type.
