@@ -704,25 +704,28 @@ namespace Torlafen.ASAlerts
             int index = 0;
             while (mTcpBuffCount - index >= 9)
             {
-                // The high bit of byte 8 tells the two frame kinds apart. It is cleared before
-                // SMSData.ParseData reads the frame and put back when no frame is found, so the
-                // next pass sees the buffer unchanged.
-                if ((mTcpBuff[8] & 0x80) > 0)//odpowiedź z bramki GSM
+                // The high bit of byte 8 of the frame at index tells the two frame kinds apart.
+                // It is cleared before SMSData.ParseData reads the frame and put back when no
+                // whole frame is found, so the next pass sees the buffer unchanged.
+                if ((mTcpBuff[index + 8] & 0x80) > 0)//odpowiedź z bramki GSM
                 {
                     SMSData sms = new SMSData();
-                    byte sig = mTcpBuff[8];
-                    mTcpBuff[8] &= 0x7F;
+                    byte sig = mTcpBuff[index + 8];
+                    mTcpBuff[index + 8] &= 0x7F;
                     // The return value means: -1 = no frame at this offset, so skip one byte and
                     // resync; 0 = frame not complete yet, so keep the bytes and wait for more
                     // data; a positive value = number of bytes the frame used.
                     int ret = sms.ParseData(mTcpBuff, index, mTcpBuffCount);
                     if (ret == -1)
                     {
-                        mTcpBuff[8] = sig;
+                        mTcpBuff[index + 8] = sig;
                         index++;
                     }
                     else if (ret == 0)
+                    {
+                        mTcpBuff[index + 8] = sig;
                         break;
+                    }
                     else
                     {
                         index += ret;

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using Torlafen.ASAlerts;
@@ -184,6 +185,42 @@ namespace Torlafen.Tests.ServerAgg
                 if (am != null) am.Stop();
                 CleanVehicleAlarm(ids);
             }
+        }
+
+        /// <summary>
+        /// Frames from the gateway over TCP: one read holds a send confirmation, a whole incoming
+        /// SMS (high bit of its byte 8 set) and the start of another, the next read the rest of
+        /// it. Both incoming SMS are taken as such.
+        /// </summary>
+        [Fact]
+        public void GatewayFramesOverTcp_AreEachReadAsTheirKind()
+        {
+            Type senderType = typeof(AlertsMngr).Assembly.GetType("Torlafen.ASAlerts.AlertSender");
+            object sender = Activator.CreateInstance(senderType, new MsgRouter());
+            long id = DateTime.UtcNow.Ticks;
+            Func<long, byte[]> incoming = i =>
+            {
+                byte[] b = new Torlafen.SMS.SMSData("601234567", "TAK", "DB", i).GetMessageBuff();
+                b[8] |= 0x80;
+                return b;
+            };
+            byte[] second = incoming(id + 2);
+            Action<byte[]> read = bytes =>
+            {
+                BindingFlags priv = BindingFlags.NonPublic | BindingFlags.Instance;
+                FieldInfo count = senderType.GetField("mTcpBuffCount", priv);
+                int n = (int)count.GetValue(sender);
+                bytes.CopyTo((byte[])senderType.GetField("mTcpBuff", priv).GetValue(sender), n);
+                count.SetValue(sender, n + bytes.Length);
+                senderType.GetMethod("ParseData", priv).Invoke(sender, null);
+            };
+
+            read(new Torlafen.SMS.SMSData("", "", "DB", id).GetReply().Concat(incoming(id + 1)).Concat(second.Take(10)).ToArray());
+            read(second.Skip(10).ToArray());
+
+            var sms = ((System.Collections.IList)senderType.GetProperty("SMSList").GetValue(sender)).Cast<Torlafen.SMS.SMSData>();
+            Assert.Equal(new[] { id + 1, id + 2 }, sms.Select(m => m.ID));
+            Assert.All(sms, m => Assert.Equal("TAK", m.Message));
         }
 
         /// <summary>
