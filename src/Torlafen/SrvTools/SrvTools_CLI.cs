@@ -53,9 +53,9 @@ namespace Torlafen.SrvTools
 
     public void SetCalibrationFromXML(string xml)
     {
-      // An unchanged or empty string drops the calibration, so repeating the same XML clears a
-      // calibration that was set before. Raw values are then passed through uncalibrated.
-      if (xml == this.CalibrationXML || xml == "")
+      // An empty string drops the calibration, so raw values are then passed through
+      // uncalibrated. The same XML again is parsed again and gives the same calibration.
+      if (xml == "")
       {
         this.Calibration = null;
       }
@@ -73,9 +73,9 @@ namespace Torlafen.SrvTools
 
     public virtual void SetParamsFromXML(string xml)
     {
-      // An unchanged or empty string resets every parameter to its default, the same as the
-      // fresh-object values.
-      if (xml == this.ParamsXML || xml == "")
+      // An empty string resets every parameter to its default, the same as the fresh-object
+      // values. The same XML again is parsed again and gives the same parameters.
+      if (xml == "")
       {
         InNegation = false;
         OutNegation = false;

@@ -289,6 +289,37 @@ namespace Torlafen.Tests.Server
             }
         }
 
+        /// <summary>
+        /// A sensor's row read twice in one configuration load (the load's query gives a row for
+        /// each part of a compound sensor) sets the sensor twice with the same XML, as
+        /// DeviceCfg.SetSensorCCP does: it keeps its calibration and its parameters.
+        /// </summary>
+        [Fact]
+        public void SensorSetTwiceWithTheSameXml_KeepsItsCalibrationAndParameters()
+        {
+            string calibration = "<calibrations><calibration paramType=\"" + ParamTypes.Temperature + "\" type=\"MultiplerOffset\">"
+                + "<data><multipler value=\"0,5\" /><offset value=\"-40\" /></data></calibration></calibrations>";
+            SteppSensorCfg temperature = new SteppSensorCfg(SensorTypes.ST_DEVICE_TEMPERATURE, 1);
+            SteppSensorCfg input = new SteppSensorCfg(SensorTypes.ST_DEVICE_IN_TO, 2);
+            for (int i = 0; i < 2; i++)
+            {
+                temperature.SetConectedParameterInfo(11, ParamTypes.Temperature);
+                temperature.SetConnectionFromXML("<connInfo kind=\"internal\" devInIndex=\"0\" />");
+                temperature.SetCalibrationFromXML(calibration);
+                temperature.SetParamsFromXML("");
+                input.SetConectedParameterInfo(12, ParamTypes.BINARY);
+                input.SetConnectionFromXML("<connInfo kind=\"internal\" devInIndex=\"1\" />");
+                input.SetCalibrationFromXML("");
+                input.SetParamsFromXML("<params><param name=\"inNegation\" value=\"1\" /></params>");
+            }
+            Torlafen.SharedObj.Stepp.SteppRecord rec = new Torlafen.SharedObj.Stepp.SteppRecord();
+            rec.Analogs = new uint[] { 512 };
+            rec.Alarms = Torlafen.SharedObj.Stepp.SteppRecord.FlagType.In1;
+
+            Assert.Equal(216.0, temperature.ProcessSensor(rec).GetValue());
+            Assert.Equal(false, input.ProcessSensor(rec).GetValue());
+        }
+
         [Fact]
         public void DiagnosticClient_GetsTheDeviceLists()
         {
