@@ -80,12 +80,12 @@ namespace MapCenter
 
 		public override bool ReConnect()
 		{
+			// On timeout it returns false without reconnecting and without calling Set, as it does
+			// not hold the event; the reconnect still running sets it when it ends.
+			if(!ReconnectAutoResetEvent.WaitOne(MaxWaitingForReconnectMS))
+				return false;
 			try
 			{
-				// On timeout it returns false without reconnecting, yet finally still calls Set.
-				// This can let a second caller in while the first reconnect is still running.
-				if(!ReconnectAutoResetEvent.WaitOne(MaxWaitingForReconnectMS))
-					return false;
 				return base.ReConnect();
 			}
 			finally { ReconnectAutoResetEvent.Set(); }

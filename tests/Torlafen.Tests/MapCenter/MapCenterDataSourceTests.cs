@@ -4,6 +4,8 @@ using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
 using MapCenterStandIn;
 using Torlafen.MapCenter;
 using Torlafen.MapInterface;
@@ -19,6 +21,16 @@ namespace Torlafen.Tests.MapCenter
     internal class VerifiedDataSource : MapCenterDataSource
     {
         public VerifiedDataSource(int port)
+        {
+            SetMapCenterAdress("127.0.0.1", (short)port);
+            mLicence = MapCenterDataSourceTests.Licence;
+        }
+    }
+
+    /// <summary>The data source the maps module uses (MapCenterDataService), as VerifiedDataSource.</summary>
+    internal class VerifiedDataSourceEx : global::MapCenter.MapCenterDataSourceEx
+    {
+        public VerifiedDataSourceEx(int port)
         {
             SetMapCenterAdress("127.0.0.1", (short)port);
             mLicence = MapCenterDataSourceTests.Licence;
@@ -178,6 +190,34 @@ namespace Torlafen.Tests.MapCenter
             Assert.False(Source.Connected);
             Assert.Equal(GeocodeLevel.City, Source.Geocode(query, false)[0].Information);
             Assert.Single(Server.OpenSessions);
+        }
+
+        /// <summary>
+        /// While one reconnect runs (it holds the reconnect turn), another that waits longer than
+        /// the wait allows gives up, and leaves the turn to the running one until it ends.
+        /// </summary>
+        [Fact]
+        public void ReconnectThatWaitsTooLong_LeavesTheTurnToTheRunningOne()
+        {
+            BindingFlags priv = BindingFlags.NonPublic | BindingFlags.Instance;
+            VerifiedDataSourceEx source = new VerifiedDataSourceEx(Port);
+            source.Init();
+            typeof(global::MapCenter.MapCenterDataSourceEx).GetField("MaxWaitingForReconnectMS", priv).SetValue(source, 100);
+            AutoResetEvent turn = (AutoResetEvent)typeof(global::MapCenter.MapCenterDataSourceEx).GetField("ReconnectAutoResetEvent", priv).GetValue(source);
+            try
+            {
+                Assert.True(turn.WaitOne(0));
+                Assert.False(source.ReConnect());
+                Assert.False(turn.WaitOne(0));
+
+                turn.Set();
+                Assert.True(source.ReConnect());
+                Assert.True(source.Connected);
+            }
+            finally
+            {
+                source.Dispose();
+            }
         }
 
         [Fact]
