@@ -214,8 +214,9 @@ namespace Torlafen.CardFiles
             if (ctrl == null)
                 return;
             int l_LabWidt = ctrl.Width;
+            // Only the service administrator opens the gate that lets unsigned templates through.
             if ((e.X > (l_LabWidt - 40)) && (e.X < (l_LabWidt - 30))
-                && (e.Y > 10) && (e.Y < 15))
+                && (e.Y > 10) && (e.Y < 15) && AGS.Glob.User.UserLevel == DataTypes.EUserRightLevel.ServiceAdmin)
             {
                 mOpenGate = !mOpenGate;
                 LabelOpenGate.Text = LabelOpenGate.Text == "" ? "!" : "";
@@ -229,7 +230,7 @@ namespace Torlafen.CardFiles
                 TemplateFile tFile = ComboTemplateList.SelectedNode.Tag as TemplateFile;
                 if (tFile == null)
                     return;
-                if (tFile.rsaOk)
+                if (tFile.rsaOk || !mOpenGate)
                     return;
                 XmlCfgTemplate template = new XmlCfgTemplate(tFile.FilePath);
                 template.NewSign(tFile.FilePath);

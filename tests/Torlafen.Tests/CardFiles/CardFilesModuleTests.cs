@@ -332,6 +332,18 @@ namespace Torlafen.Tests.CardFiles
         }
 
         [Fact]
+        public void TheSerialLabelsCornerLeavesTheUnsignedTemplatesGateShutForTheInstallationsAdministrator()
+        {
+            using (var canv = new VehicleCfgTemplateCanv())
+            {
+                var label = (Label)Field(canv, "LabelDevSerial");
+                typeof(VehicleCfgTemplateCanv).GetMethod("LabelDevSerial_MouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(canv, new object[] { label, new MouseEventArgs(MouseButtons.Left, 1, label.Width - 35, 12, 0) });
+                Assert.False(canv.OpenGate);
+            }
+        }
+
+        [Fact]
         public void ReservationsAreListedForTheirOwnVehicle()
         {
             int mo = AddVehicle("KR REZ1", "");
