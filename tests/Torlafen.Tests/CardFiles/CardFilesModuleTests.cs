@@ -331,6 +331,31 @@ namespace Torlafen.Tests.CardFiles
             }
         }
 
+        /// <summary>The logged-in user's level as another login's ReadUserData would read it.</summary>
+        static void UserLevel(Torlafen.DataTypes.EUserRightLevel level)
+        {
+            typeof(UserInfo).GetField("mUserLevel", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(AGS.Glob.User, level);
+        }
+
+        [Fact]
+        public void AClientAdministratorIsOfferedItsOwnLevelForANewLoginButNoServiceLevel()
+        {
+            AGS.CacheMgr = new SpecCacheMngr(AGS.CacheConn);
+            UserLevel(Torlafen.DataTypes.EUserRightLevel.ClientAdmin);
+            using (var f = new FEditUser())
+            {
+                f.InitContent(null, false);
+                var login = (Torlafen.CardFiles.Canvas.PersonLoginCanv)Field(f, "LoginCanv");
+                login.UserRightLevel = Torlafen.DataTypes.EUserRightLevel.ClientAdmin;
+                Assert.Equal(Torlafen.DataTypes.EUserRightLevel.ClientAdmin, login.UserRightLevel);
+                // A level the list does not hold leaves the choice as it was.
+                login.UserRightLevel = Torlafen.DataTypes.EUserRightLevel.ServiceUser;
+                Assert.Equal(Torlafen.DataTypes.EUserRightLevel.ClientAdmin, login.UserRightLevel);
+                login.UserRightLevel = Torlafen.DataTypes.EUserRightLevel.ServiceAdmin;
+                Assert.Equal(Torlafen.DataTypes.EUserRightLevel.ClientAdmin, login.UserRightLevel);
+            }
+        }
+
         [Fact]
         public void TheSerialLabelsCornerLeavesTheUnsignedTemplatesGateShutForTheInstallationsAdministrator()
         {

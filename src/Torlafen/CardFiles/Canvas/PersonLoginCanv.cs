@@ -183,8 +183,12 @@ namespace Torlafen.CardFiles.Canvas
 			ComboBoxRLevel.Items.Add(new UserRLevel(EUserRightLevel.PowerUser, LC.Localizer["TorlafenClient.PowerUser"]));
 			ComboBoxRLevel.Items.Add(new UserRLevel(EUserRightLevel.Specialist, LC.Localizer["TorlafenClient.Specialist"]));
 			ComboBoxRLevel.Items.Add(new UserRLevel(EUserRightLevel.ClientAdmin, LC.Localizer["TorlafenClient.ClientAdmin"]));
-			ComboBoxRLevel.Items.Add(new UserRLevel(EUserRightLevel.ServiceUser, LC.Localizer["TorlafenClient.ServiceUser"]));
-			ComboBoxRLevel.Items.Add(new UserRLevel(EUserRightLevel.ServiceAdmin, LC.Localizer["TorlafenClient.ServiceAdmin"]));
+			// The service levels are above the client administrator's own, so it is not offered them.
+			if (AGS.Glob.User.UserLevel != EUserRightLevel.ClientAdmin)
+			{
+				ComboBoxRLevel.Items.Add(new UserRLevel(EUserRightLevel.ServiceUser, LC.Localizer["TorlafenClient.ServiceUser"]));
+				ComboBoxRLevel.Items.Add(new UserRLevel(EUserRightLevel.ServiceAdmin, LC.Localizer["TorlafenClient.ServiceAdmin"]));
+			}
 			// Index 1 is PowerUser in every list, so that is the default offered.
 			ComboBoxRLevel.SelectedIndex = 1;
 		}
