@@ -131,9 +131,9 @@ namespace Torlafen.Devices
 				if (stmt != null)
 					stmt.Close();
 				Logs.Log(Logs.LogLevel.Error, e);
-				// Only this ErrorCode value shows the "global ID already exists" message. Any
-				// other SQL error shows the generic save error with the server's text.
-				if (e.ErrorCode == -2146232060)
+				// 2601 and 2627 are SQL Server unique-key violations and show the "global ID already
+				// exists" message. Any other SQL error shows the generic save error with the server's text.
+				if (e.Number == 2601 || e.Number == 2627)
 					TorlafenMessageBox.Show(LC.Localizer["Messages.DbGlobalIDExistError"], LC.Localizer["Messages.SqlError"], MessageBoxButtons.OK,
 						MessageBoxIconA.Stop);
 				else

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Torlafen.DataTypes;
@@ -229,6 +231,42 @@ namespace Torlafen.Tests.Devices
                 Assert.Equal(DialogResult.OK, f.DialogResult);
             }
             Assert.Equal("Tank 2", Text("SELECT placeName FROM Sensors WHERE idSensor = " + sensor.IdSensor.Value));
+        }
+
+        [Fact]
+        public void AVehicleSaveTheDatabaseRefusesShowsTheServersErrorAndNotATakenEvidenceNumber()
+        {
+            int mo = Scalar("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('KR 2020', 1, 1); SELECT CAST(SCOPE_IDENTITY() AS INT)");
+            Scalar("INSERT INTO MOVehicles (idMeasureObject, globalID) VALUES (" + mo + ", 'E2020'); SELECT 1");
+            // A constraint of the database, not a unique key, refuses every change of the vehicle.
+            Scalar("CREATE TRIGGER vehRefused ON MOVehicles AFTER UPDATE AS INSERT INTO VehicleOperators (idVehicle, idUser) VALUES (NULL, NULL); SELECT 1");
+            var asked = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (FormMessage m in Application.OpenForms.OfType<FormMessage>().Where(x => x.Visible && x.DialogResult == DialogResult.None).ToList())
+                {
+                    asked.Add(m.LabelMessage.Text);
+                    m.DialogResult = DialogResult.OK;
+                }
+            };
+            TorlafenMessageBox.NoShow = false;
+            timer.Start();
+            try
+            {
+                // As FEditCars saves the vehicle its editor shows.
+                var dat = new BaseVehiclesEdit { IdMeasureObject = mo, UniqName = "KR 2020", IdOwner = 1, GlobalID = "E2020" };
+                Assert.Equal(SqlStmt.NullInt, dat.Save());
+            }
+            finally
+            {
+                timer.Dispose();
+                TorlafenMessageBox.NoShow = true;
+                Scalar("DROP TRIGGER [vehRefused_UPDATE]; SELECT 1");
+            }
+            string shown = Assert.Single(asked);
+            Assert.DoesNotContain(LC.Localizer["Messages.DbGlobalIDExistError"], shown);
+            Assert.Contains(LC.Localizer["Messages.DbSaveError"], shown);
         }
     }
 }
