@@ -115,13 +115,15 @@ namespace Torlafen.Analisys
 
             CostPoParamsObj repPar = par as CostPoParamsObj;
 
-            // Only a CostPoParamsObj restores the vehicle tree. The base always gets any non-null
-            // value.
+            // Only a CostPoParamsObj restores the vehicle tree and the expense types. The base
+            // always gets any non-null value.
             if (repPar == null)
                 return;
 
             //wypełnij pozycje drzewa
             MOTree.CheckObjects(repPar.MOList);
+            if (repPar.ExpenseTypesList != null)
+                TagListView.CheckItems(repPar.ExpenseTypesList.ToArray());
         }
         #endregion
 

@@ -555,6 +555,25 @@ namespace Torlafen.Tests.Analysis
         }
 
         [Fact]
+        public void CostWindowRestoresTheSavedExpenseTypes()
+        {
+            int mo = Vehicle("WE 1031");
+            FBaseDockReport form = FromModule("COST_PO");
+            try
+            {
+                var panel = (CostPoParams)form.ParamPanel;
+                panel.Parameters = new CostPoParamsObj { DateStart = new DateTime(2026, 4, 1), DateStop = new DateTime(2026, 4, 30), MOList = new List<int> { mo }, ExpenseTypesList = new List<int> { 2 } };
+                var read = (CostPoParamsObj)panel.Parameters;
+                Assert.Equal(new List<int> { mo }, read.MOList);
+                Assert.Equal(new List<int> { 2 }, read.ExpenseTypesList);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
         public void ExpenseEditedInItsWindowIsSavedAndShownInTheList()
         {
             int mo = Vehicle("WE 1019");
