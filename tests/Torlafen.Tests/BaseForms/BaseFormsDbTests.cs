@@ -192,6 +192,40 @@ namespace Torlafen.Tests.BaseForms
         }
 
         [Fact]
+        public void Co2RateEditToATypeAlreadyListedIsRefusedAndTheRowKeepsItsType()
+        {
+            Scalar("INSERT INTO Co2Rate (idDictEnvironmentalProtection, idCo2FuelType, co2Rate) VALUES (8, 3, 0.25); " +
+                   "INSERT INTO Co2Rate (idDictEnvironmentalProtection, idCo2FuelType, co2Rate) VALUES (8, 4, 0.5); SELECT 1");
+            bool isNew;
+            TorlafenMessageBox.NoShow = true;
+            try
+            {
+                using (var f = (FormCo2States)MInf.ModInfo.FormFactory(Info("FormCo2States", 8), out isNew))
+                {
+                    f.Show();
+                    var list = Field<ListView>(f, "ListViewDict");
+                    var combo = Field<ComboFuelTypesCo2>(f, "comboFuelTypesCo2");
+                    var cost = Field<Control>(f, "TBCost");
+                    list.Items.Cast<ListViewItem>().First(i => i.Text == FuelTypesCo2Dict.Dict[FuelTypesCo2.LPG]).Selected = true;
+                    // The LPG row edited to CNG, which the other row has: refused.
+                    combo.SelectedType = FuelTypesCo2.CNG;
+                    cost.Text = (0.75m).ToString(System.Globalization.CultureInfo.CurrentCulture);
+                    Call(f, "ButtonMod_Click");
+                    Assert.Equal(3, Scalar("SELECT idCo2FuelType FROM Co2Rate WHERE idDictEnvironmentalProtection = 8 AND co2Rate = 0.25"));
+                    // LPG is still listed, so a second LPG rate is refused too.
+                    combo.SelectedType = FuelTypesCo2.LPG;
+                    cost.Text = (1.5m).ToString(System.Globalization.CultureInfo.CurrentCulture);
+                    Call(f, "ButtonAdd_Click");
+                    Assert.Equal(1, Scalar("SELECT COUNT(*) FROM Co2Rate WHERE idDictEnvironmentalProtection = 8 AND idCo2FuelType = 3"));
+                }
+            }
+            finally
+            {
+                TorlafenMessageBox.NoShow = false;
+            }
+        }
+
+        [Fact]
         public void VehicleListFillsFromTheDatabaseAndFilters()
         {
             Scalar("INSERT INTO MeasureObjects (name, type, archived, idOwner, refName) VALUES ('Volvo FH', 1, 0, 1, 'WX 1'); " +

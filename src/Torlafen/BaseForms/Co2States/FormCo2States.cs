@@ -89,11 +89,10 @@ namespace Torlafen.BaseForms.Co2States
                 return;
             }
 
-            record.IdCo2FuelType = (int)comboFuelTypesCo2.SelectedType;
-            record.Co2Rate = rateValue;
-
             if (CanModRate((FuelTypesCo2)comboFuelTypesCo2.SelectedType))
             {
+                record.IdCo2FuelType = (int)comboFuelTypesCo2.SelectedType;
+                record.Co2Rate = rateValue;
                 record.ModRecord();
                 FillList(Writer.GetList());
             }
