@@ -145,5 +145,27 @@ namespace Torlafen.Tests.BaseForms
                 Assert.Equal("Depot", nodes.Cast<System.Windows.Forms.TreeNode>().Single(n => n.Text == "North").Nodes[0].Text);
             }
         }
+
+        [Fact]
+        public void UnitAddedUnderAShownUnitGetsItsCheckBox()
+        {
+            Type collection = typeof(BrwsTableDs).Assembly.GetType("Torlafen.CommonComp.TreeControls.TreeObjectsCollection");
+            Func<Unit[], Torlafen.CommonComp.TreeControls.ITreeObjectsCollection> make = units =>
+                (Torlafen.CommonComp.TreeControls.ITreeObjectsCollection)Activator.CreateInstance(collection, units.Cast<Torlafen.CommonComp.TreeControls.ITreeObject>(), null, null);
+            var groups = make(new[] { new Unit { Id = 1, DisplayName = "Firm" } });
+            using (var form = new System.Windows.Forms.Form())
+            using (var tree = new Torlafen.CommonComp.TreeControls.GroupedObjectTreeView { Dock = System.Windows.Forms.DockStyle.Fill })
+            {
+                form.Controls.Add(tree);
+                form.Show();
+                tree.SetVisibleCheckBoxes(true);
+                tree.SetData(groups, make(new Unit[0]));
+                // A server notice: a new unit under Firm.
+                collection.GetMethod("AddObject").Invoke(groups, new object[] { new Unit { Id = 2, PatentId = 1, DisplayName = "North" } });
+                var nodes = ((System.Windows.Forms.TreeView)typeof(Torlafen.CommonComp.TreeControls.GroupedObjectTreeView).GetField("TreeControl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(tree)).Nodes;
+                var north = nodes[0].Nodes.Cast<System.Windows.Forms.TreeNode>().Single(n => n.Text == "North");
+                Assert.Equal((int)System.Windows.Forms.CheckState.Unchecked, north.StateImageIndex);
+            }
+        }
     }
 }

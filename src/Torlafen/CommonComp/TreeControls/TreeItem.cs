@@ -91,8 +91,8 @@ namespace Torlafen.CommonComp.TreeControls
             newItem.TreeObject = obj;
             newItem.ParentItem = this;
 
-            newItem.ItemCheckState = CheckState.Unchecked;
             newItem.ObjectNode = new TreeNode(obj.DisplayName);
+            newItem.ItemCheckState = CheckState.Unchecked;
 
             newItem.ObjectNode.ImageIndex = imageIndex;
             newItem.ObjectNode.SelectedImageIndex = imageIndex;
