@@ -20,11 +20,11 @@ namespace Torlafen.CommonComp
             InitializeComponent();
         }
         /// <summary>
-        /// Appends without clearing, so each call adds another three items and the list ends up
-        /// with duplicates.
+        /// Clears the list first, so each call leaves the three items once.
         /// </summary>
         public void RefreshCombo()
         {            
+            Items.Clear();
             Items.Add(new RouteCalcType(LC.Localizer["Common.Quickest"], RouteCalculateTypes.Quickest));
             Items.Add(new RouteCalcType(LC.Localizer["Common.Cheapest"], RouteCalculateTypes.Cheapest));
             Items.Add(new RouteCalcType(LC.Localizer["Common.Shortest"], RouteCalculateTypes.Shortest ));

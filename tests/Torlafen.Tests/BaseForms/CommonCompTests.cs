@@ -116,6 +116,20 @@ namespace Torlafen.Tests.BaseForms
             }
         }
 
+        [Fact]
+        public void RouteCalculationModesAreListedOnceWhenRefreshedAgain()
+        {
+            Torlafen.LangTools.LC.Localizer = new Torlafen.LangTools.TorlafenLocalizer(Path.Combine(Torlafen.Tests.Kernel.RepoFiles.ClientDir, "lng"), "Polish");
+            using (var combo = new ComboRouteCalculateTypes())
+            {
+                combo.RefreshCombo();
+                // As after a change of language.
+                combo.RefreshCombo();
+                Assert.Equal(new[] { Torlafen.MapInterface.RouteCalculateTypes.Quickest, Torlafen.MapInterface.RouteCalculateTypes.Cheapest, Torlafen.MapInterface.RouteCalculateTypes.Shortest },
+                    combo.Items.Cast<RouteCalcType>().Select(t => t.Type).ToArray());
+            }
+        }
+
         sealed class Unit : Torlafen.CommonComp.TreeControls.ITreeObject
         {
             public int Id { get; set; }
