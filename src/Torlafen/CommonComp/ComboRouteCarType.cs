@@ -20,10 +20,11 @@ namespace Torlafen.CommonComp
             InitializeComponent();
         }
         /// <summary>
-        /// Appends without clearing, so a second call duplicates all three entries.
+        /// Clears the list first, so each call leaves the three entries once.
         /// </summary>
         public void RefreshCombo()
         {            
+            Items.Clear();
             Items.Add(new RouteCarType(LC.Localizer["Common.PassengerCar"], VehicleTypes.PassengerCar));
             Items.Add(new RouteCarType(LC.Localizer["Common.DeliveryTruck"], VehicleTypes.DeliveryTruck));
             Items.Add(new RouteCarType(LC.Localizer["Common.TransportTruck"], VehicleTypes.TransportTruck ));

@@ -117,7 +117,7 @@ namespace Torlafen.Tests.BaseForms
         }
 
         [Fact]
-        public void RouteCalculationModesAreListedOnceWhenRefreshedAgain()
+        public void RouteCalculationModesAndVehicleTypesAreListedOnceWhenRefreshedAgain()
         {
             Torlafen.LangTools.LC.Localizer = new Torlafen.LangTools.TorlafenLocalizer(Path.Combine(Torlafen.Tests.Kernel.RepoFiles.ClientDir, "lng"), "Polish");
             using (var combo = new ComboRouteCalculateTypes())
@@ -127,6 +127,13 @@ namespace Torlafen.Tests.BaseForms
                 combo.RefreshCombo();
                 Assert.Equal(new[] { Torlafen.MapInterface.RouteCalculateTypes.Quickest, Torlafen.MapInterface.RouteCalculateTypes.Cheapest, Torlafen.MapInterface.RouteCalculateTypes.Shortest },
                     combo.Items.Cast<RouteCalcType>().Select(t => t.Type).ToArray());
+            }
+            using (var combo = new ComboRouteCarTypes())
+            {
+                combo.RefreshCombo();
+                combo.RefreshCombo();
+                Assert.Equal(new[] { Torlafen.MapInterface.VehicleTypes.PassengerCar, Torlafen.MapInterface.VehicleTypes.DeliveryTruck, Torlafen.MapInterface.VehicleTypes.TransportTruck },
+                    combo.Items.Cast<RouteCarType>().Select(t => t.Type).ToArray());
             }
         }
 
