@@ -25,7 +25,13 @@ if ! run_tests; then
   # The failed tests are named again at the end, where a cut log still shows them.
   grep -q "inactivity time" "$log" || { echo "Failed:"; grep "^  Failed " "$log"; exit 1; }
   hung=$(grep -A1 "The test running when the crash occurred" "$log" | tail -1 | sed 's/^[[:space:]]*//; s/[[:space:]]*$//')
-  [ -n "$hung" ] || exit 1
+  # A test host that hangs before any test has ended (Mono, now and then, while xunit starts) runs them all once more.
+  if [ -z "$hung" ] && ! grep -q "^  Passed \|^  Failed " "$log"; then
+    echo "The test host hung before any test ended: the tests run once more."
+    run_tests || { echo "Failed:"; grep "^  Failed " "$log"; exit 1; }
+    exit 0
+  fi
+  [ -n "$hung" ] || { echo "Failed:"; grep "^  Failed " "$log"; exit 1; }
   failed=$(grep "^  Failed \|\[FAIL\]" "$log" || true)
   echo "$hung hung: the other tests run once more, then $hung alone."
   run_tests --filter "FullyQualifiedName!=${hung%%(*}"
