@@ -24,7 +24,7 @@ run_tests() {
 if ! run_tests; then
   # The failed tests are named again at the end, where a cut log still shows them.
   grep -q "inactivity time" "$log" || { echo "Failed:"; grep "^  Failed " "$log"; exit 1; }
-  hung=$(grep -A1 "The test running when the crash occurred" "$log" | tail -1 | sed 's/^[[:space:]]*//; s/[[:space:]]*$//')
+  hung=$(grep -A1 "The test running when the crash occurred" "$log" | tail -1 | sed 's/^[[:space:]]*//; s/[[:space:]]*$//' || true)
   # A test host that hangs before any test has ended (Mono, now and then, while xunit starts) runs them all once more.
   if [ -z "$hung" ] && ! grep -q "^  Passed \|^  Failed " "$log"; then
     echo "The test host hung before any test ended: the tests run once more."
