@@ -21,17 +21,18 @@ run_tests() {
     --logger "console;verbosity=normal" --blame-hang-timeout 10m --blame-hang-dump-type none "$@" 2>&1 | tee "$log" && return 0
   grep -q "Finished: *Torlafen.Tests" "$log" && ! grep -q "^  Failed \|\[FAIL\]" "$log" && echo "All tests passed; the test host was stopped."
 }
+# The failed tests are named again at the end, where a cut log still shows them.
+fail_naming_failed() { echo "Failed:"; grep "^  Failed " "$log"; exit 1; }
 if ! run_tests; then
-  # The failed tests are named again at the end, where a cut log still shows them.
-  grep -q "inactivity time" "$log" || { echo "Failed:"; grep "^  Failed " "$log"; exit 1; }
+  grep -q "inactivity time" "$log" || fail_naming_failed
   hung=$(grep -A1 "The test running when the crash occurred" "$log" | tail -1 | sed 's/^[[:space:]]*//; s/[[:space:]]*$//' || true)
   # A test host that hangs before any test has ended (Mono, now and then, while xunit starts) runs them all once more.
   if [ -z "$hung" ] && ! grep -q "^  Passed \|^  Failed " "$log"; then
     echo "The test host hung before any test ended: the tests run once more."
-    run_tests || { echo "Failed:"; grep "^  Failed " "$log"; exit 1; }
+    run_tests || fail_naming_failed
     exit 0
   fi
-  [ -n "$hung" ] || { echo "Failed:"; grep "^  Failed " "$log"; exit 1; }
+  [ -n "$hung" ] || fail_naming_failed
   failed=$(grep "^  Failed \|\[FAIL\]" "$log" || true)
   echo "$hung hung: the other tests run once more, then $hung alone."
   run_tests --filter "FullyQualifiedName!=${hung%%(*}"
