@@ -60,7 +60,7 @@ namespace Torlafen.Kernel
 
         /// <summary>
         /// Returns the rate for every day from dateFrom to dateTo inclusive, both cut to midnight.
-        /// Each day uses the smallest capacity band above the given capacity. On an SQL error a
+        /// Each day uses the smallest capacity band at or above the given capacity. On an SQL error a
         /// message box is shown and null is returned.
         /// </summary>
         public static Dictionary<DateTime, double> GetRates(DateTime dateFrom, DateTime dateTo, int capacity)
@@ -76,9 +76,9 @@ namespace Torlafen.Kernel
                 stmt = new SqlStmt(AGS.SqlConn);
                 stmt.InitQuery();
                 stmt.Append(" SELECT dateFrom, capacity, rate FROM KmRates ");
-                // Only bands strictly above @capacity, or unbounded ones, are read, and only rates
+                // Only bands at or above @capacity, or unbounded ones, are read, and only rates
                 // starting on or before dateTo.
-                stmt.Append(" WHERE ((capacity > @capacity) OR (capacity IS NULL)) AND dateFrom <= @dateTo ; ");
+                stmt.Append(" WHERE ((capacity >= @capacity) OR (capacity IS NULL)) AND dateFrom <= @dateTo ; ");
                 stmt.AddParameter( "@capacity", SqlDbType.Int,      capacity );
                 // The bound is sent in UTC, and the dates read back are converted with
                 // ToLocalTime.

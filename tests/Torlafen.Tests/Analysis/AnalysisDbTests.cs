@@ -423,6 +423,13 @@ namespace Torlafen.Tests.Analysis
                 Assert.Equal(80d, (double)rows[0].Cells[5].Value, 6);
                 Assert.Equal("Razem", rows[1].Cells[0].Value);
                 Assert.Equal(80d, (double)rows[1].Cells[5].Value, 6);
+                // An engine of a band's own capacity takes that band's rate.
+                Generate(form, new KmPolParamsObj
+                {
+                    DateStart = new DateTime(2026, 8, 12, 0, 0, 0, DateTimeKind.Local).ToUniversalTime(), DateStop = new DateTime(2026, 8, 13, 0, 0, 0, DateTimeKind.Local).ToUniversalTime(),
+                    MOID = mo, VehicleName = "WE 1015", EngineCapacity = 900
+                });
+                Assert.Equal(0.5, (double)Field<DataGridView>(form.ActRepData.TableView, "Grid").Rows[0].Cells[4].Value, 6);
             }
             finally
             {
