@@ -548,6 +548,7 @@ namespace Torlafen.Reports
           Row["Owner"] = vehRow.Owner;
           Row["EnvironmentalProtection"] = vehRow.EnvironmentalProtection;
           Row["RoadCardType"] = cardRows.RoadCardType;
+          Row["Period"] = cardRows.DateFrom.HasValue && cardRows.DateTo.HasValue ? cardRows.DateFrom?.ToString("dd") + " - " + cardRows.DateTo?.ToString("dd MMM yyyy") : "";
           Row["Number"] = cardRows.Number;
           Row["CostCentreCode"] = cardRows.CostCentreCode;
           Row["CostCentreType"] = cardRows.CostCentreType;

@@ -133,8 +133,8 @@ namespace Torlafen.Tests.Reports
 
                 DataRow[] rows = form.ActRepData.DataSet.ResultTable.Rows.Cast<DataRow>().OrderBy(r => (string)r["CostCentreCode"]).ToArray();
                 Assert.Equal(new[] { "MPK-3730", "PSP-3730" }, rows.Select(r => (string)r["CostCentreCode"]).ToArray());
-                Assert.All(rows, r => Assert.Equal(new object[] { "KR 3730", "SAT-3730", "KD/3730", ERoadCardType.Monthly.ToLocalName(), 40.0, 240.75, 55.0 },
-                    new[] { r["RegistrationNr"], r["SATNumber"], r["Number"], r["RoadCardType"], r["FuelAmount"], Math.Round((double)r["FuelCost"], 2), r["FuelUsed"] }));
+                Assert.All(rows, r => Assert.Equal(new object[] { "KR 3730", "SAT-3730", "KD/3730", ERoadCardType.Monthly.ToLocalName(), "01 - " + new DateTime(2033, 9, 10).ToString("dd MMM yyyy"), 40.0, 240.75, 55.0 },
+                    new[] { r["RegistrationNr"], r["SATNumber"], r["Number"], r["RoadCardType"], r["Period"], r["FuelAmount"], Math.Round((double)r["FuelCost"], 2), r["FuelUsed"] }));
                 Assert.Equal(new object[] { 150.0, TimeSpan.FromSeconds(5400), TimeSpan.FromSeconds(2700), "Jan Kowalski" },
                     new[] { rows[0]["TotalDistancePerCostCentreCode"], rows[0]["WorkTimePerCostCentreCode"], rows[0]["DriveTimePerCostCentreCode"], rows[0]["DriverPerCostCentreCode"] });
                 Assert.Equal(new object[] { 20.0, "Anna Nowak" }, new[] { rows[1]["TotalDistancePerCostCentreCode"], rows[1]["DriverPerCostCentreCode"] });
