@@ -90,8 +90,8 @@ namespace Torlafen.Reports
 			// The ID list is stored as one string. Deserialize parses it back with
 			// AGS.ParseIntegerCommaString.
 			xml.PutValue("/MOIDs", GetIdsMOStr(mMOList));
-			// The enum is written as its integer value. Deserialize casts that integer straight
-			// back to the enum.
+			// The enum is written as its integer value, holding the SummaryRep and DailyRep choices.
+			mRepType = (mDailyRep ? Rco2PoRepType.Daily : Rco2PoRepType.Empty) | (mSummaryRep ? Rco2PoRepType.Summary : Rco2PoRepType.Empty);
 			xml.PutValue("/RepType", (int)mRepType);
 			xml.PutValue("/RepNumber", mRepNumber);
 			SerializeTTParamsObj(xml);
@@ -116,6 +116,9 @@ namespace Torlafen.Reports
 			// A new list is always built here, so MOList is not null after Deserialize.
 			mMOList = AGS.ParseIntegerCommaString(txt).ToList<int>();
 			mRepType = (Rco2PoRepType)doc.GetInt("/RepType");
+			// An empty RepType (saved before it held the choice) gives both, as the defaults do.
+			mDailyRep = mRepType == Rco2PoRepType.Empty || (mRepType & Rco2PoRepType.Daily) != 0;
+			mSummaryRep = mRepType == Rco2PoRepType.Empty || (mRepType & Rco2PoRepType.Summary) != 0;
 			mRepNumber = doc.GetString("/RepNumber");
 			
 			DeserializeTTParamsObj(doc);
