@@ -178,8 +178,7 @@ namespace Torlafen.Reports
             // their SelectedIndex guard.
             if (LC.Localizer != null)
             {
-                // The order of these items matters. Custom must stay at index 0, because ButPrevEq
-                // and ButNextEq treat index 0 as "no fixed length" and ignore it.
+                // Custom, with no fixed length, is ignored by ButPrevEq and ButNextEq.
                 CBoxPeriod.Items.Add(new PeriodObject(EPeriods.Custom, LC.Localizer["StdReports.PerCustom"]));
                 CBoxPeriod.Items.Add(new PeriodObject(EPeriods.OneHour, LC.Localizer["StdReports.PerOneHour"]));
                 CBoxPeriod.Items.Add(new PeriodObject(EPeriods.OneDay, LC.Localizer["StdReports.PerOneDay"]));
@@ -389,8 +388,8 @@ namespace Torlafen.Reports
 
         private void ButPrevEq_Click(object sender, EventArgs e)
         {
-            // Index 0, which is Custom in the list built by InitContent, has no length to snap to.
-            if (CBoxPeriod.SelectedIndex <=0) return;
+            // Custom has no length to snap to and falls through to the default case.
+            if (CBoxPeriod.SelectedIndex < 0) return;
             PeriodObject po = (PeriodObject)CBoxPeriod.SelectedItem;
             // Keeps the stop date and rebuilds the start around it. For fixed lengths, the start
             // is stop minus the length plus one second. For example, with OneHour a stop of
@@ -454,7 +453,7 @@ namespace Torlafen.Reports
 
         private void ButNextEq_Click(object sender, EventArgs e)
         {
-            if (CBoxPeriod.SelectedIndex <= 0) return;
+            if (CBoxPeriod.SelectedIndex < 0) return;
             PeriodObject po = (PeriodObject)CBoxPeriod.SelectedItem;
             // Keeps the start date and rebuilds the stop around it. For fixed lengths, the stop is
             // start plus the length minus one second. For example, with OneDay a start of 3 Aug
