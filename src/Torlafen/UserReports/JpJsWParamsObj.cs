@@ -118,9 +118,8 @@ namespace Torlafen.UserReports{
       doc.PutValuePL("/DateStart", mDateStart);
       doc.PutValuePL("/DateStop", mDateStop);
       doc.PutValue("/RapName", mRapName);
-      // Area flags are taken from the global configuration, not from this object's fields.
-      doc.PutValue("/ShowAreas", AGS.Config.GetValue("/Reports/RSLOT_PO/ShowAreas", false));
-      doc.PutValue("/ShowAreasDesc", AGS.Config.GetValue("/Reports/RSLOT_PO/ShowAreasDesc", false));
+      doc.PutValue("/ShowAreas", mShowAreas);
+      doc.PutValue("/ShowAreasDesc", mShowAreasDesc);
       doc.PutValue("/ByShifts", ByShifts);
       doc.PutValue("/ShiftNo", ShiftNo);
       doc.PutValue("/FromHour", FromHour);

@@ -174,6 +174,13 @@ namespace Torlafen.Tests.UserReports
                 Assert.True(again.ReadData());
                 Assert.True(again.Recalculate());
                 Assert.Equal(new[] { 1, 1 }, again.ResultTable.Rows.Cast<DataRow>().Select(r => (int)r["IsJP"]).ToArray());
+
+                // Saved parameters (an automatic report's) keep the report's own area setting.
+                bool areas = !AGS.Config.GetValue("/Reports/RSLOT_PO/ShowAreas", false);
+                var saved = new JpJsWParamsObj();
+                saved.Deserialize(new JpJsWParamsObj(par) { ShowAreas = areas }.Serialize());
+                form.ParamPanel.Parameters = saved;
+                Assert.Equal(areas, ((System.Windows.Forms.CheckBox)((System.Windows.Forms.Control)form.ParamPanel).Controls.Find("ShowAreas", true)[0]).Checked);
             }
             finally
             {
