@@ -142,6 +142,7 @@ namespace Torlafen.ConfigTools
             if (ListViewModules.Items.Count > 0) {
                 ListViewModules.Items.Clear();
             }
+            brwsTable.TableModel.Rows.Clear();
             SqlStmt sql = null;
             try {
                 sql = new SqlStmt(AGS.SqlConn);

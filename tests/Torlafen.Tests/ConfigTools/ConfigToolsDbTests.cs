@@ -107,6 +107,7 @@ namespace Torlafen.Tests.ConfigTools
                 Call(f, "ButtonAdd_Click");
 
                 Assert.Equal(2, list.Items.Count);
+                Assert.Equal(2, Field<BrwsTable>(f, "brwsTable").TableModel.Rows.Count);
                 Assert.Equal(2, Scalar("SELECT grantLevel FROM AppObjects WHERE idObject = 2501 AND name = 'Module''s list' AND info IS NULL"));
             }
         }
