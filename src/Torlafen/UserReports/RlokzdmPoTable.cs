@@ -1209,9 +1209,7 @@ namespace Torlafen.UserReports
 				if (BgdPrinter.CancellationPending)
 					return;
 
-				ClearLayers();
-				InsertBreaks(true);
-				InsertRouts(si, true);
+				Invoke((MethodInvoker)delegate { ClearLayers(); InsertBreaks(true); InsertRouts(si, true); });
 
 				if (BgdPrinter.CancellationPending)
 					return;
@@ -1231,9 +1229,9 @@ namespace Torlafen.UserReports
 
 			string line = vHead.RepParamsLine1;
 
-			// This runs on the worker thread but reads the combo box items and rebuilds the map
-			// layers. It relies on the UI staying disabled while the run lasts, which the click
-			// handlers ensure.
+			// This runs on the worker thread but reads the combo box items. It relies on the UI
+			// staying disabled while the run lasts, which the click handlers ensure. The map
+			// layers are rebuilt on the UI thread, which paints them.
 			foreach (object o in CBoxItemSeries.Items)
 			{
 				// Cancellation is checked between the costly steps, so a cancel stops the run
@@ -1256,9 +1254,7 @@ namespace Torlafen.UserReports
 				// The layers are rebuilt for each day before the map image is taken, so every file
 				// shows that day's routes. The breaks layer is filled from the whole result table
 				// each time.
-				ClearLayers();
-				InsertBreaks(true);
-				InsertRouts(si, true);
+				Invoke((MethodInvoker)delegate { ClearLayers(); InsertBreaks(true); InsertRouts(si, true); });
 
 				if (BgdPrinter.CancellationPending)
 					return;
@@ -1289,9 +1285,7 @@ namespace Torlafen.UserReports
 				if (BgdPrinter.CancellationPending)
 					return;
 
-				ClearLayers();
-				InsertBreaks(true);
-				InsertRouts(si, true);
+				Invoke((MethodInvoker)delegate { ClearLayers(); InsertBreaks(true); InsertRouts(si, true); });
 
 				if (BgdPrinter.CancellationPending)
 					return;
