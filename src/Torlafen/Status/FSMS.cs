@@ -505,7 +505,10 @@ namespace Torlafen.Status
 			{
 				Logs.Log(Logs.LogLevel.Error, ex);
 			}
-			TalkTable.EndUpdate();
+			finally
+			{
+				TalkTable.EndUpdate();
+			}
 		}
 
 		private void SetupReceivedList()
@@ -532,7 +535,10 @@ namespace Torlafen.Status
 			{
 				Logs.Log(Logs.LogLevel.Error, ex);
 			}
-			ReceivedTable.EndUpdate();
+			finally
+			{
+				ReceivedTable.EndUpdate();
+			}
 		}
 
 		private void SetupSendedList()
@@ -557,7 +563,10 @@ namespace Torlafen.Status
 			{
 				Logs.Log(Logs.LogLevel.Error, ex);
 			}
-			SendedTable.EndUpdate();
+			finally
+			{
+				SendedTable.EndUpdate();
+			}
 		}
 
 		private void AddToList(BaseSMS sms, XPTable.Models.TableModel rows, bool talk)

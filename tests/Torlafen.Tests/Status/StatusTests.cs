@@ -151,5 +151,30 @@ namespace Torlafen.Tests.Status
                 Assert.Equal(0, Scalar("SELECT COUNT(*) FROM SMS WHERE smsType = " + (int)SMSType.sended));
             }
         }
+
+        [Fact]
+        public void SmsTablesScrollAgainAfterALoadTheDatabaseRefused()
+        {
+            foreach (SMSType type in new[] { SMSType.INBOUND, SMSType.received })
+                for (int i = 0; i < 40; i++)
+                    Scalar("INSERT INTO SMS (smsType, sendTime, phone, message, state, idUser) VALUES (" + (int)type + ", GETUTCDATE(), '601234568', 'Odpowiedz " + i + "', 0, " + AGS.Glob.User.IdUser + "); SELECT 1");
+            using (var sms = new FSMS())
+            {
+                sms.Show();
+                var tabs = Field<TabControl>(sms, "TabsSMS");
+                // The database refuses the conversation's and the received tab's loads.
+                AGS.SqlConnMgr.CloseAll();
+                AGS.SqlConnMgr.ConnectionString = mSql.ConnectionString("wrong");
+                Field<TextBox>(sms, "TBoxNumber").Text = "601234568";
+                tabs.SelectedIndex = 1;
+                AGS.SqlConnMgr.ConnectionString = mSql.ConnectionString();
+                // The next loads fill both tables past their height, and their scroll bars show.
+                tabs.SelectedIndex = 0;
+                Assert.True(Field<global::XPTable.Models.Table>(sms, "TalkTable").Controls.OfType<VScrollBar>().Single().Visible);
+                tabs.SelectedIndex = 1;
+                Assert.True(Field<global::XPTable.Models.Table>(sms, "ReceivedTable").Controls.OfType<VScrollBar>().Single().Visible);
+            }
+            Scalar("DELETE FROM SMS WHERE phone = '601234568'; SELECT 1");
+        }
     }
 }
