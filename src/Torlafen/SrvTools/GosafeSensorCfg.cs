@@ -252,13 +252,13 @@ namespace Torlafen.SrvTools
                                     // later inactive readings measure from that moment.
                                     if (this.BinaryKeepingTime == DateTime.MinValue)
                                     {
-                                        this.BinaryKeepingTime = DateTime.UtcNow;
+                                        this.BinaryKeepingTime = r.RTCDate;
                                     }
                                     // While less than BinaryKeepingPeriod has passed since going
                                     // off, true is reported instead. E.g. with a 30 s period,
                                     // readings at 10 s and 25 s report true, at 31 s the real
                                     // false.
-                                    if (DateTime.UtcNow - this.BinaryKeepingTime < this.BinaryKeepingPeriod)
+                                    if (r.RTCDate - this.BinaryKeepingTime < this.BinaryKeepingPeriod)
                                     {
                                         // The forced true replaces pData, but OutNegation is still
                                         // applied to it.

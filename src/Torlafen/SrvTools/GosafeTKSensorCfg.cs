@@ -218,12 +218,12 @@ namespace Torlafen.SrvTools
                                     // DateTime.MinValue marks "no drop seen yet"; the first false
                                     // reading after a true one starts the timer.
                                     if (BinaryKeepingTime == DateTime.MinValue)
-                                        BinaryKeepingTime = DateTime.UtcNow;
+                                        BinaryKeepingTime = grecord.RTCDate;
                                     // The switch is held at true for BinaryKeepingPeriod after it
                                     // first reads false; e.g. with a 30 s period, a drop at
                                     // 12:00:00 still reports true until 12:00:30, then the real
                                     // false passes through.
-                                    if (DateTime.UtcNow - BinaryKeepingTime < BinaryKeepingPeriod)// still within
+                                    if (grecord.RTCDate - BinaryKeepingTime < BinaryKeepingPeriod)// still within
                                     {
                                         param = ParamData.CreateParam(PTypeConnectedParameter, OutNegation, true);
                                     }

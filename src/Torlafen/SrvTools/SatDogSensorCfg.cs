@@ -185,12 +185,12 @@ namespace Torlafen.SrvTools
                                     // The first inactive reading records when the input went off.
                                     if (this.BinaryKeepingTime == DateTime.MinValue)
                                     {
-                                        this.BinaryKeepingTime = DateTime.UtcNow;
+                                        this.BinaryKeepingTime = r.RTCDate;
                                     }
                                     // Within BinaryKeepingPeriod of going off, true is reported
                                     // instead; e.g. with 60 s, a reading 40 s after still says
                                     // true.
-                                    if (DateTime.UtcNow - this.BinaryKeepingTime < this.BinaryKeepingPeriod)
+                                    if (r.RTCDate - this.BinaryKeepingTime < this.BinaryKeepingPeriod)
                                     {
                                         pData = ParamData.CreateParam(this.PTypeConnectedParameter, this.OutNegation, true);
                                     }

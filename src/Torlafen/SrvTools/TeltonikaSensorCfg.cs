@@ -501,8 +501,8 @@ namespace Torlafen.SrvTools
                                     // The hold starts at the first false after a true. Later false
                                     // readings keep that start time.
                                     if (this.BinaryKeepingTime == DateTime.MinValue)
-                                        this.BinaryKeepingTime = DateTime.UtcNow;
-                                    if (DateTime.UtcNow - this.BinaryKeepingTime < this.BinaryKeepingPeriod)
+                                        this.BinaryKeepingTime = rec.RTCDate;
+                                    if (rec.RTCDate - this.BinaryKeepingTime < this.BinaryKeepingPeriod)
                                         par = ParamData.CreateParam(PTypeConnectedParameter, OutNegation, true);
                                 }
                             }
