@@ -105,6 +105,11 @@ namespace Torlafen.SrvTools
         XmlNode xn;
         XmlAttribute xa;
 
+        // Reset before parsing so a parameter missing from the new XML goes back to its default
+        // instead of keeping the old value.
+        InNegation = false;
+        OutNegation = false;
+
         xn = xd.SelectSingleNode("descendant::param[@name=\"inNegation\"]");
         if (xn != null)
         {
@@ -125,8 +130,6 @@ namespace Torlafen.SrvTools
             OutNegation = true;
         }
 
-        // Reset before parsing so a parameter missing from the new XML goes back to its default
-        // instead of keeping the old value.
         this.MaxSourceValue = -1L;
         this.MinSourceValue = -1L;
         this.MeasureCntToAvg = 16;
