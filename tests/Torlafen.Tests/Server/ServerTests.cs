@@ -292,7 +292,8 @@ namespace Torlafen.Tests.Server
         /// <summary>
         /// A sensor's row read twice in one configuration load (the load's query gives a row for
         /// each part of a compound sensor) sets the sensor twice with the same XML, as
-        /// DeviceCfg.SetSensorCCP does: it keeps its calibration and its parameters.
+        /// DeviceCfg.SetSensorCCP does: it keeps its calibration and its parameters. A later load
+        /// whose XML no longer names the negation reads the input as it is.
         /// </summary>
         [Fact]
         public void SensorSetTwiceWithTheSameXml_KeepsItsCalibrationAndParameters()
@@ -318,6 +319,32 @@ namespace Torlafen.Tests.Server
 
             Assert.Equal(216.0, temperature.ProcessSensor(rec).GetValue());
             Assert.Equal(false, input.ProcessSensor(rec).GetValue());
+            input.SetParamsFromXML("<params />");
+            Assert.Equal(true, input.ProcessSensor(rec).GetValue());
+        }
+
+        /// <summary>
+        /// A Teltonika input held 30 s after it drops, fed a batch the device buffered: the hold
+        /// runs on the records' own times, so a drop a minute after the last true is read as false.
+        /// </summary>
+        [Fact]
+        public void BufferedTeltonikaRecords_HoldTheInputByTheirOwnTimes()
+        {
+            TeltonikaSensorCfg input = new TeltonikaSensorCfg(SensorTypes.DI, 3);
+            input.SetConectedParameterInfo(13, ParamTypes.BINARY);
+            input.SetConnectionFromXML("<connInfo kind=\"internal\" devInIndex=\"1\" />");
+            input.SetParamsFromXML("<params><param name=\"keepBinaryState\" value=\"30\" /></params>");
+            DateTime t = DateTime.UtcNow.AddHours(-1);
+            Func<int, bool, object> read = (s, on) =>
+            {
+                Torlafen.SharedObj.Teltonica.TelRecord r = new Torlafen.SharedObj.Teltonica.TelRecord { RTCDate = t.AddSeconds(s) };
+                r.In[0] = on;
+                return input.ProcessSensor(r).GetValue();
+            };
+
+            Assert.Equal(true, read(0, true));
+            Assert.Equal(true, read(10, false));
+            Assert.Equal(false, read(60, false));
         }
 
         [Fact]
