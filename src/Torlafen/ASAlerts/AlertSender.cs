@@ -136,10 +136,11 @@ namespace Torlafen.ASAlerts
         {
             lock (Locker)
             {
-                // The number is normalized before sending, and only SMS that were written to the
+                // The number is normalized before sending; a number that does not normalize
+                // (landline, wrong length) is not sent, and only SMS that were written to the
                 // gateway are tracked for confirmation.
                 sms.Number = NormalizePhone(sms.Number);
-                if (SendSMS(sms))
+                if (sms.Number != null && SendSMS(sms))
                 {
                     // Lock order here is Locker, then SMSSynchObject. Other code that takes both
                     // should keep that order.

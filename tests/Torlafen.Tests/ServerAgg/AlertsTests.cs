@@ -224,6 +224,23 @@ namespace Torlafen.Tests.ServerAgg
         }
 
         /// <summary>
+        /// A user's SMS to a landline is not sent, as the alert senders skip such numbers.
+        /// </summary>
+        [Fact]
+        public void UserSmsToALandline_IsNotSent()
+        {
+            Type senderType = typeof(AlertsMngr).Assembly.GetType("Torlafen.ASAlerts.AlertSender");
+            object sender = Activator.CreateInstance(senderType, new MsgRouter());
+            Torlafen.SMS.SMSData sms = (Torlafen.SMS.SMSData)Activator.CreateInstance(typeof(AlertsMngr).Assembly.GetType("Torlafen.ASAlerts.AlertSMS"), true);
+            sms.ClientID = "DB";
+            sms.Message = "TAK";
+            sms.Number = "22 123 45 67";
+
+            senderType.GetMethod("SendUserSMS").Invoke(sender, new object[] { sms });
+            Assert.Empty((System.Collections.IList)senderType.GetProperty("SMSList").GetValue(sender));
+        }
+
+        /// <summary>
         /// A complex alarm whose alarm_items holds no part is not configured: a message of values
         /// does not raise it.
         /// </summary>
