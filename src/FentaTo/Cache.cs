@@ -566,7 +566,10 @@ namespace FentaTo
 
         public void AddCache( ICache cache )
         {
-            mCacheColl.Add( cache.Index, cache );
+            lock( mLocker )
+            {
+                mCacheColl.Add( cache.Index, cache );
+            }
         }
 
         /// <summary>
