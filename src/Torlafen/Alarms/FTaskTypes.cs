@@ -58,7 +58,7 @@ namespace Torlafen.Alarms
         // Zape³nieni listy typów alarmów
         private void FillTaskTypesList()
         {
-            TaskTypeCache lTaskTypes = AGS.CacheMgr.GetCache(DataTypes.CardFiles.TaskTypes, CacheRefreshType.FromStart) as TaskTypeCache;
+            TaskTypeCache lTaskTypes = AGS.CacheMgr.GetCache(DataTypes.CardFiles.TaskTypes, CacheRefreshType.Refresh) as TaskTypeCache;
             
             // Without the cache, the table is left as it was.
             if (lTaskTypes == null)
