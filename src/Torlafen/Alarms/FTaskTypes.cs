@@ -114,8 +114,11 @@ namespace Torlafen.Alarms
                         mChanged = true;
                         return;
                     }
-                    // "No" discards the edits: the flag is cleared, and the grid is reloaded from
-                    // the new row's tag below.
+                    // "No" discards the edits: the grid edited the old row's tag, so that tag is made
+                    // again from the cache, the flag is cleared, and the grid is reloaded from the
+                    // new row's tag below.
+                    lRow = BrwsTable.TableModel.Rows[e.OldSelectedIndicies[0]];
+                    lRow.Tag = new TaskType((AGS.CacheMgr.GetCache(DataTypes.CardFiles.TaskTypes) as TaskTypeCache)[((TaskType)lRow.Tag).IdTaskType]);
                     mChanged = false;
                     BtnSave.Enabled = false;
                 }

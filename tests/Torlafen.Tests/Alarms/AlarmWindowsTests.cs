@@ -178,6 +178,37 @@ namespace Torlafen.Tests.Alarms
         }
 
         [Fact]
+        public void TaskTypeEditsDiscardedWhenLeavingItsRowAreGoneWhenItIsChosenAgain()
+        {
+            int first = Insert("INSERT INTO TaskTypes (name, remindBefore, period) VALUES ('Przegląd klimatyzacji', 86400, 31536000)");
+            int second = Insert("INSERT INTO TaskTypes (name, remindBefore, period) VALUES ('Wymiana opon', 86400, 15552000)");
+            LoggedIn();
+            using (var f = new FTaskTypes())
+            {
+                Assert.True(f.InitContent());
+                f.Show();
+                var table = Field<BrwsTable>(f, "BrwsTable");
+                var grid = Field<AdvPropertyGrid>(f, "PropertyGrid");
+                Func<int, int> rowOf = id => table.TableModel.Rows.Cast<Row>().Single(r => ((TaskType)r.Tag).IdTaskType == id).Index;
+                table.TableModel.Selections.SelectCell(rowOf(first), 1);
+                // The user types a new name into the grid.
+                System.ComponentModel.TypeDescriptor.GetProperties(grid.SelectedObject)["Name"].SetValue(grid.SelectedObject, "Przegląd kabiny");
+                typeof(PropertyGrid).GetMethod("OnPropertyValueChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new PropertyValueChangedEventArgs(null, "Przegląd klimatyzacji") });
+
+                // Leaving the row, he does not save the change.
+                TorlafenMessageBox.NoShow = false;
+                WhenShown<FormMessage>(m => m.DialogResult = DialogResult.No);
+                table.TableModel.Selections.SelectCell(rowOf(second), 1);
+                TorlafenMessageBox.NoShow = true;
+                Assert.Equal("Wymiana opon", ((TaskType)grid.SelectedObject).Name);
+
+                table.TableModel.Selections.SelectCell(rowOf(first), 1);
+                Assert.Equal("Przegląd klimatyzacji", ((TaskType)grid.SelectedObject).Name);
+            }
+        }
+
+        [Fact]
         public void IgnitionAlarmIsAddedThroughTheWizardAndEditedInItsWindow()
         {
             int mo = Insert("INSERT INTO MeasureObjects (name, type, idOwner) VALUES ('WA 4701', 1, 1)");
