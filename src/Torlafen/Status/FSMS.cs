@@ -399,6 +399,9 @@ namespace Torlafen.Status
 							}
 						}
 					}
+					else
+						// A number of no known worker goes into the number box as it is.
+						TBoxNumber.Text = mNumber;
 				}
 			}
 			else

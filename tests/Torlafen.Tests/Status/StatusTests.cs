@@ -150,6 +150,16 @@ namespace Torlafen.Tests.Status
                 Call(typeof(FSMS), sms, "SendSMS");
                 Assert.Equal(0, Scalar("SELECT COUNT(*) FROM SMS WHERE smsType = " + (int)SMSType.sended));
             }
+            // Answering a message from a number of no known worker opens the window with the number and the conversation.
+            Scalar("INSERT INTO SMS (smsType, sendTime, phone, message, state, idUser) VALUES (" + (int)SMSType.INBOUND + ", GETUTCDATE(), '609876543', 'Kto mowi?', 0, " + AGS.Glob.User.IdUser + "); SELECT 1");
+            using (var sms = new FSMS())
+            {
+                sms.InitContent("609876543");
+                sms.Show();
+                Assert.Equal("609876543", Field<TextBox>(sms, "TBoxNumber").Text);
+                Assert.Single(Field<global::XPTable.Models.TableModel>(sms, "TableRows").Rows);
+            }
+            Scalar("DELETE FROM SMS WHERE phone = '609876543'; SELECT 1");
         }
 
         [Fact]
