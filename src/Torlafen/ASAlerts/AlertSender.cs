@@ -539,11 +539,13 @@ namespace Torlafen.ASAlerts
             {
                 if (mSMSCommType == ESMSCommType.UDP)
                 {
-                    if (mSMSWait == null)
+                    if (mSMSWait == null || mSMSWait.IsCompleted)
                     {
                         // This runs on every loop pass, but a new receive is started only when
-                        // none is pending. ReadReply runs on a thread-pool thread, which is why
-                        // mSMS is guarded by SMSSynchObject.
+                        // none is pending. A receive whose callback ran before its handle was
+                        // stored here leaves a completed handle, which counts as none pending.
+                        // ReadReply runs on a thread-pool thread, which is why mSMS is guarded by
+                        // SMSSynchObject.
                         mSMSWait = mUdp.BeginReceive(new AsyncCallback(ReadReply), null);
                     }
                 }
@@ -582,9 +584,10 @@ namespace Torlafen.ASAlerts
             {
                 LogMgr.Log(LogMgr.LogLevel.FatalError, ex);
             }
-            // Clearing the handle lets the next loop pass start a new BeginReceive. So at most one
-            // UDP receive is pending at a time.
-            mSMSWait = null;
+            // Clearing its own handle lets the next loop pass start a new BeginReceive. So at most
+            // one UDP receive is pending at a time.
+            if (mSMSWait == res)
+                mSMSWait = null;
         }
 
         private void GetSMSReply(SMSData sms)
