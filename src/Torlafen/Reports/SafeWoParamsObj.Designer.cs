@@ -77,6 +77,8 @@ namespace Torlafen.Reports
             x.PutValuePL("/DateStop", mDateStop);
             x.PutValue("/RapName", mRapName);
             x.PutValue("/MOIDs", AGS.IntListToStr(mWorkersList));
+            // RepType holds the SummaryRep and DailyRep choices as flags.
+            mRepType = (mDailyRep ? SafeWoRepType.Daily : SafeWoRepType.Empty) | (mSummaryRep ? SafeWoRepType.Summary : SafeWoRepType.Empty);
             x.PutValue("/RepType", (int) mRepType);
 
             SerializeTTParamsObj(x);
@@ -98,6 +100,9 @@ namespace Torlafen.Reports
             var tmpMOsIds = x.GetString("/MOIDs");
             mWorkersList = GetMoListFromStr(tmpMOsIds);
             mRepType = (SafeWoRepType) x.GetInt("/RepType");
+            // An empty RepType (saved before it held the choice) gives both, as the defaults do.
+            mDailyRep = mRepType == SafeWoRepType.Empty || (mRepType & SafeWoRepType.Daily) != 0;
+            mSummaryRep = mRepType == SafeWoRepType.Empty || (mRepType & SafeWoRepType.Summary) != 0;
             DeserializeTTParamsObj(x);
         }
 
